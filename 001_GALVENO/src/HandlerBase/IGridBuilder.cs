@@ -1,0 +1,21 @@
+using Ci.UI.ViewModel;
+using GALVENO.DataModel;
+using GALVENO.DataModel.Code;
+using GALVENO.DataModel.Infrastructure;
+using GALVENO.DataModel.Member;
+using GALVENO.DataModel.Model;
+using GALVENO.GADrawingEntities;
+using GALVENO.GraphicModel;
+
+namespace GALVENO.HandlerBase
+{
+    /// <summary>
+    /// Model builder that adds the three grid kinds, each returned as a general ElementBase.
+    /// </summary>
+    public interface IGridBuilder : IModelBuilder
+    {
+        ElementBase CreateFreeGrid();
+        ElementBase CreateRectangularGrid();
+        ElementBase CreateCircularGrid();
+    }
+}

@@ -1,0 +1,59 @@
+using GALVENO.UI.Common;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+using GALVENO.Geometry2D;
+
+namespace GALVENO.UI.Geometry
+{
+	/// <summary>
+	/// Interaction logic for BeamShapeTrevDegenControl.xaml
+	/// </summary>
+	public partial class BeamShapeTrevDegenControl : ObjectViewModelControlBase
+	{
+		public BeamShapeTrevDegenControl()
+		{
+			this.InitializeComponent();
+		}
+
+		public string PictureName
+		{
+			get
+			{
+				String pictureName = "Pictures\\BeamShapeTrevDegen.png";
+				System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(this.GetType());
+				if (assembly != null)
+				{
+					// The picture path is resolved against the folder of the assembly that defines
+					// this control, not the working directory.
+					System.IO.FileInfo fileInfo = new System.IO.FileInfo(assembly.Location);
+					pictureName = System.IO.Path.Combine(fileInfo.DirectoryName, pictureName);
+				}
+				return pictureName;
+			}
+		}
+
+		protected override void OnModelChanged(object oldValue, object newValue)
+		{
+			if (newValue == null)
+				return;
+
+			// Same instance: do not re-clone, so edits pending in the bound copy survive.
+			if (oldValue == newValue)
+				return;
+
+			// The model must implement IRegion2D; fields bind to a clone, so the original stays
+			// untouched.
+			Object newModelValue = ((IRegion2D)newValue).Clone();
+
+			this.DataContext = newModelValue;
+		}
+
+		private void ObjectViewModelControlBase_Loaded(object sender, RoutedEventArgs e)
+		{
+
+		}
+	}
+}

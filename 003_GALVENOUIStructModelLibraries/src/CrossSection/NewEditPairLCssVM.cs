@@ -1,0 +1,29 @@
+using SyneLin.MPRL;
+using SyneLin.MprlClient.Translator;
+using SyneLin.MprlModel;
+using Prism.Commands;
+using Unity;
+using GALVENO.StructModel.Libraries;
+using GALVENO.StructModel.Libraries.CrossSection;
+
+namespace GALVENO.UI.StructModel.Libraries.CrossSection
+{
+  /// <summary>
+  /// Pair editor whose library choice is limited to L-sections by its filter.
+  /// </summary>
+  public class NewEditPairLCssVM : NewEditPairCssVM
+  {
+    public NewEditPairLCssVM(IMprlManager mprl, DataModel.IContainerStorage contStorage, ICrossSection css, ILibraryController projLibrary) : base(mprl, contStorage, css, projLibrary)
+    {
+    }
+    [InjectionConstructor]
+    public NewEditPairLCssVM(IMprlManager mprl) : base(mprl)
+    {
+    }
+
+    /// <summary>
+    /// A new filter is built on every read, so changes made to one instance never carry over.
+    /// </summary>
+    protected override IMprlFilter Filter => new MprlFilter { ContainerType = TableContainerType.CrossSection, CrossSectionTypeFilter = CssType.LCss};
+  }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Turns an atr into a wp.
+/// </summary>
+internal interface IConverter
+{
+	wp Convert(atr source);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Flush writes out anything still pending.
+/// </summary>
+internal interface IFlushable
+{
+	void Flush();
+}

@@ -1,0 +1,13 @@
+using PrideZa.Models.Connection;
+
+namespace PrideZa.ConnectionDesign.PresentationLogic.Services
+{
+	public interface IDesignDialogService
+	{
+		/// <summary>
+		/// Shows the design dialog for the given model; the returned task covers the dialog's
+		/// display.
+		/// </summary>
+		Task ShowAsync(IConnectionDataModel model);
+	}
+}

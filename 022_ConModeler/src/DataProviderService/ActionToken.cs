@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ActionToken
+    {
+        protected internal static readonly ActionToken addressID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ActivatorCollection
+    {
+        protected internal static readonly ActivatorCollection addressID = default;
+    }
+}

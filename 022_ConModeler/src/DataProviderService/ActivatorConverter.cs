@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+	sealed class ActivatorConverter
+	{
+		internal static readonly ActivatorConverter addressID = default;
+	}
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ActivityHelper
+    {
+        internal static readonly ActivityHelper addressID = default;
+    }
+}

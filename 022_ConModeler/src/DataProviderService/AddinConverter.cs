@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class AddinConverter
+    {
+        internal static readonly AddinConverter addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+	sealed class AddinProvider
+	{
+		protected internal static readonly AddinProvider addressID = default;
+	}
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class AspectStream
+    {
+        internal static readonly AspectStream addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class BookmarkFactory
+    {
+        internal static readonly BookmarkFactory addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ClientService
+    {
+        protected internal static readonly ClientService addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ClientTree
+    {
+        internal static readonly ClientTree addressID = default;
+    }
+}

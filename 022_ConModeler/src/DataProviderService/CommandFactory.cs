@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class CommandFactory
+    {
+        protected internal static readonly CommandFactory addressID = default;
+    }
+}

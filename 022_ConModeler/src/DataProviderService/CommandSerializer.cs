@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class CommandSerializer
+    {
+        protected internal static readonly CommandSerializer addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class CommandStack
+    {
+        protected internal static readonly CommandStack addressID = default;
+    }
+}

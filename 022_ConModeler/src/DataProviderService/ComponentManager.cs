@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ComponentManager
+    {
+        protected internal static readonly ComponentManager addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ComponentResolver
+    {
+        protected internal static readonly ComponentResolver addressID = default;
+    }
+}

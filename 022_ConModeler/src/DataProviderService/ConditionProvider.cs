@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ConditionProvider
+    {
+        internal static readonly ConditionProvider addressID = default;
+    }
+}

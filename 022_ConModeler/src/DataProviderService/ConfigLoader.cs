@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ConfigLoader
+    {
+        internal static readonly ConfigLoader addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ConnectionDictionary
+    {
+        protected internal static readonly ConnectionDictionary addressID = default;
+    }
+}

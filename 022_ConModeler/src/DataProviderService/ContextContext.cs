@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ContextContext
+    {
+        internal static readonly ContextContext addressID = default;
+    }
+}

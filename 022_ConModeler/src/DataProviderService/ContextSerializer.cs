@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ContextSerializer
+    {
+        internal static readonly ContextSerializer addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ControlDictionary
+    {
+        protected internal static readonly ControlDictionary addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ControlLoader
+    {
+        internal static readonly ControlLoader addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ControlScope
+    {
+        internal static readonly ControlScope addressID = default;
+    }
+}

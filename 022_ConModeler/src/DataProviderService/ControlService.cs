@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ControlService
+    {
+        internal static readonly ControlService addressID = default;
+    }
+}

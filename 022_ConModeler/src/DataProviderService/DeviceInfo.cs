@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DeviceInfo
+    {
+        protected internal static readonly DeviceInfo addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DialogHelper
+    {
+        protected internal static readonly DialogHelper addressID = default;
+    }
+}

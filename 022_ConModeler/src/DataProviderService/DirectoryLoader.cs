@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+	sealed class DirectoryLoader
+	{
+		protected internal static readonly DirectoryLoader addressID = default;
+	}
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DirectorySet
+    {
+        internal static readonly DirectorySet addressID = default;
+    }
+}

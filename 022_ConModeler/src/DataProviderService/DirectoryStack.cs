@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DirectoryStack
+    {
+        protected internal static readonly DirectoryStack addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DiskDesigner
+    {
+        protected internal static readonly DiskDesigner addressID = default;
+    }
+}

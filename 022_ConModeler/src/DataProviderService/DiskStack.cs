@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DiskStack
+    {
+        protected internal static readonly DiskStack addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DiskTable
+    {
+        internal static readonly DiskTable addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DomainConverter
+    {
+        internal static readonly DomainConverter addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DomainDictionary
+    {
+        protected internal static readonly DomainDictionary addressID = default;
+    }
+}

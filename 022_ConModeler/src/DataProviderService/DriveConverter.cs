@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DriveConverter
+    {
+        internal static readonly DriveConverter addressID = default;
+    }
+}

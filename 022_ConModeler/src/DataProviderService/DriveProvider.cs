@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class DriveProvider
+    {
+        internal static readonly DriveProvider addressID = default;
+    }
+}

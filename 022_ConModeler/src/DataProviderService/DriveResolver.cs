@@ -1,0 +1,9 @@
+using System.Windows.Annotations;
+
+namespace ConModeler.DataProviderService
+{
+	sealed class DriveResolver
+	{
+		internal static readonly DriveResolver addressID = default;
+	}
+}

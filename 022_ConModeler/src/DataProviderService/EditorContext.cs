@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class EditorContext
+    {
+        internal static readonly EditorContext addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+	sealed class EditorProvider
+	{
+		protected internal static readonly EditorProvider addressID = default;
+	}
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class EditorStack
+    {
+        internal static readonly EditorStack addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class EmulatorFactory
+    {
+        internal static readonly EmulatorFactory addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class EmulatorStack
+    {
+        internal static readonly EmulatorStack addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class FileLayout
+    {
+        protected internal static readonly FileLayout addressID = default;
+    }
+}

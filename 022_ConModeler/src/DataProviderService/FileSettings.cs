@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class FileSettings
+    {
+        protected internal static readonly FileSettings addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class FormService
+    {
+        internal static readonly FormService addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class GroupList
+    {
+        protected internal static readonly GroupList addressID = default;
+    }
+}

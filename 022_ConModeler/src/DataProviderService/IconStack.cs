@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class IconStack
+    {
+        internal static readonly IconStack addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ImageEventArgs
+    {
+        internal static readonly ImageEventArgs addressID = default;
+    }
+}

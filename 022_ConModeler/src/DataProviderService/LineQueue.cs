@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class LineQueue
+    {
+        protected internal static readonly LineQueue addressID = default;
+    }
+}

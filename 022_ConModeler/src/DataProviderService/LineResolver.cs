@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class LineResolver
+    {
+        internal static readonly LineResolver addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class LineSet
+    {
+        protected internal static readonly LineSet addressID = default;
+    }
+}

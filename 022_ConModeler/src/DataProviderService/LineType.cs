@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class LineType
+    {
+        protected internal static readonly LineType addressID = default;
+    }
+}

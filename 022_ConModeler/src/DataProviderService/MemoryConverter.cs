@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class MemoryConverter
+    {
+        internal static readonly MemoryConverter addressID = default;
+    }
+}

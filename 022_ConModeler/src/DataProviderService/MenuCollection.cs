@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class MenuCollection
+    {
+        internal static readonly MenuCollection addressID = default;
+    }
+}

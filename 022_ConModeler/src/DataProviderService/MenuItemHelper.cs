@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class MenuItemHelper
+    {
+        internal static readonly MenuItemHelper addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class MethodEditor
+    {
+        internal static readonly MethodEditor addressID = default;
+    }
+}

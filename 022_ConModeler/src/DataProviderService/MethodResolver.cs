@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class MethodResolver
+    {
+        protected internal static readonly MethodResolver addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class NetworkLayout
+    {
+        protected internal static readonly NetworkLayout addressID = default;
+    }
+}

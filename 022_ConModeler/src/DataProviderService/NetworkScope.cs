@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class NetworkScope
+    {
+        protected internal static readonly NetworkScope addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class NodeScope
+    {
+        internal static readonly NodeScope addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class OptionsFactory
+    {
+        internal static readonly OptionsFactory addressID = default;
+    }
+}

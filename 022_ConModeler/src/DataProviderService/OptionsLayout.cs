@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class OptionsLayout
+    {
+        internal static readonly OptionsLayout addressID = default;
+    }
+}

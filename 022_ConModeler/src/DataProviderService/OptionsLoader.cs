@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class OptionsLoader
+    {
+        internal static readonly OptionsLoader addressID = default;
+    }
+}

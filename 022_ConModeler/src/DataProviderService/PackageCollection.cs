@@ -1,0 +1,9 @@
+using System.Windows.Annotations;
+
+namespace ConModeler.DataProviderService
+{
+    sealed class PackageCollection
+    {
+        internal static readonly PackageCollection addressID = default;
+    }
+}

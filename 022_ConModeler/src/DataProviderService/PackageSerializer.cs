@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PackageSerializer
+    {
+        protected internal static readonly PackageSerializer addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PageScope
+    {
+        internal static readonly PageScope addressID = default;
+    }
+}

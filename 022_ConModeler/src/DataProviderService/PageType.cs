@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PageType
+    {
+        protected internal static readonly PageType addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class Pane
+    {
+        internal static readonly Pane addressID = default;
+    }
+}

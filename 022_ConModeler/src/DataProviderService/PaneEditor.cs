@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PaneEditor
+    {
+        internal static readonly PaneEditor addressID = default;
+    }
+}

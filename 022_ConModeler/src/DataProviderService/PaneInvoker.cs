@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PaneInvoker
+    {
+        internal static readonly PaneInvoker addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PaneToken
+    {
+        protected internal static readonly PaneToken addressID = default;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Annotations;
+
+namespace ConModeler.DataProviderService
+{
+    sealed class PaneType
+    {
+        internal static readonly PaneType addressID = default;
+    }
+}

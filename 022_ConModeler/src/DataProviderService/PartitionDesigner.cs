@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+	sealed class PartitionDesigner
+	{
+		internal static readonly PartitionDesigner addressID = default;
+	}
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PartitionEventArgs
+    {
+        internal static readonly PartitionEventArgs addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PathDesigner
+    {
+        internal static readonly PathDesigner addressID = default;
+    }
+}

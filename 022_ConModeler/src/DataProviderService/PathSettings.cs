@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PathSettings
+    {
+        internal static readonly PathSettings addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PcitureDictionary
+    {
+        protected internal static readonly PcitureDictionary addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PcitureScope
+    {
+        internal static readonly PcitureScope addressID = default;
+    }
+}

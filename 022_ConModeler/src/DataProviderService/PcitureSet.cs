@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PcitureSet
+    {
+        internal static readonly PcitureSet addressID = default;
+    }
+}

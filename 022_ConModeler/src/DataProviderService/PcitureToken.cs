@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PcitureToken
+    {
+        protected internal static readonly PcitureToken addressID = default;
+    }
+}

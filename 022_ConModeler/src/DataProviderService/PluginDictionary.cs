@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PluginDictionary
+    {
+        internal static readonly PluginDictionary addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PluginLayout
+    {
+        internal static readonly PluginLayout addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class PluginTable
+    {
+        internal static readonly PluginTable addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ProcessSet
+    {
+        protected internal static readonly ProcessSet addressID = default;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ProjectProvider
+    {
+        protected internal static readonly ProjectProvider addressID = default;
+    }
+}

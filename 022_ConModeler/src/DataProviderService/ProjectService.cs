@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ProjectService
+    {
+        protected internal static readonly ProjectService addressID = default;
+    }
+}

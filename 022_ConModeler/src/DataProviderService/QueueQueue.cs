@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class QueueQueue
+    {
+        internal static readonly QueueQueue addressID = default;
+    }
+}

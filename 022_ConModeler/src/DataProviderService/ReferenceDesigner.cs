@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ReferenceDesigner
+    {
+        internal static readonly ReferenceDesigner addressID = default;
+    }
+}

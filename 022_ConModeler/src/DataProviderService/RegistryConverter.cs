@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class RegistryConverter
+    {
+        protected internal static readonly RegistryConverter addressID = default;
+    }
+}

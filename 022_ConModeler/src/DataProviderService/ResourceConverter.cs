@@ -1,0 +1,7 @@
+namespace ConModeler.DataProviderService
+{
+    sealed class ResourceConverter
+    {
+        internal static readonly ResourceConverter addressID = default;
+    }
+}

@@ -1,0 +1,56 @@
+using CI.Common.Store.Actions;
+using GALVENO.StructModel.Structure;
+using PrideZa.SMemberModel;
+using PrideZa.SMemberStore.States;
+using PrideZa.SMemberStore.Tools;
+
+namespace PrideZa.SMemberStore.Actions;
+
+/// <summary>
+/// An action to delete the general linear rebar
+/// </summary>
+public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
+{
+    /// <summary>
+    /// Initializes a new instance of the <see cref="DeleteGeneralRebar"/> class.
+    /// </summary>
+    /// <param name="state">SMemberState</param>
+    /// <param name="deletedElement">Deleted linear general rebar</param>
+    /// <param name="designMemberID">Could be Estimation MemberId</param>
+    public DeleteGeneralRebar(SMemberState state, IRebarGeneralGroup deletedElement, int designMemberID)
+    {
+        ChangeLogger actionLog = new ChangeLogger();
+        // The deleted group is logged through InsertUpdated, the same call used for updates.
+        actionLog.InsertUpdated(new Tools.ObjectDiff(deletedElement.ID, deletedElement, string.Empty));
+        this.LoggerDevelop = actionLog;
+        this.StorageChanges = new ContainerStorageImmutable(state.StructureStorage);
+
+        // update IReinforcedDesignMember
+        var designMemberContainer = this.StorageChanges.GetContainer<IReinforcedDesignMember>();
+
+        // get a copy that can be modified
+        IReinforcedDesignMember designMemberCloned = designMemberContainer.GetById(designMemberID).Clone() as IReinforcedDesignMember;
+
+        designMemberCloned.RemoveRebarGeneralGroupById(deletedElement.ID);
+        this.LoggerDevelop.InsertUpdated(new ObjectDiff(designMemberCloned.ID, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
+
+        // The result of Update is kept in a local but not checked; rebar removal runs whatever it
+        // returns.
+        bool updated = designMemberContainer.Update(designMemberCloned, designMemberCloned.ID);
+        var rebarContainer = this.StorageChanges.GetContainer<IRebarSingle>();
+        var rebarShapeContainer = this.StorageChanges.GetContainer<IRebarShape>();
+
+        // Each rebar in the group is removed together with its own shape; a rebar without a shape
+        // removes only the rebar.
+        foreach (IRebarSingle singl in deletedElement.RebarItems)
+        {
+            // The shape is read before the rebar is removed from the container.
+            IRebarShape shape = singl.Shape;
+            rebarContainer.Remove(singl.ID);
+            if (shape != null)
+            {
+                rebarShapeContainer.Remove(shape.ID);
+            }
+        }
+    }
+}

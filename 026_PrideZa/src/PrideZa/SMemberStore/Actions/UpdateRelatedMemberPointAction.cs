@@ -1,0 +1,26 @@
+using System;
+
+namespace PrideZa.SMemberStore.Actions
+{
+    using Services;
+    using SMemberModel;
+
+
+    /// <summary>
+    /// Action to update related member position
+    /// </summary>
+    public sealed class UpdateRelatedMemberPointAction : SetStorageAction
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="UpdateRelatedMemberPointAction"/> class.
+        /// </summary>
+        public UpdateRelatedMemberPointAction(UpdateRelatedMemberPointParameters param, ContainerStorageImmutable currentStorage, ISubStructureService service)
+        {
+            // This uses the same service method as the rotation action, and its storage and change
+            // log are assigned together from one result.
+            var setStorage = service.GetSetSubstructureWithMemberContent(param, currentStorage);
+            NewContainerStorage = setStorage.Item1;
+            Changes = setStorage.Item2;
+        }
+    }
+}

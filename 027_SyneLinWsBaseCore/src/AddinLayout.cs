@@ -1,0 +1,12 @@
+using System.ComponentModel.Design;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class AddinLayout
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly AddinLayout queryDisposed;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class ComponentOptions
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly ComponentOptions queryDisposed;
+    }
+}

@@ -1,0 +1,12 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class GroupStream
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        protected internal static readonly GroupStream queryDisposed;
+    }
+}

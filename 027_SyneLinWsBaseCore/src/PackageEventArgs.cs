@@ -1,0 +1,12 @@
+using System.ComponentModel.Design;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class PackageEventArgs
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        protected internal static readonly PackageEventArgs queryDisposed;
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class PageContext
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly PageContext queryDisposed;
+    }
+}

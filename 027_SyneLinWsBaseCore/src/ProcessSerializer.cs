@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class ProcessSerializer
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly ProcessSerializer queryDisposed;
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class ProjectService
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        protected internal static readonly ProjectService queryDisposed;
+    }
+}

@@ -1,0 +1,14 @@
+using System.Security;
+using System.Security.Policy;
+using System.Windows;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class SolutionScope
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly SolutionScope queryDisposed;
+    }
+}

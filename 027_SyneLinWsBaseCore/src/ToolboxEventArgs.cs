@@ -1,0 +1,14 @@
+using System.ComponentModel.Design;
+using System.Diagnostics.CodeAnalysis;
+using System.Resources;
+
+namespace SyneLin.WsBaseCore
+{
+    internal sealed class ToolboxEventArgs
+    {
+        /// <summary>
+        /// This field is never assigned, so it stays null and cannot be dereferenced.
+        /// </summary>
+        internal static readonly ToolboxEventArgs queryDisposed;
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrideZa.SMember
+{
+    internal sealed class AssemblyImageSerializer
+    {
+        internal static readonly AssemblyImageSerializer reasonCache;
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrideZa.SMember
+{
+    internal sealed class AssistantImageSerializer
+    {
+        internal static readonly AssistantImageSerializer reasonCache;
+    }
+}

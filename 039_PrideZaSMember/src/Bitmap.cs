@@ -1,0 +1,7 @@
+namespace PrideZa.SMember
+{
+    internal sealed class Bitmap
+    {
+        protected internal static readonly Bitmap reasonCache;
+    }
+}

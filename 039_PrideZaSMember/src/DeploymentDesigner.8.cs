@@ -1,0 +1,8 @@
+using PrideZa.SMemberStore.Services;
+
+namespace PrideZa.SMember
+{
+    internal partial class DeploymentDesigner : ISubStructureService
+    {
+    }
+}

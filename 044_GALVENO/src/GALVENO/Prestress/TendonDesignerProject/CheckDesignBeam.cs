@@ -1,0 +1,13 @@
+namespace GALVENO.Prestress.TendonDesignerProject
+{
+    using GALVENO.Services.Common;
+    using System;
+
+    [Obsolete]
+    internal class CheckDesignBeam : CheckMemberBase<ICheckDesignBeamPosition>, ICheckDesignBeam, GALVENO.StructModel.Structure.ICheckMember<ICheckDesignBeamPosition>, GALVENO.StructModel.Structure.IDesignGroup, GALVENO.DataModel.IModelItem, IComparable, GALVENO.StructModel.Structure.ICheckMember, GALVENO.DataModel.IMemberAttributes, ICloneable, GALVENO.StructModel.Structure.ICheckDesignBeamBase
+    {
+        public CheckDesignBeam(IValidator validator) : base(validator)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ActionProvider
+    {
+        protected internal static readonly ActionProvider userDataID;
+    }
+}

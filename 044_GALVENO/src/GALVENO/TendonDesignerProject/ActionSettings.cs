@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ActionSettings
+    {
+        protected internal static readonly ActionSettings userDataID;
+    }
+}

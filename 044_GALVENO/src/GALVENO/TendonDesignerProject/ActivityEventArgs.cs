@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ActivityEventArgs
+    {
+        internal static readonly ActivityEventArgs userDataID;
+    }
+}

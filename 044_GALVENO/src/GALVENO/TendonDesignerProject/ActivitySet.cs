@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ActivitySet
+    {
+        protected internal static readonly ActivitySet userDataID;
+    }
+}

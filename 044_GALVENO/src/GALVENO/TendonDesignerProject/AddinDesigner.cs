@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AddinDesigner
+    {
+        internal static readonly AddinDesigner userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AspectService
+    {
+        internal static readonly AspectService userDataID;
+    }
+}

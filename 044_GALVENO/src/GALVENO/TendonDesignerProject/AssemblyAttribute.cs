@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AssemblyAttribute
+    {
+        internal static readonly AssemblyAttribute userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AssemblyTable
+    {
+        protected internal static readonly AssemblyTable userDataID;
+    }
+}

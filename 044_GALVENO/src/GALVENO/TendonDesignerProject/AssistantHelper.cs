@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AssistantHelper
+    {
+        internal static readonly AssistantHelper userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class AssistantInfo
+    {
+        protected internal static readonly AssistantInfo userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class BitmapDesigner
+    {
+        protected internal static readonly BitmapDesigner userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class BookmarkSerializer
+    {
+        protected internal static readonly BookmarkSerializer userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class BuilderConverter
+    {
+        protected internal static readonly BuilderConverter userDataID;
+    }
+}

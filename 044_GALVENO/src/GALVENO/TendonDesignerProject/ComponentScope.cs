@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ComponentScope
+    {
+        internal static readonly ComponentScope userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ConditionDesigner
+    {
+        protected internal static readonly ConditionDesigner userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ConfigCollection
+    {
+        protected internal static readonly ConfigCollection userDataID;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Resources;
+
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ConfigSettings
+    {
+        protected internal static readonly ConfigSettings userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ConnectionLoader
+    {
+        internal static readonly ConnectionLoader userDataID;
+    }
+}

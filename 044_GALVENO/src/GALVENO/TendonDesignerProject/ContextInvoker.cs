@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ContextInvoker
+    {
+        protected internal static readonly ContextInvoker userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ContextOptions
+    {
+        internal static readonly ContextOptions userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class DatabaseSet
+    {
+        protected internal static readonly DatabaseSet userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class DeploymentScope
+    {
+        protected internal static readonly DeploymentScope userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class DeviceDesigner
+    {
+        protected internal static readonly DeviceDesigner userDataID;
+    }
+}

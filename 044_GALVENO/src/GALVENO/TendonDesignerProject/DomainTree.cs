@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class DomainTree
+    {
+        protected internal static readonly DomainTree userDataID;
+    }
+}

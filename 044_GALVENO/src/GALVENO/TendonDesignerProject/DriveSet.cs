@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class DriveSet
+    {
+        protected internal static readonly DriveSet userDataID;
+    }
+}

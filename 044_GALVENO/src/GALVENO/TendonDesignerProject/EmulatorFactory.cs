@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class EmulatorFactory
+    {
+        internal static readonly EmulatorFactory userDataID;
+    }
+}

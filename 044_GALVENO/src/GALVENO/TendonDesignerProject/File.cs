@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class File
+    {
+        protected internal static readonly File userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class FormLayout
+    {
+        protected internal static readonly FormLayout userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class FunctionInfo
+    {
+        internal static readonly FunctionInfo userDataID;
+    }
+}

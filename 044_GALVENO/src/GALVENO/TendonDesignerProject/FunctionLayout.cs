@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class FunctionLayout
+    {
+        internal static readonly FunctionLayout userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class Group
+    {
+        internal static readonly Group userDataID;
+    }
+}

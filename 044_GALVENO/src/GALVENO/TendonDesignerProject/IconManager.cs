@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class IconManager
+    {
+        protected internal static readonly IconManager userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class LineAttribute
+    {
+        internal static readonly LineAttribute userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class LineDictionary
+    {
+        internal static readonly LineDictionary userDataID;
+    }
+}

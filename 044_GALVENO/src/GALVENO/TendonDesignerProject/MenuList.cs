@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class MenuList
+    {
+        protected internal static readonly MenuList userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class NetworkFactory
+    {
+        protected internal static readonly NetworkFactory userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class NetworkQueue
+    {
+        protected internal static readonly NetworkQueue userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class OptionsContext
+    {
+        protected internal static readonly OptionsContext userDataID;
+    }
+}

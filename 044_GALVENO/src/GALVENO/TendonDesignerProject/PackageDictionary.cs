@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PackageDictionary
+    {
+        protected internal static readonly PackageDictionary userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PageToken
+    {
+        internal static readonly PageToken userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PaneCollection
+    {
+        internal static readonly PaneCollection userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PartitionStack
+    {
+        protected internal static readonly PartitionStack userDataID;
+    }
+}

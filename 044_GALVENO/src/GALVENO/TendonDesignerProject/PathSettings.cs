@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PathSettings
+    {
+        protected internal static readonly PathSettings userDataID;
+    }
+}

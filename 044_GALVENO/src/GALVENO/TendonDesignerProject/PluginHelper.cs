@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class PluginHelper
+    {
+        protected internal static readonly PluginHelper userDataID;
+    }
+}

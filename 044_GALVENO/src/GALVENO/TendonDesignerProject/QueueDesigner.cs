@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class QueueDesigner
+    {
+        internal static readonly QueueDesigner userDataID;
+    }
+}

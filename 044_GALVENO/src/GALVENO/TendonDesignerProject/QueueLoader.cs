@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class QueueLoader
+    {
+        internal static readonly QueueLoader userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class RegistryHelper
+    {
+        protected internal static readonly RegistryHelper userDataID;
+    }
+}

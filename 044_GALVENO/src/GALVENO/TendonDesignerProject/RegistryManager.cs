@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class RegistryManager
+    {
+        protected internal static readonly RegistryManager userDataID;
+    }
+}

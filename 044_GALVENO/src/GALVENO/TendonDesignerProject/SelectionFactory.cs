@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class SelectionFactory
+    {
+        protected internal static readonly SelectionFactory userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class SelectionHelper
+    {
+        internal static readonly SelectionHelper userDataID;
+    }
+}

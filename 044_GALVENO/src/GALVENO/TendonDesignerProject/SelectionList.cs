@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class SelectionList
+    {
+        protected internal static readonly SelectionList userDataID;
+    }
+}

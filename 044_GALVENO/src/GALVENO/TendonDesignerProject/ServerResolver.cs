@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ServerResolver
+    {
+        protected internal static readonly ServerResolver userDataID;
+    }
+}

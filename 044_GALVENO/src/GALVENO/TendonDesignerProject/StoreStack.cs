@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class StoreStack
+    {
+        protected internal static readonly StoreStack userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class TextFileContext
+    {
+        internal static readonly TextFileContext userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class TextFileService
+    {
+        protected internal static readonly TextFileService userDataID;
+    }
+}

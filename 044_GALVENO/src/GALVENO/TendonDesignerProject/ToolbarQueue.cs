@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ToolbarQueue
+    {
+        protected internal static readonly ToolbarQueue userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class ToolbarSerializer
+    {
+        protected internal static readonly ToolbarSerializer userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class TreeNodeInfo
+    {
+        internal static readonly TreeNodeInfo userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class TreeNodeProvider
+    {
+        protected internal static readonly TreeNodeProvider userDataID;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class VectorSerializer
+    {
+        internal static readonly VectorSerializer userDataID;
+    }
+}

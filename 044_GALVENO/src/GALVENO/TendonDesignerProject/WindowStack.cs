@@ -1,0 +1,7 @@
+namespace GALVENO.TendonDesignerProject
+{
+    sealed class WindowStack
+    {
+        protected internal static readonly WindowStack userDataID;
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using SyneLin.WsLib;
+
+namespace SyneLin.WsLibCssService.ReinforcedSection.Lib
+{
+  // Podél Z
+
+  /// <summary>
+  /// IdeaRST view definition
+  /// </summary>
+  internal class LShapeLeftUp2CutZDown : ReinfSectBeamItemBase
+  {
+    /// <summary>
+    /// ID cross section
+    /// </summary>
+    public static Guid ID = ReinfSectItem_GUID.LShapeLeftUp2CutZDown;
+
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public LShapeLeftUp2CutZDown()
+    {
+      // The creator gets the same rotation of PI as this item, so the reinforcement it builds is
+      // turned with the section; the item's own lcsRotation is set on the next line and both must
+      // change together.
+      reinfCreator = new ReinfCreatorSectShapeLleftUp2Cut() { lcsRotation = Math.PI };
+      lcsRotation = Math.PI;
+    }
+
+    /// <summary>
+    /// Complete a cross-section definition
+    /// </summary>
+    protected override void CreateMyDefine(LibItemDefine def)
+    {
+      // The local coordinate system parameters are created first, then the common parameters are
+      // added to the same definition.
+      CreateBeginLCS(this, def);
+      def.SetCommonParams(ReinfSectLibParams.GetCommonParams());
+    }
+
+    /// <summary>
+    /// Get a help graphic for definition of parameters
+    /// </summary>
+    /// <returns>Help graphic BitmapImage (must be freeze)</returns>
+    public override System.Windows.Media.Imaging.BitmapImage HelpPicture()
+    {
+      // The URI is absolute and built from this assembly's name, so the picture must be embedded
+      // in the same assembly under the View folder. All L-shape entries here share this one
+      // picture.
+      return new System.Windows.Media.Imaging.BitmapImage(new Uri(this.ExtractAssemblyName() +
+        ".View.PictureHelpDefineSectStirrupAndLongitShapeL.png"
+      , UriKind.Absolute));
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.DataModel.Connection.Fasteners
+{
+	/// <summary>
+	/// Represents a pin.
+	/// </summary>
+	public record Pin : Entity
+	{
+	}
+}

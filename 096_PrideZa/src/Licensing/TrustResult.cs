@@ -1,0 +1,26 @@
+namespace Licensing
+{
+    /// <summary>
+    /// Result codes of a file signature check; uint backing holds values above the signed int
+    /// range.
+    /// </summary>
+    internal enum TrustResult : uint
+    {
+        /// <summary>
+        /// Only zero means the signature check passed.
+        /// </summary>
+        Success = 0u,
+        ObjectNotFound = 2148081668u,
+        SelfSignedCertificate = 2148081671u,
+        SignatureOrFileCorrupt = 2148098064u,
+        ProviderUnknown = 2148204545u,
+        ActionUnknown = 2148204546u,
+        SubjectFormUnknown = 2148204547u,
+        SubjectNotTrusted = 2148204548u,
+        FileNotSigned = 2148204800u,
+        SubjectCertExpired = 2148204801u,
+        UntrustedRoot = 2148204809u,
+        SubjectCertificateRevoked = 2148204812u,
+        SubjectExplicitlyDistrusted = 2148204817u,
+    }
+}

@@ -1,0 +1,10 @@
+using PrideZa.AppErrorHandler;
+
+namespace PrideZa.License.Tools
+{
+    public class WrongConfigurationException: SupportCenterLinkedException
+    {
+        public WrongConfigurationException(string mesage):base(mesage)
+        { }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SyneLin.Connections.Data
+{
+    /// <summary>
+    /// Values 0 to 3 match TimberConnectedToType, which adds NotConnected = 4.
+    /// </summary>
+    public enum ConnectedToType
+    {
+        NewPlate = 0,
+        ExistingPlate = 1,
+        Flange = 2,
+        NewPlate2x = 3
+    }
+}

@@ -1,0 +1,18 @@
+namespace SyneLin.Connections.Data
+{
+    using System;
+
+    /// <summary>
+    /// The orientation of the connected member regarding to the beam reference member
+    /// </summary>
+    [Serializable]
+    public enum CutOrientation : int
+    {
+        /// <summary>
+        /// Numbering starts at 1, so default(CutOrientation), which is 0, matches no named value.
+        /// </summary>
+        Parallel = 1,
+
+        Perpendicular = 2,
+    }
+}

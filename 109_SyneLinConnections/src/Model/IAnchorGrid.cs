@@ -1,0 +1,25 @@
+namespace SyneLin.Connections.Model
+{
+    using SyneLin.Connections.Data;
+
+    /// <summary>
+    /// All members are settable, so the base plate, concrete block and shear iron can be
+    /// reassigned.
+    /// </summary>
+    public interface IAnchorGrid : IFastenerGrid, IContact, IConnectionPart
+    {
+        AnchorType AnchorTypeData { get; set; }
+
+        double AnchorTypeDataSize { get; set; }
+
+        IPlate BasePlate { get; set; }
+
+        IConcreteBlock ConcreteBlock { get; set; }
+
+        IBasePlateContact BasePlateContact { get; set; }
+
+        ShearForceTransferMethods ShearForceTransfer { get; set; }
+
+        IShearIron ShearIron { get; set; }
+    }
+}

@@ -1,0 +1,52 @@
+using System.Linq;
+using GALVENO.StructModel.Structure;
+using SyneLin.Connections.Base;
+using SyneLin.Connections.Model;
+
+namespace SyneLin.Connections.Structure
+{
+	public class MemberInSubstructureModelFactory : ConnectionFactory
+	{
+		public MemberInSubstructureModelFactory(IConnectionModel model, IModelItemsRepository repository)
+			: base(model, repository)
+		{
+			// Seeds the plate counter from the highest existing OriginalId so new plates never
+			// reuse a key already in the model; an empty model starts at 0, making the first new
+			// plate 1.
+			lastPlateId = Model.Plates.Count > 0 ? Model.Plates.Values.Max((IPlate p) => p.OriginalId) : 0;
+		}
+		public override IConnectedBeam CreateConnectedBeam(IScriptExecutionContext context)
+		{
+			// The beam key comes from lastBeamId, but OriginalId is always set to 1, so every beam
+			// created here shares that OriginalId.
+			int attachedValueId = ++this.lastBeamId;
+			ContMemberModel connectedBeam = new ContMemberModel(Model);
+			connectedBeam.OriginalId = 1;
+			Model.Beams.Add(attachedValueId, connectedBeam);
+			return connectedBeam;
+		}
+		public override IPlate CreatePlate(IScriptExecutionContext context)
+		{
+			// Pre-increments so the key is claimed before the plate is built and added; Add on a
+			// duplicate key would throw.
+			int attachedValueId = ++this.lastPlateId;
+			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId);
+			plate.Material = base.Model.GetDefaultMaterial(context);
+			plate.SetModel(base.Model);
+			this.Model.Plates.Add(attachedValueId, plate);
+			return plate;
+		}
+		public override IPlate CreatePlate(IScriptExecutionContext context, IPlate source)
+		{
+			int attachedValueId = ++this.lastPlateId;
+			// Builds the new plate from source, then replaces its material with the model default
+			// and binds it to this model.
+			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId, source);
+			plate.Material = base.Model.GetDefaultMaterial(context);
+			plate.SetModel(base.Model);
+			this.Model.Plates.Add(attachedValueId, plate);
+			return plate;
+		}
+		int lastPlateId=0;
+	}
+}

@@ -1,0 +1,17 @@
+using GALVENO.DataModel;
+
+namespace GALVENO.Services.Steel.ServiceOne.DataModel
+{
+    /// <summary>
+    ///  Data model for steel service one.
+    /// </summary>
+    public class SteelServiceOneDataModel : DataModelBase
+    {
+        /// <summary>
+        /// Default constructor
+        /// </summary>
+        public SteelServiceOneDataModel() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using PrideZa.ConnectionChecks.Service.PrequalifiedConnections.Models.LimitCheck;
+using ConModeler.Properties;
+using PrideZa.ConnectionChecks.Service.PrequalifiedConnections.Models.BoltType;
+
+namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
+{
+	/// <summary>
+	/// Summary result that always reports the bolt detailing as fulfilled for geometry and grade
+	/// together.
+	/// </summary>
+	class BoltGridDetailingAndGradeOK : PrequalifiedConnectionLimitCheckString
+	{
+		/// <summary>
+		/// Gets item name specification.
+		/// Each prequalified connectins manager has array of all possible itecks specifications, which should contain all possible values of the item specification.
+		/// </summary>
+		public override string ItemNameSpecification => Resources.BoltsDetailing;
+
+		/// <summary>
+		/// Gets the Value.
+		/// </summary>
+		public override string Value => Resources.Fulfilled;
+
+		/// <summary>
+		/// Gets the Requirement.
+		/// </summary>
+		public override string Requirement => Resources.GeometryBoltGrade;
+	}
+}

@@ -1,0 +1,9 @@
+using PrideZa.ConnectionChecks.Service.PrequalifiedConnections.Models.LimitCheck;
+
+namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
+{
+	class FinPlatesCount1 : PrequalifiedConnectionInputCheck
+	{
+		public override string Description => string.Format(ConModeler.Properties.Resources.Beam0ShallHaveOneFinPlateWeldedToColumnFlange, ItemName);
+	}
+}

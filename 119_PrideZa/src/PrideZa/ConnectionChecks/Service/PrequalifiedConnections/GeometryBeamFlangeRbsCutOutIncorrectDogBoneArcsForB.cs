@@ -1,0 +1,9 @@
+namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
+{
+    using global::ConModeler.Properties;
+
+    internal class GeometryBeamFlangeRbsCutOutIncorrectDogBoneArcsForB : PrequalifiedConnectionInputCheck
+    {
+        public override string Description => string.Format(Resources.IncorrectNumberOfDogBoneArcsOn0, ItemName);
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
+{
+    internal partial class PrequalifiedConnectionChecksHelper
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using PrideZa.SharedSettings.Attributes;
+
+namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.ACI {
+	/// <summary>
+	/// AISC factors are stored under the same ACI prefix.
+	/// </summary>
+	[KeyPrefix("ACI")]
+	public class ChapterDAISC {
+
+		public double StrengthReductionFactorForAnchorsInTension { get; set; }
+	}
+}

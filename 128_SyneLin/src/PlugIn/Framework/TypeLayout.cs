@@ -1,0 +1,10 @@
+namespace SyneLin.PlugIn.Framework;
+
+/// <summary>
+/// Orientation used to arrange views.
+/// </summary>
+public enum TypeLayout
+{
+    Horizontal,
+    Vertical
+}

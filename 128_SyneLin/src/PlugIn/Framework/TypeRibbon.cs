@@ -1,0 +1,10 @@
+namespace SyneLin.PlugIn.Framework;
+
+/// <summary>
+/// Ribbon implementation selected for plug-in groups.
+/// </summary>
+public enum TypeRibbon
+{
+    Telerik,
+    Fluent
+}

@@ -1,0 +1,11 @@
+using SyneLin.WsBase.Controls;
+
+namespace ConModeler.ConnectionPlugIn.View.CHN
+{
+    /// <summary>
+    /// GridEditor for AnalysisCheckResDataVM.
+    /// </summary>
+    public class TotalCapacityGridEditor : DiGridView<AnalysisCheckResDataVM>
+    {
+    }
+}

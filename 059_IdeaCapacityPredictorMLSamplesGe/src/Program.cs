@@ -3,7 +3,7 @@ using System;
 namespace IdeaCapacityPredictorMLSamplesGenerator
 {
 
-	internal class Program
+	internal partial class Program
 	{
         /// <summary>
         /// Prints usage to standard output. The examples end lines with ^, which is the Windows cmd

@@ -13,7 +13,7 @@ using BimBB = AnalysisModelCreatorConnection.BimBB;
 
 namespace PrideZa.AnalysisModelCreatorStructure
 {
-	public class StructureAnalysisDispatcher
+	public partial class StructureAnalysisDispatcher
 	{
 		protected IGeometricalModel structure;
 

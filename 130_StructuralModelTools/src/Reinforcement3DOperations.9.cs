@@ -9,7 +9,7 @@ using GALVENO.StructModel.Operations;
 
 namespace StructuralModelTools
 {
-    public static class Reinforcement3DOperations
+    public static partial class Reinforcement3DOperations
     {
         /// <summary>
         /// Merges Point3D of RebarShape and it's RebarParentElement

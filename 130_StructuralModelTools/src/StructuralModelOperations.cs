@@ -8,7 +8,7 @@ using System.Windows;
 
 namespace StructuralModelTools
 {
-    public static class StructuralModelOperations
+    public static partial class StructuralModelOperations
     {
         /// <summary>
         /// Converts the general geometry of the slave cross-section to the parametric shape type of the master cross-section

@@ -13,7 +13,7 @@ namespace Singletons
     /// reads the dimension parameters by index and hands the chosen ones to a shape-specific
     /// filler. The subType argument is accepted by each builder but not read.
     /// </summary>
-    internal static class ProfileCrossSectionBuilder
+    internal static partial class ProfileCrossSectionBuilder
     {
         /// <summary>
         /// Double-arc shape. Uses parameters 0 to 2 as given and combines parameters 4 and 3 into

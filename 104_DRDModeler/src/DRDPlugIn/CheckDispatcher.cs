@@ -37,7 +37,7 @@ using RCSModule;
 /// <summary>
 /// Check dispatcher.
 /// </summary>
-public class CheckDispatcher
+public partial class CheckDispatcher
 {
     private DRDModelProvider ModelProvider { get; }
 

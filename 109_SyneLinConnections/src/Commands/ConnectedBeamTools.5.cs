@@ -12,7 +12,7 @@ using Vector3D = System.Windows.Media.Media3D.Vector3D;
 
 namespace SyneLin.Connections.Commands
 {
-		public static class ConnectedBeamTools
+		public static partial class ConnectedBeamTools
 	{
 				private static void ComputeConnectionGeometry(IScriptExecutionContext ctx, IBeamProperties beamProperties, bool isCreateConnectedBeam, SyneLin.Connections.Model.IConnectedBeam createdConnectedBeam, double interpolation, out Matrix44 direction, out bool isOffset, out bool isSplitFreePartPart)
 		{

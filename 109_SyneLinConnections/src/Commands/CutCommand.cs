@@ -23,7 +23,7 @@ using System.Windows.Media.Media3D;
 namespace SyneLin.Connections.Commands
 {
 	[Guid("85931E91-A263-499E-954A-A2E19A0A5808")]
-	public class CutCommand : ConnectionCommandBase
+	public partial class CutCommand : ConnectionCommandBase
 	{
 		private static void CutPlatesByBeam(IScriptExecutionContext scriptExecutionContext, IPlate faceToEditByCut, IPlate cuttingFace, IConnectionModel connectionModel, ICutBeamByBeamParam cutBeamByBeamParam, IConnectedBeam faceToRemove)
 		{

@@ -13,7 +13,7 @@ using Point3D = System.Windows.Media.Media3D.Point3D;
 
 namespace SyneLin.Connections.Model
 {
-	public static class ConnectionModelExtensions
+	public static partial class ConnectionModelExtensions
 	{
 		/// <summary>
 		/// Moves model by vector

@@ -10,7 +10,7 @@ namespace StructuralModelTools.Creator
     /// Fills parametric cross-section entries of the open model from structural-model
     /// cross-sections, one converter per source shape.
     /// </summary>
-    internal static class OpenModelCssConvert
+    internal static partial class OpenModelCssConvert
     {
         #region ----------------------------BeamShapeIZDegen-----------------------
         /// <summary>

@@ -17,7 +17,7 @@ namespace StructuralModelTools.Creator;
 /// Fills a CrossSectionParameter from a structural-model cross-section. Each converter returns true
 /// even when the objects are not of the expected types, and in that case changes nothing.
 /// </summary>
-internal static class OpenModelCssConvert
+internal static partial class OpenModelCssConvert
 {
     private static bool ConvertCrossSection2Uc(OpenModelCreator creator, object ooObj,
         object smObj, SyneLin.OpenModel.OpenModel openModel, Dictionary<IModelItem, OpenElementId> refMap)

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace StructuralModelTools.Creator
 {
-    internal static class OpenModelCssConvert
+    internal static partial class OpenModelCssConvert
     {
         static private bool ConvertCompositeBeamBox1(OpenModelCreator creator, object ooObj, object smObj, OpenModel openModel, Dictionary<IModelItem, OpenElementId> refMap)
         {

@@ -29,7 +29,7 @@ namespace StructuralModelTools.Creator;
 /// <summary>
 /// Maps structural-model cross-sections onto open-model cross-section parameters.
 /// </summary>
-internal static class OpenModelCssConvert
+internal static partial class OpenModelCssConvert
 {
     #region CompositeBeam
 

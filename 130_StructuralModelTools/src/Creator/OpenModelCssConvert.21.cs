@@ -12,7 +12,7 @@ namespace StructuralModelTools.Creator {
   /// <summary>
   /// Converters from structural-model cross-sections to exchange-model cross-sections.
   /// </summary>
-  internal static class OpenModelCssConvert {
+  internal static partial class OpenModelCssConvert {
     /// <summary>
     /// Fills an exchange-model parameterized cross-section from a composite section whose first
     /// component is the steel beam and whose last is the concrete slab. The result is true on every

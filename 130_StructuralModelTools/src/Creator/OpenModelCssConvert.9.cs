@@ -18,7 +18,7 @@ using StructuralModelTools.Creator.Extensions;
 
 namespace StructuralModelTools.Creator
 {
-	internal static class OpenModelCssConvert
+	internal static partial class OpenModelCssConvert
 	{
 		
 		private static bool ConvertBeamShapeIrevDegen(OpenModelCreator creator, object ooObj, object smObj, SyneLin.OpenModel.OpenModel openModel, Dictionary<CI.DataModel.IModelItem, OpenElementId> refMap)

@@ -10,7 +10,7 @@ namespace SyneLin.WsLibCssService.Gcss.Service
     /// Builds the stress-check points for a rolled I-shaped section from fixed positions in its
     /// outline.
     /// </summary>
-    public class GcssFibresFactory
+    public partial class GcssFibresFactory
     {
         /// <summary>
         /// Precondition: shape.Outline has at least 19 segments; any index up to 18 throws

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Point = CI.Geometry2D.IdaComPoint2D;
 namespace SyneLin.WsLibCssService.Gcss.Service
 {
-	public class GcssFibresFactory
+	public partial class GcssFibresFactory
 	{
 		/// <summary>
 		/// Returns six points in PointCount order 1 to 6; the outline is read by fixed positions

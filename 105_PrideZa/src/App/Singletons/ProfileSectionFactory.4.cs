@@ -3,7 +3,7 @@ using Tekla.Structures.Catalogs;
 
 namespace App.Singletons
 {
-    internal static class ProfileSectionFactory
+    internal static partial class ProfileSectionFactory
     {
         /// <summary>
         /// Builds a parametric cross-section for catalogue subtype 17001 and its tapered variant.

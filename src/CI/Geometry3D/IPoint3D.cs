@@ -1,0 +1,12 @@
+namespace CI.Geometry3D
+{
+	/// <summary>A point in 3D space.</summary>
+	public interface IPoint3D
+	{
+		double X { get; set; }
+
+		double Y { get; set; }
+
+		double Z { get; set; }
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+
+namespace CI.Geometry3D
+{
+	/// <summary>A point in 3D space.</summary>
+	[Serializable]
+	public class Point3D : IPoint3D
+	{
+		public Point3D()
+		{
+		}
+
+		public Point3D(double x, double y, double z)
+		{
+			X = x;
+			Y = y;
+			Z = z;
+		}
+
+		public Point3D(IPoint3D source)
+		{
+			X = source.X;
+			Y = source.Y;
+			Z = source.Z;
+		}
+
+		public double X { get; set; }
+
+		public double Y { get; set; }
+
+		public double Z { get; set; }
+
+		public static Vector3D operator -(Point3D a, Point3D b)
+		{
+			return new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+		}
+
+		public static Point3D operator +(Point3D p, Vector3D v)
+		{
+			return new Point3D(p.X + v.DirectionX, p.Y + v.DirectionY, p.Z + v.DirectionZ);
+		}
+
+		public static Point3D operator -(Point3D p, Vector3D v)
+		{
+			return new Point3D(p.X - v.DirectionX, p.Y - v.DirectionY, p.Z - v.DirectionZ);
+		}
+
+		public override string ToString()
+		{
+			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", X, Y, Z);
+		}
+	}
+}

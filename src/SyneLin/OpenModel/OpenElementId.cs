@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace SyneLin.OpenModel
+{
+    /// <summary>An object of the open model that other objects reference by its id.</summary>
+    [DataContract]
+    [Serializable]
+    public abstract class OpenElementId : OpenObject
+    {
+        /// <summary>Id of the element, unique among the elements of its type.</summary>
+        [DataMember]
+        public int Id { get; set; }
+
+    }
+}

@@ -3,7 +3,7 @@ using System.Windows;
 using GALVENO.UI.Common;
 using System.Windows.Controls;
 using GALVENO.UI.Common.Controls;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.ControlLibraryWpf;
 
 namespace GALVENO.UI.Geometry

@@ -1,5 +1,5 @@
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.METCE;
 using GALVENO.BasicTypes;
 using GALVENO.Conventions;
@@ -16,8 +16,8 @@ using GALVENO.CrossSection;
 using GALVENO.Common.CStructClasses;
 using GALVENO.Conventions.AISC;
 using GALVENO.Conventions.AS4100;
-using GALVENO.Common;
-using GALVENO.Math;
+using CI.Common;
+using CI.Math;
 using System.CodeDom;
 using GALVENO.SceneDrw2D;
 using static GALVENO.SceneDrw2D.Scene2D;

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Media;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.SceneDrw2D;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.Loading;
 
 namespace GALVENO.UI.Presentation2D

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.ResultsStorage;
 using GALVENO.StructModel.Loading;
 

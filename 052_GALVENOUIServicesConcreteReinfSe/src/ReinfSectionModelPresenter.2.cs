@@ -3,8 +3,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using System;
   using System.Collections.Generic;
   using System.Linq;
-  using GALVENO.Common.UnitConverters;
-  using GALVENO.Geometry2D;
+  using CI.Common.UnitConverters;
+  using CI.Geometry2D;
   using GALVENO.Presentation2D.DisplayObj;
   using GALVENO.Presentation2D.Font;
   using GALVENO.Presentation2D.ObjModelView;

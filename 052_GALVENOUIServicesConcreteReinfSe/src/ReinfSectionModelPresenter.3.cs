@@ -10,7 +10,7 @@ using GALVENO.Concrete;
 using GALVENO.Concrete.ReinforcedSect;
 using GALVENO.Presenter.SceneDraw2D.ShapeModelObject;
 
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.StructModel.SectionModel;
 using GALVENO.StructModel.ReinforcedSectModel;
 using GALVENO.StructModel.Libraries.Material;
@@ -27,7 +27,7 @@ using GALVENO.UI.Services.Concrete.Results;
 using GALVENO.UI.Services.Concrete.ReinfSectPresenter;
 
 using GALVENO.Services.Concrete.Results;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 
 using GALVENO.Services.Results;
 

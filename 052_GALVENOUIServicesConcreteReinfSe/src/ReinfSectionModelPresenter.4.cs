@@ -1,6 +1,6 @@
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
-    using GALVENO.Common.UnitConverters;
+    using CI.Common.UnitConverters;
     using GALVENO.Services.Concrete.ReinforcedSection;
     using GALVENO.Services.Concrete.SectionModel;
     using GALVENO.StructModel.Libraries.Material;

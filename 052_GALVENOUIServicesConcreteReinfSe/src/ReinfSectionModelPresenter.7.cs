@@ -1,6 +1,6 @@
-using GALVENO.Common;
-using GALVENO.Geometry2D;
-using GALVENO.GiCL2D;
+using CI.Common;
+using CI.Geometry2D;
+using CI.GiCL2D;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.CrossSection;

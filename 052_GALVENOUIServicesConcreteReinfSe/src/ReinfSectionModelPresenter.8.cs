@@ -5,7 +5,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using System.Linq;
   using System.Windows;
   using System.Windows.Media;
-  using GALVENO.Geometry2D;
+  using CI.Geometry2D;
   using GALVENO.SceneDrw2D;
   using IOneStirrup = GALVENO.Services.Concrete.ReinforcedSection.IOneStirrup;
   using IReinfBarBase = GALVENO.Services.Concrete.ReinforcedSection.IReinfBarBase;

@@ -1,4 +1,4 @@
-using GALVENO.GiCL2D;
+using CI.GiCL2D;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
@@ -9,7 +9,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.SceneDrw2D;
-using GALVENO.Common;
+using CI.Common;
 using System.Collections.Generic;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

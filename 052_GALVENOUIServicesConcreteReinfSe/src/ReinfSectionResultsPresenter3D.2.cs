@@ -6,7 +6,7 @@ using System.Windows;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.SceneDrw2D;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using System.Windows.Media;
 using System.Windows.Data;
 using GALVENO.CalcCore;

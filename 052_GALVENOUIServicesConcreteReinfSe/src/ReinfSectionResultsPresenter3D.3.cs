@@ -12,12 +12,12 @@ using GALVENO.UI.Services.Concrete.Drawing2D;
 using GALVENO.Services.Concrete.ConcreteResults;
 using GALVENO.Services.Concrete.ReinfSectResultsPresenter;
 using GALVENO.Services.Concrete.ServicePoint.Results;
-using GALVENO.Common;
+using CI.Common;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.Services.Concrete.Common.ResultStatus;
 using GALVENO.Services.Presentation.ULS;
-using GALVENO.Common.UnitConverters;
+using CI.Common.UnitConverters;
 using App;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter

@@ -1,7 +1,7 @@
-using GALVENO.Common;
-using GALVENO.Common.UnitConverters;
-using GALVENO.Geometry2D;
-using GALVENO.Geometry3D;
+using CI.Common;
+using CI.Common.UnitConverters;
+using CI.Geometry2D;
+using CI.Geometry3D;
 using GALVENO.ReinforcedSection;
 using GALVENO.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using System.Windows;
     using System.Windows.Media;
 
-    using GALVENO.Common;
+    using CI.Common;
     using GALVENO.Common.BasicShapes;
     using GALVENO.Common.Extensions;
     using GALVENO.Concrete;
@@ -21,8 +21,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.ConcreteResults.Draw;
     using GALVENO.Geometry2D.Base;
     using GALVENO.Geometry2D.Curves;
-    using GALVENO.Geometry3D;
-    using GALVENO.Math;
+    using CI.Geometry3D;
+    using CI.Math;
     using GALVENO.Math.Base;
     using GALVENO.Math.Base.FieldFunc0;
     using GALVENO.Math.Base.FieldFunc2;

@@ -13,9 +13,9 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     using System.Linq;
     using System.Windows;
     using System.Windows.Media;
-    using GALVENO.Geometry2D;
+    using CI.Geometry2D;
     using GALVENO.BasicTypes;
-    using GALVENO.GiCL2D;
+    using CI.GiCL2D;
     using GALVENO.UI.EditUC.Basic;
     using GALVENO.UI.ServiceCSS;
     using GALVENO.UI.ServiceMaterial;

@@ -1,7 +1,7 @@
 using System;
 using GALVENO.PresenterSetup;
 using GALVENO.PresenterSetup.Presenter3D;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.PresenterSetup.Setup;
 using GALVENO.PresenterSetup.Settings;

@@ -1,5 +1,5 @@
 using System.Windows;
-using GALVENO.DataModel;
+using CI.DataModel;
 using Unity;
 using Prism.Regions;
 

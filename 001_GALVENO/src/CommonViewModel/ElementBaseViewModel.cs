@@ -1,6 +1,6 @@
 using Ci.UI.ViewModel;
-using GALVENO.Common;
-using GALVENO.DataModel;
+using CI.Common;
+using CI.DataModel;
 using GALVENO.HandlerBase;
 using GALVENO.MainApplicationProject.Service;
 using GALVENO.Settings;

@@ -2,7 +2,7 @@ using Ci.UI.ViewModel;
 using GALVENO.CommonServices;
 using GALVENO.CommonUI.ViewModel.HorizonSetup;
 using GALVENO.CommonUI.ViewModel.SnapSetup;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.HandlerBase;
 using GALVENO.MainApplicationProject;
 using GALVENO.RegionNames;

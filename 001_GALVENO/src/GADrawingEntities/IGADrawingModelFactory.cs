@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 
 namespace GALVENO.GADrawingEntities

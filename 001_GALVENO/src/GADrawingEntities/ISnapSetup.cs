@@ -1,5 +1,5 @@
 using GALVENO.HandlerBase;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GraphicModel;
 using GALVENO.UI.Common.Selection;
 using GALVENO.GA_Connection.DrawingEntities;

@@ -1,5 +1,5 @@
 using Ci.UI.ViewModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.HandlerBase
 {

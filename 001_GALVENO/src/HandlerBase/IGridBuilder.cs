@@ -1,5 +1,5 @@
 using Ci.UI.ViewModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.DataModel.Code;
 using GALVENO.DataModel.Infrastructure;
 using GALVENO.DataModel.Member;

@@ -1,5 +1,5 @@
 using Ci.UI.ViewModel;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.GADrawingEntities;
 using GALVENO.GraphicModel;
 using System;

@@ -1,7 +1,7 @@
 using Ci.UI.ViewModel;
 using GALVENO.UI.Common.Selection;
-using GALVENO.DataModel;
-using GALVENO.Geometry3D;
+using CI.DataModel;
+using CI.Geometry3D;
 using GALVENO.Geometry3D.GeometryModel;
 using GALVENO.GS_Connection.DrawingEntities;
 using GALVENO.GraphicModel;

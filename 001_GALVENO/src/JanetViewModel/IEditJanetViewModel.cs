@@ -1,5 +1,5 @@
 using GALVENO.CommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.DataModel.Infrastructure;
 using GALVENO.DataModel.Member;
 using System.Windows.Input;

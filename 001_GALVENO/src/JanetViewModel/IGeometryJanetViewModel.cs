@@ -1,7 +1,7 @@
 using GALVENO.CommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.DataModel.GraphicHighlight;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.HandlerBase;
 using GALVENO.JanetView.UserControls;
 using GALVENO.JIG;

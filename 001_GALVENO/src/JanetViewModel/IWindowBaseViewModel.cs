@@ -1,5 +1,5 @@
 using GALVENO.CommonServices;
-using GALVENO.DataModel;
+using CI.DataModel;
 using System.Windows.Input;
 
 namespace GALVENO.JanetViewModel

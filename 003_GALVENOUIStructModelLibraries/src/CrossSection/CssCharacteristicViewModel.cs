@@ -1,4 +1,4 @@
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using System.Windows;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection

@@ -1,6 +1,6 @@
 namespace GALVENO.UI.StructModel.Libraries.CrossSection
 {
-    using GALVENO.Geometry2D;
+    using CI.Geometry2D;
     using GALVENO.StructModel.Libraries.CrossSection;
     using GALVENO.UI.Geometry;
 

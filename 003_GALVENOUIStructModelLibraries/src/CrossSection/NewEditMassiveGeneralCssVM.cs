@@ -4,11 +4,11 @@ using System.Windows;
 using GALVENO.StructModel.Libraries.CrossSection;
 
 using PrideZa.Mvvm;
-using GALVENO.DataModel;
+using CI.DataModel;
 using Unity;
 using SyneLin.MPRL;
 using GALVENO.StructModel.Libraries;
-using GALVENO.Geometry2D;
+using CI.Geometry2D;
 using GALVENO.UI.Geometry;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection

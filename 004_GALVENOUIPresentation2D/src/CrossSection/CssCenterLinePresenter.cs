@@ -1,6 +1,6 @@
 namespace GALVENO.UI.Presentation2D.CrossSection
 {
-	using GALVENO.Geometry2D;
+	using CI.Geometry2D;
 	using GALVENO.SceneDrw2D;
 	using GALVENO.StructModel.Libraries.CrossSection;
 	using System.Windows;

@@ -1,6 +1,7 @@
 using System.Linq;
 using CI.Geometry2D;
 using Tekla.Structures.Catalogs;
+using Tekla.Structures.Catalogs.Sections;
 using Tekla.Structures.Model;
 using PrideZa.TeklaStructuresPlugin.Utilities;
 using SyneLinOpenModel = SyneLin.OpenModel.Model;

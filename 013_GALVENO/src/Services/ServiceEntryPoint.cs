@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.ServiceStructurePresenter;
 using GALVENO.Services.Common;
 using SyneLin.Common.PlugIn;

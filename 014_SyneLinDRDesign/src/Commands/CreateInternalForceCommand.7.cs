@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Media;
 using CI.Common;
 using CI.Geometry2D;
+using CI.Geometry3D;
 using CI.Geometry2D.Extensions;
 using GALVENO.StructModel.Loading;
 using ClipperLib;

@@ -73,9 +73,9 @@ namespace Singletons
         {
             foreach (var l in LaneList)
             {
-                if (DoubleEx.IsGreaterOrEqual(y, l.Min, 0.0001))
+                if (DoubleEx.IsGreaterOrEqual(y, l.X1, 0.0001))
                 {
-                    if (DoubleEx.IsLessOrEqual(y, l.Max, 0.0001))
+                    if (DoubleEx.IsLessOrEqual(y, l.X2, 0.0001))
                     {
                         return l;
                     }
@@ -201,9 +201,9 @@ namespace Singletons
                 for (int i = 0; i < list.Count - 1; i += 2)
                 {
                     if (i + 2 == list.Count - 1)
-                        l.items.Add(new Tuple<double, double>(list[i], list[i + 2]));
+                        l.Parts.Add(new Tuple<double, double>(list[i], list[i + 2]));
                     else
-                        l.items.Add(new Tuple<double, double>(list[i], list[i + 1]));
+                        l.Parts.Add(new Tuple<double, double>(list[i], list[i + 1]));
                 }
             }
         }

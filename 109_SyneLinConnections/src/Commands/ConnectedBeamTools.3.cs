@@ -70,7 +70,7 @@ namespace SyneLin.Connections.Commands
 								foreach (ICssCenterLineSegment item2 in centerLine.Segments)
 								{
 									IPolyLine2D polylineShape = item2.Geometry;
-									CI.Geometry2D.GeomOperation.Reverse(ref polylineShape);
+									CI.Geometry3D.GeomOperation.Reverse(ref polylineShape);
 								}
 							}
 						}
@@ -100,7 +100,7 @@ namespace SyneLin.Connections.Commands
 								bool isLeftOriented = IsLeftOriented(polylineShape2);
 								if ((flag4 && isLeftOriented) || (flag3 && !isLeftOriented))
 								{
-									CI.Geometry2D.GeomOperation.Reverse(ref polylineShape2);
+									CI.Geometry3D.GeomOperation.Reverse(ref polylineShape2);
 									foreach (ICssCenterLineLink item4 in centerLine.OrigLinks.Where((ICssCenterLineLink l) => l.StartSegment == item3))
 									{
 										item4.StartRatio = 1.0 - item4.StartRatio;

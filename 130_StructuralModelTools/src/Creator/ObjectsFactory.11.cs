@@ -45,11 +45,6 @@ using StructuralModelTools.DataModel;
 /// </summary>
 public partial class ObjectsFactory
 {
-    private static readonly IIdeaLogger ideaLogger;
-
-    private readonly IDictionary<Type, UserCreatorFunc> userCreators;
-    private readonly IDictionary<Type, UserConversionFunc> userConversions;
-    private readonly IDictionary<Type, CheckDataFunc> checkData;
     private readonly IDictionary<Type, UserPostCreationEditDataFunc> userPostCreationEditors;
 
     private bool ConvertSubStructure(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages)

@@ -37,12 +37,6 @@ namespace StructuralModelTools.Creator
     public partial class ObjectsFactory
     {
         /// <summary>
-        /// The logger is shared by all instances. The explicit cast throws during type
-        /// initialization if Core is not an IdeaLogger.
-        /// </summary>
-        static readonly IIdeaLogger ideaLogger = (IdeaLogger)CommonDiagnostics.Core;
-
-        /// <summary>
         /// convert reinforced cross section
         /// </summary>
         private bool ConvertReinforcedCrossSection(StructuralModelCreator creator, object openObj,

@@ -29,8 +29,6 @@ namespace StructuralModelTools.Creator
 {
 	public partial class ObjectsFactory
 	{
-		private static readonly IIdeaLogger ideaLogger = Logger.Instance;
-
 		/// <summary>
 		/// Returns the polyline registered under the member's IdPline, or a new empty one
 		/// registered under that id. The auxiliary lines of all overlapping elements are appended

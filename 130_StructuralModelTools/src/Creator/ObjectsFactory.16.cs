@@ -16,7 +16,6 @@ namespace StructuralModelTools.Creator
 	/// </summary>
 	public partial class ObjectsFactory
 	{
-		private static readonly IIdeaLogger ideaLogger = new Logger();
 		/// <summary>
 		/// Fills an existing line load from the exchanged one. Segment-relative start and end
 		/// positions are rescaled to the member that contains the segment.

@@ -65,8 +65,6 @@ namespace StructuralModelTools.Creator
 {
 	public partial class ObjectsFactory
 	{
-		private static readonly IIdeaLogger ideaLogger = StructuralModelCreator.Logger;
-
 		private bool ConvertProjectData(StructuralModelCreator creator, object openObj, object smObj, SyneLin.OpenModel.OpenModel openModel, ReferenceElementMap refMap, SyneLin.OpenModel.Message.OpenMessages messages)
 		{
 			CI.ProjectData.ProjectData cI_PData_ = smObj as CI.ProjectData.ProjectData;

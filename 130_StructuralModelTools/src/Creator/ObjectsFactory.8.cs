@@ -33,8 +33,6 @@ namespace StructuralModelTools.Creator
 {
 	public partial class ObjectsFactory
 	{
-		private static readonly IIdeaLogger ideaLogger;
-
 		/// <summary>
 		/// Each Convert method reads named dimensions from the definition and hands them, with the
 		/// definition's Guid, to the matching CssFactory method. The argument order differs from

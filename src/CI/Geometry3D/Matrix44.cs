@@ -2,7 +2,7 @@ using System;
 
 namespace CI.Geometry3D
 {
-	/// <summary>A local coordinate system: origin and three unit axes; transforms between it and the global system.</summary>
+	/// <summary>A local coordinate system: origin and three unit axes; the 4x4 transformation from it to the global system.</summary>
 	[Serializable]
 	public class Matrix44 : IMatrix44
 	{
@@ -26,12 +26,12 @@ namespace CI.Geometry3D
 		public Matrix44(Vector3D axisX, Vector3D vectorInXY)
 		{
 			Origin = new Point3D();
-			AxisX = GeomOperation.Normalize(axisX);
-			AxisZ = GeomOperation.Normalize(GeomOperation.CrossProduct(AxisX, vectorInXY));
-			AxisY = GeomOperation.CrossProduct(AxisZ, AxisX);
+			AxisX = axisX.Normalize;
+			AxisZ = (AxisX * vectorInXY).Normalize;
+			AxisY = AxisZ * AxisX;
 		}
 
-		public Matrix44(Point3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
+		public Matrix44(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 		{
 			Origin = new Point3D(origin);
 			AxisX = new Vector3D(axisX);
@@ -47,35 +47,73 @@ namespace CI.Geometry3D
 
 		public Vector3D AxisZ { get; set; }
 
-		/// <summary>Coordinates of a global point in this system.</summary>
-		public Point3D TransformToLCS(IPoint3D point)
+		public IPoint3D TransformToLCS(IPoint3D point)
 		{
-			double dx = point.X - Origin.X, dy = point.Y - Origin.Y, dz = point.Z - Origin.Z;
-			return new Point3D(
-				dx * AxisX.DirectionX + dy * AxisX.DirectionY + dz * AxisX.DirectionZ,
-				dx * AxisY.DirectionX + dy * AxisY.DirectionY + dz * AxisY.DirectionZ,
-				dx * AxisZ.DirectionX + dy * AxisZ.DirectionY + dz * AxisZ.DirectionZ);
+			var d = new Vector3D(point.X - Origin.X, point.Y - Origin.Y, point.Z - Origin.Z);
+			return new Point3D(d | AxisX, d | AxisY, d | AxisZ);
 		}
 
-		/// <summary>Global coordinates of a point given in this system.</summary>
-		public Point3D TransformToGCS(IPoint3D point)
+		public IPoint3D TransformToGCS(IPoint3D point)
 		{
-			return new Point3D(
-				Origin.X + point.X * AxisX.DirectionX + point.Y * AxisY.DirectionX + point.Z * AxisZ.DirectionX,
-				Origin.Y + point.X * AxisX.DirectionY + point.Y * AxisY.DirectionY + point.Z * AxisZ.DirectionY,
-				Origin.Z + point.X * AxisX.DirectionZ + point.Y * AxisY.DirectionZ + point.Z * AxisZ.DirectionZ);
+			return Origin + AxisX * point.X + AxisY * point.Y + AxisZ * point.Z;
 		}
 
-		/// <summary>Components of a global vector in this system.</summary>
 		public Vector3D TransformToLCS(Vector3D v)
 		{
-			return new Vector3D(GeomOperation.DotProduct(v, AxisX), GeomOperation.DotProduct(v, AxisY), GeomOperation.DotProduct(v, AxisZ));
+			return new Vector3D(v | AxisX, v | AxisY, v | AxisZ);
 		}
 
-		/// <summary>Global components of a vector given in this system.</summary>
 		public Vector3D TransformToGCS(Vector3D v)
 		{
 			return AxisX * v.DirectionX + AxisY * v.DirectionY + AxisZ * v.DirectionZ;
 		}
+
+		public IPoint3D Transform(IPoint3D point) => TransformToGCS(point);
+
+		public Vector3D Transform(Vector3D vector) => TransformToGCS(vector);
+
+		public IPoint3D Multiply(IPoint3D point) => TransformToGCS(point);
+
+		/// <summary>Maps a local point to global coordinates.</summary>
+		public IPoint3D TransformPoint(IPoint3D point) => TransformToGCS(point);
+
+		/// <summary>Maps a global point to local coordinates.</summary>
+		public IPoint3D InvertedTransform(IPoint3D point) => TransformToLCS(point);
+
+		/// <summary>Maps a global point to local coordinates.</summary>
+		public IPoint3D InvertedTransformPoint(IPoint3D point) => TransformToLCS(point);
+
+		/// <summary>Maps every point of a local polyline to global coordinates, in place.</summary>
+		public void Transform(IPolyLine3D polyline)
+		{
+			foreach (IPoint3D p in GeomOperation.GetPoints(polyline))
+			{
+				GeomOperation.CopyCoordinates(TransformToGCS(p), p);
+			}
+		}
+
+		public void SetOrigin(IPoint3D origin)
+		{
+			Origin = new Point3D(origin);
+		}
+
+		public void SetOrigin(Vector3D origin)
+		{
+			Origin = new Point3D(origin.DirectionX, origin.DirectionY, origin.DirectionZ);
+		}
+
+		/// <summary>Turns the axes by <paramref name="angle"/> (radians, right hand) about <paramref name="axis"/>.</summary>
+		public void Rotate(double angle, Vector3D axis)
+		{
+			AxisX = GeomOperation.Rotate(AxisX, axis, angle);
+			AxisY = GeomOperation.Rotate(AxisY, axis, angle);
+			AxisZ = GeomOperation.Rotate(AxisZ, axis, angle);
+		}
+
+		public static Point3D operator *(Matrix44 m, IPoint3D p) => (Point3D)m.TransformToGCS(p);
+
+		public static Point3D operator *(Matrix44 m, Point3D p) => (Point3D)m.TransformToGCS(p);
+
+		public static Vector3D operator *(Matrix44 m, Vector3D v) => m.TransformToGCS(v);
 	}
 }

@@ -22,6 +22,18 @@ namespace CI.Geometry3D
 		{
 		}
 
+		/// <summary>The position vector of a point.</summary>
+		public Vector3D(IPoint3D point)
+			: this(point.X, point.Y, point.Z)
+		{
+		}
+
+		/// <summary>The vector from <paramref name="from"/> to <paramref name="to"/>.</summary>
+		public Vector3D(IPoint3D from, IPoint3D to)
+			: this(to.X - from.X, to.Y - from.Y, to.Z - from.Z)
+		{
+		}
+
 		public double DirectionX { get; set; }
 
 		public double DirectionY { get; set; }
@@ -29,6 +41,27 @@ namespace CI.Geometry3D
 		public double DirectionZ { get; set; }
 
 		public double Magnitude => Math.Sqrt(DirectionX * DirectionX + DirectionY * DirectionY + DirectionZ * DirectionZ);
+
+		/// <summary>The unit vector of this direction (this vector itself when it is zero).</summary>
+		public Vector3D Normalize
+		{
+			get
+			{
+				double m = Magnitude;
+				return m == 0 ? new Vector3D(this) : this / m;
+			}
+		}
+
+		public void Set(double x, double y, double z)
+		{
+			DirectionX = x;
+			DirectionY = y;
+			DirectionZ = z;
+		}
+
+		public static double DotProduct(Vector3D a, Vector3D b) => a | b;
+
+		public static Vector3D CrossProduct(Vector3D a, Vector3D b) => a * b;
 
 		public static Vector3D operator +(Vector3D a, Vector3D b) => new Vector3D(a.DirectionX + b.DirectionX, a.DirectionY + b.DirectionY, a.DirectionZ + b.DirectionZ);
 
@@ -41,6 +74,15 @@ namespace CI.Geometry3D
 		public static Vector3D operator *(double k, Vector3D a) => a * k;
 
 		public static Vector3D operator /(Vector3D a, double k) => new Vector3D(a.DirectionX / k, a.DirectionY / k, a.DirectionZ / k);
+
+		/// <summary>Cross product.</summary>
+		public static Vector3D operator *(Vector3D a, Vector3D b) => new Vector3D(
+			a.DirectionY * b.DirectionZ - a.DirectionZ * b.DirectionY,
+			a.DirectionZ * b.DirectionX - a.DirectionX * b.DirectionZ,
+			a.DirectionX * b.DirectionY - a.DirectionY * b.DirectionX);
+
+		/// <summary>Dot product.</summary>
+		public static double operator |(Vector3D a, Vector3D b) => a.DirectionX * b.DirectionX + a.DirectionY * b.DirectionY + a.DirectionZ * b.DirectionZ;
 
 		public override string ToString()
 		{

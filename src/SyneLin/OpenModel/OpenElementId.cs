@@ -14,6 +14,5 @@ namespace SyneLin.OpenModel
         /// <summary>Id of the element, unique among the elements of its type.</summary>
         [DataMember]
         public int Id { get; set; }
-
     }
 }

@@ -11,7 +11,5 @@ namespace SyneLin.OpenModel
     [Serializable]
     public abstract class OpenObject
     {
-
-
     }
 }

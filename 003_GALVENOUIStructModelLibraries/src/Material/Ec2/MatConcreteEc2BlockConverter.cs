@@ -3,7 +3,7 @@ using GALVENO.StructModel.Libraries.Material;
 using System;
 using System.Globalization;
 using C=GALVENO.UI.StructModel.Libraries.Properties.Resources;
-using GALVENO.Common;
+using CI.Common;
 using System.Windows.Data;
 using System.Windows;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GALVENO.Geometry3D;
+using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.PrivateObject;
 using GALVENO.StructModel.Structure;

@@ -7,6 +7,7 @@ using PrideZa.Diagnostics;
 using PrideZa.TeklaStructuresPlugin.Exporters;
 using PrideZa.TeklaStructuresPlugin.Utilities;
 using Tekla.Structures.Catalogs;
+using Tekla.Structures.Catalogs.Sections;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using CoordinateSystem = Tekla.Structures.Geometry3d.CoordinateSystem;

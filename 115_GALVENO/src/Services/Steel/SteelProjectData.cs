@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using System;
 
 namespace GALVENO.Services.Steel

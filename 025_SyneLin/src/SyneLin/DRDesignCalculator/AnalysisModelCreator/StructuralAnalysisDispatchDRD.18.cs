@@ -1,5 +1,6 @@
 using AnalysisModel;
 using CI.Geometry2D;
+using CI.Geometry3D;
 using CI.Mathematics;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;

@@ -2,6 +2,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 {
     using System.Linq;
     using CI.Geometry2D;
+    using CI.Geometry3D;
     using System;
     using System.Windows;
     using global::AnalysisModelCreator;

@@ -4,6 +4,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
     using System.Linq;
     using System.Windows;
     using CI.Geometry2D;
+    using CI.Geometry3D;
     using SyneLin.DRDesign;
     using AddPosition = global::AnalysisModelCreator.StructuralAnalysisDispatch.AddPosition;
 

@@ -1,5 +1,6 @@
 using AnalysisModel;
 using CI.Geometry2D;
+using CI.Geometry3D;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Result;
 using Singletons;

@@ -1,6 +1,6 @@
 namespace GALVENO.Prestress.TendonDesignerProject
 {
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.Mathematics;
     using GALVENO.Services.Prestress;
     using GALVENO.StructModel.Loading;

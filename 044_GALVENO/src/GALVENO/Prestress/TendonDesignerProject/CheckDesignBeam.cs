@@ -4,7 +4,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     using System;
 
     [Obsolete]
-    internal class CheckDesignBeam : CheckMemberBase<ICheckDesignBeamPosition>, ICheckDesignBeam, GALVENO.StructModel.Structure.ICheckMember<ICheckDesignBeamPosition>, GALVENO.StructModel.Structure.IDesignGroup, GALVENO.DataModel.IModelItem, IComparable, GALVENO.StructModel.Structure.ICheckMember, GALVENO.DataModel.IMemberAttributes, ICloneable, GALVENO.StructModel.Structure.ICheckDesignBeamBase
+    internal class CheckDesignBeam : CheckMemberBase<ICheckDesignBeamPosition>, ICheckDesignBeam, GALVENO.StructModel.Structure.ICheckMember<ICheckDesignBeamPosition>, GALVENO.StructModel.Structure.IDesignGroup, CI.DataModel.IModelItem, IComparable, GALVENO.StructModel.Structure.ICheckMember, CI.DataModel.IMemberAttributes, ICloneable, GALVENO.StructModel.Structure.ICheckDesignBeamBase
     {
         public CheckDesignBeam(IValidator validator) : base(validator)
         {

@@ -4,7 +4,7 @@ namespace GALVENO.Prestress.TendonDesignerProject
     using System;
 
     [Obsolete]
-    internal class CheckDesignBeamPosition : CheckPositionBase, ICheckDesignBeamPosition, GALVENO.StructModel.Structure.ICheckPosition, GALVENO.DataModel.IModelItem, IComparable
+    internal class CheckDesignBeamPosition : CheckPositionBase, ICheckDesignBeamPosition, GALVENO.StructModel.Structure.ICheckPosition, CI.DataModel.IModelItem, IComparable
     {
         private ISlicePosition position;
 

@@ -1,12 +1,12 @@
 namespace GALVENO.Prestress.TendonDesignerProject
 {
-    using GALVENO.DataModel;
+    using CI.DataModel;
     using GALVENO.StructModel.Libraries.CrossSection;
     using System;
     using System.Collections.Generic;
 
     [Obsolete]
-    internal class ConstructionStageCrossSection : ElementBase, IConstructionStageCrossSection, GALVENO.DataModel.IModelItem, IComparable
+    internal class ConstructionStageCrossSection : ElementBase, IConstructionStageCrossSection, CI.DataModel.IModelItem, IComparable
     {
         private ICrossSection crossSection = null;
         /// <summary>

@@ -18,8 +18,6 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 {
 	public partial class TeklaToLORDEREL
 	{
-		public ConversionIdTable ConversionMemberIdTable;
-
 		/// <summary>
 		/// Добавление балки в LORDEREL
 		/// </summary>

@@ -15,12 +15,6 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         private const int ConstantHeightSubType = 22001;
 
         /// <summary>
-        /// Each builder takes the current value as the section Id and then advances it, so sections
-        /// built by the same instance get distinct ids.
-        /// </summary>
-        private int componentCounter;
-
-        /// <summary>
         /// Builds a hollow rectangular section for the subtype profile and returns the width b in
         /// _thick and the height in _height, both in metres. Parameters are read by fixed position,
         /// and an entry that is not a ProfileItemParameter becomes null through "as", so reading

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Setup.Steel.ECEN;
 using GALVENO.Services.Setup.Steel.SIA;
 using GALVENO.Services.Steel;

@@ -1,4 +1,4 @@
-using GALVENO.DataModel;
+using CI.DataModel;
 
 namespace GALVENO.Services.Steel.ServiceOne.DataModel
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GALVENO.DataModel;
+using CI.DataModel;
 using GALVENO.Services.Common;
 using GALVENO.Services.CheckResults;
 using GALVENO.Services.Setup;
@@ -148,7 +148,7 @@ public class SteelServiceOneModel : IModel, IDisposable
         container.GetElements().TryGetValue(1, out ProjectData.IProjectData projectData);
         serviceInputParam.ProjectData = projectData;
 
-        GALVENO.DataModel.IContainer<ISteelProjectData> spdContainer = ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<ISteelProjectData>();
+        CI.DataModel.IContainer<ISteelProjectData> spdContainer = ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<ISteelProjectData>();
 
         ISteelProjectData steelProjectData = null;
         // Only the first enumerated entry is taken and any others are ignored.
@@ -181,7 +181,7 @@ public class SteelServiceOneModel : IModel, IDisposable
             this.SteelProjectData = this.SteelClassFactory.CreateSteelProjectData(serviceInputParam.ProjectData);
         }
 
-        GALVENO.DataModel.IContainer<GALVENO.StructModel.Structure.IDrawSetup> drawContainer = this.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Structure.IDrawSetup>();
+        CI.DataModel.IContainer<GALVENO.StructModel.Structure.IDrawSetup> drawContainer = this.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Structure.IDrawSetup>();
         GALVENO.StructModel.Structure.IDrawSetup drawSetup = null;
 
         foreach (KeyValuePair<int, GALVENO.StructModel.Structure.IDrawSetup> kvp in drawContainer.GetElements())
@@ -225,13 +225,13 @@ public class SteelServiceOneModel : IModel, IDisposable
             IStructureItemFactory structureFactory = this.ServiceInputParam.StructuralModel.StructureItemFactory;
             structureFactory.CreateStructureItemDrawSetup();
 
-            GALVENO.DataModel.IContainer<GALVENO.StructModel.Loading.ICombiInput> combiInputContainer =
+            CI.DataModel.IContainer<GALVENO.StructModel.Loading.ICombiInput> combiInputContainer =
             this.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.ICombiInput>();
 
-            GALVENO.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClass> resultClassContainer =
+            CI.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClass> resultClassContainer =
             this.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClass>();
 
-            GALVENO.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary> resultClassProviderContainer =
+            CI.DataModel.IContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary> resultClassProviderContainer =
             this.ServiceInputParam.StructuralModel.ContainerStorage.GetContainer<GALVENO.StructModel.Loading.IResultClassProviderDictionary>();
 
             IResultClassProviderDictionary resultClassProvider = null;

@@ -16,7 +16,7 @@ namespace GALVENO.UI.StructModel.HtmlProtocol.Tables.BOM
         private BillOfMaterialVM bomVM;
         private bool isAnyRib;
 
-        public BOMReportModel(IStructuralModel structModel, string outputDir, bool printPrice, IEnumerable<GALVENO.DataModel.IModelItem> selection = null) : base(outputDir)
+        public BOMReportModel(IStructuralModel structModel, string outputDir, bool printPrice, IEnumerable<CI.DataModel.IModelItem> selection = null) : base(outputDir)
         {
             this.PrintBOMPrice = printPrice;
             this.structModel = structModel;

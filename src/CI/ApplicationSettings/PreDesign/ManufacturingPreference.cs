@@ -1,0 +1,9 @@
+namespace CI.ApplicationSettings.PreDesign
+{
+	/// <summary>Where the pre-designed connection is made.</summary>
+	public enum ManufacturingPreference
+	{
+		Factory,
+		Site,
+	}
+}

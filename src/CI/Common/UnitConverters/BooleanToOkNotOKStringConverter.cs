@@ -1,0 +1,20 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace CI.Common.UnitConverters
+{
+	/// <summary>true as OK, false as Not OK.</summary>
+	public class BooleanToOkNotOKStringConverter : IValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return value is bool flag ? (flag ? "OK" : "Not OK") : string.Empty;
+		}
+
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			return value as string == "OK";
+		}
+	}
+}

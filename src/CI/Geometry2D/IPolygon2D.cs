@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Windows;
+
+namespace CI.Geometry2D
+{
+	/// <summary>A 2D polygon given by its vertices.</summary>
+	public interface IPolygon2D : IList<Point>
+	{
+		/// <summary>The box holding the vertices.</summary>
+		Rect GetBBox();
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace CI.Geometry3D
+{
+	/// <summary>An axis-aligned box holding a set of points.</summary>
+	[Serializable]
+	public class BoundingBox3D
+	{
+		public BoundingBox3D()
+		{
+			MinimumValue = new Point3D(double.MaxValue, double.MaxValue, double.MaxValue);
+			MaximumValue = new Point3D(double.MinValue, double.MinValue, double.MinValue);
+		}
+
+		/// <summary>The corner with the least coordinates.</summary>
+		public Point3D MinimumValue { get; set; }
+
+		/// <summary>The corner with the greatest coordinates.</summary>
+		public Point3D MaximumValue { get; set; }
+
+		/// <summary>Size along X.</summary>
+		public double Length => MaximumValue.X - MinimumValue.X;
+
+		/// <summary>Size along Y.</summary>
+		public double Width => MaximumValue.Y - MinimumValue.Y;
+
+		/// <summary>Size along Z.</summary>
+		public double Height => MaximumValue.Z - MinimumValue.Z;
+
+		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
+		public void Inflate(IPoint3D point)
+		{
+			MinimumValue = new Point3D(Math.Min(MinimumValue.X, point.X), Math.Min(MinimumValue.Y, point.Y), Math.Min(MinimumValue.Z, point.Z));
+			MaximumValue = new Point3D(Math.Max(MaximumValue.X, point.X), Math.Max(MaximumValue.Y, point.Y), Math.Max(MaximumValue.Z, point.Z));
+		}
+
+		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
+		public void UpdateBoundary(IPoint3D point) => Inflate(point);
+	}
+}

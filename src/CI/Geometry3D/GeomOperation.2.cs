@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using CI.Geometry2D;
+
+namespace CI.Geometry3D
+{
+	/// <summary>Operations on 2D segments and polylines (one class with the 3D ones, so that callers importing both namespaces see one GeomOperation).</summary>
+	public static partial class GeomOperation
+	{
+		/// <summary>Length of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
+		public static double GetLength(ISegment2D segment, ref Point startPoint) => segment.GetLength(ref startPoint);
+
+		/// <summary>The point at <paramref name="relativePosition"/> (0 start, 1 end) of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
+		public static Point GetPointOnSegment(ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetPointOnSegment(ref startPoint, relativePosition);
+
+		/// <summary>Unit tangent at <paramref name="relativePosition"/> of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
+		public static Vector GetTangentOnSegment(ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetTangent(ref startPoint, relativePosition);
+
+		public static bool IsZero(double value, double tolerance = 1e-10) => Math.Abs(value) <= tolerance;
+
+		/// <summary>Whether <paramref name="point"/> lies on <paramref name="segment"/> (starting at <paramref name="startPoint"/>) within <paramref name="tolerance"/>; <paramref name="relativePosition"/> is where.</summary>
+		public static bool IsPointOnSegment(ISegment2D segment, ref Point startPoint, ref Point point, double tolerance, out double relativePosition)
+		{
+			relativePosition = 0;
+			if (segment is CircularArcSegment2D arc && arc.GetArc(startPoint, out Point centre, out double radius, out double start, out double sweep))
+			{
+				if (Math.Abs((point - centre).Length - radius) > tolerance)
+				{
+					return false;
+				}
+
+				double a = Math.Atan2(point.Y - centre.Y, point.X - centre.X) - start;
+				a = sweep > 0 ? (a < 0 ? a + 2 * Math.PI : a) : (a > 0 ? a - 2 * Math.PI : a);
+				relativePosition = a / sweep;
+				double slack = tolerance / (radius * Math.Abs(sweep));
+				return relativePosition <= 1 + slack || (point - arc.EndPoint).Length <= tolerance;
+			}
+
+			Vector d = segment.EndPoint - startPoint;
+			double length = d.Length;
+			if (length <= tolerance)
+			{
+				return (point - startPoint).Length <= tolerance;
+			}
+
+			relativePosition = Vector.Multiply(point - startPoint, d) / (length * length);
+			if (relativePosition * length < -tolerance || (relativePosition - 1) * length > tolerance)
+			{
+				return false;
+			}
+
+			return (point - (startPoint + d * relativePosition)).Length <= tolerance;
+		}
+
+		/// <summary>Turns <paramref name="polyline"/> round: it starts where it ended, each arc keeping its middle point.</summary>
+		public static void Reverse(ref IPolyLine2D polyline)
+		{
+			var points = new List<Point> { polyline.StartPoint };
+			points.AddRange(polyline.Segments.Select(s => s.EndPoint));
+			var reversed = new List<ISegment2D>();
+			for (int i = polyline.Segments.Count - 1; i >= 0; i--)
+			{
+				ISegment2D segment = polyline.Segments[i].Clone();
+				segment.EndPoint = points[i];
+				reversed.Add(segment);
+			}
+
+			polyline.StartPoint = points[points.Count - 1];
+			polyline.Segments.Clear();
+			reversed.ForEach(polyline.Segments.Add);
+		}
+	}
+}

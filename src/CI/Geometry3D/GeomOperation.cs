@@ -1,0 +1,276 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CI.Geometry2D;
+using WM = System.Windows.Media.Media3D;
+using WPoint = System.Windows.Point;
+
+namespace CI.Geometry3D
+{
+	/// <summary>Operations on 3D points, vectors, segments, polylines and planes.</summary>
+	public static partial class GeomOperation
+	{
+		public static Point3D ToPoint3D(this IPoint3D point) => point as Point3D ?? new Point3D(point);
+
+		public static WM.Point3D ToMediaPoint(this IPoint3D point) => new WM.Point3D(point.X, point.Y, point.Z);
+
+		public static WM.Vector3D ToMediaVector(this Vector3D v) => new WM.Vector3D(v.DirectionX, v.DirectionY, v.DirectionZ);
+
+		public static Point3D ToIndoPoint3D(WM.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+
+		public static Vector3D ToIndoVector3D(WM.Vector3D v) => new Vector3D(v.X, v.Y, v.Z);
+
+		/// <summary>The position vector of a point.</summary>
+		public static Vector3D ToVector(IPoint3D point) => new Vector3D(point);
+
+		/// <summary>The position vector of a point.</summary>
+		public static Vector3D ToVector3D(IPoint3D point) => new Vector3D(point);
+
+		public static Point3D Clone(this IPoint3D point) => new Point3D(point);
+
+		public static double GetX(this IPoint3D point) => point.X;
+
+		public static double GetY(this IPoint3D point) => point.Y;
+
+		public static double GetZ(this IPoint3D point) => point.Z;
+
+		public static void CopyCoordinates(IPoint3D source, IPoint3D target)
+		{
+			target.X = source.X;
+			target.Y = source.Y;
+			target.Z = source.Z;
+		}
+
+		public static IPoint3D Add(IPoint3D point, Vector3D v) => new Point3D(point.X + v.DirectionX, point.Y + v.DirectionY, point.Z + v.DirectionZ);
+
+		public static IPoint3D Add(IPoint3D a, IPoint3D b) => new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
+
+		/// <summary>The vector from <paramref name="b"/> to <paramref name="a"/>.</summary>
+		public static Vector3D Subtract(this IPoint3D a, IPoint3D b) => new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
+
+		/// <summary>A new point: <paramref name="point"/> moved by <paramref name="v"/>.</summary>
+		public static IPoint3D Move(this IPoint3D point, Vector3D v) => Add(point, v);
+
+		/// <summary>Moves every point of <paramref name="polyline"/> by <paramref name="v"/>, in place.</summary>
+		public static void Move(IPolyLine3D polyline, Vector3D v) => Translate(polyline, v);
+
+		/// <summary>Moves every point of <paramref name="polyline"/> by <paramref name="v"/>, in place.</summary>
+		public static void Translate(this IPolyLine3D polyline, Vector3D v)
+		{
+			foreach (IPoint3D p in GetPoints(polyline))
+			{
+				p.X += v.DirectionX;
+				p.Y += v.DirectionY;
+				p.Z += v.DirectionZ;
+			}
+		}
+
+		public static double Distance(IPoint3D a, IPoint3D b)
+		{
+			double dx = a.X - b.X, dy = a.Y - b.Y, dz = a.Z - b.Z;
+			return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+		}
+
+		public static bool IsEqual(this IPoint3D a, IPoint3D b, double tolerance) => Distance(a, b) <= tolerance;
+
+		public static bool IsEqual(double a, double b, double tolerance) => Math.Abs(a - b) <= tolerance;
+
+		public static bool IsGreater(double a, double b, double tolerance) => a - b > tolerance;
+
+		public static bool IsNaN(WM.Point3D point) => double.IsNaN(point.X) || double.IsNaN(point.Y) || double.IsNaN(point.Z);
+
+		public static bool IsParallel(Vector3D a, Vector3D b, double tolerance) => (a.Normalize * b.Normalize).Magnitude <= tolerance;
+
+		public static bool IsParallel(WM.Vector3D a, WM.Vector3D b, double tolerance = 1e-6) => IsParallel(ToIndoVector3D(a), ToIndoVector3D(b), tolerance);
+
+		public static double DotProduct(Vector3D a, Vector3D b) => a | b;
+
+		public static Vector3D CrossProduct(Vector3D a, Vector3D b) => a * b;
+
+		/// <summary>Turns <paramref name="v"/> by <paramref name="angle"/> (radians, right hand) about <paramref name="axis"/> (Rodrigues).</summary>
+		public static Vector3D Rotate(Vector3D v, Vector3D axis, double angle)
+		{
+			Vector3D k = axis.Normalize;
+			double c = Math.Cos(angle), s = Math.Sin(angle);
+			return v * c + (k * v) * s + k * ((k | v) * (1 - c));
+		}
+
+		/// <summary>Unit direction of a segment, from its start to its end (the chord for an arc).</summary>
+		public static Vector3D GetDirection(ISegment3D segment) => Subtract(segment.EndPoint, segment.StartPoint).Normalize;
+
+		/// <summary>Unit direction from <paramref name="from"/> to <paramref name="to"/>.</summary>
+		public static Vector3D GetDirection(Vector3D from, Vector3D to) => (to - from).Normalize;
+
+		public static Point3D GetMidPoint(IPoint3D a, IPoint3D b) => new Point3D((a.X + b.X) / 2, (a.Y + b.Y) / 2, (a.Z + b.Z) / 2);
+
+		/// <summary>The points of a polyline: the start of each segment, the middle point of each arc and the end of the last one.</summary>
+		public static IEnumerable<IPoint3D> GetPoints(IPolyLine3D polyline)
+		{
+			var seen = new HashSet<IPoint3D>();
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				foreach (IPoint3D p in segment is IArcSegment3D arc ? new[] { arc.StartPoint, arc.IntermedPoint, arc.EndPoint } : new[] { segment.StartPoint, segment.EndPoint })
+				{
+					if (p != null && seen.Add(p))
+					{
+						yield return p;
+					}
+				}
+			}
+		}
+
+		public static double GetLength(ISegment3D segment)
+		{
+			if (segment is IArcSegment3D arc && TryGetArc(arc, out _, out double radius, out double sweep, out _, out _))
+			{
+				return radius * sweep;
+			}
+
+			return Distance(segment.StartPoint, segment.EndPoint);
+		}
+
+		/// <summary>Length of <paramref name="segment"/>; <paramref name="pointOnSegment"/> is left as given.</summary>
+		public static double GetLength(ISegment3D segment, ref IPoint3D pointOnSegment) => GetLength(segment);
+
+		public static double GetLength(this IPolyLine3D polyline) => polyline.Segments.Sum(s => GetLength(s));
+
+		/// <summary>The point at <paramref name="relativePosition"/> (0 start, 1 end) along a segment.</summary>
+		public static IPoint3D GetPointOnSegment(ISegment3D segment, double relativePosition)
+		{
+			if (segment is IArcSegment3D arc && TryGetArc(arc, out Point3D centre, out double radius, out double sweep, out Vector3D u, out Vector3D w))
+			{
+				double a = sweep * relativePosition;
+				return centre + (u * Math.Cos(a) + w * Math.Sin(a)) * radius;
+			}
+
+			return Add(segment.StartPoint, Subtract(segment.EndPoint, segment.StartPoint) * relativePosition);
+		}
+
+		/// <summary>The point at <paramref name="relativePosition"/> (0 start, 1 end) of the length of a polyline.</summary>
+		public static IPoint3D GetPointOnPolyLine(this IPolyLine3D polyline, double relativePosition)
+		{
+			double total = GetLength(polyline), target = relativePosition * total, run = 0;
+			ISegment3D last = null;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				if (run + length >= target && length > 0)
+				{
+					return GetPointOnSegment(segment, (target - run) / length);
+				}
+
+				run += length;
+				last = segment;
+			}
+
+			return last == null ? null : new Point3D(last.EndPoint);
+		}
+
+		/// <summary>Whether <paramref name="point"/> lies on a straight segment within <paramref name="tolerance"/>.</summary>
+		public static bool IsPointOnSegment(IPoint3D point, IPoint3D start, IPoint3D end, double tolerance)
+		{
+			Vector3D d = Subtract(end, start);
+			double length = d.Magnitude;
+			if (length <= tolerance)
+			{
+				return Distance(point, start) <= tolerance;
+			}
+
+			double t = (Subtract(point, start) | d) / (length * length);
+			if (t * length < -tolerance || (t - 1) * length > tolerance)
+			{
+				return false;
+			}
+
+			return Distance(point, Add(start, d * t)) <= tolerance;
+		}
+
+		/// <summary>Coordinates of a global point in <paramref name="lcs"/>.</summary>
+		public static IPoint3D TransformToLCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToLCS(point);
+
+		/// <summary>Global coordinates of a point given in <paramref name="lcs"/>.</summary>
+		public static IPoint3D TransformToGCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToGCS(point);
+
+		/// <summary>Maps every point of a global polyline into <paramref name="lcs"/>, in place.</summary>
+		public static void TransformToLCS(IMatrix44 lcs, IPolyLine3D polyline)
+		{
+			foreach (IPoint3D p in GetPoints(polyline).ToList())
+			{
+				CopyCoordinates(lcs.TransformToLCS(p), p);
+			}
+		}
+
+		/// <summary>Maps every point of a polyline given in <paramref name="lcs"/> to global coordinates, in place.</summary>
+		public static void TransformToGCS(IMatrix44 lcs, IPolyLine3D polyline)
+		{
+			foreach (IPoint3D p in GetPoints(polyline).ToList())
+			{
+				CopyCoordinates(lcs.TransformToGCS(p), p);
+			}
+		}
+
+		/// <summary>The polyline in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
+		public static IPolyLine2D ConvertTo2D(IPolyLine3D polyline, IMatrix44 lcs)
+		{
+			var result = new PolyLine2D();
+			WPoint To2D(IPoint3D p)
+			{
+				IPoint3D l = lcs.TransformToLCS(p);
+				return new WPoint(l.X, l.Y);
+			}
+
+			bool first = true;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				if (first)
+				{
+					result.StartPoint = To2D(segment.StartPoint);
+					first = false;
+				}
+
+				if (segment is IArcSegment3D arc)
+				{
+					result.Segments.Add(new CircularArcSegment2D(To2D(arc.EndPoint), To2D(arc.IntermedPoint)));
+				}
+				else
+				{
+					result.Segments.Add(new LineSegment2D(To2D(segment.EndPoint)));
+				}
+			}
+
+			return result;
+		}
+
+		public static IPolyLine2D ConvertTo2D(IMatrix44 lcs, IPolyLine3D polyline) => ConvertTo2D(polyline, lcs);
+
+		/// <summary>The centre, radius, sweep (radians) and in-plane unit vectors (u to the start, w a quarter turn on) of an arc.</summary>
+		internal static bool TryGetArc(IArcSegment3D arc, out Point3D centre, out double radius, out double sweep, out Vector3D u, out Vector3D w)
+		{
+			centre = null;
+			radius = sweep = 0;
+			u = w = null;
+			Vector3D a = Subtract(arc.IntermedPoint, arc.StartPoint), b = Subtract(arc.EndPoint, arc.StartPoint);
+			Vector3D n = a * b;
+			double n2 = n | n;
+			if (n2 < 1e-24)
+			{
+				return false;
+			}
+
+			// circumcentre of the three points, relative to the start
+			Vector3D toCentre = ((n * a) * (b | b) + (b * n) * (a | a)) / (2 * n2);
+			centre = (Point3D)Add(arc.StartPoint, toCentre);
+			radius = toCentre.Magnitude;
+			u = (-toCentre).Normalize;
+			w = (n.Normalize * u).Normalize;
+			Vector3D e = Subtract(arc.EndPoint, centre);
+			sweep = Math.Atan2(e | w, e | u);
+			if (sweep <= 0)
+			{
+				sweep += 2 * Math.PI;
+			}
+
+			return true;
+		}
+	}
+}

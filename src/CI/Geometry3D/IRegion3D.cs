@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+
+namespace CI.Geometry3D
+{
+	/// <summary>A planar region in 3D: an outline and openings.</summary>
+	public interface IRegion3D
+	{
+		IPolyLine3D Outline { get; set; }
+
+		IList<IPolyLine3D> Openings { get; }
+	}
+}

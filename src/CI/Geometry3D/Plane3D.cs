@@ -1,0 +1,72 @@
+using System;
+using WM = System.Windows.Media.Media3D;
+
+namespace CI.Geometry3D
+{
+	/// <summary>A plane: a point on it and its normal.</summary>
+	[Serializable]
+	public struct Plane3D
+	{
+		public Plane3D(WM.Point3D pointOnPlane, WM.Vector3D normalVector)
+		{
+			PointOnPlane = pointOnPlane;
+			NormalVector = normalVector;
+		}
+
+		public Plane3D(Vector3D pointOnPlane, Vector3D normalVector)
+			: this(new WM.Point3D(pointOnPlane.DirectionX, pointOnPlane.DirectionY, pointOnPlane.DirectionZ), GeomOperation.ToMediaVector(normalVector))
+		{
+		}
+
+		public WM.Point3D PointOnPlane { get; set; }
+
+		public WM.Vector3D NormalVector { get; set; }
+
+		public WM.Vector3D Normal => NormalVector;
+
+		public static Plane3D CreateByPointAndNormal(WM.Point3D point, WM.Vector3D normal) => new Plane3D(point, normal);
+
+		public WM.Point3D GetPoint() => PointOnPlane;
+
+		public WM.Vector3D GetNormal() => NormalVector;
+
+		public void SetPoint(WM.Point3D point) => PointOnPlane = point;
+
+		public void SetNormal(WM.Vector3D normal) => NormalVector = normal;
+
+		/// <summary>Distance of <paramref name="point"/> from the plane, positive on the side the normal points to.</summary>
+		public double GetSignedDistance(IPoint3D point)
+		{
+			var n = NormalVector;
+			n.Normalize();
+			return WM.Vector3D.DotProduct(n, new WM.Point3D(point.X, point.Y, point.Z) - PointOnPlane);
+		}
+
+		/// <summary>Signed distance of <paramref name="point"/> from the plane.</summary>
+		public double GetDistance(IPoint3D point) => GetSignedDistance(point);
+
+		/// <summary>The point where <paramref name="line"/> meets the plane (NaN coordinates when parallel).</summary>
+		public WM.Point3D Intersection(ref StraightLine line) => Intersection(this, ref line);
+
+		public WM.Point3D GetIntersection(ref StraightLine line) => Intersection(this, ref line);
+
+		/// <summary>The point where the line through <paramref name="point"/> along <paramref name="direction"/> meets the plane.</summary>
+		public WM.Point3D GetIntersection(WM.Point3D point, WM.Vector3D direction)
+		{
+			var line = new StraightLine(ref point, ref direction);
+			return Intersection(this, ref line);
+		}
+
+		public static WM.Point3D Intersection(Plane3D plane, ref StraightLine line)
+		{
+			double denominator = WM.Vector3D.DotProduct(plane.NormalVector, line.Direction);
+			if (Math.Abs(denominator) < 1e-12)
+			{
+				return new WM.Point3D(double.NaN, double.NaN, double.NaN);
+			}
+
+			double t = WM.Vector3D.DotProduct(plane.NormalVector, plane.PointOnPlane - line.Point) / denominator;
+			return line.Point + t * line.Direction;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace CI.Geometry3D
+{
+	/// <summary>A chain of 3D segments, each starting where the previous one ends.</summary>
+	[Serializable]
+	public class PolyLine3D : IPolyLine3D
+	{
+		private readonly List<ISegment3D> segments = new List<ISegment3D>();
+
+		public PolyLine3D()
+		{
+		}
+
+		public PolyLine3D(IEnumerable<ISegment3D> segments)
+		{
+			this.segments.AddRange(segments);
+		}
+
+		public IList<ISegment3D> Segments => segments;
+
+		public ISegment3D this[int index] => segments[index];
+
+		public void Add(ISegment3D segment)
+		{
+			segments.Add(segment);
+		}
+
+		public IEnumerator<ISegment3D> GetEnumerator() => segments.GetEnumerator();
+
+		IEnumerator IEnumerable.GetEnumerator() => segments.GetEnumerator();
+	}
+}

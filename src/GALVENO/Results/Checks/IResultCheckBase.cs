@@ -1,0 +1,7 @@
+namespace GALVENO.Results.Checks
+{
+	public interface IResultCheckBase
+	{
+
+	}
+}

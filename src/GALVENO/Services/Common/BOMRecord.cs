@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Common
+{
+	public class BOMRecord
+	{
+
+	}
+}

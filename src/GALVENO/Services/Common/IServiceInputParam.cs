@@ -1,0 +1,15 @@
+using GALVENO.StructModel;
+
+namespace GALVENO.Services.Common
+{
+	/// <summary>
+	/// What a service works on.
+	/// </summary>
+	public interface IServiceInputParam
+	{
+		/// <summary>
+		/// The structural model.
+		/// </summary>
+		IStructuralModel StructuralModel { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Concrete.ReinforcedSection
+{
+	public interface IReinforcedSection
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Concrete.SectionModel
+{
+	public interface ISectCompModel
+	{
+
+	}
+}

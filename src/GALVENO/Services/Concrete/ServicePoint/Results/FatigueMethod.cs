@@ -1,0 +1,36 @@
+namespace GALVENO.Services.Concrete.ServicePoint.Results
+{
+	public enum FatigueMethod
+	{
+		CMEC1,
+		CMEC2,
+		ConcreteCompressionLinear,
+		ConcreteCompressionPower,
+		ConcreteCompressionUndefined,
+		ConcreteOnly,
+		No,
+		PreStressedEC1,
+		PreStressedEC2,
+		PreStressedEC2dot1,
+		PrestressingSteelLinear,
+		PrestressingSteelPower,
+		PrestressingSteelUndefined,
+		SectionDefaultLinear,
+		SectionDefaultPower,
+		SectionDefaultUndefined,
+		ShearLinks,
+		ShearReduceLinear,
+		ShearReducePower,
+		ShearReduceUndefined,
+		ShearShortBarsEC1,
+		ShearShortBarsEC2,
+		ShearShortBarsEC2dot1,
+		SteelEC1,
+		SteelEC2,
+		SteelEC2dot1,
+		SteelLinear,
+		SteelOverlord,
+		SteelPower,
+		SteelUndefined,
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel
+{
+	public interface IStructuralModel
+	{
+
+	}
+}

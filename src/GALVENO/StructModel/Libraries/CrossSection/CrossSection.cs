@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	public class CrossSection
+	{
+
+	}
+}

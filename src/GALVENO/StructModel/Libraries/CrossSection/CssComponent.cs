@@ -1,0 +1,22 @@
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// A component of a cross-section: a region of one material, built in a phase.
+	/// </summary>
+	public class CssComponent : ICssComponent
+	{
+		public int Id { get; set; }
+
+		public IRegion2D Geometry { get; set; }
+
+		public IMaterial Material { get; set; }
+
+		/// <summary>
+		/// Construction phase in which the component acts.
+		/// </summary>
+		public int Phase { get; set; }
+	}
+}

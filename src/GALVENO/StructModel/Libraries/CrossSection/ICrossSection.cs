@@ -1,0 +1,57 @@
+using System.Windows;
+using CI.Geometry2D;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// A cross-section of the structural model: its components (a region of one material each)
+	/// and its characteristics.
+	/// </summary>
+	public interface ICrossSection
+	{
+		/// <summary>
+		/// Id of the cross-section in the model.
+		/// </summary>
+		int Id { get; }
+
+		/// <summary>
+		/// Name of the cross-section.
+		/// </summary>
+		string Name { get; set; }
+
+		/// <summary>
+		/// Description of the cross-section.
+		/// </summary>
+		string Description { get; }
+
+		/// <summary>
+		/// Kind of the cross-section.
+		/// </summary>
+		CrossSectionType CrossSectionType { get; set; }
+
+		/// <summary>
+		/// Kind of the cross-section (the same value as <see cref="CrossSectionType"/>).
+		/// </summary>
+		CrossSectionType TypeOfCrossSection { get; }
+
+		/// <summary>
+		/// Sets the kind of the cross-section.
+		/// </summary>
+		void SetCrossSectionType(CrossSectionType crossSectionType);
+
+		/// <summary>
+		/// Components of the cross-section.
+		/// </summary>
+		CssComponentCollection Components { get; }
+
+		/// <summary>
+		/// Characteristics (area, moments of inertia ...) of the cross-section.
+		/// </summary>
+		ICssCharacteristics CssCharact { get; }
+
+		/// <summary>
+		/// Bounding rectangle of the cross-section.
+		/// </summary>
+		Rect Bounds { get; }
+	}
+}

@@ -1,0 +1,26 @@
+using CI.Geometry2D;
+using GALVENO.StructModel.Libraries.Material;
+
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	/// <summary>
+	/// One component of a cross-section: a region of one material.
+	/// </summary>
+	public interface ICssComponent
+	{
+		/// <summary>
+		/// Id of the component within its cross-section.
+		/// </summary>
+		int Id { get; }
+
+		/// <summary>
+		/// Region of the component.
+		/// </summary>
+		IRegion2D Geometry { get; set; }
+
+		/// <summary>
+		/// Material of the component.
+		/// </summary>
+		IMaterial Material { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace GALVENO.StructModel.Libraries.CrossSection
+{
+	public enum InputValueType
+	{
+		Calculated,
+		Constant,
+	}
+}

@@ -1,0 +1,9 @@
+namespace GALVENO.StructModel.Libraries.Material
+{
+	/// <summary>
+	/// Concrete.
+	/// </summary>
+	public interface IMatConcrete : IMaterial
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel.Loading
+{
+	public interface ICombiInput
+	{
+
+	}
+}

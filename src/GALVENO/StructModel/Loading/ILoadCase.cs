@@ -1,0 +1,28 @@
+namespace GALVENO.StructModel.Loading
+{
+	/// <summary>
+	/// A load case of the structural model.
+	/// </summary>
+	public interface ILoadCase
+	{
+		/// <summary>
+		/// Id of the load case in the model.
+		/// </summary>
+		int Id { get; }
+
+		/// <summary>
+		/// Name of the load case.
+		/// </summary>
+		string Name { get; }
+
+		/// <summary>
+		/// Kind of the load case.
+		/// </summary>
+		LoadCaseType LoadType { get; }
+
+		/// <summary>
+		/// True for a permanent load case that causes creep (a rheological one).
+		/// </summary>
+		bool IsPermanentRheoligical { get; }
+	}
+}

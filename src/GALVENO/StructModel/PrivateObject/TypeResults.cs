@@ -1,0 +1,14 @@
+namespace GALVENO.StructModel.PrivateObject
+{
+	public enum TypeResults
+	{
+		Bar,
+		Beam,
+		DesignBar,
+		DesignBeam,
+		Strains,
+		StressesPl,
+		StressesRe,
+		StressesTr,
+	}
+}

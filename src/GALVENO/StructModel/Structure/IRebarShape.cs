@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel.Structure
+{
+	public interface IRebarShape
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel.Sync
+{
+	public abstract class CssItemBase
+	{
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.StructModel.Sync
+{
+	public interface ICssItem
+	{
+
+	}
+}

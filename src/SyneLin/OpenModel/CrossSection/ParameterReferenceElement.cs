@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.CrossSection
+{
+    [DataContract]
+    [Serializable]
+    public class ParameterReferenceElement : Parameter
+    {
+        [DataMember]
+        public ReferenceElement Value { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.Loading
+{
+    public enum Relation
+    {
+        ConcomitantRelation,
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.Material
+{
+    [DataContract]
+    [Serializable]
+    public abstract class MatReinforcement : Material
+    {
+        [DataMember]
+        public bool LoadFromLibrary { get; set; }
+    }
+}

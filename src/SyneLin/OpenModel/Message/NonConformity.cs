@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.Message
+{
+    [DataContract]
+    [Serializable]
+    public class NonConformity
+    {
+        [DataMember]
+        public Guid Guid { get; set; }
+
+        [DataMember]
+        public NonConformitySeverity Severity { get; set; }
+    }
+}

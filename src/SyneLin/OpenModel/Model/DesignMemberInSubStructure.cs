@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using SyneLin.OpenModel.Geometry3D;
+
+namespace SyneLin.OpenModel.Model
+{
+    [DataContract]
+    [Serializable]
+    public class DesignMemberInSubStructure : OpenElementId
+    {
+    }
+}

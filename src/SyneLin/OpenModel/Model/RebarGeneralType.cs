@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using SyneLin.OpenModel.Geometry3D;
+
+namespace SyneLin.OpenModel.Model
+{
+    public enum RebarGeneralType
+    {
+        Undefined,
+        NotDefined,
+        Longitudinal,
+        Transverse,
+        Helical,
+        Reinforcement,
+        Normal,
+        Single,
+        Stud,
+        Plain,
+        Ribbed,
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using SyneLin.OpenModel.Geometry3D;
+
+namespace SyneLin.OpenModel.Model
+{
+    /// <summary>A bent hook at an end of a bar.</summary>
+    [DataContract]
+    [Serializable]
+    public class RebarHookBend
+    {
+        [DataMember]
+        public Vector3D Normal { get; set; }
+
+        [DataMember]
+        public double Radius { get; set; }
+
+        [DataMember]
+        public double Angle { get; set; }
+
+        [DataMember]
+        public double Length { get; set; }
+    }
+}

@@ -72,11 +72,6 @@ namespace Prism.Commands
 
         public event EventHandler CanExecuteChanged;
 
-        public IList<ICommand> RegisteredCommands
-        {
-            get { lock (_commands) return _commands.ToList(); }
-        }
-
         public virtual void RegisterCommand(ICommand command)
         {
             if (command == null) throw new ArgumentNullException(nameof(command));
@@ -88,17 +83,6 @@ namespace Prism.Commands
             }
             command.CanExecuteChanged += OnRegisteredCommandCanExecuteChanged;
             OnCanExecuteChanged();
-        }
-
-        public virtual void UnregisterCommand(ICommand command)
-        {
-            bool removed;
-            lock (_commands) removed = _commands.Remove(command);
-            if (removed)
-            {
-                command.CanExecuteChanged -= OnRegisteredCommandCanExecuteChanged;
-                OnCanExecuteChanged();
-            }
         }
 
         public virtual bool CanExecute(object parameter)

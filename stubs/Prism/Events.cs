@@ -16,18 +16,12 @@ namespace Prism.Events
         BackgroundThread
     }
 
-    public sealed class SubscriptionToken : IEquatable<SubscriptionToken>, IDisposable
+    /// <summary>Names one subscription; disposing it ends the subscription.</summary>
+    public sealed class SubscriptionToken : IDisposable
     {
-        private readonly Guid _token = Guid.NewGuid();
         private Action<SubscriptionToken> _unsubscribe;
 
-        public SubscriptionToken(Action<SubscriptionToken> unsubscribeAction) => _unsubscribe = unsubscribeAction;
-
-        public bool Equals(SubscriptionToken other) => other != null && _token == other._token;
-
-        public override bool Equals(object obj) => Equals(obj as SubscriptionToken);
-
-        public override int GetHashCode() => _token.GetHashCode();
+        internal SubscriptionToken(Action<SubscriptionToken> unsubscribe) => _unsubscribe = unsubscribe;
 
         public void Dispose()
         {
@@ -62,47 +56,31 @@ namespace Prism.Events
 
     public abstract class EventBase
     {
-        private readonly List<Subscription> _subscriptions = new List<Subscription>();
+        private readonly List<(SubscriptionToken Token, Delegate Action, ThreadOption Thread)> _subscriptions = new List<(SubscriptionToken, Delegate, ThreadOption)>();
 
         public SynchronizationContext SynchronizationContext { get; set; }
 
-        protected sealed class Subscription
-        {
-            public SubscriptionToken Token;
-            public Delegate Action;
-            public ThreadOption ThreadOption;
-            public Func<object, bool> Filter;
-        }
-
-        protected SubscriptionToken InternalSubscribe(Delegate action, ThreadOption threadOption, Func<object, bool> filter)
+        protected SubscriptionToken InternalSubscribe(Delegate action, ThreadOption threadOption)
         {
             if (action == null) throw new ArgumentNullException(nameof(action));
-            var subscription = new Subscription { Token = new SubscriptionToken(Unsubscribe), Action = action, ThreadOption = threadOption, Filter = filter };
-            lock (_subscriptions) _subscriptions.Add(subscription);
-            return subscription.Token;
+            var token = new SubscriptionToken(t => { lock (_subscriptions) _subscriptions.RemoveAll(s => s.Token == t); });
+            lock (_subscriptions) _subscriptions.Add((token, action, threadOption));
+            return token;
         }
 
-        protected void InternalPublish(object payload, Action<Delegate, object> invoke)
+        protected void InternalPublish(Action<Delegate> invoke)
         {
-            Subscription[] subscriptions;
+            (SubscriptionToken Token, Delegate Action, ThreadOption Thread)[] subscriptions;
             lock (_subscriptions) subscriptions = _subscriptions.ToArray();
-            foreach (Subscription s in subscriptions)
+            foreach (var s in subscriptions)
             {
-                if (s.Filter != null && !s.Filter(payload))
-                    continue;
                 Delegate action = s.Action;
-                switch (s.ThreadOption)
-                {
-                    case ThreadOption.UIThread when SynchronizationContext != null && SynchronizationContext != SynchronizationContext.Current:
-                        SynchronizationContext.Post(_ => invoke(action, payload), null);
-                        break;
-                    case ThreadOption.BackgroundThread:
-                        Task.Run(() => invoke(action, payload));
-                        break;
-                    default:
-                        invoke(action, payload);
-                        break;
-                }
+                if (s.Thread == ThreadOption.UIThread && SynchronizationContext != null && SynchronizationContext != SynchronizationContext.Current)
+                    SynchronizationContext.Post(_ => invoke(action), null);
+                else if (s.Thread == ThreadOption.BackgroundThread)
+                    Task.Run(() => invoke(action));
+                else
+                    invoke(action);
             }
         }
 
@@ -110,24 +88,9 @@ namespace Prism.Events
         {
             lock (_subscriptions)
             {
-                Subscription found = _subscriptions.FirstOrDefault(s => Equals(s.Action, action));
-                if (found != null) _subscriptions.Remove(found);
+                int index = _subscriptions.FindIndex(s => Equals(s.Action, action));
+                if (index >= 0) _subscriptions.RemoveAt(index);
             }
-        }
-
-        protected bool InternalContains(Delegate action)
-        {
-            lock (_subscriptions) return _subscriptions.Any(s => Equals(s.Action, action));
-        }
-
-        public virtual void Unsubscribe(SubscriptionToken token)
-        {
-            lock (_subscriptions) _subscriptions.RemoveAll(s => s.Token.Equals(token));
-        }
-
-        public virtual bool Contains(SubscriptionToken token)
-        {
-            lock (_subscriptions) return _subscriptions.Any(s => s.Token.Equals(token));
         }
     }
 
@@ -135,40 +98,23 @@ namespace Prism.Events
     {
         public SubscriptionToken Subscribe(Action action) => Subscribe(action, ThreadOption.PublisherThread, false);
 
-        public SubscriptionToken Subscribe(Action action, ThreadOption threadOption) => Subscribe(action, threadOption, false);
-
-        public SubscriptionToken Subscribe(Action action, bool keepSubscriberReferenceAlive) => Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
-
         public virtual SubscriptionToken Subscribe(Action action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
-            => InternalSubscribe(action, threadOption, null);
+            => InternalSubscribe(action, threadOption);
 
-        public virtual void Publish() => InternalPublish(null, (a, _) => ((Action)a)());
+        public virtual void Publish() => InternalPublish(a => ((Action)a)());
 
         public virtual void Unsubscribe(Action subscriber) => InternalUnsubscribe(subscriber);
-
-        public virtual bool Contains(Action subscriber) => InternalContains(subscriber);
     }
 
     public class PubSubEvent<TPayload> : EventBase
     {
         public SubscriptionToken Subscribe(Action<TPayload> action) => Subscribe(action, ThreadOption.PublisherThread, false);
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption) => Subscribe(action, threadOption, false);
+        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
+            => InternalSubscribe(action, threadOption);
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive) => Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, Predicate<TPayload> filter) => Subscribe(action, ThreadOption.PublisherThread, false, filter);
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
-            => Subscribe(action, threadOption, keepSubscriberReferenceAlive, null);
-
-        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive, Predicate<TPayload> filter)
-            => InternalSubscribe(action, threadOption, filter == null ? (Func<object, bool>)null : p => filter((TPayload)p));
-
-        public virtual void Publish(TPayload payload) => InternalPublish(payload, (a, p) => ((Action<TPayload>)a)((TPayload)p));
+        public virtual void Publish(TPayload payload) => InternalPublish(a => ((Action<TPayload>)a)(payload));
 
         public virtual void Unsubscribe(Action<TPayload> subscriber) => InternalUnsubscribe(subscriber);
-
-        public virtual bool Contains(Action<TPayload> subscriber) => InternalContains(subscriber);
     }
 }

@@ -19,15 +19,7 @@ namespace Prism.Ioc
 
         IContainerRegistry RegisterSingleton(Type from, Type to);
 
-        IContainerRegistry RegisterSingleton(Type from, Type to, string name);
-
-        IContainerRegistry Register(Type from, Type to);
-
         IContainerRegistry Register(Type from, Type to, string name);
-
-        bool IsRegistered(Type type);
-
-        bool IsRegistered(Type type, string name);
     }
 
     public interface IContainerExtension : IContainerProvider, IContainerRegistry
@@ -51,17 +43,6 @@ namespace Prism.Ioc
 
         public static IContainerRegistry RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
             => registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
-
-        public static IContainerRegistry RegisterSingleton<T>(this IContainerRegistry registry)
-            => registry.RegisterSingleton(typeof(T), typeof(T));
-
-        public static IContainerRegistry Register<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom
-            => registry.Register(typeof(TFrom), typeof(TTo));
-
-        public static IContainerRegistry Register<T>(this IContainerRegistry registry)
-            => registry.Register(typeof(T), typeof(T));
-
-        public static bool IsRegistered<T>(this IContainerRegistry registry) => registry.IsRegistered(typeof(T));
 
         /// <summary>Registers a view for region navigation under its name (the type's name when none is given).</summary>
         public static void RegisterForNavigation<TView>(this IContainerRegistry registry, string name = null)

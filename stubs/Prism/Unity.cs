@@ -40,27 +40,11 @@ namespace Prism.Unity
             return this;
         }
 
-        public IContainerRegistry RegisterSingleton(Type from, Type to, string name)
-        {
-            Instance.RegisterSingleton(from, to, name);
-            return this;
-        }
-
-        public IContainerRegistry Register(Type from, Type to)
-        {
-            Instance.RegisterType(from, to);
-            return this;
-        }
-
         public IContainerRegistry Register(Type from, Type to, string name)
         {
             Instance.RegisterType(from, to, name);
             return this;
         }
-
-        public bool IsRegistered(Type type) => Instance.IsRegistered(type);
-
-        public bool IsRegistered(Type type, string name) => Instance.IsRegistered(type, name);
     }
 
     /// <summary>Builds the Unity container, registers the framework services and creates the shell.</summary>
@@ -72,16 +56,10 @@ namespace Prism.Unity
 
         public void Run()
         {
-            Container = CreateContainer();
+            Container = new UnityContainer();
             ConfigureContainer();
-            ConfigureRegions();
             Shell = CreateShell();
-            if (Shell != null)
-                InitializeShell();
-            InitializeModules();
         }
-
-        protected virtual IUnityContainer CreateContainer() => new UnityContainer();
 
         protected virtual void ConfigureContainer()
         {
@@ -94,16 +72,10 @@ namespace Prism.Unity
             Container.RegisterInstance<IRegionManager>(RegionManager.WithContainer(t => Container.Resolve(t)));
         }
 
-        protected virtual void ConfigureRegions() { }
-
         protected abstract DependencyObject CreateShell();
-
-        protected virtual void InitializeShell() { }
-
-        protected virtual void InitializeModules() { }
     }
 
-    /// <summary>A WPF application whose startup builds the container, lets the app register its types and shows the shell.</summary>
+    /// <summary>A WPF application whose startup builds the container and shows the shell.</summary>
     public abstract class PrismApplication : Application
     {
         public IContainerProvider Container { get; private set; }
@@ -119,7 +91,6 @@ namespace Prism.Unity
             extension.RegisterInstance(typeof(IContainerRegistry), extension);
             extension.RegisterSingleton(typeof(IEventAggregator), typeof(EventAggregator));
             extension.RegisterInstance(typeof(IRegionManager), RegionManager.WithContainer(extension.Resolve));
-            RegisterTypes(extension);
             Window shell = CreateShell();
             if (shell != null)
             {
@@ -129,7 +100,5 @@ namespace Prism.Unity
         }
 
         protected abstract Window CreateShell();
-
-        protected virtual void RegisterTypes(IContainerRegistry containerRegistry) { }
     }
 }

@@ -21,12 +21,6 @@ namespace Telerik.Windows.Controls
 
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
 
-        public int SelectedIndex
-        {
-            get => SelectedItem == null ? -1 : Items.IndexOf(SelectedItem);
-            set => SelectedItem = value >= 0 && value < Items.Count ? Items[value] : null;
-        }
-
         protected override bool IsItemItsOwnContainerOverride(object item) => item is RadTabItem;
 
         protected override DependencyObject GetContainerForItemOverride() => new RadTabItem();

@@ -24,7 +24,7 @@ namespace CI.Geometry2D
 
 		public double GetLength(ref Point startPoint)
 		{
-			return GetArc(startPoint, out _, out double radius, out _, out double sweep) ? radius * Math.Abs(sweep) : (EndPoint - startPoint).Length;
+			return GetArc(startPoint, out _, out double radius, out _, out double sweep) ? radius * System.Math.Abs(sweep) : (EndPoint - startPoint).Length;
 		}
 
 		public Vector GetTangent(ref Point startPoint, double relativePosition)
@@ -37,7 +37,7 @@ namespace CI.Geometry2D
 			}
 
 			double a = start + sweep * relativePosition;
-			return sweep > 0 ? new Vector(-Math.Sin(a), Math.Cos(a)) : new Vector(Math.Sin(a), -Math.Cos(a));
+			return sweep > 0 ? new Vector(-System.Math.Sin(a), System.Math.Cos(a)) : new Vector(System.Math.Sin(a), -System.Math.Cos(a));
 		}
 
 		public Point GetPointOnSegment(ref Point startPoint, double relativePosition)
@@ -48,7 +48,7 @@ namespace CI.Geometry2D
 			}
 
 			double a = start + sweep * relativePosition;
-			return new Point(centre.X + radius * Math.Cos(a), centre.Y + radius * Math.Sin(a));
+			return new Point(centre.X + radius * System.Math.Cos(a), centre.Y + radius * System.Math.Sin(a));
 		}
 
 		public ISegment2D Clone() => new CircularArcSegment2D(EndPoint, Point);
@@ -60,7 +60,7 @@ namespace CI.Geometry2D
 			double d = 2 * (a.X * (b.Y - c.Y) + b.X * (c.Y - a.Y) + c.X * (a.Y - b.Y));
 			centre = default(Point);
 			radius = startAngle = sweep = 0;
-			if (Math.Abs(d) < 1e-15)
+			if (System.Math.Abs(d) < 1e-15)
 			{
 				return false;
 			}
@@ -68,11 +68,11 @@ namespace CI.Geometry2D
 			double a2 = a.X * a.X + a.Y * a.Y, b2 = b.X * b.X + b.Y * b.Y, c2 = c.X * c.X + c.Y * c.Y;
 			centre = new Point((a2 * (b.Y - c.Y) + b2 * (c.Y - a.Y) + c2 * (a.Y - b.Y)) / d, (a2 * (c.X - b.X) + b2 * (a.X - c.X) + c2 * (b.X - a.X)) / d);
 			radius = (a - centre).Length;
-			startAngle = Math.Atan2(a.Y - centre.Y, a.X - centre.X);
-			double end = Math.Atan2(c.Y - centre.Y, c.X - centre.X) - startAngle;
-			end = end < 0 ? end + 2 * Math.PI : end;
+			startAngle = System.Math.Atan2(a.Y - centre.Y, a.X - centre.X);
+			double end = System.Math.Atan2(c.Y - centre.Y, c.X - centre.X) - startAngle;
+			end = end < 0 ? end + 2 * System.Math.PI : end;
 			// d > 0: start, middle, end run anticlockwise
-			sweep = d > 0 ? end : end - 2 * Math.PI;
+			sweep = d > 0 ? end : end - 2 * System.Math.PI;
 			return true;
 		}
 	}

@@ -30,8 +30,8 @@ namespace CI.Geometry3D
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void Inflate(IPoint3D point)
 		{
-			MinimumValue = new Point3D(Math.Min(MinimumValue.X, point.X), Math.Min(MinimumValue.Y, point.Y), Math.Min(MinimumValue.Z, point.Z));
-			MaximumValue = new Point3D(Math.Max(MaximumValue.X, point.X), Math.Max(MaximumValue.Y, point.Y), Math.Max(MaximumValue.Z, point.Z));
+			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, point.X), System.Math.Min(MinimumValue.Y, point.Y), System.Math.Min(MinimumValue.Z, point.Z));
+			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, point.X), System.Math.Max(MaximumValue.Y, point.Y), System.Math.Max(MaximumValue.Z, point.Z));
 		}
 
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>

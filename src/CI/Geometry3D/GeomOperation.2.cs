@@ -18,7 +18,7 @@ namespace CI.Geometry3D
 		/// <summary>Unit tangent at <paramref name="relativePosition"/> of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
 		public static Vector GetTangentOnSegment(ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetTangent(ref startPoint, relativePosition);
 
-		public static bool IsZero(double value, double tolerance = 1e-10) => Math.Abs(value) <= tolerance;
+		public static bool IsZero(double value, double tolerance = 1e-10) => System.Math.Abs(value) <= tolerance;
 
 		/// <summary>Whether <paramref name="point"/> lies on <paramref name="segment"/> (starting at <paramref name="startPoint"/>) within <paramref name="tolerance"/>; <paramref name="relativePosition"/> is where.</summary>
 		public static bool IsPointOnSegment(ISegment2D segment, ref Point startPoint, ref Point point, double tolerance, out double relativePosition)
@@ -26,15 +26,15 @@ namespace CI.Geometry3D
 			relativePosition = 0;
 			if (segment is CircularArcSegment2D arc && arc.GetArc(startPoint, out Point centre, out double radius, out double start, out double sweep))
 			{
-				if (Math.Abs((point - centre).Length - radius) > tolerance)
+				if (System.Math.Abs((point - centre).Length - radius) > tolerance)
 				{
 					return false;
 				}
 
-				double a = Math.Atan2(point.Y - centre.Y, point.X - centre.X) - start;
-				a = sweep > 0 ? (a < 0 ? a + 2 * Math.PI : a) : (a > 0 ? a - 2 * Math.PI : a);
+				double a = System.Math.Atan2(point.Y - centre.Y, point.X - centre.X) - start;
+				a = sweep > 0 ? (a < 0 ? a + 2 * System.Math.PI : a) : (a > 0 ? a - 2 * System.Math.PI : a);
 				relativePosition = a / sweep;
-				double slack = tolerance / (radius * Math.Abs(sweep));
+				double slack = tolerance / (radius * System.Math.Abs(sweep));
 				return relativePosition <= 1 + slack || (point - arc.EndPoint).Length <= tolerance;
 			}
 

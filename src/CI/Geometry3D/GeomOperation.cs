@@ -68,12 +68,12 @@ namespace CI.Geometry3D
 		public static double Distance(IPoint3D a, IPoint3D b)
 		{
 			double dx = a.X - b.X, dy = a.Y - b.Y, dz = a.Z - b.Z;
-			return Math.Sqrt(dx * dx + dy * dy + dz * dz);
+			return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
 		}
 
 		public static bool IsEqual(this IPoint3D a, IPoint3D b, double tolerance) => Distance(a, b) <= tolerance;
 
-		public static bool IsEqual(double a, double b, double tolerance) => Math.Abs(a - b) <= tolerance;
+		public static bool IsEqual(double a, double b, double tolerance) => System.Math.Abs(a - b) <= tolerance;
 
 		public static bool IsGreater(double a, double b, double tolerance) => a - b > tolerance;
 
@@ -91,7 +91,7 @@ namespace CI.Geometry3D
 		public static Vector3D Rotate(Vector3D v, Vector3D axis, double angle)
 		{
 			Vector3D k = axis.Normalize;
-			double c = Math.Cos(angle), s = Math.Sin(angle);
+			double c = System.Math.Cos(angle), s = System.Math.Sin(angle);
 			return v * c + (k * v) * s + k * ((k | v) * (1 - c));
 		}
 
@@ -140,7 +140,7 @@ namespace CI.Geometry3D
 			if (segment is IArcSegment3D arc && TryGetArc(arc, out Point3D centre, out double radius, out double sweep, out Vector3D u, out Vector3D w))
 			{
 				double a = sweep * relativePosition;
-				return centre + (u * Math.Cos(a) + w * Math.Sin(a)) * radius;
+				return centre + (u * System.Math.Cos(a) + w * System.Math.Sin(a)) * radius;
 			}
 
 			return Add(segment.StartPoint, Subtract(segment.EndPoint, segment.StartPoint) * relativePosition);
@@ -243,6 +243,91 @@ namespace CI.Geometry3D
 
 		public static IPolyLine2D ConvertTo2D(IMatrix44 lcs, IPolyLine3D polyline) => ConvertTo2D(polyline, lcs);
 
+		/// <summary>Where <paramref name="point"/> projects onto <paramref name="segment"/>: <paramref name="relativePosition"/> (0 start, 1 end); true when the point lies on it within <paramref name="distanceTolerance"/>.</summary>
+		public static bool GetRelativePosition(ISegment3D segment, IPoint3D point, out double relativePosition, double lengthTolerance, double distanceTolerance, bool allowOutside)
+		{
+			relativePosition = 0;
+			double length = GetLength(segment);
+			if (length <= lengthTolerance)
+			{
+				return Distance(point, segment.StartPoint) <= distanceTolerance;
+			}
+
+			if (segment is IArcSegment3D arc && TryGetArc(arc, out Point3D centre, out double radius, out double sweep, out Vector3D u, out Vector3D w))
+			{
+				Vector3D e = Subtract(point, centre);
+				double a = System.Math.Atan2(e | w, e | u);
+				relativePosition = (a < 0 ? a + 2 * System.Math.PI : a) / sweep;
+			}
+			else
+			{
+				Vector3D d = Subtract(segment.EndPoint, segment.StartPoint);
+				relativePosition = (Subtract(point, segment.StartPoint) | d) / (length * length);
+			}
+
+			double slack = lengthTolerance / length;
+			if (!allowOutside && (relativePosition < -slack || relativePosition > 1 + slack))
+			{
+				return false;
+			}
+
+			return Distance(point, GetPointOnSegment(segment, relativePosition)) <= distanceTolerance;
+		}
+
+		/// <summary>Where <paramref name="point"/> lies along <paramref name="polyline"/>, as a share (0 start, 1 end) of its length; false when it is off the polyline by more than <paramref name="tolerance"/>.</summary>
+		public static bool GetRelativePosition(IPolyLine3D polyline, IPoint3D point, out double relativePosition, double tolerance)
+		{
+			relativePosition = 0;
+			double total = GetLength(polyline), run = 0;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				if (GetRelativePosition(segment, point, out double onSegment, tolerance, tolerance, false))
+				{
+					relativePosition = total > 0 ? (run + System.Math.Max(0, System.Math.Min(1, onSegment)) * length) / total : 0;
+					return true;
+				}
+
+				run += length;
+			}
+
+			return false;
+		}
+
+		/// <summary>The 2D polyline in the global XY plane (z = 0).</summary>
+		public static IPolyLine3D ConvertTo3D(IPolyLine2D polyline)
+		{
+			var result = new PolyLine3D();
+			WPoint start = polyline.StartPoint;
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				if (segment is CircularArcSegment2D arc)
+				{
+					result.Add(new ArcSegment3D(new Point3D(start.X, start.Y, 0), new Point3D(arc.Point.X, arc.Point.Y, 0), new Point3D(arc.EndPoint.X, arc.EndPoint.Y, 0)));
+				}
+				else
+				{
+					result.Add(new LineSegment3D(new Point3D(start.X, start.Y, 0), new Point3D(segment.EndPoint.X, segment.EndPoint.Y, 0)));
+				}
+
+				start = segment.EndPoint;
+			}
+
+			return result;
+		}
+
+		/// <summary>The 2D region in the global XY plane (z = 0).</summary>
+		public static IRegion3D ConvertTo3D(IRegion2D region)
+		{
+			var result = new Region3D(ConvertTo3D(region.Outline));
+			foreach (IPolyLine2D opening in region.Openings)
+			{
+				result.Openings.Add(ConvertTo3D(opening));
+			}
+
+			return result;
+		}
+
 		/// <summary>The centre, radius, sweep (radians) and in-plane unit vectors (u to the start, w a quarter turn on) of an arc.</summary>
 		internal static bool TryGetArc(IArcSegment3D arc, out Point3D centre, out double radius, out double sweep, out Vector3D u, out Vector3D w)
 		{
@@ -264,10 +349,10 @@ namespace CI.Geometry3D
 			u = (-toCentre).Normalize;
 			w = (n.Normalize * u).Normalize;
 			Vector3D e = Subtract(arc.EndPoint, centre);
-			sweep = Math.Atan2(e | w, e | u);
+			sweep = System.Math.Atan2(e | w, e | u);
 			if (sweep <= 0)
 			{
-				sweep += 2 * Math.PI;
+				sweep += 2 * System.Math.PI;
 			}
 
 			return true;

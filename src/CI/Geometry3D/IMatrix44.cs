@@ -3,7 +3,7 @@ namespace CI.Geometry3D
 	/// <summary>A local coordinate system: origin and three unit axes (the columns of a 4x4 transformation from local to global).</summary>
 	public interface IMatrix44
 	{
-		Point3D Origin { get; set; }
+		IPoint3D Origin { get; set; }
 
 		Vector3D AxisX { get; set; }
 
@@ -12,10 +12,10 @@ namespace CI.Geometry3D
 		Vector3D AxisZ { get; set; }
 
 		/// <summary>Coordinates of a global point in this system.</summary>
-		IPoint3D TransformToLCS(IPoint3D point);
+		Point3D TransformToLCS(IPoint3D point);
 
 		/// <summary>Global coordinates of a point given in this system.</summary>
-		IPoint3D TransformToGCS(IPoint3D point);
+		Point3D TransformToGCS(IPoint3D point);
 
 		/// <summary>Components of a global vector in this system.</summary>
 		Vector3D TransformToLCS(Vector3D vector);

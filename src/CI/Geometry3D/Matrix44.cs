@@ -1,4 +1,5 @@
 using System;
+using WM = System.Windows.Media.Media3D;
 
 namespace CI.Geometry3D
 {
@@ -31,6 +32,18 @@ namespace CI.Geometry3D
 			AxisY = AxisZ * AxisX;
 		}
 
+		/// <summary>Creates the system at <paramref name="origin"/> whose X axis is along <paramref name="axisX"/> and whose XY plane holds <paramref name="vectorInXY"/>.</summary>
+		public Matrix44(IPoint3D origin, Vector3D axisX, Vector3D vectorInXY)
+			: this(axisX, vectorInXY)
+		{
+			Origin = new Point3D(origin);
+		}
+
+		public Matrix44(WM.Point3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
+			: this(GeomOperation.ToIndoPoint3D(origin), axisX, axisY, axisZ)
+		{
+		}
+
 		public Matrix44(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 		{
 			Origin = new Point3D(origin);
@@ -39,7 +52,7 @@ namespace CI.Geometry3D
 			AxisZ = new Vector3D(axisZ);
 		}
 
-		public Point3D Origin { get; set; }
+		public IPoint3D Origin { get; set; }
 
 		public Vector3D AxisX { get; set; }
 
@@ -47,16 +60,22 @@ namespace CI.Geometry3D
 
 		public Vector3D AxisZ { get; set; }
 
-		public IPoint3D TransformToLCS(IPoint3D point)
+		public Point3D TransformToLCS(IPoint3D point)
 		{
 			var d = new Vector3D(point.X - Origin.X, point.Y - Origin.Y, point.Z - Origin.Z);
 			return new Point3D(d | AxisX, d | AxisY, d | AxisZ);
 		}
 
-		public IPoint3D TransformToGCS(IPoint3D point)
+		public Point3D TransformToGCS(IPoint3D point)
 		{
-			return Origin + AxisX * point.X + AxisY * point.Y + AxisZ * point.Z;
+			return (Point3D)GeomOperation.Add(Origin, AxisX * point.X + AxisY * point.Y + AxisZ * point.Z);
 		}
+
+		public WM.Point3D TransformToLCS(WM.Point3D point) => TransformToLCS(GeomOperation.ToIndoPoint3D(point)).ToMediaPoint();
+
+		public WM.Point3D TransformToGCS(WM.Point3D point) => TransformToGCS(GeomOperation.ToIndoPoint3D(point)).ToMediaPoint();
+
+		public WM.Point3D Transform(WM.Point3D point) => TransformToGCS(point);
 
 		public Vector3D TransformToLCS(Vector3D v)
 		{
@@ -92,6 +111,11 @@ namespace CI.Geometry3D
 			}
 		}
 
+		public void SetOrigin(WM.Point3D origin)
+		{
+			Origin = GeomOperation.ToIndoPoint3D(origin);
+		}
+
 		public void SetOrigin(IPoint3D origin)
 		{
 			Origin = new Point3D(origin);
@@ -110,9 +134,9 @@ namespace CI.Geometry3D
 			AxisZ = GeomOperation.Rotate(AxisZ, axis, angle);
 		}
 
-		public static Point3D operator *(Matrix44 m, IPoint3D p) => (Point3D)m.TransformToGCS(p);
+		public static Point3D operator *(Matrix44 m, IPoint3D p) => m.TransformToGCS(p);
 
-		public static Point3D operator *(Matrix44 m, Point3D p) => (Point3D)m.TransformToGCS(p);
+		public static Point3D operator *(Matrix44 m, Point3D p) => m.TransformToGCS(p);
 
 		public static Vector3D operator *(Matrix44 m, Vector3D v) => m.TransformToGCS(v);
 	}

@@ -60,7 +60,7 @@ namespace CI.Geometry3D
 		public static WM.Point3D Intersection(Plane3D plane, ref StraightLine line)
 		{
 			double denominator = WM.Vector3D.DotProduct(plane.NormalVector, line.Direction);
-			if (Math.Abs(denominator) < 1e-12)
+			if (System.Math.Abs(denominator) < 1e-12)
 			{
 				return new WM.Point3D(double.NaN, double.NaN, double.NaN);
 			}

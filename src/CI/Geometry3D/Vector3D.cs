@@ -40,7 +40,13 @@ namespace CI.Geometry3D
 
 		public double DirectionZ { get; set; }
 
-		public double Magnitude => Math.Sqrt(DirectionX * DirectionX + DirectionY * DirectionY + DirectionZ * DirectionZ);
+		public double X { get => DirectionX; set => DirectionX = value; }
+
+		public double Y { get => DirectionY; set => DirectionY = value; }
+
+		public double Z { get => DirectionZ; set => DirectionZ = value; }
+
+		public double Magnitude => System.Math.Sqrt(DirectionX * DirectionX + DirectionY * DirectionY + DirectionZ * DirectionZ);
 
 		/// <summary>The unit vector of this direction (this vector itself when it is zero).</summary>
 		public Vector3D Normalize
@@ -51,6 +57,12 @@ namespace CI.Geometry3D
 				return m == 0 ? new Vector3D(this) : this / m;
 			}
 		}
+
+		public double Length() => Magnitude;
+
+		public Vector3D Multiply(double k) => this * k;
+
+		public Vector3D Normalized() => Normalize;
 
 		public void Set(double x, double y, double z)
 		{

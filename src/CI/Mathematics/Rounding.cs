@@ -15,8 +15,8 @@ namespace CI.Mathematics
 
 			double ratio = value / precision;
 			// a ratio a hair off a whole number is that number (binary fractions of decimal precisions)
-			double nearest = Math.Round(ratio);
-			if (Math.Abs(ratio - nearest) < 1e-9)
+			double nearest = System.Math.Round(ratio);
+			if (System.Math.Abs(ratio - nearest) < 1e-9)
 			{
 				ratio = nearest;
 			}
@@ -24,11 +24,11 @@ namespace CI.Mathematics
 			switch (upDown)
 			{
 				case "up":
-					return Math.Ceiling(ratio) * precision;
+					return System.Math.Ceiling(ratio) * precision;
 				case "down":
-					return Math.Floor(ratio) * precision;
+					return System.Math.Floor(ratio) * precision;
 				default:
-					return Math.Round(ratio, MidpointRounding.AwayFromZero) * precision;
+					return System.Math.Round(ratio, MidpointRounding.AwayFromZero) * precision;
 			}
 		}
 

@@ -1,7 +1,0 @@
-namespace GALVENO.Services.Common
-{
-	public class BOMRecord
-	{
-
-	}
-}

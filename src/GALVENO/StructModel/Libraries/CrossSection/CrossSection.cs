@@ -1,7 +1,0 @@
-namespace GALVENO.StructModel.Libraries.CrossSection
-{
-	public class CrossSection
-	{
-
-	}
-}

@@ -1,7 +1,0 @@
-namespace GALVENO.StructModel.Loading
-{
-	public class CombiDescription
-	{
-
-	}
-}

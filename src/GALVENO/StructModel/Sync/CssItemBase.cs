@@ -1,7 +1,0 @@
-namespace GALVENO.StructModel.Sync
-{
-	public abstract class CssItemBase
-	{
-
-	}
-}

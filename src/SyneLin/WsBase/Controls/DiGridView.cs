@@ -1,0 +1,12 @@
+using Telerik.Windows.Controls;
+
+namespace SyneLin.WsBase.Controls
+{
+    /// <summary>
+    /// Grid view whose rows are view models of type <typeparamref name="T"/>; subclasses close it over
+    /// one row type so that XAML can name the grid.
+    /// </summary>
+    public class DiGridView<T> : RadGridView
+    {
+    }
+}

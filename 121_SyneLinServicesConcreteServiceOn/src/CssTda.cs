@@ -174,7 +174,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 List<ISettlement> stgSettlements = new List<ISettlement>();
                 // By default every 1D member in the model is searched. When the construction stage
                 // lists members, only those are searched; an empty list falls back to all members.
-                IEnumerable<IMember1D> availableMembers = structModel.Data.GetContainer<IMember1D>();
+                IEnumerable<IMember1D> availableMembers = structModel.ContainerStorage.GetContainer<IMember1D>();
                 // Only selected members in generalized stage are taken into account
                 if (stage.ConstructionStage != null)
                 {
@@ -333,7 +333,7 @@ namespace SyneLin.Services.Concrete.ServiceOne
             {
                 // When the model has no rigid link container, no geometric search is done and a
                 // node that is not on a line is not found.
-                if (structModel.Data.TryGetContainer<IRigidLink>(out var rigLinks))
+                if (structModel.ContainerStorage.TryGetContainer<IRigidLink>(out var rigLinks))
                 {
                     var nodeId = (node as IModelItem).Id;
                     var aux = rigLinks.FirstOrDefault(r => r.NodeId == nodeId);

@@ -91,7 +91,7 @@ namespace StructuralModelTools
 		public static IList<ILoadInPoint> RecalculateToGravityAxis(IEnumerable<ILoadInPoint> listLip,
 			IStructuralModel structuralModel)
 		{
-			var container = structuralModel.GetContainer<IMember1D>();
+			var container = structuralModel.ContainerStorage.GetContainer<IMember1D>();
 
 			var loads = new List<ILoadInPoint>();
 			foreach (var lip in listLip)

@@ -41,5 +41,7 @@ namespace SyneLin.WsLib
         /// Перечисление с радиокнопками
         /// </summary>
         EnumRadioButtons,
+        LibItemData,
+        Unknown,
     }
 }

@@ -10,6 +10,7 @@ using PrideZa.Diagnostics;
 using Matrix4x4 = CI.Geometry3D.Matrix4x4;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Geometry2D;
+using PolyLine2D = CI.Geometry2D.PolyLine2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Connection;

@@ -23,7 +23,7 @@ namespace App
             {
                 case MemberType.Member1D:
                     {
-                        if (inputParam.StructureModel.GetContainer<M.IMember1D>().TryGet(member.Id, out var item))
+                        if (inputParam.StructuralModel.ContainerStorage.GetContainer<M.IMember1D>().TryGet(member.Id, out var item))
                         {
                             return item;
                         }
@@ -34,8 +34,8 @@ namespace App
                     {
                         // container2 is not read below; element ids are matched by scanning each
                         // member's Elements.
-                        var container = inputParam.StructureModel.GetContainer<M.IMember1D>();
-                        var container2 = inputParam.StructureModel.GetContainer<M.IElement1D>();
+                        var container = inputParam.StructuralModel.ContainerStorage.GetContainer<M.IMember1D>();
+                        var container2 = inputParam.StructuralModel.ContainerStorage.GetContainer<M.IElement1D>();
                         // Returns the first member whose elements include the id, so an element
                         // listed under two members resolves to the earlier one.
                         foreach (var item2 in container)
@@ -65,13 +65,13 @@ namespace App
                 case LoadingType.MemberCase:
                     // TryGet's result is ignored; a missing id returns the out value, which
                     // callers should treat as possibly null.
-                    inputParam.StructureModel.GetContainer<ILoadCase>().TryGet(l.Id, out var item);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<ILoadCase>().TryGet(l.Id, out var item);
                     return item;
                 case LoadingType.MemberCombi:
-                    inputParam.StructureModel.GetContainer<ICombiInput>().TryGet(l.Id, out var item2);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<ICombiInput>().TryGet(l.Id, out var item2);
                     return item2;
                 case LoadingType.Result1D:
-                    inputParam.StructureModel.GetContainer<IResultClass>().TryGet(l.Id, out var item3);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<IResultClass>().TryGet(l.Id, out var item3);
                     return item3;
                 default:
                     throw new InvalidOperationException("CIModelImportHelper.GetLoading");
@@ -88,7 +88,7 @@ namespace App
             {
                 // Null when no member contains the element; Contains compares item references, not
                 // ids.
-                return inputParam.StructureModel.GetContainer<M.IMember1D>().FirstOrDefault((M.IMember1D m) => m.Elements.Contains(modelItem));
+                return inputParam.StructuralModel.ContainerStorage.GetContainer<M.IMember1D>().FirstOrDefault((M.IMember1D m) => m.Elements.Contains(modelItem));
             }
 
             // Any item that is neither a member nor an element is rejected rather than returned as

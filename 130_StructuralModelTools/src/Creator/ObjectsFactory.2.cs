@@ -2,6 +2,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = GALVENO.StructModel.Libraries.CrossSection.CrossSectionType;
 using OpenModel;
 using StructuralModelTools.Enums;
 

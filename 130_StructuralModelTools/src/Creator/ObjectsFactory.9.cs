@@ -30,6 +30,7 @@ using CI.StructuralElements.Params;
 using CI.StructuralElements.Weld;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = GALVENO.StructModel.Libraries.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Loading.Entities;

@@ -1,6 +1,7 @@
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using System.Collections.Generic;
 using System.Linq;
 using CI.DataModel;

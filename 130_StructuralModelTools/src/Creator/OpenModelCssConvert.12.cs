@@ -6,6 +6,7 @@ using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Model;
 using StructuralModelTools.Utils;

@@ -3,6 +3,7 @@ namespace StructuralModelTools.Creator
 	using System.Linq;
 	using GALVENO.StructModel.Libraries.CrossSection;
 	using SyneLin.OpenModel.CrossSection;
+	using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 	using SyneLin.OpenModel;
 	using CI.DataModel;
 	using CI.Geometry2D;

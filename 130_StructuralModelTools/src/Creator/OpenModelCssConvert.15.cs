@@ -3,6 +3,7 @@ using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using System.Collections.Generic;
 using System.Linq;
 

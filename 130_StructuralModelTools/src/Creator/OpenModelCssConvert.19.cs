@@ -2,6 +2,7 @@ using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using System;
 using System.Collections.Generic;
 using System.Linq;

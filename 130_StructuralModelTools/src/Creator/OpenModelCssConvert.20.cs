@@ -11,6 +11,7 @@ using GALVENO.StructModel.Elements;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.CrossSection.Reinforcement;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Message;

@@ -5,6 +5,7 @@ using CI.Geometry2D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using Singletons;
 using CrossSection = GALVENO.StructModel.Libraries.CrossSection.CrossSection;
 

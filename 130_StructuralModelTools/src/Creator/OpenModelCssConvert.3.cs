@@ -5,6 +5,7 @@ namespace StructuralModelTools.Creator
     using GALVENO.StructModel.Libraries.CrossSection;
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.CrossSection;
+    using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
     using Singletons;
     using System.Collections.Generic;
     using System.Linq;

@@ -7,6 +7,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.CrossSection.StandardShapes;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry2D;
 using static StructuralModelTools.Creator.HelperMethods;
 

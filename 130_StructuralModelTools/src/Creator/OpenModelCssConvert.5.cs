@@ -2,6 +2,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using CI.Geometry2D;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Model;
 using StructuralModelTools.Creator;

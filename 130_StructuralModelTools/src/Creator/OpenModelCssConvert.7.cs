@@ -8,6 +8,7 @@ namespace StructuralModelTools.Creator
     using GALVENO.StructModel.Libraries.Material;
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.CrossSection;
+    using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
     using SyneLin.OpenModel.Geometry2D;
     using SyneLin.OpenModel.Material;
     using System;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using CI.Geometry2D;
 using SyneLin.OpenModel;
 using CI.DataModel;

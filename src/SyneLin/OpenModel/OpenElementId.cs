@@ -14,5 +14,9 @@ namespace SyneLin.OpenModel
         /// <summary>Id of the element, unique among the elements of its type.</summary>
         [DataMember]
         public int Id { get; set; }
+
+        /// <summary>Guid of the element, for the callers that identify elements by guid.</summary>
+        [DataMember]
+        public Guid Guid { get; set; }
     }
 }

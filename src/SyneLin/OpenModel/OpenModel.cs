@@ -60,6 +60,10 @@ namespace SyneLin.OpenModel
         [DataMember]
         public List<ConnectionData> Connections { get; set; } = new List<ConnectionData>();
 
+        /// <summary>The concrete setup of the model.</summary>
+        [DataMember]
+        public Concrete.ConcreteSetupEc2 ConcreteSetup { get; set; }
+
         /// <summary>Adds the object to the list of its type.</summary>
         public void AddObject(OpenElementId obj)
         {

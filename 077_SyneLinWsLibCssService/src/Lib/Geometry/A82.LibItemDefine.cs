@@ -8,6 +8,7 @@ using CI.Presentation2D;
 using System.Windows.Controls;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
+using CrossSectionType = GALVENO.StructModel.Libraries.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.WsLib;
 using SyneLin.WsBaseCore;

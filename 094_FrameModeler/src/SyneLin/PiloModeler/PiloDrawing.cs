@@ -13,6 +13,7 @@ using System.Windows.Media.Media3D;
 using CI.SceneDrw2D;
 using CI.DataModel.StructuralModel;
 using SyneLin.OpenModel.Geometry3D;
+using Point3D = CI.Geometry3D.Point3D;
 
 
 namespace SyneLin.PiloModeler

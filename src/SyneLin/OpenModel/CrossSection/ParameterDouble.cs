@@ -11,5 +11,7 @@ namespace SyneLin.OpenModel.CrossSection
     {
         [DataMember]
         public double Value { get; set; }
+
+        public void SetValue(double value) => Value = value;
     }
 }

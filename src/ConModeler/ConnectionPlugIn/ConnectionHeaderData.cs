@@ -1,0 +1,80 @@
+using System;
+using System.Runtime.Serialization;
+using SyneLin.WsLibCssService;
+
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Header of one connection: its identity, design code and the kind of analysis it is checked by.
+	/// </summary>
+	[DataContractAttribute()]
+	public class ConnectionHeaderData
+	{
+		/// <summary>
+		/// Kind of analysis the connection is checked by.
+		/// </summary>
+		public enum AnalysisCheckType
+		{
+			eStress,
+			eStiffness,
+			eMaxCapacity,
+			eTotalCapacity,
+			eFatigue,
+			eFireResistance,
+			eHorizontalTying,
+		}
+
+		[DataMemberAttribute()]
+		public Guid ConnectionID { get; set; }
+		[DataMemberAttribute()]
+		public string Name { get; set; }
+		[DataMemberAttribute()]
+		public string Description { get; set; }
+		[DataMemberAttribute()]
+		public int NodeId { get; set; }
+		[DataMemberAttribute()]
+		public CodeType DesignCode { get; set; }
+		[DataMemberAttribute()]
+		public AnalysisCheckType AnalysisCheck { get; set; }
+		[DataMemberAttribute()]
+		public bool CheckEquilibrium { get; set; }
+		[DataMemberAttribute()]
+		public bool PercentageLoad { get; set; }
+		[DataMemberAttribute()]
+		public bool IsReportON { get; set; }
+
+		/// <summary>
+		/// A new header on every read: a fresh identity, stress analysis, in the report.
+		/// </summary>
+		public static ConnectionHeaderData Default
+		{
+			get
+			{
+				return new ConnectionHeaderData
+				{
+					ConnectionID = Guid.NewGuid(),
+					Name = string.Empty,
+					Description = string.Empty,
+					AnalysisCheck = AnalysisCheckType.eStress,
+					IsReportON = true,
+				};
+			}
+		}
+
+		/// <summary>
+		/// Copies every value of <paramref name="from"/> into <paramref name="to"/>.
+		/// </summary>
+		public static void Copy(ConnectionHeaderData from, ConnectionHeaderData to)
+		{
+			to.ConnectionID = from.ConnectionID;
+			to.Name = from.Name;
+			to.Description = from.Description;
+			to.NodeId = from.NodeId;
+			to.DesignCode = from.DesignCode;
+			to.AnalysisCheck = from.AnalysisCheck;
+			to.CheckEquilibrium = from.CheckEquilibrium;
+			to.PercentageLoad = from.PercentageLoad;
+			to.IsReportON = from.IsReportON;
+		}
+	}
+}

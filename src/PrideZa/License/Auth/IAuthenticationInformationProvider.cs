@@ -1,0 +1,8 @@
+namespace PrideZa.License.Auth
+{
+	/// <summary>Tells who is signed in.</summary>
+	public interface IAuthenticationInformationProvider
+	{
+		AuthenticatedUserInformation GetAuthenticatedUserInformation();
+	}
+}

@@ -1,0 +1,15 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace PrideZa.License.Auth
+{
+	/// <summary>Client of the authentication web service.</summary>
+	public interface IAuthenticationWebServiceClient
+	{
+		Task<(RefreshToken, AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken);
+
+		Task<(RefreshToken, AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken);
+
+		Task<(RefreshToken, AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken);
+	}
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using SyneLin.OpenModel.Message;
+using SyneLin.OpenModel.Result;
+
+namespace SyneLin.OpenModel.Concrete.CheckResult
+{
+    [DataContract]
+    [Serializable]
+    public class ConcreteCheckDetailingEc2 : ConcreteCheckDetailing
+    {
+        [DataMember]
+        public double CheckValueLongReinf { get; set; }
+
+        [DataMember]
+        public double CheckValueShearReinf { get; set; }
+    }
+}

@@ -1,0 +1,36 @@
+namespace SyneLin.OpenModel.Concrete.CheckResult
+{
+    public enum FatigueMethod
+    {
+        No,
+        ShearShortBarsEC1,
+        ShearShortBarsEC2,
+        ShearShortBarsEC2dot1,
+        ShearLinks,
+        SteelOverlord,
+        CMEC1,
+        CMEC2,
+        ConcreteOnly,
+        SteelEC1,
+        SteelEC2,
+        SteelEC2dot1,
+        PreStressedEC1,
+        PreStressedEC2,
+        PreStressedEC2dot1,
+        ConcreteCompressionLinear,
+        ConcreteCompressionPower,
+        ConcreteCompressionUndefined,
+        ShearReduceLinear,
+        ShearReducePower,
+        ShearReduceUndefined,
+        SteelLinear,
+        SteelPower,
+        SteelUndefined,
+        PrestressingSteelLinear,
+        PrestressingSteelPower,
+        PrestressingSteelUndefined,
+        SectionDefaultLinear,
+        SectionDefaultPower,
+        SectionDefaultUndefined,
+    }
+}

@@ -1,0 +1,14 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum ConcreteMemberType
+    {
+        Beam,
+        Column,
+        Footing,
+        Pile,
+        Slab,
+        TwoWaySlab,
+        Wall,
+        Other,
+    }
+}

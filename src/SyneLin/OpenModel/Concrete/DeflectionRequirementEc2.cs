@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum DeflectionRequirementEc2
+    {
+        General,
+        Brittle,
+    }
+}

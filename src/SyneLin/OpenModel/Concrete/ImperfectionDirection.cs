@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum ImperfectionDirection
+    {
+        InYDirection,
+        InZDirection,
+        InYZDirection,
+        InZYDirection,
+        Automatic,
+    }
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum InputValue
+    {
+        Automatic,
+        Manual,
+        MinimumValue,
+    }
+}

@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum MemberImportance
+    {
+        Normal,
+        Big,
+    }
+}

@@ -1,0 +1,8 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum SecondOrderEffectMethodEc2
+    {
+        Nominal,
+        Nominalstiffness,
+    }
+}

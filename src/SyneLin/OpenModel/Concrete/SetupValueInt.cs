@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.Concrete
+{
+    [DataContract]
+    [Serializable]
+    public class SetupValueInt : SetupValue
+    {
+        [DataMember]
+        public int Value { get; set; }
+    }
+}

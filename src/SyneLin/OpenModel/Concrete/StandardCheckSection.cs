@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel.Concrete
+{
+    [DataContract]
+    [Serializable]
+    public class StandardCheckSection : CheckSection
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum TwoWaySlabType
+    {
+        TwoWaySlabCCCC,
+        TwoWaySlabSSCC,
+        TwoWaySlabCCSS,
+        TwoWaySlabSSSC,
+        TwoWaySlabSSSS,
+    }
+}

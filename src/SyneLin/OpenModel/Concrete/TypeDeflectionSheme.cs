@@ -1,0 +1,17 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum TypeDeflectionSheme
+    {
+        Cantilever,
+        MiddleSpan,
+        FixedRigidEnd,
+        FixedElasticEnd,
+        ContinuousEqSpans,
+        ContinuousUneqSpans,
+        ContinuousColumn,
+        CantileverSpanP,
+        ContinuousColPonC1,
+        ContinuousColAandB,
+        FlatSlabContinuous,
+    }
+}

@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum TypeOfCalculationDeflection
+    {
+        Total,
+        Instant,
+        Shrinkage,
+        Creep,
+    }
+}

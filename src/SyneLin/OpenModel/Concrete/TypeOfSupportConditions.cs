@@ -1,0 +1,11 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum TypeOfSupportConditions
+    {
+        None,
+        Cantilever,
+        MiddleSpan,
+        Continuous,
+        Simple,
+    }
+}

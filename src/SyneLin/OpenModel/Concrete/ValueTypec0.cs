@@ -1,0 +1,10 @@
+namespace SyneLin.OpenModel.Concrete
+{
+    public enum ValueTypec0
+    {
+        Automatic,
+        Manual,
+        MinValue1,
+        MinValue2,
+    }
+}

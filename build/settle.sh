@@ -4,11 +4,11 @@
 # and builds again until the build passes. A .xaml file and its .xaml.cs go in and out together.
 set -u
 top=$(cd "$(dirname "$0")/.." && pwd); cd "$top"
-excluded=$(sed -E 's/\s*#.*//; /^\s*$/d' build/excluded.txt)
-all=$( (find ???_* src -name '*.cs' -o -name '*.xaml' 2>/dev/null) | grep -vE '^(048_CSiLinkPluginInstaller|088_CSiLinkPluginInstaller|063_GALVENOEpwSupportConsole|059_IdeaCapacityPredictorMLSamplesGe|082_RstabToIdea)/|^096_PrideZa/src/PrideZa/License/NUnitTests/' | sort)
-out=$(comm -23 <(echo "$all") <(echo "$excluded" | sort))
 pending=""
 for round in $(seq 1 60); do
+  excluded=$(sed -E 's/\s*#.*//; /^\s*$/d' build/excluded.txt)
+  all=$( (find ???_* src -name '*.cs' -o -name '*.xaml' 2>/dev/null) | grep -vE '^(048_CSiLinkPluginInstaller|088_CSiLinkPluginInstaller|063_GALVENOEpwSupportConsole|059_IdeaCapacityPredictorMLSamplesGe|082_RstabToIdea)/|^096_PrideZa/src/PrideZa/License/NUnitTests/' | sort)
+  out=$(comm -23 <(echo "$all") <(echo "$excluded" | sort))
   printf '%s\n' "$pending" | sed '/^$/d' | sort -u > build/pending.txt
   log=$(mktemp)
   dotnet build Suite/Suite.csproj -v:q -clp:NoSummary -nologo > "$log" 2>&1

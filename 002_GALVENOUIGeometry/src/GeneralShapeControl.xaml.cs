@@ -4,7 +4,7 @@ using GALVENO.UI.Common;
 using System.Windows.Controls;
 using GALVENO.UI.Common.Controls;
 using CI.Geometry2D;
-using GALVENO.ControlLibraryWpf;
+using CI.ControlLibraryWpf;
 
 namespace GALVENO.UI.Geometry
 {

@@ -1,5 +1,5 @@
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using System.Collections.Generic;
 using System.Linq;

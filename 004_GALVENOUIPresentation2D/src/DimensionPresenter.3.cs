@@ -1,5 +1,5 @@
 using CI.Geometry2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using System;
 using System.Linq;
 using System.Windows;

@@ -3,7 +3,7 @@ using CI.Geometry3D;
 using GALVENO.METCE;
 using GALVENO.BasicTypes;
 using GALVENO.Conventions;
-using GALVENO.ServicesPresentTypes;
+using CI.ServicesPresentTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,15 +12,15 @@ using System.Windows.Interop;
 using System.Windows.Media.Media3D;
 using System.Windows;
 using GALVENO.UI.Presentation3D;
-using GALVENO.CrossSection;
+using CI.CrossSection;
 using GALVENO.Common.CStructClasses;
 using GALVENO.Conventions.AISC;
 using GALVENO.Conventions.AS4100;
 using CI.Common;
 using CI.Math;
 using System.CodeDom;
-using GALVENO.SceneDrw2D;
-using static GALVENO.SceneDrw2D.Scene2D;
+using CI.SceneDrw2D;
+using static CI.SceneDrw2D.Scene2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 
 

@@ -6,11 +6,11 @@ using System.Windows.Media;
 using GALVENO.Common.Units;
 using CI.GiCL2D;
 using CI.Math;
-using GALVENO.SceneDrw2D;
-using static GALVENO.SceneDrw2D.Scene2D;
+using CI.SceneDrw2D;
+using static CI.SceneDrw2D.Scene2D;
 using GALVENO.UI.Presentation2D.CrossSection;
-using Pen = GALVENO.SceneDrw2D.Scene2D.Pen;
-using FontStyle = GALVENO.SceneDrw2D.Scene2D.FontStyle;
+using Pen = CI.SceneDrw2D.Scene2D.Pen;
+using FontStyle = CI.SceneDrw2D.Scene2D.FontStyle;
 
 namespace GALVENO.UI.Presentation2D
     {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.UI.Presentation2D.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Geometry2D;
 using GALVENO.StructModel.Loading;
 

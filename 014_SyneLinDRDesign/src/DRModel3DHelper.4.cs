@@ -100,7 +100,7 @@ namespace SyneLin.DRDesign
                         var clipper = new ClipperController( 5, 10e+6)
                         {
                             ClipFillType = ClipperLib.PolyFillType.pftNonZero,
-                            SubjFillType = ClipperLib.PolyFillType.pftNonZero
+                            SubjectFillType = ClipperLib.PolyFillType.pftNonZero
                         };
                         var xxx = intersectedMembers.ToList();
                         while (xxx?.Count > 0)
@@ -133,7 +133,7 @@ namespace SyneLin.DRDesign
                                             var characteristic = new Region2DCharacteristics();
                                             foreach (var intersection in intersections)
                                             {
-                                                var characteristics = characteristic.Calculate(intersection.ToRegion2D());
+                                                var characteristics = characteristic.GetCharacteristics(intersection.ToRegion2D());
                                                 // Once any intersection piece rounds to zero area at
                                                 // six decimals, the flag stays true for the
                                                 // remaining pieces.

@@ -26,7 +26,7 @@ namespace SyneLin.DRDesign
             switch (crossSectionType)
             {
                 case CrossSectionType.SolidBeam:
-                    profile = factory.CreateRectangular(0.4, 0.5, concrete);
+                    profile = factory.CreateRectangle(0.4, 0.5, concrete, 0);
                     break;
                 case CrossSectionType.SolidSlab:
                     profile = factory.CreateWallSection(0.8, 1.2, 0.4, 0.15, concrete);

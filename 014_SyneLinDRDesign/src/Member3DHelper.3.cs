@@ -153,7 +153,7 @@ namespace SyneLin.DRDesign {
             // bounds centre. Any other value throws.
             switch (inxPoint) {
                 case 0: {
-                        CI.Geometry2D.Characteristics.Characteristics characteristics = new CI.Geometry2D.Characteristics.CharacteristicsCalculator().GetCharacteristics(transformedRegion);
+                        CI.Geometry2D.Characteristics.Characteristics characteristics = new CI.Geometry2D.Region2DCharacteristics().GetCharacteristics(transformedRegion);
                         // A region with zero area has no centroid, so the point stays at the local
                         // origin (0,0), which then becomes the coordSystem origin.
                         if (!characteristics.Area.IsZero(1E-9)) {

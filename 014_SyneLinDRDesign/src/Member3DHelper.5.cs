@@ -110,8 +110,8 @@ namespace SyneLin.DRDesign
 
 				ClipperController clipper = new ClipperController(5, 1e7, true)
 				{
-					FillType = PolyFillType.pftNonZero,
-					SubjFillType = PolyFillType.pftNonZero
+					ClipFillType = PolyFillType.pftNonZero,
+					SubjectFillType = PolyFillType.pftNonZero
 				};
 
 				var regions = new List<IRegion2D>();
@@ -179,8 +179,8 @@ namespace SyneLin.DRDesign
 			}
 
 			ClipperController clipper = new ClipperController(5, 1e8, false);
-			clipper.FillType = PolyFillType.pftNonZero;
-			clipper.SubjFillType = PolyFillType.pftNonZero;
+			clipper.ClipFillType = PolyFillType.pftNonZero;
+			clipper.SubjectFillType = PolyFillType.pftNonZero;
 
 			clipper.AddRegions(GeometryHelper.NormalPolyLineToClockwise(one), GeometryHelper.NormalPolyLineToClockwise(second));
 			// что переплетено

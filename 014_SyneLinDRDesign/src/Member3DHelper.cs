@@ -106,8 +106,8 @@ namespace SyneLin.DRDesign
 				bool flag = list2.Remove(region);
 				bool removed = toMerge.Remove(region);
 				ClipperController clipperController = new ClipperController(5.0, 1E+07, true);
-				clipperController.Subject = PolyFillType.pftNonZero;
-				clipperController.Clip = PolyFillType.pftNonZero;
+				clipperController.SubjectFillType = PolyFillType.pftNonZero;
+				clipperController.ClipFillType = PolyFillType.pftNonZero;
 				ClipperController self = clipperController;
 				foreach (IRegion2D is2 in list2)
 				{
@@ -138,14 +138,14 @@ namespace SyneLin.DRDesign
 				IRegion2D bbox = RegionHelper.CreateBBox(regions.ToList<IRegion2D>(), true);
 				if (bbox != null)
 				{
-					Region2DCharacteristics region2DCharacteristics = Region2DCharacteristics.Init();
+					Region2DCharacteristics region2DCharacteristics = new Region2DCharacteristics();
 					double num = 0.0;
 					foreach (IRegion2D region2 in list)
 					{
-						Characteristics characteristics = region2DCharacteristics.AddRegion(region2);
+						Characteristics characteristics = region2DCharacteristics.GetCharacteristics(region2);
 						num += characteristics.Area;
 					}
-					Characteristics characteristics2 = region2DCharacteristics.AddRegion(bbox);
+					Characteristics characteristics2 = region2DCharacteristics.GetCharacteristics(bbox);
 					// When the separate pieces' areas add up to the bounding box area, they
 					// exactly fill it, so the box replaces them.
 					if (characteristics2.Area.IsEqual(num, 1E-06))

@@ -1,5 +1,5 @@
 using CI.DataModel;
-using GALVENO.ResultsStorage;
+using CI.ResultsStorage;
 using GALVENO.StructModel.Loading;
 
 namespace GALVENO.Results {

@@ -27,7 +27,6 @@ using SyneLin.ConModel;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Material;
-using SyneLin.OpenModel.Messages;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModelBase;
 using SyneLin.WsBasicTypes;

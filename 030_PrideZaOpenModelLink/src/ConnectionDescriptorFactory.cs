@@ -24,6 +24,8 @@ using firstPointGeom = SyneLin.OpenModel.Geometry3D.Point3D;
 using Segment3D = CI.Geometry3D.Segment3D;
 using Member1D = SyneLin.OpenModel.Model.Member1D;
 using Element1D = SyneLin.OpenModel.Model.Element1D;
+using CrossSection = SyneLin.OpenModel.CrossSection.CrossSection;
+using Material = SyneLin.OpenModel.Material.Material;
 
 namespace PrideZa.OpenModelLink
 {
@@ -42,7 +44,7 @@ namespace PrideZa.OpenModelLink
             {
                 foreach (var elem in member.Elements1D)
                 {
-                    if (elem.LineSegment is ILineSegment3D lineElement)
+                    if (elem.Segment is ILineSegment3D lineElement)
                     {
                         var newDist = GeomOperation.Distance(lineElement, point);
                         if (newDist < dist)
@@ -77,7 +79,7 @@ namespace PrideZa.OpenModelLink
             var tmp = element.GetCentroidalLcsOnPosition(0);
             tmp.Origin = new Point3D();
 
-            var l = element.LineSegment;
+            var l = element.Segment;
             var ecoForceMemberBegin = new Vector3D(element.EccentricityBeginX, element.EccentricityBeginY, element.EccentricityBeginZ);
             var ecoForceMemberEnd = new Vector3D(element.EccentricityEndX, element.EccentricityEndY, element.EccentricityEndZ);
 
@@ -288,8 +290,8 @@ namespace PrideZa.OpenModelLink
             // IMember1D gives a null element and fails on the next line.
             var firstElement = (beam.Members[0] as IMember1D)?.Elements1D[0];
             var lastElement = (beam.Members.Last() as IMember1D)?.Elements1D.Last();
-            IPoint3D startPoint = firstElement.LineSegment.StartPoint;
-            IPoint3D endPoint = lastElement.LineSegment.EndPoint;
+            IPoint3D startPoint = firstElement.Segment.StartPoint;
+            IPoint3D endPoint = lastElement.Segment.EndPoint;
 
             beamDescritor.Beam = beam as IDesignMember;
             beamDescritor.StartPoint = startPoint as Point3D;

@@ -14,6 +14,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Properties;
 using SyneLin.OpenModel.Connection;
+using BeamData = ConModeler.ConnectionPlugIn.BeamData;
 using SyneLin.WsLib;
 using SyneLin.MPRL;
 using CutOrientation = SyneLin.OpenModel.Connection.CutOrientation;

@@ -8,6 +8,7 @@ using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Connections.Model;
 using SyneLin.MPRL;
 using SyneLin.OpenModel.Connection;
+using BeamData = SyneLin.OpenModel.Connection.BeamData;
 using SyneLin.WsLibCssService;
 using PrideZa.Diagnostics;
 using System;

@@ -22,7 +22,6 @@ using CI.Common.CheckMember;
 using GALVENO.StructModel.Sync;
 using SyneLin.Common;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.Attributes;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry3D;
 using OpenModelUtilities;

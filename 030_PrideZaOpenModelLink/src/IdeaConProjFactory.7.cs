@@ -5,7 +5,6 @@ using System.Windows;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;
 using ConModeler.Data;
-using SyneLin.OpenModel.Structure;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Data;

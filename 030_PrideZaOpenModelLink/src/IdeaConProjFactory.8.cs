@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Media.Media3D;
+using Point3D = System.Windows.Media.Media3D.Point3D;
 
 namespace PrideZa.OpenModelLink
 {

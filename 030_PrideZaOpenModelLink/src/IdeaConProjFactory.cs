@@ -1,4 +1,4 @@
-using CI.Extension;
+using static CI.Extension;
 using CI.Geometry3D;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections;
@@ -6,6 +6,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Connections.Model;
 using SyneLin.OpenModel.Connection;
+using BeamData = SyneLin.OpenModel.Connection.BeamData;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Parameters;
 using SyneLin.WsLibCssService;

@@ -229,12 +229,12 @@ namespace PrideZa.SMember
                                     // index is also its element id and its key in meshSurfaces.
                                     while (num <= femSurface.TriangleRange.Item2)
                                     {
-                                        IIndexTriangle node = surfaceMesh.Triangles[num];
+                                        IIndexTriangle node = surfaceMesh.IndexTriangles[num];
                                         var triangle2 = new FemElement2D
                                         {
-                                            Node1 = (surfaceMesh.Points[node.Point1] as IModelItem).Id,
-                                            Node2 = (surfaceMesh.Points[node.Point2] as IModelItem).Id,
-                                            Node3 = (surfaceMesh.Points[node.Point3] as IModelItem).Id,
+                                            Node1 = (surfaceMesh.Points[node.T1] as IModelItem).Id,
+                                            Node2 = (surfaceMesh.Points[node.T2] as IModelItem).Id,
+                                            Node3 = (surfaceMesh.Points[node.T3] as IModelItem).Id,
                                             Id = num,
                                             IsQuad = false,
                                         };
@@ -266,12 +266,12 @@ namespace PrideZa.SMember
                                     int num2 = femSurface.TriangleRange.Item1;
                                     while (num2 <= femSurface.TriangleRange.Item2)
                                     {
-                                        IIndexTriangle index = surfaceMesh.Triangles[num2];
+                                        IIndexTriangle index = surfaceMesh.IndexTriangles[num2];
                                         var femSurfaceMesh = new FemElement2D
                                         {
-                                            Node1 = (surfaceMesh.Points[index.Point1] as IModelItem).Id,
-                                            Node2 = (surfaceMesh.Points[index.Point2] as IModelItem).Id,
-                                            Node3 = (surfaceMesh.Points[index.Point3] as IModelItem).Id,
+                                            Node1 = (surfaceMesh.Points[index.T1] as IModelItem).Id,
+                                            Node2 = (surfaceMesh.Points[index.T2] as IModelItem).Id,
+                                            Node3 = (surfaceMesh.Points[index.T3] as IModelItem).Id,
                                             Id = num2,
                                             IsQuad = false,
                                         };

@@ -240,9 +240,9 @@ namespace PrideZa.SMember
 								IIndexTriangle triangl = surm.IndexTriangles[testSir];
 								AnalysisModel.FemElement2D plate;
 								plate = new AnalysisModel.FemElement2D();
-								plate.Node1Id = (surm.Points[triangl.Index1] as IModelItem).GetID();
-								plate.Node2Id = (surm.Points[triangl.Index2] as IModelItem).GetID();
-								plate.Node3Id = (surm.Points[triangl.Index3] as IModelItem).GetID();
+								plate.Node1Id = (surm.Points[triangl.T1] as IModelItem).GetID();
+								plate.Node2Id = (surm.Points[triangl.T2] as IModelItem).GetID();
+								plate.Node3Id = (surm.Points[triangl.T3] as IModelItem).GetID();
 								plate.Id = testSir;
 								// These elements only carry node ids for the triangle rebuild
 								// below. They are never added to the analysis model.
@@ -270,9 +270,9 @@ namespace PrideZa.SMember
 							IndexTriangle anIndexTriangle = new IndexTriangle();
 							// Every triangle node must be among the deformed nodes, otherwise this
 							// indexer throws.
-							anIndexTriangle.V0 = nodeIndexes[element.Node1Id];
-							anIndexTriangle.V1 = nodeIndexes[element.Node2Id];
-							anIndexTriangle.V2 = nodeIndexes[element.Node3Id];
+							anIndexTriangle.T1 = nodeIndexes[element.Node1Id];
+							anIndexTriangle.T2 = nodeIndexes[element.Node2Id];
+							anIndexTriangle.T3 = nodeIndexes[element.Node3Id];
 							triangles.Add(anIndexTriangle);
 						}
 

@@ -124,7 +124,7 @@ namespace PrideZa.SMember
 						foreach (IModelItem obj in memberQC.GetMember().Items)
 						{
 							var member = (IMember1D)obj;
-							double memberLength = member.GetGeometry().Length;
+							double memberLength = member.Geometry.Length;
 							ResultsBeamDrawData3D resultsBeam3D = new ResultsBeamDrawData3D(member, femModel, results.UnitsSetup, resultsBeamCoeficients, false)
 							{
 								ForceDirection = InternalForceDirection.Local,
@@ -137,13 +137,13 @@ namespace PrideZa.SMember
 							// GraphDimension end up as written here.
 							resultsBeam3D.GraphDimension = double.MaxValue;
 
-							foreach (IElement1D element1D in member.GetElement1Ds())
+							foreach (IElement1D element1D in member.Elements1D)
 							{
 								double currentLength = 0;
-								bool firstPointFound = GeomOperation.GetRelativePosition(member.GetGeometry(), element1D.Segment.StartPoint, out currentLength, 1E-4);
+								bool firstPointFound = GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.StartPoint, out currentLength, 1E-4);
 
 								double lastLength = 0;
-								GeomOperation.GetRelativePosition(member.GetGeometry(), element1D.Segment.EndPoint, out lastLength, 1E-4);
+								GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.EndPoint, out lastLength, 1E-4);
 
 								double startingPoint = currentLength * memberLength;
 								double segmentLength = element1D.Segment.Length;
@@ -375,7 +375,7 @@ namespace PrideZa.SMember
 						foreach (IModelItem obj in designMember.GetMember().Items)
 						{
 							var member = (IMember1D)obj;
-							double memberLength = member.GetGeometry().Length;
+							double memberLength = member.Geometry.Length;
 							ResultsBeamDrawData3D resultsBeam3D = new ResultsBeamDrawData3D(member, analysisModel, results.UnitsSetup, deformationProperty, false)
 							{
 								ForceDirection = InternalForceDirection.Local,
@@ -386,13 +386,13 @@ namespace PrideZa.SMember
 								GraphDimension = 0d
 							};
 
-							foreach (IElement1D element1D in member.GetElement1Ds())
+							foreach (IElement1D element1D in member.Elements1D)
 							{
 								double currentLength = 0;
-								GeomOperation.GetRelativePosition(member.GetGeometry(), element1D.Segment.StartPoint, out currentLength, 1E-4);
+								GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.StartPoint, out currentLength, 1E-4);
 
 								double lastLength = 0;
-								GeomOperation.GetRelativePosition(member.GetGeometry(), element1D.Segment.EndPoint, out lastLength, 1E-4);
+								GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.EndPoint, out lastLength, 1E-4);
 
 								double startingPoint = currentLength * memberLength;
 								double segmentLength = element1D.Segment.Length;
@@ -567,7 +567,7 @@ namespace PrideZa.SMember
 					IMember1D currentMember = (IMember1D)obj;
 					IPolyLine3D polyLine = new PolyLine3D();
 					IDictionary<int, DeformationVector> defPoints = new Dictionary<int, DeformationVector>();
-					foreach (IElement1D element1D in currentMember.GetElement1Ds())
+					foreach (IElement1D element1D in currentMember.Elements1D)
 					{
 						foreach (AnalysisModel.IFemElement1D femElement1D in femModel.ReferenceToAnalysisModel[element1D.Id])
 						{
@@ -659,9 +659,9 @@ namespace PrideZa.SMember
 				{
 					AnalysisModel.FemElement2D part = new AnalysisModel.FemElement2D
 					{
-						Node1Id = (points[indexTriangle.I] as IModelItem).Id,
-						Node2Id = (points[indexTriangle.J] as IModelItem).Id,
-						Node3Id = (points[indexTriangle.K] as IModelItem).Id,
+						Node1Id = (points[indexTriangle.T1] as IModelItem).Id,
+						Node2Id = (points[indexTriangle.T2] as IModelItem).Id,
+						Node3Id = (points[indexTriangle.T3] as IModelItem).Id,
 						Id = index++,
 						IsSelected = false
 					};

@@ -1,4 +1,4 @@
-using GALVENO.ServiceTypes;
+using CI.ServiceTypes;
 using GALVENO.UI.Common;
 using GALVENO.UI.Common.Controls;
 using GALVENO.UI.Services.Properties;

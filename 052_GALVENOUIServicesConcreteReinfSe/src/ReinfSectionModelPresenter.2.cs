@@ -5,11 +5,11 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using System.Linq;
   using CI.Common.UnitConverters;
   using CI.Geometry2D;
-  using GALVENO.Presentation2D.DisplayObj;
-  using GALVENO.Presentation2D.Font;
-  using GALVENO.Presentation2D.ObjModelView;
-  using GALVENO.Presentation2D.Pen;
-  using GALVENO.ReinfSectPresenter;
+  using CI.Presentation2D.DisplayObj;
+  using CI.Presentation2D.Font;
+  using CI.Presentation2D.ObjModelView;
+  using CI.Presentation2D.Pen;
+  using CI.ReinfSectPresenter;
   using GALVENO.Services.Concrete.ReinforcedSection;
   using GALVENO.Services.Concrete.SectionModel;
   using GALVENO.Services.Presentation2D.SectionModel;

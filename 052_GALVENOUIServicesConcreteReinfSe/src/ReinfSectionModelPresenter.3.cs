@@ -8,7 +8,7 @@ using GALVENO.Common.Math.Geometry;
 using GALVENO.Concrete;
 
 using GALVENO.Concrete.ReinforcedSect;
-using GALVENO.Presenter.SceneDraw2D.ShapeModelObject;
+using CI.Presenter.SceneDraw2D.ShapeModelObject;
 
 using CI.Geometry2D;
 using GALVENO.StructModel.SectionModel;

@@ -6,7 +6,7 @@ using System.Windows.Media;
 using CI.Common;
 using GALVENO.Concrete.Results;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D;
 using GALVENO.UI.Presentation2D.CrossSection;
 using GALVENO.UI.Services.Concrete.GeomPresentation;

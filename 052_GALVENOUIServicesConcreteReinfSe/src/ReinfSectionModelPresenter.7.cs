@@ -1,7 +1,7 @@
 using CI.Common;
 using CI.Geometry2D;
 using CI.GiCL2D;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;

@@ -6,7 +6,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
   using System.Windows;
   using System.Windows.Media;
   using CI.Geometry2D;
-  using GALVENO.SceneDrw2D;
+  using CI.SceneDrw2D;
   using IOneStirrup = GALVENO.Services.Concrete.ReinforcedSection.IOneStirrup;
   using IReinfBarBase = GALVENO.Services.Concrete.ReinforcedSection.IReinfBarBase;
   using IReinfBarsGroupBase = GALVENO.Services.Concrete.ReinforcedSection.IReinfBarsGroupBase;

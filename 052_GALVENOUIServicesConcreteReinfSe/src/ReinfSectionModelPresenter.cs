@@ -8,7 +8,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Common;
 using System.Collections.Generic;
 

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using CI.Geometry3D;
 using System.Windows.Media;
 using System.Windows.Data;

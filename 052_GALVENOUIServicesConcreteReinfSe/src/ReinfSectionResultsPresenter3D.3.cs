@@ -1,8 +1,8 @@
-using GALVENO.Presentation;
-using GALVENO.Presentation.Services.Common;
-using GALVENO.Presentation.Services.Drawing2D;
-using GALVENO.Presentation.UnitConverters;
-using GALVENO.SceneDrw2D;
+using CI.Presentation;
+using CI.Presentation.Services.Common;
+using CI.Presentation.Services.Drawing2D;
+using CI.Presentation.UnitConverters;
+using CI.SceneDrw2D;
 using GALVENO.Services.Common.Presentation;
 using GALVENO.UI.Services.Concrete.CrossSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;

@@ -26,8 +26,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
     using GALVENO.Math.Base;
     using GALVENO.Math.Base.FieldFunc0;
     using GALVENO.Math.Base.FieldFunc2;
-    using GALVENO.Presentation2D.Properties;
-    using GALVENO.SceneDrw2D;
+    using CI.Presentation2D.Properties;
+    using CI.SceneDrw2D;
     using GALVENO.Services.Concrete;
     using GALVENO.Services.Concrete.ConcreteShear;
     using GALVENO.Services.Concrete.Results;

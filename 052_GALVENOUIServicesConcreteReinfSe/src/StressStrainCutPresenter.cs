@@ -1,15 +1,15 @@
 using System;
 using System.Windows;
 using System.Windows.Media;
-using GALVENO.Presentation2D;
+using CI.Presentation2D;
 using CI.Common;
 using CI.Common.UnitConverters;
 using GALVENO.Concrete.Results;
 using GALVENO.Geometry2D.Entities;
 using GALVENO.MathLibrary;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using GALVENO.Services.Concrete.SectionModel;
-using GALVENO.ServiceTypes.Concrete.ReinforcedSection;
+using CI.ServiceTypes.Concrete.ReinforcedSection;
 using GALVENO.UI.Services.Concrete.ReinforcedSection;
 using System.Collections.Generic;
 

@@ -8,7 +8,7 @@ namespace GALVENO.UI.Services.Concrete.ReinforcedSection
     using GALVENO.UI.Presentation2D;
     using GALVENO.UI.Services.Concrete.Material;
     using GALVENO.UI.Services.Presentation.CrossSection;
-    using GALVENO.SceneDrw2D;
+    using CI.SceneDrw2D;
     using System;
     using System.Linq;
     using System.Windows;

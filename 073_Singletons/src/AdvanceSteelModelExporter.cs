@@ -13,7 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
-using ASD = Autodesk.AdvanceSteel.DotNetRoots;
+using ASD = Autodesk.AdvanceSteel.DotNetRoots.Licensing;
 using SyneLin.ConversionService;
 using SyneLin.ConversionSupportUI;
 using PrideZa.Diagnostics;

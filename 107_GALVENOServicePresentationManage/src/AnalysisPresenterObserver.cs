@@ -4,9 +4,9 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using CI.DataModel;
-using GALVENO.GraphicModel;
-using GALVENO.Presenter;
-using GALVENO.PresenterSetup.Presenter3D;
+using CI.GraphicModel;
+using CI.Presenter;
+using CI.PresenterSetup.Presenter3D;
 using GALVENO.StructModel;
 
 namespace GALVENO.ServicePresentationManager

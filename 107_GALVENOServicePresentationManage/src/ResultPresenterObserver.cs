@@ -3,10 +3,10 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
 using CI.DataModel;
-using GALVENO.GraphicModel;
-using GALVENO.Presenter;
-using GALVENO.PresenterSetup.Presenter3D;
-using GALVENO.PresenterSetup.Setup;
+using CI.GraphicModel;
+using CI.Presenter;
+using CI.PresenterSetup.Presenter3D;
+using CI.PresenterSetup.Setup;
 using GALVENO.StructModel;
 
 namespace GALVENO.ServicePresentationManager

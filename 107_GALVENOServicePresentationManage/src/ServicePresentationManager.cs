@@ -1,10 +1,10 @@
 using System;
-using GALVENO.PresenterSetup;
-using GALVENO.PresenterSetup.Presenter3D;
+using CI.PresenterSetup;
+using CI.PresenterSetup.Presenter3D;
 using CI.DataModel;
-using GALVENO.GraphicModel;
-using GALVENO.PresenterSetup.Setup;
-using GALVENO.PresenterSetup.Settings;
+using CI.GraphicModel;
+using CI.PresenterSetup.Setup;
+using CI.PresenterSetup.Settings;
 using GALVENO.Services.Common.ServiceOne.Controller;
 using GALVENO.Services.Setup;
 using GALVENO.StructModel;

@@ -7,7 +7,6 @@ using GALVENO.Services.Setup.Concrete;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using CI.MathCore;
-using SR = SyneLin.OpenModel.SingleReinforcement;
 using GALVENO.Services.Common.ServiceOne;
 using CI.Common.CheckMember;
 using GALVENO.StructModel;

@@ -312,7 +312,7 @@ namespace StructuralModelTools
 
                 if (member != null)
                 {
-                    foreach (GALVENO.StructModel.Structure.IElement1D element in member.GetElement1Ds())
+                    foreach (GALVENO.StructModel.Structure.IElement1D element in member.Elements1D)
                     {
                         double length = element.GetElement3D().GetLength();
 

@@ -11,7 +11,6 @@ using CI.Loading;
 using GALVENO.StructModel.Structure;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.BuildingModelInterfaces.BuildingModel;
-using SyneLin.OpenModel.BuildingModel;
 using CI.Geometry2DOperations;
 using CI.Geometry3DOperations;
 using CI.Geometry3D;

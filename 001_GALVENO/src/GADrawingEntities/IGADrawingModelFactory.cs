@@ -1,5 +1,5 @@
 using CI.DataModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 
 namespace GALVENO.GADrawingEntities
 {

@@ -1,6 +1,6 @@
 using GALVENO.HandlerBase;
 using CI.DataModel;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.UI.Common.Selection;
 using GALVENO.GA_Connection.DrawingEntities;
 

@@ -5,7 +5,7 @@ using GALVENO.DataModel.Infrastructure;
 using GALVENO.DataModel.Member;
 using GALVENO.DataModel.Model;
 using GALVENO.GADrawingEntities;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 
 namespace GALVENO.HandlerBase
 {

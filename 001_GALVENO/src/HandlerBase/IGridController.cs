@@ -1,7 +1,7 @@
 using Ci.UI.ViewModel;
 using CI.DataModel;
 using GALVENO.GADrawingEntities;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using System;
 using System.Collections.Generic;
 

@@ -4,7 +4,7 @@ using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.Geometry3D.GeometryModel;
 using GALVENO.GS_Connection.DrawingEntities;
-using GALVENO.GraphicModel;
+using CI.GraphicModel;
 using GALVENO.UI.CommonUI.DMVisualization;
 using System;
 using System.Collections.Generic;

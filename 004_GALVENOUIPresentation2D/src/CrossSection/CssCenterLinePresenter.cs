@@ -1,7 +1,7 @@
 namespace GALVENO.UI.Presentation2D.CrossSection
 {
 	using CI.Geometry2D;
-	using GALVENO.SceneDrw2D;
+	using CI.SceneDrw2D;
 	using GALVENO.StructModel.Libraries.CrossSection;
 	using System.Windows;
 	using System.Windows.Media;
@@ -30,12 +30,12 @@ namespace GALVENO.UI.Presentation2D.CrossSection
 			// Each link draws one line between its two points, with a filled dot at both ends.
 			foreach (var link in centerline.Links)
 			{
-				Point p1 = (Point)link.Segment1.Geometry.StartPoint;
+				Point p1 = (Point)link.StartSegment.Geometry.StartPoint;
 				// The link point is taken only from the first segment of the geometry, starting at
 				// the geometry's start point, with Position1 as the location along it.
-				Point pLink1 = link.Segment1.Geometry.Segments[0].GetPointOnSegment(ref p1, link.Position1);
-				Point p2 = (Point)link.Segment2.Geometry.StartPoint;
-				Point pLink2 = link.Segment2.Geometry.Segments[0].GetPointOnSegment(ref p2, link.Position2);
+				Point pLink1 = link.StartSegment.Geometry.Segments[0].GetPointOnSegment(ref p1, link.StartRatio);
+				Point p2 = (Point)link.EndSegment.Geometry.StartPoint;
+				Point pLink2 = link.EndSegment.Geometry.Segments[0].GetPointOnSegment(ref p2, link.EndRatio);
 				scene.AddLine(pLink1, pLink2, pen, null);
 				scene.AddCircle(pLink1, circleRadius, brush, null);
 				scene.AddCircle(pLink2, circleRadius, brush, null);

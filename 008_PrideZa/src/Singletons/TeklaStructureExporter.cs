@@ -108,7 +108,7 @@ namespace Singletons{
 									new Vector3D(InstanceHolder722.Invoke(SharedHolder011.Invoke(localSystem)), SingletonSlot078.Invoke(SharedHolder011.Invoke(localSystem)), SingletonHolder012.Invoke(SharedHolder011.Invoke(localSystem))));
 								// The rotation starts from the local system's angle about its own
 								// X axis, and the first element's own rotation is added on top.
-								rotationOffset += DoubleConverter.ToTeklaAngle(AngleHolder.Invoke(coordinateSystem, coordinateSystem, CI.Geometry3D.Axis.XAxis));
+								rotationOffset += DoubleConverter.ToTeklaAngle(AngleHolder.Invoke(coordinateSystem, coordinateSystem, CI.Geometry3D.Axis.X));
 							}
 						}
 						// Offsets are assigned, not accumulated, so when a last element exists its

@@ -20,7 +20,7 @@ namespace GALVENO.Services
 		/// Expects an IIdeaContainer as serviceInputParam; any other type fails the cast with
 		/// InvalidCastException before the argument check runs.
 		/// </summary>
-		public IModel GetModel(object serviceInputParam, Action<double, string> progress = null, CancellationTokenSource cancellationTokenSrc = null, object data = null)
+		public IModel CreateModel(object serviceInputParam, Action<double, string> progress = null, CancellationTokenSource cancellationTokenSrc = null, object data = null)
 		{
            
             IIdeaContainer ideaContainer = (IIdeaContainer)serviceInputParam;

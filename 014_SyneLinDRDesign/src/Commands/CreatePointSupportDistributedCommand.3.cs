@@ -16,24 +16,24 @@ public sealed partial class CreatePointSupportDistributedCommand : DRDesignComma
     /// </summary>
     private static ISurfaceMesh CreateQuadSurfaceMesh(IPoint3D p1, IPoint3D p2, IPoint3D p3, IPoint3D p4) {
         SurfaceMesh mesh = new();
-        mesh.Vertices.Add(p1);
-        mesh.Vertices.Add(p2);
-        mesh.Vertices.Add(p3);
-        mesh.Vertices.Add(p4);
+        mesh.Points.Add(p1);
+        mesh.Points.Add(p2);
+        mesh.Points.Add(p3);
+        mesh.Points.Add(p4);
         IndexTriangle first = new();
-        first.A = 0;
-        first.B = 1;
-        first.C = 2;
+        first.T1 = 0;
+        first.T2 = 1;
+        first.T3 = 2;
         IndexTriangle firstTriangle = first;
         IndexTriangle second = new();
         // Indices refer to the insertion order of Vertices above, so vertex order and these
         // indices must change together.
-        second.A = 0;
-        second.B = 2;
-        second.C = 3;
+        second.T1 = 0;
+        second.T2 = 2;
+        second.T3 = 3;
         IndexTriangle secondTriangle = second;
-        mesh.Faces.Add(firstTriangle);
-        mesh.Faces.Add(secondTriangle);
+        mesh.IndexTriangles.Add(firstTriangle);
+        mesh.IndexTriangles.Add(secondTriangle);
         return mesh;
     }
 

@@ -8,7 +8,6 @@ using GALVENO.StructModel.Libraries.Material;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Data;
 using SyneLin.DRDesignDRModel2DClearSript;
-using SyneLin.OpenModel.DynamicAnalysis;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Model;
 using Ioc.Services.Common;

@@ -16,7 +16,6 @@ namespace MemberStoreReducers
     using PrideZa.SMemberStore.States;
     using CI.DataModel.Model.Structure;
     using SyneLin.OpenModel;
-    using SyneLin.OpenModel.Converters;
     using GALVENO.StructModel.Structure.FireExposure;
     using System.Collections.Generic;
     using System.Collections.Immutable;

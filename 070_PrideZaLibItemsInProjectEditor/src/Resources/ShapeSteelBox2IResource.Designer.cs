@@ -1,5 +1,4 @@
 using SyneLin.Common;
-using SyneLin.OpenModel.Shapes;
 using SyneLin.WsLibCssService;
 using PrideZa.LibItemsInProjectEditor.PropertyGridView;
 using PrideZa.PropertyGrid.Builder;

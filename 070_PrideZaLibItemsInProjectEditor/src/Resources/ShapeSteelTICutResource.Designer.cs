@@ -1,5 +1,4 @@
 using SyneLin.Common;
-using SyneLin.OpenModel.Shapes;
 using SyneLin.WsLibCssService;
 using PrideZa.CssData.Shapes;
 using PrideZa.CssShapes.Models;

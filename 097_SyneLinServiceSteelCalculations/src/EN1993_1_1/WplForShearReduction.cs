@@ -435,8 +435,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         w1 = css.CssCharact.Wpl1 - a * ro1 - Wypl_web * ro2;
 
         double c =
-          (profile.B - profile.Tw) * profile.Tf *
-          ((profile.B - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2 + profile.Tw) * 4;
+          (profile.Width - profile.Tw) * profile.Tf *
+          ((profile.Width - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2 + profile.Tw) * 4;
         double w2w =
           css.CssCharact.Wpl2 - c;
         if (w2w < 0)
@@ -461,8 +461,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
         w2 = css.CssCharact.Wpl2 - c * ro2 - w2s * ro1;
         double a =
-          (profile.B - profile.Tw) * profile.Tf *
-          ((profile.B - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2 + profile.Tw) * 4;
+          (profile.Width - profile.Tw) * profile.Tf *
+          ((profile.Width - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2 + profile.Tw) * 4;
         var Wypl_web = css.CssCharact.Wpl1 - a;
         if (Wypl_web < 0)
         {
@@ -499,8 +499,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         w1 = css.CssCharact.Wpl1 - a * ro1 - Wypl_web * ro2;
 
         double c =
-          (profile.B - profile.Tw) * profile.Tf *
-          ((profile.B - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2) * 4;
+          (profile.Width - profile.Tw) * profile.Tf *
+          ((profile.Width - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2) * 4;
         double w2w =
           css.CssCharact.Wpl2 - c;
         if (w2w < 0)
@@ -525,8 +525,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
         w2 = css.CssCharact.Wpl2 - c * ro2 - w2s * ro1;
         double a =
-          (profile.B - profile.Tw) * profile.Tf *
-          ((profile.B - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2) * 4;
+          (profile.Width - profile.Tw) * profile.Tf *
+          ((profile.Width - profile.Tw) / 2 + css.DistaceBetweenProfiles / 2) * 4;
         var Wypl_web = css.CssCharact.Wpl1 - a;
         if (Wypl_web < 0)
         {

@@ -17,6 +17,8 @@ namespace SyneLin.Connections.Commands
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Windows.Media.Media3D;
+	using Point3D = System.Windows.Media.Media3D.Point3D;
+	using Vector3D = System.Windows.Media.Media3D.Vector3D;
 
 	/// <summary>
 	/// Static class with common methods/tools used in WPF commands.

@@ -109,7 +109,7 @@ namespace SyneLin.Connections.Commands
 				{
 					matrix = matrix.FlipX();
 				}
-				foreach (ICssCenterLineSegment cs in cssCenterLine.CenterLines)
+				foreach (ICssCenterLineSegment cs in cssCenterLine.Segments)
 				{
 					IPolyLine2D polyLine2D = cs.Geometry2D.Transform(ref matrix);
 					bool flag = axis == Axis.Y;

@@ -15,13 +15,12 @@ using SyneLin.OpenModel.CrossSection;
 using CrossSectionType = GALVENO.StructModel.Libraries.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Geometry2D;
+using Polygon2D = CI.Geometry2D.Polygon2D;
 using LineSegment2D = CI.Geometry2D.LineSegment2D;
 using SyneLin.OpenModel.Loading;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
-using SyneLin.OpenModel.Structure;
-using SyneLin.OpenModel.Structure2D;
 using PrideZa.ConDesignProposer.Common;
 using PrideZa.ConDesignProposer.Settings;
 using System;
@@ -86,7 +85,7 @@ namespace SyneLin.Connections.Commands
 		private static void AddCenterLinePlates(IScriptExecutionContext context, GALVENO.StructModel.Libraries.CrossSection.ICssCenterLine geomSeg, IBeamProperties beam, GALVENO.StructModel.Libraries.CrossSection.ICrossSection crossSections, SyneLin.Connections.Model.IConnectedBeam connBeam, GALVENO.StructModel.Libraries.Material.IMaterial material, Matrix44 M1, double absPosition, bool fromBeamStart,
 			bool fromBeamEnd, Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> plateDictionary, double lcsAngle, double dtype)
 		{
-			foreach(var subSeg in geomSeg.SegmentList)
+			foreach(var subSeg in geomSeg.Segments)
 			{
 				// Each centre-line segment must hold exactly one line or arc; any other count
 				// stops the whole build.
@@ -141,9 +140,9 @@ namespace SyneLin.Connections.Commands
 			bool fromBeamEnd, Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> plateDictionary, IList<IUncoiledSegment> uncoiledSegments, double lcsAngle, double dtype)
 		{
 			int i = 0;
-			for (int j = 0; j < geomSeg.SegmentList.Count; j++)
+			for (int j = 0; j < geomSeg.Segments.Count; j++)
 			{
-				var subSeg = geomSeg.SegmentList[j];
+				var subSeg = geomSeg.Segments[j];
 
 				if (subSeg.Geometry.Geometries.Count != 1)
 				{
@@ -168,7 +167,7 @@ namespace SyneLin.Connections.Commands
 						double sy1 = l1 * sy + dy;
 						double sy2 = (l1 + 1) * sy + dy;
 						CreateArea(beam, connBeam, subSeg.Material ?? material, M1, absPosition, fromBeamStart, fromBeamEnd, null, uncoiledSegments, subSeg,
-							sx1, sy1, sx2, sy2, i, j == geomSeg.SegmentList.Count - 1);
+							sx1, sy1, sx2, sy2, i, j == geomSeg.Segments.Count - 1);
 						i++;
 					}
 				}
@@ -189,7 +188,7 @@ namespace SyneLin.Connections.Commands
 						var endPoint = arcPoints[i1];
 
 						CreateArea(beam, connBeam, subSeg.Material ?? material, M1, absPosition, fromBeamStart, fromBeamEnd, null, uncoiledSegments, subSeg,
-							dtype * startOfArc.X, lcsAngle * startOfArc.Y, dtype * endPoint.X, lcsAngle * endPoint.Y, i, j == geomSeg.SegmentList.Count - 1 && (i1 == arcPoints.Count - 1));
+							dtype * startOfArc.X, lcsAngle * startOfArc.Y, dtype * endPoint.X, lcsAngle * endPoint.Y, i, j == geomSeg.Segments.Count - 1 && (i1 == arcPoints.Count - 1));
 						startOfArc = endPoint;
 						i++;
 					}

@@ -96,15 +96,15 @@ public static partial class ConnectedBeamTools
 		connectedBeam.LCS = matrix;
 		connectedBeam.Origin = matrix.Origin;
 		connectedBeam.Plates.Add(1, plate);
-		Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> dictionary = new Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates>(centerLine.CenterLineSegments.Count);
-		if (dictionary.TryGetValue(centerLine.CenterLineSegments.First(), out var value))
+		Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> dictionary = new Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates>(centerLine.Segments.Count);
+		if (dictionary.TryGetValue(centerLine.Segments.First(), out var value))
 		{
 			value.Add(plate);
 		}
 		else
 		{
 			Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> obj = dictionary;
-			GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment key = centerLine.CenterLineSegments.First();
+			GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment key = centerLine.Segments.First();
 			Plates obj2 = new Plates();
 			obj2.Add(plate);
 			obj.Add(key, obj2);

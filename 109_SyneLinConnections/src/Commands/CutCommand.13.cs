@@ -95,7 +95,7 @@ namespace SyneLin.Connections.Commands
             if (affectedPlates == null && affectedPlate != null)
                 affectedPlates = new[] { affectedPlate };
 
-            Point3D intersection = GeomOperation.Intersection(plane, ref normalizedCenterline);
+            Point3D intersection = GeomOperation.Intersect(plane, ref normalizedCenterline);
             GeomOperation.Update(centerline);
 
             Plane3D endPlane = null;
@@ -194,11 +194,11 @@ namespace SyneLin.Connections.Commands
 
                 Vector3D nextDirection = GeomOperation.Difference(nextSegment.EndPoint, nextSegment.StartPoint);
                 nextDirection.Normalize();
-                Point3D nextIntersection = GeomOperation.Intersection(planeOrientationFroPlate, nextSegment.StartPoint.ToPoint3D(), nextDirection);
+                Point3D nextIntersection = GeomOperation.Intersect(planeOrientationFroPlate, nextSegment.StartPoint.ToPoint3D(), nextDirection);
 
                 Vector3D previousDirection = GeomOperation.Difference(previousSegment.EndPoint, previousSegment.StartPoint);
                 previousDirection.Normalize();
-                Point3D previousIntersection = GeomOperation.Intersection(planeOrientationFroPlate, previousSegment.StartPoint.ToPoint3D(), previousDirection);
+                Point3D previousIntersection = GeomOperation.Intersect(planeOrientationFroPlate, previousSegment.StartPoint.ToPoint3D(), previousDirection);
 
                 //move the edge at the beam end onto the cut plane
                 ISegment3D cutSegment = region.Outline.Segments[cutIndex];
@@ -346,12 +346,12 @@ namespace SyneLin.Connections.Commands
                 ISegment3D lineSegment = weldPair.Value.Geometry.Line.Segments[0];
                 Vector3D lineDirection = GeomOperation.Difference(lineSegment.EndPoint, lineSegment.StartPoint);
                 lineDirection.Normalize();
-                Point3D lineIntersection = GeomOperation.Intersection(planeOrientationFroPlate, lineSegment.StartPoint.ToPoint3D(), lineDirection);
+                Point3D lineIntersection = GeomOperation.Intersect(planeOrientationFroPlate, lineSegment.StartPoint.ToPoint3D(), lineDirection);
 
                 ISegment3D referenceSegment = weldPair.Value.Geometry.ReferenceLine.Segments[0];
                 Vector3D referenceDirection = GeomOperation.Difference(referenceSegment.EndPoint, referenceSegment.StartPoint);
                 referenceDirection.Normalize();
-                Point3D referenceIntersection = GeomOperation.Intersection(planeOrientationFroPlate, referenceSegment.StartPoint.ToPoint3D(), referenceDirection);
+                Point3D referenceIntersection = GeomOperation.Intersect(planeOrientationFroPlate, referenceSegment.StartPoint.ToPoint3D(), referenceDirection);
 
                 // Uses the same start/end mapping as the axis below, so welds and axis move the
                 // same end.
@@ -369,7 +369,7 @@ namespace SyneLin.Connections.Commands
 
             if (beam.HasLocalModel())
             {
-                Point3D axisPoint = GeomOperation.Intersection(beam.GetEndPlane(endPlane.PointOnPlane), ref normalizedCenterline);
+                Point3D axisPoint = GeomOperation.Intersect(beam.GetEndPlane(endPlane.PointOnPlane), ref normalizedCenterline);
                 if (cutAtEnd)
                     GeomOperation.CopyCoordinates(axisPoint, centerline.StartPoint);
                 else

@@ -364,8 +364,8 @@ namespace SyneLin.Connections.Commands
 							Point = segmentFilter.ReferenceSegment.EndPoint.ToPoint3D(),
 							Direction = plate3.Plane.NormalVector
 						};
-						IPoint3D middlePoint = GeomOperation.GetIntersection(plate3.Plane, ref straightLine2).ToPoint();
-						IPoint3D iPoint3D = GeomOperation.GetIntersection(plate3.Plane, ref straightLine3).ToPoint();
+						IPoint3D middlePoint = GeomOperation.Intersect(plate3.Plane, ref straightLine2).ToPoint();
+						IPoint3D iPoint3D = GeomOperation.Intersect(plate3.Plane, ref straightLine3).ToPoint();
 						if (middlePoint.IsNaN() || iPoint3D.IsNaN() || !IsWithinPlateReach(plate3, segmentFilter.ReferenceSegment, middlePoint, iPoint3D, rollRadii))
 						{
 							continue;

@@ -269,14 +269,14 @@ namespace SyneLin.Connections.Commands
 											new System.Windows.Point(bottomWorkFacePoint.X, bottomWorkFacePoint.Y),
 											new System.Windows.Point(topWorkFacePoint.X, topWorkFacePoint.Y) });
 
-									connectionPolygons.ClearClipper();
+									connectionPolygons.Clear();
 
-									connectionPolygons.AddPathNoValidate(workingPolygon, PolyType.ptSubject);
-									connectionPolygons.AddPathNoValidate(nearestPlateArea, PolyType.ptClip);
+									connectionPolygons.AddPath(workingPolygon, PolyType.ptSubject);
+									connectionPolygons.AddPath(nearestPlateArea, PolyType.ptClip);
 
 
 									IPolygon2D[] polygonsConvex =
-										connectionPolygons.GetIntersection().ToArray();
+										connectionPolygons.Intersection().ToArray();
 
 									IPolygon2D polygonCh = null;
 

@@ -54,7 +54,7 @@ namespace SyneLin.Connections.Commands
             controller.AddPolygons(holes, PolyType.ptClip);
 
             //if there is no intersection - nothing to do
-            if (!controller.GetIntersection().Any())
+            if (!controller.Intersection().Any())
             {
                 cutSegment = null;
                 return 0;
@@ -62,7 +62,7 @@ namespace SyneLin.Connections.Commands
 
             // An intersection was found, but clipping produced nothing, so the cut is reported as
             // failed rather than as nothing to cut.
-            IRegion2D[] noStdBeamCut = controller.ClipContour().ToArray();
+            IRegion2D[] noStdBeamCut = controller.Intersection().ToArray();
             if (noStdBeamCut.Length == 0)
             {
                 cutSegment = null;
@@ -86,7 +86,7 @@ namespace SyneLin.Connections.Commands
                 controller.AddRegion(noStdBeamCut[0], PolyType.ptClip);
                 // A piece that no longer overlaps the original region is treated as nothing to
                 // cut, so the plate stays unchanged.
-                if (controller.ClipContour().ToArray().Length == 0)
+                if (controller.Intersection().ToArray().Length == 0)
                 {
                     cutSegment = null;
                     return 0;
@@ -500,7 +500,7 @@ namespace SyneLin.Connections.Commands
                             var controller = new ClipperController(5, 1e8, false);
                             controller.AddPolyLine(region.Outline, PolyType.ptSubject);
                             controller.AddPolyLine(pl, PolyType.ptClip);
-                            var intersection = controller.ClipContour();
+                            var intersection = controller.Intersection();
 
                             if (intersection.Any())
                             {

@@ -290,10 +290,10 @@ namespace SyneLin.Connections.Commands
 			ClipperController clipper = new ClipperController(5d, 1e+08, true);
 			clipper.AddRegion(plateRegion, ClipperLib.PolyType.ptSubject);
 			clipper.AddPolygons(notchPolygons2D, ClipperLib.PolyType.ptClip);
-			if (!clipper.GetDifference().Any())
+			if (!clipper.Difference().Any())
 				return;
 
-			IRegion2D[] pRes = clipper.GetDifferenceRegions().ToArray();
+			IRegion2D[] pRes = clipper.Difference().ToArray();
 			pRes.ForEach(region => GeomOperation.RemoveZeroLengthSegments(region.Outline, DBL_EPSILON));
 			pRes.ForEach(region => GeomOperation.MergeCollinearSegments(region.Outline, DBL_EPSILON));
 			// The parts are sorted by the X of their start point, so pRes[0] is the leftmost part.

@@ -406,9 +406,9 @@ namespace SyneLin.Connections.Commands
 			foreach (IPolygon2D item2 in list)
 			{
 				IRegion2D subject = GeomOperation.ConvertTo2D(plate2.Region, plate2.LCS);
-				clipController.ClearPolygons();
-				clipController.SetPolygonsCP(subject, PolyType.ptSubject);
-				clipController.SetPolygonsCP(item2, PolyType.ptClip);
+				clipController.Clear();
+				clipController.AddPath(subject, PolyType.ptSubject);
+				clipController.AddPath(item2, PolyType.ptClip);
 				List<IRegion2D> list3 = clipController.Difference().ToList();
 				// An empty difference leaves plate2 unchanged for that polygon.
 				if (list3.Count <= 0)
@@ -450,7 +450,7 @@ namespace SyneLin.Connections.Commands
 			if (list.Any())
 			{
 				StraightLine straightLine = new StraightLine(list.First());
-				System.Windows.Media.Media3D.Point3D crossingPoint = GeomOperation.GetIntersection(plane3D, straightLine.Point, straightLine.Direction);
+				System.Windows.Media.Media3D.Point3D crossingPoint = GeomOperation.Intersect(plane3D, straightLine.Point, straightLine.Direction);
 				// The translated lines are shifted so that their first line crosses plane3D at
 				// PointOnPlane, which lines them up with the unshifted intersection.
 				System.Windows.Media.Media3D.Vector3D v = plane3D.PointOnPlane - crossingPoint;
@@ -690,9 +690,9 @@ namespace SyneLin.Connections.Commands
 				cutOutline.Segments.Add(new LineSegment2D(p4));
 				cutOutline.Segments.Add(new LineSegment2D(p3));
 				cutOutline.Segments.Add(new LineSegment2D(p1));
-				clipper.ClearPolygons();
-				clipper.SetPolygonsCP(plateRegion, PolyType.ptSubject);
-				clipper.SetPolygonsCP(cutOutline, PolyType.ptClip);
+				clipper.Clear();
+				clipper.AddPath(plateRegion, PolyType.ptSubject);
+				clipper.AddPath(cutOutline, PolyType.ptClip);
 				IRegion2D[] array = clipper.Difference().ToArray();
 				if (array.Length != 0)
 				{
@@ -773,7 +773,7 @@ namespace SyneLin.Connections.Commands
 			// cuts. A work-plane cut only changes the plate region.
 			if (cuttingPlate != null)
 			{
-				clipper.ClearPolygons();
+				clipper.Clear();
 				SyneLin.Connections.Model.ConnectedBeam beam = new SyneLin.Connections.Model.ConnectedBeam(null);
 				beam.LCS = plate.LCS;
 				Dictionary<int, SyneLin.Connections.Model.IPlate> dictionary = new Dictionary<int, SyneLin.Connections.Model.IPlate>();

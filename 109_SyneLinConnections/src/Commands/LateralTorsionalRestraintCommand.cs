@@ -229,7 +229,7 @@ namespace SyneLin.Connections.Commands
 			control.AddPolygon(plateOutline, PolyType.ptClip);
 
 			//boolean AND
-			var clippedPolygons = control.GetIntersection().ToList();
+			var clippedPolygons = control.Intersection().ToList();
 
 			// An empty intersection means the restraint line misses the plate outline, and it is
 			// reported as a missing object.

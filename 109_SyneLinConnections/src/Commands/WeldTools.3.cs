@@ -492,8 +492,8 @@ namespace SyneLin.Connections.Commands
                             new Point(projectedEnd.X, projectedEnd.Y)
                         });
                         ClipperController clipperController = ClipperHelper.CreateClipperController(5d, 1E+08, false);
-                        clipperController.AddShape(polygon, ClipperLib.PolyType.ptSubject);
-                        clipperController.AddShape(plateRegion, ClipperLib.PolyType.ptClip);
+                        clipperController.AddPath(polygon, ClipperLib.PolyType.ptSubject);
+                        clipperController.AddPath(plateRegion, ClipperLib.PolyType.ptClip);
                         IEnumerable<IPolygon2D> clipperShapes = clipperController.Intersection();
                         if (clipperShapes.Any())
                         {

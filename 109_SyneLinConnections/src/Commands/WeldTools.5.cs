@@ -282,7 +282,7 @@ namespace SyneLin.Connections.Commands
 					var clippingController = new ClipperController(5, 100000000, false);
 					clippingController.AddPath(plateRegion, ClipperLib.PolyType.ptClip);
 					clippingController.AddPath(transformedWeld, ClipperLib.PolyType.ptSubject);
-					var result = clippingController.IntersectRegions().ToArray();
+					var result = clippingController.Intersection().ToArray();
 
 					if (System.Linq.Enumerable.Any(result))
 					{

@@ -109,7 +109,7 @@ namespace SyneLin.Connections.Commands
 							PolyLine2D prerez = new PolyLine2D();
 							prerez.StartPoint = start2d;
 							prerez.Segments.Add(line2d);
-							clipperCont.ClearClipper();
+							clipperCont.Clear();
 							clipperCont.AddRegion(result, PolyType.ptClip);
 							clipperCont.AddPolyLine(prerez, PolyType.ptSubject);
 							var polys = clipperCont.Intersection().ToArray();

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media.Media3D;
+using Point3D = System.Windows.Media.Media3D.Point3D;
+using Vector3D = System.Windows.Media.Media3D.Vector3D;
 using CI.BasicTypes.Helpers;
 using CI.Geometry2D;
 using CI.Geometry3D;
@@ -27,7 +29,7 @@ namespace SyneLin.Connections.Model
 				plateController.Clear();
 				plateController.AddPath(clippingRegion, PolyType.ptClip);
 				plateController.AddPath(subject, PolyType.ptSubject);
-				IRegion2D[] clipped = plateController.Clip().ToArray();
+				IRegion2D[] clipped = plateController.Intersection().ToArray();
 				// Only the first clipped region counts; none, or near-zero area, means no overlap.
 				if (clipped.Length != 0 && !RhinoMath.IsTiny(clipped[0].OuterBoundary.Area, 0.000001))
 				{

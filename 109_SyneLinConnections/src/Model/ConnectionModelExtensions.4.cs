@@ -9,6 +9,8 @@ namespace SyneLin.Connections.Model
     using PrideZa.ConDesignProposer.Utils;
     using CI.Geometry2D;
     using System.Windows.Media.Media3D;
+    using Point3D = System.Windows.Media.Media3D.Point3D;
+    using Vector3D = System.Windows.Media.Media3D.Vector3D;
     using ClipperLib;
     using CI;
 
@@ -332,7 +334,7 @@ namespace SyneLin.Connections.Model
                             IPolyLine2D segmentLine = new PolyLine3D(new ISegment3D[] { interval.Segment }).ToPolyLine2D(parentPlate.LCS);
                             clipper.Clear();
                             clipper.AddRegion(parentRegion, PolyType.ptClip);
-                            clipper.AddPolyline(segmentLine, PolyType.ptSubject);
+                            clipper.AddPolyLine(segmentLine, PolyType.ptSubject);
                             // An edge that falls wholly outside the parent region ends the whole
                             // search for this plate pair, not just this interval.
                             if (clipper.Intersect().ToArray().Length == 0)

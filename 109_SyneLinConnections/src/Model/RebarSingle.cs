@@ -1,7 +1,6 @@
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.Structure;
 using Newtonsoft.Json;
 
 namespace SyneLin.Connections.Model

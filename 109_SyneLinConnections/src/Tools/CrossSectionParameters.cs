@@ -79,12 +79,12 @@ namespace SyneLin.Connections.Tools
 
 			if (css != null)
 			{
-				TotalDepth = css.ShapeHeight;
-				TopFlangeWidth = BottomFlangeWidth = css.B;
-				TopFlangeThickness = BottomFlangeThickness = css.TF;
-				WebThickness = css.TW;
+				TotalDepth = css.Depth;
+				TopFlangeWidth = BottomFlangeWidth = css.Width;
+				TopFlangeThickness = BottomFlangeThickness = css.Tf;
+				WebThickness = css.Tw;
 				FlangeBevelRadius = css.R1;
-				WebRootRadius = css.R2;
+				WebRootRadius = css.Rw;
 				FlangesTaper = css.FlangeSlope;
 
 				// A channel has equal flanges, so the top result serves both sides.
@@ -178,11 +178,11 @@ namespace SyneLin.Connections.Tools
 
 			if (css != null)
 			{
-				TotalDepth = css.ShapeHeight;
-				TopFlangeWidth = BottomFlangeWidth = css.B;
-				TopFlangeThickness = BottomFlangeThickness = css.TF;
-				WebThickness = css.TW;
-				WebRootRadius = css.R1;
+				TotalDepth = css.Height;
+				TopFlangeWidth = BottomFlangeWidth = css.Width;
+				TopFlangeThickness = BottomFlangeThickness = css.FlangeThickness;
+				WebThickness = css.WebThickness;
+				WebRootRadius = css.Arc;
 				FlangeBevelRadius = css.R2;
 
 				FlangesTaper = css.FlangeSlope;

@@ -191,12 +191,12 @@ namespace SyneLin.Connections.Tools
 			// result is 1200.
 			if (num3.IsZero(1E-09))
 			{
-				num3 = 2.0 * Math.Max(crossSection.GetBoundingBox().Width, crossSection.GetBoundingBox().Height);
+				num3 = 2.0 * Math.Max(crossSection.Bounds.Width, crossSection.Bounds.Height);
 			}
 			// The estimate is three quarters of the utilization value times the factor. For
 			// example, 1000 for a column gives 1500.
 			num2 = 3.0 * num3 * num / 4.0;
-			return Math.Max(2.0 * Math.Max(crossSection.GetBoundingBox().Width, crossSection.GetBoundingBox().Height) * num, num2);
+			return Math.Max(2.0 * Math.Max(crossSection.Bounds.Width, crossSection.Bounds.Height) * num, num2);
 		}
 	}
 }

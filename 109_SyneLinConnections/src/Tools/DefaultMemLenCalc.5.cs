@@ -49,7 +49,7 @@ namespace SyneLin.Connections.Tools
 		{
 			ICollection<ILateralTorsionalRestraintArea> ltrs = connectionModel.Connection.LateralTorsionalRestraints;
 			// The same clipper is reused for every restraint and is cleared before each use.
-			ClipperController clipper = ClipperController.Create(5, 1e8, false);
+			ClipperController clipper = new ClipperController(5, 1e8, false);
 
 			foreach (ILateralTorsionalRestraintArea ltr in ltrs)
 			{
@@ -120,7 +120,7 @@ namespace SyneLin.Connections.Tools
 					// result holds only the part of the member line that lies inside the plate
 					// outline.
 					clipper.AddPolygon(polygonConnectionPlate, ClipperLib.PolyType.ptSubject);
-					clipper.AddPolyline(p2DContour, ClipperLib.PolyType.ptClip);
+					clipper.AddPolyLine(p2DContour, ClipperLib.PolyType.ptClip);
 					List<IPolygon2D> clippers = clipper.Execute().ToList();
 
 					if (clippers.Count <= 0)

@@ -5,7 +5,7 @@ using SyneLin.WsLibCssService;
 using PrideZa.Connections.Report.Helpers;
 using CI.Common.UnitConverters;
 using GALVENO.UI.Common.Converters;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using PrideZa.ConnectionBasicTypes.BasicTypesHelpers;
 using PrideZa.ConnectionBasicTypes.SharedSettings;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;

@@ -9,7 +9,7 @@ using PrideZa.ConnectionBasicTypes.BasicTypesHelpers;
 using CI.ApplicationSettings.FireDesign;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
 using PrideZa.SteelCommon.Translations.Explanations;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using System.Runtime.CompilerServices;
 using System.Windows.Data;
 using ConModeler.Properties;

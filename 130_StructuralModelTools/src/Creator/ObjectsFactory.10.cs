@@ -29,15 +29,8 @@ using GALVENO.StructModel.StructuralAnalysisResults;
 using GALVENO.StructModel.StructuralAnalysisResults.ResultCase;
 using CI.Structure;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.Annotation;
 using SyneLin.OpenModel.Connection;
-using SyneLin.OpenModel.Connection.Component;
 using SyneLin.OpenModel.CrossSection;
-using SyneLin.OpenModel.CrossSection.Code;
-using SyneLin.OpenModel.CrossSection.ReferenceElement;
-using SyneLin.OpenModel.CrossSection.ReferenceElement.RcElement;
-using SyneLin.OpenModel.CrossSection.ReferenceElement.SteelElement;
-using SyneLin.OpenModel.Document;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Loading;
@@ -45,9 +38,6 @@ using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
-using SyneLin.OpenModel.Result.LocationRef;
-using SyneLin.OpenModel.Result.Predefined;
-using SyneLin.OpenModel.Structure;
 
 namespace StructuralModelTools.Creator
 {

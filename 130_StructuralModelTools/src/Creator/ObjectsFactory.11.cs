@@ -14,7 +14,6 @@ using SyneLin.OpenModel.Model;
 using CI.Geometry3D;
 using CI.Geometry2D;
 using GALVENO.StructModel.Design;
-using SyneLin.OpenModel.Code;
 using System;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Material;
@@ -27,7 +26,6 @@ using SyneLin.OpenModel.CrossSection;
 using CI.CrossSection;
 using CI.CrossSection.Pred;
 using static LanguageExt.Prelude;
-using SyneLin.OpenModel.Surface;
 using System.Collections;
 
 using PrideZa.Diagnostics;

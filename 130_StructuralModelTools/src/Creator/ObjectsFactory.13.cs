@@ -27,7 +27,6 @@ using GALVENO.Services.Calculation;
 using CI.Geometry2D.Shapes;
 using CI.StructuralElements;
 using PrideZa.Diagnostics;
-using SyneLin.OpenModel.TypeMapping;
 using CI.Material.Steel;
 using CI.Reinforcement;
 #endregion

@@ -18,12 +18,9 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Loading;
-using SyneLin.OpenModel.Loading.Parameters;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Result;
-using SyneLin.OpenModel.Settings;
-using SyneLin.OpenModel.Structure;
 using PrideZa.Diagnostics;
 using System;
 using System.Collections;
@@ -276,8 +273,8 @@ namespace StructuralModelTools.Creator
 
 			public static void AddOrReplaceObject(IList<T> container, int id, T cp)
 			{
-				// Items are matched by ObjectID. Items that are not IModelItem never match.
-				T val = container.FirstOrDefault((T c) => (c as IModelItem)?.ObjectID == id);
+				// Items are matched by Id. Items that are not IModelItem never match.
+				T val = container.FirstOrDefault((T c) => (c as IModelItem)?.Id == id);
 				// When nothing matches, the item is appended. Otherwise it replaces the first
 				// match in place.
 				if (val == null)

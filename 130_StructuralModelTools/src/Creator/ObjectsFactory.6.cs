@@ -1,7 +1,6 @@
 using SyneLin.MprlService;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
-using SyneLin.OpenModel.Code;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;

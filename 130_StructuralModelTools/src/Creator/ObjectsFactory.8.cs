@@ -20,13 +20,10 @@ using Vector = GALVENO.StructModel.Libraries.Loading.Vector;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
-using SyneLin.OpenModel.Structure;
-using SyneLin.OpenModel.Topology;
 using PrideZa.Diagnostics;
 using CI.ReinforcedSection;
 using GALVENO.StructModel.Libraries.Analysis;
 using StructuralModelTools.Creator.BimOperation;
-using SyneLin.OpenModel.Code;
 using PrideZa.BIM.Utils;
 
 namespace StructuralModelTools.Creator

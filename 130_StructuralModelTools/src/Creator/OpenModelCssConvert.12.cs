@@ -68,7 +68,7 @@ internal static partial class OpenModelCssConvert
             parameters.Add(buildingUp);
             var width1 = new ParameterDouble();
             width1.SetKey((long) ParameterId.C_WIDTH1);
-            width1.SetValue(channel.B);
+            width1.SetValue(channel.Width);
             parameters.Add(width1);
             var web = new ParameterDouble();
             web.SetKey((long) ParameterId.C_TW);
@@ -87,7 +87,7 @@ internal static partial class OpenModelCssConvert
 
             var radius = new ParameterDouble();
             radius.SetKey((long) ParameterId.C_R1);
-            radius.SetValue(channel.R);
+            radius.SetValue(channel.R1);
             parameters.Add(radius);
             var topFlabeThickness = new ParameterDouble();
             // The top flange thickness is likewise fixed at zero.

@@ -4,6 +4,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
+using CrossSection = GALVENO.StructModel.Libraries.CrossSection.CrossSection;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -7,8 +7,6 @@ using GALVENO.StructModel.Libraries.CrossSection;
 using CM = SyneLin.OpenModel.CrossSection;
 using Sentry;
 using CI.Geometry2D;
-using Matrix3x3 = SyneLin.OpenModel.Math.Matrix3x3;
-using Matrix3x4 = SyneLin.OpenModel.Math.Matrix3x4;
 using Point2D = CI.Geometry2D.Point2D;
 using Vector2D = CI.Geometry2D.Vector2D;
 using StructuralModelTools.Creator;

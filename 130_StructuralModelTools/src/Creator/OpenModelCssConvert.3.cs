@@ -6,6 +6,7 @@ namespace StructuralModelTools.Creator
     using SyneLin.OpenModel;
     using SyneLin.OpenModel.CrossSection;
     using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
+    using CrossSection = GALVENO.StructModel.Libraries.CrossSection.CrossSection;
     using Singletons;
     using System.Collections.Generic;
     using System.Linq;

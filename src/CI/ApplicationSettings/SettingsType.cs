@@ -8,5 +8,6 @@ namespace CI.ApplicationSettings
 		SteelFireDesign = FireDesign,
 		ConcreteFireDesign,
 		CostSettings,
+		CBDialogParmsOpen,
 	}
 }

@@ -16,6 +16,9 @@ namespace CI.Geometry2D
 		/// <summary>Area enclosed by the (closed) polyline, positive when it runs anticlockwise.</summary>
 		double Area { get; }
 
+		/// <summary>Length of the polyline along its segments.</summary>
+		double Length { get; }
+
 		IPolyLine2D Clone();
 	}
 }

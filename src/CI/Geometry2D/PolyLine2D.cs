@@ -72,6 +72,22 @@ namespace CI.Geometry2D
 			}
 		}
 
+		public double Length
+		{
+			get
+			{
+				double length = 0;
+				Point start = StartPoint;
+				foreach (ISegment2D segment in segments)
+				{
+					length += segment.GetLength(ref start);
+					start = segment.EndPoint;
+				}
+
+				return length;
+			}
+		}
+
 		public IPolyLine2D Clone() => new PolyLine2D(this);
 
 		/// <summary>The start point and the end of each segment, arcs replaced by short chords.</summary>

@@ -25,9 +25,9 @@ namespace CI.Geometry2D
 			this.openings.AddRange(openings);
 		}
 
-		public IPolyLine2D Outline { get; set; }
+		public virtual IPolyLine2D Outline { get; set; }
 
-		public IList<IPolyLine2D> Openings => openings;
+		public virtual IList<IPolyLine2D> Openings => openings;
 
 		public IRegion2D Clone() => new Region2D(Outline?.Clone(), openings.Select(o => o.Clone()));
 	}

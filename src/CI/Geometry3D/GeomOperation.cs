@@ -357,5 +357,117 @@ namespace CI.Geometry3D
 
 			return true;
 		}
+
+		/// <summary>The point where the line through <paramref name="point"/> along <paramref name="direction"/> meets <paramref name="plane"/> (NaN coordinates when parallel).</summary>
+		public static WM.Point3D Intersect(Plane3D plane, WM.Point3D point, WM.Vector3D direction) => plane.GetIntersection(point, direction);
+
+		/// <summary>The point where <paramref name="line"/> meets <paramref name="plane"/> (NaN coordinates when parallel).</summary>
+		public static WM.Point3D Intersect(Plane3D plane, ref StraightLine line) => Plane3D.Intersection(plane, ref line);
+
+		/// <summary>The point where the line of <paramref name="segment"/> meets <paramref name="plane"/> (NaN coordinates when parallel).</summary>
+		public static WM.Point3D GetIntersection(Plane3D plane, ISegment3D segment) => plane.GetIntersection(segment.StartPoint.ToMediaPoint(), segment.EndPoint.ToMediaPoint() - segment.StartPoint.ToMediaPoint());
+
+		/// <summary>Signed distance of <paramref name="point"/> from <paramref name="plane"/>, positive on the side its normal points to.</summary>
+		public static double GetDistance(Plane3D plane, IPoint3D point) => plane.GetSignedDistance(point);
+
+		/// <summary>Signed distance of <paramref name="point"/> from <paramref name="plane"/>, positive on the side its normal points to.</summary>
+		public static double GetDistance(Plane3D plane, ref WM.Point3D point) => plane.GetSignedDistance(ToIndoPoint3D(point));
+
+		/// <summary>The angle (radians, 0 to 2 pi) that turns <paramref name="from"/> to <paramref name="to"/> about <paramref name="axis"/>, clockwise when looking along the axis (right hand about it).</summary>
+		public static double GetClockwiseAngle(Vector3D from, Vector3D to, Vector3D axis)
+		{
+			double angle = System.Math.Atan2((from * to) | axis.Normalize, from | to);
+			return angle < 0 ? angle + 2 * System.Math.PI : angle;
+		}
+
+		/// <summary>Adds the vertices of <paramref name="polyline"/> to <paramref name="points"/>: the start of each segment and points along each arc at most <paramref name="maxAngle"/> degrees apart; the end of the last segment too when <paramref name="addEndPoint"/>.</summary>
+		public static void ConvertPolylineToPointList(IPolyLine3D polyline, List<IPoint3D> points, bool addEndPoint, double maxAngle)
+		{
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				points.Add(new Point3D(segment.StartPoint));
+				if (segment is IArcSegment3D arc && TryGetArc(arc, out _, out _, out double sweep, out _, out _))
+				{
+					int steps = System.Math.Max(1, (int)System.Math.Ceiling(System.Math.Abs(sweep) * 180 / System.Math.PI / maxAngle));
+					for (int i = 1; i < steps; i++)
+					{
+						points.Add(new Point3D(GetPointOnSegment(segment, (double)i / steps)));
+					}
+				}
+			}
+
+			if (addEndPoint && polyline.Segments.Count > 0)
+			{
+				points.Add(new Point3D(polyline.Segments[polyline.Segments.Count - 1].EndPoint));
+			}
+		}
+
+		/// <summary>Splits <paramref name="polyline"/> where it first crosses <paramref name="plane"/>: the part up to the crossing and the part after it; null when it does not cross (or crosses only at its start).</summary>
+		public static Tuple<IPolyLine3D, IPolyLine3D> SplitByPlane(IPolyLine3D polyline, Plane3D plane)
+		{
+			for (int i = 0; i < polyline.Segments.Count; i++)
+			{
+				ISegment3D segment = polyline.Segments[i];
+				double ds = plane.GetSignedDistance(segment.StartPoint), de = plane.GetSignedDistance(segment.EndPoint);
+				double t;
+				if (de == 0)
+				{
+					t = 1;
+				}
+				else if (ds * de < 0)
+				{
+					t = ds / (ds - de);
+					if (segment is IArcSegment3D)
+					{
+						// bisection along the arc between the sides of the plane
+						double lo = 0, hi = 1;
+						for (int k = 0; k < 60; k++)
+						{
+							double mid = (lo + hi) / 2;
+							if (plane.GetSignedDistance(GetPointOnSegment(segment, mid)) * ds > 0)
+							{
+								lo = mid;
+							}
+							else
+							{
+								hi = mid;
+							}
+						}
+
+						t = (lo + hi) / 2;
+					}
+				}
+				else
+				{
+					continue;
+				}
+
+				var before = new PolyLine3D(polyline.Segments.Take(i));
+				var after = new PolyLine3D();
+				if (t >= 1)
+				{
+					before.Add(segment);
+				}
+				else
+				{
+					IPoint3D cut = GetPointOnSegment(segment, t);
+					if (segment is IArcSegment3D)
+					{
+						before.Add(new ArcSegment3D(segment.StartPoint, GetPointOnSegment(segment, t / 2), cut));
+						after.Add(new ArcSegment3D(new Point3D(cut), GetPointOnSegment(segment, (1 + t) / 2), segment.EndPoint));
+					}
+					else
+					{
+						before.Add(new LineSegment3D(segment.StartPoint, cut));
+						after.Add(new LineSegment3D(new Point3D(cut), segment.EndPoint));
+					}
+				}
+
+				polyline.Segments.Skip(i + 1).ToList().ForEach(after.Add);
+				return Tuple.Create<IPolyLine3D, IPolyLine3D>(before, after);
+			}
+
+			return null;
+		}
 	}
 }

@@ -134,6 +134,9 @@ namespace CI.Geometry3D
 			AxisZ = GeomOperation.Rotate(AxisZ, axis, angle);
 		}
 
+		/// <summary>Turns the axes by <paramref name="angle"/> (radians, right hand) about the global <paramref name="axis"/>.</summary>
+		public void Rotate(double angle, Axis axis) => Rotate(angle, axis == Axis.X ? new Vector3D(1, 0, 0) : axis == Axis.Y ? new Vector3D(0, 1, 0) : new Vector3D(0, 0, 1));
+
 		public static Point3D operator *(Matrix44 m, IPoint3D p) => m.TransformToGCS(p);
 
 		public static Point3D operator *(Matrix44 m, Point3D p) => m.TransformToGCS(p);

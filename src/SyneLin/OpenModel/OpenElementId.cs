@@ -18,5 +18,12 @@ namespace SyneLin.OpenModel
         /// <summary>Guid of the element, for the callers that identify elements by guid.</summary>
         [DataMember]
         public Guid Guid { get; set; }
+
+        /// <summary>The id under the other name callers use.</summary>
+        [XmlIgnore]
+        public int ID { get => Id; set => Id = value; }
+
+        /// <summary>The element as the int key callers register it under: its id.</summary>
+        public int ToInt() => Id;
     }
 }

@@ -64,6 +64,29 @@ namespace SyneLin.OpenModel
         [DataMember]
         public Concrete.ConcreteSetupEc2 ConcreteSetup { get; set; }
 
+        /// <summary>Whether the model was saved from a connection.</summary>
+        [DataMember]
+        public bool IsConnectionSave { get; set; }
+
+        // the lists and lookups under the other names callers use
+        [XmlIgnore]
+        public List<CrossSection.CrossSection> CrossSections { get => CrossSection; set => CrossSection = value; }
+
+        [XmlIgnore]
+        public List<Point3D> Nodes { get => Point3D; set => Point3D = value; }
+
+        [XmlIgnore]
+        public List<Member1D> Members1D { get => Member1D; set => Member1D = value; }
+
+        public OpenElementId FindElementById(ReferenceElement reference) => GetObject(reference);
+
+        public OpenElementId GetID(ReferenceElement reference) => GetObject(reference);
+
+        public OpenElementId GetOpenId(ReferenceElement reference) => GetObject(reference);
+
+        /// <summary>The member of the given id; null when there is none.</summary>
+        public Member1D GetMember1D(int id) => Member1D.FirstOrDefault(m => m.Id == id);
+
         /// <summary>Adds the object to the list of its type.</summary>
         public void AddObject(OpenElementId obj)
         {
@@ -118,6 +141,12 @@ namespace SyneLin.OpenModel
             return null;
         }
 
+        /// <summary>The element of the model with the type and id of the given one; null when none.</summary>
+        public OpenElementId GetObject(OpenElementId element)
+        {
+            return element == null ? null : GetObject(new ReferenceElement { Id = element.Id, TypeName = element.GetType().Name });
+        }
+
         /// <summary>The model as an XML document.</summary>
         public XmlDocument ToXmlDocument()
         {
@@ -134,7 +163,7 @@ namespace SyneLin.OpenModel
 
         private IEnumerable<PropertyInfo> ListProperties()
         {
-            return GetType().GetProperties().Where(p => p.PropertyType.IsGenericType
+            return GetType().GetProperties().Where(p => p.IsDefined(typeof(DataMemberAttribute), false) && p.PropertyType.IsGenericType
                 && p.PropertyType.GetGenericTypeDefinition() == typeof(List<>)
                 && typeof(OpenElementId).IsAssignableFrom(p.PropertyType.GetGenericArguments()[0]));
         }

@@ -35,5 +35,11 @@ namespace SyneLin.OpenModel
 
         [DataMember]
         public CrossSectionConversionTable CrossSectionConversionTable { get; set; }
+
+        [DataMember]
+        public bool CheckEquilibrium { get; set; }
+
+        [DataMember]
+        public DateTime DateOfCreate { get; set; }
     }
 }

@@ -56,5 +56,8 @@ namespace SyneLin.OpenModel
                 }
             }
         }
+
+        /// <summary>Type name of the referenced element.</summary>
+        public string GetObjectType() => TypeName;
     }
 }

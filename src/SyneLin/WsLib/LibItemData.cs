@@ -25,6 +25,8 @@ namespace SyneLin.WsLib
             Id = src.Id;
             Name = src.Name;
             ShortName = src.ShortName;
+            Description = src.Description;
+            AddData = (byte[])src.AddData?.Clone();
             foreach (var rec in src.Data)
             {
                 Data[rec.Key] = new DataRec(rec.Value);
@@ -40,6 +42,19 @@ namespace SyneLin.WsLib
 
         [DataMember]
         public string ShortName { get; set; }
+
+        /// <summary>The same name as <see cref="Name"/>.</summary>
+        public string InputName { get => Name; set => Name = value; }
+
+        /// <summary>The same name as <see cref="Name"/>.</summary>
+        public string CssName { get => Name; set => Name = value; }
+
+        [DataMember]
+        public string Description { get; set; }
+
+        /// <summary>Additional serialized data of the item.</summary>
+        [DataMember]
+        public byte[] AddData { get; set; }
 
         /// <summary>Value records by parameter id.</summary>
         [DataMember]
@@ -76,6 +91,20 @@ namespace SyneLin.WsLib
         }
 
         public void WriteReal(int id, double value) => WriteDouble(id, value);
+
+        public void Write(int id, double value) => WriteDouble(id, value);
+
+        public void Write(int id, string value) => WriteString(id, value);
+
+        public void Set(int id, double value) => WriteDouble(id, value);
+
+        public void UpdateDecimalNumber(int id, double value) => WriteDouble(id, value);
+
+        public double D(int id) => ReadDouble(id);
+
+        public double GetDouble(int id) => ReadDouble(id);
+
+        public double GetDecimalNumber(int id) => ReadDouble(id);
 
         public double ReadReal(int id) => ReadDouble(id);
 
@@ -148,6 +177,5 @@ namespace SyneLin.WsLib
 
         public override string ToString() => string.IsNullOrEmpty(ShortName) ? Name : ShortName;
 
-        internal static string Format(double value) => value.ToString(CultureInfo.InvariantCulture);
     }
 }

@@ -34,8 +34,6 @@ using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Message;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
-using SyneLin.OpenModel.Section;
-using SyneLin.OpenModel.Settings;
 using CI.Communication.Common;
 using GALVENO.Results;
 using System.Xml.Serialization;

@@ -262,7 +262,7 @@ namespace GALVENO.Results {
 				// Scales summed FEM lengths onto the geometric length of the element. For example,
 				// a 3.0 m segment whose FEM pieces add up to 2.999 gives a coefficient of about
 				// 1.00033, so the rounding error does not accumulate along the member.
-				double coeficient = item.LineSegment.GetLength() / lenthMember1DsSum;
+				double coeficient = item.Segment.GetLength() / lenthMember1DsSum;
 				bool isitemStrucworkmet = false;
 				foreach (IFemElement1D fm in femelements) {
 					//Subsection of coded length due to rounding
@@ -1001,7 +1001,7 @@ namespace GALVENO.Results {
 							int inxInSolver = StructuralAnalysisSimple.GetElementStageId((constitElem as IModelItem).Id, numMax, ResultSettings.Stage);
 							ResObjectSelectItem rs = new ResObjectSelectItem(itemSel);
 							rs.InxInSolver = inxInSolver;
-							rs.LengthElem = constitElem.LineSegment.GetLength();
+							rs.LengthElem = constitElem.Segment.GetLength();
 							rs.ElemId = (constitElem as IModelItem).Id;
 							returnVal.Add(rs);
 						}
@@ -1021,7 +1021,7 @@ namespace GALVENO.Results {
 					foreach (KeyValuePair<int, IMember1D> item in membStore.GetElements()) {
 						// Finds the 1D element that lies on the same line segment as the support,
 						// by comparing segment ids. The first match across all members is used.
-						retMember = item.Value.Elements1D.FirstOrDefault(e => (e.LineSegment as IModelItem).Id == (seg as IModelItem).Id);
+						retMember = item.Value.Elements1D.FirstOrDefault(e => (e.Segment as IModelItem).Id == (seg as IModelItem).Id);
 						if (retMember != null) {
 							break;
 						}

@@ -3,7 +3,6 @@ namespace GALVENO.TendonDesignerProject
     using CI;
     using CI.ServiceTypes;
     using CI.ServicesCommon;
-    using SyneLin.OpenModel.Document;
     using SyneLin.WsBasicTypes.Data;
     using System;
     using System.Diagnostics;

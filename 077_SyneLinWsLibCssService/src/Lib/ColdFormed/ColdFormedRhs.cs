@@ -67,9 +67,9 @@ namespace SyneLin.WsLibCssService.Lib.ColdFormed
 		{
 			GALVENO.StructModel.Libraries.CrossSection.CrossSection crossSection = iCrossSection as GALVENO.StructModel.Libraries.CrossSection.CrossSection;
 			CI.Geometry2D.Shapes.Steel.CssSteelRectangularHollow hr = (crossSection.Shape.Geometry.Shape(0).CssShape as CI.Geometry2D.Shapes.Steel.CssSteelRectangularHollow);
-			data.Set((int)Param.Width, hr.H);
-			data.Set((int)Param.Height, hr.B);
-			data.Set((int)Param.Thickness, hr.T);
+			data.Set((int)Param.Width, hr.Depth);
+			data.Set((int)Param.Height, hr.Width);
+			data.Set((int)Param.Thickness, hr.Thickness);
 			data.Set((int)Param.InnRadius, hr.R1);
 			string sProfileName = crossSection.ProfileName;
 			if (string.Equals(iCrossSection.Name, sProfileName))

@@ -144,10 +144,10 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 
             var shape = iCrossSection.Components.Part[0].Shape as ShapeIBase;
 
-            data.Set((int)Param.Height, shape.Height());
-            data.Set((int)Param.TopFlangeWidth, shape.UpperFlangeWidth);
-            data.Set((int)Param.BottomFlangeWidth, shape.BottomFlangeWidth);
-            data.Set((int)Param.TopFlangeThickness, shape.UpperFlangeThickness);
+            data.Set((int)Param.Height, shape.Depth);
+            data.Set((int)Param.TopFlangeWidth, shape.TopWidth);
+            data.Set((int)Param.BottomFlangeWidth, shape.BottomWidth);
+            data.Set((int)Param.TopFlangeThickness, shape.TopFlangeThickness);
             data.Set((int)Param.BottomFlangeThickness, shape.BottomFlangeThickness);
             data.Set((int)Param.WebThickness, shape.WebThickness);
 

@@ -110,10 +110,10 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
       // into the item data.
       ShapeT rectangleShape = iCrossSection.Components.Items[0].Shape as ShapeT;
 
-      data.UpdateDecimalNumber((int)Param.Height, rectangleShape.H);
-      data.UpdateDecimalNumber((int)Param.Width, rectangleShape.W);      
-      data.UpdateDecimalNumber((int)Param.WebThickness, rectangleShape.As);
-      data.UpdateDecimalNumber((int)Param.FlangeThickness, rectangleShape.Th);
+      data.UpdateDecimalNumber((int)Param.Height, rectangleShape.Height);
+      data.UpdateDecimalNumber((int)Param.Width, rectangleShape.Width);      
+      data.UpdateDecimalNumber((int)Param.WebThickness, rectangleShape.WebThickness);
+      data.UpdateDecimalNumber((int)Param.FlangeThickness, rectangleShape.FlangeThickness);
 
       ((ICssItem)this).Validate(data);
 

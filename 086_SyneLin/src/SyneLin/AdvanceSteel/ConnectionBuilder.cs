@@ -4,7 +4,6 @@ using Autodesk.AdvanceSteel.ModelData;
 using Autodesk.AdvanceSteel.CADLink;
 using Autodesk.AdvanceSteel.CADAccess;
 using Autodesk.AdvanceSteel.DotNetRoots.Units;
-using SyneLin.OpenModel.Geometry;
 using Autodesk.AdvanceSteel.DocumentManagement;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Geometry3D;

@@ -15,7 +15,6 @@ using Autodesk.AdvanceSteel.Modelling;
 using Autodesk.AdvanceSteel.Runtime;
 using Autodesk.AdvanceSteel.Spatial;
 using Autodesk.AdvanceSteel.Connection;
-using SyneLin.OpenModel.Geometry;
 using OM = SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using CDT.CDTProxy;

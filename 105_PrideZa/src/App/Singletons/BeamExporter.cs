@@ -100,7 +100,7 @@ internal class BeamExporter: IExporter
               new CI.Geometry3D.Vector3D(coordSystemByVector.YZ.X, coordSystemByVector.YZ.Y, coordSystemByVector.YZ.Z),
               new CI.Geometry3D.Vector3D(coordSystemByVector.XZ.X, coordSystemByVector.XZ.Y, coordSystemByVector.XZ.Z));
 
-            _rotationX += UnitExtensions.RadiansToDegrees(attCs.GetAngle(attCs, CI.Geometry3D.Axis.XAxis));
+            _rotationX += UnitExtensions.RadiansToDegrees(attCs.GetAngle(attCs, CI.Geometry3D.Axis.X));
           }
         }
 
@@ -231,8 +231,8 @@ internal class BeamExporter: IExporter
       CI.Geometry2D.Characteristics.Characteristics characteristics = default;
       polygon.GetCharacteristics(ref characteristics);
 
-      point = new Point(UnitExtensions.ToMillimetres(characteristics.Cx),
-        UnitExtensions.ToMillimetres(characteristics.Cy), 0);
+      point = new Point(UnitExtensions.ToMillimetres(characteristics.CentroidX),
+        UnitExtensions.ToMillimetres(characteristics.CentroidY), 0);
     }
 
     return point;

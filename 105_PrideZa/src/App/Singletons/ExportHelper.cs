@@ -2,7 +2,6 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Material;
-using SyneLin.OpenModel.Node;
 using PrideZa.Diagnostics;
 using PrideZa.TeklaStructuresPlugin;
 using System;

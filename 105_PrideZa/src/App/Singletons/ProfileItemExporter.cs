@@ -12,7 +12,6 @@ using Tekla.Structures.Solid;
 using System.Linq;
 
 using Tekla.Structures.Filtering.Categories;
-using SyneLin.OpenModel.BoltGroup;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.CrossSection;

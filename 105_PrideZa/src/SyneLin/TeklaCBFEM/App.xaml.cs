@@ -1,6 +1,5 @@
 using Autofac;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.BimInterface;
 using PrideZa.BimApi;
 using PrideZa.BimImporter;
 using PrideZa.BIM.Models;

@@ -12,6 +12,7 @@ using CI;
 using System.Windows;
 using SyneLin.ConnectionService.Service;
 using SyneLin.OpenModel;
+using CountryCode = SyneLin.OpenModel.CountryCode;
 using SyneLin.OpenModel.Connection;
 using System.Security.Authentication;
 using System.Diagnostics.CodeAnalysis;

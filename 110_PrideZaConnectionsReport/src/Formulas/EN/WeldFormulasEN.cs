@@ -2,7 +2,6 @@ using ConModeler.ConnectionPlugIn;
 using ConModeler.IdeaCom;
 using ConModeler.Report;
 using SyneLin.Connections.Data;
-using SyneLin.OpenModel.ConModelDocument;
 using PrideZa.Connections.Report.FormulaHelpers;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ConnectionBasicTypes;

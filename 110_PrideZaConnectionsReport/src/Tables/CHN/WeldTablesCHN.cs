@@ -1,4 +1,4 @@
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.ModelProviders;
 using PrideZa.Connections.Report.Providers;

@@ -3,7 +3,7 @@ using System.Globalization;
 using GALVENO.UI.Common.Converters;
 
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 
 using PrideZa.Connections.Report.Converters;
 using PrideZa.Connections.Report.Helpers;

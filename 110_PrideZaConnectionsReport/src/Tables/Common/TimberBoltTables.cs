@@ -1,7 +1,7 @@
 using System.Globalization;
 
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;

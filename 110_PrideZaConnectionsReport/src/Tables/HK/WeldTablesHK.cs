@@ -5,7 +5,7 @@ using GALVENO.UI.Common.Converters;
 using ConnectionBasicTypes;
 
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 
 using CI.Common.UnitConverters;
 

@@ -6,7 +6,7 @@ namespace PrideZa.Connections.Report.Tables.IS
     using System.Resources;
 
     using ConModeler.ConnectionPlugIn;
-    using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+    using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 
     using SyneLin.OpenModel.Connection;
     using PrideZa.ConnectionBasicTypes.Check.Anchors.AnchorsCalculationTypes;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Resources;
 using ConModeler.ConnectionPlugIn;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using SyneLin.OpenModel.Connection;
 using PrideZa.ConnectionBasicTypes.Check.Anchors.AnchorsCalculationTypes;
 using PrideZa.Connections.Report.Helpers;

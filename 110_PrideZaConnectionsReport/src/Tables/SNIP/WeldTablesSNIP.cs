@@ -1,7 +1,7 @@
 namespace PrideZa.Connections.Report.Tables.SNIP;
 
 using System.Collections.Generic;
-using ConModeler.ConnectionPlugIn.ConnectionHeaderData;
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using SyneLin.OpenModel.Message;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;

@@ -9,7 +9,7 @@ using CI;
 using CI.Common;
 using CI.ConnectionCheck.DataProcessing;
 using CI.Diagnostics;
-using CI.Extension;
+using static CI.Extension;
 using CI.Extension.ConnectionModelUtilities;
 using CI.Library;
 using CI.Library.Basics;

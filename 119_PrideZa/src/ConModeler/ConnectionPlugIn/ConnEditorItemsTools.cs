@@ -24,12 +24,10 @@ namespace ConModeler.ConnectionPlugIn
     using SyneLin.Connections;
     using SyneLin.Connections.Model;
     using SyneLin.OpenModel;
-    using SyneLin.OpenModel.BasicTypes;
     using SyneLin.OpenModel.Connection;
     using SyneLin.OpenModel.Geometry3D;
     using SyneLin.OpenModel.Loading;
     using SyneLin.OpenModel.Result;
-    using SyneLin.OpenModel.Structure;
     using SyneLin.WsBasicTypes;
     using SyneLin.WsLibCssService;
     using PrideZa.Plugin;

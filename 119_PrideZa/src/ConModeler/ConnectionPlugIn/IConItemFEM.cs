@@ -23,7 +23,6 @@ using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Material;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.CrossSection;
-using SyneLin.OpenModel.BoltAssembly;
 using CI.Enum_SAS; 
 using SyneLin.OpenModel.Result;
 using CI.BasicTypes;

@@ -32,14 +32,14 @@ namespace ConModeler.ConnectionPlugIn
 			var angleX = GeomOperation.GetClockwiseAngle(startZ, rotatedAxisZ, startX);
 			// Undoing the X rotation first leaves only the Y and Z parts for the later steps, so
 			// the X, Y, Z order must be kept.
-			transformation.Rotate(-angleX, Axis.RotationX);
+			transformation.Rotate(-angleX, Axis.X);
 
 			// Calculate Rotation about AxisY
 			rotatedAxisZ = transformation.AxisZ;
 			rotatedAxisZ.DirectionY = 0;
 
 			var angleY = GeomOperation.GetClockwiseAngle(startZ, rotatedAxisZ, startY);
-			transformation.Rotate(-angleY, Axis.RotationY);
+			transformation.Rotate(-angleY, Axis.Y);
 
 			// Calculate Rotation about AxisZ
 			var rotatedAxisY = transformation.AxisY;

@@ -35,6 +35,7 @@ using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 using MaterialType = SyneLin.WsLibCssService.MaterialType;
 using System.Windows.Media.Media3D;
+using Vector3D = System.Windows.Media.Media3D.Vector3D;
 using SyneLin.Common;
 using SyneLin.Connections.Tools.Welding;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using GALVENO.SceneDrw2D;
+using CI.SceneDrw2D;
 using SyneLin.PlugIn.Framework;
 using Prism.Commands;
 

@@ -2,19 +2,16 @@ namespace CI.ApplicationSettings.PreDesign
 {
 	/// <summary>
 	/// Settings of the pre-design of connection items: roundings (m), bolt distance multipliers,
-	/// resistance percentage and preferences.
+	/// resistance percentage and preferences. Read from the same settings
+	/// section (SettingsType.CBDialogParmsOpen) as the automatic design settings.
 	/// </summary>
-	public interface IPDSettings
+	public interface IPDSettings : IAutoDesignSettings
 	{
 		PreferredRounding PreferredRounding { get; }
-
-		double PrecisionRoundingPlate { get; }
 
 		double PrecisionRoundingPltThickness { get; }
 
 		double PrecisionRoundingWeld { get; }
-
-		double PrecisionRoundingBoltGrid { get; }
 
 		WeldSizeType WeldSizeType { get; }
 
@@ -23,12 +20,6 @@ namespace CI.ApplicationSettings.PreDesign
 		ManufacturingPreference ManufacturingPreference { get; }
 
 		int MaxNumberOfFinPlateBoltRows { get; }
-
-		double BoltsEndDistanceMultiplier { get; }
-
-		double BoltsEdgeDistanceMultiplier { get; }
-
-		double BoltsSpacingMultiplier { get; }
 
 		double BoltsWallMultiplier { get; }
 	}

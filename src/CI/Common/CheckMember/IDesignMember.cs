@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CI.DataModel;
+using GALVENO.StructModel.Structure;
 
 namespace CI.Common.CheckMember
 {
@@ -15,5 +16,18 @@ namespace CI.Common.CheckMember
 		IEnumerable<IModelItem> SubItems { get; }
 
 		IEnumerable<IModelItem> GetMembers();
+
+		/// <summary>The elements of the design member (its 1D members), in order along it.</summary>
+		IList<IModelItem> Elements { get; }
+
+		/// <summary>The curve members of the design member, in order along it.</summary>
+		IList<IModelItem> CurveMemberIds();
+
+		/// <summary>
+		/// The members before and after a relative position along the design member, with the
+		/// relative position on each and the index of the segment it falls in.
+		/// </summary>
+		void GetRelativePosInSegment(double relativePosition, ref IMember1D memberBefore, ref double relativePositionBefore,
+			ref int segmentIndexBefore, ref IMember1D memberAfter, ref double relativePositionAfter, ref int segmentIndexAfter);
 	}
 }

@@ -49,5 +49,11 @@ namespace CI.Common.UnitConverters
 
 		/// <summary>The units of a quantity.</summary>
 		public IUnitsDataItem UnitDataObject(UnitsEnum quantity) => items[quantity];
+
+		/// <summary>The number format of the quantity's selected unit ("F" and its decimals).</summary>
+		public string FormatExpresion(UnitsEnum quantity) => "F" + items[quantity].SelectedUnit.Decimals;
+
+		/// <summary>An SI value in the quantity's selected unit.</summary>
+		public double Convert(UnitsEnum quantity, double value) => items[quantity].SelectedUnit.Convert(value);
 	}
 }

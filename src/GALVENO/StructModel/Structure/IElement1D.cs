@@ -22,5 +22,45 @@ namespace GALVENO.StructModel.Structure
 		/// Cross-section at the start of the element.
 		/// </summary>
 		ICrossSection CrossSectionBegin { get; }
+
+		/// <summary>
+		/// Cross-section at the end of the element.
+		/// </summary>
+		ICrossSection CrossSectionEnd { get; }
+
+		/// <summary>
+		/// Rotation of the cross-section about the element axis.
+		/// </summary>
+		double RotationRx { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its start, along the local x axis.
+		/// </summary>
+		double EccentricityBeginX { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its start, along the local y axis.
+		/// </summary>
+		double EccentricityBeginY { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its start, along the local z axis.
+		/// </summary>
+		double EccentricityBeginZ { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its end, along the local x axis.
+		/// </summary>
+		double EccentricityEndX { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its end, along the local y axis.
+		/// </summary>
+		double EccentricityEndY { get; }
+
+		/// <summary>
+		/// Eccentricity of the element at its end, along the local z axis.
+		/// </summary>
+		double EccentricityEndZ { get; }
 	}
 }

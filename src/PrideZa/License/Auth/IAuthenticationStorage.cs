@@ -1,4 +1,4 @@
-using PrideZa.Common;
+using PrideZa.Common.Tools;
 
 namespace PrideZa.License.Auth
 {
@@ -6,6 +6,9 @@ namespace PrideZa.License.Auth
 	public interface IAuthenticationStorage
 	{
 		AuthenticatedUserStatus LoadAuthenticatedUserStatus();
+
+		/// <summary>Stores the signed-in user; null removes it.</summary>
+		void SaveAuthenticatedUserStatus(AuthenticatedUserStatus authenticatedUserStatus);
 
 		WindowsCredentialManagerUserCredentials LoadStoredUserCredentials();
 

@@ -10,6 +10,8 @@ namespace PrideZa.License.Auth
 
 		Task<(RefreshToken, AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken);
 
+		Task SignOutAsync(RefreshToken refreshToken, CancellationToken cancellationToken);
+
 		Task<(RefreshToken, AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken);
 	}
 }

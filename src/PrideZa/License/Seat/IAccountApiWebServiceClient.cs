@@ -1,3 +1,4 @@
+using PrideZa.Common;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

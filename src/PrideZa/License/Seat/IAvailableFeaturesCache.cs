@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using PrideZa.License.Tools;
 
 namespace PrideZa.License.Seat
 {

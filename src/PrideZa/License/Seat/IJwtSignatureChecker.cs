@@ -1,5 +1,3 @@
-using PrideZa.License.Tools;
-
 namespace PrideZa.License.Seat
 {
 	/// <summary>Checks that a seat token is signed by the licence server.</summary>

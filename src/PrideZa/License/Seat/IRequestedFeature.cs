@@ -1,5 +1,3 @@
-using PrideZa.License.Tools;
-
 namespace PrideZa.License.Seat
 {
 	/// <summary>A feature the user may request a seat for.</summary>

@@ -1,7 +1,7 @@
+using PrideZa.License.Tools;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using PrideZa.License.Tools;
 
 namespace PrideZa.License.Seat
 {

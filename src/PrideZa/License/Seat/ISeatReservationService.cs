@@ -1,6 +1,6 @@
+using PrideZa.License.Auth;
 using System.Threading;
 using System.Threading.Tasks;
-using PrideZa.License.Tools;
 
 namespace PrideZa.License.Seat
 {

@@ -1,6 +1,6 @@
+using PrideZa.License.Auth;
 using System;
 using System.Collections.Generic;
-using PrideZa.License.Tools;
 
 namespace PrideZa.License.Seat
 {

@@ -1,5 +1,3 @@
-using PrideZa.License.Tools;
-
 namespace PrideZa.License.Seat
 {
 	/// <summary>Stores the seat token.</summary>

@@ -45,5 +45,8 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public List<CutData> Cuts { get; set; } = new List<CutData>();
+
+        [DataMember]
+        public bool IsCompressionBar { get; set; }
     }
 }

@@ -69,5 +69,12 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public bool ShearInThread { get; set; }
+
+        // the interaction under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public BoltShearType Shear { get => BoltInteraction; set => BoltInteraction = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public BoltShearType ShearType { get => BoltInteraction; set => BoltInteraction = value; }
     }
 }

@@ -18,5 +18,15 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public bool IsContinuous { get; set; }
+
+        [DataMember]
+        public string ConnectedMemberName { get; set; }
+
+        // the member under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement ObjectId { get => MemberId; set => MemberId = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement ConnectedMemberGeometry { get => MemberId; set => MemberId = value; }
     }
 }

@@ -34,6 +34,9 @@ namespace SyneLin.OpenModel.Connection
         [DataMember]
         public List<AnchorGrid> AnchorGrids { get; set; } = new List<AnchorGrid>();
 
+        [DataMember]
+        public List<FoldedPlateData> FoldedPlates { get; set; } = new List<FoldedPlateData>();
+
         /// <summary>The number of the connection (the same value as ConNo).</summary>
         [System.Xml.Serialization.XmlIgnore]
         [IgnoreDataMember]
@@ -42,5 +45,9 @@ namespace SyneLin.OpenModel.Connection
             get { return ConNo; }
             set { ConNo = value; }
         }
+
+        /// <summary>The cuts under the other name callers use.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public List<CutBeamByBeamData> CutBeamByBeamData { get => CutBeamByBeams; set => CutBeamByBeams = value; }
     }
 }

@@ -39,5 +39,33 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public double WeldThickness { get; set; }
+
+        /// <summary>The part of the member the cut removes.</summary>
+        [DataMember]
+        public CutMethod CutPart { get; set; }
+
+        /// <summary>Ids of the cut beam (or plate) and of the beam that cuts it, for the callers that give ids, not references.</summary>
+        [DataMember]
+        public int BeamId { get; set; }
+
+        [DataMember]
+        public int ReferenceBeamId { get; set; }
+
+        /// <summary>Whether the cut is made even where the objects do not meet.</summary>
+        [DataMember]
+        public bool CutAnyway { get; set; }
+
+        // the method, modified object, orientation and plane comparison under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public CutMethod Method { get => CutMethod; set => CutMethod = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement ModelObject { get => ModifiedObject; set => ModifiedObject = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public CutOrientation CutOrientation { get => Orientation; set => Orientation = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public DistanceComparison Distance1Comparison { get => PlaneOnCuttingObject; set => PlaneOnCuttingObject = value; }
     }
 }

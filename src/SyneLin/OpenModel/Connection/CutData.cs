@@ -24,5 +24,21 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public double Offset { get; set; }
+
+        // the plane point and normal under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public Point3D Position { get => PlanePoint; set => PlanePoint = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Point3D Point { get => PlanePoint; set => PlanePoint = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Point3D CutPoint { get => PlanePoint; set => PlanePoint = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D Normal { get => NormalVector; set => NormalVector = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D CutDirection { get => NormalVector; set => NormalVector = value; }
     }
 }

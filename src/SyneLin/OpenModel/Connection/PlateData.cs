@@ -43,5 +43,15 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public bool IsNegativeObject { get; set; }
+
+        // the axes under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D DirectionPlus1 { get => AxisX; set => AxisX = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D DirectionPlus2 { get => AxisY; set => AxisY = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D NormalVector { get => AxisZ; set => AxisZ = value; }
     }
 }

@@ -9,6 +9,8 @@ namespace SyneLin.OpenModel.CrossSection
     [DataContract]
     [Serializable]
     [System.Xml.Serialization.XmlInclude(typeof(CrossSectionParameter))]
+    [System.Xml.Serialization.XmlInclude(typeof(CrossSectionComponent))]
+    [System.Xml.Serialization.XmlInclude(typeof(CrossSectionGeneralColdFormed))]
     public abstract class CrossSection : OpenElementId
     {
         [DataMember]

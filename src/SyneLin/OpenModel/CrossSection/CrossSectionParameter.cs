@@ -125,5 +125,7 @@ namespace SyneLin.OpenModel.CrossSection
         public double GetDoubleValueParameter(string name) => GetDoubleParameter(name);
 
         public double GetDoubleCss(string name) => GetDoubleParameter(name);
+
+        public double GetParameterDouble(string name) => GetDoubleParameter(name);
     }
 }

@@ -55,6 +55,5 @@ namespace SyneLin.OpenModel.CrossSection
         ShapeL,
         ShapeO,
         ShapeU,
-        teklaUDP,
     }
 }

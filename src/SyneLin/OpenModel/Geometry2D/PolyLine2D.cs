@@ -19,5 +19,12 @@ namespace SyneLin.OpenModel.Geometry2D
 
         [DataMember]
         public List<Segment2D> Segments { get; set; } = new List<Segment2D>();
+
+        // the start point and segments under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public Point2D PointFirst { get => StartPoint; set => StartPoint = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public List<Segment2D> Path { get => Segments; set => Segments = value; }
     }
 }

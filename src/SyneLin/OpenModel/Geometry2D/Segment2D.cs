@@ -12,5 +12,9 @@ namespace SyneLin.OpenModel.Geometry2D
     {
         [DataMember]
         public Point2D EndPoint { get; set; }
+
+        /// <summary>The end point under the other name callers use.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public Point2D PointEnd { get => EndPoint; set => EndPoint = value; }
     }
 }

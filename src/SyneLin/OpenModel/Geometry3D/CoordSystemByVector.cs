@@ -19,5 +19,15 @@ namespace SyneLin.OpenModel.Geometry3D
 
         [DataMember]
         public Vector3D VecZ { get; set; }
+
+        // the axes under the names of the export that reads them as x, y and z in this order
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D XY { get => VecX; set => VecX = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D YZ { get => VecY; set => VecY = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public Vector3D XZ { get => VecZ; set => VecZ = value; }
     }
 }

@@ -33,5 +33,21 @@ namespace SyneLin.OpenModel.Geometry3D
 
         [DataMember]
         public string Name { get; set; }
+
+        // the coordinates, id and name under the other names callers use
+        [XmlIgnore]
+        public double CoorX { get => X; set => X = value; }
+
+        [XmlIgnore]
+        public double CoorY { get => Y; set => Y = value; }
+
+        [XmlIgnore]
+        public double CoorZ { get => Z; set => Z = value; }
+
+        [XmlIgnore]
+        public int NodeId { get => Id; set => Id = value; }
+
+        [XmlIgnore]
+        public string NodeLabel { get => Name; set => Name = value; }
     }
 }

@@ -34,5 +34,12 @@ namespace SyneLin.OpenModel.Geometry3D
             get { return LocalCoordinateSystem; }
             set { LocalCoordinateSystem = value; }
         }
+
+        // the end points under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement StartPointId { get => StartPoint; set => StartPoint = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement EndPointId { get => EndPoint; set => EndPoint = value; }
     }
 }

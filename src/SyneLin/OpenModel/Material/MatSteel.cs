@@ -30,5 +30,18 @@ namespace SyneLin.OpenModel.Material
 
         [DataMember]
         public SteelDiagramType DiagramType { get; set; }
+
+        // the strengths under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public double Fy { get => fy; set => fy = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double Fu { get => fu; set => fu = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double Fy40 { get => fy40; set => fy40 = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double Fu40 { get => fu40; set => fu40 = value; }
     }
 }

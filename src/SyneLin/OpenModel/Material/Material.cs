@@ -11,6 +11,32 @@ namespace SyneLin.OpenModel.Material
     [System.Xml.Serialization.XmlInclude(typeof(MatSteelEc2))]
     [System.Xml.Serialization.XmlInclude(typeof(MatConcreteEc2))]
     [System.Xml.Serialization.XmlInclude(typeof(MatReinforcementEc2))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelAISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelAUS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelCHN))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelCISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelHKG))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelIND))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatSteelRUS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteACI))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteAISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteAUS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteCHN))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteCISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteCSA))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteHKG))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteIND))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteRUS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatConcreteSIA))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatReinforcementACI))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingEc2))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingAISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingAUS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingCHN))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingCISC))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingHKG))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingIS))]
+    [System.Xml.Serialization.XmlInclude(typeof(MatWeldingRUS))]
     public abstract class Material : OpenElementId
     {
         [DataMember]
@@ -41,5 +67,8 @@ namespace SyneLin.OpenModel.Material
         /// <summary>True when the material takes a plastic diagram.</summary>
         [DataMember]
         public bool Plastic { get; set; }
+
+        [DataMember]
+        public string Description { get; set; }
     }
 }

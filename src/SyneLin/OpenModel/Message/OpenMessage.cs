@@ -45,5 +45,11 @@ namespace SyneLin.OpenModel.Message
         [System.Xml.Serialization.XmlIgnore]
         [IgnoreDataMember]
         public object Item { get; set; }
+
+        /// <summary>The message of this number about a child element of an object of the open model.</summary>
+        public static OpenMessage CreateChildElementMessage(MessageNumber number, OpenObject openObject, string propertyName, string value)
+        {
+            return new OpenMessage(number, openObject, propertyName, value);
+        }
     }
 }

@@ -42,5 +42,24 @@ namespace SyneLin.OpenModel.Model
 
         [DataMember]
         public double EccentricityEndZ { get; set; }
+
+        // the segment, cross-sections and eccentricities under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement ShapeId { get => Segment; set => Segment = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement CoordSystem { get => Segment; set => Segment = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement CrossSectionId { get => CrossSectionBegin; set => CrossSectionBegin = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement EndCrossSectionId { get => CrossSectionEnd; set => CrossSectionEnd = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double EccentricityEy { get => EccentricityBeginY; set => EccentricityBeginY = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public double EccentricityEz { get => EccentricityBeginZ; set => EccentricityBeginZ = value; }
     }
 }

@@ -21,5 +21,31 @@ namespace SyneLin.OpenModel.Model
 
         [DataMember]
         public ReferenceElement CrossSection { get; set; }
+
+        /// <summary>The releases at the start and at the end of the member.</summary>
+        [DataMember]
+        public ReferenceElement StartReleaseRef { get; set; }
+
+        [DataMember]
+        public ReferenceElement EndReleaseRef { get; set; }
+
+        /// <summary>The polyline the member follows.</summary>
+        [DataMember]
+        public ReferenceElement ReferenceSkeleton { get; set; }
+
+        // the id, name, type, elements and cross-section under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public Member1DType MemberType1D { get => Member1DType; set => Member1DType = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public List<ReferenceElement> ReferenceElements { get => Elements1D; set => Elements1D = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement SectionAssignment { get => CrossSection; set => CrossSection = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public ReferenceElement ReferenceElement { get => CrossSection; set => CrossSection = value; }
+
+        public string GetNameForView() => Name;
     }
 }

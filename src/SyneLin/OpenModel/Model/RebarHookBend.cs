@@ -22,5 +22,9 @@ namespace SyneLin.OpenModel.Model
 
         [DataMember]
         public double Length { get; set; }
+
+        /// <summary>Diameter of the bend: twice its radius.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double BendingDiameter { get => 2.0 * Radius; set => Radius = value / 2.0; }
     }
 }

@@ -22,5 +22,13 @@ namespace SyneLin.OpenModel.Model
 
         [DataMember]
         public double BendingRadius { get; set; }
+
+        // the bending radius under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public double Radius { get => BendingRadius; set => BendingRadius = value; }
+
+        /// <summary>Bending diameter: twice the bending radius.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public double Diameter { get => 2.0 * BendingRadius; set => BendingRadius = value / 2.0; }
     }
 }

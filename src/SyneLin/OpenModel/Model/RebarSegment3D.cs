@@ -14,5 +14,9 @@ namespace SyneLin.OpenModel.Model
     {
         [DataMember]
         public RebarPoint3D EndPoint { get; set; }
+
+        /// <summary>The end point under the other name callers use.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public RebarPoint3D PointEnd { get => EndPoint; set => EndPoint = value; }
     }
 }

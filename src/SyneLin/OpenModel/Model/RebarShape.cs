@@ -19,5 +19,19 @@ namespace SyneLin.OpenModel.Model
 
         [DataMember]
         public RebarHookBend EndHook { get; set; }
+
+        // the geometry under the other names callers use
+        [System.Xml.Serialization.XmlIgnore]
+        public RebarPolyLine3D Trajectory3D { get => Geometry; set => Geometry = value; }
+
+        [System.Xml.Serialization.XmlIgnore]
+        public RebarPolyLine3D Start { get => Geometry; set => Geometry = value; }
+
+        /// <summary>The shape code and shape properties the shape follows.</summary>
+        [DataMember]
+        public ReferenceElement ShapeCodeRef { get; set; }
+
+        [DataMember]
+        public ReferenceElement ShapePropertiesRef { get; set; }
     }
 }

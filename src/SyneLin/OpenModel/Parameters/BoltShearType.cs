@@ -16,5 +16,7 @@ namespace SyneLin.OpenModel.Parameters
         Direct,
         Reverse,
         PlacedIn_Loaded,
+        FixedThread,
+        SomeBoltsHaveThreadsInShearPlane,
     }
 }

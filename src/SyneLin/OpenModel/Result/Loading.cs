@@ -14,5 +14,7 @@ namespace SyneLin.OpenModel.Result
 
         [DataMember]
         public LoadingType LoadingType { get; set; }
+
+        public LoadingType GetLoadingType() => LoadingType;
     }
 }

@@ -14,5 +14,7 @@ namespace SyneLin.OpenModel.Result
 
         [DataMember]
         public MemberType MemberType { get; set; }
+
+        public MemberType GetMemberType() => MemberType;
     }
 }

@@ -28,7 +28,6 @@ using SyneLin.ConResultsServices.NonConformity;
 using SyneLin.IdeaProject.BridgeFace.Calculation;
 using SyneLin.MprlModel;
 using SyneLin.OpenModel;
-using SyneLin.OpenModel.Assembly;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Parameters;
 using SyneLin.WsLib;
@@ -41,7 +40,7 @@ using CI.Common;
 using NCalc;
 using Newtonsoft.Json;
 using SyneLin.OpenModel.Connection;
-using SyneLin.OpenModel.Validation;
+using BeamData = ConModeler.ConnectionPlugIn.BeamData;
 using PrideZa.Translation;
 
 namespace ConModeler.ConnectionPlugIn.Service.Tools

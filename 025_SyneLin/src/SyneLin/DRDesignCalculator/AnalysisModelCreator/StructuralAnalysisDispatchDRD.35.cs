@@ -4,7 +4,6 @@ using System.Linq;
 using SyneLin.OpenModel;
 using CI.Geometry3D;
 using AnalysisModel;
-using SyneLin.OpenModel.CrossSection.Steel;
 using CI.Geometry2D;
 using CI.Geometry;
 using System.Windows;

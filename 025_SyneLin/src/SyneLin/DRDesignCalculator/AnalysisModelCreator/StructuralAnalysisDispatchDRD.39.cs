@@ -91,8 +91,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             //Computing areas of finite element using Multi Polygon cuttings
             ClipperController cc = new ClipperController(5d, 1e+07, true);
             // Non-zero filling counts overlapping parts of the inputs as filled only once.
-            cc.SubjSimplify = ClipperLib.PolyFillType.pftNonZero;
-            cc.ClipSimplify = ClipperLib.PolyFillType.pftNonZero;
+            cc.SubjectFillType = ClipperLib.PolyFillType.pftNonZero;
+            cc.ClipFillType = ClipperLib.PolyFillType.pftNonZero;
 
             ClipperController clipper = cc;
 

@@ -10,7 +10,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 	{
 		private PartVsSurfaceDescriptor FindNearestPart(ISurfaceMesh mesh, IDRModel3D drModel, TypeOfSelection typeOfSelection)
 		{
-			if (mesh.Vertices.Count > 0)
+			if (mesh.Points.Count > 0)
 			{
 				if (drModel != null)
 				{
@@ -55,7 +55,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		private void BuildPartDescriptors(ISurfaceMesh mesh, IDRModel3D drModel, TypeOfSelection typeOfSelection, out IList<PartVsSurfaceDescriptor> resultList)
 		{
 			resultList = new List<PartVsSurfaceDescriptor>();
-			if (mesh.Vertices.Count > 0)
+			if (mesh.Points.Count > 0)
 			{
 				if (drModel != null)
 				{
@@ -139,12 +139,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			IPoint3D b = null;
 			foreach (var surface in surfaces)
 			{
-				foreach (var itriangle in surface.LoadTriangles())
+				foreach (var itriangle in surface.IndexTriangles)
 				{
 					var vertx = new List<IPoint3D>();
-					vertx.Add(surface.Vertices[itriangle.Vertex0]);
-					vertx.Add(surface.Vertices[itriangle.Vertex1]);
-					vertx.Add(surface.Vertices[itriangle.Vertex2]);
+					vertx.Add(surface.Points[itriangle.Vertex0]);
+					vertx.Add(surface.Points[itriangle.Vertex1]);
+					vertx.Add(surface.Points[itriangle.Vertex2]);
 					// d and b keep their values from the previous triangle when this call does not
 					// assign them.
 					vertx.IsPointIn3DTriangle(point, ref d, ref b);

@@ -40,10 +40,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             nodes = nodeCache[new Tuple<int, int, ActivationState>(selectedItemId, partId, activationState)];
             cells = cellCache[new Tuple<int, int, ActivationState>(selectedItemId, partId, activationState)];
 
-            IIndexTriangle firstTriangle = surfaceMesh.Triangles.FirstOrDefault();
-            IPoint3D firstPoint = surfaceMesh.Points[firstTriangle.Point1];
-            IPoint3D secondPoint = surfaceMesh.Points[firstTriangle.Point2];
-            IPoint3D thirdPoint = surfaceMesh.Points[firstTriangle.Point3];
+            IIndexTriangle firstTriangle = surfaceMesh.IndexTriangles.FirstOrDefault();
+            IPoint3D firstPoint = surfaceMesh.Points[firstTriangle.T1];
+            IPoint3D secondPoint = surfaceMesh.Points[firstTriangle.T2];
+            IPoint3D thirdPoint = surfaceMesh.Points[firstTriangle.T3];
 
             // The local X axis points from the first vertex to the second. The edge from the
             // second vertex to the third only fixes the plane.

@@ -121,11 +121,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             ISurfaceMesh surfaceMesh = support.GetSurfaceMesh.FirstOrDefault();
             // Only the first triangle of the first mesh is read. Vertex A minus B gives the local
             // Z axis and C minus B gives the local X axis.
-            IIndexTriangle triangle = surfaceMesh.GetIndexTriangles().FirstOrDefault();
+            IIndexTriangle triangle = surfaceMesh.IndexTriangles.FirstOrDefault();
 
-            IPoint3D origin = surfaceMesh.Vertices[triangle.VertexA];
-            IPoint3D pt2 = surfaceMesh.Vertices[triangle.VertexB];
-            IPoint3D pt3 = surfaceMesh.Vertices[triangle.VertexC];
+            IPoint3D origin = surfaceMesh.Points[triangle.T1];
+            IPoint3D pt2 = surfaceMesh.Points[triangle.T2];
+            IPoint3D pt3 = surfaceMesh.Points[triangle.T3];
 
             Vector3D vectorX = (pt3 - pt2).ToNormalizedVector();
             Vector3D vectorZ = (origin - pt2).ToNormalizedVector();

@@ -40,7 +40,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         }
         private bool VectorsAlmostEqual(CI.Geometry3D.Vector3D a, CI.Geometry3D.Vector3D b, double tol = 1E-10)
         {
-            return CI.BasicTypes.Math.NearZero(a.DirectionX, b.DirectionX, tol) && CI.BasicTypes.Math.NearZero(a.DirectionY, b.DirectionY, tol) && CI.BasicTypes.Math.NearZero(a.DirectionZ, b.DirectionZ, tol);
+            return CI.Extension.IsEqual(a.DirectionX, b.DirectionX, tol) && CI.Extension.IsEqual(a.DirectionY, b.DirectionY, tol) && CI.Extension.IsEqual(a.DirectionZ, b.DirectionZ, tol);
         }
         /// <summary>
         /// A cord needs a second direction to fix the node's local axes. Only the six signed global

@@ -94,9 +94,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						{
 							List<double> distValues = new List<double>();
 							ISurfaceMesh sm = FindClosestMesh(solid.Id, memberStart);
-							foreach (IIndexTriangle triangle in sm.Triangles)
+							foreach (IIndexTriangle triangle in sm.IndexTriangles)
 							{
-								IPoint3D pt = GeomOperation.GetClosestPointOnTriangle(memberStart, sm.Points[triangle.Point1], sm.Points[triangle.Point2], sm.Points[triangle.Point3]);
+								IPoint3D pt = GeomOperation.GetClosestPointOnTriangle(memberStart, sm.Points[triangle.T1], sm.Points[triangle.T2], sm.Points[triangle.T3]);
 								Vector3D vec = pt.Subtract(memberStart);
 								distValues.Add(vec.Normalize());
 							}

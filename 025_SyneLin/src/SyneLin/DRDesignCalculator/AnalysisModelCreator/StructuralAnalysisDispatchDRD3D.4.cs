@@ -51,7 +51,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				{
 					foreach (ISurfaceMesh surfaceMesh in solid3D.GetContourParts2D())
 					{
-						foreach (IPoint3D point in surfaceMesh.Get3DPoints())
+						foreach (IPoint3D point in surfaceMesh.Points)
 						{
 							boundingBox3D.ExpandTo(point);
 						}
@@ -102,9 +102,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		{
 			int[] array = new int[]
 			{
-				triangle.A,
-				triangle.B,
-				triangle.C
+				triangle.T1,
+				triangle.T2,
+				triangle.T3
 			};
 			// Sorting makes the key independent of vertex order, so A-B-C and C-A-B give the same
 			// key.

@@ -26,7 +26,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         {
             // Null is returned only when both the nodes and the mesh vertices are empty, so
             // callers must handle null as well as an empty result.
-            if (nodes.Count == 0 && mesh.Vertices.Count() == 0)
+            if (nodes.Count == 0 && mesh.Points.Count() == 0)
                 return null;
             IDictionary<int, Node> allNodes = new Dictionary<int, Node>();
 
@@ -49,13 +49,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // A set is used so a node on an edge shared by two triangles is counted once.
             HashSet<Node> setOfNodes = new HashSet<Node>();
-            foreach (IIndexTriangle triangle in mesh.Triangles)
+            foreach (IIndexTriangle triangle in mesh.IndexTriangles)
             {
                 IList<IPoint3D> meshTriangle = new List<IPoint3D>();
 
-                meshTriangle.Add(mesh.Vertices[triangle.Index[0]]);
-                meshTriangle.Add(mesh.Vertices[triangle.Index[1]]);
-                meshTriangle.Add(mesh.Vertices[triangle.Index[2]]);
+                meshTriangle.Add(mesh.Points[triangle.T1]);
+                meshTriangle.Add(mesh.Points[triangle.T2]);
+                meshTriangle.Add(mesh.Points[triangle.T3]);
                 foreach (var node in allNodes)
                 {
                     IPoint3D p = new Point3D(node.Value.X, node.Value.Y, node.Value.Z);
@@ -80,12 +80,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                 do
                 {
-                    foreach (IIndexTriangle triangle in mesh.Triangles)
+                    foreach (IIndexTriangle triangle in mesh.IndexTriangles)
                     {
                         IList<IPoint3D> meshTriangle = new List<IPoint3D>();
-                        IPoint3D vertex1 = mesh.Vertices[triangle.Index[0]];
-                        IPoint3D vertex2 = mesh.Vertices[triangle.Index[1]];
-                        IPoint3D vertex3 = mesh.Vertices[triangle.Index[2]];
+                        IPoint3D vertex1 = mesh.Points[triangle.T1];
+                        IPoint3D vertex2 = mesh.Points[triangle.T2];
+                        IPoint3D vertex3 = mesh.Points[triangle.T3];
 
                         var edge1 = vertex2 - vertex1;
                         var normal = edge1.Normalize();

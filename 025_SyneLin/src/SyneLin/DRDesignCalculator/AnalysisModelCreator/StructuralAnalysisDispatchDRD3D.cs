@@ -24,7 +24,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		/// </summary>
 		private void ExportSurfaceMesh(string folder, IDictionary<int, Node> nodes, IList<WelmeVan.Cell> cells)
 		{
-			var mesh = SurfaceMesh.CreateInstance();
+			var mesh = new SurfaceMesh(0);
 			for (int i = 0; i <= (nodes.Count - 1); i++)
 			{
 				if (nodes.ContainsKey(i))

@@ -159,13 +159,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							{
 								ISurfaceMesh surfaceMesh = enumerator2.Current;
 								List<Tuple<int, int, int>> list2 = new List<Tuple<int, int, int>>();
-								IEnumerator<IIndexTriangle> enumerator3 = surfaceMesh.Triangles.GetEnumerator();
+								IEnumerator<IIndexTriangle> enumerator3 = surfaceMesh.IndexTriangles.GetEnumerator();
 								try
 								{
 									while (enumerator3.MoveNext())
 									{
 										IIndexTriangle indexTriangle = enumerator3.Current;
-										list2.Add(new Tuple<int, int, int>(indexTriangle.i0, indexTriangle.i1, indexTriangle.i2));
+										list2.Add(new Tuple<int, int, int>(indexTriangle.T1, indexTriangle.T2, indexTriangle.T3));
 									}
 								}
 								finally

@@ -4,7 +4,6 @@ using GALVENO.StructModel.Structure.FireExposure;
 using GALVENO.StructModel.Structure.Images;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
-using SyneLin.OpenModel.Helpers;
 
 namespace PrideZa.SMemberStore.Actions
 {

@@ -1,7 +1,7 @@
 namespace GALVENO.Prestress.TendonDesignerProject
 {
     using CI.DataModel;
-    using GALVENO.Mathematics;
+    using CI.Mathematics;
     using GALVENO.Services.Prestress;
     using GALVENO.StructModel.Loading;
     using System;

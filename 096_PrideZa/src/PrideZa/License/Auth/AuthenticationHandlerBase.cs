@@ -1,6 +1,5 @@
 using CI.WSDC;
 using PrideZa.Diagnostics;
-using SyneLin.OpenModel.UserIdentity;
 using PrideZa.License.Seat;
 using PrideZa.License.Tools;
 using PrideZa.Common.Tools;

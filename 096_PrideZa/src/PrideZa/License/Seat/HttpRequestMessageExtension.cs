@@ -252,7 +252,7 @@ namespace PrideZa.License.Seat
 					BadRequestResponseBody? badRequestResponseBody = await ParseBadRequestResponseBody(httpResponseMessage).ConfigureAwait(false);
 					ex.EnrichWithBadRequestResponseBody(badRequestResponseBody);
 				}
-				else if (httpResponseMessage.StatusCode == HttpStatusCode.Locked)
+				else if (httpResponseMessage.StatusCode == (HttpStatusCode)423)
 				{
 					// 2) Write the HTTP response body for the 423 status code
 					LockedResponseBody? lockedResponseBody = await ParseLockedResponseBody(httpResponseMessage).ConfigureAwait(false);
@@ -352,7 +352,7 @@ namespace PrideZa.License.Seat
 						throw;
 					}
 				}
-				else if (httpResponseMessage.StatusCode == HttpStatusCode.Locked)
+				else if (httpResponseMessage.StatusCode == (HttpStatusCode)423)
 				{
 					LockedResponseBody? lockedResponseBody = await ParseLockedResponseBody(httpResponseMessage).ConfigureAwait(false);
 

@@ -69,7 +69,7 @@ namespace PrideZa.License.Seat
 			this.periodicTask = new PeriodicTask(
 				this.renewPeriod,
 				true,
-				loggerScope: "SeatReservationRenew",
+				periodicTaskName: "SeatReservationRenew",
 				this.SeatReservationRenewAction);
 		}
 		#endregion

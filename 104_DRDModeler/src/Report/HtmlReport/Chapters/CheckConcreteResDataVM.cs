@@ -1,5 +1,5 @@
 using System;
-using CI.Extension;
+using static CI.Extension;
 using DRDesign.Extensions;
 using DRDModeler.DRDPlugIn;
 using DRDModeler.Properties;

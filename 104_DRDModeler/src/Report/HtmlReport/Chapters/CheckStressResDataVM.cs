@@ -1,4 +1,4 @@
-using CI.Extension;
+using static CI.Extension;
 using DRDModeler.DRDPlugIn;
 using DRDModeler.Properties;
 

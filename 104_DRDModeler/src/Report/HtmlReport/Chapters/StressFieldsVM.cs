@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Web;
-using CI.Extension;
+using static CI.Extension;
 using CI.SceneDrw2D;
 using DRDesign.Extensions;
 using DRDModeler.DRDPlugIn;

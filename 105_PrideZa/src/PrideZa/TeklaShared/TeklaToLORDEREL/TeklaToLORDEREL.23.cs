@@ -10,6 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Media.Media3D;
 using OpenModelGeometry3D = SyneLin.OpenModel.Geometry3D;
+using Material = SyneLin.OpenModel.Material.Material;
 using TeklaStructuresModel = Tekla.Structures.Model;
 using TeklaStructuresSolid = Tekla.Structures.Solid;
 using Tekla.Structures.Geometry3d;

@@ -215,7 +215,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             Point p1 = points[2];
             Point p2 = points[1];
             Point p3 = points[0];
-            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point(p3.X, p3.Y, p3.Z));
+            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point3D(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point3D(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point3D(p3.X, p3.Y, p3.Z));
             list.Add(trianglesListToAdd);
           }
           else if (points.Count == 4)
@@ -223,7 +223,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             Point p1 = points[2];
             Point p2 = points[1];
             Point p3 = points[0];
-            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point(p3.X, p3.Y, p3.Z));
+            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point3D(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point3D(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point3D(p3.X, p3.Y, p3.Z));
             list.Add(trianglesListToAdd);
 
             // The quad is split along the 0–2 diagonal. Triangles (2,1,0) and (3,2,0) both keep
@@ -231,7 +231,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             p1 = points[3];
             p2 = points[2];
             p3 = points[0];
-            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point(p3.X, p3.Y, p3.Z));
+            trianglesListToAdd = PrideZa.TeklaShared.TeklaToLORDEREL.Utils.GeometryOperations.CreateApproximateTriangleFormPoints(new CI.Geometry3D.Point3D(p1.X, p1.Y, p1.Z), new CI.Geometry3D.Point3D(p2.X, p2.Y, p2.Z), new CI.Geometry3D.Point3D(p3.X, p3.Y, p3.Z));
             list.Add(trianglesListToAdd);
           }
         }

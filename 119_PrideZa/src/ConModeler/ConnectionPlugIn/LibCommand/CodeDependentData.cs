@@ -1,5 +1,4 @@
 using SyneLin.OpenModel.Connection;
-using SyneLin.OpenModel.Schema;
 using SyneLin.WsLibCssService;
 
 namespace ConModeler.ConnectionPlugIn.LibCommand

@@ -13,12 +13,19 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	public class CssFactory : ICssFactory
 	{
 		/// <summary>
-		/// The callers hand over their material factory, storage and section library; the shapes
-		/// built here are computed from their dimensions alone and need none of them.
+		/// A factory handing out <paramref name="materialFactory"/> for the materials of its
+		/// callers. The callers also hand over their storage and section library; the shapes built
+		/// here are computed from their dimensions alone and need neither.
 		/// </summary>
-		public CssFactory(object materialFactory, object containerStorage = null, object library = null)
+		public CssFactory(IMaterialFactory materialFactory, object containerStorage = null, object library = null)
 		{
+			MaterialFactory = materialFactory;
 		}
+
+		/// <summary>
+		/// The factory of the materials.
+		/// </summary>
+		public IMaterialFactory MaterialFactory { get; }
 
 		/// <summary>
 		/// A solid rectangle <paramref name="width"/> wide and <paramref name="height"/> high.
@@ -44,6 +51,19 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		public ICrossSection CreateCrossSectionTrev(double width, double height, double webThickness, double flangeThickness, IMaterial material, int id)
 		{
 			return Create(id, CrossSectionType.TShape, material, new Region2D(TOutline(width, height, webThickness, flangeThickness, -1)));
+		}
+
+		/// <summary>
+		/// An I of two flanges (each of its own width and thickness) joined by the web,
+		/// <paramref name="height"/> in all, the flanges and the web centred on the vertical axis.
+		/// </summary>
+		public ICrossSection CreateISection(double height, double upperFlangeWidth, double bottomFlangeWidth, double upperFlangeThickness, double bottomFlangeThickness, double webThickness, IMaterial material, int id)
+		{
+			double y = height / 2, t = upperFlangeWidth / 2, b = bottomFlangeWidth / 2, w = webThickness / 2;
+			double yb = -y + bottomFlangeThickness, yt = y - upperFlangeThickness;
+			return Create(id, CrossSectionType.WeldedI, material, new Region2D(Polygon(
+				new Point(-b, -y), new Point(b, -y), new Point(b, yb), new Point(w, yb), new Point(w, yt), new Point(t, yt),
+				new Point(t, y), new Point(-t, y), new Point(-t, yt), new Point(-w, yt), new Point(-w, yb), new Point(-b, yb))));
 		}
 
 		/// <summary>

@@ -22,5 +22,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Material of the component.
 		/// </summary>
 		IMaterial Material { get; set; }
+
+		/// <summary>
+		/// Construction phase in which the component acts.
+		/// </summary>
+		int Phase { get; }
 	}
 }

@@ -11,6 +11,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		ICrossSection CreateTCrossSection(double width, double height, double webThickness, double flangeThickness, IMaterial material, int id);
 
+		ICrossSection CreateISection(double height, double upperFlangeWidth, double bottomFlangeWidth, double upperFlangeThickness, double bottomFlangeThickness, double webThickness, IMaterial material, int id);
+
 		ICrossSection CreateCrossSectionTrev(double width, double height, double webThickness, double flangeThickness, IMaterial material, int id);
 	}
 }

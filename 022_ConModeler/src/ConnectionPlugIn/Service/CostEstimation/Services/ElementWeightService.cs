@@ -33,8 +33,8 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.Services
             {
                 Region2D areaRegion = new Region2D(poly2D);
                 var prop = new Region2DCharacteristics();
-                Characteristics res = prop.Calculate(areaRegion);
-                double plateArea = res.A;
+                Characteristics res = prop.GetCharacteristics(areaRegion);
+                double plateArea = res.Area;
                 // Example: 0.2 m x 0.3 m outline, 0.01 m thick gives 0.06 * 0.01 * 7850 = 4.71 kg.
                 weight = plateArea * plate.Thickness * steelDensity;
             }

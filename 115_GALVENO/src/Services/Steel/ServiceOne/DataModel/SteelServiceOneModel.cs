@@ -13,7 +13,7 @@ using GALVENO.StructModel.Loading;
 using System.Linq;
 using GALVENO.StructModel.Structure.StructureModel;
 using PrideZa.IoC;
-using GALVENO.PresenterSetup.Settings;
+using CI.PresenterSetup.Settings;
 namespace GALVENO.Services.Steel.ServiceOne.DataModel;
 
 /// <summary>

@@ -4,7 +4,6 @@ using CI.ApplicationSettings.PreDesign;
 using SyneLin.Connections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
-using SyneLin.OpenModel.Design;
 using SyneLin.OpenModel.Parameters;
 using SyneLin.WsLibCssService;
 using PrideZa.ConnectionBasicTypes;

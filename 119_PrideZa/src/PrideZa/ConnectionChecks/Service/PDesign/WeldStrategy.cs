@@ -3,6 +3,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
     using System;
     using System.Linq;
     using System.Windows.Media.Media3D;
+    using Vector3D = System.Windows.Media.Media3D.Vector3D;
     using CI.ApplicationSettings.PreDesign;
     using CI.Geometry3D;
     using CI.Mathematics;

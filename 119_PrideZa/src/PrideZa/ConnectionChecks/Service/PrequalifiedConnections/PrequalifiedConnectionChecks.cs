@@ -2,6 +2,7 @@ using CI.Common.UnitConverters;
 using ConModeler.ErrorsAndWarnings;
 using ConModeler.Properties;
 using ConModeler;
+using PrideZa.ConnectionChecks.Service.PrequalifiedConnections.Models.LimitCheck;
 
 namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
 {

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+
+namespace CI
+{
+	/// <summary>
+	/// Comparisons of doubles within a precision, and small helpers on sequences.
+	/// </summary>
+	public static class Extension
+	{
+		/// <summary>The default precision of the comparisons.</summary>
+		public const double EPS = 1e-10;
+
+		public static bool IsZero(this double value, double precision = EPS)
+		{
+			return System.Math.Abs(value) <= precision;
+		}
+
+		public static bool IsEqual(this double a, double b, double precision = EPS)
+		{
+			return System.Math.Abs(a - b) <= precision;
+		}
+
+		/// <summary>a is less than b by more than the precision.</summary>
+		public static bool IsLesser(this double a, double b, double precision = EPS)
+		{
+			return a < b - precision;
+		}
+
+		/// <summary>a is greater than b by more than the precision.</summary>
+		public static bool IsGreater(this double a, double b, double precision = EPS)
+		{
+			return a > b + precision;
+		}
+
+		public static bool IsLesserOrEqual(this double a, double b, double precision = EPS)
+		{
+			return a <= b + precision;
+		}
+
+		public static bool IsGreaterOrEqual(this double a, double b, double precision = EPS)
+		{
+			return a >= b - precision;
+		}
+
+		public static double Distance(this System.Windows.Point a, System.Windows.Point b)
+		{
+			return (b - a).Length;
+		}
+
+		/// <summary>Sorts the list in place by the key, keeping the order of equal keys.</summary>
+		public static void BubbleSort<T, TKey>(this IList<T> list, Func<T, TKey> key) where TKey : IComparable<TKey>
+		{
+			for (int end = list.Count - 1; end > 0; end--)
+			{
+				bool swapped = false;
+				for (int i = 0; i < end; i++)
+				{
+					if (key(list[i]).CompareTo(key(list[i + 1])) > 0)
+					{
+						T tmp = list[i];
+						list[i] = list[i + 1];
+						list[i + 1] = tmp;
+						swapped = true;
+					}
+				}
+				if (!swapped)
+					break;
+			}
+		}
+
+		public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
+		{
+			foreach (T item in items)
+				collection.Add(item);
+		}
+
+		public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+		{
+			foreach (T item in items)
+				action(item);
+		}
+
+		/// <summary>The index of the first item matching the predicate, -1 when none does.</summary>
+		public static int FirstIndexOf<T>(this IEnumerable<T> items, Func<T, bool> predicate)
+		{
+			int index = 0;
+			foreach (T item in items)
+			{
+				if (predicate(item))
+					return index;
+				index++;
+			}
+			return -1;
+		}
+
+		/// <summary>The first item with the greatest key; default for an empty sequence.</summary>
+		public static T MaxBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) where TKey : IComparable<TKey>
+		{
+			T best = default(T);
+			TKey bestKey = default(TKey);
+			bool first = true;
+			foreach (T item in items)
+			{
+				TKey k = key(item);
+				if (first || k.CompareTo(bestKey) > 0)
+				{
+					best = item;
+					bestKey = k;
+					first = false;
+				}
+			}
+			return best;
+		}
+
+		/// <summary>The items, each kept only when no earlier kept item equals it.</summary>
+		public static IEnumerable<T> Distinct<T>(this IEnumerable<T> items, Func<T, T, bool> equals)
+		{
+			var kept = new List<T>();
+			foreach (T item in items)
+			{
+				if (!kept.Exists(k => equals(k, item)))
+				{
+					kept.Add(item);
+					yield return item;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace CI.Geometry2D
+{
+	/// <summary>A rolled T section, its bounding box centred on the origin: flange on top along X, web below along Y.</summary>
+	[Serializable]
+	public class CssSteelShapeTrec : Region2D
+	{
+		public double Height { get; set; }
+
+		public double Width { get; set; }
+
+		/// <summary>Flange thickness.</summary>
+		public double Tf { get; set; }
+
+		/// <summary>Web thickness.</summary>
+		public double Tw { get; set; }
+
+		public override IPolyLine2D Outline
+		{
+			get
+			{
+				double b = Width / 2, h = Height / 2, w = Tw / 2, f = h - Tf;
+				return new OutlineBuilder(-w, -h).Line(w, -h).Line(w, f).Line(b, f).Line(b, h).Line(-b, h).Line(-b, f).Line(-w, f).Close();
+			}
+		}
+	}
+}

@@ -1,0 +1,15 @@
+namespace CI.Geometry3D
+{
+	/// <summary>How two lines, or a point and a polygon, meet.</summary>
+	public enum IntersectionInfo
+	{
+		Intersect,
+		Intersection,
+		TwoPoints,
+		TwoLinesIntersectOnPoints,
+		TwoLinesIntersectOutside,
+		StartInStart,
+		PointOnLine,
+		PointInside,
+	}
+}

@@ -1,0 +1,7 @@
+namespace CI.ServiceTypes.CalculationControl
+{
+	/// <summary>The state of a calculation reported to <see cref="ChangedEventHandler"/>.</summary>
+	public enum CalculationStatus
+	{
+	}
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using SyneLin.WsLibCssService;
+
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Data of one connection: its header, members, load effects, internal forces and operations,
+	/// with the bolt assemblies it uses. Collections are keyed by the Id of their items.
+	/// </summary>
+	[DataContract]
+	public class ConnectionDataContract
+	{
+		[DataMember]
+		public ConnectionHeaderData HeaderData { get; set; } = ConnectionHeaderData.Default;
+
+		[DataMember]
+		public Dictionary<int, BeamData> Beams { get; set; } = new Dictionary<int, BeamData>();
+
+		[DataMember]
+		public Dictionary<int, LoadEffectData> Loads { get; set; } = new Dictionary<int, LoadEffectData>();
+
+		[DataMember]
+		public Dictionary<int, InternalForcesData> Forces { get; set; } = new Dictionary<int, InternalForcesData>();
+
+		/// <summary>
+		/// Internal forces given as percentages of the member resistance.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, InternalForcesData> ForcesPercentage { get; set; } = new Dictionary<int, InternalForcesData>();
+
+		[DataMember]
+		public Dictionary<int, OpCommandData> OpCommands { get; set; } = new Dictionary<int, OpCommandData>();
+
+		[DataMember]
+		public Dictionary<int, BoltAssemblyData> BoltAssembly { get; set; } = new Dictionary<int, BoltAssemblyData>();
+	}
+}

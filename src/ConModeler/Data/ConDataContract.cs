@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using SyneLin.WsLibCssService;
+
+namespace ConModeler.Data
+{
+	/// <summary>
+	/// Data of a connection project: the connections and the bolt assemblies they share.
+	/// </summary>
+	[DataContract]
+	public class ConDataContract
+	{
+		/// <summary>
+		/// Connections of the project by their Id.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, ConnData> Connections { get; set; } = new Dictionary<int, ConnData>();
+
+		/// <summary>
+		/// Bolt assemblies of the project by their Id.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, BoltAssemblyData> BoltAssembly { get; set; } = new Dictionary<int, BoltAssemblyData>();
+	}
+}

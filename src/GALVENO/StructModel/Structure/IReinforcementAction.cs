@@ -1,7 +1,0 @@
-namespace GALVENO.StructModel.Structure
-{
-	public interface IReinforcementAction
-	{
-
-	}
-}

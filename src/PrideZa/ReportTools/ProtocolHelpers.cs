@@ -1,0 +1,238 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Windows;
+
+namespace PrideZa.ReportTools
+{
+	/// <summary>Writes the HTML pieces of the reports: chapters, tables, images and symbols.</summary>
+	public static class ProtocolHelpers
+	{
+		public const string NewLine = "<br/>";
+
+		/// <summary>Width of the first column of the two-column tables.</summary>
+		public const string FirstColumnWidthString = "30%";
+
+		public static GridLength FirstColumnWidth => new GridLength(30, GridUnitType.Star);
+
+		public static GridLength FirstColumnGridLength => FirstColumnWidth;
+
+		public static string HtmlEncode(string text) => WebUtility.HtmlEncode(text ?? string.Empty);
+
+		/// <summary>A chapter heading of the given level (1 to 6) with the anchor <paramref name="anchor"/>.</summary>
+		public static string WriteChapterHeader(int level, string text, string anchor)
+		{
+			level = Math.Max(1, Math.Min(6, level));
+			return $"<h{level} id=\"{HtmlEncode(anchor)}\">{HtmlEncode(text)}</h{level}>{Environment.NewLine}";
+		}
+
+		public static string WriteBeginChapterContent(int paragraphNumber, bool indent)
+		{
+			return $"<div class=\"chapter-content{(indent ? " indent" : string.Empty)}\" data-paragraph=\"{paragraphNumber}\">";
+		}
+
+		public static string WriteEndChapterContent() => "</div>";
+
+		public static string WritePageBreak() => "<div style=\"page-break-after: always;\"></div>";
+
+		public static string WriteWarningMessage(string message) => $"<p class=\"warning\">{HtmlEncode(message)}</p>";
+
+		public static string WriteSubscriptValue(string symbol, string subscript) => $"{symbol}<sub>{subscript}</sub>";
+
+		/// <summary>The value with a superscript; <paramref name="style"/> is the CSS of the superscript.</summary>
+		public static string WriteSuperscriptValue(string value, string superscript, string style = null)
+		{
+			return string.IsNullOrEmpty(style) ? $"{value}<sup>{superscript}</sup>" : $"{value}<sup style=\"{style}\">{superscript}</sup>";
+		}
+
+		/// <summary>An image with its title and an optional caption, width and CSS class.</summary>
+		public static string WriteImg(string path, string title = "", string caption = "", string width = "", string cssClass = "")
+		{
+			var img = new StringBuilder("<img src=\"").Append(HtmlEncode(path)).Append('"');
+			if (!string.IsNullOrEmpty(title))
+			{
+				img.Append(" alt=\"").Append(HtmlEncode(title)).Append('"');
+			}
+
+			if (!string.IsNullOrEmpty(width))
+			{
+				img.Append(" width=\"").Append(HtmlEncode(width)).Append('"');
+			}
+
+			if (!string.IsNullOrEmpty(cssClass))
+			{
+				img.Append(" class=\"").Append(HtmlEncode(cssClass)).Append('"');
+			}
+
+			img.Append("/>");
+			return string.IsNullOrEmpty(caption) ? img.ToString() : $"<figure>{img}<figcaption>{HtmlEncode(caption)}</figcaption></figure>";
+		}
+
+		public static string WriteBeginTable(string cssClass = null, string style = null)
+		{
+			return "<table" + (string.IsNullOrEmpty(cssClass) ? string.Empty : $" class=\"{cssClass}\"") + (string.IsNullOrEmpty(style) ? string.Empty : $" style=\"{style}\"") + ">";
+		}
+
+		public static string WriteEndTable() => "</table>";
+
+		public static string WriteBeginTableBody() => "<tbody>";
+
+		public static string WriteEndTableBody() => "</tbody>";
+
+		/// <summary>A header row with the given captions.</summary>
+		public static string WriteTableHeader(params string[] captions)
+		{
+			return "<thead><tr>" + string.Concat(captions.Select(c => $"<th>{c}</th>")) + "</tr></thead>";
+		}
+
+		public static void AppendTableHead(StringBuilder output, params string[] captions) => output.AppendLine(WriteTableHeader(captions));
+
+		/// <summary>A row of cells; the cells are HTML.</summary>
+		public static void AppendTableLine(StringBuilder output, params string[] cells)
+		{
+			output.AppendLine("<tr>" + string.Concat(cells.Select(c => $"<td>{c}</td>")) + "</tr>");
+		}
+
+		public static void AppendTableLineLeftAlign(StringBuilder output, params string[] cells)
+		{
+			output.AppendLine("<tr>" + string.Concat(cells.Select(c => $"<td style=\"text-align: left\">{c}</td>")) + "</tr>");
+		}
+
+		/// <summary>A row whose first cell has the standard width of the first column.</summary>
+		public static void AppendTableLine_EnforceStandardColumnWidth(StringBuilder output, params string[] cells)
+		{
+			output.AppendLine("<tr>" + string.Concat(cells.Select((c, i) => i == 0 ? $"<td style=\"width: {FirstColumnWidthString}\">{c}</td>" : $"<td>{c}</td>")) + "</tr>");
+		}
+
+		/// <summary>The table as HTML: a header of the column captions and units, a row for each item and the additional explanations.</summary>
+		public static string WriteSimpleTable(SimpleTable table, CultureInfo culture)
+		{
+			return WriteTable(table, culture, true, table.StyleKey);
+		}
+
+		/// <summary>The explanation tables under the caption <paramref name="caption"/> (when not empty), with their headers when <paramref name="withHeader"/>.</summary>
+		public static string WriteExplanationTable(IEnumerable<SimpleTable> tables, string caption, bool withHeader)
+		{
+			var html = new StringBuilder();
+			if (!string.IsNullOrEmpty(caption))
+			{
+				html.AppendLine($"<p class=\"caption\">{HtmlEncode(caption)}</p>");
+			}
+
+			foreach (var table in tables)
+			{
+				html.AppendLine(WriteTable(table, CultureInfo.CurrentCulture, withHeader, table.StyleKey));
+			}
+
+			return html.ToString();
+		}
+
+		/// <summary>The explanation tables as one chapter of level 3, without headers and grid lines.</summary>
+		public static string WriteExplanationTableWithoutTableHeaderAndGrids(IEnumerable<SimpleTable> tables, string caption, string anchor, CultureInfo culture)
+		{
+			var html = new StringBuilder(WriteChapterHeader(3, caption, anchor));
+			foreach (var table in tables)
+			{
+				html.AppendLine(WriteTable(table, culture, false, "nogrid"));
+			}
+
+			return html.ToString();
+		}
+
+		private static string WriteTable(SimpleTable table, CultureInfo culture, bool withHeader, string cssClass)
+		{
+			var html = new StringBuilder(WriteBeginTable(cssClass)).AppendLine();
+			html.Append("<colgroup>");
+			var stars = table.Columns.Where(c => c.Width.IsStar).Sum(c => c.Width.Value);
+			foreach (var column in table.Columns)
+			{
+				var width = column.Width.IsAbsolute ? $"{column.Width.Value.ToString(CultureInfo.InvariantCulture)}px"
+					: column.Width.IsStar && stars > 0 ? $"{(100 * column.Width.Value / stars).ToString("0.##", CultureInfo.InvariantCulture)}%" : null;
+				html.Append(width == null ? "<col/>" : $"<col style=\"width: {width}\"/>");
+			}
+
+			html.AppendLine("</colgroup>");
+			if (withHeader)
+			{
+				html.Append("<thead><tr>");
+				foreach (var column in table.Columns)
+				{
+					var header = column.HeaderConverter == null ? HtmlEncode(column.Header) : Convert.ToString(column.HeaderConverter.Convert(column.Header, typeof(string), null, culture), culture);
+					var hint = column.Tooltip ?? column.Explanation;
+					html.Append(string.IsNullOrEmpty(hint) ? "<th>" : $"<th title=\"{HtmlEncode(hint)}\">").Append(header).Append("</th>");
+				}
+
+				if (table.ImagesForRows != null)
+				{
+					html.Append("<th>").Append(HtmlEncode(table.ImagesForRows.Header)).Append("</th>");
+				}
+
+				html.AppendLine("</tr></thead>");
+			}
+
+			html.AppendLine(WriteBeginTableBody());
+			var row = 0;
+			foreach (var item in table.Items)
+			{
+				row++;
+				var shaded = table.UseAlternatingRowBackground && row % 2 == 0;
+				html.Append(shaded ? "<tr class=\"alternate\">" : "<tr>");
+				foreach (var column in table.Columns)
+				{
+					html.Append($"<td style=\"text-align: {(column.HorizontalAlignment == HorizontalAlignment.Stretch ? "left" : column.HorizontalAlignment.ToString().ToLowerInvariant())}\">").Append(HtmlEncode(CellText(item, column, culture))).Append("</td>");
+				}
+
+				var image = table.ImagesForRows?.Images.FirstOrDefault(i => i.RowIndex == row);
+				if (image != null)
+				{
+					html.Append($"<td rowspan=\"{image.RowCount}\">").Append(WriteImg(image.ImagePath)).Append("</td>");
+				}
+
+				html.AppendLine("</tr>");
+				if (item != null && table.AdditionalExplanations.TryGetValue(item, out var explanation))
+				{
+					html.AppendLine($"<tr><td colspan=\"{table.Columns.Count}\">{HtmlEncode(explanation)}</td></tr>");
+				}
+			}
+
+			html.AppendLine(WriteEndTableBody());
+			html.Append(WriteEndTable());
+			return html.ToString();
+		}
+
+		/// <summary>The value of the column's property of the item (or the item's entry of that key), converted to text.</summary>
+		private static string CellText(object item, TableColumnDefinition column, CultureInfo culture)
+		{
+			if (item == null || string.IsNullOrEmpty(column.PropertyName))
+			{
+				return string.Empty;
+			}
+
+			object value;
+			if (item is IDictionary dictionary)
+			{
+				value = dictionary.Contains(column.PropertyName) ? dictionary[column.PropertyName] : null;
+			}
+			else
+			{
+				value = item.GetType().GetProperty(column.PropertyName)?.GetValue(item);
+			}
+
+			if (column.ConvertValueNaN2Hyphen && value is double number && double.IsNaN(number))
+			{
+				return "-";
+			}
+
+			if (column.Converter != null)
+			{
+				return Convert.ToString(column.Converter.Convert(value, typeof(string), null, culture), culture);
+			}
+
+			return Convert.ToString(value, culture);
+		}
+	}
+}

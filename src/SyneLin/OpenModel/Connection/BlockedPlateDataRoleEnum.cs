@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Connection
+{
+    public enum BlockedPlateDataRoleEnum
+    {
+        NONE,
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Connection
+{
+    public enum PlateDataScopeEnum
+    {
+        MATERIAL,
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.OpenModel.Parameters
+{
+    public enum PolarInputType
+    {
+        Contravent,
+    }
+}

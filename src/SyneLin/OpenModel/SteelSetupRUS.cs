@@ -1,0 +1,11 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace SyneLin.OpenModel
+{
+    [DataContract]
+    [Serializable]
+    public class SteelSetupRUS : SteelSetup
+    {
+    }
+}

@@ -1,0 +1,47 @@
+using SyneLin.OpenModel;
+
+namespace SyneLin.WsLibCssService
+{
+    /// <summary>Facts derived from a design code.</summary>
+    public static class CodeTypeExtensions
+    {
+        /// <summary>The country (or code family) whose library items the design code uses.</summary>
+        public static CountryCode GetCountryCode(this CodeType codeType)
+        {
+            switch (codeType)
+            {
+                case CodeType.AISC:
+                case CodeType.ASD:
+                    return CountryCode.American;
+                case CodeType.CAN:
+                    return CountryCode.Canada;
+                case CodeType.AUS:
+                case CodeType.EuroCode_AUS:
+                    return CountryCode.Australia;
+                case CodeType.RUS:
+                    return CountryCode.RUS;
+                case CodeType.CHN:
+                    return CountryCode.CHN;
+                case CodeType.IND:
+                    return CountryCode.India;
+                case CodeType.HKG:
+                    return CountryCode.HKG;
+                case CodeType.SIA:
+                    return CountryCode.SIA;
+                case CodeType.EurocodeCenEnNl:
+                    return CountryCode.Netherlands;
+                case CodeType.EurocodeCenEnFr:
+                    return CountryCode.FR;
+                case CodeType.EurocodeCenEnDe:
+                    return CountryCode.DE;
+                case CodeType.EN1993_NA_UK:
+                    return CountryCode.GB;
+                case CodeType.CUSTOM:
+                case CodeType.UNKNOWN:
+                    return CountryCode.None;
+                default:
+                    return CountryCode.ECEN;
+            }
+        }
+    }
+}

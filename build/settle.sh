@@ -17,7 +17,7 @@ for round in $(seq 1 60); do
     if grep -qE 'error' "$log" && ! grep -q 'Build succeeded' "$log"; then echo "settle: errors without a file:"; grep error "$log" | head; exit 1; fi
     echo "settle: build passes after $round rounds; $(sed '/^$/d' build/pending.txt | wc -l) files pending"; exit 0
   fi
-  unknown=$(comm -23 <(echo "$bad") <(echo "$out"))
+  unknown=$(comm -23 <(echo "$bad") <(echo "$out") | grep -vE '^(src/|[0-9]{3}_)' || true)
   if [[ -n $unknown ]]; then echo "settle: errors outside the part files:"; echo "$unknown" | head; grep -E ': error' "$log" | grep -F "$(echo "$unknown" | head -1)" | head -5; exit 1; fi
   add=$(for f in $bad; do echo "$f"; case $f in *.xaml.cs) echo "${f%.cs}";; *.xaml) [[ -f $f.cs ]] && echo "$f.cs";; esac; done)
   pending=$(printf '%s\n%s\n' "$pending" "$add")

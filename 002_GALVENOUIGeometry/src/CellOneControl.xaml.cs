@@ -1,5 +1,6 @@
 using CI.Geometry2D;
 using CI.SceneDrw2D;
+using SceneDrw2D = CI.SceneDrw2D;
 using CI.SceneDrw2D.Shapes;
 using GALVENO.UI.Common;
 using GALVENO.UI.Geometry.Dimensions;

@@ -1,3 +1,4 @@
+using CI;
 using CI.Common.UnitConverters;
 using CI.GiCL2D;
 using CI.Geometry2D;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using GALVENO.Common.Units;
+using CI;
 using CI.GiCL2D;
 using CI.Math;
 using CI.SceneDrw2D;

@@ -75,7 +75,7 @@ namespace SyneLin.DRDesign
                             foreach (var openning in model.Model.Model2DGroups.SelectMany(g => g.GetAttributesOfType<IOpeningParam>()).ToList())
                             {
                                 var line = OpenningHelper.GetLine(model, openning);
-                                var r = Region2D.CreateNew();
+                                var r = new Region2D();
                                 r.Add(line);
                                 var regions = characteristics.Intersect(r);
                                 // Flagged when any intersection point's distance from the cut line
@@ -91,7 +91,7 @@ namespace SyneLin.DRDesign
                             foreach (var footingUpHead in model.Model.Model2DGroups.SelectMany(g => g.GetAttributesOfType<IDappedEndParam>()).ToList())
                             {
                                 var line = DowelHelper.GetFootingLength(footingUpHead, model);
-                                var r = Region2D.CreateNew();
+                                var r = new Region2D();
                                 r.Add(line);
                                 var regions = characteristics.Intersect(r);
                                 if (regions.Any(p => Model2DGroupExtension.Functions.IsInRange(Model2DGroupExtension.Functions.GetDistance(ref start, ref direction, ref p), distance, tol)))
@@ -118,7 +118,7 @@ namespace SyneLin.DRDesign
                             var lines = model.Model.ModelBase.OfType<LineSupport2D>().ToList();
                             foreach (var line in lines)
                             {
-                                var r = Region2D.CreateNew();
+                                var r = new Region2D();
                                 r.Add(line.GetSupportPar().GetPolyLine());
                                 var regions = characteristics.Intersect(r);
                                 if (regions.Any(p => Model2DGroupExtension.Functions.IsInRange(Model2DGroupExtension.Functions.GetDistance(ref start, ref direction, ref p), distance, tol)))

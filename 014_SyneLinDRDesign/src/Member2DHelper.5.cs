@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI;
 using CI.BasicTypes;
 using CI.Geometry2D;
 using CI.Geometry3D;

@@ -179,7 +179,7 @@ namespace SyneLin.DRDesign
                     // The points are added into a new Polygon2D, which becomes the diagram's
                     // polyline.
                     var pl2D = new Polygon2D();
-                    pl2D.AddPoint(polylineConcrTens);
+                    pl2D.AddRange(polylineConcrTens);
                     materialDiagram.ConcreteTensilePolyline = pl2D;
                 }
             }

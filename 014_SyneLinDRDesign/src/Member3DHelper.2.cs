@@ -72,7 +72,7 @@ namespace SyneLin.DRDesign
                             {
                                 // The first piece takes the place of the original region in place,
                                 // so the solid keeps its identity in the model and in its group.
-                                solid.Region.OuterBoundary = intersection.OuterBoundary;
+                                solid.Region.OuterBoundary = intersection.Outline;
                                 solid.Region.InnerBoundaries = new List<IPolyLine2D>(intersection.InnerBoundaries);
                                 // The group is looked up after the region changes. The matcher
                                 // compares by solid, not by region, so the change does not affect
@@ -122,7 +122,7 @@ namespace SyneLin.DRDesign
                                         while (enumerator.MoveNext())
                                         {
                                             IRegion2D nextIntersection = enumerator.Current;
-                                            Region2D region2D1 = new Region2D(nextIntersection.OuterBoundary);
+                                            Region2D region2D1 = new Region2D(nextIntersection.Outline);
                                             region2D1.InnerBoundaries = new List<IPolyLine2D>(nextIntersection.InnerBoundaries);
                                             SweptSolid3DConstant solid3DConstant = BuildSweptSolid3D(scriptExecutionContext, model, solid, region2D1, solid.IsVoid);
                                             solid.AddMeshes(CreateSweptSolidMeshes(solid3DConstant));
@@ -209,7 +209,7 @@ namespace SyneLin.DRDesign
                         IRegion2D first = listIRegion2D.FirstOrDefault();
                         if (first != null)
                         {
-                            solid.Region.OuterBoundary = first.OuterBoundary;
+                            solid.Region.OuterBoundary = first.Outline;
                             solid.Region.InnerBoundaries = new List<IPolyLine2D>(first.InnerBoundaries);
                             Model3DGroup memberPartPresent1 = model.Get3DMember().GetModel3DGroup().FirstOrDefault(loopState.IsSameSweptSolidGroup);
                             Member1DAttribute attribute1;
@@ -274,7 +274,7 @@ namespace SyneLin.DRDesign
             List<IPolyLine2D> polyLine2DList = new List<IPolyLine2D>(intersectionRegion.InnerBoundaries);
             polyLine2DList.Add(Axis1);
             IList<IPolyLine2D> dummy;
-            return intersectionRegion.OuterBoundary.CreateClosedRegions(polyLine2DList, out dummy);
+            return intersectionRegion.Outline.CreateClosedRegions(polyLine2DList, out dummy);
         }
     }
 }

@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry3D;
 using CI.StructuralElements;
 using System;

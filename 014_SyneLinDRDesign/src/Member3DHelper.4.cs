@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry2D;
 using System;
 using System.Collections.Generic;

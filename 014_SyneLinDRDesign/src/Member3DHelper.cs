@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry2D.Characteristics;
 using CI.Geometry3D;

@@ -44,7 +44,7 @@ using SyneLin.WsBase;
 using SyneLin.WsLib;
 using SyneLin.WsLib.PlugIn;
 using SyneLin.WsLibCssService;
-using CountryCode = CI.CountryCode;
+using CountryCode = SyneLin.OpenModel.CountryCode;
 using MaterialType = SyneLin.WsLibCssService.MaterialType;
 using Ionic.Zlib;
 using SharedHelpers;

@@ -538,7 +538,7 @@ namespace PrideZa.SMember
 			BoundingBox3D box = new BoundingBox3D();
 			foreach (IPoint3D currentNode in femModel.GetConnectedNodes())
 			{
-				box.AddPoint(currentNode);
+				box.Inflate(currentNode);
 				// modeIndex has to be inside each node's list of mode displacements, otherwise the
 				// indexer throws.
 				DeformationVector currentDef = results3DCache.GetTotalNodeDisplacements((currentNode as IModelItem).Id)[modeIndex];

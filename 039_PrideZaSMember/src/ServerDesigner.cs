@@ -7,6 +7,7 @@ using System.Linq;
 using System.Resources;
 using System.Text;
 using System.Threading;
+using CI;
 using CI.ApplicationSettings;
 using CI.ApplicationSettings.FireDesign;
 using CI.Common.CheckMember;
@@ -425,7 +426,7 @@ namespace PrideZa.SMember
 						", ",
 						GetText("Material", Resources.SMemberModel.ResourceManager),
 						": ",
-						crossSection.Geometry.Components.First().Material.Name
+						crossSection.Components.First().Material.Name
 					})
 				};
 				builder.AddImage(image);

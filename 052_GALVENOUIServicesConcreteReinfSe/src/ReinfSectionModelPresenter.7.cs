@@ -1,3 +1,4 @@
+using CI;
 using CI.Common;
 using CI.Geometry2D;
 using CI.GiCL2D;

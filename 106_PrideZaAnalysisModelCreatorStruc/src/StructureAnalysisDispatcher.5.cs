@@ -47,7 +47,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								// so the segment loop below always has something to walk.
 								val = current2.GetLine3D<ISegment3D>();
 							}
-							using (IEnumerator<ISegment3D> enumerator3 = val.GetSegments().GetEnumerator())
+							using (IEnumerator<ISegment3D> enumerator3 = val.Segments.GetEnumerator())
 							{
 								while (enumerator3.MoveNext())
 								{
@@ -138,7 +138,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 				}
 				IPolyLine3D val2 = item.GetLine3D<ISegment3D>() ?? (IPolyLine3D)item.GetLine3D();
 				double length = val2.GetLength();
-				foreach (ISegment3D item2 in val.GetSegments())
+				foreach (ISegment3D item2 in val.Segments)
 				{
 					foreach (IElement1D item3 in GetElem1Ds(item2))
 					{

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 namespace PrideZa.DataModel;
 
 public sealed class DataModelRoot : IDataModelRoot, IDisposable, ITransactionManagerSource

@@ -2,6 +2,8 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using PrideZa.DataModel.Collections;
 using PrideZa.DataModel.Helpers;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel;
 

@@ -1,3 +1,4 @@
+using System;
 namespace PrideZa.DataModel;
 
 /// <summary>Holds reference to other entity</summary>

@@ -1,4 +1,8 @@
 using System.Reflection;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.DataModel;
 

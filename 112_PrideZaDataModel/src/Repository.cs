@@ -1,4 +1,6 @@
 using PrideZa.DataModel.Changes;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel;
 

@@ -1,3 +1,4 @@
+using System;
 namespace PrideZa.DataModel;
 
 internal class StorageAccessor(Storage storage) : IEntityAccessor

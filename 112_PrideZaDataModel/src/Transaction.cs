@@ -1,4 +1,8 @@
 using PrideZa.DataModel.Changes;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.DataModel;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
  using System.Windows;
  using System.Windows.Media;
+using CI;
 using CI.Common;
 using CI.Common.UnitConverters;
 using CI.SceneDrw2D;

@@ -7,6 +7,7 @@ using System.Windows.Media;
 using App.Singletons;
 using AnalysisModel;
 using CI.GraphicModel.Strategy;
+using CI.GraphicModel.Strategy.RegionStrategy;
 using CI.SceneDrw2D;
 using GALVENO.UI.Presentation2D.Mesh;
 using GALVENO.UI.Presentation2D.Mesh.Misc;

@@ -1,4 +1,5 @@
 using AnalysisModel;
+using CI;
 using CI.Common.UnitConverters;
 using CI.BasicTypes;
 using CI.PresentationStrategy;

@@ -39,7 +39,7 @@ namespace StructuralModelTools
             double offset = 0;
             for (int i = 0; i < itemIndex; i++)
             {
-                ISegment3D segment = path.GetSegment(i);
+                ISegment3D segment = path.Segments[i];
                 // A null segment adds nothing to the offset. The total length still comes from the
                 // path itself.
                 if (segment != null)
@@ -47,7 +47,7 @@ namespace StructuralModelTools
                     offset += segment.GetLength();
                 }
             }
-            double itemLength = path.GetSegment(itemIndex).GetLength();
+            double itemLength = path.Segments[itemIndex].GetLength();
             // Worked example: segments of lengths 2, 3 and 5 with itemIndex 1 and
             // relativePositionOnItem 0.5 give (2 + 1.5) / 10 = 0.35.
             relativePositionAlongPath = (offset + (itemLength * relativePositionOnItem)) / length;

@@ -265,7 +265,7 @@ namespace StructuralModelTools
             if (source == null)
                 return null;
 
-            var segments = source.GetSegments();
+            var segments = source.Segments;
             if (segments.Count() <= 0)
                 return null;
 
@@ -353,7 +353,7 @@ namespace StructuralModelTools
             if (source == null)
                 return null;
 
-            var segments = source.GetSegments();
+            var segments = source.Segments;
             if (segments.Count() <= 0)
                 return null;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using CI;
 using CI.DataModel;
 
 using CI.Geometry3D;

@@ -184,7 +184,7 @@ namespace StructuralModelTools
 			else
 			{
 				// Updating keeps the section's current material and ignores mater.
-				GetCssFactory(structuralModel).UpdateIBeam(css, h, num, num2, r, tf, tw, css.CrossSectionComponent.Components[0].Material);
+				GetCssFactory(structuralModel).UpdateIBeam(css, h, num, num2, r, tf, tw, css.Components.Items[0].Material);
 			}
 			return css;
 		}
@@ -232,7 +232,7 @@ namespace StructuralModelTools
 			if (css == null)
 			{
 				css = GetCssFactory(structuralModel).AddOctagon(a, b, c, d, e, mater, uid);
-				IRegion2D region = css.CrossSectionComponent.Components.FirstOrDefault().Geometry;
+				IRegion2D region = css.Components.FirstOrDefault().Geometry;
 				// Removes a first segment that ends where the outline starts, since that segment
 				// has zero length.
 				if (region.Outline.Segments.Any() && EqualityHelperBasic.IsEqual(region.Outline.StartPoint, region.Outline.Segments[0].EndPoint, 1E-09))
@@ -242,7 +242,7 @@ namespace StructuralModelTools
 			}
 			else
 			{
-				ICrossSection css2 = GetCssFactory(structuralModel).UpdateOctagon(css, a, b, c, d, e, css.CrossSectionComponent.Components[0].Material);
+				ICrossSection css2 = GetCssFactory(structuralModel).UpdateOctagon(css, a, b, c, d, e, css.Components.Items[0].Material);
 			}
 			return css;
 		}
@@ -262,7 +262,7 @@ namespace StructuralModelTools
 			}
 			else
 			{
-				GetCssFactory(structuralModel).UpdateAngle(css, cssHeight, num, thickness, num2, 0.0001, false, false, css.CrossSectionComponent.Components[0].Material);
+				GetCssFactory(structuralModel).UpdateAngle(css, cssHeight, num, thickness, num2, 0.0001, false, false, css.Components.Items[0].Material);
 			}
 			return css;
 		}
@@ -279,7 +279,7 @@ namespace StructuralModelTools
 			}
 			else
 			{
-				GetCssFactory(structuralModel).UpdateAngle(css, cssHeight, num, thickness, num2, css.CrossSectionComponent.Components[0].Material);
+				GetCssFactory(structuralModel).UpdateAngle(css, cssHeight, num, thickness, num2, css.Components.Items[0].Material);
 			}
 			return css;
 		}
@@ -298,7 +298,7 @@ namespace StructuralModelTools
 			}
 			else
 			{
-				GetCssFactory(structuralModel).UpdateTBeam(css, h, num, tw, tf, css.CrossSectionComponent.Components[0].Material);
+				GetCssFactory(structuralModel).UpdateTBeam(css, h, num, tw, tf, css.Components.Items[0].Material);
 			}
 			return css;
 		}

@@ -44,7 +44,7 @@ namespace StructuralModelTools
             }
             ICrossSection cssNew = null;
             // Only the first component's geometry decides the rib shape.
-            IRegion2D rect = originCrossSection.CrossSectionComponent.Components[0].Geometry;
+            IRegion2D rect = originCrossSection.Components.Items[0].Geometry;
             switch (rect)
             {
                 case CI.Geometry2D.Rectangle2D _:

@@ -117,10 +117,10 @@ namespace SyneLin.DRDesign.Commands
             var polygon = new Polygon2D();
             // Open outline from leg end to leg end; for L-shaped legs vertex 0 is replaced and a
             // vertex is appended.
-            polygon.AddVertex(p5);
-            polygon.AddVertex(p4);
-            polygon.AddVertex(p3);
-            polygon.AddVertex(p3Next);
+            polygon.Add(p5);
+            polygon.Add(p4);
+            polygon.Add(p3);
+            polygon.Add(p3Next);
             if (hangingParam.HangingAnchorType == LiftingAnchorType.StraightAnchorLShapedLegs || hangingParam.HangingAnchorType == LiftingAnchorType.AngleAnchorLShapedLegs)
             {
                 Vector v3 = endVec * hangingParam.LeftBranchLength;
@@ -128,7 +128,7 @@ namespace SyneLin.DRDesign.Commands
                 var p7 = p3Next + v3;
                 var p8 = p5 + v4;
                 polygon.SetVertex(0, p8);
-                polygon.AddVertex(p7);
+                polygon.Add(p7);
             }
 
             return polygon;

@@ -236,10 +236,10 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         // segment as the end point, then the start of the first segment.
         if (hangingParam.Geometry == LiftingAnchorType.StraightAnchorSingleBar)
         {
-            anchorLink.GetEndPoint().SetPoint(hangingPL.GetSegments().Last().GetEndPoint3D());
+            anchorLink.GetEndPoint().SetPoint(hangingPL.Segments.Last().GetEndPoint3D());
             var listPoint = anchorLink.GetPoints();
             var point = new Point3DSolver();
-            point.SetPoint(hangingPL.GetSegments().First().GetStartPoint3D());
+            point.SetPoint(hangingPL.Segments.First().GetStartPoint3D());
             listPoint.Add(point);
         }
 

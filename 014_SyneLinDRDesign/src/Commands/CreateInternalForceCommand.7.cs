@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using CI;
 using CI.Common;
 using CI.Geometry2D;
 using CI.Geometry3D;

@@ -105,7 +105,7 @@ namespace Singletons
                     // and distance 0.3 give shiftL 3 and shiftLEnd 7.
                     var updatedistance = barLine.IsOnTheLine(this.StartPoint, ref distance, 0.0001);
                     var shiftL = distance * length;
-                    var endLinePoint = barLine.GetSegments().LastOrDefault().EndPoint;
+                    var endLinePoint = barLine.Segments.LastOrDefault().EndPoint;
                     var shiftLEnd = length - shiftL;
                     // This branch keeps the segment's own start and end order. The else branch
                     // swaps them, so the start types go to the bar's end.

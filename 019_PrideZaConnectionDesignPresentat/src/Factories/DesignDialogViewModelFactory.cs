@@ -5,6 +5,7 @@ using PrideZa.Models.Connection;
 using PrideZa.SharedSettings;
 using PrideZa.SharedSettings.Models;
 using PrideZa.SharedSettings.Providers;
+using System.Threading.Tasks;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.Factories
 {

@@ -1,4 +1,5 @@
 using PrideZa.Models.Connection;
+using System.Threading.Tasks;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.Services
 {

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.Input;
 using PrideZa.NotificationBase.Vm;
+using System.Threading.Tasks;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 {

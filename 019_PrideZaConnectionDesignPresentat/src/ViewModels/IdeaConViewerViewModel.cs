@@ -2,6 +2,8 @@ using System.Collections.ObjectModel;
 using PrideZa.ConnectionChecks.Models;
 using PrideZa.ConnectionChecks.Service;
 using PrideZa.NotificationBase.Vm;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 {

@@ -1,4 +1,5 @@
 using PrideZa.Models.Connection;
+using System;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 {

@@ -3,6 +3,7 @@ using PrideZa.ConnectionChecks.Service;
 using PrideZa.DataModel.Connection.Converters;
 using PrideZa.DataModel.Connection.Entities;
 using PrideZa.NotificationBase.Vm;
+using System.Threading.Tasks;
 using DataContractProjectConverter = PrideZa.DataModel.Connection.Converters.DataContract.ProjectConverter;
 using DataModelProjectConverter = PrideZa.DataModel.Connection.Converters.DataModel.ProjectConverter;
 

@@ -8,6 +8,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System;
 
 namespace PrideZa.AppErrorHandler.ProcessMonitoring;
 

@@ -1,5 +1,6 @@
 using SyneLin.MprlModel;
 using PrideZa.CssData.Shapes;
+using System;
 
 namespace PrideZa.CssData.Conversion
 {

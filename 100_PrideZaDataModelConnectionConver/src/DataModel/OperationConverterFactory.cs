@@ -1,5 +1,7 @@
 using SyneLin.WsLib;
 using PrideZa.DataModel.Connection.Entities;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Connection.Converters.DataModel
 {

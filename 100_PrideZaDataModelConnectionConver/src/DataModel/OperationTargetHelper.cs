@@ -1,6 +1,8 @@
 using ConModeler.ConnectionPlugIn;
 using PrideZa.DataModel.Connection.Entities;
 using SyneLin.WsBaseCore;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Connection.Converters.DataModel
 {

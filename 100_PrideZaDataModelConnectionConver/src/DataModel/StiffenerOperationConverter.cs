@@ -5,6 +5,8 @@ using SyneLin.Connections.Data;
 using SyneLin.WsLib;
 using PrideZa.DataModel.Connection.Entities;
 using PrideZa.DataModel.Connection.Enums;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Connection.Converters.DataModel
 {

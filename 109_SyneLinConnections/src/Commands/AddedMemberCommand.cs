@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Mathematics;

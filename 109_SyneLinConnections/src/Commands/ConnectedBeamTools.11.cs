@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry3D;
 using SyneLin.Connections.Model;
 using System.Collections.Generic;

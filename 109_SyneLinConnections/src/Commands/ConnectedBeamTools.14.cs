@@ -162,7 +162,7 @@ namespace SyneLin.Connections.Commands
 
         private static void TrimSegmentsToPlanes(Vector3D normalDir, Plane3D bottomPlaneTransformed, Plane3D topPlaneTransformed, IPolyLine3D lineTransformed)
         {
-            foreach (ISegment3D segment in lineTransformed.GetSegments())
+            foreach (ISegment3D segment in lineTransformed.Segments)
             {
                 // The outline is edited in place, so the trim reaches the plate through its own
                 // Outline objects; IsEqual with 0.001 accepts endpoints lying on the old end plane

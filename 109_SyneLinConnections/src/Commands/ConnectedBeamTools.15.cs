@@ -74,7 +74,7 @@ namespace SyneLin.Connections.Commands
 						// Only the first segment's start point is passed on, and every segment
 						// passes its end point, so three segments give four points. An empty
 						// polyline does nothing.
-						for (int i = 0; i < upper.SegmentsCount; i++)
+						for (int i = 0; i < upper.Segments.Count; i++)
 						{
 								ISegment3D segment = upper.Segment(i);
 								if (i == 0)

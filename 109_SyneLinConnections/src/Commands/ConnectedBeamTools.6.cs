@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Geometry2D.Shapes.Steel;

@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry3D;
 using CI.Math;
 using SyneLin.Connections.Model;

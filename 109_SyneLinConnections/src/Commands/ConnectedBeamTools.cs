@@ -110,15 +110,15 @@ public static partial class ConnectedBeamTools
 			obj.Add(key, obj2);
 		}
 		BoundingBox3D boundingBox3D = new BoundingBox3D();
-		boundingBox3D.Add(plate.Geometry.Outline);
+		boundingBox3D.Inflate(plate.Geometry.Outline);
 		CircumscribedBox istruc = new CircumscribedBox(connectedBeam, 0.0, addedMemberParam.Length, dictionary, null);
 		connectedBeam.CircumscribedBox = istruc;
-		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.LowerPoint));
-		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.UpperPoint));
+		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.MinimumValue));
+		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.MaximumValue));
 		PolyLine3D polyLine3D = new PolyLine3D();
 		// The reference line runs along local x at y = z = 0 and spans the outline's x extent; for
 		// example, x from -50 to 250 gives a line from local (-50,0,0) to (250,0,0).
-		LineSegment3D item = new LineSegment3D(matrix.TransformPointToGCS(new Point3D(boundingBox3D.LowerPoint.X, 0.0, 0.0)), matrix.TransformPointToGCS(new Point3D(boundingBox3D.UpperPoint.X, 0.0, 0.0)));
+		LineSegment3D item = new LineSegment3D(matrix.TransformPointToGCS(new Point3D(boundingBox3D.MinimumValue.X, 0.0, 0.0)), matrix.TransformPointToGCS(new Point3D(boundingBox3D.MaximumValue.X, 0.0, 0.0)));
 		polyLine3D.Segments.Add(item);
 		connectedBeam.ReferenceLine = polyLine3D;
 		return connectedBeam;

@@ -1,3 +1,4 @@
+using CI;
 using CI.Common;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;

@@ -1,3 +1,4 @@
+using CI;
 using CI.CrossSection;
 using CI.Geometry3D;
 using CI.GraphicModel;
@@ -44,7 +45,7 @@ namespace SyneLin.Connections.Commands
         {
             IPlate plate = (section as PlateSurface)?.PlateSurface2Plate();
             ISegment3D axis = unit.OriginalMemberAxis().Segment(0);
-            WpfVector3D axisVec = new WpfVector3D(axis.End.X - axis.Start.X, axis.End.Y - axis.Start.Y, axis.End.Z - axis.Start.Z);
+            WpfVector3D axisVec = new WpfVector3D(axis.EndPoint.X - axis.StartPoint.X, axis.EndPoint.Y - axis.StartPoint.Y, axis.EndPoint.Z - axis.StartPoint.Z);
             axisVec.Normalize();
             // A normal at right angles to the axis means the plane runs along the member and
             // cannot cut across it.
@@ -216,8 +217,8 @@ namespace SyneLin.Connections.Commands
             for (int i = 0; i < segments.Count; i++)
             {
                 var segment = segments[i];
-                var start = segment.Start;
-                var end = segment.End;
+                var start = segment.StartPoint;
+                var end = segment.EndPoint;
 
                 var circlePlaneOrigin = circlePlane.DistanceFromPoint(start);
                 var circlePlaneEnd = circlePlane.DistanceFromPoint(end);

@@ -264,7 +264,7 @@ namespace SyneLin.Connections.Commands
 
                         PolyLine3D line = new PolyLine3D();
                         ISegment3D weldSegment = GeomOperation.CloneSegment(region.Outline.Segments[cutIndex]);
-                        line.AddSegment(weldSegment);
+                        line.Add(weldSegment);
 
                         // Only the reference line is offset toward the plate surface; Line stays
                         // on the cut edge.

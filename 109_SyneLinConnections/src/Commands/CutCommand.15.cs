@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry3D;
 using Idea.Errors;
 using SyneLin.Connections.Commands.Attr;

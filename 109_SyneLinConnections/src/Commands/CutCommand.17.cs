@@ -1,3 +1,4 @@
+using CI;
 using CI.Geometry2D.Shapes.Steel;
 using CI.Geometry3D;
 using SyneLin.Connections.Data;

@@ -5,6 +5,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Param;
 using SyneLin.Connections.Tools;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using System.Collections.Generic;
@@ -203,7 +204,7 @@ namespace SyneLin.Connections.Commands
 										if (CollisionDetection.PointIsOnPolyline(item.Key.Region.Outline, p1,
 											    0.0001,
 											    0.0001, false) ==
-										    IntersectionResults.OnBorderCurve)
+										    IntersectionResults.OnEdge)
 										{
 											nearestPlate = item.Key;
 											belongsPointExists = true;
@@ -230,7 +231,7 @@ namespace SyneLin.Connections.Commands
 								{
 									var beamPolyline = beamPolylines[beamPolylineId];
 
-									if (processedSegments.Contains(beamPolyline.GetSegment(0), SegmentComparer.Instance))
+									if (processedSegments.Contains(beamPolyline.Segments[0], SegmentComparer.Instance))
 									{
 										continue;
 									}
@@ -290,7 +291,7 @@ namespace SyneLin.Connections.Commands
 									// segment's end planes.
 									if (polygonsConvex.Length == 0)
 									{
-										var beamSegment = beamPolyline.GetSegment(0);
+										var beamSegment = beamPolyline.Segments[0];
 
 										Plane3D plane = new Plane3D();
 										plane.PointOnPlane = beamSegment.StartPoint.ToMediaPoint();
@@ -304,7 +305,7 @@ namespace SyneLin.Connections.Commands
 
 										var refPoint = plane.GetIntersection(ref line1);
 
-										if (GeomOperation.Distance(plane.PointOnPlane.ToIPoint(), refPoint.ToIPoint()).IsZero(1e-09) &&
+										if (GeomOperation.Distance(plane.PointOnPlane.ToIPoint3D(), refPoint.ToIPoint3D()).IsZero(1e-09) &&
 										    !isSolid)
 										{
 											createWeld = true;
@@ -319,7 +320,7 @@ namespace SyneLin.Connections.Commands
 											Plane3D cutPlane = GeomOperation.CreatePlane(
 												beamSegment.StartPoint.ToMediaPoint(),
 												beamSegment.EndPoint.ToMediaPoint(),
-												weldPolyline.GetSegment(0).StartPoint.ToMediaPoint());
+												weldPolyline.Segments[0].StartPoint.ToMediaPoint());
 
 											var plateSection = GeomOperation.CreateSegment(
 												GeomOperation.IntersectWithPlane(nearestPlate.Region.Outline.Segments, cutPlane, 1e-06),
@@ -344,8 +345,8 @@ namespace SyneLin.Connections.Commands
 											Point3D sectionEnd = GeomOperation.GetIntersection(endPlane, plateSection);
 
 											LineSegment3D sectionSegment = new LineSegment3D();
-											sectionSegment.StartPoint = sectionStart.ToIPoint();
-											sectionSegment.EndPoint = sectionEnd.ToIPoint();
+											sectionSegment.StartPoint = sectionStart.ToIPoint3D();
+											sectionSegment.EndPoint = sectionEnd.ToIPoint3D();
 
 											weldPolyline = new PolyLine3D(new ISegment3D[] { sectionSegment });
 											createWeld = true;
@@ -374,9 +375,9 @@ namespace SyneLin.Connections.Commands
 										{
 											IPolyLine3D polyLine3D = GeometryTools.ConvertToPolyLine3D(polygonCh, nearestPlate.LCS);
 
-											var weldPolyLineDir = weldPolyline.GetSegment(0).GetDirection();
+											var weldPolyLineDir = weldPolyline.Segments[0].GetDirection();
 
-											var polyLineDir = polyLine3D.GetSegment(0).GetDirection();
+											var polyLineDir = polyLine3D.Segments[0].GetDirection();
 
 											// Reverses the clipped line when it points the same
 											// way as the weld line.
@@ -387,9 +388,9 @@ namespace SyneLin.Connections.Commands
 
 											weldPolyline = polyLine3D as PolyLine3D;
 
-											var referenceLine = new StraightLine(beamPolyline.GetSegment(0).StartPoint, beamPolyline.GetSegment(0).EndPoint);
+											var referenceLine = new StraightLine(beamPolyline.Segments[0].StartPoint, beamPolyline.Segments[0].EndPoint);
 
-											var weldSegment = weldPolyline.GetSegment(0);
+											var weldSegment = weldPolyline.Segments[0];
 											var weldSegmentDir = weldSegment.GetDirection();
 
 											// Projects the clipped weld ends onto the beam line,
@@ -397,7 +398,7 @@ namespace SyneLin.Connections.Commands
 											Point3D startPoint = new Plane3D(weldSegment.StartPoint.ToMediaPoint(), weldSegmentDir).GetIntersection(ref referenceLine);
 											Point3D endPoint = new Plane3D(weldSegment.EndPoint.ToMediaPoint(), weldSegmentDir).GetIntersection(ref referenceLine);
 
-											var beamLine = new LineSegment3D(startPoint.ToIPoint(), endPoint.ToIPoint());
+											var beamLine = new LineSegment3D(startPoint.ToIPoint3D(), endPoint.ToIPoint3D());
 
 											beamPolyline = new PolyLine3D(new ISegment3D[] { beamLine });
 										}
@@ -422,7 +423,7 @@ namespace SyneLin.Connections.Commands
 												}
 											}
 
-											processedSegments.Add(beamPolyline.GetSegment(0));
+											processedSegments.Add(beamPolyline.Segments[0]);
 											newWeld.SetConnectedBeam(beam);
 										}
 									}

@@ -5,6 +5,7 @@ namespace SyneLin.Connections.Commands
     using System.Linq;
     using System.Windows;
 
+    using CI;
     using CI.Geometry2D;
     using CI.Geometry3D;
     using CI.Mathematics;
@@ -286,8 +287,8 @@ namespace SyneLin.Connections.Commands
                             index++;
                         }
 
-                        var segmentStart = member.LCS.MapFromGlobal(cutSegment.StartPoint);
-                        var segmentEnd = member.LCS.MapFromGlobal(cutSegment.EndPoint);
+                        var segmentStart = member.LCS.TransformToLCS(cutSegment.StartPoint);
+                        var segmentEnd = member.LCS.TransformToLCS(cutSegment.EndPoint);
                         var lineStart = new Point(segmentStart.Y, segmentStart.Z);
                         Vector lineDirection = new Point(segmentEnd.Y, segmentEnd.Z) - lineStart;
                         // Distinct drops coincident crossings so that the points pair up as entry
@@ -316,8 +317,8 @@ namespace SyneLin.Connections.Commands
                             lastPoint = member.BeamCentreLine3D()[0].EndPoint;
                         }
 
-                        firstPoint = member.LCS.MapFromGlobal(firstPoint);
-                        lastPoint = member.LCS.MapFromGlobal(lastPoint);
+                        firstPoint = member.LCS.TransformToLCS(firstPoint);
+                        lastPoint = member.LCS.TransformToLCS(lastPoint);
 
                         var offSetPoint = new Point3D[intersectionCount];
                         var offSetPoint2 = new Point3D[intersectionCount];
@@ -330,8 +331,8 @@ namespace SyneLin.Connections.Commands
                             offSetPoint[ii] = member.LCS.MapToGlobal(point);
                             point.X = lastPoint.X + width;
                             offSetPoint2[ii] = member.LCS.MapToGlobal(point);
-                            offSetPoint[ii] = plate.LCS.MapFromGlobal(offSetPoint[ii]);
-                            offSetPoint2[ii] = plate.LCS.MapFromGlobal(offSetPoint2[ii]);
+                            offSetPoint[ii] = plate.LCS.TransformToLCS(offSetPoint[ii]);
+                            offSetPoint2[ii] = plate.LCS.TransformToLCS(offSetPoint2[ii]);
                         }
 
                         cutPartConvers = new List<IPolygon2D>(intersectionCount / 2);
@@ -427,7 +428,7 @@ namespace SyneLin.Connections.Commands
                                 // Projects each vertex of the outline onto the plate surface along
                                 // the member direction, then takes its X and Y in plate LCS.
                                 Point3D offsetVec = surface.MapToGlobal(item[j], cutBeamDir);
-                                offsetVec = plate.LCS.MapFromGlobal(offsetVec);
+                                offsetVec = plate.LCS.TransformToLCS(offsetVec);
                                 itemPoly.Add(new Point(offsetVec.X, offsetVec.Y));
                             }
 

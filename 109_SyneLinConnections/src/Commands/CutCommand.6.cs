@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI;
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using ClipperLib;
@@ -305,14 +306,14 @@ namespace SyneLin.Connections.Commands
 						var line = new StraightLine() { Direction = cutDirection, Point = point.ToMediaPoint() };
 						var bottomIntersection = bottomSurface.GetIntersection(ref line);
 						var topIntersection = topSurface.GetIntersection(ref line);
-						var bottomResult = GeomOperation.GetPointPosition(lowerBoundary, bottomIntersection.ToIPoint(), AbsPointPositionTolerance, 0.0001, false);
-						var topResult = GeomOperation.GetPointPosition(upperBoundary, topIntersection.ToIPoint(), AbsPointPositionTolerance, 0.0001, false);
-						bool isOnBottom = bottomResult == IntersectionResults.Interior;
-						bool isOnTop = topResult == IntersectionResults.Interior;
+						var bottomResult = GeomOperation.GetPointPosition(lowerBoundary, bottomIntersection.ToIPoint3D(), AbsPointPositionTolerance, 0.0001, false);
+						var topResult = GeomOperation.GetPointPosition(upperBoundary, topIntersection.ToIPoint3D(), AbsPointPositionTolerance, 0.0001, false);
+						bool isOnBottom = bottomResult == IntersectionResults.Inside;
+						bool isOnTop = topResult == IntersectionResults.Inside;
 						if (isOnBottom && isOnTop)
 						{
-							var toBottom = new Vector3D(point, bottomIntersection.ToIPoint());
-							var toTop = new Vector3D(point, topIntersection.ToIPoint());
+							var toBottom = new Vector3D(point, bottomIntersection.ToIPoint3D());
+							var toTop = new Vector3D(point, topIntersection.ToIPoint3D());
 							double bottomDistance = toBottom.Magnitude;
 							double topDistance = toTop.Magnitude;
 							// A vertex lying on one of the faces gives no side information, so it

@@ -357,8 +357,8 @@ namespace SyneLin.Connections.Commands
 								weld.Geometry = weldGeometry;
 								// The weld line is projected onto the cutting plate mid surface.
 								// The line on the plate edge is kept as the fictive geometry.
-								WM.Point3D startPoint = GeomOperation.ProjectPointToPlane(beamPlate.MidSurface, weldLine.GetSegment(0).StartPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
-								WM.Point3D endPoint = GeomOperation.ProjectPointToPlane(beamPlate.MidSurface, weldLine.GetSegment(0).EndPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
+								WM.Point3D startPoint = GeomOperation.Intersect(beamPlate.MidSurface, weldLine.Segments[0].StartPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
+								WM.Point3D endPoint = GeomOperation.Intersect(beamPlate.MidSurface, weldLine.Segments[0].EndPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
 								PolyLine3D weldPolyLine = new PolyLine3D(new ISegment3D[] { new LineSegment3D((Point3D)startPoint, (Point3D)endPoint) });
 								weldGeometry.PolyLine3D = weldPolyLine;
 								weldGeometry.FictivePolyLine3D = weldLine;

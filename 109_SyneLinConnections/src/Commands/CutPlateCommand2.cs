@@ -316,15 +316,15 @@ namespace SyneLin.Connections.Commands
 			}
 			BoundingBox3D bounds = new BoundingBox3D();
 			// The box always includes the local origin, not only the shell vertices.
-			bounds.Add(new CI.Geometry3D.Point3D());
+			bounds.Inflate(new CI.Geometry3D.Point3D());
 			foreach (SyneLin.Connections.Model.IPlate beamPlate in partsBeam.Plates.Values)
 			{
 				foreach (ISegment3D segment in beamPlate.Region.Outline.Segments)
 				{
 					IPoint3D start = partsBeam.LCS.TransformToLCS(segment.StartPoint);
 					IPoint3D end = partsBeam.LCS.TransformToLCS(segment.EndPoint);
-					bounds.Add(start);
-					bounds.Add(end);
+					bounds.Inflate(start);
+					bounds.Inflate(end);
 				}
 			}
 			List<SyneLin.Connections.Model.IPlate> insideParts = new List<SyneLin.Connections.Model.IPlate>();
@@ -600,9 +600,9 @@ namespace SyneLin.Connections.Commands
 				System.Windows.Point endPoint = new System.Windows.Point(end.X, end.Y);
 				System.Windows.Vector direction = endPoint - startPoint;
 				System.Windows.Vector backDirection = startPoint - endPoint;
-				System.Windows.Vector leftSide = GeomOperation.Perpendicular(direction);
+				System.Windows.Vector leftSide = CI.Math.Vectors.Perpendicular(direction);
 				leftSide.Normalize();
-				System.Windows.Vector rightSide = GeomOperation.Perpendicular(backDirection);
+				System.Windows.Vector rightSide = CI.Math.Vectors.Perpendicular(backDirection);
 				rightSide.Normalize();
 				if (isSolidCut)
 				{

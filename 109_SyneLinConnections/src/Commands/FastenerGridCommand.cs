@@ -217,13 +217,13 @@ namespace SyneLin.Connections.Commands
         lcsY = new CI.Geometry3D.Vector3D(coordSystem[6], coordSystem[7], coordSystem[8]);
         lcsZ = new CI.Geometry3D.Vector3D(coordSystem[9], coordSystem[10], coordSystem[11]);
         // The given origin is always moved onto the base plate's plane along its normal.
-        fastenerOrigin = GeomOperation.ProjectToPlane(plateBase.Plane, fastenerOrigin, plateBase.Plane.Normal);
+        fastenerOrigin = GeomOperation.Intersect(plateBase.Plane, fastenerOrigin, plateBase.Plane.Normal);
         matrix44 = new Matrix44(fastenerOrigin, lcsX, lcsY, lcsZ);
       }
       else
       {
         // The direction runs from the last plate toward the first; it becomes the grid's Z axis.
-        Point3D projectedPoint = GeomOperation.ProjectToPlane(orderedPlate2.Item2.Plane, orderedPlate.Item2.Plane.Point, orderedPlate.Item2.Plane.Normal);
+        Point3D projectedPoint = GeomOperation.Intersect(orderedPlate2.Item2.Plane, orderedPlate.Item2.Plane.Point, orderedPlate.Item2.Plane.Normal);
         Vector3D direction = orderedPlate.Item2.Plane.Point - projectedPoint;
         // Coincident plates give no direction, so the first plate's normal is used.
         if (MathTools.IsZero(direction.Length, 1e-9))
@@ -255,7 +255,7 @@ namespace SyneLin.Connections.Commands
               referencePoint = referencePoint + (-0.5 * properties.Height) * axis.Direction;
             }
 
-            fastenerOrigin = GeomOperation.ProjectToPlane(plateBase.Plane, referencePoint, plateBase.Plane.Normal);
+            fastenerOrigin = GeomOperation.Intersect(plateBase.Plane, referencePoint, plateBase.Plane.Normal);
           }
         }
         else if (wrp.ReferenceBeam == null)
@@ -284,12 +284,12 @@ namespace SyneLin.Connections.Commands
             axisPoint = cutLines.SelectMany(line => new Point3D[] { line.P1, line.P2 }).MaxBy(point => axisPlane.DistanceToPoint(ref point));
           }
 
-          fastenerOrigin = GeomOperation.ProjectToPlane(plateBase.Plane, axisPoint, plateBase.Plane.Normal);
+          fastenerOrigin = GeomOperation.Intersect(plateBase.Plane, axisPoint, plateBase.Plane.Normal);
         }
 
         // After the origin is fixed on the base plate, it is projected along the stack direction
         // onto the first plate, so the grid starts at the outer face of the stack.
-        fastenerOrigin = GeomOperation.ProjectToPlane(orderedPlate.Item2.Plane, fastenerOrigin, direction);
+        fastenerOrigin = GeomOperation.Intersect(orderedPlate.Item2.Plane, fastenerOrigin, direction);
         matrix44.SetTranslation(fastenerOrigin);
       }
 
@@ -366,7 +366,7 @@ namespace SyneLin.Connections.Commands
       if (fromP.DistanceToPoint(ref p3) > distance)
         first = second;
 
-      return GeomOperation.ProjectToPlane(first.Item2.Plane, fromP.Point, fromP.Normal).ToIPoint3D();
+      return GeomOperation.Intersect(first.Item2.Plane, fromP.Point, fromP.Normal).ToIPoint3D();
     }
 
     private static IPlate FindAnchorConcreteBlockAssociation(IConcreteBlock concreteBlock, IEnumerable<IPlate> platesConnectedToConcreteBlock, IConnectionModel model)

@@ -305,9 +305,9 @@ namespace SyneLin.Connections.Commands
 								{
 									positionIndex = 0;
 								}
-								else if (positionIndex >= polyLine.SegmentsCount)
+								else if (positionIndex >= polyLine.Segments.Count)
 								{
-									positionIndex = polyLine.SegmentsCount - 1;
+									positionIndex = polyLine.Segments.Count - 1;
 								}
 
 								support = polyLine[positionIndex];
@@ -709,11 +709,11 @@ namespace SyneLin.Connections.Commands
 			{
 				// Indices wrap around once, so -1 becomes the last segment. A value beyond one
 				// full turn still throws on the indexer.
-				positionIndex += polyLine.SegmentsCount;
+				positionIndex += polyLine.Segments.Count;
 			}
-			else if (positionIndex >= polyLine.SegmentsCount)
+			else if (positionIndex >= polyLine.Segments.Count)
 			{
-				positionIndex -= polyLine.SegmentsCount;
+				positionIndex -= polyLine.Segments.Count;
 			}
 
 			support = polyLine[positionIndex];
@@ -815,8 +815,8 @@ namespace SyneLin.Connections.Commands
 									if (!GeomOperation.IsNaN(point1) && !GeomOperation.IsNaN(point2))
 									{
 										LineSegment3D support2 = new LineSegment3D();
-										support2.StartPoint = point1.ToIPoint();
-										support2.EndPoint = point2.ToIPoint();
+										support2.StartPoint = point1.ToIPoint3D();
+										support2.EndPoint = point2.ToIPoint3D();
 
 										support = support2;
 									}
@@ -850,7 +850,7 @@ namespace SyneLin.Connections.Commands
 								{
 									IPolyLine3D plateOutline = plate.Geometry.Outline;
 									IPolyLine3D srcOutline = srcPlate.Geometry.Outline;
-									int plateSegmentsCount = plateOutline.SegmentsCount;
+									int plateSegmentsCount = plateOutline.Segments.Count;
 									int[] plateIndexes = Enumerable.Range(0, plateSegmentsCount).ToArray();
 									// Each edge of the plate is shifted by the plane distance onto
 									// the source plate, and each weld joins the edge to its
@@ -874,7 +874,7 @@ namespace SyneLin.Connections.Commands
 									}
 
 									IPolyLine2D plateOutline2D = GeomOperation.ConvertTo2D(plateOutline, plate.LCS);
-									int srcSegmentsCount = srcOutline.SegmentsCount;
+									int srcSegmentsCount = srcOutline.Segments.Count;
 									foreach (int index in Enumerable.Range(0, srcSegmentsCount).ToArray())
 									{
 										ISegment3D srcSegment = srcOutline[index];

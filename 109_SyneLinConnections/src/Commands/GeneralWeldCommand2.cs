@@ -112,7 +112,7 @@ namespace SyneLin.Connections.Commands
 					if (otherPlate != null && weldLine != null)
 					{
 						int restAngleInDegree = 1;
-						CI.Geometry3D.Vector3D weldLineVector = (CI.Geometry3D.Point3D)weldLine.End - (CI.Geometry3D.Point3D)weldLine.Start;
+						CI.Geometry3D.Vector3D weldLineVector = (CI.Geometry3D.Point3D)weldLine.EndPoint - (CI.Geometry3D.Point3D)weldLine.StartPoint;
 						double angle = Math.Abs(GeometryTools.GetAngle(weldLineVector, GeometryTools.VectorFromMedia3D(otherPlate.Surface.NormalVector)));
 						// The weld line has to lie in the other plate's plane, within 1 degree.
 						// That means it is at 90 degrees to the plate normal.
@@ -139,12 +139,12 @@ namespace SyneLin.Connections.Commands
 						// The plane is normal to the reference line and is moved to each end of
 						// the reference line in turn. This projects both reference ends onto the
 						// weld line's infinite line.
-						Plane3D weldPlane = GeometryTools.CreatePlaneFromPointVector(GeometryTools.PointToMedia3D(refLine.Start), refLineAsStray.Direction);
+						Plane3D weldPlane = GeometryTools.CreatePlaneFromPointVector(GeometryTools.PointToMedia3D(refLine.StartPoint), refLineAsStray.Direction);
 						Point3D project1 = GeometryTools.GetIntersection(weldPlane, ref weldLineAsStray);
-						weldPlane.PointOnPlane = GeometryTools.PointToMedia3D(refLine.End);
+						weldPlane.PointOnPlane = GeometryTools.PointToMedia3D(refLine.EndPoint);
 						Point3D project2 = GeometryTools.GetIntersection(weldPlane, ref weldLineAsStray);
-						Point3D weldLineBegin = GeometryTools.PointToMedia3D(weldLine.Start);
-						Point3D weldLineEnd = GeometryTools.PointToMedia3D(weldLine.End);
+						Point3D weldLineBegin = GeometryTools.PointToMedia3D(weldLine.StartPoint);
+						Point3D weldLineEnd = GeometryTools.PointToMedia3D(weldLine.EndPoint);
 						Vector3D weldDirection = Point3D.Subtract(weldLineEnd, weldLineBegin);
 
 						// get distance from press-out  point to the begining of line
@@ -250,7 +250,7 @@ namespace SyneLin.Connections.Commands
 				// is made per group. Points that are exactly on a plane fall into "unknown".
 				var otherPGrupped = otherP.GroupBy(p =>
 				{
-					IPoint3D startPoint = p.Item2.Start;
+					IPoint3D startPoint = p.Item2.StartPoint;
 					if (GeometryTools.GetDistance(plateSurface, startPoint) > 0d)
 					{
 						if (GeometryTools.GetDistance(pressPlane, startPoint) > 0d)
@@ -286,7 +286,7 @@ namespace SyneLin.Connections.Commands
 					foreach (Tuple<IPlate, ISegment3D> test in group)
 					{
 						ISegment2D segment2D = GeometryTools.ConvertTo2D(test.Item2, lcs);
-						IPoint3D startInLcs = GeometryTools.TransformToLCS(stiffener.LCS, test.Item2.Start);
+						IPoint3D startInLcs = GeometryTools.TransformToLCS(stiffener.LCS, test.Item2.StartPoint);
 						var startPoint = new System.Windows.Point(startInLcs.X, startInLcs.Y);
 						PolyLine2D polyline = new PolyLine2D { StartPoint = startPoint };
 						polyline.Segments.Add(segment2D);
@@ -297,7 +297,7 @@ namespace SyneLin.Connections.Commands
 						// intersection test is against the stiffener outline alone.
 						if (controller.Intersection().Count() != 0)
 						{
-							double md = Math.Abs(GeometryTools.GetDistance(plateSurface, test.Item2.Start));
+							double md = Math.Abs(GeometryTools.GetDistance(plateSurface, test.Item2.StartPoint));
 							if (md < maxTest)
 							{
 								// In each group, the candidate that crosses the outline, lies no
@@ -343,8 +343,8 @@ namespace SyneLin.Connections.Commands
 				IPlate plate = plates[index];
 				// Both weld ends are projected along the plate normal onto the plate surface. A
 				// NaN result means the line does not meet the surface, and that plate is skipped.
-				StraightLine firstLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.Start), Direction = plate.Surface.NormalVector };
-				StraightLine secondLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.End), Direction = plate.Surface.NormalVector };
+				StraightLine firstLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.StartPoint), Direction = plate.Surface.NormalVector };
+				StraightLine secondLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.EndPoint), Direction = plate.Surface.NormalVector };
 				IPoint3D firstPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.Surface, ref firstLine));
 				IPoint3D secondPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.Surface, ref secondLine));
 				if (GeometryTools.IsNaN(firstPoint) || GeometryTools.IsNaN(secondPoint))
@@ -444,11 +444,11 @@ namespace SyneLin.Connections.Commands
 				if (!segments.Any())
 					throw new ArgumentException(Properties.Resources.Error_NoAttachedPartFound);
 
-				Point3D startPoint = GeometryTools.PointToMedia3D(weldLine.Start);
+				Point3D startPoint = GeometryTools.PointToMedia3D(weldLine.StartPoint);
 				Plane3D plane = GeometryTools.CreatePlaneFromPointVector(startPoint, directionVector);
 				ILineSegment3D nearestSegment = GeometryTools.GetNearestSegment(segments, startPoint);
 				point = GeometryTools.GetIntersection(plane, nearestSegment);
-				plane.PointOnPlane = GeometryTools.PointToMedia3D(weldLine.End);
+				plane.PointOnPlane = GeometryTools.PointToMedia3D(weldLine.EndPoint);
 				point2 = GeometryTools.GetIntersection(plane, nearestSegment);
 			}
 			else
@@ -457,8 +457,8 @@ namespace SyneLin.Connections.Commands
 				// mid-plane at the LCS origin.
 				Vector3D dir = GeometryTools.VectorToMedia3D(weldedStiffener.LCS.AxisZ);
 				Plane3D even = GeometryTools.CreatePlaneFromPointVector(GeometryTools.PointToMedia3D(weldedStiffener.LCS.Origin), dir);
-				point = GeometryTools.ProjectPointToPlane(even, GeometryTools.PointToMedia3D(weldLine.Start), dir);
-				point2 = GeometryTools.ProjectPointToPlane(even, GeometryTools.PointToMedia3D(weldLine.End), dir);
+				point = GeometryTools.ProjectPointToPlane(even, GeometryTools.PointToMedia3D(weldLine.StartPoint), dir);
+				point2 = GeometryTools.ProjectPointToPlane(even, GeometryTools.PointToMedia3D(weldLine.EndPoint), dir);
 			}
 
 			IWeld weld = model.WeldFactory.AssembleWeld(context, weldedStiffener, stiffener, ifwparam.WeldData);
@@ -499,7 +499,7 @@ namespace SyneLin.Connections.Commands
 				if (segment == null)
 					continue;
 
-				double distance = Math.Abs(GeometryTools.GetDistance(plate.Surface, segment.Start));
+				double distance = Math.Abs(GeometryTools.GetDistance(plate.Surface, segment.StartPoint));
 				// Edges more than 0.6 of the plate thickness from the surface are skipped, as are
 				// edges lying exactly on the surface.
 				if (GeometryTools.IsGreater(distance, 0.6 * plate.Thickness, 1e-10) || GeometryTools.IsZero(distance, 1e-6))
@@ -507,8 +507,8 @@ namespace SyneLin.Connections.Commands
 
 				// The reference line is the edge projected along the plate normal onto the plate's
 				// mid-plane.
-				Point3D start = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.Start), normal);
-				Point3D end = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.End), normal);
+				Point3D start = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.StartPoint), normal);
+				Point3D end = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.EndPoint), normal);
 				IWeld weld = model.WeldFactory.AssembleWeld(context, plate, stiffener, weldData);
 				WeldGeometry geometry = new WeldGeometry();
 				PolyLine3D weldLine = new PolyLine3D();

@@ -273,7 +273,7 @@ namespace SyneLin.Connections.Commands
                                     }
                                     if (imIStiffenerParam.UseSectionWidth && MathTools.IsZero(stiffenerWidth, 1e-09))
                                     {
-                                        stiffenerWidth = (cssSection.GetGeometry().Components[0].Geometry as CssSteelShapeIrec).Width;
+                                        stiffenerWidth = (cssSection.Components.Items[0].Geometry as CssSteelShapeIrec).Width;
                                         // Widths up to 0.002 are treated as zero, which is passed
                                         // on to the builder as "no width".
                                         stiffenerWidth = MathTools.IsLessOrEqual(stiffenerWidth, 0.002, 1e-10) ? 0d : stiffenerWidth;
@@ -285,8 +285,8 @@ namespace SyneLin.Connections.Commands
                                     int tbfRight = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.BottomFlange)).Key;
                                     int tbfLeft = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.TopFlange)).Key;
                                     int tbwWeb = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.Web)).Key;
-                                    Rectangle2D outerEdge = cssSection.GetGeometry().Components[0].Geometry as Rectangle2D;
-                                    Rectangle2D outerEdgeShift2 = cssSection.GetGeometry().Components[1].Geometry as Rectangle2D;
+                                    Rectangle2D outerEdge = cssSection.Components.Items[0].Geometry as Rectangle2D;
+                                    Rectangle2D outerEdgeShift2 = cssSection.Components.Items[1].Geometry as Rectangle2D;
 
                                     lPlatFlange = imIConnectedBeam.Plates[tbfLeft];
                                     rPlatFlange = imIConnectedBeam.Plates[tbfRight];
@@ -389,7 +389,7 @@ namespace SyneLin.Connections.Commands
                             int chBottomKey = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.BottomFlange)).Key;
                             int chTopKey = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.TopFlange)).Key;
                             int chWebKey = imIConnectedBeam.Plates.FirstOrDefault(p => p.Value.PartType.HasFlag(ConnectionPartType.Web)).Key;
-                            CssSteelChannel channel = cssSection.GetGeometry().Components[0].Geometry as CssSteelChannel;
+                            CssSteelChannel channel = cssSection.Components.Items[0].Geometry as CssSteelChannel;
                             if (MathTools.IsZero(stiffenerWidth, 1e-09))
                             {
                                 stiffenerWidth = channel.Width;
@@ -453,7 +453,7 @@ namespace SyneLin.Connections.Commands
                             }
                             // A circular hollow section has one wall thickness, so it is used for
                             // both flanges and the web.
-                            var cSections = cssSection.GetGeometry().Components[0].Geometry as CssSteelShapeThinWall;
+                            var cSections = cssSection.Components.Items[0].Geometry as CssSteelShapeThinWall;
                             if (MathTools.IsZero(stiffenerWidth, 1e-09))
                             {
                                 stiffenerWidth = cSections.Width;
@@ -515,7 +515,7 @@ namespace SyneLin.Connections.Commands
                                     break;
                                 }
                             }
-                            var cSec = cssSection.GetGeometry().Components[0].Geometry as CssSteelShapeThinWall;
+                            var cSec = cssSection.Components.Items[0].Geometry as CssSteelShapeThinWall;
                             if (MathTools.IsZero(stiffenerWidth, 1e-09))
                             {
                                 stiffenerWidth = cSec.Width;

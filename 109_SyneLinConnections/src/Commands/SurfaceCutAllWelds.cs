@@ -112,7 +112,7 @@ namespace SyneLin.Connections.Commands
 							{
 								throw new Exception("Random exception: 95415614");
 							}
-							var belongs = PolyLine3D.Create(new ISegment3D[] { isSurface_vyrez });
+							var belongs = new PolyLine3D(new ISegment3D[] { isSurface_vyrez });
 
 							var skutecnyVyrez_vrda = plateBelongsToBeam_inWeld.GetWelds(plateDoesntBelongToBeam_inWeld, GeneralWeldPlacement.EdgeToEdge);
 							ISegment3D isSurface;
@@ -124,7 +124,7 @@ namespace SyneLin.Connections.Commands
 							{
 								throw new Exception("Random exception: 95415614");
 							}
-							var doesntBelong = PolyLine3D.Create(new ISegment3D[] { isSurface });
+							var doesntBelong = new PolyLine3D(new ISegment3D[] { isSurface });
 
 							linesList.Add((belongs, doesntBelong));
 						}
@@ -143,7 +143,7 @@ namespace SyneLin.Connections.Commands
 							{
 								throw new Exception("Random exception: 95415614");
 							}
-							var belongs = PolyLine3D.Create(new ISegment3D[] { isSurface_vyrez });
+							var belongs = new PolyLine3D(new ISegment3D[] { isSurface_vyrez });
 
 							var foo_bar = plateDoesntBelongToBeam_inWeld.Surface.Normal;
 							Point3D midpoint_vyrez = GeomOperation.ToMediaPoint(isSurface_vyrez.StartPoint);
@@ -151,18 +151,18 @@ namespace SyneLin.Connections.Commands
 							StraightLine lineAlongVyrez = new StraightLine(ref midpoint_vyrez, ref foo_bar);
 							StraightLine lineAlongVyrez2 = new StraightLine(ref midpoint_vyrez2, ref foo_bar);
 
-							IPoint3D pt2 = GeomOperation.ToPoint(plateDoesntBelongToBeam_inWeld.Surface.IntersectWith(ref lineAlongVyrez));
-							IPoint3D pt3 = GeomOperation.ToPoint(plateDoesntBelongToBeam_inWeld.Surface.IntersectWith(ref lineAlongVyrez2));
+							IPoint3D pt2 = GeomOperation.ToIPoint3D(plateDoesntBelongToBeam_inWeld.Surface.IntersectWith(ref lineAlongVyrez));
+							IPoint3D pt3 = GeomOperation.ToIPoint3D(plateDoesntBelongToBeam_inWeld.Surface.IntersectWith(ref lineAlongVyrez2));
 
 							var doesntBelongSegment = new LineSegment3D(pt2, pt3);
-							var doesntBelong = PolyLine3D.Create(new ISegment3D[] { doesntBelongSegment });
+							var doesntBelong = new PolyLine3D(new ISegment3D[] { doesntBelongSegment });
 							linesList.Add((belongs, doesntBelong));
 
 							var plateOutline = plateDoesntBelongToBeam_inWeld.Region.Outline;
-							var dObestupnost = GeomOperation.IsPointInsidePolygon(plateOutline, pt2, 1e-05, 0.0001, false);
-							var dObestupnost2 = GeomOperation.IsPointInsidePolygon(plateOutline, pt3, 1e-05, 0.0001, false);
-							bool startOutside = dObestupnost != IntersectionResults.PointOnCurve && dObestupnost != IntersectionResults.PointIsInside;
-							bool endOutside = dObestupnost2 != IntersectionResults.PointOnCurve && dObestupnost2 != IntersectionResults.PointIsInside;
+							var dObestupnost = GeomOperation.GetPointPosition(plateOutline, pt2, 1e-05, 0.0001, false);
+							var dObestupnost2 = GeomOperation.GetPointPosition(plateOutline, pt3, 1e-05, 0.0001, false);
+							bool startOutside = dObestupnost != IntersectionResults.OnEdge && dObestupnost != IntersectionResults.Inside;
+							bool endOutside = dObestupnost2 != IntersectionResults.OnEdge && dObestupnost2 != IntersectionResults.Inside;
 							// Clipping is done only when at least one projected end lies inside
 							// the plate or on its outline. If both ends are outside, the unclipped
 							// projected segment is kept.
@@ -214,7 +214,7 @@ namespace SyneLin.Connections.Commands
 								for (var k = 0; k < linesList.Count; k++)
 								{
 									var lines = linesList[k];
-									var cutSegment = lines.DoesntBelong.GetSegment(0) as LineSegment3D;
+									var cutSegment = lines.DoesntBelong.Segments[0] as LineSegment3D;
 									var direction = GeomOperation.GetDirection(cutSegment);
 
 									var startPlane = new Plane3D();
@@ -248,7 +248,7 @@ namespace SyneLin.Connections.Commands
 									// is kept unchanged.
 									if (!startOnWeld)
 									{
-										IPoint3D isTheClosest1 = weldEnds.FirstOrDefault(x => GeomOperation.IsEqual(x, GeomOperation.ToPoint(startPoint), closeTolerance));
+										IPoint3D isTheClosest1 = weldEnds.FirstOrDefault(x => GeomOperation.IsEqual(x, GeomOperation.ToIPoint3D(startPoint), closeTolerance));
 										if (isTheClosest1 != null)
 										{
 											startPoint = GeomOperation.ToMediaPoint(isTheClosest1);
@@ -256,7 +256,7 @@ namespace SyneLin.Connections.Commands
 									}
 									if (!endOnWeld)
 									{
-										IPoint3D isTheClosest2 = weldEnds.FirstOrDefault(x => GeomOperation.IsEqual(x, GeomOperation.ToPoint(endPoint), closeTolerance));
+										IPoint3D isTheClosest2 = weldEnds.FirstOrDefault(x => GeomOperation.IsEqual(x, GeomOperation.ToIPoint3D(endPoint), closeTolerance));
 										if (isTheClosest2 != null)
 										{
 											endPoint = GeomOperation.ToMediaPoint(isTheClosest2);
@@ -264,9 +264,9 @@ namespace SyneLin.Connections.Commands
 									}
 
 									var trimmedSegment = new LineSegment3D();
-									trimmedSegment.StartPoint = GeomOperation.ToPoint(startPoint);
-									trimmedSegment.EndPoint = GeomOperation.ToPoint(endPoint);
-									linesList[k] = (PolyLine3D.Create(new ISegment3D[] { trimmedSegment }), lines.DoesntBelong);
+									trimmedSegment.StartPoint = GeomOperation.ToIPoint3D(startPoint);
+									trimmedSegment.EndPoint = GeomOperation.ToIPoint3D(endPoint);
+									linesList[k] = (new PolyLine3D(new ISegment3D[] { trimmedSegment }), lines.DoesntBelong);
 								}
 							}
 						}
@@ -276,8 +276,8 @@ namespace SyneLin.Connections.Commands
 							var myLine = linesList[j];
 							var belong = myLine.Belongs;
 							var doesntBelong = myLine.DoesntBelong;
-							var vector1 = GeomOperation.GetDirection(belong.GetSegment(0));
-							var vector2 = GeomOperation.GetDirection(doesntBelong.GetSegment(0));
+							var vector1 = GeomOperation.GetDirection(belong.Segments[0]);
+							var vector2 = GeomOperation.GetDirection(doesntBelong.Segments[0]);
 
 							// Both lines of a weld must point the same way, so the second line is
 							// reversed when the directions oppose; 1e-10 keeps perpendicular lines
@@ -519,9 +519,9 @@ namespace SyneLin.Connections.Commands
 				foreach (var wline in plate.Region.Outline.Segments)
 				{
 					var start = modifiedBeam.LCS.TransformToLCS(wline.StartPoint);
-					sandbox.Update(start);
+					sandbox.Inflate(start);
 					var end = modifiedBeam.LCS.TransformToLCS(wline.EndPoint);
-					sandbox.Update(end);
+					sandbox.Inflate(end);
 				}
 			}
 
@@ -571,7 +571,7 @@ namespace SyneLin.Connections.Commands
 			var weldSegment = weld.Geometry.FirstLine.GetSegment(0);
 			Point3D start = GeomOperation.ToMediaPoint(weldSegment.StartPoint);
 			Point3D end = GeomOperation.ToMediaPoint(weldSegment.EndPoint);
-			IPoint3D midPoint = GeomOperation.ToPoint(GeomOperation.GetMidPoint(ref start, ref end));
+			IPoint3D midPoint = GeomOperation.ToIPoint3D(GeomOperation.GetMidPoint(ref start, ref end));
 			midPoint = modifiedBeam.LCS.TransformToLCS(midPoint);
 			GeomOperation.Move(midPoint, normal);
 			int position = beamBox.GetPosition(midPoint);
@@ -625,11 +625,11 @@ namespace SyneLin.Connections.Commands
 			var weldStartPoint = weldGeometryLine.StartPoint;
 			var weldEndPoint = weldGeometryLine.EndPoint;
 
-			var edge_Surf1 = GeomOperation.IsPointInsidePolygon(plate.Region.Outline, weldStartPoint, 1e-05, 0.0001, false);
-			var edge_Surf2 = GeomOperation.IsPointInsidePolygon(plate.Region.Outline, weldEndPoint, 1e-05, 0.0001, false);
+			var edge_Surf1 = GeomOperation.GetPointPosition(plate.Region.Outline, weldStartPoint, 1e-05, 0.0001, false);
+			var edge_Surf2 = GeomOperation.GetPointPosition(plate.Region.Outline, weldEndPoint, 1e-05, 0.0001, false);
 
-			var startOutside = edge_Surf1 != IntersectionResults.PointOnCurve && edge_Surf1 != IntersectionResults.PointIsInside;
-			var endOutside = edge_Surf2 != IntersectionResults.PointOnCurve && edge_Surf2 != IntersectionResults.PointIsInside;
+			var startOutside = edge_Surf1 != IntersectionResults.OnEdge && edge_Surf1 != IntersectionResults.Inside;
+			var endOutside = edge_Surf2 != IntersectionResults.OnEdge && edge_Surf2 != IntersectionResults.Inside;
 
 			// True only when both ends are outside the outline. Ends on the boundary count as
 			// inside.

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using SyneLin.Connections.Data;

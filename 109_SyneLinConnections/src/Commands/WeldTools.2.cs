@@ -38,8 +38,8 @@ namespace SyneLin.Connections.Commands
             }
 
             var weldPolygonLineSegment = currentWeld.weldPolygon.segments.First() as ILineSegment3D;
-            IPoint3D weldSegPt0 = weldPolygonLineSegment.FromPoint;
-            IPoint3D weldSegPt1 = weldPolygonLineSegment.ToPoint;
+            IPoint3D weldSegPt0 = weldPolygonLineSegment.StartPoint;
+            IPoint3D weldSegPt1 = weldPolygonLineSegment.EndPoint;
 
             List<IPlate> plates = new List<IPlate>();
             for (int j = 0; j < alreadyAddedPlates.Count; j++)
@@ -76,7 +76,7 @@ namespace SyneLin.Connections.Commands
 
             // first segment of the weld
             ISegment3D lastWeldSegment = currentWeld.weldPolygon.segments.First();
-            Vector3D normal2 = getBoxPoint3D(lastWeldSegment.ToPoint) - getBoxPoint3D(lastWeldSegment.FromPoint);
+            Vector3D normal2 = getBoxPoint3D(lastWeldSegment.EndPoint) - getBoxPoint3D(lastWeldSegment.StartPoint);
             normal2.Normalize();
 
             using (var pointEnumerator = lastPlate.polygon.outerRing.GetEnumerator())
@@ -84,7 +84,7 @@ namespace SyneLin.Connections.Commands
                 while (pointEnumerator.MoveNext())
                 {
                     ISegment3D plateSegment = pointEnumerator.Current;
-                    Vector3D normal1 = getBoxPoint3D(plateSegment.ToPoint) - getBoxPoint3D(plateSegment.FromPoint);
+                    Vector3D normal1 = getBoxPoint3D(plateSegment.EndPoint) - getBoxPoint3D(plateSegment.StartPoint);
                     normal1.Normalize();
                     // For unit vectors, |dot| is 1 when they are parallel in either direction. For
                     // example, (1,0,0) and (-1,0,0) give |-1| = 1.
@@ -111,8 +111,8 @@ namespace SyneLin.Connections.Commands
                             Point3D segPt0 = getBoxPoint3D(ls.FromPoint);
                             Point3D segPt1 = getBoxPoint3D(ls.ToPoint);
 
-                            Point3D otherWeldPt0 = getBoxPoint3D(plateSegment.FromPoint);
-                            Point3D otherWeldPt1 = getBoxPoint3D(plateSegment.ToPoint);
+                            Point3D otherWeldPt0 = getBoxPoint3D(plateSegment.StartPoint);
+                            Point3D otherWeldPt1 = getBoxPoint3D(plateSegment.EndPoint);
 
                             double num1 = parametricPointLine(ref otherWeldPt0, ref otherWeldPt1, ref segPt0);
                             double num2 = parametricPointLine(ref otherWeldPt0, ref otherWeldPt1, ref segPt1);
@@ -131,7 +131,7 @@ namespace SyneLin.Connections.Commands
                             // plateSegEnds holds the weld segment's ends, and weldSegEnds holds
                             // the plate edge's ends.
                             IPoint3D[] plateSegEnds = new IPoint3D[] {ls.FromPoint, ls.ToPoint};
-                            IPoint3D[] weldSegEnds = new IPoint3D[] { plateSegment.FromPoint, plateSegment.ToPoint };
+                            IPoint3D[] weldSegEnds = new IPoint3D[] { plateSegment.StartPoint, plateSegment.EndPoint };
 
                             // This is a deferred query, so it is evaluated again by Any and by
                             // Count.
@@ -155,14 +155,14 @@ namespace SyneLin.Connections.Commands
                                     // The length is read before an end is moved, so the checks
                                     // below compare against the original length.
                                     double weldSegmentLength = ls1.getLength();
-                                    bool atStart = pointToButPut.isSameByCoords(lastWeldSegment.FromPoint, GapTolerance);
+                                    bool atStart = pointToButPut.isSameByCoords(lastWeldSegment.StartPoint, GapTolerance);
 
                                     if (atStart)
                                     {
-                                        lastWeldSegment.FromPoint = otherSegmentPoint;
+                                        lastWeldSegment.StartPoint = otherSegmentPoint;
 
                                         Plane3D pl2 = new Plane3D();
-                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.FromPoint));
+                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.StartPoint));
                                         pl2.setPlaneNormalVect(normal1);
 
                                         // k is the moved end projected back onto the weld
@@ -177,10 +177,10 @@ namespace SyneLin.Connections.Commands
                                     }
                                     else
                                     {
-                                        lastWeldSegment.ToPoint = otherSegmentPoint;
+                                        lastWeldSegment.EndPoint = otherSegmentPoint;
 
                                         Plane3D pl2 = new Plane3D();
-                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.ToPoint));
+                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.EndPoint));
                                         pl2.setPlaneNormalVect(normal1);
 
                                         IPoint3D k = getIPoint3D(pl2.getIntersectionPoint(ls1));
@@ -221,8 +221,8 @@ namespace SyneLin.Connections.Commands
             }
 
             ILineSegment3D weldPolygonLineSegment = weld.weldPolygon.segments.First() as ILineSegment3D;
-            IPoint3D weldSegPt0 = weldPolygonLineSegment.FromPoint;
-            IPoint3D weldSegPt1 = weldPolygonLineSegment.ToPoint;
+            IPoint3D weldSegPt0 = weldPolygonLineSegment.StartPoint;
+            IPoint3D weldSegPt1 = weldPolygonLineSegment.EndPoint;
 
             for (int j = 0; j < alreadyAddedPlates.Count; j++)
             {

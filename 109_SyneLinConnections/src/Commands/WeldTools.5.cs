@@ -84,7 +84,7 @@ namespace SyneLin.Connections.Commands
 					weldCurve = new PolyLine3D();
 					var platePrimaryCurve = platePrimary.Contour.Polyline3D();
 					foreach (var selectedSegmentId in selectedSegmentIds)
-						weldCurve.AddSegment(platePrimaryCurve[selectedSegmentId]);
+						weldCurve.Add(platePrimaryCurve[selectedSegmentId]);
 				}
 				else
 				{
@@ -114,7 +114,7 @@ namespace SyneLin.Connections.Commands
 				}
 				if (weldCurve != null)
 				{
-					var result = new List<IWeld>(weldCurve.SegmentsCount());
+					var result = new List<IWeld>(weldCurve.Segments.Count);
 					foreach (var segment in weldCurve.Segments())
 					{
 						var weld = WeldCreator.CreateFilletWeld(connectionModel.GetConnection(),

@@ -35,9 +35,9 @@ public static partial class WeldTools
 				iSegment3D2 = WeldLineExtension.GetCurrentLineGeometry(weld).Segments.First();
 				iPlate2 = BuildBeamSidePlate(weld.ConnectedParts[1] as IConnectedBeam, weld, iPlate);
 			}
-			IPoint3D segBeg = iSegment3D.BegPoint;
+			IPoint3D segBeg = iSegment3D.StartPoint;
 			IPoint3D segEnd = iSegment3D.EndPoint;
-			IPoint3D otherBeg = iSegment3D2.BegPoint;
+			IPoint3D otherBeg = iSegment3D2.StartPoint;
 			IPoint3D otherEnd = iSegment3D2.EndPoint;
 			double val = Math.Abs(GeometryTools.GetDistance(iPlate.FrontSurface, segBeg));
 			double val2 = Math.Abs(GeometryTools.GetDistance(iPlate.BackSurface, segBeg));
@@ -75,8 +75,8 @@ public static partial class WeldTools
 				}
 			}
 		}
-		double val4 = Math.Abs(GeometryTools.GetDistance(iPlate.FrontSurface, iSegment3D.BegPoint));
-		double d = Math.Abs(GeometryTools.GetDistance(iPlate.BackSurface, iSegment3D.BegPoint));
+		double val4 = Math.Abs(GeometryTools.GetDistance(iPlate.FrontSurface, iSegment3D.StartPoint));
+		double d = Math.Abs(GeometryTools.GetDistance(iPlate.BackSurface, iSegment3D.StartPoint));
 		double num4 = Math.Min(val4, d);
 		PlateSurface plateSurface = null;
 		// The tolerance lets the nearer face pass the strict comparison. If both faces are equally
@@ -96,11 +96,11 @@ public static partial class WeldTools
 			end = null;
 			return;
 		}
-		Vector3D vector3D2 = new Vector3D(iSegment3D.EndPoint.X - iSegment3D.BegPoint.X, iSegment3D.EndPoint.Y - iSegment3D.BegPoint.Y, iSegment3D.EndPoint.Z - iSegment3D.BegPoint.Z);
+		Vector3D vector3D2 = new Vector3D(iSegment3D.EndPoint.X - iSegment3D.StartPoint.X, iSegment3D.EndPoint.Y - iSegment3D.StartPoint.Y, iSegment3D.EndPoint.Z - iSegment3D.StartPoint.Z);
 		vector3D2 = vector3D2.Normalize;
 		Vector3D vector3D3 = iPlate2.LCS.AxisZ;
 		Vector3D vector3D4 = GeometryTools.CrossProduct(vector3D2, vector3D3.Normalize);
-		Matrix44 matrix = GeometryTools.GetMatrix(iSegment3D.BegPoint, vector3D2, vector3D4);
+		Matrix44 matrix = GeometryTools.GetMatrix(iSegment3D.StartPoint, vector3D2, vector3D4);
 		Vector3D vector3D5 = (Vector3D)plateSurface.GetDirection();
 		Vector3D vector3D6 = matrix.TransformDirectionInv(vector3D5);
 		Vector3D yZPlaneVector = new Vector3D(0.0, vector3D6.DirectionY, vector3D6.DirectionZ);
@@ -134,8 +134,8 @@ public static partial class WeldTools
 		bool flag4 = true;
 		if (flag3)
 		{
-			double value = Math.Abs(GeometryTools.GetDistance(iPlate2.FrontSurface, iSegment3D2.BegPoint));
-			double value2 = Math.Abs(GeometryTools.GetDistance(iPlate2.BackSurface, iSegment3D2.BegPoint));
+			double value = Math.Abs(GeometryTools.GetDistance(iPlate2.FrontSurface, iSegment3D2.StartPoint));
+			double value2 = Math.Abs(GeometryTools.GetDistance(iPlate2.BackSurface, iSegment3D2.StartPoint));
 			double val5 = Math.Min(value, value2);
 			val5 += 1E-05;
 			// If the second plate's front face is the nearer one, both the side flag and the sign
@@ -151,7 +151,7 @@ public static partial class WeldTools
 				end = null;
 				return;
 			}
-			IPoint3D beg = iSegment3D.BegPoint;
+			IPoint3D beg = iSegment3D.StartPoint;
 			Vector3D vector3D7 = iPlate2.LCS.AxisX.Normalize;
 			Matrix44 matrix2 = GeometryTools.GetMatrix(beg, vector3D7, iPlate2.LCS.AxisZ.Normalize);
 			Vector3D translation = matrix2.GetTranslation();
@@ -162,7 +162,7 @@ public static partial class WeldTools
 			flag4 = (sameOrientation ? (positive != flag6) : (positive == flag6));
 		}
 		matrix.Rotate(angleAlpha, matrix.AxisX);
-		IPoint3D iPoint3D = matrix.TransformPoint(iSegment3D.BegPoint);
+		IPoint3D iPoint3D = matrix.TransformPoint(iSegment3D.StartPoint);
 		IPoint3D iPoint3D2 = matrix.TransformPoint(iSegment3D.EndPoint);
 		// Because cos(π/2−α) equals sin α, this is half the second plate's thickness over sin α. A
 		// thickness of 10 gives 5 at α=π/2 and 10 at α=π/6.

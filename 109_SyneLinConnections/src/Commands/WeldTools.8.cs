@@ -79,20 +79,20 @@ namespace SyneLin.Connections.Commands
 			var path = new PolyLine3D();
 			foreach (var segment in weld.GetGeometry().FirstEdge.Segments)
 			{
-				path.AddSegment(segment);
+				path.Add(segment);
 			}
 
 			// Bridge the end of the first edge to the start of the second so the outline stays
 			// continuous.
-			path.AddSegment(new LineSegment3D(path.Segments.Last().EndPoint, weld.GetGeometry().SecondEdge.Segments.First().StartPoint));
+			path.Add(new LineSegment3D(path.Segments.Last().EndPoint, weld.GetGeometry().SecondEdge.Segments.First().StartPoint));
 
 			foreach (var segment in weld.GetGeometry().SecondEdge.Segments)
 			{
-				path.AddSegment(segment);
+				path.Add(segment);
 			}
 
 			// Close the outline back to its first point so the region is a closed polygon.
-			path.AddSegment(new LineSegment3D(path.Segments.Last().EndPoint, path.Segments.First().StartPoint));
+			path.Add(new LineSegment3D(path.Segments.Last().EndPoint, path.Segments.First().StartPoint));
 
 			region.Outline = path;
 			Rect bounds = connectedBeam.CrossSection.Bounds;

@@ -31,7 +31,7 @@ namespace SyneLin.Connections.Model
 				plateController.AddPath(subject, PolyType.ptSubject);
 				IRegion2D[] clipped = plateController.Intersection().ToArray();
 				// Only the first clipped region counts; none, or near-zero area, means no overlap.
-				if (clipped.Length != 0 && !RhinoMath.IsTiny(clipped[0].OuterBoundary.Area, 0.000001))
+				if (clipped.Length != 0 && !RhinoMath.IsTiny(clipped[0].Outline.Area, 0.000001))
 				{
 					IRegion3D region3D = Geometry2DUtilities.TransformPlane(clipped[0]);
 					Geometry2DUtilities.TransformToPlate(platePlate.Width, region3D);

@@ -286,7 +286,7 @@ namespace SyneLin.Connections.Model
                             {
                                 var pointContext = new PointContext();
                                 pointContext.Endpoint = endPoint;
-                                IntersectionResults position = GeomOperation.IsPointInPolygon(parentPlate.Region.Outline, pointContext.Endpoint, 0.001, 0.0001, false);
+                                IntersectionResults position = GeomOperation.GetPointPosition(parentPlate.Region.Outline, pointContext.Endpoint, 0.001, 0.0001, false);
                                 // Only self-plate corners inside or on the parent outline can
                                 // start an edge-to-edge weld.
                                 if (position != IntersectionResults.Undefined && position != IntersectionResults.NoIntersection)

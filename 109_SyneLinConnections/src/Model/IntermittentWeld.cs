@@ -133,15 +133,15 @@ namespace SyneLin.Connections.Model
 			if (!MathTolerance.IsZero(beginOffset, 1e-9))
 				{
 				Vector3D vector = new Vector3D(
-					weldCenterLine1[0].End,
-					weldCenterLine1[0].Start
+					weldCenterLine1[0].EndPoint,
+					weldCenterLine1[0].StartPoint
 					);
 
 				// Translate takes the WPF vector type, hence the cast.
 				MediaVector3D shift = (MediaVector3D)vector.Normalize * beginOffset;
 
-				CreateGeometry.Translate(weldCenterLine1[0].Start, ref shift);
-				CreateGeometry.Translate(weldCenterLine2[0].Start, ref shift);
+				CreateGeometry.Translate(weldCenterLine1[0].StartPoint, ref shift);
+				CreateGeometry.Translate(weldCenterLine2[0].StartPoint, ref shift);
 
 				}
 
@@ -152,14 +152,14 @@ namespace SyneLin.Connections.Model
 				{
 				ISegment3D lastSegment = weldCenterLine1.Segments.Last();
 				Vector3D vector = new Vector3D(
-					lastSegment.Start,
-					lastSegment.End
+					lastSegment.StartPoint,
+					lastSegment.EndPoint
 				);
 
 				MediaVector3D shift = (MediaVector3D)vector.Normalize * endOffset;
 
-				CreateGeometry.Translate(lastSegment.End, ref shift);
-				CreateGeometry.Translate(weldCenterLine2.Segments.Last().End, ref shift);
+				CreateGeometry.Translate(lastSegment.EndPoint, ref shift);
+				CreateGeometry.Translate(weldCenterLine2.Segments.Last().EndPoint, ref shift);
 				}
 
 
@@ -185,13 +185,13 @@ namespace SyneLin.Connections.Model
 					{
 					// End points are captured before the lines are cleared, because the last run
 					// is clipped to them.
-					IPoint3D start2 = weldCenterLine1[0].Start;
-					IPoint3D start3 = weldCenterLine2[0].Start;
+					IPoint3D start2 = weldCenterLine1[0].StartPoint;
+					IPoint3D start3 = weldCenterLine2[0].StartPoint;
 
-					IPoint3D lastPoint1 = weldCenterLine1.Segments.Last().End;
-					IPoint3D lastPoint2 = weldCenterLine2.Segments.Last().End;
+					IPoint3D lastPoint1 = weldCenterLine1.Segments.Last().EndPoint;
+					IPoint3D lastPoint2 = weldCenterLine2.Segments.Last().EndPoint;
 
-					Vector3D vector1 = new Vector3D(weldCenterLine1[0].End, weldCenterLine1[0].Start);
+					Vector3D vector1 = new Vector3D(weldCenterLine1[0].EndPoint, weldCenterLine1[0].StartPoint);
 
 					// Every run follows the direction of the first segment of line 1.
 					Vector3D direction = vector1.Normalize;

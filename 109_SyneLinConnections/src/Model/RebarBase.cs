@@ -68,12 +68,12 @@ namespace SyneLin.Connections.Model
         /// </summary>
         public BoundingBox3D GetBoundingBox()
         {
-            BoundingBox3D ret = BoundingBox3D.Empty;
+            BoundingBox3D ret = new BoundingBox3D();
             foreach ( var geom in Geometry )
             {
                 PolyLine3D p = geom.Geometry.ToPolyline(20);
                 p.Transform(base.AssemblyMatrix);
-                ret.Add(p);
+                ret.Inflate(p);
             }
             return ret;
         }

@@ -56,7 +56,7 @@ namespace SyneLin.Connections.Model
         /// </summary>
         public BoundingBox3D GetBoundingBox()
         {
-            BoundingBox3D ret = BoundingBox3D.Empty;
+            BoundingBox3D ret = new BoundingBox3D();
 
             foreach ( var rebar in Rebars )
                 ret.Add(rebar.GetBoundingBox());

@@ -51,11 +51,11 @@ namespace SyneLin.Connections.Tools
 			// one, both as absolute X rounded to three places.
 			if (cbeam.IsConnectionWeldBased())
 			{
-				beamSegmentLenghtData.ConnectionLength = Math.Round(Math.Abs(bb.LowerPoint.X), 3);
+				beamSegmentLenghtData.ConnectionLength = Math.Round(Math.Abs(bb.MinimumValue.X), 3);
 			}
 			else
 			{
-				beamSegmentLenghtData.ConnectionLength = Math.Round(Math.Abs(bb.UpperPoint.X), 3);
+				beamSegmentLenghtData.ConnectionLength = Math.Round(Math.Abs(bb.MaximumValue.X), 3);
 			}
 			double num = beamSegmentLenghtData.ConnectionLength + beamSegmentLenghtData.Clearance;
 			// On a beam cut by the lower flange, a clearance equal to ExtraLengthAllowance is

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CI;
 using CI.Common.Math;
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.CrossSection;

@@ -66,8 +66,8 @@ namespace SyneLin.Connections.Tools
 					{
 						BoundingBox3D boundingBoxLoaded = plate.BoundingBox3D();
 						var length1d = boundingBoxLoaded.SizeX();
-						var begin = StructModelConverter.Convert(plate.GetCoordinateSystem().Local2Global(boundingBoxLoaded.LowerPoint));
-						var end = StructModelConverter.Convert(plate.GetCoordinateSystem().Local2Global(boundingBoxLoaded.UpperPoint));
+						var begin = StructModelConverter.Convert(plate.GetCoordinateSystem().Local2Global(boundingBoxLoaded.MinimumValue));
+						var end = StructModelConverter.Convert(plate.GetCoordinateSystem().Local2Global(boundingBoxLoaded.MaximumValue));
 
 						var p3DCenter = StructModelConverter.Convert(MathUtils.Between(ref begin, ref end));
 						var qqq = new Matrix44(plate.GetCoordinateSystem());

@@ -45,12 +45,12 @@ namespace SyneLin.Connections.Tools
                         // the contour's reach from the origin along local X. Example: contour X
                         // from -0.12 to 0.08 gives 0.12; X from 0.05 to 0.2 gives 0.2.
                         BoundingBox3D boundingBox = new BoundingBox3D();
-                        boundingBox.Enclose(new Point3D());
+                        boundingBox.Inflate(new Point3D());
                         foreach (IPoint3D point in beam.ContourPoints)
-                            boundingBox.Enclose(matrix.TransformToLCS(point));
+                            boundingBox.Inflate(matrix.TransformToLCS(point));
 
                         double modifyValue = Math.Round(beam.HalfWidth, 3);
-                        double capLength = Math.Max(Math.Abs(boundingBox.MinPoint.X), Math.Abs(boundingBox.MaxPoint.X));
+                        double capLength = Math.Max(Math.Abs(boundingBox.MinimumValue.X), Math.Abs(boundingBox.MaximumValue.X));
                         capLength = Math.Round(capLength, 3);
 
                         double maxTrimValue = 0;

@@ -27,7 +27,7 @@ namespace SyneLin.Connections.Topology
 			IEnumerable<ValueTuple<Member, bool>> source = classifiedBeams.Select((ClassifiedBeam cb) => ((Member)cb, cb.IsOutLoad));
 			int nodeIndex = 0;
 			Point3D bottomPoint = new Point3D(0.0, 0.0, 0.0);
-			CI.Common.BoundingBox3D boundingBox = new CI.Common.BoundingBox3D();
+			CI.Geometry3D.BoundingBox3D boundingBox = new CI.Geometry3D.BoundingBox3D();
 			(Member, bool) value = source.FirstOrDefault();
 			// The sort node is built from the first member only, with a zero base point and an
 			// empty bounding box.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using CI;
 using CI.Geometry3D;
 using SyneLin.Connections.Model;
 using PrideZa.ConDesignProposer.Common;

@@ -1,6 +1,9 @@
 using PrideZa.Connections.Report.Sections;
 using PrideZa.Diagnostics;
 using System.Text;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Builders;
 

@@ -9,6 +9,9 @@ using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Factory;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Providers;
 using System.Globalization;
 using System.Runtime.CompilerServices;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Builders;
 

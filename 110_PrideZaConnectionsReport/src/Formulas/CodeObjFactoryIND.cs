@@ -1,10 +1,11 @@
 using System.Resources;
 using SyneLin.ConnectionCalculator;
-using static PrideZa.ConnectionBasicTypes.Data;
+using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.Connections.PresentationLogic.Formulas;
 using PrideZa.Connections.Report.Formulas.IS;
 using PrideZa.Connections.Report.Utils;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Providers;
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using PrideZa.SteelCommon.Translations.CodeReferences;
 using PrideZa.Connections.Report.Providers;
 using GALVENO.StructModel.CodeEditions;

@@ -6,6 +6,8 @@ using PrideZa.Connections.PresentationLogic.Services;
 using PrideZa.Connections.Report.Tools;
 using PrideZa.Public;
 using PrideZa.ReportTools.ReportBuilder.ImagesForRows;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.Connections.Report.Providers;
 

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 namespace PrideZa.Connections.Report.Sections;
 
 using System.Globalization;

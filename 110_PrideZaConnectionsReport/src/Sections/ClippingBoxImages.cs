@@ -6,6 +6,8 @@ using PrideZa.Connections.PresentationLogic.Dto;
 using PrideZa.Connections.PresentationLogic.Helpers;
 using PrideZa.Connections.Report.Services;
 using PrideZa.Models.Connection;
+using System.Threading;
+using System.Threading.Tasks;
 using static PrideZa.Connections.PresentationLogic.Dto.StandardViewportSettings;
 
 namespace PrideZa.Connections.Report.Sections;

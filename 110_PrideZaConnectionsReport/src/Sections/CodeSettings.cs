@@ -4,6 +4,9 @@ using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.Connections.Report.Tools;
 using PrideZa.ReportTools;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

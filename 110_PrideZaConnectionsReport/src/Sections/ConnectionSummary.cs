@@ -5,6 +5,8 @@ using GALVENO.StructModel.CodeEditions;
 using SyneLin.Common;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

@@ -5,6 +5,8 @@ using PrideZa.Connections.Report.Sections.CostEstimationReport;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.ConnectionBasicTypes.SharedSettings;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

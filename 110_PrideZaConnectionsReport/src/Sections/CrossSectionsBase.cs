@@ -2,6 +2,7 @@ using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.Connections.Model;
+using System.Collections.Generic;
 
 namespace PrideZa.Connections.Report.Sections;
 

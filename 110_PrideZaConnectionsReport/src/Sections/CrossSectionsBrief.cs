@@ -4,6 +4,9 @@ using SyneLin.Connections.Model;
 using PrideZa.Connections.Report.Converters;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

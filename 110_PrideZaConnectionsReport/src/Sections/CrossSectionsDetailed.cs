@@ -8,6 +8,9 @@ using PrideZa.Connections.Report.Providers;
 using PrideZa.Connections.Report.Services;
 using PrideZa.Connections.Report.Tools;
 using PrideZa.ReportTools;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

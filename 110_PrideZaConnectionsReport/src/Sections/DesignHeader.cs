@@ -1,6 +1,8 @@
 using System.Text;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

@@ -13,6 +13,8 @@ using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using System.Runtime.CompilerServices;
 using System.Windows.Data;
 using ConModeler.Properties;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections
 {

@@ -8,6 +8,9 @@ using PrideZa.Connections.Report.Tools;
 using PrideZa.ReportTools;
 using SyneLin.Connections;
 using SyneLin.Connections.Model;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 
 // ReSharper disable IdentifierTypo

@@ -4,6 +4,9 @@ using System.Text;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
 using SyneLin.Connections.Model;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.Connections.Report.Sections;
 

@@ -6,6 +6,7 @@ using PrideZa.ReportTools;
 using SyneLin.Connections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
+using System.Collections.Generic;
 
 namespace PrideZa.Connections.Report.Sections;
 

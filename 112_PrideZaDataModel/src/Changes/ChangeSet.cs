@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 namespace PrideZa.DataModel.Changes;
 
 public class ChangeSet : IChange

@@ -2,6 +2,8 @@ using System.Collections.Immutable;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.CompilerServices;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Collections;
 

@@ -1,4 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Collections;
 

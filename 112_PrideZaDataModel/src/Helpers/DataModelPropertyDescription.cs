@@ -1,6 +1,7 @@
 using PrideZa.DataModel.Collections;
 using System.Linq.Expressions;
 using System.Reflection;
+using System;
 
 namespace PrideZa.DataModel.Helpers;
 

@@ -1,5 +1,7 @@
 using PrideZa.DataModel.Collections;
 using System.Reflection;
+using System;
+using System.Collections.Generic;
 
 namespace PrideZa.DataModel.Helpers;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
+using CI;
 using CI.Geometry2D;
 using CI.Mathematics;
 using SyneLin.OpenModel;

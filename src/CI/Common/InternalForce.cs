@@ -20,6 +20,24 @@ namespace CI.Common
 			Mz = mz;
 		}
 
+		/// <summary>The sum of two forces (a null one adds nothing).</summary>
+		public InternalForce(InternalForce first, InternalForce second)
+		{
+			AddAssign(first);
+			AddAssign(second);
+		}
+
+		/// <summary>
+		/// The force at <paramref name="position"/> interpolated linearly between <paramref name="force1"/>
+		/// at <paramref name="position1"/> and <paramref name="force2"/> at <paramref name="position2"/>.
+		/// </summary>
+		public static InternalForce Create(double position1, double position2, double position, InternalForce force1, InternalForce force2)
+		{
+			double length = position2 - position1;
+			double t = CI.Extension.IsZero(length) ? 0.0 : (position - position1) / length;
+			return new InternalForce(force1.Multiply(1.0 - t), force2.Multiply(t));
+		}
+
 		public double N { get; set; }
 
 		public double Qy { get; set; }
@@ -32,6 +50,13 @@ namespace CI.Common
 
 		public double Mz { get; set; }
 
+		/// <summary>All components are zero.</summary>
+		public bool IsEmpty()
+		{
+			return CI.Extension.IsZero(N) && CI.Extension.IsZero(Qy) && CI.Extension.IsZero(Qz)
+				&& CI.Extension.IsZero(Mx) && CI.Extension.IsZero(My) && CI.Extension.IsZero(Mz);
+		}
+
 		/// <summary>Adds the components of <paramref name="other"/> to this force (null adds nothing).</summary>
 		public void AddAssign(InternalForce other)
 		{
@@ -43,6 +68,20 @@ namespace CI.Common
 			Mx += other.Mx;
 			My += other.My;
 			Mz += other.Mz;
+		}
+
+		/// <summary>A new force: every component times the factor.</summary>
+		public InternalForce Multiply(double factor)
+		{
+			return new InternalForce(N * factor, Qy * factor, Qz * factor, Mx * factor, My * factor, Mz * factor);
+		}
+
+		public static InternalForce operator -(InternalForce a, InternalForce b)
+		{
+			var difference = new InternalForce();
+			difference.AddAssign(a);
+			difference.AddAssign(b?.Multiply(-1.0));
+			return difference;
 		}
 
 		public static InternalForce operator +(InternalForce a, InternalForce b)

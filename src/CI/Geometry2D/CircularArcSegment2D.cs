@@ -53,6 +53,15 @@ namespace CI.Geometry2D
 
 		public ISegment2D Clone() => new CircularArcSegment2D(EndPoint, Point);
 
+		/// <summary>Radius of the arc starting at <paramref name="startPoint"/> (0 when its points are in line).</summary>
+		public double GetRadius(ref Point startPoint) => GetArc(startPoint, out _, out double radius, out _, out _) ? radius : 0;
+
+		/// <summary>1 when the arc starting at <paramref name="startPoint"/> runs anticlockwise, -1 when clockwise, 0 when its points are in line.</summary>
+		public int IsCounterClockwise(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? System.Math.Sign(sweep) : 0;
+
+		/// <summary>The angle (degrees, 0 to 360) the arc starting at <paramref name="startPoint"/> sweeps.</summary>
+		public double GetAngle(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? System.Math.Abs(sweep) * 180 / System.Math.PI : 0;
+
 		/// <summary>Centre and radius of the circle through the start, <see cref="Point"/> and the end; the start angle and the signed sweep (positive anticlockwise).</summary>
 		internal bool GetArc(Point startPoint, out Point centre, out double radius, out double startAngle, out double sweep)
 		{

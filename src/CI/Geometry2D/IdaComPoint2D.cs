@@ -28,6 +28,9 @@ namespace CI.Geometry2D
 		/// <summary>The position vector of the point.</summary>
 		public Vector ToVector() => new Vector(X, Y);
 
+		/// <summary>Whether <paramref name="other"/> is within <paramref name="tolerance"/> of this point.</summary>
+		public bool IsEqual(Point other, double tolerance) => (ToPoint() - other).Length <= tolerance;
+
 		public static implicit operator Point(IdaComPoint2D p) => new Point(p.X, p.Y);
 
 		public static implicit operator IdaComPoint2D(Point p) => new IdaComPoint2D(p.X, p.Y);

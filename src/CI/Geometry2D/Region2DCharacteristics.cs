@@ -14,7 +14,7 @@ namespace CI.Geometry2D
 			double area = 0, sx = 0, sy = 0;
 			void Add(IPolyLine2D polyline, bool outline)
 			{
-				List<Point> points = GetPoints(polyline);
+				List<Point> points = Discretize(polyline);
 				double a = 0, mx = 0, my = 0;
 				for (int i = 0; i < points.Count; i++)
 				{
@@ -49,7 +49,7 @@ namespace CI.Geometry2D
 			};
 		}
 
-		private static List<Point> GetPoints(IPolyLine2D polyline)
+		private static List<Point> Discretize(IPolyLine2D polyline)
 		{
 			var points = new List<Point> { polyline.StartPoint };
 			Point start = polyline.StartPoint;

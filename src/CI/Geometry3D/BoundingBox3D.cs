@@ -36,5 +36,14 @@ namespace CI.Geometry3D
 
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void UpdateBoundary(IPoint3D point) => Inflate(point);
+
+		/// <summary>Grows the box to hold the points of <paramref name="polyline"/> (arcs by their start, middle and end).</summary>
+		public void Inflate(IPolyLine3D polyline)
+		{
+			foreach (IPoint3D point in GeomOperation.GetPoints(polyline))
+			{
+				Inflate(point);
+			}
+		}
 	}
 }

@@ -71,5 +71,26 @@ namespace CI.Geometry3D
 			polyline.Segments.Clear();
 			reversed.ForEach(polyline.Segments.Add);
 		}
+
+		/// <summary>
+		/// Where the ray from <paramref name="rayRoot"/> along <paramref name="rayVector"/> meets the segment from <paramref name="start"/>
+		/// along <paramref name="segmentVector"/>: <see cref="IntersectionInfo.Intersection"/> when it does (within <paramref name="tolerance"/>),
+		/// <see cref="IntersectionInfo.TwoLinesIntersectOutside"/> when their lines meet outside them (<paramref name="intersection"/> set in both),
+		/// <see cref="IntersectionInfo.NoIntersection"/> when they are parallel.
+		/// </summary>
+		public static IntersectionInfo IntersectRays(Point rayRoot, Vector rayVector, Point start, Vector segmentVector, ref Point intersection, double tolerance)
+		{
+			double denominator = Vector.CrossProduct(rayVector, segmentVector);
+			if (System.Math.Abs(denominator) <= tolerance)
+			{
+				return IntersectionInfo.NoIntersection;
+			}
+
+			Vector w = start - rayRoot;
+			double t = Vector.CrossProduct(w, segmentVector) / denominator;
+			double s = Vector.CrossProduct(w, rayVector) / denominator;
+			intersection = rayRoot + rayVector * t;
+			return t >= -tolerance && s >= -tolerance && s <= 1 + tolerance ? IntersectionInfo.Intersection : IntersectionInfo.TwoLinesIntersectOutside;
+		}
 	}
 }

@@ -20,6 +20,8 @@ namespace CI.Geometry3D
 
 		public static Vector3D ToIndoVector3D(WM.Vector3D v) => new Vector3D(v.X, v.Y, v.Z);
 
+		public static IPoint3D ToIPoint3D(this WM.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+
 		/// <summary>The position vector of a point.</summary>
 		public static Vector3D ToVector(IPoint3D point) => new Vector3D(point);
 
@@ -119,7 +121,7 @@ namespace CI.Geometry3D
 			}
 		}
 
-		public static double GetLength(ISegment3D segment)
+		public static double GetLength(this ISegment3D segment)
 		{
 			if (segment is IArcSegment3D arc && TryGetArc(arc, out _, out double radius, out double sweep, out _, out _))
 			{
@@ -468,6 +470,104 @@ namespace CI.Geometry3D
 			}
 
 			return null;
+		}
+
+		/// <summary>The angle (radians, 0 to pi) between <paramref name="a"/> and <paramref name="b"/>.</summary>
+		public static double GetAngle(Vector3D a, Vector3D b)
+		{
+			double m = a.Magnitude * b.Magnitude;
+			return m == 0 ? 0 : System.Math.Acos(System.Math.Max(-1, System.Math.Min(1, (a | b) / m)));
+		}
+
+		/// <summary>
+		/// Where <paramref name="point"/> lies against the closed planar <paramref name="polygon"/> (arcs followed by short chords):
+		/// <see cref="IntersectionResults.OnEdge"/> within <paramref name="tolerance"/> of its boundary, <see cref="IntersectionResults.Inside"/>,
+		/// or <see cref="IntersectionResults.NoIntersection"/>; a point farther than <paramref name="planeTolerance"/> from the polygon's plane
+		/// is <see cref="IntersectionResults.NoIntersection"/> unless <paramref name="projectToPlane"/>; a degenerate polygon gives
+		/// <see cref="IntersectionResults.Undefined"/>.
+		/// </summary>
+		public static IntersectionResults GetPointPosition(IPolyLine3D polygon, IPoint3D point, double tolerance, double planeTolerance, bool projectToPlane)
+		{
+			var vertices = new List<IPoint3D>();
+			foreach (ISegment3D segment in polygon.Segments)
+			{
+				vertices.Add(segment.StartPoint);
+				if (segment is IArcSegment3D)
+				{
+					for (int i = 1; i < 36; i++)
+					{
+						vertices.Add(GetPointOnSegment(segment, i / 36.0));
+					}
+				}
+			}
+
+			if (vertices.Count < 3)
+			{
+				return IntersectionResults.Undefined;
+			}
+
+			// Newell's normal of the polygon
+			var normal = new Vector3D();
+			for (int i = 0; i < vertices.Count; i++)
+			{
+				IPoint3D a = vertices[i], b = vertices[(i + 1) % vertices.Count];
+				normal += new Vector3D((a.Y - b.Y) * (a.Z + b.Z), (a.Z - b.Z) * (a.X + b.X), (a.X - b.X) * (a.Y + b.Y));
+			}
+
+			if (normal.Magnitude < 1e-15)
+			{
+				return IntersectionResults.Undefined;
+			}
+
+			Vector3D n = normal.Normalize;
+			if (!projectToPlane && System.Math.Abs(Subtract(point, vertices[0]) | n) > planeTolerance)
+			{
+				return IntersectionResults.NoIntersection;
+			}
+
+			Vector3D u = (System.Math.Abs(n.DirectionX) < 0.9 ? new Vector3D(1, 0, 0) : new Vector3D(0, 1, 0)) * n;
+			u = u.Normalize;
+			Vector3D v = n * u;
+			WPoint To2D(IPoint3D p)
+			{
+				Vector3D d = Subtract(p, vertices[0]);
+				return new WPoint(d | u, d | v);
+			}
+
+			List<WPoint> polygon2D = vertices.Select(To2D).ToList();
+			WPoint q = To2D(point);
+			bool inside = false;
+			for (int i = 0, j = polygon2D.Count - 1; i < polygon2D.Count; j = i++)
+			{
+				WPoint a = polygon2D[j], b = polygon2D[i];
+				System.Windows.Vector ab = b - a;
+				double t = ab.LengthSquared == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, System.Windows.Vector.Multiply(q - a, ab) / ab.LengthSquared));
+				if ((q - (a + ab * t)).Length <= tolerance)
+				{
+					return IntersectionResults.OnEdge;
+				}
+
+				if ((a.Y > q.Y) != (b.Y > q.Y) && q.X < a.X + (q.Y - a.Y) * (b.X - a.X) / (b.Y - a.Y))
+				{
+					inside = !inside;
+				}
+			}
+
+			return inside ? IntersectionResults.Inside : IntersectionResults.NoIntersection;
+		}
+
+		/// <summary>The unit vector of <paramref name="v"/>.</summary>
+		public static Vector3D Normalize(Vector3D v) => v.Normalize;
+
+		/// <summary>The unit vector of <paramref name="v"/>.</summary>
+		public static Vector3D Normalize(ref Vector3D v) => v.Normalize;
+
+		/// <summary>The foot of the perpendicular from <paramref name="point"/> to <paramref name="line"/>.</summary>
+		public static WM.Point3D ProjectToLine(WM.Point3D point, ref StraightLine line)
+		{
+			WM.Vector3D d = line.Direction;
+			double lengthSquared = d.LengthSquared;
+			return lengthSquared == 0 ? line.Point : line.Point + d * (WM.Vector3D.DotProduct(point - line.Point, d) / lengthSquared);
 		}
 	}
 }

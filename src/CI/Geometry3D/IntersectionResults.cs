@@ -11,13 +11,9 @@ namespace CI.Geometry3D
 		Point,
 		OverlapAtTheEnd,
 		Inside,
-		Interior,
 		Contained,
-		PointIsInside,
 		Coincide,
 		OnEdge,
-		OnBorderCurve,
-		PointOnCurve,
 		ParallelBelongs,
 		ParallelOutOfPlane,
 	}

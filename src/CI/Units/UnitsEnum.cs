@@ -22,5 +22,9 @@ namespace CI.Units
 		HeatTransferCoefficient,
 		SpecificHeat,
 		ThermalConductivity,
+		GeometryLength,
+		AxialStiffness,
+		RotationalStiffness,
+		Rotation,
 	}
 }

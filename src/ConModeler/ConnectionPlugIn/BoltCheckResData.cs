@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using PrideZa.SteelCommon.PresentationLogic.CodeReferences.RuleDescriptions.EN;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -1049,6 +1050,12 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public double TensileStressInInteraction { get; set; }
+
+		/// <summary>
+		/// EN: the thin plate criteria of the plates the bolt bears on (not serialized: the criteria
+		/// are of several kinds).
+		/// </summary>
+		public IList<ThinPlateValidity> ThinPlatesValidityEN { get; set; } = new List<ThinPlateValidity>();
 
 		[DataMember]
 		public double ThreadReductionFactor { get; set; }

@@ -11,7 +11,8 @@ namespace ConModeler.ConnectionPlugIn
 	public class ConnectionHeaderData
 	{
 		/// <summary>
-		/// Kind of analysis the connection is checked by.
+		/// Kind of analysis the connection is checked by. The report spells the kinds without the
+		/// prefix or shortened; each such spelling is an alias of its kind.
 		/// </summary>
 		public enum AnalysisCheckType
 		{
@@ -22,6 +23,22 @@ namespace ConModeler.ConnectionPlugIn
 			eFatigue,
 			eFireResistance,
 			eHorizontalTying,
+
+			Stress = eStress,
+			Stiffness = eStiffness,
+			MaxCapacity = eMaxCapacity,
+			TotalCapacity = eTotalCapacity,
+			Fatigue = eFatigue,
+			FAT = eFatigue,
+			FatigueCheck = eFatigue,
+			FatigueAssessment = eFatigue,
+			FireResistance = eFireResistance,
+			Fire = eFireResistance,
+			FIR = eFireResistance,
+			FireCheck = eFireResistance,
+			FireDesign = eFireResistance,
+			HorizontalTying = eHorizontalTying,
+			HT = eHorizontalTying,
 		}
 
 		[DataMemberAttribute()]

@@ -656,5 +656,57 @@ namespace ConModeler.Properties
 		public static string causes => ResourceManager.GetString(nameof(causes), Culture);
 
 		public static string forMember => ResourceManager.GetString(nameof(forMember), Culture);
+
+		public static string BothWeldAccessHolesIn0ShallBeIdentical => ResourceManager.GetString(nameof(BothWeldAccessHolesIn0ShallBeIdentical), Culture);
+
+		public static string CrossSectionOfBeam0IsNotAllowed => ResourceManager.GetString(nameof(CrossSectionOfBeam0IsNotAllowed), Culture);
+
+		public static string CrossSectionOfColumn0IsNotAllowed => ResourceManager.GetString(nameof(CrossSectionOfColumn0IsNotAllowed), Culture);
+
+		public static string DogBoneArcOperation0OnFlangeShallBeSymmetrical => ResourceManager.GetString(nameof(DogBoneArcOperation0OnFlangeShallBeSymmetrical), Culture);
+
+		public static string ErrorDuringCheckingOfPrequalifiedConnection => ResourceManager.GetString(nameof(ErrorDuringCheckingOfPrequalifiedConnection), Culture);
+
+		public static string FailedToDetermineColumn => ResourceManager.GetString(nameof(FailedToDetermineColumn), Culture);
+
+		public static string FailedToDetermineEndPlateFor0 => ResourceManager.GetString(nameof(FailedToDetermineEndPlateFor0), Culture);
+
+		public static string FailedToDetermineFinPlateFor0 => ResourceManager.GetString(nameof(FailedToDetermineFinPlateFor0), Culture);
+
+		public static string FailedToDetermineStiffenerLandingsFor0 => ResourceManager.GetString(nameof(FailedToDetermineStiffenerLandingsFor0), Culture);
+
+		public static string FailedToDetermineStiffenerWeldedToFlange0 => ResourceManager.GetString(nameof(FailedToDetermineStiffenerWeldedToFlange0), Culture);
+
+		public static string FailedToDetermineWeldAccessHolesFor0TwoNotchesShallBeUsed => ResourceManager.GetString(nameof(FailedToDetermineWeldAccessHolesFor0TwoNotchesShallBeUsed), Culture);
+
+		public static string IncorrectNumberOfDogBoneArcsOn0 => ResourceManager.GetString(nameof(IncorrectNumberOfDogBoneArcsOn0), Culture);
+
+		public static string MoreStiffenersBetween0And1HasBeenDetected => ResourceManager.GetString(nameof(MoreStiffenersBetween0And1HasBeenDetected), Culture);
+
+		public static string StiffenerWeldedTo0IsNotWeldedTo1 => ResourceManager.GetString(nameof(StiffenerWeldedTo0IsNotWeldedTo1), Culture);
+
+		public static string ThereIsNoDissipativeBeam => ResourceManager.GetString(nameof(ThereIsNoDissipativeBeam), Culture);
+
+		public static string _0ParametersAreIncorrectShallBeEqual => ResourceManager.GetString(nameof(_0ParametersAreIncorrectShallBeEqual), Culture);
+
+		public static string _0ParametersAreIncorrectShallBeEqualAndPerpendicularToTheColumnFlange => ResourceManager.GetString(nameof(_0ParametersAreIncorrectShallBeEqualAndPerpendicularToTheColumnFlange), Culture);
+
+		public static string _0ShallBePerpendicularToColumnAxis1 => ResourceManager.GetString(nameof(_0ShallBePerpendicularToColumnAxis1), Culture);
+
+		public static string _0ShallBeSymmetricalWithRespectToBeamWeb => ResourceManager.GetString(nameof(_0ShallBeSymmetricalWithRespectToBeamWeb), Culture);
+
+		public static string _0ShallBeWeldedToColumnFlange => ResourceManager.GetString(nameof(_0ShallBeWeldedToColumnFlange), Culture);
+
+		public static string _0ShallBeWeldedToEndPlate => ResourceManager.GetString(nameof(_0ShallBeWeldedToEndPlate), Culture);
+
+		public static string _0ShallBeWeldedToEndPlateAndToBeamFlange => ResourceManager.GetString(nameof(_0ShallBeWeldedToEndPlateAndToBeamFlange), Culture);
+
+		public static string _0ShallBeWeldedToFinPlate => ResourceManager.GetString(nameof(_0ShallBeWeldedToFinPlate), Culture);
+
+		public static string _0ShallBeWeldedWith3WeldsToBeamWeb => ResourceManager.GetString(nameof(_0ShallBeWeldedWith3WeldsToBeamWeb), Culture);
+
+		public static string _0ShapeIsIncorrectShallBeMadeOfOnly6StraightLines => ResourceManager.GetString(nameof(_0ShapeIsIncorrectShallBeMadeOfOnly6StraightLines), Culture);
+
+		public static string _0WeldsToBeamWebAreAtUnexpectedEdges => ResourceManager.GetString(nameof(_0WeldsToBeamWebAreAtUnexpectedEdges), Culture);
 	}
 }

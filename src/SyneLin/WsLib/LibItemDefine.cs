@@ -127,6 +127,9 @@ namespace SyneLin.WsLib
         /// <summary>A group heading given as an object entry without a value.</summary>
         public void AddObject(int id, string header, string description) => AddGroup(id, header, description);
 
+        /// <summary>A group heading given as an object entry of type <typeparamref name="T"/> without a value.</summary>
+        public void AddObject<T>(int id, string header, string description) => AddGroup(id, header, description);
+
         /// <summary>
         /// A parameter holding a data object; <paramref name="setup"/> carries serialized settings for its editor.
         /// </summary>

@@ -36,6 +36,20 @@ namespace SyneLin.WsLibCssService
         [DataMember]
         public bool UserEdit { get; set; }
 
+        /// <summary>
+        /// True when both refer to the same library material (name, table and kind); the project ids
+        /// are compared too when <paramref name="compareId"/> is set.
+        /// </summary>
+        public static bool IsEqual(MaterialMprlData a, MaterialMprlData b, bool compareId)
+        {
+            if (a == null || b == null)
+            {
+                return a == b;
+            }
+
+            return a.Name == b.Name && a.TableId == b.TableId && a.MaterialType == b.MaterialType && (!compareId || a.Id == b.Id);
+        }
+
         /// <summary>Sets the kind of material and returns this reference.</summary>
         public MaterialMprlData Set_(MaterialType materialType)
         {

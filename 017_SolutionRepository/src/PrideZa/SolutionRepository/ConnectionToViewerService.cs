@@ -1,5 +1,9 @@
 using Newtonsoft.Json;
 using System.Net.Http;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.SolutionRepository;
 

@@ -1,4 +1,8 @@
 using PrideZa.ConDesignProposer.Common;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.SolutionRepository;
 

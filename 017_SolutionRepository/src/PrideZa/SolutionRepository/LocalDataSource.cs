@@ -5,6 +5,11 @@ using System.Text;
 using System.Collections;
 using System.Linq;
 using System.Collections.Concurrent;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.SolutionRepository
 {

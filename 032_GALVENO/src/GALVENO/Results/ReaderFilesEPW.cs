@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CI;
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.PrivateObject;

@@ -177,7 +177,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
 			// If the library lookup gives a section with no geometry components, it is rebuilt
 			// from the explicit dimensions when they exist; otherwise the empty section is
 			// returned.
-			if (cs.Geometry.Components.Count == 0)
+			if (cs.Components.Items.Count == 0)
 			{
 				if (skt.Items.FirstOrDefault()?.Items.FirstOrDefault() != null)
 				{

@@ -148,7 +148,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
                 // A name lookup that returns no components falls back to the stored angle
                 // dimensions, when there are any. The geometry header has already been applied to
                 // the first result, not to the rebuilt one.
-                if (crossSec.Geometry.Components.Count == 0)
+                if (crossSec.Components.Items.Count == 0)
                 {
                     if (mprl.LibraryAngle != null)
                     {

@@ -1,5 +1,6 @@
 using CI.DataModel;
 using System;
+using ProjectData = CI.ProjectData;
 
 namespace GALVENO.Services.Steel
 {

@@ -55,7 +55,7 @@ namespace ConModeler.ConnectionPlugIn
             this.Mdiv = 3;
             // This enum member is written out here explicitly because the enum's own default value
             // would be its first member instead.
-            this.WeldEvaluationData = WeldEvaluation.JWP_2010_Table_9_1_WeldRolledShapeEffectiveLength;
+            this.WeldEvaluationData = WeldEvaluation.eMaxElementForce;
             this.AddBoreHoles = true;
 
             this.SizeRefinement = 2;

@@ -63,8 +63,8 @@ namespace ConModeler.ConnectionPlugIn
                 analysisModel.MeshSetupData.DesignSubcode = (int)connectionWsData.HeaderData.GetAISCData().DesignSubcode;
             }
 
-            // Plastic weld elements are applied only when weld evaluation is SurroundingOrigin.
-            analysisModel.MeshSetupData.ApplyPlasticWeldElements = connectionSetup.WeldEvaluationData == WeldEvaluation.SurroundingOrigin;
+            // Plastic weld elements are applied only when weld evaluation is ePlasticRedistribution.
+            analysisModel.MeshSetupData.ApplyPlasticWeldElements = connectionSetup.WeldEvaluationData == WeldEvaluation.ePlasticRedistribution;
             analysisModel.MeshSetupData.WeldEccFactor = connectionSetup.WeldEccFactor;
             analysisModel.MeshSetupData.WeldEpsFactor = connectionSetup.WeldEpsFactor;
             analysisModel.MeshSetupData.FrictionCoefficientPbolt = connectionSetup.FrictionCoefficientPbolt;

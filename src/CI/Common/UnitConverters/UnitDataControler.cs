@@ -43,6 +43,10 @@ namespace CI.Common.UnitConverters
 			Set(UnitsEnum.HeatTransferCoefficient, new UnitItem("W/(m²K)", 1.0, 1));
 			Set(UnitsEnum.SpecificHeat, new UnitItem("J/(kgK)", 1.0, 0));
 			Set(UnitsEnum.ThermalConductivity, new UnitItem("W/(mK)", 1.0, 2));
+			Set(UnitsEnum.GeometryLength, new UnitItem("mm", 1e3, 0));
+			Set(UnitsEnum.AxialStiffness, new UnitItem("MN/m", 1e-6, 1));
+			Set(UnitsEnum.RotationalStiffness, new UnitItem("MNm/rad", 1e-6, 1));
+			Set(UnitsEnum.Rotation, new UnitItem("mrad", 1e3, 1));
 		}
 
 		private void Set(UnitsEnum quantity, UnitItem unit) => items[quantity] = new UnitsDataItem(quantity, unit);

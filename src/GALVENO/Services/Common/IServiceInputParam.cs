@@ -11,5 +11,10 @@ namespace GALVENO.Services.Common
 		/// The structural model.
 		/// </summary>
 		IStructuralModel StructuralModel { get; }
+
+		/// <summary>
+		/// The general data of the project.
+		/// </summary>
+		CI.ProjectData.IProjectData ProjectData { get; set; }
 	}
 }

@@ -14,6 +14,7 @@ namespace SyneLin.Connections.Data
         AtoSideAFillet,
         BtoSideAFillet,
         Butt,
+        D,
         ButtFullPenetration,
         ButtPartialPenetration,
         ButtWeld,

@@ -4,6 +4,7 @@ namespace SyneLin.Connections.Model
     public enum ConnectionPartType
     {
         AnchorPlate,
+        Auxiliary,
         BackendPlate,
         BaseFrictionPlate,
         BasePlate,
@@ -14,6 +15,7 @@ namespace SyneLin.Connections.Model
         BeamWeb,
         BottomFlange,
         BufferPlate,
+        Cap,
         CleatPlate,
         CleatWeldPlate1,
         CleatWeldPlate2,
@@ -64,6 +66,7 @@ namespace SyneLin.Connections.Model
         StiffenerPlate,
         StiffeningPlate,
         TackPoint,
+        Tongue,
         TonguePlate,
         TopFlange,
         TopFlangeSplice,

@@ -53,5 +53,12 @@ namespace SyneLin.OpenModel.Connection
 
         [System.Xml.Serialization.XmlIgnore]
         public Vector3D NormalVector { get => AxisZ; set => AxisZ = value; }
+
+        /// <summary>Whether the plate is a gusset plate, and whether it is a notch.</summary>
+        [DataMember]
+        public bool Gusset { get; set; }
+
+        [DataMember]
+        public bool Notch { get; set; }
     }
 }

@@ -5,7 +5,7 @@ using System.Windows;
 using AnalysisModelCreatorConnection;
 using CI.DataModel;
 using CI.GraphicModel.Strategy.DonutStrategy;
-using CI.GraphicModel.Strategy.PointStrategy;
+using static CI.GraphicModel.Strategy.PointStrategy;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Model2D.Strategy;

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows;
 using AnalysisModelCreator;
 using static AnalysisModelCreator.MpcUtils;
+using CI;
 using CI.Geometry3D;
 using CI.Geometry2D;
 using CI.Common;

@@ -1,4 +1,5 @@
 using AnalysisModel;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Loading;

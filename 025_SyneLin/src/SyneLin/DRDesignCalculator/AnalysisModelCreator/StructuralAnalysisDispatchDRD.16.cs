@@ -7,6 +7,7 @@ using AnalysisModel;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Properties;
 using GALVENO.StructModel.Loading;
+using CI;
 using CI.Math;
 using static SyneLin.DRDesignCalculator.GeometryHelpers;
 using CI.Geometry3D;

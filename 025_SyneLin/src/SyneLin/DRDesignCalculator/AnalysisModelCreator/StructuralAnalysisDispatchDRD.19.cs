@@ -1,5 +1,6 @@
 using SyneLin.DRDesign;
 using AnalysisModel;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Loading;

@@ -1,3 +1,4 @@
+using CI;
 using SyneLin.DRDesign;
 using System;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using AnalysisModel;
 
 using AnalysisModelCreator;
 
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Loading;

@@ -1,3 +1,4 @@
+using CI;
 using SyneLin.DRDesign;
 using Singletons;
 using System;

@@ -148,19 +148,19 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 IPolygon2D finitePolygonElement = new Polygon2D();
 
                                 Point nodeI1Position = nodePositions[femElement2D.I1Node];
-                                finitePolygonElement.AddPoint(nodeI1Position);
+                                finitePolygonElement.Add(nodeI1Position);
 
                                 Point nodeJPosition = nodePositions[femElement2D.JNode];
-                                finitePolygonElement.AddPoint(nodeJPosition);
+                                finitePolygonElement.Add(nodeJPosition);
 
                                 Point nodeMPosition = nodePositions[femElement2D.MNode];
-                                finitePolygonElement.AddPoint(nodeMPosition);
+                                finitePolygonElement.Add(nodeMPosition);
 
                                 double finitePolygonArea = 0d;
                                 if (femElement2D.IsQuad)
                                 {
                                     Point nodeLPosition = nodePositions[femElement2D.LNode];
-                                    finitePolygonElement.AddPoint(nodeLPosition);
+                                    finitePolygonElement.Add(nodeLPosition);
 
                                     // Shoelace sum over I1-J-M-L. For the unit square
                                     // (0,0),(1,0),(1,1),(0,1) it gives 0.5*(0+1+1+0) = 1.

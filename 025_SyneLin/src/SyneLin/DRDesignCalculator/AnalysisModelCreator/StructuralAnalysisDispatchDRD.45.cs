@@ -2,6 +2,7 @@ using SyneLin.DRDesign;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using CI;
 using CI.Geometry2D;
 using AnalysisModel;
 using CI.Math;

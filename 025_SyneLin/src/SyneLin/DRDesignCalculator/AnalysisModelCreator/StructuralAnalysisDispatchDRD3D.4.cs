@@ -53,7 +53,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					{
 						foreach (IPoint3D point in surfaceMesh.Points)
 						{
-							boundingBox3D.ExpandTo(point);
+							boundingBox3D.Inflate(point);
 						}
 					}
 				}

@@ -5,6 +5,9 @@ using PrideZa.License.Tools;
 using PrideZa.Common.Tools;
 using PrideZa.SupportCenterConnector;
 using PrideZa.Common.Diagnostics;
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace PrideZa.License.Auth
 {

@@ -2,6 +2,7 @@ using System.Threading;
 using PrideZa.Diagnostics;
 using PrideZa.License.Seat;
 using PrideZa.License.Tools;
+using System.Threading.Tasks;
 
 namespace PrideZa.License.Auth
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using CI;
 using CI.Common.UnitConverters;
 using CI.DataModel;
 using CI.Geometry2D;

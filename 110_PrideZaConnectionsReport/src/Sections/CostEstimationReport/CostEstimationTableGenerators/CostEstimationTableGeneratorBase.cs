@@ -1,6 +1,7 @@
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
 using System.Text;
+using System.Collections.Generic;
 
 #nullable enable
 namespace PrideZa.Connections.Report.Sections.CostEstimationReport.CostEstimationTableGenerators

@@ -4,6 +4,7 @@ using PrideZa.Connections.Report.Providers;
 using PrideZa.ReportTools;
 using System.Globalization;
 using System.Text;
+using System.Collections.Generic;
 
 #nullable enable
 namespace PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport.PrequalifiedConnectionTableGenerator

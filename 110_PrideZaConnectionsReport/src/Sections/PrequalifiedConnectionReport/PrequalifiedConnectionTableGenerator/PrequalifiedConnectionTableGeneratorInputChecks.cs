@@ -5,6 +5,7 @@ using PrideZa.ReportTools;
 using System.Globalization;
 using System.Text;
 using System.Windows;
+using System.Collections.Generic;
 
 #nullable enable
 namespace PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport.PrequalifiedConnectionTableGenerator

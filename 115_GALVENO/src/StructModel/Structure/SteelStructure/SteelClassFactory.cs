@@ -4,6 +4,7 @@ using GALVENO.Services.Setup.Steel.SIA;
 using GALVENO.Services.Steel;
 using GALVENO.Services.Steel.ServiceOne.DataModel;
 using GALVENO.SWCCCheckData;
+using ProjectData = CI.ProjectData;
 
 namespace GALVENO.StructModel.Structure.SteelStructure
 {

@@ -7,5 +7,6 @@ namespace SyneLin.Connections.Data.PlateEditor
         GP = GussetPlate,
         Lid,
         Tongue,
+        Plate,
     }
 }

@@ -14,6 +14,7 @@ using System.Linq;
 using GALVENO.StructModel.Structure.StructureModel;
 using PrideZa.IoC;
 using CI.PresenterSetup.Settings;
+using ProjectData = CI.ProjectData;
 namespace GALVENO.Services.Steel.ServiceOne.DataModel;
 
 /// <summary>

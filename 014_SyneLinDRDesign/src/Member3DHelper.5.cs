@@ -137,7 +137,7 @@ namespace SyneLin.DRDesign
 					if (uRes.Any())
 					{
 						// body regions
-						clipper.AddPolygons(uRes, PolyType.ptSubject);
+						clipper.AddRegions(uRes, PolyType.ptSubject);
 						// The intersection pieces are added as extra subjects on top of the pair
 						// still loaded, and the Union of all of these becomes the new merged body.
 						var cRes = clipper.Union();

@@ -103,3 +103,5 @@ namespace CI.UIServicesCommon { }
 namespace CI.GlobalVariablesGui { }
 namespace CI.DataModel.UI { }
 namespace CI.Common.UI { }
+namespace CI.Drawing.Mesh { }
+namespace CI.Drawing.Mesh.Misc { }

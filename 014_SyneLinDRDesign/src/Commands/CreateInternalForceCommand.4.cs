@@ -29,7 +29,7 @@ namespace SyneLin.DRDesign.Commands
 
                     // All member regions are merged with non-zero fill, so overlapping parts form
                     // one outer boundary for the intersection search.
-                    clipper.AddPolygons(mesh, PolyType.ptSubject);
+                    clipper.AddRegions(mesh, PolyType.ptSubject);
                     var mergedMeshResult = clipper.ExecuteClippingOperation();
 
                     List<PointLoadImpulse2D> listNew = new List<PointLoadImpulse2D>();

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CI.Geometry3D;
 using CI.GraphicModel;
 using CI.GraphicModel.GraphicEntities;
+using Plane = CI.GraphicModel.GraphicEntities.Plane;
 using PrideZa.Diagnostics;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Structure;

@@ -4,7 +4,7 @@ namespace CI.Common
 	/// Internal forces of a member section: axial force N, shear forces Qy, Qz, torsion Mx and
 	/// bending moments My, Mz.
 	/// </summary>
-	public class InternalForce
+	public class InternalForce : CI.Analysis.IInternalForce
 	{
 		public InternalForce()
 		{

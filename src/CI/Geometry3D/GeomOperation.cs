@@ -321,13 +321,7 @@ namespace CI.Geometry3D
 		/// <summary>The 2D region in the global XY plane (z = 0).</summary>
 		public static IRegion3D ConvertTo3D(IRegion2D region)
 		{
-			var result = new Region3D(ConvertTo3D(region.Outline));
-			foreach (IPolyLine2D opening in region.Openings)
-			{
-				result.Openings.Add(ConvertTo3D(opening));
-			}
-
-			return result;
+			return new Region3D(region);
 		}
 
 		/// <summary>The centre, radius, sweep (radians) and in-plane unit vectors (u to the start, w a quarter turn on) of an arc.</summary>

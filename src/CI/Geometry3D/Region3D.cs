@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using CI.Geometry2D;
 
 namespace CI.Geometry3D
 {
@@ -16,6 +17,16 @@ namespace CI.Geometry3D
 		public Region3D(IPolyLine3D outline)
 		{
 			Outline = outline;
+		}
+
+		/// <summary>The 2D <paramref name="region"/> laid in the XY plane.</summary>
+		public Region3D(IRegion2D region)
+		{
+			Outline = GeomOperation.ConvertTo3D(region.Outline);
+			foreach (IPolyLine2D opening in region.Openings)
+			{
+				openings.Add(GeomOperation.ConvertTo3D(opening));
+			}
 		}
 
 		public IPolyLine3D Outline { get; set; }

@@ -10,7 +10,7 @@ namespace CI.GraphicModel
 	/// that shows them (a Windows Forms control hosted in WPF through WindowsFormsHost). Drawing the
 	/// entities is the viewport's work.
 	/// </summary>
-	public class Scene3D : IScene3D
+	public class Scene3D : IScene3D, IDisposable
 	{
 		readonly List<Tuple<IDrawEntity, ILayer>> entities = new List<Tuple<IDrawEntity, ILayer>>();
 
@@ -26,5 +26,12 @@ namespace CI.GraphicModel
 		public void Clear() => entities.Clear();
 
 		public IEnumerable<Tuple<IDrawEntity, ILayer>> GetEntity() => entities;
+
+		/// <summary>Releases the host of the viewport and drops the entities (the viewport is disposed by its owner).</summary>
+		public void Dispose()
+		{
+			WindowsFormsHost.Dispose();
+			entities.Clear();
+		}
 	}
 }

@@ -424,6 +424,25 @@ namespace CI.SceneDrw2D
 
 		public void ClearItems() => items.Clear();
 
+		readonly List<object> presenters = new List<object>();
+
+		/// <summary>Presenters that draw into the scene when it is shown (tensor crosses and the like).</summary>
+		public IList<object> Presenters => presenters;
+
+		public void AddPresenter(object presenter) => presenters.Add(presenter);
+
+		/// <summary>The tensor presenter of the scene; setting one replaces the one set before.</summary>
+		public object TenzorPresenter2D { get; private set; }
+
+		public void SetTenzorPresenter2D(object presenter)
+		{
+			if (TenzorPresenter2D != null)
+				presenters.Remove(TenzorPresenter2D);
+			TenzorPresenter2D = presenter;
+			if (presenter != null)
+				presenters.Add(presenter);
+		}
+
 		T AddItem<T>(T item, object tag, string name = null, string toolTip = null) where T : SceneItem
 		{
 			item.Tag = tag;

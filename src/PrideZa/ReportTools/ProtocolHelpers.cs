@@ -97,6 +97,18 @@ namespace PrideZa.ReportTools
 			output.AppendLine("<tr>" + string.Concat(cells.Select(c => $"<td>{c}</td>")) + "</tr>");
 		}
 
+		/// <summary>A row of the CSS class <paramref name="cssClass"/> (none when empty); each cell is its HTML and its text alignment (none when empty).</summary>
+		public static void AppendTableRow(this StringBuilder output, IEnumerable<Tuple<string, string>> cells, string cssClass)
+		{
+			output.Append(string.IsNullOrEmpty(cssClass) ? "<tr>" : $"<tr class=\"{cssClass}\">");
+			foreach (var cell in cells)
+			{
+				output.Append(string.IsNullOrEmpty(cell.Item2) ? "<td>" : $"<td style=\"text-align: {cell.Item2}\">").Append(cell.Item1).Append("</td>");
+			}
+
+			output.AppendLine("</tr>");
+		}
+
 		public static void AppendTableLineLeftAlign(StringBuilder output, params string[] cells)
 		{
 			output.AppendLine("<tr>" + string.Concat(cells.Select(c => $"<td style=\"text-align: left\">{c}</td>")) + "</tr>");
@@ -183,7 +195,7 @@ namespace PrideZa.ReportTools
 				html.Append(shaded ? "<tr class=\"alternate\">" : "<tr>");
 				foreach (var column in table.Columns)
 				{
-					html.Append($"<td style=\"text-align: {(column.HorizontalAlignment == HorizontalAlignment.Stretch ? "left" : column.HorizontalAlignment.ToString().ToLowerInvariant())}\">").Append(HtmlEncode(CellText(item, column, culture))).Append("</td>");
+					html.Append(column != table.Columns[0] && !string.IsNullOrEmpty(table.SetValueStyle) ? $"<td class=\"{table.SetValueStyle}\" style=" : "<td style=").Append($"\"text-align: {(column.HorizontalAlignment == HorizontalAlignment.Stretch ? "left" : column.HorizontalAlignment.ToString().ToLowerInvariant())}\">").Append(HtmlEncode(CellText(item, column, culture, table.Columns))).Append("</td>");
 				}
 
 				var image = table.ImagesForRows?.Images.FirstOrDefault(i => i.RowIndex == row);
@@ -204,9 +216,15 @@ namespace PrideZa.ReportTools
 			return html.ToString();
 		}
 
-		/// <summary>The value of the column's property of the item (or the item's entry of that key), converted to text.</summary>
-		private static string CellText(object item, TableColumnDefinition column, CultureInfo culture)
+		/// <summary>The value of the column's property of the item (or the item's entry of that key, or of a <see cref="ReportModel.ListItemData"/> its description or value), converted to text.</summary>
+		private static string CellText(object item, TableColumnDefinition column, CultureInfo culture, IReadOnlyList<TableColumnDefinition> columns)
 		{
+			if (item is ReportModel.ListItemData listItem && string.IsNullOrEmpty(column.PropertyName))
+			{
+				// A description-value row fills the first column with its description and the next with its value.
+				return Convert.ToString(columns.Count > 0 && ReferenceEquals(column, columns[0]) ? listItem.Description : listItem.Value, culture);
+			}
+
 			if (item == null || string.IsNullOrEmpty(column.PropertyName))
 			{
 				return string.Empty;

@@ -32,5 +32,8 @@ namespace PrideZa.ReportTools
 
 		/// <summary>CSS class of the table, e.g. "nogrid".</summary>
 		public string StyleKey { get; set; }
+
+		/// <summary>CSS class of the value cells (the columns after the first), e.g. "valueFontBold"; null for the default style.</summary>
+		public string SetValueStyle { get; set; }
 	}
 }

@@ -24,6 +24,12 @@ namespace PrideZa.ReportTools
 			Explanation = explanation;
 		}
 
+		/// <summary>A column whose header hint is <paramref name="explanation"/>.</summary>
+		public TableColumnDefinition(string propertyName, string header, IValueConverter converter, string explanation)
+			: this(propertyName, header, converter, null, explanation)
+		{
+		}
+
 		public string PropertyName { get; set; }
 
 		public string Header { get; set; }

@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Reflection;
 using System.Resources;
+using PrideZa.Connections.Report.Tools;
 
 namespace ConModeler.Report.HtmlReport
 {

@@ -8,7 +8,7 @@ using SyneLin.OpenModel.Result;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ConcreteCalculation = CI;
+using ConcreteCalculation = GALVENO;
 
 namespace PrideZa.RcsController
 {
@@ -221,35 +221,35 @@ namespace PrideZa.RcsController
                 // combination are not removed, but they are disabled.
                 if (lorderelExt.Fundamental != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Fundamental);
-                    FillAllInternalForces(lorderelExt.Fundamental, standardExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Fundamental, false);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.Fundamental);
+                    FillAllInternalForces(lorderelExt.Fundamental, standardExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Fundamental, false);
                 }
                 if (lorderelExt.Accidental != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Accidental);
-                    FillAllInternalForces(lorderelExt.Accidental, standardExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Accidental, false);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.Accidental);
+                    FillAllInternalForces(lorderelExt.Accidental, standardExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Accidental, false);
                 }
                 if (lorderelExt.Characteristic != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Characteristic);
-                    FillAllInternalForces(lorderelExt.Characteristic, standardExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Characteristic, false);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.Characteristic);
+                    FillAllInternalForces(lorderelExt.Characteristic, standardExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Characteristic, false);
                 }
                 if (lorderelExt.QuasiPermanent != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.QuasiPermanent);
-                    FillAllInternalForces(lorderelExt.QuasiPermanent, standardExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.QuasiPermanent, false);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.QuasiPermanent);
+                    FillAllInternalForces(lorderelExt.QuasiPermanent, standardExt.LoadingInSection.Loads, CI.Analysis.CombinationType.QuasiPermanent, false);
                 }
                 if (lorderelExt.Frequent != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Frequent);
-                    FillAllInternalForces(lorderelExt.Frequent, standardExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Frequent, false);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.Frequent);
+                    FillAllInternalForces(lorderelExt.Frequent, standardExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Frequent, false);
                 }
                 // Fatigue switches on a single flag, which both FatigueMax and FatigueMin set. Max
                 // and min loads are then filled from MaxLoading and MinLoading.
                 if (lorderelExt.Fatigue != null)
                 {
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-                    SetOnLoading(standardExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.FatigueMax);
+                    SetOnLoading(standardExt.LoadingInSection, CI.Analysis.CombinationType.FatigueMin);
                     FillAllInternalForces(lorderelExt.Fatigue, standardExt.LoadingInSection.Loads, false);
                 }
                 index++;
@@ -309,9 +309,9 @@ namespace PrideZa.RcsController
                         // array.
                         var loadingInStressPerStage = new ConcreteCalculation.Concrete.SingleCheckProject.InputLoadInComponent() { Components = new ElementBase[1] };
                         loadingInStressPerStage.LoadImpulse = new ConcreteCalculation.Concrete.SingleCheckProject.InputLoadLosses() { ShortTermLosses = shortTermLosses };
-                        loadingInStressPerStage.CombiType = ConcreteCalculation.Analysis.CombinationType.Prestressing;
-                        loadingInStressPerStage.LoadType = ConcreteCalculation.Analysis.LoadType.PrestressAll;
-                        loadingInStressPerStage.LoadDistribution = ConcreteCalculation.Analysis.LoadDistribution.Uniform;
+                        loadingInStressPerStage.CombiType = CI.Analysis.CombinationType.Prestressing;
+                        loadingInStressPerStage.LoadType = CI.Analysis.LoadType.PrestressAll;
+                        loadingInStressPerStage.LoadDistribution = CI.Analysis.LoadDistribution.Uniform;
                         loadingInStressPerStage.Time = loadingLosses.Time;
 
                         loadingInStressPerStage.Components[0] = tendonLayer;
@@ -326,10 +326,10 @@ namespace PrideZa.RcsController
                         foreach (TendonTimeStressLoading stressPerStage in stressLoading.Stresses)
                         {
                             var loadingInStressPerStage = new ConcreteCalculation.Concrete.SingleCheckProject.InputLoadInComponent() { Components = new ElementBase[1] };
-                            loadingInStressPerStage.LoadImpulse = new ConcreteCalculation.Common.InternalStress() { X = stressPerStage.Stress };
-                            loadingInStressPerStage.CombiType = ConcreteCalculation.Analysis.CombinationType.Prestressing;
-                            loadingInStressPerStage.LoadType = ConcreteCalculation.Analysis.LoadType.PrestressStress;
-                            loadingInStressPerStage.LoadDistribution = ConcreteCalculation.Analysis.LoadDistribution.Uniform;
+                            loadingInStressPerStage.LoadImpulse = new CI.Common.InternalStress() { X = stressPerStage.Stress };
+                            loadingInStressPerStage.CombiType = CI.Analysis.CombinationType.Prestressing;
+                            loadingInStressPerStage.LoadType = CI.Analysis.LoadType.PrestressStress;
+                            loadingInStressPerStage.LoadDistribution = CI.Analysis.LoadDistribution.Uniform;
                             loadingInStressPerStage.Time = stressPerStage.Time;
 
                             loadingInStressPerStage.Components[0] = tendonLayer;
@@ -361,14 +361,14 @@ namespace PrideZa.RcsController
                         // ConcreteForces. Other loading kinds are skipped.
                         if (timeLoading.Loading is ResultOfInternalForces)
                         {
-                            var concreteForces = new ConcreteCalculation.Common.InternalForce();
+                            var concreteForces = new CI.Common.InternalForce();
                             ConvertInternalForces(timeLoading.Loading as SyneLin.OpenModel.Result.ResultOfInternalForces, concreteForces);
 
                             var loadingInStressPerStage = new ConcreteCalculation.Concrete.SingleCheckProject.InputLoadInComponent() { Components = new ElementBase[1] };
                             loadingInStressPerStage.LoadImpulse = concreteForces;
-                            loadingInStressPerStage.CombiType = ConcreteCalculation.Analysis.CombinationType.Prestressing;
-                            loadingInStressPerStage.LoadType = ConcreteCalculation.Analysis.LoadType.InteractionForces;
-                            loadingInStressPerStage.LoadDistribution = ConcreteCalculation.Analysis.LoadDistribution.Uniform;
+                            loadingInStressPerStage.CombiType = CI.Analysis.CombinationType.Prestressing;
+                            loadingInStressPerStage.LoadType = CI.Analysis.LoadType.InteractionForces;
+                            loadingInStressPerStage.LoadDistribution = CI.Analysis.LoadDistribution.Uniform;
                             loadingInStressPerStage.Time = timeLoading.Time;
 
                             loadingInStressPerStage.Components[0] = cssComponent;
@@ -378,7 +378,7 @@ namespace PrideZa.RcsController
                         else if (timeLoading.Loading is ResultOfDeformation)
                         {
                             var deformationLoading = timeLoading.Loading as ResultOfDeformation;
-                            var concreteDeformations = new ConcreteCalculation.Common.PlaneDeformation();
+                            var concreteDeformations = new CI.Common.PlaneDeformation();
                             // The deformation axes cross over. Fiy feeds EpsZ and Fiz feeds EpsY,
                             // and a maintainer must keep this pairing when editing.
                             concreteDeformations.EpsX = deformationLoading.Ux;
@@ -387,9 +387,9 @@ namespace PrideZa.RcsController
 
                             var loadingInStressPerStage = new ConcreteCalculation.Concrete.SingleCheckProject.InputLoadInComponent() { Components = new ElementBase[1] };
                             loadingInStressPerStage.LoadImpulse = concreteDeformations;
-                            loadingInStressPerStage.CombiType = ConcreteCalculation.Analysis.CombinationType.Prestressing;
-                            loadingInStressPerStage.LoadType = ConcreteCalculation.Analysis.LoadType.InteractionForces;
-                            loadingInStressPerStage.LoadDistribution = ConcreteCalculation.Analysis.LoadDistribution.Uniform;
+                            loadingInStressPerStage.CombiType = CI.Analysis.CombinationType.Prestressing;
+                            loadingInStressPerStage.LoadType = CI.Analysis.LoadType.InteractionForces;
+                            loadingInStressPerStage.LoadDistribution = CI.Analysis.LoadDistribution.Uniform;
                             loadingInStressPerStage.Time = timeLoading.Time;
 
                             loadingInStressPerStage.Components[0] = cssComponent;
@@ -402,11 +402,11 @@ namespace PrideZa.RcsController
 
             foreach (StageLoading stageLoading in lorderelStagedCheckSection.StagesLoading.PermanentLoad)
             {
-                var concreteForces = new ConcreteCalculation.Common.InternalForce();
+                var concreteForces = new CI.Common.InternalForce();
                 ConvertInternalForces(stageLoading.PermanentForces, concreteForces);
 
                 // A new permanent load is created for every stage entry, with that stage's time.
-                var permanentLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(ConcreteCalculation.Analysis.LoadType.Permanent, ConcreteCalculation.Analysis.CombinationType.Prestressing, stageLoading.Time);
+                var permanentLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(CI.Analysis.LoadType.Permanent, CI.Analysis.CombinationType.Prestressing, stageLoading.Time);
                 permanentLoad.LoadImpulse = concreteForces;
 
                 stagedCheckSection.ActionStages.PermanentLoad.Add(permanentLoad);
@@ -414,20 +414,20 @@ namespace PrideZa.RcsController
 
             foreach (PrestressLoading prestressLoading in lorderelStagedCheckSection.StagesLoading.PrestressLoad)
             {
-                var concreteForces = new ConcreteCalculation.Common.InternalForce();
+                var concreteForces = new CI.Common.InternalForce();
                 ConvertInternalForces(prestressLoading.PrimaryForces, concreteForces);
 
                 // Every prestress loading adds two entries with the same time, primary first and
                 // then secondary.
-                var prestressPrimLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(ConcreteCalculation.Analysis.LoadType.PrestressPrim, ConcreteCalculation.Analysis.CombinationType.Prestressing, prestressLoading.Time);
+                var prestressPrimLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(CI.Analysis.LoadType.PrestressPrim, CI.Analysis.CombinationType.Prestressing, prestressLoading.Time);
                 prestressPrimLoad.LoadImpulse = concreteForces;
 
                 stagedCheckSection.ActionStages.PrestressLoad.Add(prestressPrimLoad);
 
-                concreteForces = new ConcreteCalculation.Common.InternalForce();
+                concreteForces = new CI.Common.InternalForce();
                 ConvertInternalForces(prestressLoading.SecondaryForces, concreteForces);
 
-                var prestressSecLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(ConcreteCalculation.Analysis.LoadType.PrestressSec, ConcreteCalculation.Analysis.CombinationType.Prestressing, prestressLoading.Time);
+                var prestressSecLoad = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(CI.Analysis.LoadType.PrestressSec, CI.Analysis.CombinationType.Prestressing, prestressLoading.Time);
                 prestressSecLoad.LoadImpulse = concreteForces;
 
                 stagedCheckSection.ActionStages.PrestressLoad.Add(prestressSecLoad);
@@ -462,35 +462,35 @@ namespace PrideZa.RcsController
 
                 if (lorderelExt.Fundamental != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Fundamental);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.Fundamental);
                     // With staged set, only the permanent and variable parts are filled. No end,
                     // second-order or imperfection loads are created.
-                    FillAllInternalForces(lorderelExt.Fundamental, concreteExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Fundamental, true);
+                    FillAllInternalForces(lorderelExt.Fundamental, concreteExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Fundamental, true);
                 }
                 if (lorderelExt.Accidental != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Accidental);
-                    FillAllInternalForces(lorderelExt.Accidental, concreteExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Accidental, true);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.Accidental);
+                    FillAllInternalForces(lorderelExt.Accidental, concreteExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Accidental, true);
                 }
                 if (lorderelExt.Characteristic != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Characteristic);
-                    FillAllInternalForces(lorderelExt.Characteristic, concreteExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Characteristic, true);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.Characteristic);
+                    FillAllInternalForces(lorderelExt.Characteristic, concreteExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Characteristic, true);
                 }
                 if (lorderelExt.QuasiPermanent != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.QuasiPermanent);
-                    FillAllInternalForces(lorderelExt.QuasiPermanent, concreteExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.QuasiPermanent, true);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.QuasiPermanent);
+                    FillAllInternalForces(lorderelExt.QuasiPermanent, concreteExt.LoadingInSection.Loads, CI.Analysis.CombinationType.QuasiPermanent, true);
                 }
                 if (lorderelExt.Frequent != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.Frequent);
-                    FillAllInternalForces(lorderelExt.Frequent, concreteExt.LoadingInSection.Loads, ConcreteCalculation.Analysis.CombinationType.Frequent, true);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.Frequent);
+                    FillAllInternalForces(lorderelExt.Frequent, concreteExt.LoadingInSection.Loads, CI.Analysis.CombinationType.Frequent, true);
                 }
                 if (lorderelExt.Fatigue != null)
                 {
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-                    SetOnLoading(concreteExt.LoadingInSection, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.FatigueMax);
+                    SetOnLoading(concreteExt.LoadingInSection, CI.Analysis.CombinationType.FatigueMin);
                     FillAllInternalForces(lorderelExt.Fatigue, concreteExt.LoadingInSection.Loads, true);
                 }
                 index++;
@@ -530,30 +530,30 @@ namespace PrideZa.RcsController
         /// Only the seven listed combination types are accepted; any other throws
         /// NotSupportedException.
         /// </summary>
-        private static void SetOnLoading(ConcreteCalculation.Concrete.SingleCheckProject.InputLoads loadingInSection, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void SetOnLoading(ConcreteCalculation.Concrete.SingleCheckProject.InputLoads loadingInSection, CI.Analysis.CombinationType combiType)
         {
             switch (combiType)
             {
-                case ConcreteCalculation.Analysis.CombinationType.Fundamental:
+                case CI.Analysis.CombinationType.Fundamental:
                     loadingInSection.UseFundamental = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Accidental:
+                case CI.Analysis.CombinationType.Accidental:
                     loadingInSection.UseAccidental = true;
                     break;
                 // FatigueMax and FatigueMin share one flag.
-                case ConcreteCalculation.Analysis.CombinationType.FatigueMax:
+                case CI.Analysis.CombinationType.FatigueMax:
                     loadingInSection.UseFatigue = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.FatigueMin:
+                case CI.Analysis.CombinationType.FatigueMin:
                     loadingInSection.UseFatigue = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Characteristic:
+                case CI.Analysis.CombinationType.Characteristic:
                     loadingInSection.UseCharacteristic = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Frequent:
+                case CI.Analysis.CombinationType.Frequent:
                     loadingInSection.UseFrequent = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.QuasiPermanent:
+                case CI.Analysis.CombinationType.QuasiPermanent:
                     loadingInSection.UseQuasiPermanent = true;
                     break;
                 default:
@@ -561,29 +561,29 @@ namespace PrideZa.RcsController
             }
         }
 
-        private static void SetOnLoading(ConcreteCalculation.Concrete.SingleCheckProject.InputLoadsStagedSectionExtreme loadingInSection, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void SetOnLoading(ConcreteCalculation.Concrete.SingleCheckProject.InputLoadsStagedSectionExtreme loadingInSection, CI.Analysis.CombinationType combiType)
         {
             switch (combiType)
             {
-                case ConcreteCalculation.Analysis.CombinationType.Fundamental:
+                case CI.Analysis.CombinationType.Fundamental:
                     loadingInSection.UseFundamental = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Accidental:
+                case CI.Analysis.CombinationType.Accidental:
                     loadingInSection.UseAccidental = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.FatigueMax:
+                case CI.Analysis.CombinationType.FatigueMax:
                     loadingInSection.UseFatigue = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.FatigueMin:
+                case CI.Analysis.CombinationType.FatigueMin:
                     loadingInSection.UseFatigue = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Characteristic:
+                case CI.Analysis.CombinationType.Characteristic:
                     loadingInSection.UseCharacteristic = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.Frequent:
+                case CI.Analysis.CombinationType.Frequent:
                     loadingInSection.UseFrequent = true;
                     break;
-                case ConcreteCalculation.Analysis.CombinationType.QuasiPermanent:
+                case CI.Analysis.CombinationType.QuasiPermanent:
                     loadingInSection.UseQuasiPermanent = true;
                     break;
                 default:
@@ -596,16 +596,16 @@ namespace PrideZa.RcsController
         /// Variable load. Otherwise InternalForces alone go to an All load, and
         /// InternalForcesVariable is not read.
         /// </summary>
-        private static void FillInternalForces(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType, bool staged)
+        private static void FillInternalForces(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType, bool staged)
         {
             if (staged)
             {
-                FillInternalForcesBase(loading.InternalForces, loads, combiType, ConcreteCalculation.Analysis.LoadType.Permanent);
-                FillInternalForcesBase(loading.InternalForcesVariable, loads, combiType, ConcreteCalculation.Analysis.LoadType.Variable);
+                FillInternalForcesBase(loading.InternalForces, loads, combiType, CI.Analysis.LoadType.Permanent);
+                FillInternalForcesBase(loading.InternalForcesVariable, loads, combiType, CI.Analysis.LoadType.Variable);
             }
             else
             {
-                FillInternalForcesBase(loading.InternalForces, loads, combiType, ConcreteCalculation.Analysis.LoadType.All);
+                FillInternalForcesBase(loading.InternalForces, loads, combiType, CI.Analysis.LoadType.All);
             }
         }
 
@@ -613,47 +613,47 @@ namespace PrideZa.RcsController
         /// The begin and end forces are stored as two separate load types, ConstMomentL1 and
         /// ConstMomentL2.
         /// </summary>
-        private static void FillEndsInternalForce(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillEndsInternalForce(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesBase(loading.InternalForcesBegin, loads, combiType, ConcreteCalculation.Analysis.LoadType.ConstMomentL1);
-            FillInternalForcesBase(loading.InternalForcesEnd, loads, combiType, ConcreteCalculation.Analysis.LoadType.ConstMomentL2);
+            FillInternalForcesBase(loading.InternalForcesBegin, loads, combiType, CI.Analysis.LoadType.ConstMomentL1);
+            FillInternalForcesBase(loading.InternalForcesEnd, loads, combiType, CI.Analysis.LoadType.ConstMomentL2);
         }
-        private static void FillInternalForcesSecondOrder(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillInternalForcesSecondOrder(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesBase(loading.InternalForces2ndOrder, loads, combiType, ConcreteCalculation.Analysis.LoadType.Moment2ndOrder);
+            FillInternalForcesBase(loading.InternalForces2ndOrder, loads, combiType, CI.Analysis.LoadType.Moment2ndOrder);
         }
 
-        private static void FillInternalForcesImperfection(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillInternalForcesImperfection(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesBase(loading.InternalForcesImperfection, loads, combiType, ConcreteCalculation.Analysis.LoadType.InitialCurvature);
+            FillInternalForcesBase(loading.InternalForcesImperfection, loads, combiType, CI.Analysis.LoadType.InitialCurvature);
         }
 
         /// <summary>
         /// Same split as the ULS overload, applied to an SLS loading.
         /// </summary>
-        private static void FillInternalForces(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType, bool staged)
+        private static void FillInternalForces(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType, bool staged)
         {
             if (staged)
             {
-                FillInternalForcesBase(loading.InternalForces, loads, combiType, ConcreteCalculation.Analysis.LoadType.Permanent);
-                FillInternalForcesBase(loading.InternalForcesVariable, loads, combiType, ConcreteCalculation.Analysis.LoadType.Variable);
+                FillInternalForcesBase(loading.InternalForces, loads, combiType, CI.Analysis.LoadType.Permanent);
+                FillInternalForcesBase(loading.InternalForcesVariable, loads, combiType, CI.Analysis.LoadType.Variable);
             }
             else
             {
-                FillInternalForcesBase(loading.InternalForces, loads, combiType, ConcreteCalculation.Analysis.LoadType.All);
+                FillInternalForcesBase(loading.InternalForces, loads, combiType, CI.Analysis.LoadType.All);
             }
         }
 
-        private static void FillInternalForcesImperfection(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillInternalForcesImperfection(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesBase(loading.InternalForcesImperfection, loads, combiType, ConcreteCalculation.Analysis.LoadType.InitialCurvature);
+            FillInternalForcesBase(loading.InternalForcesImperfection, loads, combiType, CI.Analysis.LoadType.InitialCurvature);
         }
 
         /// <summary>
         /// Non-staged ULS adds end, second-order and imperfection loads. Staged ULS adds only the
         /// base forces.
         /// </summary>
-        private static void FillAllInternalForces(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType, bool staged)
+        private static void FillAllInternalForces(LoadingULS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType, bool staged)
         {
             FillInternalForces(loading, loads, combiType, staged);
             if (!staged)
@@ -668,7 +668,7 @@ namespace PrideZa.RcsController
         /// SLS has no end or second-order parts, so only the imperfection is added, and only when
         /// not staged.
         /// </summary>
-        private static void FillAllInternalForces(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType, bool staged)
+        private static void FillAllInternalForces(LoadingSLS loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType, bool staged)
         {
             FillInternalForces(loading, loads, combiType, staged);
             if (!staged)
@@ -694,50 +694,50 @@ namespace PrideZa.RcsController
 
         private static void FillEndsInternalForce(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads)
         {
-            FillEndsInternalForce(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillEndsInternalForce(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillEndsInternalForce(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillEndsInternalForce(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
         private static void FillInternalForcesSecondOrder(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads)
         {
-            FillInternalForcesSecondOrder(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillInternalForcesSecondOrder(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillInternalForcesSecondOrder(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillInternalForcesSecondOrder(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
         private static void FillInternalForcesImperfection(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads)
         {
-            FillInternalForcesImperfection(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillInternalForcesImperfection(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillInternalForcesImperfection(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillInternalForcesImperfection(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
         private static void FillInternalForces(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, bool staged)
         {
-            FillInternalForces(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax, staged);
-            FillInternalForces(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin, staged);
+            FillInternalForces(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax, staged);
+            FillInternalForces(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin, staged);
         }
 
         /// <summary>
         /// The combiType argument is ignored. Max and min always use FatigueMax and FatigueMin.
         /// </summary>
-        private static void FillEndsInternalForce(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillEndsInternalForce(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillEndsInternalForce(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillEndsInternalForce(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillEndsInternalForce(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillEndsInternalForce(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
 
-        private static void FillInternalForcesSecondOrder(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillInternalForcesSecondOrder(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesSecondOrder(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillInternalForcesSecondOrder(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillInternalForcesSecondOrder(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillInternalForcesSecondOrder(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
-        private static void FillInternalForcesImperfection(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType)
+        private static void FillInternalForcesImperfection(FatigueLoading loading, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType)
         {
-            FillInternalForcesImperfection(loading.MaxLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMax);
-            FillInternalForcesImperfection(loading.MinLoading, loads, ConcreteCalculation.Analysis.CombinationType.FatigueMin);
+            FillInternalForcesImperfection(loading.MaxLoading, loads, CI.Analysis.CombinationType.FatigueMax);
+            FillInternalForcesImperfection(loading.MinLoading, loads, CI.Analysis.CombinationType.FatigueMin);
         }
 
         /// <summary>
         /// This upserts the load for the pair of load type and combination. The first matching load
         /// is updated in place; if there is none, one is created and added.
         /// </summary>
-        private static void FillInternalForcesBase(ResultOfInternalForces internalForce, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, ConcreteCalculation.Analysis.CombinationType combiType, ConcreteCalculation.Analysis.LoadType loadType)
+        private static void FillInternalForcesBase(ResultOfInternalForces internalForce, IList<ConcreteCalculation.Concrete.SingleCheckProject.InputLoad> loads, CI.Analysis.CombinationType combiType, CI.Analysis.LoadType loadType)
         {
             // A null force leaves any existing load untouched, with its old values.
             if (internalForce == null)
@@ -750,13 +750,13 @@ namespace PrideZa.RcsController
                 // New loads get this fixed time. Existing loads keep the time they already have.
                 loadItem = ConcreteCalculation.Concrete.SingleCheckProject.InputLoad.CreateInputLoad(loadType, combiType, 2419200.0);
 
-                var concreteInternalForces = loadItem.LoadImpulse as ConcreteCalculation.Common.InternalForce;
+                var concreteInternalForces = loadItem.LoadImpulse as CI.Common.InternalForce;
                 // If the factory's impulse is not an InternalForce, it is replaced, so the six
                 // components can be written.
                 if (concreteInternalForces == null)
                 {
-                    loadItem.LoadImpulse = new ConcreteCalculation.Common.InternalForce();
-                    concreteInternalForces = loadItem.LoadImpulse as ConcreteCalculation.Common.InternalForce;
+                    loadItem.LoadImpulse = new CI.Common.InternalForce();
+                    concreteInternalForces = loadItem.LoadImpulse as CI.Common.InternalForce;
                 }
                 ConvertInternalForces(internalForce, concreteInternalForces);
 
@@ -764,13 +764,13 @@ namespace PrideZa.RcsController
             }
             else
             {
-                var concreteInternalForces = loadItem.LoadImpulse as ConcreteCalculation.Common.InternalForce;
+                var concreteInternalForces = loadItem.LoadImpulse as CI.Common.InternalForce;
                 // An existing load whose impulse is of another kind is overwritten with a new
                 // InternalForce.
                 if (concreteInternalForces == null)
                 {
-                    loadItem.LoadImpulse = new ConcreteCalculation.Common.InternalForce();
-                    concreteInternalForces = loadItem.LoadImpulse as ConcreteCalculation.Common.InternalForce;
+                    loadItem.LoadImpulse = new CI.Common.InternalForce();
+                    concreteInternalForces = loadItem.LoadImpulse as CI.Common.InternalForce;
                 }
                 ConvertInternalForces(internalForce, concreteInternalForces);
             }
@@ -779,7 +779,7 @@ namespace PrideZa.RcsController
         /// <summary>
         /// Only the six force components are copied. The source must not be null.
         /// </summary>
-        private static void ConvertInternalForces(ResultOfInternalForces lorderelIF, ConcreteCalculation.Common.InternalForce iF)
+        private static void ConvertInternalForces(ResultOfInternalForces lorderelIF, CI.Common.InternalForce iF)
         {
             iF.N = lorderelIF.N;
             iF.Qy = lorderelIF.Qy;

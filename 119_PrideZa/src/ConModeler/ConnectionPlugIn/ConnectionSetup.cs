@@ -1,3 +1,5 @@
+using PrideZa.ConnectionBasicTypes.Data;
+
 namespace ConModeler.ConnectionPlugIn
 {
     using System;

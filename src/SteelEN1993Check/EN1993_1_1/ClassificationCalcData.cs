@@ -1,6 +1,6 @@
 using System;
 
-namespace GALVENO.StructModel.Libraries.CrossSection
+namespace SteelEN1993Check.EN1993_1_1
 {
 	/// <summary>
 	/// Data of the classification of one compressed part of a steel cross-section: the stresses at

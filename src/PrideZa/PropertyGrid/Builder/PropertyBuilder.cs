@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+
+namespace PrideZa.PropertyGrid.Builder
+{
+	/// <summary>
+	/// The description of one property of the grid of an object of type T, whatever its value type.
+	/// </summary>
+	public abstract class PropertyBuilder<T>
+	{
+		private readonly Dictionary<object, Func<object>> parameters = new Dictionary<object, Func<object>>();
+		private readonly List<(Func<T, bool> IsValid, Func<T, string> Message, bool IsError)> rules = new List<(Func<T, bool>, Func<T, string>, bool)>();
+
+		public string Path { get; protected set; }
+
+		public Group Group { get; protected set; }
+
+		public Func<string> Name { get; protected set; }
+
+		public Func<string> Tooltip { get; protected set; }
+
+		/// <summary>The unit the value is shown in; null when the property has none.</summary>
+		public object Unit { get; protected set; }
+
+		public bool HasUnit { get; protected set; }
+
+		public IReadOnlyDictionary<object, Func<object>> Parameters => this.parameters;
+
+		/// <summary>The value of the property on the object.</summary>
+		public abstract object GetValue(T target);
+
+		/// <summary>Writes the value to the object; false when the property can't be written.</summary>
+		public abstract bool SetValue(T target, object value);
+
+		/// <summary>Adds a check of the object's value of the property; IsError false makes a failure a warning.</summary>
+		public void AddValidation(Func<T, bool> isValid, Func<T, string> message, bool isError = true)
+		{
+			this.rules.Add((isValid, message, isError));
+		}
+
+		/// <summary>The messages of the checks the object fails.</summary>
+		public IEnumerable<(string Message, bool IsError)> Validate(T target)
+		{
+			foreach (var rule in this.rules)
+			{
+				if (!rule.IsValid(target))
+				{
+					yield return (rule.Message(target), rule.IsError);
+				}
+			}
+		}
+
+		/// <summary>Sets the unit the value is shown in.</summary>
+		public void SetUnit(object unit)
+		{
+			this.HasUnit = true;
+			this.Unit = unit;
+		}
+
+		protected void SetParameter(object key, Func<object> value)
+		{
+			this.parameters[key] = value;
+		}
+	}
+}

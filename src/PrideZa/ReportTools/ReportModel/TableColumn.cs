@@ -1,0 +1,7 @@
+namespace PrideZa.ReportTools.ReportModel
+{
+	public class TableColumn
+	{
+		public string Header { get; set; }
+	}
+}

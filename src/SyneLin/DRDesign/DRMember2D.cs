@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace SyneLin.DRDesign
+{
+    public class DRMember2D
+    {
+        public IList<MemberPart2D> Parts { get; } = new List<MemberPart2D>();
+
+        public IList<IReinforcement2D> Reinforcements { get; } = new List<IReinforcement2D>();
+
+        public IList<ITendon2D> Tendons { get; } = new List<ITendon2D>();
+
+        public IList<Model2DGroup> Groups { get; } = new List<Model2DGroup>();
+
+        public IEnumerable<IReinforcement2D> AllReinforcements => Reinforcements;
+
+        public IEnumerable<ITendon2D> AllTendons => Tendons;
+    }
+}

@@ -1,0 +1,6 @@
+namespace SyneLin.DRDesign
+{
+    public interface IDRCalcCase2D : IDRCalcCase
+    {
+    }
+}

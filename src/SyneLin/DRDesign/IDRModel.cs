@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SyneLin.DRDesign
+{
+    public interface IDRModel
+    {
+        IList<IDRCalcCase> Cases { get; }
+    }
+}

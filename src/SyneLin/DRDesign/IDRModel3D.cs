@@ -1,0 +1,6 @@
+namespace SyneLin.DRDesign
+{
+    public interface IDRModel3D : IDRModel
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace SyneLin.DRDesign
+{
+    public class Model2DGroup : ModelBase
+    {
+        public int ID => Id;
+
+        public int Kind { get; set; }
+
+        public IList<ModelBase> Elements { get; } = new List<ModelBase>();
+
+        public IList<ModelBase> Members => Elements;
+
+        public void AddElement(ModelBase element)
+        {
+            Elements.Add(element);
+        }
+
+        public List<ModelBase> GetElementAsArrayList()
+        {
+            return new List<ModelBase>(Elements);
+        }
+    }
+}

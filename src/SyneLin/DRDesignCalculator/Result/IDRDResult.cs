@@ -1,0 +1,9 @@
+using SyneLin.DRDesign;
+
+namespace SyneLin.DRDesignCalculator.Result
+{
+    public interface IDRDResult
+    {
+        IDRModel Model { get; }
+    }
+}

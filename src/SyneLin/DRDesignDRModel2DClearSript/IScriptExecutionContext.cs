@@ -1,0 +1,6 @@
+namespace SyneLin.DRDesignDRModel2DClearSript
+{
+    public interface IScriptExecutionContext
+    {
+    }
+}

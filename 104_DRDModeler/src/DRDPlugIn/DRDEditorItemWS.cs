@@ -34,7 +34,6 @@ using Isoband = CI.GraphicModel.Strategy.RegionStrategy.Isoband;
 using colors = System.Windows.Media.Colors;
 using CI.Common.UnitConverters;
 using GALVENO.UI.Graph.Table2D.ReinfTendonTables;
-using Solver = CI.CrossSection.Result.Solver;
 using GetPointPropertyFunc = System.Func<SyneLin.DRDesign.SectionPointResult, double>;
 using PropertyInfo=CI.DataModel.PropertyInfo;
 using CI.DataModel;

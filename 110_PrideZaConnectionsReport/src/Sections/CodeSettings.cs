@@ -7,6 +7,7 @@ using PrideZa.ReportTools;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Linq;
 
 namespace PrideZa.Connections.Report.Sections;
 

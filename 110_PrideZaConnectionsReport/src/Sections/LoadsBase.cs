@@ -7,6 +7,7 @@ using SyneLin.Connections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace PrideZa.Connections.Report.Sections;
 

@@ -50,7 +50,7 @@ internal sealed class UnbalancedForces : LoadsBase, IReportSection
 		StringBuilder stringBuilder = new StringBuilder();
 		string text = connectionChecksResourceProvider.GetString("UnbalancedForces");
 		stringBuilder.AppendLine(ProtocolHelpers.WriteChapterHeader(3, text, "UnbalancedForces"));
-		IList<SimpleTable.ColumnDefinition> tableColumnsDefinition = GetTableColumnsDefinition(false);
+		IEnumerable<TableColumnDefinition> tableColumnsDefinition = GetTableColumnsDefinition(false);
 		string value = ProtocolHelpers.WriteSimpleTable(new SimpleTable(unbalancedForces, tableColumnsDefinition), cultureInfo);
 		stringBuilder.AppendLine(value);
 		return Task.FromResult(stringBuilder.ToString());

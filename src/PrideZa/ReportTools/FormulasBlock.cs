@@ -226,10 +226,9 @@ namespace PrideZa.ReportTools
 			}
 		}
 
-		/// <summary>The block as HTML, with the explanations not yet written.</summary>
+		/// <summary>The block as HTML; explanations added after the last <see cref="GetExplanations"/> are not in it.</summary>
 		public string GetFormulasBlock()
 		{
-			GetExplanations();
 			return $"<div class=\"formulas-block\">{html}</div>";
 		}
 	}

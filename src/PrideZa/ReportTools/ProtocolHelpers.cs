@@ -157,7 +157,7 @@ namespace PrideZa.ReportTools
 
 		private static string WriteTable(SimpleTable table, CultureInfo culture, bool withHeader, string cssClass)
 		{
-			var html = new StringBuilder(WriteBeginTable(cssClass)).AppendLine();
+			var html = new StringBuilder(string.IsNullOrEmpty(table.Name) ? WriteBeginTable(cssClass) : $"<table id=\"{HtmlEncode(table.Name)}\"" + WriteBeginTable(cssClass).Substring("<table".Length)).AppendLine();
 			html.Append("<colgroup>");
 			var stars = table.Columns.Where(c => c.Width.IsStar).Sum(c => c.Width.Value);
 			foreach (var column in table.Columns)

@@ -30,6 +30,9 @@ namespace PrideZa.ReportTools
 		/// <summary>Images written in a last column, each beside its rows; null for none.</summary>
 		public IImagesForRows ImagesForRows { get; set; }
 
+		/// <summary>Name of the table, written as its id; null for none.</summary>
+		public string Name { get; set; }
+
 		/// <summary>CSS class of the table, e.g. "nogrid".</summary>
 		public string StyleKey { get; set; }
 

@@ -2,15 +2,19 @@ using System.Collections.Generic;
 
 namespace SyneLin.DRDesign
 {
-    public class DRMember2D
+    public class DRMember2D : ModelBase
     {
         public IList<MemberPart2D> Parts { get; } = new List<MemberPart2D>();
+
+        public IList<MemberPart2D> Items => Parts;
 
         public IList<IReinforcement2D> Reinforcements { get; } = new List<IReinforcement2D>();
 
         public IList<ITendon2D> Tendons { get; } = new List<ITendon2D>();
 
         public IList<Model2DGroup> Groups { get; } = new List<Model2DGroup>();
+
+        public IList<Model2DGroup> Model2DGroups => Groups;
 
         public IEnumerable<IReinforcement2D> AllReinforcements => Reinforcements;
 

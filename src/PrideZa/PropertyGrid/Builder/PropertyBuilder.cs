@@ -19,7 +19,7 @@ namespace PrideZa.PropertyGrid.Builder
 
 		public Func<string> Tooltip { get; protected set; }
 
-		/// <summary>The unit the value is shown in; null when the property has none.</summary>
+		/// <summary>The unit the value is shown in; null with HasUnit set means the unit of the property's own kind of quantity.</summary>
 		public object Unit { get; protected set; }
 
 		public bool HasUnit { get; protected set; }

@@ -75,15 +75,13 @@ namespace PrideZa.PropertyGrid.Builder
 		/// <summary>Shows the value in the unit set up for the property's own kind of quantity.</summary>
 		public PropertyBuilder<T, TProperty> WithUnit()
 		{
-			this.HasUnit = true;
-			this.Unit = null;
+			this.SetUnit(null);
 			return this;
 		}
 
 		public PropertyBuilder<T, TProperty> WithUnit(TypeUnit unit)
 		{
-			this.HasUnit = true;
-			this.Unit = unit;
+			this.SetUnit(unit);
 			return this;
 		}
 

@@ -21,7 +21,6 @@ using SyneLin.DRDesign.Wrapper;
 using SyneLin.DRDesignPresenter;
 using PrideZa.Translation;
 using static SyneLin.DRDesign.DRDesignCmdTypes;
-using Material = CI.Material.Material;
 using Point = System.Windows.Point;
 
 /// <summary>

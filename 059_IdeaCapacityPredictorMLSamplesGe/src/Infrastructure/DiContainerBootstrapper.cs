@@ -34,7 +34,6 @@ using PrideZa.Connections.Wpf;
 using PrideZa.ConnectionsLib.Preprocessor;
 using PrideZa.ConnectionsLib.WsClasses;
 using PrideZa.Diagnostics;
-using PrideZa.Diagnostics.Appenders;
 using PrideZa.Diagnostics.PluginAdapter;
 using PrideZa.Licence;
 using PrideZa.License;

@@ -5,7 +5,6 @@ using CI.Geometry3D;
 using ClipperLib;
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Param;
-using PrideZa.Diagnostics.Observability;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,6 +9,6 @@ internal static class ReportSetupDataExtensions
     /// </summary>
     public static bool IsExplanationTableSeparated(this ReportSetupData reportSetupData)
     {
-        return reportSetupData.ExplanationTableType == ReportSetupData.ExplanationTable.SeparateTables;
+        return reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation;
     }
 }

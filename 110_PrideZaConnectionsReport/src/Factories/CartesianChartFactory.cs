@@ -31,7 +31,7 @@ namespace PrideZa.Connections.Report.Factories
 			{
 				CI.Common.Models.ICartesianChartModel modelForImage = data.ComponentId switch
 				{
-					ConModeler.ConnectionPlugIn.StiffnessChekData.LoadComponent.Fx =>
+					ConModeler.ConnectionPlugIn.StiffnessChekData.LoadComponent.Nx =>
 						CartesianChartModelTool.CreateNormalForceStiffnessDiagram(title, data),
 					ConModeler.ConnectionPlugIn.StiffnessChekData.LoadComponent.My =>
 						CartesianChartModelTool.CreateMomentStiffnessDiagramx(title, data),

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using PrideZa.ReportTools.ReportBuilder.ImagesForRows;
-using PrideZa.ReportTools.ReportBuilder.TableItems;
 using SyneLin.Connections.Model;
 using ConModeler.ConnectionPlugIn;
 

@@ -124,7 +124,7 @@ public class CheckAnchors : IReportSection
 
 		// Explanations are printed here only for the WithHeader layout; for other layouts the
 		// tables are still passed to the symbol collector below.
-		if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.WithHeader)
+		if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
 		{
 			this.AddExplanations(stringBuilder);
 		}
@@ -242,9 +242,9 @@ public class CheckAnchors : IReportSection
 		// and All every non-null result; an unknown enum value throws.
 		IEnumerable<BoltCheckResData> resultsToPrint = this.reportSetupData.Formulas switch
 		{
-			ReportSetupData.eFormulas.NotPrinted => Array.Empty<BoltCheckResData>(),
-			ReportSetupData.eFormulas.ExtremeOnly => GetExtremeResultOnly(currentResults),
-			ReportSetupData.eFormulas.All => currentResults.Where(x => x is not null),
+			ReportSetupData.eFormulas.NoFormulas => Array.Empty<BoltCheckResData>(),
+			ReportSetupData.eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+			ReportSetupData.eFormulas.AllResults => currentResults.Where(x => x is not null),
 			_ => throw new SwitchExpressionException(this.reportSetupData.Formulas),
 		};
 

@@ -108,7 +108,7 @@ public class CheckAnchorsInCompression : IReportSection
 		this.AddDesignDataTable(stringBuilder, designDataResults, reportTableManager);
 		// Explanations are printed inside the section only for the WithHeader layout; other
 		// layouts rely on the collector receiving printedTables.
-		if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.WithHeader)
+		if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
 		{
 			this.AddExplanations(stringBuilder);
 		}
@@ -224,9 +224,9 @@ public class CheckAnchorsInCompression : IReportSection
 		// All every non-null result; other values throw.
 		IEnumerable<BoltCheckResData> resultsToPrint = this.reportSetupData.Formulas switch
 		{
-			ReportSetupData.eFormulas.NotPrinted => Array.Empty<BoltCheckResData>(),
-			ReportSetupData.eFormulas.ExtremeOnly => GetExtremeResultOnly(currentResults),
-			ReportSetupData.eFormulas.All => currentResults.Where(x => x is not null),
+			ReportSetupData.eFormulas.NoFormulas => Array.Empty<BoltCheckResData>(),
+			ReportSetupData.eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+			ReportSetupData.eFormulas.AllResults => currentResults.Where(x => x is not null),
 			_ => throw new SwitchExpressionException(this.reportSetupData.Formulas),
 		};
 

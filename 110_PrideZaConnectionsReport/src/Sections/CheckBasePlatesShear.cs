@@ -75,7 +75,7 @@ public class CheckBasePlatesShear : IReportSection
         // would otherwise find no tables to explain.
         this.AddMainTable(stringBuilder, reportTableManager, currentResults);
 
-        if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTableType.SeparatedExplanation)
+        if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
         {
             this.AddExplanations(stringBuilder);
         }
@@ -115,9 +115,9 @@ public class CheckBasePlatesShear : IReportSection
         // SwitchExpressionException. None yields no results, and All skips null entries.
         IEnumerable<BasePlateShearCheckResData> filteredResults = this.reportSetupData.Formulas switch
         {
-            ReportSetupData.eFormulas.None => [],
-            ReportSetupData.eFormulas.BestResultOnly => GetExtremeResultOnly(currentResults),
-            ReportSetupData.eFormulas.All => currentResults.Where(x => x != null),
+            ReportSetupData.eFormulas.NoFormulas => [],
+            ReportSetupData.eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+            ReportSetupData.eFormulas.AllResults => currentResults.Where(x => x != null),
         };
 
         foreach (BasePlateShearCheckResData result in filteredResults)

@@ -216,9 +216,9 @@ public class CheckBolts : IReportSection
         // writes the max unity check result, and All writes every non-null result.
         IEnumerable<BoltCheckResData> filteredResults = this.reportSetupData.Formulas switch
         {
-            ReportSetupData.eFormulas.None => [],
-            ReportSetupData.eFormulas.BestResultOnly => GetExtremeResultOnly(currentResults),
-            ReportSetupData.eFormulas.All => currentResults.Where(x => x != null),
+            ReportSetupData.eFormulas.NoFormulas => [],
+            ReportSetupData.eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+            ReportSetupData.eFormulas.AllResults => currentResults.Where(x => x != null),
         };
 
         foreach (BoltCheckResData result in filteredResults)

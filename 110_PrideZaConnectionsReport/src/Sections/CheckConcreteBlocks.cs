@@ -94,7 +94,7 @@ namespace PrideZa.Connections.Report.Sections
 
             // A combined explanation table is written here only in the one-table mode; in other
             // modes the collected tables below are explained elsewhere.
-            if (reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.OneExplanationTable)
+            if (reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
             {
                 AddExplanations(stringBuilder);
             }

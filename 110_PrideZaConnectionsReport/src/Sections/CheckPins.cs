@@ -79,7 +79,7 @@ namespace PrideZa.Connections.Report.Sections
 			}
 
 			//--- Explanations ---
-			if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.Current)
+			if (this.reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
 			{
 				AddExplanations(stringBuilder);
 			}
@@ -164,7 +164,7 @@ namespace PrideZa.Connections.Report.Sections
 		{
 			IEnumerable<PinCheckResData> results = this.reportSetupData.Formulas switch
 			{
-				ReportSetupData.eFormulas.None => Array.Empty<PinCheckResData>(),
+				ReportSetupData.eFormulas.NoFormulas => Array.Empty<PinCheckResData>(),
 				ReportSetupData.eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
 				ReportSetupData.eFormulas.AllResults => currentResults.Where(x => x != null),
 			};

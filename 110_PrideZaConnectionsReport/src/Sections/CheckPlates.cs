@@ -181,9 +181,9 @@ public class CheckPlates : IReportSection
 		// no formulas.
 		IEnumerable<PlateCheckResData> collection = _reportSetupData.Formulas switch
 		{
-			eFormulas.None => Array.Empty<PlateCheckResData>(),
-			eFormulas.OnlyExtreme => GetExtremeResultOnly(currentResults),
-			eFormulas.OnlyResults => currentResults.Where((PlateCheckResData x) => x != null),
+			eFormulas.NoFormulas => Array.Empty<PlateCheckResData>(),
+			eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+			eFormulas.AllResults => currentResults.Where((PlateCheckResData x) => x != null),
 			_ => throw new SwitchExpressionException(_reportSetupData.Formulas),
 		};
 		foreach (PlateCheckResData item in collection)

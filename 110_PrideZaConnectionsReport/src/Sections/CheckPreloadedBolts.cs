@@ -177,9 +177,9 @@ public class CheckPreloadedBolts : IReportSection
 		// no formulas.
 		IEnumerable<BoltCheckResData> collection = _reportSetupData.Formulas switch
 		{
-			eFormulas.None => Array.Empty<BoltCheckResData>(),
-			eFormulas.OnlyExtreme => GetExtremeResultOnly(currentResults),
-			eFormulas.OnlyResults => currentResults.Where((BoltCheckResData x) => x != null),
+			eFormulas.NoFormulas => Array.Empty<BoltCheckResData>(),
+			eFormulas.ExtremeResultOnly => GetExtremeResultOnly(currentResults),
+			eFormulas.AllResults => currentResults.Where((BoltCheckResData x) => x != null),
 			_ => throw new SwitchExpressionException(_reportSetupData.Formulas),
 		};
 		foreach (BoltCheckResData item in collection)

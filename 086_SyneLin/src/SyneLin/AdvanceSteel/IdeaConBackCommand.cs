@@ -10,7 +10,6 @@ using SyneLin.ConnectionService.Service;
 using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 
-using SyneLin.Controls.Dialog.UnitsUpdate;
 using System.Xml.Serialization;
 using SyneLin.Common;
 using PrideZa.BackgroundServices;
@@ -71,7 +70,7 @@ namespace SyneLin.AdvanceSteel
 
             try
             {
-                var selOut = new AdvanceSteelCheckBridge(this);
+                var selOut = new AdvanceSteelCheckBridge(DesignCode);
                 // Unlike ConIxvolix, this passes true as the first argument to SelectModelObjects.
                 var selection = selOut.SelectModelObjects(true, false);
                 if (selection == null)

@@ -11,7 +11,6 @@ using SyneLin.ConnectionService.Service;
 using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 
-using SyneLin.Controls.Dialog.UnitsUpdate;
 using System.Xml;
 using System.Xml.Serialization;
 using SyneLin.Common;
@@ -46,7 +45,7 @@ namespace SyneLin.AdvanceSteel
             try
             {
                
-                var selOut = new AdvanceSteelCheckBridge(this);
+                var selOut = new AdvanceSteelCheckBridge(DesignCode);
                 // A null selection ends the command before the bridge is disposed; the finally
                 // block still disposes the transaction.
                 var selection = selOut.SelectModelObjects(false, false);

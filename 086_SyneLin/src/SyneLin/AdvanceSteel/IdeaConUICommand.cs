@@ -9,7 +9,6 @@ using SyneLin.ConnectionService.Service;
 using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 
-using SyneLin.Controls.Dialog.UnitsUpdate;
 using System.Xml.Serialization;
 using SyneLin.Common;
 
@@ -41,7 +40,7 @@ namespace SyneLin.AdvanceSteel
         {
             try
             {
-                var selOut = new AdvanceSteelCheckBridge(this);
+                var selOut = new AdvanceSteelCheckBridge(DesignCode);
                 // The dialog result is not used, and the bridge is never disposed here.
                 object result = PrideZa.ConProjectManager.IdeaWindowTools.OpenDialogModal<object>(ShowProjectConnections, selOut.GetDesignCodeText());
             }

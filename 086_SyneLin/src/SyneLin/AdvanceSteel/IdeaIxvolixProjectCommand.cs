@@ -11,7 +11,6 @@ using SyneLin.ConnectionService.Service;
 using SyneLin.IdeaProject;
 using SyneLin.MPRL;
 
-using SyneLin.Controls.Dialog.UnitsUpdate;
 using System.Xml.Serialization;
 using SyneLin.Common;
 using PrideZa.BackgroundServices;
@@ -74,7 +73,7 @@ namespace SyneLin.AdvanceSteel
                 SelectionDescriptor selection = new SelectionDescriptor();
                 selection.SetFrom(selectionSer);
 
-                AdvanceSteelCheckBridge selOut = new AdvanceSteelCheckBridge(this);
+                AdvanceSteelCheckBridge selOut = new AdvanceSteelCheckBridge(DesignCode);
                 ConModeler.Data.ConDataContract conDataContract = selOut.BuildDataContract(selection);
                 // The bridge is disposed here only when BuildDataContract returns; an exception
                 // skips it.

@@ -1,6 +1,7 @@
 namespace GALVENO.Prestress.TendonDesignerProject
 {
     using System;
+    using SyneLin.StructModel.Libraries.ConstructionStage;
 
     /// <summary>
     /// Construction-stage data for one cross-section part; Age uses the same units as the caller

@@ -12,7 +12,6 @@ namespace FrameModeler.DataProviderService.Pilo.Report
     #line hidden
     
     #line 4 "PiloEmptyReport.cshtml"
-    using PrideZa.ReportTools.Chapter;
     
     #line default
     #line hidden

@@ -72,7 +72,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Weld
 				formulasBlock.AddNewExplanation("k_{w,\\theta} =", S.ToStr(ctx.kwTheta, ConverterType.Factor), null, CheckResultDetails.kwTheta, false, true);
 			}
 
-			FormulaHelper.AddStresses(formulasBlock, ctx, S);
+			PrideZa.Connections.Report.FormulaHelpers.CommonFormulas.AddStresses(formulasBlock, ctx, S);
 
 
 			// Must run after every AddNewExplanation call, including those inside AddStresses, or

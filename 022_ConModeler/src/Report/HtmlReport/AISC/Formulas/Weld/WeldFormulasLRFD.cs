@@ -75,7 +75,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Weld
       }
 
       // Stress details come after phi and k_{w,theta}, so they close the list of definitions.
-      FormulaHelper.AddStresses(res, ctx, S);
+      PrideZa.Connections.Report.FormulaHelpers.CommonFormulas.AddStresses(res, ctx, S);
 
       // Collected explanations are written only here, so every AddNewExplanation call has to come
       // before this line.

@@ -30,7 +30,7 @@ namespace PrideZa.Diagnostics
 
 		void LogWarning(string message, object arg, params object[] args);
 
-		void LogError(string message, Exception ex = null, params object[] args);
+		SentryId LogError(string message, Exception ex = null, params object[] args);
 
 		void LogError(string message, object arg, params object[] args);
 

@@ -41,7 +41,7 @@ namespace PrideZa.Diagnostics
 
 		public void LogWarning(string message, object arg, params object[] args) => Log(LogLevel.Warning, message, null, Prepend(arg, args));
 
-		public void LogError(string message, Exception ex = null, params object[] args) => Log(LogLevel.Error, message, ex, args);
+		public SentryId LogError(string message, Exception ex = null, params object[] args) => Log(LogLevel.Error, message, ex, args);
 
 		public void LogError(string message, object arg, params object[] args) => Log(LogLevel.Error, message, null, Prepend(arg, args));
 

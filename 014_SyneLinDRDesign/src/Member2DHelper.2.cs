@@ -1,3 +1,4 @@
+using CI.Analysis;
 using CI.BasicTypes.Attributes;
 using CI.Geometry2D;
 using CI.Material;

@@ -1,3 +1,4 @@
+using CI.Analysis;
 using SyneLin.DRDesignDRModel2DClearSript;
 using GALVENO.StructModel.Libraries.Material;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using CI.Analysis;
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,3 +1,4 @@
+using CI.Analysis;
 using CI.BasicTypes;
 using CI.CrossSection;
 using CI.Geometry2D;

@@ -145,7 +145,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 				iPoint3D4.Z += BimBB.GetMinSpacingBetweenNodes(analysisModel) * 0.5;
 			}
 			// Building this lookup needs unique node ids and every node to be a Node.
-			Dictionary<int, IPoint3D> dictionary = analysisModel.Nodes().ToDictionary((IPoint3D b) => (b as Node).Id, (IPoint3D b) => b);
+			Dictionary<int, IPoint3D> dictionary = analysisModel.Nodes.ToDictionary((IPoint3D b) => (b as Node).Id, (IPoint3D b) => b);
 			foreach (KeyValuePair<int, IPlate> item in beam.Plates)
 			{
 				if (!analysisModel.TryGetFem2dElements(BimBB.convert(item.Value), out var elements))

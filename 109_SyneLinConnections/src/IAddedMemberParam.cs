@@ -85,7 +85,7 @@ namespace SyneLin.Connections
 
 		IWeldDataParam Weld { get; }
 
-		Region CustomGeometry { get; }
+		GeometricItems.Region CustomGeometry { get; }
 
 		IEnumerable<double> CoordSystem { get; }
 

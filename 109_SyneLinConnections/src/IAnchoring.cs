@@ -1,3 +1,4 @@
+using SyneLin.OpenModel.Parameters;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Connections.Model;

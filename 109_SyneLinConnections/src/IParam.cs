@@ -17,9 +17,8 @@ using CI.VelsadexAdapter;
 using CI.GraphicModel;
 using GALVENO.StructModel.Structure;
 using SyneLin.Connections.Model;
-using SyneLin.Connections.Model.Internal;
-using SyneLin.Connections.Checker.EC2;
 using Newtonsoft.Json.Linq;
+using SyneLin.OpenModel.Parameters;
 using Parameters = SyneLin.OpenModel.Parameters;
 using CI.StructElements;
 using Point3D = System.Windows.Media.Media3D.Point3D;
@@ -725,7 +724,7 @@ namespace SyneLin.Connections
         /// CustomGeometry is only meaningful for a custom Shape. The four ShapeParam values serve
         /// the parametric shapes.
         /// </summary>
-        Region CustomGeometry { get; }
+        GeometricItems.Region CustomGeometry { get; }
         /// <summary>
         /// CoordSystem is a flat sequence of numbers with no fixed length in the type. Its layout
         /// is agreed only between the producer and the consumer, and an empty sequence is not
@@ -871,7 +870,7 @@ namespace SyneLin.Connections
         double ShapeParam2 { get; }
         double ShapeParam3 { get; }
         double ShapeParam4 { get; }
-        Region CustomGeometry { get; }
+        GeometricItems.Region CustomGeometry { get; }
         IEnumerable<double> CoordSystem { get; }
         PlateRelatedTo LocRelatedTo { get; }
         Point3D LocJointPoint { get; }
@@ -1246,7 +1245,7 @@ namespace SyneLin.Connections
         double LocRotation { get; }
         AddedMemberType AddedMemberType { get; }
         IWeldDataParam Weld { get; }
-        Region CustomGeometry { get; }
+        GeometricItems.Region CustomGeometry { get; }
         IEnumerable<double> CoordSystem { get; }
         DefineBy DefineBy { get; }
         PlacementDefinitionType PlacementDefinition { get; }

@@ -68,7 +68,7 @@ namespace SyneLin.Connections
 
         IWeldDataParam Weld { get; }
 
-        Region CustomGeometry { get; }
+        GeometricItems.Region CustomGeometry { get; }
 
         /// <summary>
         /// This is a flat sequence of doubles, and its length and ordering are not fixed by this

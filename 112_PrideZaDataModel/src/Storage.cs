@@ -1,3 +1,4 @@
+using System.Linq;
 using PrideZa.DataModel.Changes;
 using System;
 using System.Collections.Generic;

@@ -296,11 +296,11 @@ namespace StructuralModelTools
                                 // falls inside its bounds, within a tolerance of 1e-5. It is
                                 // ranked 1 when the section position lies strictly inside the
                                 // pattern, and 0 otherwise.
-                                if (GeomOperation.IsGreaterOrEqual(visibleBegin, startPosition, 1E-05) && GeomOperation.IsLesserOrEqual(visibleBegin, endPosition, 1E-05) || GeomOperation.IsGreaterOrEqual(visibleEnd, startPosition, 1E-05) && GeomOperation.IsLesserOrEqual(visibleEnd, endPosition, 1E-05))
+                                if (CI.Extension.IsGreaterOrEqual(visibleBegin, startPosition, 1E-05) && CI.Extension.IsLesserOrEqual(visibleBegin, endPosition, 1E-05) || CI.Extension.IsGreaterOrEqual(visibleEnd, startPosition, 1E-05) && CI.Extension.IsLesserOrEqual(visibleEnd, endPosition, 1E-05))
                                 {
                                     if (GeomOperation.IsGreater(relativeDistAlongBeam, startPosition, 1E-05))
                                     {
-                                        if (GeomOperation.IsLesser(relativeDistAlongBeam, endPosition, 1E-05))
+                                        if (CI.Extension.IsLesser(relativeDistAlongBeam, endPosition, 1E-05))
                                         {
                                             list.Add(Tuple.Create(stirrupPatternApplicableAtPosition, 1));
                                             continue;
@@ -310,7 +310,7 @@ namespace StructuralModelTools
                                 }
                                 else if (GeomOperation.IsGreater(relativeDistAlongBeam, visibleBegin, 1E-05))
                                 {
-                                    if (GeomOperation.IsLesser(relativeDistAlongBeam, visibleEnd, 1E-05))
+                                    if (CI.Extension.IsLesser(relativeDistAlongBeam, visibleEnd, 1E-05))
                                     {
                                         list.Add(Tuple.Create(stirrupPatternApplicableAtPosition, 0));
                                     }

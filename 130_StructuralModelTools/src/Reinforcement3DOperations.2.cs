@@ -359,7 +359,7 @@ namespace StructuralModelTools
             double len = location2 - location1;
             if (MathTools.Equals(len, 0.0, 1e-9))
             {
-                return value1.ClonePoint();
+                return value1.CreateCopy();
             }
 
             double ratio = (location - location1) / len;

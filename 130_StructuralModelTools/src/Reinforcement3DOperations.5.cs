@@ -81,7 +81,7 @@ namespace StructuralModelTools
 
             // A point-based parent element has one fixed coordinate system, so it is evaluated
             // once at relative distance 0 and reused for every point.
-            var rebarParentElementLCSysAtPoint = GetLCSysAtPath(rebarParentElement,
+            var rebarParentElementLCSysAtPoint = GetLCSysRebarParentElement(rebarParentElement,
                 rebarParentElementPointsRelativeDistancesToRebarShapePoint);
 
             List<LCSysAtPath> rebarParentElementLCSys = new List<LCSysAtPath>();
@@ -225,7 +225,7 @@ namespace StructuralModelTools
                     // The coordinate system is taken at the element's end, and only its origin is
                     // then moved further along the end direction.
                     rebarParentElementPointsRelativeDistancesToRebarShapePoint = 1d;
-                    var interiorLCSysAtPoint = StructuralModelTools.Reinforcement3DOperations.GetSingleLCSysAtPath(
+                    var interiorLCSysAtPoint = StructuralModelTools.Reinforcement3DOperations.GetLCSysRebarParentElementFirstItem(
                         rebarParentElement, rebarParentElementPointsRelativeDistancesToRebarShapePoint);
 
                     // This branch runs whenever any point precedes the first overrun point. That
@@ -286,7 +286,7 @@ namespace StructuralModelTools
                     // Points at or before the end are evaluated at their own relative distance.
                     rebarParentElementPointsRelativeDistancesToRebarShapePoint =
                         rebarParentElementPointsRelativeDistances[i];
-                    List<LCSysAtPath> thisLCSysAtPath = StructuralModelTools.Reinforcement3DOperations.GetLCSysAtPath(
+                    List<LCSysAtPath> thisLCSysAtPath = StructuralModelTools.Reinforcement3DOperations.GetLCSysRebarParentElement(
                         rebarParentElement, rebarParentElementPointsRelativeDistances[i]);
 
                     // The first returned LCSys closes the current segment at this point.
@@ -385,7 +385,7 @@ namespace StructuralModelTools
 
             // The parent's single fixed coordinate system, taken at relative distance 0, is used
             // for every stirrup location.
-            var rebarParentElementLCSysAtPoint = GetLCSysAtPath(rebarParentElement,
+            var rebarParentElementLCSysAtPoint = GetLCSysRebarParentElement(rebarParentElement,
                 rebarParentElementPointsRelativeDistancesToRebarShapePoint);
 
             List<double> rebarParentElementRelativeDistancesAlongPath = new List<double>();
@@ -470,7 +470,7 @@ namespace StructuralModelTools
 
                     // Evaluation is clamped to the end; only the origin is moved afterwards.
                     rebarParentElementPointsRelativeDistancesToRebarShapePoint = 1d;
-                    var interiorLCSysAtPoint = StructuralModelTools.Reinforcement3DOperations.GetSingleLCSysAtPath(
+                    var interiorLCSysAtPoint = StructuralModelTools.Reinforcement3DOperations.GetLCSysRebarParentElementFirstItem(
                         rebarParentElement, rebarParentElementPointsRelativeDistancesToRebarShapePoint);
 
                     // If the first stirrup is already past the end, nothing precedes it and the
@@ -509,7 +509,7 @@ namespace StructuralModelTools
                 else
                 {
                     // Stirrups at or before the end are evaluated at their own relative distance.
-                    var thisLCSysAtPath = StructuralModelTools.Reinforcement3DOperations.GetLCSysAtPath(
+                    var thisLCSysAtPath = StructuralModelTools.Reinforcement3DOperations.GetLCSysRebarParentElement(
                         rebarParentElement, rebarParentElementPointsRelativeDistances[i]);
 
                     rebarParentElementRelativeDistancesAlongPath.Add(

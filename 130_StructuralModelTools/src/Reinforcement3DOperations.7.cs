@@ -440,7 +440,7 @@ namespace StructuralModelTools
                 // Each segment keeps the Ratio of both end points, so a position inside the
                 // segment can be mapped back onto the projected source.
                 Reinforcement3DOperations.LineSegment3DRelativePositions relPos
-                    = new LineSegment3DRelativePositions(line3D, points[i].Ratio, points[i + 1].Ratio);
+                    = new LineSegment3DRelativePositions(line3D, points[i].LCSysRotationalAngle, points[i + 1].LCSysRotationalAngle);
                 relativePositionAlongPolyLine3D.Add(relPos);
             }
         }

@@ -121,7 +121,7 @@ namespace StructuralModelTools
                 vectorFromStart = vectorFromStart.Normalize;
                 // The shift is applied to a copy, so the geometry stays unmodified while the end
                 // direction is computed below.
-                first = rebarShapeGeometryPoints[0].GetPoint3DCopy();
+                first = new Point3D(rebarShapeGeometryPoints[0]);
                 GeometricOperations.TranslateRebarPointWithAutoDirection(first, vectorFromStart, extensionLength);
             }
 
@@ -141,7 +141,7 @@ namespace StructuralModelTools
 
                 var vectorFromEnd = MathOperations.VectorFromTo(rebarShapeGeometryPoints[rebarShapeGeometryPointsCount - 1], rebarShapeGeometryPoints[rebarShapeGeometryPointsCount - 2]);
                 vectorFromEnd = vectorFromEnd.Normalize;
-                last = rebarShapeGeometryPoints[rebarShapeGeometryPointsCount - 1].GetPoint3DCopy();
+                last = new Point3D(rebarShapeGeometryPoints[rebarShapeGeometryPointsCount - 1]);
                 GeometricOperations.TranslateRebarPointWithAutoDirection(last, vectorFromEnd, extensionLength);
             }
 

@@ -75,7 +75,7 @@ namespace MemberStoreReducers
 			{
 				state = state.Clone();
 				state.SelectedItem = selectDesignItemAction.SelectedItem;
-				changeLogger.AddDiff(new ObjectDiff(0, state.GetType(), ""));
+				changeLogger.Add(new ObjectDiff(0, state.GetType(), ""));
 				// The results view follows a selected load case only when that case exists in the
 				// current substructure and is active.
 				if (selectDesignItemAction.SelectedItem.Type == SelectedItemType.LoadCase
@@ -115,7 +115,7 @@ namespace MemberStoreReducers
 				{
 					DrawingSetup drawingSetup = state.DrawingSetup.Clone();
 					drawingSetup.RenderingMode = state.MaterialType == MaterialType.Concrete ? RenderingMode.Reinforcement : RenderingMode.Structure;
-					changeLogger.AddDiff(new ObjectDiff(0, drawingSetup.GetType(), ""));
+					changeLogger.Add(new ObjectDiff(0, drawingSetup.GetType(), ""));
 					state.DrawingSetup = drawingSetup;
 					drawingSetupTemp.ResultsType = ResultsType.None;
 				}
@@ -136,8 +136,8 @@ namespace MemberStoreReducers
 						ModelType = drawingSetupTemp.SetupAnalysisType.ModelType
 					};
 					drawingSetupTemp.ResultsType = ResultsType.None;
-					changeLogger.AddDiff(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
-					changeLogger.AddDiff(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
+					changeLogger.Add(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
+					changeLogger.Add(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
 				}
 
 				if (action is ISelectionHolder selectionHolder)
@@ -156,7 +156,7 @@ namespace MemberStoreReducers
 				if (action is DeleteLoadCaseAction deleteLoadCaseAction && state.ResultsDrawingSetup.LoadCaseId == deleteLoadCaseAction.LoadCaseId)
 				{
 					drawingSetupTemp.LoadCaseId = deleteLoadCaseAction.NextSelectedItem.Id;
-					changeLogger.AddDiff(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
+					changeLogger.Add(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
 				}
 
 				state.ResultsDrawingSetup = drawingSetupTemp;
@@ -176,13 +176,13 @@ namespace MemberStoreReducers
 				// The diff is built lazily, and the closure reads the variable state, which is
 				// reassigned two lines down; it stays correct only while DrawingSetup is set to
 				// the new value, so both sides compare as intended.
-				changeLogger.AddDiff(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, setDrawingSetupAction.DrawingSetup));
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, setDrawingSetupAction.DrawingSetup));
 				state = state.Clone();
 				state.DrawingSetup = setDrawingSetupAction.DrawingSetup;
 			}
 			else if(action is SetResultsDrawingSetupAction setResultsDrawingSetupAction)
 			{
-				changeLogger.AddDiff(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, setResultsDrawingSetupAction.ResultsDrawingSetup));
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, setResultsDrawingSetupAction.ResultsDrawingSetup));
 				state = state.Clone();
 				state.ResultsDrawingSetup = setResultsDrawingSetupAction.ResultsDrawingSetup;
 				// Choosing any results type while another rendering mode is active switches the
@@ -191,13 +191,13 @@ namespace MemberStoreReducers
 				{
 					DrawingSetup drawingSetup = state.DrawingSetup.Clone();
 					drawingSetup.RenderingMode = RenderingMode.Results;
-					changeLogger.AddDiff(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, drawingSetup));
+					changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, drawingSetup));
 					state.DrawingSetup = drawingSetup;
 				}
 			}
 			else if(action is SetConcreteDrawingSettingsAction setConcreteDrawingSettingsAction)
 			{
-				changeLogger.AddDiff(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup.ConcreteDrawingSettings, setConcreteDrawingSettingsAction.DrawingSettings));
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup.ConcreteDrawingSettings, setConcreteDrawingSettingsAction.DrawingSettings));
 				state = state.Clone();
 				state.ResultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				state.ResultsDrawingSetup.ConcreteDrawingSettings = setConcreteDrawingSettingsAction.DrawingSettings;
@@ -208,7 +208,7 @@ namespace MemberStoreReducers
 				ResultsDrawingSetup resultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				resultsDrawingSetup.StabilityShape = setCurrentStabilityShape.ShapeIndex;
 				resultsDrawingSetup.LoadCaseId = setCurrentStabilityShape.LoadCaseId;
-				changeLogger.AddDiff(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, resultsDrawingSetup));
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, resultsDrawingSetup));
 				state.ResultsDrawingSetup = resultsDrawingSetup;
 			}
 			else if(action is SetSelectedViewAction setSelectedViewAction)
@@ -293,7 +293,7 @@ namespace MemberStoreReducers
 			}
 
 			drawingSetup.RenderingMode = RenderingMode.Reinforcement;
-			changeLogger.AddDiff(new ObjectDiff(0, drawingSetup.GetType(), ""));
+			changeLogger.Add(new ObjectDiff(0, drawingSetup.GetType(), ""));
 			state.ResultsDrawingSetup = resultsDrawingSetup;
 			state.DrawingSetup = drawingSetup;
 		}

@@ -25,7 +25,7 @@ namespace MemberStoreReducers
 			{
 				// Every target key must be present in the captured dictionary, or the indexer
 				// lookup fails.
-				changelog(() => ObjectDiffTools.GetDifferences<IConnectedMember>(previousMembers[entry.Key], entry.Value));
+				changelog.Add(() => ObjectDiffTools.GetDifferences<IConnectedMember>(previousMembers[entry.Key], entry.Value));
 				members.UpdateModelContainerFromCSBL(entry.Value, entry.Key);
 			}
 		}

@@ -94,11 +94,11 @@ namespace MemberStoreReducers
             // unmatched action writes back the unchanged list.
             newLoadCase.SetLoadsOnLine(loadsOnLine);
 
-            var replaced = loadCaseContainer.TryReplace(newLoadCase, newLoadCase.Id);
+            loadCaseContainer.SmartReplace(newLoadCase, newLoadCase.Id);
 
             // The diff is built lazily and clones the new load case, so later edits to it do not
             // alter the recorded entry.
-            changelog.Add(() => new ObjectDiff(newLoadCase.Id, ModelItemHelper.Clone(newLoadCase), "OnLineLoadCaseReducer"));
+            changelog.Add(() => new ObjectDiff(newLoadCase.Id, ModelItemHelper.CreateShallowCopy(newLoadCase), "OnLineLoadCaseReducer"));
         }
     }
 }

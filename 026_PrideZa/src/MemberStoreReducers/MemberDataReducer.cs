@@ -41,11 +41,11 @@ namespace MemberStoreReducers
                 // the same Id.
                 case AddMemberDataAction addAction:
                     itemToReplace = addAction.MemberData;
-                    memberDataContainer.Add(itemToReplace);
+                    memberDataContainer.Add(itemToReplace, itemToReplace.Id);
                     break;
                 case UpdateMemberDataAction updateAction:
                     itemToReplace = updateAction.MemberData;
-                    var success = memberDataContainer.TryReplace(itemToReplace, itemToReplace.Id);
+                    memberDataContainer.SmartReplace(itemToReplace, itemToReplace.Id);
                     break;
                 default:
                     break;
@@ -53,7 +53,7 @@ namespace MemberStoreReducers
 
             // For any other action type itemToReplace stays null, so building this diff would fail
             // on its Id.
-            changelog.Add(() => new ObjectDiff(itemToReplace.Id, ModelItemHelper.Clone(itemToReplace), "SMemberStore"));
+            changelog.Add(() => new ObjectDiff(itemToReplace.Id, ModelItemHelper.CreateShallowCopy(itemToReplace), "SMemberStore"));
         }
     }
 }

@@ -94,11 +94,11 @@ namespace MemberStoreReducers
             // even when no action matched.
             newLoadCase.SetPointLoadsOnLine(loadsOnLine);
 
-            var replaced = loadCaseContainer.TryReplace(newLoadCase, newLoadCase.Id);
+            loadCaseContainer.SmartReplace(newLoadCase, newLoadCase.Id);
 
             // The diff holds a clone taken when it is built, so it stays apart from later changes
             // to the stored load case.
-            changelog.Add(() => new ObjectDiff(newLoadCase.Id, ModelItemHelper.Clone(newLoadCase), nameof(PointLoadOnLineReducer)));
+            changelog.Add(() => new ObjectDiff(newLoadCase.Id, ModelItemHelper.CreateShallowCopy(newLoadCase), nameof(PointLoadOnLineReducer)));
         }
     }
 }

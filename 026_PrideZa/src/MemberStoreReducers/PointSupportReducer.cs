@@ -30,7 +30,7 @@ namespace MemberStoreReducers
 			{
 				// The indexer expects the node to already exist in the container, so this is for
 				// updates, not inserts.
-				changelog(() => ObjectDiffTools.GetDifferences<IStructurePointSupportNode>(nodes[node.Id], node));
+				changelog.Add(() => ObjectDiffTools.GetDifferences<IStructurePointSupportNode>(nodes[node.Id], node));
 				CSBLContainerExtensions.UpdateModelContainerFromCSBL(nodes, node, node.Id);
 			}
 		}

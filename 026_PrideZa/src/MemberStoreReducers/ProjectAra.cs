@@ -131,7 +131,7 @@ namespace MemberStoreReducers
             memberOperationsContainer.Update(memberOperations, uid, true);
             // The diff is registered as a deferred factory, so it is built only when the change
             // log evaluates it.
-            changelog.Register(() => ObjectDiff.Create(uid, memberOperations.GetType(), PropertyChangeType.Updated));
+            changelog.Add(() => ObjectDiff.Create(uid, memberOperations.GetType(), PropertyChangeType.Updated));
         }
     }
 
@@ -203,7 +203,7 @@ namespace MemberStoreReducers
             var newObj = ModelItemHelper.CreateShallowCopy<IFireExposureInSubStructure>(updateAction.FireExposure);
             container.Update(newObj, newObj.Uid, true);
 
-            changelog.Register(() => ObjectDiff.Create(newObj.Uid, newObj.GetType(), PropertyChangeType.Updated));
+            changelog.Add(() => ObjectDiff.Create(newObj.Uid, newObj.GetType(), PropertyChangeType.Updated));
         }
     }
 }

@@ -94,7 +94,7 @@ namespace MemberStoreReducers
 			}
 			// Runs for every action type; if none of the branches matched, updatedMember is still
 			// null here when the logger invokes this.
-			changelog(() => new ObjectDiff(updatedMember.Id, updatedMember.Name, DiffLabelProvider.GetString(3127)));
+			changelog.Add(() => new ObjectDiff(updatedMember.Id, updatedMember.Name, DiffLabelProvider.GetString(3127)));
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using PrideZa.CssData.Shapes;
 using SyneLin.WsLibCssService;
 

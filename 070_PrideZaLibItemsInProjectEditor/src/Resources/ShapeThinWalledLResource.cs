@@ -9,6 +9,7 @@ using PrideZa.PropertyGrid.Resources;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {
+    using Resources = SyneLin.WsLibCssService.Properties.Resources;
     /// <summary>
     /// Registers the property grid fields for the thin-walled angle shape; each call chain
     /// configures one editable member of ShapeThinWalledL.

@@ -9,6 +9,7 @@ using PrideZa.PropertyGrid.Resources;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {
+    using Resources = SyneLin.WsLibCssService.Properties.Resources;
     /// <summary>
     /// Registers the property grid fields for the thin-walled omega shape; only MirrorY is offered,
     /// with no MirrorZ field.

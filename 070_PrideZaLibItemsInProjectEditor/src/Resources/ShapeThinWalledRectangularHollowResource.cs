@@ -9,6 +9,7 @@ using PrideZa.PropertyGrid.Resources;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {
+    using Resources = SyneLin.WsLibCssService.Properties.Resources;
     /// <summary>
     /// Registers the property grid fields for the thin-walled rectangular hollow shape; it has no
     /// mirror flags.

@@ -1,4 +1,3 @@
-using PrideZa.DataModel.Connection.Entities.Components;
 using PrideZa.DataModel.Connection.Enums;
 using PrideZa.DataModel.Materials;
 using PrideZa.DataModel.Materials.Welding;

@@ -1,3 +1,4 @@
+using System;
 using CI.Geometry2D;
 using CI.Geometry2D.Shapes.Steel;
 using GALVENO.Services.Setup.Steel.ECEN;

@@ -10,16 +10,11 @@ using CI.Geometry2D.Shapes;
 using CI.Geometry2D.Shapes.Steel;
 using GALVENO.StructModel;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.StructModel.Libraries.Materials.Steel;
-using GALVENO.StructModel.Serialization.Libraries;
-using GALVENO.StructModel.Serialization.Libraries.CrossSection;
 using SteelEN1993Check.EN1993_1_1;
 using CS = SteelEN1993Check.EN1993_1_1.ClassificationSolver;
 using SP = SteelEN1993Check.EN1993_1_1.SectionProperties;
 using CLM = SteelEN1993Check.EN1993_1_1.Classification.ClassificationLookUpMethods;
 using CSH = SteelEN1993Check.EN1993_1_1.Classification.ClassificationSolverHelper;
-using GALVENO.StructModel.Geometry;
-using CI.Geometry2D.Edges;
 
 namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 {

@@ -1,7 +1,6 @@
 using CI;
 using CI.Analysis;
 using CI.Geometry2D;
-using CI.Geometry2D.IClassification;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SteelEN1993Check.EN1993_1_1;
 using System;

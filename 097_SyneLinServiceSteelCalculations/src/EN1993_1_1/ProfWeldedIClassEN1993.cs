@@ -4,7 +4,6 @@ using CI.DataModel.BasicTypes;
 using CI.Geometry2D;
 using GALVENO.StructModel.Libraries;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.StructModel.Libraries.CrossSection.Inner;
 using SteelEN1993Check.EN1993_1_1;
 using System;
 using System.Collections.Generic;

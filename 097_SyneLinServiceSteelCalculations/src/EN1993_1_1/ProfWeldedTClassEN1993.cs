@@ -8,8 +8,6 @@ using CI.Geometry2D;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using SteelEN1993Check.EN1993_1_1;
-using SteelEN1993Check.Entity;
-using SyneLin.Service.Steel.Calculations.EN1993_1_1.Data.EN1993;
 
 namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 {

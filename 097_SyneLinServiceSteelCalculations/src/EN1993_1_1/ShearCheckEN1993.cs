@@ -1,7 +1,6 @@
 using CI.Geometry2D;
 using CI.Geometry2D.Shapes.Steel;
 using GALVENO.StructModel.Libraries.CrossSection;
-using SyneLin.SteelCheckResultsData.RsectionProperties;
 using System;
 using CI.Analysis;
 

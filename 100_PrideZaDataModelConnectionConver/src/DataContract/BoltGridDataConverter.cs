@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Collections.Immutable;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.OpenModel.Parameters;
@@ -14,7 +16,7 @@ public static class BoltGridDataConverter
     /// </summary>
     public static BoltGridData ConvertFromLibData(LibItemData libData, IModelBoltAssemblyProvider boltAssemblyProvider)
     {
-        ArgumentNullException.ThrowIfNull(libData);
+        _ = libData ?? throw new ArgumentNullException(nameof(libData));
 
         var boltAssemblyOpCmd = libData.ReadObject<BoltAssemblyOpCmdProp>(401) ?? new BoltAssemblyOpCmdProp();
         var boltAssembly = boltAssemblyProvider.GetBoltAssembly(boltAssemblyOpCmd);

@@ -1,3 +1,4 @@
+using WeldData = PrideZa.DataModel.Materials.Welding.WeldData;
 using SyneLin.Connections.Data;
 using PrideZa.DataModel.Materials.Welding;
 

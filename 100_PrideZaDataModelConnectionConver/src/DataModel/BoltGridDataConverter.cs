@@ -26,9 +26,9 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
             OriginDimensions originDimensions)
         {
             // All three inputs are dereferenced below, so they are checked up front.
-            ArgumentNullException.ThrowIfNull(boltGridData, nameof(boltGridData));
-            ArgumentNullException.ThrowIfNull(libData, nameof(libData));
-            ArgumentNullException.ThrowIfNull(boltAssemblyProvider, nameof(boltAssemblyProvider));
+            _ = boltGridData ?? throw new ArgumentNullException(nameof(boltGridData));
+            _ = libData ?? throw new ArgumentNullException(nameof(libData));
+            _ = boltAssemblyProvider ?? throw new ArgumentNullException(nameof(boltAssemblyProvider));
 
             // Horizontal symmetry
             libData.WriteEnum(406, ConvertSymmetry(originDimensions));

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using PrideZa.ConnectionChecks.Models;
 using ConModeler.Data;
 using PrideZa.DataModel.Connection.Entities;
@@ -33,7 +35,7 @@ public class ProjectConverter
         // Built from the default ISO contract, with the libraries of the source model copied over
         // so names still resolve.
         var dataContract = ConDataContract.CreateDefault(CodeType.ISO);
-        ArgumentNullException.ThrowIfNull(dataContract, nameof(dataContract));
+        _ = dataContract ?? throw new ArgumentNullException(nameof(dataContract));
 
         dataContract.Material = originalModel.DataContract.Material;
         dataContract.CrossSection = originalModel.DataContract.CrossSection;

@@ -1,3 +1,4 @@
+using WeldData = PrideZa.DataModel.Materials.Welding.WeldData;
 using SyneLin.WsLib;
 using PrideZa.DataModel.Connection.Entities;
 using PrideZa.DataModel.Materials.Welding;

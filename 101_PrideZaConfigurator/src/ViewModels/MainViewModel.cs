@@ -3,7 +3,7 @@ using SyneLin.StucturalModelFromOpenModel;
 using PrideZa.AppAutomation;
 using PrideZa.AppErrorHandler;
 using PrideZa.AppErrorHandler.Interfaces;
-using PrideZa.Store.Model;
+using PrideZa.SMemberModel;
 using PrideZa.Store.Actions;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;

@@ -2,7 +2,8 @@ namespace PrideZa.Store.Actions
 {
 	using System;
 	using System.Linq;
-	using PrideZa.Store.Model;
+	using PrideZa.SMemberModel;
+	using PrideZa.SMemberStore.Actions;
 	using PrideZa.Store.States;
 	using CI.Common.CheckMember;
 	using CI.DataModel;
@@ -39,7 +40,7 @@ namespace PrideZa.Store.Actions
 			{
 				// Each element is copied and keeps its id, so adding it below replaces the stored
 				// element with that id rather than adding a new one.
-				IElement1D deepCopy = ModelItemHelper.CreateShallowCopy2(elem1D);
+				IElement1D deepCopy = ModelItemHelper.CreateShallowCopy(elem1D);
 				deepCopy.Id = elem1D.Id;
 				deepCopy.CardinalPoints = cardinalPoints;
 				newElements.Add(deepCopy);

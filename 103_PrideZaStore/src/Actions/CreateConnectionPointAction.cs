@@ -3,7 +3,8 @@ using System.Threading.Tasks;
 using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
-using PrideZa.Store.Model;
+using PrideZa.SMemberModel;
+using PrideZa.SMemberStore.Actions;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
 using SyneLin;
@@ -18,7 +19,7 @@ public class CreateConnectionPointAction : SetStorageAction
 	{
 	}
 
-	public static async Task<CreateConnectionPointAction> CreateAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, Model.ContainerStorageImmutable currentStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project)
+	public static async Task<CreateConnectionPointAction> CreateAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, SMemberModel.ContainerStorageImmutable currentStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project)
 	{
 		var createConnectionPointAction = new CreateConnectionPointAction();
 		// Storage is set inside CreateNewConnectionAsync, so it need not be seeded here.
@@ -27,7 +28,7 @@ public class CreateConnectionPointAction : SetStorageAction
 		return createConnectionPointAction;
 	}
 
-	public static async Task<CreateConnectionPointAction> CreateAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, Model.ContainerStorageImmutable currentStorage, List<(IPoint3D,List<IModelItem>)> newPoints, IIdeaProject project)
+	public static async Task<CreateConnectionPointAction> CreateAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, SMemberModel.ContainerStorageImmutable currentStorage, List<(IPoint3D,List<IModelItem>)> newPoints, IIdeaProject project)
 	{
 		// Storage is seeded so that each point builds on the storage left by the previous one; an
 		// empty list leaves the passed storage.
@@ -47,9 +48,9 @@ public class CreateConnectionPointAction : SetStorageAction
 		return action;
 	}
 
-	private async Task<IConnectionPoint> CreateNewConnectionAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, Model.ContainerStorageImmutable currentStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project)
+	private async Task<IConnectionPoint> CreateNewConnectionAsync(IStructuralModelService structModelService, IConnProjectCreator conProjectCreator, SMemberModel.ContainerStorageImmutable currentStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project)
 	{
-		(IConnectionPoint cp, Model.ContainerStorageImmutable newStorage) = structModelService.CreateConnectionPoint(currentStorage,
+		(IConnectionPoint cp, SMemberModel.ContainerStorageImmutable newStorage) = structModelService.CreateConnectionPoint(currentStorage,
 																										node,
 																										connectedItems,
 																										project);

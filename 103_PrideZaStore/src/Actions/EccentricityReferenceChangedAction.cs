@@ -2,7 +2,8 @@ namespace PrideZa.Store.Actions
 {
 	using System;
 	using System.Linq;
-	using PrideZa.Store.Model;
+	using PrideZa.SMemberModel;
+	using PrideZa.SMemberStore.Actions;
 	using PrideZa.Store.States;
 	using CI.Common.CheckMember;
 	using CI.DataModel;
@@ -42,7 +43,7 @@ namespace PrideZa.Store.Actions
 			// cast throws if any member is not an IMember1D.
 			foreach (IElement1D elem1D in dm.Members.Cast<IMember1D>().SelectMany(m => m.Elements1D))
 			{
-				IElement1D deepCopy = ModelItemHelper.CreateShallowCopy2(elem1D);
+				IElement1D deepCopy = ModelItemHelper.CreateShallowCopy(elem1D);
 				// Keeping the id makes adding the element below replace the stored one with that
 				// id.
 				deepCopy.Id = elem1D.Id;

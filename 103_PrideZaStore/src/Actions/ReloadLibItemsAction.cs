@@ -1,6 +1,6 @@
 namespace PrideZa.Store.Actions
 {
-	using PrideZa.Store.Model;
+	using PrideZa.SMemberModel;
 	using Redux;
 	using System.Collections.Immutable;
 	using CI.DataModel;

@@ -1,6 +1,7 @@
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
-using PrideZa.Store.Model;
+using PrideZa.SMemberModel;
+using PrideZa.SMemberStore.Actions;
 using PrideZa.Store.Services;
 
 namespace PrideZa.Store.Actions

@@ -2,13 +2,14 @@ using System.Collections.Generic;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using PrideZa.Store.Services;
+using PrideZa.SMemberStore.Actions;
 
 namespace PrideZa.Store.Actions;
 
 public sealed class SetResultClassToConcreteWallAction : SetStorageAction
 {
 	public SetResultClassToConcreteWallAction(IStructuralModelService service,
-		Model.ContainerStorageImmutable currentStorage,
+		SMemberModel.ContainerStorageImmutable currentStorage,
 		IConcreteWall concreteWall,
 		IResultClass resultClass)
 	{
@@ -16,7 +17,7 @@ public sealed class SetResultClassToConcreteWallAction : SetStorageAction
 	}
 
 	public SetResultClassToConcreteWallAction(IStructuralModelService service,
-		Model.ContainerStorageImmutable currentStorage,
+		SMemberModel.ContainerStorageImmutable currentStorage,
 		IEnumerable<IConcreteWall> concreteWalls,
 		IResultClass resultClass)
 	{

@@ -37,7 +37,7 @@ namespace SyneLin.Connections.Data
         [DataMember]
         public double ShapeParam4 { get; set; }
         [DataMember]
-        public Region CustomGeometry { get; set; }
+        public GeometricItems.Region CustomGeometry { get; set; }
         /// <summary>
         /// CoordSystem is a loose sequence of numbers that starts null; its length and layout are
         /// not checked here.

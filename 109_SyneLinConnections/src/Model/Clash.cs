@@ -1,5 +1,4 @@
 using CI.Geometry3D;
-using PrideZa.Api.Connection.Model;
 using PrideZa.BimApi;
 using PrideZa.Plugin;
 

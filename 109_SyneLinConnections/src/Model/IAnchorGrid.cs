@@ -1,6 +1,7 @@
 namespace SyneLin.Connections.Model
 {
     using SyneLin.Connections.Data;
+    using SyneLin.OpenModel.Parameters;
 
     /// <summary>
     /// All members are settable, so the base plate, concrete block and shear iron can be

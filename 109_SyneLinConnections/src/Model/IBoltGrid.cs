@@ -1,3 +1,4 @@
+using SyneLin.OpenModel.Parameters;
 namespace SyneLin.Connections.Model
 {
     using SyneLin.Connections.Data;

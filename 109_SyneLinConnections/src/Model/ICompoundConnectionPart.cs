@@ -3,7 +3,6 @@ namespace SyneLin.Connections.Model
     using System.Collections.Generic;
     using CI.Geometry3D;
     using GALVENO.StructModel.Libraries.CrossSection;
-    using GALVENO.StructModel.Products;
 
     public interface ICompoundConnectionPart : IConnectionPart
     {

@@ -92,12 +92,12 @@ namespace SyneLin.Connections.Param
         /// <summary>
         /// Width beam's left flange
         /// </summary>
-        public double FirstWidth { get; set; }
+        public double B1 { get; set; }
 
         /// <summary>
         /// Width beam's right flange
         /// </summary>
-        public double SecondWidth { get; set; }
+        public double B2 { get; set; }
 
         /// <summary>
         /// Offset beam's left flange

@@ -1,7 +1,5 @@
 using SyneLin.Connections.Model;
-using SyneLin.Connections.Topology.Utils;
 using System.Linq;
-using R = SyneLin.Connections.Resources.Resources;
 using C = CI.Geometry2D;
 using G = CI.Geometry3D;
 

@@ -1,10 +1,8 @@
 using SyneLin.Connections.Model;
 using SyneLin.Connections.Data;
-using SyneLin.Connections.Parameters;
 using SyneLin.OpenModel.Model;
 using CI;
 using CI.Geometry3D;
-using PrideZa.BIM.Common;
 
 namespace SyneLin.Connections.Wrapper
 {

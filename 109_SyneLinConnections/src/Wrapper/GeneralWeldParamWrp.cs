@@ -28,13 +28,13 @@ namespace SyneLin.Connections.Wrapper
 			// null result is evaluated again on every read, and later changes to the underlying
 			// data are not reflected.
 			get
-			{ return cweldedMemberEdge ?? (cweldedMemberEdge = this.EvaluateValue<SyneLin.Connections.Model.IConnectedBeam>(Data.WeldedMemberEdge)); }
+			{ return cweldedMemberEdge ?? (cweldedMemberEdge = this.EvaluateValue<SyneLin.Connections.Model.IConnectedBeam>(Data.WeldedMemberEdgePath)); }
 		}
 		SyneLin.Connections.Model.IPlate cweldedPlateEdge;
 		public SyneLin.Connections.Model.IPlate WeldedPlateEdge
 		{
 			get
-			{ return cweldedPlateEdge ?? (cweldedPlateEdge = this.EvaluateValue<SyneLin.Connections.Model.IPlate>(Data.WeldedPlateEdge)); }
+			{ return cweldedPlateEdge ?? (cweldedPlateEdge = this.EvaluateValue<SyneLin.Connections.Model.IPlate>(Data.WeldedPlateEdgePath)); }
 		}
 		public int WeldedEdgeInx { get { return Data.WeldedEdgeInx; } set { Data.WeldedEdgeInx = value; } }
 		public CI.Common.Integers WeldedEdgeIndexes { get { return Data.WeldedEdgeIndexes; } set { Data.WeldedEdgeIndexes = value; } }
@@ -42,13 +42,13 @@ namespace SyneLin.Connections.Wrapper
 		public SyneLin.Connections.Model.IConnectedBeam WeldedMemberSurface
 		{
 			get
-			{ return cweldedMemberSurface ?? (cweldedMemberSurface = this.EvaluateValue<SyneLin.Connections.Model.IConnectedBeam>(Data.WeldedMemberSurface)); }
+			{ return cweldedMemberSurface ?? (cweldedMemberSurface = this.EvaluateValue<SyneLin.Connections.Model.IConnectedBeam>(Data.WeldedMemberSurfacePath)); }
 		}
 		SyneLin.Connections.Model.IPlate cweldedPlateSurface;
 		public SyneLin.Connections.Model.IPlate WeldedPlateSurface
 		{
 			get
-			{ return cweldedPlateSurface ?? (cweldedPlateSurface = this.EvaluateValue<SyneLin.Connections.Model.IPlate>(Data.WeldedPlateSurface)); }
+			{ return cweldedPlateSurface ?? (cweldedPlateSurface = this.EvaluateValue<SyneLin.Connections.Model.IPlate>(Data.WeldedPlateSurfacePath)); }
 		}
 		public int SurfaceEdgeInx { get { return Data.SurfaceEdgeInx; } set { Data.SurfaceEdgeInx = value; } }
 		IWeldDataParam cweld;

@@ -1,3 +1,4 @@
+using System;
 using PrideZa.Connections.Report.Sections;
 using PrideZa.Diagnostics;
 using System.Text;

@@ -1,3 +1,5 @@
+using System.Linq;
+using System;
 using ConModeler.ConnectionPlugIn;
 using ConModeler.Data;
 using SyneLin.WsLibCssService;

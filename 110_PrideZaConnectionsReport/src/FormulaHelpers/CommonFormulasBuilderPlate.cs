@@ -1,3 +1,4 @@
+using CodeReferencesHelper = PrideZa.ConnectionBasicTypes.Check.Formulas.CodeReferencesHelper;
 using System;
 using System.Text;
 using ConModeler.ConnectionPlugIn;

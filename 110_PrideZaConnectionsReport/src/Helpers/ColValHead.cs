@@ -1,3 +1,4 @@
+using System;
 using PrideZa.Connections.Report.Tools;
 using PrideZa.ReportTools;
 using System.Globalization;

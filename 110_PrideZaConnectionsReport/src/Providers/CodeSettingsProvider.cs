@@ -1,3 +1,5 @@
+using CodeReferencesHelper = PrideZa.ConnectionBasicTypes.Check.Formulas.CodeReferencesHelper;
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Data;

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using System.Globalization;
 using ConModeler.ConnectionPlugIn;
 using CI.SceneDrw2D;

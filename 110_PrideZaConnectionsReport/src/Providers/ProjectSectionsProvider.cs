@@ -60,7 +60,7 @@ public class ProjectSectionsProvider : IProjectSectionsProvider
                     {
                         sections.Add(ProjectSection.BriefCheck);
                     }
-                    else if (reportSetupData.ExplanationTableType == 1)
+                    else if (reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.Summary)
                     {
                         sections.Add(ProjectSection.SymbolExplanationInOneTable);
                     }

@@ -91,7 +91,7 @@ public class CheckPlates : IReportSection
 		AddDesignDataTable(stringBuilder, designDataResults, reportTableManager);
 		// The default explanation table type prints explanations inline under this chapter; any
 		// other value leaves them to the shared list fed by the collector.
-		if (_reportSetupData.ExplanationTableType == default(eExplanationTableType))
+		if (_reportSetupData.ExplanationTableType == default(ReportSetupData.eExplanationTable))
 		{
 			AddExplanations(stringBuilder);
 		}

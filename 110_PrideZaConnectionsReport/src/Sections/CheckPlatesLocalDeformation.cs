@@ -76,7 +76,7 @@ public class CheckPlatesLocalDeformation : IReportSection
 		AddMainTable(stringBuilder, reportTableManager, list);
 		// The default explanation table type prints explanations right after the main table;
 		// otherwise they go to the shared list only.
-		if (_reportSetupData.ExplanationTableType == default(eExplanationTableType))
+		if (_reportSetupData.ExplanationTableType == default(ReportSetupData.eExplanationTable))
 		{
 			AddExplanations(stringBuilder);
 		}

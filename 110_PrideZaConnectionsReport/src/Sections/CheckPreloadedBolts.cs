@@ -96,7 +96,7 @@ public class CheckPreloadedBolts : IReportSection
 		AddDesignDataTable(stringBuilder, designDataResults, reportTableManager);
 		// Explanations read printedTables, so they must follow both tables; with a non-default
 		// explanation type they are left to the shared list.
-		if (_reportSetupData.ExplanationTableType == default(eExplanationTableType))
+		if (_reportSetupData.ExplanationTableType == default(ReportSetupData.eExplanationTable))
 		{
 			AddExplanations(stringBuilder);
 		}

@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Common;
 using PrideZa.Connections.Report.Converters;

@@ -1,3 +1,4 @@
+using System.Linq;
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;

@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters;
 using System.Globalization;
 using System.Text;
 using SyneLin.Connections.Model;

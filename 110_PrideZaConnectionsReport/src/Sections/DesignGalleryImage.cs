@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Text;
 using PrideZa.Connections.PresentationLogic.Dto;
 using PrideZa.Connections.PresentationLogic.Factories;

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Immutable;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
@@ -26,7 +27,7 @@ public static class EntityDictionary
     public static EntityDictionary<TKey, TValue> Create<TKey, TValue>(params KeyValuePair<TKey, TValue>[] items)
         where TValue : Entity
     {
-        return Create(items.AsSpan());
+        return Create<TKey, TValue>(items.AsSpan());
     }
 
     public static EntityDictionary<TKey, TValue> Create<TKey, TValue>(ReadOnlySpan<KeyValuePair<TKey, TValue>> items)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Collections;
 using System.Collections.Immutable;
 using System.Diagnostics;
@@ -22,7 +24,7 @@ public static class EntityList
     public static EntityList<T> Create<T>(params T[] items)
         where T : Entity
     {
-        return Create(items.AsSpan());
+        return Create<T>(items.AsSpan());
     }
 
     public static EntityList<T> Create<T>(ReadOnlySpan<T> items)

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
 using System.Runtime.CompilerServices;
@@ -10,7 +11,7 @@ namespace PrideZa.DataModel.Collections;
 /// </summary>
 /// <typeparam name="TKey">key</typeparam>
 /// <typeparam name="TValue">value</typeparam>
-internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
+internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<TKey, TValue>>
 {
     public static readonly ImmutableHashMap<TKey, TValue> Empty = new(
         ImmutableHashMap<TKey, TValue>.Node.Empty,
@@ -156,7 +157,7 @@ internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<
         }
     }
 
-    internal sealed class Node
+    internal sealed partial class Node
     {
         /// <summary>
         /// 5 bits per level select one of 32 slots, so a 32-bit hash runs out after about 7 levels.
@@ -288,7 +289,7 @@ internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<
 
                 {
                     // Copy entries without the one that we are going to move to the new node
-                    var newEntries = GC.AllocateUninitializedArray<Entry>(_entries.Length - 1);
+                    var newEntries = new Entry[_entries.Length - 1];
 
                     if (entryIndex > 0)
                     {
@@ -302,7 +303,7 @@ internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<
 
                     int nodeMapIndex = NodeIndex(bitpos);
 
-                    var newMap = GC.AllocateUninitializedArray<Node>(_children.Length + 1);
+                    var newMap = new Node[_children.Length + 1];
                     newMap[nodeMapIndex] = node;
 
                     if (nodeMapIndex > 0)
@@ -349,7 +350,7 @@ internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<
 
                 // collision not found, add new
                 added = true;
-                var newCollisionArray = GC.AllocateUninitializedArray<Entry>(currentCollision.Length + 1);
+                var newCollisionArray = new Entry[currentCollision.Length + 1];
                 Array.Copy(currentCollision, newCollisionArray, currentCollision.Length);
                 newCollisionArray[currentCollision.Length] = new Entry(key, fullHash, value);
 
@@ -381,7 +382,7 @@ internal sealed class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyValuePair<
             int entriesMapIndex = EntryIndex(bitpos);
 
             //  Insert new data after other data at the same hash level
-            var newDataEntries = GC.AllocateUninitializedArray<Entry>(_entries.Length + 1);
+            var newDataEntries = new Entry[_entries.Length + 1];
             newDataEntries[entriesMapIndex] = new Entry(key, fullHash, value);
 
             if (entriesMapIndex > 0)

@@ -81,7 +81,7 @@ public partial class ObjectsFactory
                 // members.
                 foreach (SyneLin.OpenModel.Model.DesignMemberInSubStructure member in openSubStructure.DesignMembersNS)
                 {
-                    var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)creator.CreateObjectType(member, openModel, true, refMap, messages);
+                    var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)creator.ConvertObject(member, openModel, true, refMap, messages);
                     designMember.Name = designMember.Member.Name;
                     designMember.MemberType = ConnectedMemberType.Connected;
                     structure.ConnectionPoint.ConnectedMembers.Add(designMember.Member.Name, designMember);
@@ -103,7 +103,7 @@ public partial class ObjectsFactory
                 // linked to connection points.
                 foreach (SyneLin.OpenModel.Model.DesignMemberInSubStructure member in openSubStructure.BearingMembers)
                 {
-                    var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)creator.CreateObjectType(member, openModel, true, refMap, messages);
+                    var designMember = (GALVENO.StructModel.Structure.DesignMemberInSubStructure)creator.ConvertObject(member, openModel, true, refMap, messages);
                     designMember.Name = designMember.Member.Name;
                     designMember.MemberType = ConnectedMemberType.Bearing;
                     structure.ConnectionPoint.BearingMembers.Add(designMember.Member.Name, designMember);

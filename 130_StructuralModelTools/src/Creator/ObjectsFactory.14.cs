@@ -74,7 +74,7 @@ namespace StructuralModelTools.Creator
             {
                 // Without its own geometry, the connection point is placed at a center derived
                 // from its connected members' points in the topology model.
-                if (!ConnectionModelsTools.GetCenterFromMembers(creator.Model.TopologyModel.GetContainer<IPoint3D>()
+                if (!ConnectionModelsTools.GetCenterFromMembers(creator.StructuralModel.GetContainer<IPoint3D>()
                     .Out(), cpOpen.ConnectedMembers, out IPoint3D pt1))
                 {
                     // When no center can be found, the location is left unset and a message is
@@ -101,7 +101,7 @@ namespace StructuralModelTools.Creator
                     cp.MembersNotInConnections.Add(member);
                     // If a design member can be created around the converted member, the design
                     // member is connected instead and the plain member is dropped.
-                    designMember = DesignMemberCreator.CreateDesignMember(creator.Model.TopologyModel, member);
+                    designMember = DesignMemberCreator.CreateDesignMember(creator.StructuralModel, member);
                     if (designMember != null)
                         member = null;
                 }

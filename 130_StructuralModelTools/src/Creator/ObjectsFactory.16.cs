@@ -47,7 +47,7 @@ namespace StructuralModelTools.Creator
 						{
 							var seg = orLineSM as CI.Geometry3D.ISegment3D;
 
-							var container = creator.MemberManager.StructModel.GetContainer<CI.Geometry3D.IPolyLine3D>();
+							var container = creator.StructuralModel.GetContainer<CI.Geometry3D.IPolyLine3D>();
 							// The first member holding this segment is used. If no member holds
 							// it, the range stays null and both positions stay 0.
 							polyLineRange = container.FirstOrDefault(p => p.Any(s => s == seg));

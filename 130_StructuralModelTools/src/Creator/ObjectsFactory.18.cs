@@ -171,7 +171,7 @@ namespace StructuralModelTools.Creator
 			{
 				// A referenced element that is not converted yet is converted on demand,
 				// recursively, and shares the same map and message list.
-				object obj = creator.FromOpen(openElementId_, openModel, bRecursive: true, refMap, messages);
+				object obj = creator.ConvertObject(openElementId_, openModel, bRecursive: true, refMap, messages);
 				if (obj == null)
 				{
 					// A null from the converter is passed on with only a debug log and no message.

@@ -20,6 +20,12 @@ namespace CI.Common
 			Mz = mz;
 		}
 
+		/// <summary>A copy of <paramref name="source"/> (null gives zero forces).</summary>
+		public InternalForce(InternalForce source)
+		{
+			AddAssign(source);
+		}
+
 		/// <summary>The sum of two forces (a null one adds nothing).</summary>
 		public InternalForce(InternalForce first, InternalForce second)
 		{

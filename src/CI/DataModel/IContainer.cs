@@ -9,6 +9,9 @@ namespace CI.DataModel
 	{
 		int Count { get; }
 
+		/// <summary>The item of that id.</summary>
+		T this[int id] { get; }
+
 		IEnumerable<T> GetElements();
 
 		bool TryGetValue(int id, out T item);

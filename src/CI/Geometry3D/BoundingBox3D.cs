@@ -30,9 +30,28 @@ namespace CI.Geometry3D
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void Inflate(IPoint3D point)
 		{
-			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, point.X), System.Math.Min(MinimumValue.Y, point.Y), System.Math.Min(MinimumValue.Z, point.Z));
-			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, point.X), System.Math.Max(MaximumValue.Y, point.Y), System.Math.Max(MaximumValue.Z, point.Z));
+			double r = ReserveValue;
+			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, point.X - r), System.Math.Min(MinimumValue.Y, point.Y - r), System.Math.Min(MinimumValue.Z, point.Z - r));
+			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, point.X + r), System.Math.Max(MaximumValue.Y, point.Y + r), System.Math.Max(MaximumValue.Z, point.Z + r));
 		}
+
+		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
+		public void Inflate(ref System.Windows.Media.Media3D.Point3D point) => Inflate(new Point3D(point.X, point.Y, point.Z));
+
+		/// <summary>Grows the box to hold <paramref name="other"/> (an empty box adds nothing).</summary>
+		public void Add(BoundingBox3D other)
+		{
+			if (other == null || other.MinimumValue.X > other.MaximumValue.X)
+			{
+				return;
+			}
+
+			MinimumValue = new Point3D(System.Math.Min(MinimumValue.X, other.MinimumValue.X), System.Math.Min(MinimumValue.Y, other.MinimumValue.Y), System.Math.Min(MinimumValue.Z, other.MinimumValue.Z));
+			MaximumValue = new Point3D(System.Math.Max(MaximumValue.X, other.MaximumValue.X), System.Math.Max(MaximumValue.Y, other.MaximumValue.Y), System.Math.Max(MaximumValue.Z, other.MaximumValue.Z));
+		}
+
+		/// <summary>Margin added around every point the box takes in, in each direction.</summary>
+		public double ReserveValue { get; set; }
 
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void UpdateBoundary(IPoint3D point) => Inflate(point);

@@ -36,6 +36,12 @@ namespace CI.Geometry3D
 
 		public static double GetZ(this IPoint3D point) => point.Z;
 
+		public static void SetX(this IPoint3D point, double x) => point.X = x;
+
+		public static void SetY(this IPoint3D point, double y) => point.Y = y;
+
+		public static void SetZ(this IPoint3D point, double z) => point.Z = z;
+
 		public static void CopyCoordinates(IPoint3D source, IPoint3D target)
 		{
 			target.X = source.X;
@@ -65,6 +71,14 @@ namespace CI.Geometry3D
 				p.Y += v.DirectionY;
 				p.Z += v.DirectionZ;
 			}
+		}
+
+		/// <summary>Moves <paramref name="point"/> by <paramref name="v"/>, in place.</summary>
+		public static void Translate(this IPoint3D point, Vector3D v)
+		{
+			point.X += v.DirectionX;
+			point.Y += v.DirectionY;
+			point.Z += v.DirectionZ;
 		}
 
 		public static double Distance(IPoint3D a, IPoint3D b)
@@ -168,6 +182,27 @@ namespace CI.Geometry3D
 			return last == null ? null : new Point3D(last.EndPoint);
 		}
 
+		/// <summary>Whether <paramref name="point"/> lies on the straight <paramref name="segment"/> within <paramref name="tolerance"/>.</summary>
+		public static bool IsOnTheSegment(this IPoint3D point, ISegment3D segment, double tolerance) => IsPointOnSegment(point, segment.StartPoint, segment.EndPoint, tolerance);
+
+		/// <summary>Whether two segments have the same end points (and, for arcs, the same intermediate point) within <paramref name="tolerance"/>.</summary>
+		public static bool IsEqual(this ISegment3D a, ISegment3D b, double tolerance = 1e-6)
+		{
+			if (!IsEqual(a.StartPoint, b.StartPoint, tolerance) || !IsEqual(a.EndPoint, b.EndPoint, tolerance))
+			{
+				return false;
+			}
+
+			IArcSegment3D arcA = a as IArcSegment3D;
+			IArcSegment3D arcB = b as IArcSegment3D;
+			if (arcA == null || arcB == null)
+			{
+				return arcA == null && arcB == null;
+			}
+
+			return IsEqual(arcA.IntermedPoint, arcB.IntermedPoint, tolerance);
+		}
+
 		/// <summary>Whether <paramref name="point"/> lies on a straight segment within <paramref name="tolerance"/>.</summary>
 		public static bool IsPointOnSegment(IPoint3D point, IPoint3D start, IPoint3D end, double tolerance)
 		{
@@ -186,6 +221,82 @@ namespace CI.Geometry3D
 
 			return Distance(point, Add(start, d * t)) <= tolerance;
 		}
+
+		/// <summary>Moves every point of <paramref name="polyline"/> by <paramref name="matrix"/> (<see cref="IMatrix44.Transform(IPoint3D)"/>).</summary>
+		public static void Transform(this IPolyLine3D polyline, IMatrix44 matrix)
+		{
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				segment.StartPoint = matrix.Transform(segment.StartPoint);
+				if (segment is IArcSegment3D arc)
+				{
+					arc.IntermedPoint = matrix.Transform(arc.IntermedPoint);
+				}
+
+				segment.EndPoint = matrix.Transform(segment.EndPoint);
+			}
+		}
+
+		/// <summary>A copy of <paramref name="polyline"/> made of straight segments only: each arc is divided into <paramref name="arcDivisions"/> equal parts.</summary>
+		public static PolyLine3D ToPolyline(this IPolyLine3D polyline, int arcDivisions)
+		{
+			var result = new PolyLine3D();
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				IArcSegment3D arc = segment as IArcSegment3D;
+				if (arc == null || arcDivisions < 1)
+				{
+					result.Add(new LineSegment3D(new Point3D(segment.StartPoint), new Point3D(segment.EndPoint)));
+					continue;
+				}
+
+				Vector3D a = Subtract(arc.StartPoint, arc.EndPoint);
+				Vector3D b = Subtract(arc.IntermedPoint, arc.EndPoint);
+				Vector3D axb = a * b;
+				double axb2 = axb | axb;
+				if (axb2 < 1e-24)
+				{
+					result.Add(new LineSegment3D(new Point3D(arc.StartPoint), new Point3D(arc.EndPoint)));
+					continue;
+				}
+
+				// Centre of the circle through start, intermediate and end point.
+				Vector3D toCentre = (((b * (a | a)) - (a * (b | b))) * axb) / (2.0 * axb2);
+				IPoint3D centre = Add(arc.EndPoint, toCentre);
+				Vector3D normal = (Subtract(arc.IntermedPoint, arc.StartPoint) * Subtract(arc.EndPoint, arc.IntermedPoint)).Normalize;
+				Vector3D u = Subtract(arc.StartPoint, centre);
+				Vector3D w = Subtract(arc.EndPoint, centre);
+				double sweep = System.Math.Atan2((u * w) | normal, u | w);
+				if (sweep <= 0)
+				{
+					sweep += 2 * System.Math.PI;
+				}
+
+				Vector3D v = normal * u;
+				IPoint3D previous = new Point3D(arc.StartPoint);
+				for (int i = 1; i <= arcDivisions; i++)
+				{
+					IPoint3D next;
+					if (i == arcDivisions)
+					{
+						next = new Point3D(arc.EndPoint);
+					}
+					else
+					{
+						double phi = sweep * i / arcDivisions;
+						next = Add(centre, (u * System.Math.Cos(phi)) + (v * System.Math.Sin(phi)));
+					}
+
+					result.Add(new LineSegment3D(previous, next));
+					previous = next;
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>Coordinates of a global point in <paramref name="lcs"/>.</summary>
+		public static WM.Point3D TransformToLCS(this IMatrix44 lcs, WM.Point3D point) => lcs.TransformToLCS(ToIndoPoint3D(point)).ToMediaPoint();
 
 		/// <summary>Coordinates of a global point in <paramref name="lcs"/>.</summary>
 		public static IPoint3D TransformToLCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToLCS(point);

@@ -5,8 +5,12 @@ namespace CI.Geometry3D
 {
 	/// <summary>A plane: a point on it and its normal.</summary>
 	[Serializable]
-	public struct Plane3D
+	public class Plane3D
 	{
+		public Plane3D()
+		{
+		}
+
 		public Plane3D(WM.Point3D pointOnPlane, WM.Vector3D normalVector)
 		{
 			PointOnPlane = pointOnPlane;

@@ -8,6 +8,16 @@ namespace SyneLin.DRDesign
 
         public IList<MemberPart2D> Items => Parts;
 
+        public IList<MemberPart2D> NetPart => Parts;
+
+        public IList<MemberPart2D> Members => Parts;
+
+        /// <summary>Items placed at points of the model (supports, ...).</summary>
+        public IList<ModelBase> Nodes { get; } = new List<ModelBase>();
+
+        /// <summary>Segment lines of the model.</summary>
+        public IList<SolverData> Segments { get; } = new List<SolverData>();
+
         public IList<IReinforcement2D> Reinforcements { get; } = new List<IReinforcement2D>();
 
         public IList<ITendon2D> Tendons { get; } = new List<ITendon2D>();

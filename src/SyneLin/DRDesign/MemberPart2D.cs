@@ -2,10 +2,8 @@ using CI.Geometry2D;
 
 namespace SyneLin.DRDesign
 {
-    public class MemberPart2D : ModelBase
+    public class MemberPart2D : MemberPart
     {
-        public double Thickness { get; set; }
-
         public IRegion2D Region { get; set; }
 
         public bool IsChecked { get; set; }

@@ -12,6 +12,13 @@ namespace SyneLin.DRDesign
 
         public IList<ModelBase> Members => Elements;
 
+        public IList<ModelBase> Models => Elements;
+
+        public IList<ModelBase> Items => Elements;
+
+        /// <summary>Id of the beam model the group was made from; null for other groups.</summary>
+        public int? BeamModelId { get; set; }
+
         public void AddElement(ModelBase element)
         {
             Elements.Add(element);

@@ -32,5 +32,33 @@ namespace SyneLin.DRDesign
         {
             return attributes.OfType<T>();
         }
+
+        /// <summary>Drops the attributes of the new one's type and adds the new one.</summary>
+        public void ReplaceAttribute<T>(T attribute)
+        {
+            attributes.RemoveAll(a => a is T);
+            attributes.Add(attribute);
+        }
+
+        /// <summary>Records in the model's nonconformities that the issue applies to this item.</summary>
+        public void AttachIssue(Nonconformity.DRModelNonConformities nonconformities, System.Type issueType)
+        {
+            nonconformities.Attach(issueType, this);
+        }
+
+        public void AddIssue(Nonconformity.DRModelNonConformities nonconformities, System.Type issueType)
+        {
+            nonconformities.Attach(issueType, this);
+        }
+
+        /// <summary>Text of the messages joined to this item, one a line.</summary>
+        public string InfoMessage { get; set; }
+
+        public void UnionInfoMessage(string message)
+        {
+            if (string.IsNullOrEmpty(message))
+                return;
+            InfoMessage = string.IsNullOrEmpty(InfoMessage) ? message : InfoMessage + System.Environment.NewLine + message;
+        }
     }
 }

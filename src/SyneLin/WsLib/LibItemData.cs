@@ -163,6 +163,10 @@ namespace SyneLin.WsLib
 
         public T ReadEnum<T>(int id) where T : struct => (T)ReadEnum(id, typeof(T));
 
+        /// <summary>Reads an enum stored as the given kind: by its number (Int) or by its name.</summary>
+        public T ReadEnum<T>(int id, TypeValue typeValue) where T : struct =>
+            typeValue == TypeValue.Int ? (T)Enum.ToObject(typeof(T), ReadInt(id)) : ReadEnum<T>(id);
+
         /// <summary>Writes a value of any data contract type.</summary>
         public void WriteObject<T>(int id, T value)
         {

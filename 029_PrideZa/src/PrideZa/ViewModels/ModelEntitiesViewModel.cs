@@ -12,7 +12,7 @@ using Sentry;
 using PrideZa.AppAutomation;
 using PrideZa.Plugin;
 using PrideZa.Store.Actions;
-using PrideZa.Store.Model;
+using PrideZa.SMemberModel;
 using PrideZa.Store.Services;
 using PrideZa.Store.States;
 using PrideZa.SettingsStore.SharedSettingsFactory;

@@ -50,7 +50,7 @@ internal class RcsModelCreator : StructuralModelTools.Creator.StructuralModelCre
         rcsProject.Initialize();
 
         // Convert Concrete Setup
-        ConcreteConverter.ConvertSetup(openModel.ConcreteSetup as SyneLin.OpenModel.Concrete.ConcreteSetupEc2, rcsProject.ConcreteSetup as ConcSetupEc2);
+        ConcreteConverter.ConvertSetup(openModel.ConcreteSetup as SyneLin.OpenModel.Concrete.ConcreteSetupEc2, rcsProject.ConcreteSetup as ConcSetupEc2, false);
 
       
 

@@ -10,7 +10,6 @@ using Tekla.Structures.Catalogs;
 using Tekla.Structures.Geometry3d;
 using PrideZa.TeklaStructuresPlugin.Exporters;
 using Tekla.Structures.Filtering;
-using PrideZa.TeklaStructuresPlugin.Settings;
 using Tekla.Structures.Filtering.Categories;
 using PrideZa.Diagnostics;
 

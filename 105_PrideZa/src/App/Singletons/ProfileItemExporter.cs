@@ -3,7 +3,6 @@ using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 using SyneLin.OpenModel;
 using PrideZa.TeklaStructuresPlugin;
-using PrideZa.TeklaStructuresPlugin.Settings;
 using PrideZa.Diagnostics;
 using TS = Tekla.Structures.Model;
 using PrideZa.TeklaStructuresPlugin.Exporters;

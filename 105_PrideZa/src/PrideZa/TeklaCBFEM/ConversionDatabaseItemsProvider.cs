@@ -6,7 +6,7 @@ namespace PrideZa.TeklaCBFEM
     using SyneLin.OpenModel;
     using PrideZa.Conversion.Service;
     using PrideZa.Plugin;
-    using Tekla.Structures.Catalogs;
+    using global::Tekla.Structures.Catalogs;
 
     public class ConversionDatabaseItemsProvider : IConversionDatabaseItemsProvider
     {

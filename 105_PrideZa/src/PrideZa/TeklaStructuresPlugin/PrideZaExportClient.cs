@@ -91,20 +91,20 @@ namespace PrideZa.TeklaStructuresPlugin
                 // runs, or elements of that type have no exporter.
                 var exportDispatcher = container.Resolve<IExportDispatcher>();
 
-                exportDispatcher.RegisterExporter(typeof(Beam), container.Resolve<BeamExporter>());
+                exportDispatcher.AddExporter(typeof(Beam), container.Resolve<BeamExporter>());
                 // Points, materials and profile items are not model objects, yet they are exported
                 // through the same dispatcher keyed by type.
-                exportDispatcher.RegisterExporter(typeof(Tekla.Structures.Geometry3d.Point), container.Resolve<Point3DExporter>());
-                exportDispatcher.RegisterExporter(typeof(ContourPlate), container.Resolve<PlateExporter>());
-                exportDispatcher.RegisterExporter(typeof(Tekla.Structures.Catalogs.MaterialItem), container.Resolve<MaterialExporter>());
-                exportDispatcher.RegisterExporter(typeof(Tekla.Structures.Catalogs.LibraryProfileItem), container.Resolve<ProfileItemExporter>());
-                exportDispatcher.RegisterExporter(typeof(Fitting), container.Resolve<FittingExporter>());
-                exportDispatcher.RegisterExporter(typeof(CutPlane), container.Resolve<CutPlaneExporter>());
+                exportDispatcher.AddExporter(typeof(global::Tekla.Structures.Geometry3d.Point), container.Resolve<Point3DExporter>());
+                exportDispatcher.AddExporter(typeof(ContourPlate), container.Resolve<PlateExporter>());
+                exportDispatcher.AddExporter(typeof(global::Tekla.Structures.Catalogs.MaterialItem), container.Resolve<MaterialExporter>());
+                exportDispatcher.AddExporter(typeof(global::Tekla.Structures.Catalogs.LibraryProfileItem), container.Resolve<ProfileItemExporter>());
+                exportDispatcher.AddExporter(typeof(Fitting), container.Resolve<FittingExporter>());
+                exportDispatcher.AddExporter(typeof(CutPlane), container.Resolve<CutPlaneExporter>());
                 // BooleanPart is mapped to the cut-beam exporter, and CutPlane and Fitting each
                 // get their own.
-                exportDispatcher.RegisterExporter(typeof(BooleanPart), container.Resolve<CutBeamExporter>());
-                exportDispatcher.RegisterExporter(typeof(Weld), container.Resolve<TeklaWeldExporter>());
-                exportDispatcher.RegisterExporter(typeof(BoltGroup), container.Resolve<BoltGridExporter>());
+                exportDispatcher.AddExporter(typeof(BooleanPart), container.Resolve<CutBeamExporter>());
+                exportDispatcher.AddExporter(typeof(Weld), container.Resolve<TeklaWeldExporter>());
+                exportDispatcher.AddExporter(typeof(BoltGroup), container.Resolve<BoltGridExporter>());
 
                 // The returned task is not awaited, so this catch only sees faults raised before
                 // the first await.

@@ -1,4 +1,5 @@
 using CI.Geometry2D;
+using System.Windows;
 
 namespace SyneLin.Connections.Commands.ConnectionFastenerManagement
 {

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using System;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.Connections.Report.FormulaHelpers;

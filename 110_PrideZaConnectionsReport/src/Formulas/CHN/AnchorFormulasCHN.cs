@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using CI;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections.Data;

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using System;
 using ConModeler.ConModel.BaseItemRibPlate.Rib;
 using ConModeler.ConnectionPlugIn;

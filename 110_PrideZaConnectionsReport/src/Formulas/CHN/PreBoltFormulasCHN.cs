@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections.Data;
 using PrideZa.ConnectionBasicTypes;

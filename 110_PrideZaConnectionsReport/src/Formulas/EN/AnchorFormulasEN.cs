@@ -1,3 +1,4 @@
+using PrideZa.ConnectionBasicTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using AnalysisModelCreatorConnection.GenericCalculators;
 using CI;
 using ConModeler.ConnectionPlugIn;

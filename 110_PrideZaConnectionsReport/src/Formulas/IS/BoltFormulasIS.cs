@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using System;
 using SyneLin.Connections.Data;
 using PrideZa.Connections.PresentationLogic.Formulas;

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using CI;
 using CI.GraphicModel;
 using ConModeler.ConnectionPlugIn;

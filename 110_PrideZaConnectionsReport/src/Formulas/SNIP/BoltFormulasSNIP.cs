@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.Connections.PresentationLogic.Formulas;
 using PrideZa.Connections.Report.FormulaHelpers;

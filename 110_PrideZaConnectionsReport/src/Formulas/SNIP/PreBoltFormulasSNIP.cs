@@ -1,3 +1,5 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
+using System.Linq;
 using System;
 using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections.Data;

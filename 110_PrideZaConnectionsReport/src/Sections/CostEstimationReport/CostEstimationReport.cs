@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System;
 using ConModeler.ConnectionPlugIn.DataContract.CostEstimationData;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
 using PrideZa.Connections.Report.Converters;
@@ -31,7 +33,7 @@ namespace PrideZa.Connections.Report.Sections.CostEstimationReport
 		{
 			// Null results are rejected here, so the null check in AppendReportData never returns
 			// in practice.
-			ArgumentNullException.ThrowIfNull(costEstimationResults);
+			if (costEstimationResults == null) throw new ArgumentNullException(nameof(costEstimationResults));
 			this.costSettings = costSettings;
 			this.sb = sb;
 			this.costEstimationResults = costEstimationResults;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.ConnectionChecks.Service.PrequalifiedConnections;
 using PrideZa.Connections.Report.Providers;

@@ -30,7 +30,7 @@ internal class BoltTablesAISC : TablesBase, ITableManagerProviderBolts
     private readonly bool isDetailing;
 
     public BoltTablesAISC(
-      ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType,
+      ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType,
       CultureInfo cultureInfo,
       SteelUS steelSettings,
       IConnectionChecksResourceProvider connectionChecksResourceProvider,

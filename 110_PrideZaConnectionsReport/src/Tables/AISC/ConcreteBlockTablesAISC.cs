@@ -22,7 +22,7 @@ internal class ConcreteBlockTablesAISC : TablesBase, ITableManagerProviderConcre
     private readonly ICodeEditionData codeEdition;
 
     public ConcreteBlockTablesAISC(
-      ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType,
+      ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType,
       CultureInfo cultureInfo,
       IConnectionChecksResourceProvider connectionChecksResourceProvider,
       ICodeEditionData codeEditionData)
@@ -36,7 +36,7 @@ internal class ConcreteBlockTablesAISC : TablesBase, ITableManagerProviderConcre
     /// The results list is not read. The layout is fixed whatever the results contain, including
     /// when the list is empty.
     /// </summary>
-    public ReportTableManager GetConcreteBlocks(IList<ConnectionPlugIn.ConcreteBlockCheckResData> concreteBlockResults)
+    public ReportTableManager GetConcreteBlocks(IList<ConModeler.ConnectionPlugIn.ConcreteBlockCheckResData> concreteBlockResults)
     {
       this.RepTabMan.RegCol(new ColNameHead("Item", this.resourceProvider, TableType.MainTable), new ColValue("Name", scc));
       this.RepTabMan.RegCol(new ColNameHead("Loads", this.resourceProvider, TableType.MainTable), new ColValue("LoadCase", scc));

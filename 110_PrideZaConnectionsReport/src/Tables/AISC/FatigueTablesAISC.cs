@@ -12,7 +12,7 @@ using PrideZa.Connections.Report.Tables.Common;
 /// </summary>
 internal class FatigueTablesAISC : FatigueTables
 {
-  public FatigueTablesAISC(ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo, IConnectionChecksResourceProvider connectionChecksResourceProvider)
+  public FatigueTablesAISC(ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo, IConnectionChecksResourceProvider connectionChecksResourceProvider)
     : base(analysisType, cultureInfo, connectionChecksResourceProvider)
   {
   }

@@ -24,14 +24,14 @@ internal class PlateTablesAISC : TablesBase, ITableManagerProviderPlates
 
     private readonly ICodeEditionData codeEdition;
 
-    public PlateTablesAISC(ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo, IConnectionChecksResourceProvider connectionChecksResourceProvider, ICodeEditionData codeEditionData)
+    public PlateTablesAISC(ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo, IConnectionChecksResourceProvider connectionChecksResourceProvider, ICodeEditionData codeEditionData)
       : base(analysisType, cultureInfo)
     {
       resourceProvider = connectionChecksResourceProvider;
       codeEdition = codeEditionData;
     }
 
-    public ReportTableManager GetPlates(IList<ConnectionPlugIn.PlateCheckResData> plateResults, IList<ConnectionPlugIn.PlateCheckResData> designDataResults)
+    public ReportTableManager GetPlates(IList<ConModeler.ConnectionPlugIn.PlateCheckResData> plateResults, IList<ConModeler.ConnectionPlugIn.PlateCheckResData> designDataResults)
     {
       // A material column goes into the main table only when the design data list has more than
       // one entry. With one entry or none, the material appears only in DesignData, and in fire
@@ -39,7 +39,7 @@ internal class PlateTablesAISC : TablesBase, ITableManagerProviderPlates
       bool match = designDataResults.Count > 1;
       // The Cf column is added only if at least one plate has an HSS reduction. An empty plate
       // list adds no Cf column.
-      bool flag = plateResults.Any<ConnectionPlugIn.PlateCheckResData>(p => p.IsHSSReduction);
+      bool flag = plateResults.Any<ConModeler.ConnectionPlugIn.PlateCheckResData>(p => p.IsHSSReduction);
       this.RepTabMan.RegCol(new ColNameHead("Name", resourceProvider, TableType.MainTable), new ColValue("Name", scc));
       if (match)
         this.RepTabMan.RegCol(new ColNameHead("MaterialCaption", resourceProvider, TableType.MainTable), new ColValue("MaterialName", scc));

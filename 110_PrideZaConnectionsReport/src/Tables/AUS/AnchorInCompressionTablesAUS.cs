@@ -58,7 +58,7 @@ namespace PrideZa.Connections.Report.Tables.AUS
         {
             // This fails early, before any columns are registered, because several headers below
             // resolve their code references through this manager.
-            ArgumentNullException.ThrowIfNull(this.codeReferenceManager, "codeReferenceManager");
+            if (this.codeReferenceManager == null) throw new ArgumentNullException("codeReferenceManager");
             // Visibility is derived from the actual anchor results before registration, so columns
             // the factory does not mark visible can be hidden for this result set.
             RepTabMan.SetVisibleProperties(this.anchorageViewFactory.GetViewProperties(anchorResults));

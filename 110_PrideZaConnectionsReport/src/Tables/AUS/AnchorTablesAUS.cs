@@ -48,7 +48,7 @@ internal class AnchorTablesAUS : TablesBase, ITableManagerProviderAnchors
     {
         // Checked here, not in the constructor, so the fatigue branch also fails when no code
         // reference manager was supplied.
-        ArgumentNullException.ThrowIfNull(_codeReferenceManager, "codeReferenceManager");
+        if (_codeReferenceManager == null) throw new ArgumentNullException("codeReferenceManager");
 
         // The fatigue branch never calls the anchorage view factory, so no visible-property filter
         // is set and none of the code-reference columns below appear.

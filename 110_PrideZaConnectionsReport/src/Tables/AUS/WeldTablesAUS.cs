@@ -17,7 +17,7 @@ namespace PrideZa.Connections.Report.Tables.AUS
         private IConnectionChecksResourceProvider im;
         private readonly bool isDetailing;
 
-        public WeldTablesAUS(ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
+        public WeldTablesAUS(ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
             SteelAUS steelSettings, IConnectionChecksResourceProvider connectionChecksResourceProvider)
             : base(analysisType, cultureInfo)
         {

@@ -33,7 +33,7 @@ namespace PrideZa.Connections.Report.Tables.CHN
         {
             // This guard runs first because every code-referenced resistance header below reads
             // from this manager.
-            ArgumentNullException.ThrowIfNull(codeReferenceManager, nameof(codeReferenceManager));
+            if (codeReferenceManager == null) throw new ArgumentNullException(nameof(codeReferenceManager));
 
             // Visible properties are derived from these results before any columns are registered.
             RepTabMan.SetVisibleProperties(anchorageViewFactory.GetViewProperties(anchorInCompressionResults));

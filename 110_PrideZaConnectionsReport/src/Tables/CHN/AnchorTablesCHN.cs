@@ -35,7 +35,7 @@ namespace PrideZa.Connections.Report.Tables.CHN
         {
             // This check runs before the fatigue branch, so a null code reference manager throws
             // even though the fatigue columns never use it.
-            ArgumentNullException.ThrowIfNull(codeReferenceManager, nameof(codeReferenceManager));
+            if (codeReferenceManager == null) throw new ArgumentNullException(nameof(codeReferenceManager));
 
             // Fatigue uses the layout shared by bolts and anchors and returns at once. It skips
             // the visible-property setup and the mortar switch below.

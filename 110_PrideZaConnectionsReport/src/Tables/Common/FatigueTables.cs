@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters;
 using System.Globalization;
 
 using GALVENO.UI.Common.Converters;

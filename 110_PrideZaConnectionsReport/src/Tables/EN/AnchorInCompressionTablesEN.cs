@@ -25,7 +25,7 @@ namespace PrideZa.Connections.Report.Tables.EN
         private readonly IAnchorageViewFactory _anchorageViewFactory;
         private readonly bool isDetailing;
 
-        public AnchorInCompressionTablesEN(ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
+        public AnchorInCompressionTablesEN(ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
             SteelEN steelSettings, IConnectionChecksResourceProvider connectionChecksResourceProvider, ICodeReferenceProvider codeReferenceProvider, IAnchorageViewFactory anchorageViewFactory)
             : base(analysisType, cultureInfo)
         {

@@ -24,7 +24,7 @@ namespace PrideZa.Connections.Report.Tables.EN
         private ICodeEditionData _codeEditionData;
         private readonly bool isDetailing;
 
-        public WeldTablesAISC(ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
+        public WeldTablesAISC(ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType, CultureInfo cultureInfo,
             SteelUS steelSettings, IConnectionChecksResourceProvider connectionChecksResourceProvider, ICodeReferenceProvider codeReferenceProvider, ICodeEditionData codeEditionData)
             : base(analysisType, cultureInfo)
         {

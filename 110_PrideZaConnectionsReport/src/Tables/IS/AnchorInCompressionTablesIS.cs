@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 namespace PrideZa.Connections.Report.Tables.IS
 {
     using System;
@@ -53,7 +54,7 @@ namespace PrideZa.Connections.Report.Tables.IS
             // Checked here rather than in the constructor, so a null code reference manager only
             // fails when this table is built, and the reported name is that of the constructor
             // parameter.
-            ArgumentNullException.ThrowIfNull(codeReferences, "codeReferenceManager");
+            if (codeReferences == null) throw new ArgumentNullException("codeReferenceManager");
             // Visible properties come from the results before any column is registered, so the
             // manager knows which values to show as it builds the columns.
             RepTabMan.SetVisibleProperties(viewFactory.GetViewProperties(anchorInCompressionResults));

@@ -1,3 +1,4 @@
+using CodeReferences = PrideZa.SteelCommon.Translations.CodeReferences;
 namespace PrideZa.Connections.Report.Tables.IS;
 
 using System;
@@ -50,7 +51,7 @@ internal class AnchorTablesIS : TablesBase, ITableManagerProviderAnchors
 	{
 		// Checked before the fatigue branch, so the code reference manager is needed even for a
 		// fatigue table that never uses it.
-		ArgumentNullException.ThrowIfNull(codeReferences, "codeReferenceManager");
+		if (codeReferences == null) throw new ArgumentNullException("codeReferenceManager");
 		if (IsAnalysisTypeFAT)
 		{
 			// The fatigue layout skips the view properties and all columns below; the helper is

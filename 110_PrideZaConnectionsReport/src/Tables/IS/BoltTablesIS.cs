@@ -49,7 +49,7 @@ namespace PrideZa.Connections.Report.Tables.IS
         {
             // Checked before any branch, so a fatigue table, which does not use the manager, still
             // throws when it is null.
-            ArgumentNullException.ThrowIfNull(this.codeReferenceManager, nameof(this.codeReferenceManager));
+            if (this.codeReferenceManager == null) throw new ArgumentNullException(nameof(this.codeReferenceManager));
 
             // Fire analysis shows grade, temperature and all three resistances in the main table
             // and has no design-data or detailing columns.

@@ -38,7 +38,7 @@ namespace PrideZa.Connections.Report.Tables.IS
 
             // Checked here and not in the constructor because only the three code-reference
             // columns below need it; without it they would fail later with a less clear error.
-            ArgumentNullException.ThrowIfNull(codeReferenceManager, nameof(codeReferenceManager));
+            if (codeReferenceManager == null) throw new ArgumentNullException(nameof(codeReferenceManager));
 
             // Item
             RepTabMan.RegCol(new ColNameHead(Locks.LblItem, connectionChecksResourceProvider, TableType.MainTable), new ColValue(FPN.Name, FormatCurrentCulture));

@@ -44,7 +44,7 @@ namespace PrideZa.Connections.Report.Tables.SNIP
 		{
 			// Code references are needed by the resistance headers below, so a missing manager
 			// fails here before any column is registered.
-			ArgumentNullException.ThrowIfNull(codeReferenceManager, "codeReferenceManager");
+			if (codeReferenceManager == null) throw new ArgumentNullException("codeReferenceManager");
 			// Visible properties come from the anchor results, so columns can be shown or hidden
 			// per result set.
 			RepTabMan.SetVisibleProperties(anchorageViewFactory.GetViewProperties(anchorResults));

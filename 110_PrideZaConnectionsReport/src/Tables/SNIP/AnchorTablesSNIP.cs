@@ -39,7 +39,7 @@ namespace PrideZa.Connections.Report.Tables.SNIP
 
 		public ReportTableManager GetAnchors(IList<BoltCheckResData> anchorResults)
 		{
-			ArgumentNullException.ThrowIfNull(codeReferenceManager, "codeReferenceManager");
+			if (codeReferenceManager == null) throw new ArgumentNullException("codeReferenceManager");
 			// Fatigue analysis uses its own column set and skips view properties and all the
 			// columns below.
 			if (IsAnalysisTypeFAT)

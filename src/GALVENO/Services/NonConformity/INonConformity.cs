@@ -5,5 +5,14 @@ namespace GALVENO.Services.NonConformity
 	/// </summary>
 	public interface INonConformity
 	{
+		/// <summary>
+		/// Id of the issue the non-conformity stands for.
+		/// </summary>
+		System.Guid Purpose { get; }
+
+		/// <summary>
+		/// How serious the non-conformity is.
+		/// </summary>
+		NonConformitySeverity Severity { get; }
 	}
 }

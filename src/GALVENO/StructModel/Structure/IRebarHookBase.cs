@@ -2,6 +2,7 @@ namespace GALVENO.StructModel.Structure
 {
 	public interface IRebarHookBase
 	{
-
+		/// <summary>A copy of the hook.</summary>
+		IRebarHookBase Clone();
 	}
 }

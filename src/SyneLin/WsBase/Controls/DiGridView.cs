@@ -8,5 +8,19 @@ namespace SyneLin.WsBase.Controls
     /// </summary>
     public class DiGridView<T> : RadGridView
     {
+        private DiViewModelList<T> diViewModelList;
+
+        /// <summary>
+        /// The rows shown; setting null clears the grid.
+        /// </summary>
+        public DiViewModelList<T> DiViewModelList
+        {
+            get => diViewModelList;
+            set
+            {
+                diViewModelList = value;
+                ItemsSource = value?.List;
+            }
+        }
     }
 }

@@ -114,5 +114,23 @@ namespace SyneLin.WsLibCssService.Properties
 		public static string Welds => ResourceManager.GetString(nameof(Welds), Culture);
 
 		public static string Width => ResourceManager.GetString(nameof(Width), Culture);
+
+		public static string BottomDeckThickness => ResourceManager.GetString(nameof(BottomDeckThickness), Culture);
+
+		public static string Distance => ResourceManager.GetString(nameof(Distance), Culture);
+
+		public static string LeftDeckThickness => ResourceManager.GetString(nameof(LeftDeckThickness), Culture);
+
+		public static string RightDeckThickness => ResourceManager.GetString(nameof(RightDeckThickness), Culture);
+
+		public static string ThicknessBottom => ResourceManager.GetString(nameof(ThicknessBottom), Culture);
+
+		public static string ThicknessLeft => ResourceManager.GetString(nameof(ThicknessLeft), Culture);
+
+		public static string ThicknessRight => ResourceManager.GetString(nameof(ThicknessRight), Culture);
+
+		public static string ThicknessTop => ResourceManager.GetString(nameof(ThicknessTop), Culture);
+
+		public static string WallThickness => ResourceManager.GetString(nameof(WallThickness), Culture);
 	}
 }

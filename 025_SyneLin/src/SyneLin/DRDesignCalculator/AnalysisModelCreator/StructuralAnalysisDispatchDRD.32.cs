@@ -1,5 +1,6 @@
 using Singletons;
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using CI;
 using SyneLin.DRDesign;
 using PrideZa.Diagnostics;

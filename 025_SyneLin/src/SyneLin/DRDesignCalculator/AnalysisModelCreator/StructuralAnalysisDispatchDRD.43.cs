@@ -1,4 +1,5 @@
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using AnalysisModelCreator;
 using SyneLin.DRDesign;
 using Singletons;

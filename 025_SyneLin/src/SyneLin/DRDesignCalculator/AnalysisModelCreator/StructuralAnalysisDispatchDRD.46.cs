@@ -5,6 +5,7 @@ using CI.DataModel;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using StructuralAnalysisDispatch = global::AnalysisModelCreator.StructuralAnalysisDispatch;
 using Vector3D = System.Windows.Media.Media3D.Vector3D;
 

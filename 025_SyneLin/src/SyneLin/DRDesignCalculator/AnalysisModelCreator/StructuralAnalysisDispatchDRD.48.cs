@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;

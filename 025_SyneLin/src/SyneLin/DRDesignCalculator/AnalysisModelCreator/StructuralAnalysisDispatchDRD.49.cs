@@ -1,4 +1,5 @@
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using AnalysisModelCreator.WallDiscretization;
 using I2d = CI.Geometry2D;
 using CI.Geometry3D;

@@ -1,4 +1,5 @@
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using CI;
 using CI.Geometry3D;
 using SyneLin.DRDesign;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using CI.Geometry3D;
 using SyneLin.DRDesign;
 using SC = SyneLin.EmbedmentProcessor.AnalysisModelCreator;

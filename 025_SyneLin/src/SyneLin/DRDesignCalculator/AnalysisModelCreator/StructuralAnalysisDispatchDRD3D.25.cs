@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using AnalysisModel;
+using MaterialDiagram = SyneLin.DRDesign.MaterialDiagram;
 using CI.Geometry3D;
 using SyneLin.DRDesign;
 using SyneLin.EmbedmentProcessor.AnalysisModelCreator;

@@ -61,11 +61,11 @@ namespace PrideZa.SMemberStore.Actions
 
                 // A null cross-section still yields the copied storage, holding only the material
                 // changes.
-                storage.GetContainer<ICrossSection>().AddModelItem(crossSection, crossSection.Id);
+                storage.GetContainer<ICrossSection>().Add(crossSection, crossSection.Id);
             }
 
-            this.NewStorage = storage;
-            this.LogModel = changeLogger;
+            this.Storage = storage;
+            this.ChangeLogger = changeLogger;
         }
     }
 }

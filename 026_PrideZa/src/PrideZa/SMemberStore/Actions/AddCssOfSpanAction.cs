@@ -16,11 +16,11 @@ namespace PrideZa.SMemberStore.Actions
 		{
 			// add cs and mat
 			var addCrossSectionAction = new AddCrossSectionAction(changedCss, newMaterials, updatedMaterials, new ContainerStorageImmutable(currentStorage));
-			if (addCrossSectionAction.ChangedStorage.TryGetContainer<ISpan>(out IContainer<ISpan> spanContainer))
+			if (addCrossSectionAction.Storage.TryGetContainer<ISpan>(out IContainer<ISpan> spanContainer))
 			{
 				// The span passed in is not edited; a shallow copy gets the cross-section and
 				// replaces the entry with the same Id.
-				var changedSpan = ModelItemHelper.CreateShallowCopy2(span);
+				var changedSpan = ModelItemHelper.CreateShallowCopy(span);
 				if (startPosition)
 				{
 					changedSpan.SetStartCrossSection(changedCss);
@@ -35,7 +35,7 @@ namespace PrideZa.SMemberStore.Actions
 				spanContainer.Add(changedSpan, changedSpan.Id);
 			}
 
-			this.ChangedStorage = addCrossSectionAction.ChangedStorage;
+			this.Storage = addCrossSectionAction.Storage;
 		}
 	}
 }

@@ -9,11 +9,11 @@ namespace PrideZa.SMemberStore.Actions
     {
         public AddReinforcedDesignMemberAction(IReinforcedDesignMember reinforcedDesignMember, ContainerStorageImmutable currentStorage) : base()
         {
-            // Every edit below is made on NewStorage, never on currentStorage directly.
-            NewStorage = new ContainerStorageImmutable(currentStorage);
+            // Every edit below is made on Storage, never on currentStorage directly.
+            Storage = new ContainerStorageImmutable(currentStorage);
             ChangeLogger = new ChangeLogger();
 
-            var reinforcedDesignMemberContainer = NewStorage.GetContainer<IReinforcedDesignMember>();
+            var reinforcedDesignMemberContainer = Storage.GetContainer<IReinforcedDesignMember>();
 
             var newReinforcedDesignMember = reinforcedDesignMember.Clone() as IReinforcedDesignMember;
 
@@ -23,7 +23,7 @@ namespace PrideZa.SMemberStore.Actions
 
             reinforcedDesignMemberContainer.Add(newReinforcedDesignMember, newReinforcedDesignMember.Id);
 
-            ChangeLogger.AddPersistentChange(new ObjectDiff(newReinforcedDesignMember.Id, newReinforcedDesignMember.ParentId, typeof(IReinforcedDesignMember).ToString()));
+            ChangeLogger.Add(new ObjectDiff(newReinforcedDesignMember.Id, newReinforcedDesignMember.ParentId, typeof(IReinforcedDesignMember).ToString()));
         }
     }
 }

@@ -38,7 +38,7 @@ namespace PrideZa.SMemberStore.Actions
 			{
 				if (rsecs.Count() > 0)
 				{
-					reinfSectionCopy.SetOid(rsecs.GetLastValue().Oinfo().Oid + 1);
+					reinfSectionCopy.SetOid(rsecs.GetElements().Last().Oinfo().Oid + 1);
 				}
 				else
 				{
@@ -47,8 +47,8 @@ namespace PrideZa.SMemberStore.Actions
 			}
 
 			// An existing section with the same Oid is replaced rather than duplicated.
-			bool isDone = rsecs.AddOrReplaceValue(reinfSectionCopy, reinfSectionCopy.Oid);
-			ChangeLogger.AddChange(new ObjectDiff(reinfSectionCopy.Oid, reinfSectionCopy.Oid, (int)StructModelNotificationId.AddReinforcedSectionAction));
+			rsecs.SmartReplace(reinfSectionCopy, reinfSectionCopy.Oid);
+			ChangeLogger.Add(new ObjectDiff(reinfSectionCopy.Oid, reinfSectionCopy.Oid, (int)StructModelNotificationId.AddReinforcedSectionAction));
 
 		}
 

@@ -52,13 +52,13 @@ namespace PrideZa.SMemberStore.Actions
                 // stored through it.
                 UpdateElements1DAction update = new UpdateElements1DAction(dicModifiedElements.Values, storage);
 
-                this.NewStorage = update.NewStorage;
-                this.LogModel = update.LogModel;
+                this.Storage = update.Storage;
+                this.ChangeLogger = update.ChangeLogger;
             }
             else
             {
-                this.NewStorage = storage;
-                this.LogModel = changeLogger;
+                this.Storage = storage;
+                this.ChangeLogger = changeLogger;
             }
 
 

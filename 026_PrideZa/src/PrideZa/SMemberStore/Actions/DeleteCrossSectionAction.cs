@@ -18,10 +18,10 @@ namespace PrideZa.SMemberStore.Actions
             // A null cross-section returns an unchanged copy.
             if (crossSection != null)
             {
-                storage.GetContainer<ICrossSection>().RemoveItem(crossSection.Id);
+                storage.GetContainer<ICrossSection>().Remove(crossSection.Id);
             }
             // No change log is set by this action.
-            this.NewStorage = storage;
+            this.Storage = storage;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace PrideZa.SMemberStore.Actions
             // The service does all the work and returns the updated storage together with its
             // change log, so this constructor only copies both results onto the action.
             var setStorage = service.GetSetSubstructureWithDeletedDesignMembers(param, currentStorage);
-            this.NewContainerStorage = setStorage.storage;
+            this.Storage = setStorage.storage;
             this.Changes = setStorage.changeLogger;
         }
     }

@@ -21,24 +21,24 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
     {
         ChangeLogger actionLog = new ChangeLogger();
         // The deleted group is logged through InsertUpdated, the same call used for updates.
-        actionLog.InsertUpdated(new Tools.ObjectDiff(deletedElement.ID, deletedElement, string.Empty));
-        this.LoggerDevelop = actionLog;
-        this.StorageChanges = new ContainerStorageImmutable(state.StructureStorage);
+        actionLog.Add(new Tools.ObjectDiff(deletedElement.ID, deletedElement, string.Empty));
+        this.ChangeLogger = actionLog;
+        this.Storage = new ContainerStorageImmutable(state.StructureStorage);
 
         // update IReinforcedDesignMember
-        var designMemberContainer = this.StorageChanges.GetContainer<IReinforcedDesignMember>();
+        var designMemberContainer = this.Storage.GetContainer<IReinforcedDesignMember>();
 
         // get a copy that can be modified
         IReinforcedDesignMember designMemberCloned = designMemberContainer.GetById(designMemberID).Clone() as IReinforcedDesignMember;
 
         designMemberCloned.RemoveRebarGeneralGroupById(deletedElement.ID);
-        this.LoggerDevelop.InsertUpdated(new ObjectDiff(designMemberCloned.ID, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
+        this.ChangeLogger.Add(new ObjectDiff(designMemberCloned.ID, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
 
         // The result of Update is kept in a local but not checked; rebar removal runs whatever it
         // returns.
         bool updated = designMemberContainer.Update(designMemberCloned, designMemberCloned.ID);
-        var rebarContainer = this.StorageChanges.GetContainer<IRebarSingle>();
-        var rebarShapeContainer = this.StorageChanges.GetContainer<IRebarShape>();
+        var rebarContainer = this.Storage.GetContainer<IRebarSingle>();
+        var rebarShapeContainer = this.Storage.GetContainer<IRebarShape>();
 
         // Each rebar in the group is removed together with its own shape; a rebar without a shape
         // removes only the rebar.

@@ -20,16 +20,16 @@ namespace PrideZa.SMemberStore.Actions
 	{
 		public DeleteRebarSingleGroupAction(ContainerStorageImmutable currentStorage, IRebarSingleGroup rebarSingleGroup, int designMemberId)
 		{
-			DataModel = new ContainerStorageImmutable(currentStorage);
-			Logger = new ChangeLogger();
-			IContainer<IReinforcedDesignMember> container = DataModel.GetContainer<IReinforcedDesignMember>();
+			Storage = new ContainerStorageImmutable(currentStorage);
+			ChangeLogger = new ChangeLogger();
+			IContainer<IReinforcedDesignMember> container = Storage.GetContainer<IReinforcedDesignMember>();
 
 			// The result is not checked; a missing member leaves rdm null and the copy below
 			// fails.
 			var memberExists = container.TryGetEditableById(designMemberId, out IReinforcedDesignMember rdm);
 			IReinforcedDesignMember reinforcedMember = ModelItemHelper.CreateShallowCopy(rdm);
 			reinforcedMember.RemoveRebarGroup(rebarSingleGroup.Id);
-			Logger.AddDiff(new ObjectDiff(reinforcedMember.Id,
+			ChangeLogger.Add(new ObjectDiff(reinforcedMember.Id,
 				reinforcedMember.CheckSum, nameof(ChangeLogger.CrucialDifferences)));
 
 			int dsId = rebarSingleGroup.DesignMemberReinforcedSection.ReinforcedSectionLink.Id;
@@ -62,7 +62,7 @@ namespace PrideZa.SMemberStore.Actions
 				{
 					reinforcedMember.RemoveDesignMemberReinforcedSection(section);
 
-					var containerSection = DataModel.GetContainer<IReinforcedSection>();
+					var containerSection = Storage.GetContainer<IReinforcedSection>();
 					if (containerSection != null)
 					{
 						if (containerSection.Count > 0)

@@ -37,7 +37,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			rdesignMember.RemoveRebarStirrupGroup(rebarStirrupGroup.Id);
 
-			ChangeLogger.AddChange(new ObjectDiff(rdesignMember.Oid, rdesignMember.Oid, (int)StructModelNotificationId.AddReinforcedSectionAction));
+			ChangeLogger.Add(new ObjectDiff(rdesignMember.Oid, rdesignMember.Oid, (int)StructModelNotificationId.AddReinforcedSectionAction));
 
 			// delete the group in reinforced profile
 			int stirruGroupId = rebarStirrupGroup.DesignMemberSection.ReinforcedSection.Oid;

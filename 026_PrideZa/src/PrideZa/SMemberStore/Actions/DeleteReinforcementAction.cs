@@ -15,11 +15,11 @@ namespace PrideZa.SMemberStore.Actions
         /// </summary>
         public DeleteReinforcementAction(ContainerStorageImmutable currentStorage, IDesignMemberInSubStructure dm = null) : base()
         {
-            NewStorage = new ContainerStorageImmutable(currentStorage);
+            Storage = new ContainerStorageImmutable(currentStorage);
 
             // A container may be missing from the storage, so each one is null-checked. An empty
             // container is left as it is.
-            IContainer<IReinforcedDesignMember> rDMs = NewStorage.GetContainer<IReinforcedDesignMember>();
+            IContainer<IReinforcedDesignMember> rDMs = Storage.GetContainer<IReinforcedDesignMember>();
             if (rDMs != null)
             {
                 if (rDMs.Count > 0)
@@ -27,7 +27,7 @@ namespace PrideZa.SMemberStore.Actions
                     rDMs.Clear();
                 }
             }
-            IContainer<IReinforcedSection> rSections = NewStorage.GetContainer<IReinforcedSection>();
+            IContainer<IReinforcedSection> rSections = Storage.GetContainer<IReinforcedSection>();
             if (rSections != null)
             {
                 if (rSections.Count > 0)
@@ -35,7 +35,7 @@ namespace PrideZa.SMemberStore.Actions
                     rSections.Clear();
                 }
             }
-            IContainer<IRebarShape> rshapes = NewStorage.GetContainer<IRebarShape>();
+            IContainer<IRebarShape> rshapes = Storage.GetContainer<IRebarShape>();
             if (rshapes != null)
             {
                 if (rshapes.Count > 0)
@@ -43,7 +43,7 @@ namespace PrideZa.SMemberStore.Actions
                     rshapes.Clear();
                 }
             }
-            IContainer<IRebarStirrups> rstirrups = NewStorage.GetContainer<IRebarStirrups>();
+            IContainer<IRebarStirrups> rstirrups = Storage.GetContainer<IRebarStirrups>();
             if (rstirrups != null)
             {
                 if (rstirrups.Count > 0)
@@ -51,7 +51,7 @@ namespace PrideZa.SMemberStore.Actions
                     rstirrups.Clear();
                 }
             }
-            IContainer<IRebarSingle> rsingles = NewStorage.GetContainer<IRebarSingle>();
+            IContainer<IRebarSingle> rsingles = Storage.GetContainer<IRebarSingle>();
             if (rsingles != null)
             {
                 if (rsingles.Count > 0)

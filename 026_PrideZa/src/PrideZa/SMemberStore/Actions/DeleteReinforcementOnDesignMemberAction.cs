@@ -19,17 +19,17 @@ namespace PrideZa.SMemberStore.Actions
         /// </summary>
         public DeleteReinforcementOnDesignMemberAction(IDesignMember dm, ContainerStorageImmutable currentStorage) : base()
         {
-            NewStorage = new ContainerStorageImmutable(currentStorage);
+            Storage = new ContainerStorageImmutable(currentStorage);
             ChangeLogger = new ChangeLogger();
 
-            var reinforcedDesignMemberContainer = NewStorage.GetContainer<IReinforcedDesignMember>();
+            var reinforcedDesignMemberContainer = Storage.GetContainer<IReinforcedDesignMember>();
             if (reinforcedDesignMemberContainer.TryGetTypedValue(dm.Id, out var value))
             {
                 var rDM = value.Clone() as IReinforcedDesignMember;
                 // The Id is kept so the copy goes back under the same key.
                 rDM.Id = value.Id;
-                IContainer<IRebarSingle> rsingles = NewStorage.GetContainer<IRebarSingle>();
-                IContainer<IRebarShape> rshapes = NewStorage.GetContainer<IRebarShape>();
+                IContainer<IRebarSingle> rsingles = Storage.GetContainer<IRebarSingle>();
+                IContainer<IRebarShape> rshapes = Storage.GetContainer<IRebarShape>();
 
                 foreach (var rebarBaseGroup in value.RebarGroups)
                 {
@@ -45,7 +45,7 @@ namespace PrideZa.SMemberStore.Actions
                     }
                 }
 
-                IContainer<IRebarStirrups> rstirrups = NewStorage.GetContainer<IRebarStirrups>();
+                IContainer<IRebarStirrups> rstirrups = Storage.GetContainer<IRebarStirrups>();
                 foreach (var stirrupGroup in value.StirrupGroups)
                 {
 
@@ -60,7 +60,7 @@ namespace PrideZa.SMemberStore.Actions
                     rDM.RemoveStirrupGroup(stirrupGroup.Value.Id);
                 }
 
-                IContainer<IReinforcedSection> rHSections = NewStorage.GetContainer<IReinforcedSection>();
+                IContainer<IReinforcedSection> rHSections = Storage.GetContainer<IReinforcedSection>();
                 // The list is copied first so that removing sections from rDM cannot disturb this
                 // loop, even if rDM shares that collection with value.
                 foreach (var section in value.DesignMemberSectionsReinforced.ToList())
@@ -70,7 +70,7 @@ namespace PrideZa.SMemberStore.Actions
                     rDM.RemoveSectionReinforced(section);
                 }
                 reinforcedDesignMemberContainer.Add(rDM, rDM.Id);
-                ChangeLogger.AddPersistentChange(new ObjectDiff(rDM.Id, rDM.ParentId, typeof(IReinforcedDesignMember).ToString()));
+                ChangeLogger.Add(new ObjectDiff(rDM.Id, rDM.ParentId, typeof(IReinforcedDesignMember).ToString()));
             }
         }
     }

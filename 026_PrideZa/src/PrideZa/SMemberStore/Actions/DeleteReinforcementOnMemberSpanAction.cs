@@ -23,9 +23,9 @@ namespace PrideZa.SMemberStore.Actions
 		public DeleteReinforcementOnMemberSpanAction(IReinforcedDesignMember rdm, IMember1D member1D, ISpan span,
 			ContainerStorageImmutable currentStorage)
 		{
-			DataModel = new ContainerStorageImmutable(currentStorage);
-			Logger = new ChangeLogger();
-			IContainer<IReinforcedDesignMember> container = DataModel.GetContainer<IReinforcedDesignMember>();
+			Storage = new ContainerStorageImmutable(currentStorage);
+			ChangeLogger = new ChangeLogger();
+			IContainer<IReinforcedDesignMember> container = Storage.GetContainer<IReinforcedDesignMember>();
 			IReinforcedDesignMember reinforcedMember = rdm.GetEditableClone() as IReinforcedDesignMember;
 			// Material-division reinforcement is removed for the whole member, not only for the
 			// given span.
@@ -37,8 +37,8 @@ namespace PrideZa.SMemberStore.Actions
 			// nothing below matches.
 			var spanElementIndex = spanElements.IndexOf(spanElement);
 
-			IContainer<IRebarSingle> containerS = DataModel.GetContainer<IRebarSingle>();
-			IContainer<IRebarShape> containerShape = DataModel.GetContainer<IRebarShape>();
+			IContainer<IRebarSingle> containerS = Storage.GetContainer<IRebarSingle>();
+			IContainer<IRebarShape> containerShape = Storage.GetContainer<IRebarShape>();
 
 			// Iterates the original member while removing from the clone, so the collection being
 			// enumerated is never changed.
@@ -70,7 +70,7 @@ namespace PrideZa.SMemberStore.Actions
 			}
 
 			// Stirrups
-			IContainer<IRebarStirrups> containerStirrups = DataModel.GetContainer<IRebarStirrups>();
+			IContainer<IRebarStirrups> containerStirrups = Storage.GetContainer<IRebarStirrups>();
 			foreach (var rebarGroupCont in rdm.StirrupGroups)
 			{
 				var stirrupsGroup = rebarGroupCont.Value;
@@ -99,7 +99,7 @@ namespace PrideZa.SMemberStore.Actions
 			}
 
 			// normal reinforced sections
-			var containerSection = DataModel.GetContainer<IReinforcedSection>();
+			var containerSection = Storage.GetContainer<IReinforcedSection>();
 
 			// Copied to a list first because matching sections are removed from the member inside
 			// the loop.
@@ -119,7 +119,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			// The member is written back and logged once, after all removals.
 			container.SmartReplace(reinforcedMember, reinforcedMember.Id);
-			Logger.AddDiff(new ObjectDiff(reinforcedMember.Id,
+			ChangeLogger.Add(new ObjectDiff(reinforcedMember.Id,
 				reinforcedMember.CheckSum, nameof(ChangeLogger.CrucialDifferences)));
 		}
 	}

@@ -1,4 +1,3 @@
-using PrideZa.SMemberStore.Results;
 using CI.Common.Store.Actions;
 using CI.StructuralElements;
 

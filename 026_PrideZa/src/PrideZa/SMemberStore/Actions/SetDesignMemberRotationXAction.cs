@@ -19,7 +19,7 @@ namespace PrideZa.SMemberStore.Actions
             // The service returns the new storage and its change log as one tuple, so both fields
             // always come from the same call.
             var setStorage = service.GetSetSubstructureWithMemberContent(param, currentStorage);
-            this.NewContainerStorage = setStorage.Item1;
+            this.Storage = setStorage.Item1;
             this.Changes = setStorage.Item2;
         }
     }

@@ -32,7 +32,7 @@ namespace PrideZa.SMemberStore.Actions
 				break;
 			}
 
-			this.UpdateStorage(newStorage);
+			this.Storage = newStorage;
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace PrideZa.SMemberStore.Actions
             if (crossSection != null)
             {
                 // Report to report architecture
-                changeLogger.Add(() => { return ObjectDiffTools.GetDifferences(storage.GetContainer<ICrossSection>().GetModelItem(crossSection.Id), crossSection); });
+                changeLogger.Add(() => { return ObjectDiffTools.GetDifferences(storage.GetContainer<ICrossSection>()[crossSection.Id], crossSection); });
 
                 // Writes each public IMaterial property back onto itself, so setter side effects
                 // run before storing.
@@ -64,8 +64,8 @@ namespace PrideZa.SMemberStore.Actions
                 storage.GetContainer<ICrossSection>().UpdateModelItem(crossSection.Id, crossSection);
             }
 
-            this.NewStorage = storage;
-            this.LogModel = changeLogger;
+            this.Storage = storage;
+            this.ChangeLogger = changeLogger;
         }
     }
 }

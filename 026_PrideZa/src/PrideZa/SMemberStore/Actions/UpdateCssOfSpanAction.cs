@@ -8,9 +8,9 @@ namespace PrideZa.SMemberStore.Actions
 	{
 		public UpdateCssOfSpanAction(ICrossSection changedCss, ContainerStorageImmutable storage)
 		{
-			this.ChangedStorage = new ContainerStorageImmutable(storage);
+			this.Storage = new ContainerStorageImmutable(storage);
 
-			if (this.ChangedStorage.TryGetContainer<ICrossSection>(out IContainer<ICrossSection> cssContainer))
+			if (this.Storage.TryGetContainer<ICrossSection>(out IContainer<ICrossSection> cssContainer))
 			{
 				// Only a cross-section that is also an ILibraryItem is looked up; any other is
 				// ignored.

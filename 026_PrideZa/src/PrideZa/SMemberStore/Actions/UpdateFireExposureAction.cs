@@ -1,7 +1,6 @@
 using CI.Common.Store;
 using CI.Common.Store.Actions;
 using GALVENO.StructModel.Structure.FireExposure;
-using GALVENO.StructModel.Structure.Images;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 

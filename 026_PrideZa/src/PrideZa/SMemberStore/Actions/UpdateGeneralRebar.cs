@@ -21,16 +21,16 @@ namespace PrideZa.SMemberStore.Actions
             // The change log and the new storage are built separately; the log records only the
             // rebar, not the shape.
             ChangeLogger actionLog = new ChangeLogger();
-            actionLog.InsertUpdated(new Tools.ObjectDiff(updatedElement.ID, updatedElement, string.Empty));
-            this.LoggerDevelop = actionLog;
+            actionLog.Add(new Tools.ObjectDiff(updatedElement.ID, updatedElement, string.Empty));
+            this.ChangeLogger = actionLog;
             // Edits go into a new storage built from the state's storage, so the existing state's
             // storage stays as it was.
-            this.StorageChanges = new ContainerStorageImmutable(state.StructureStorage);
-            this.StorageChanges.GetContainer<IRebarSingle>().Update(updatedElement, updatedElement.ID);
+            this.Storage = new ContainerStorageImmutable(state.StructureStorage);
+            this.Storage.GetContainer<IRebarSingle>().Update(updatedElement, updatedElement.ID);
             // A null shape leaves the stored shape unchanged.
             if (updatedShape != null)
             {
-                this.StorageChanges.GetContainer<IRebarShape>().Update(updatedShape, updatedShape.ID);
+                this.Storage.GetContainer<IRebarShape>().Update(updatedShape, updatedShape.ID);
             }
         }
     }

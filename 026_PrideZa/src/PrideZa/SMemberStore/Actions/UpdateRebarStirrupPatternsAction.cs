@@ -55,7 +55,7 @@ namespace PrideZa.SMemberStore.Actions
 			}
 
 			// The shallow copy is stored under its own Oid even when no group was found.
-			designMemberContainer.AddOrReplaceValue(rdesignMember, rdesignMember.Oid);
+			designMemberContainer.SmartReplace(rdesignMember, rdesignMember.Oid);
 		}
 	}
 }

@@ -44,8 +44,8 @@ namespace PrideZa.SMemberStore.Actions
 
 				// Each section is stored and logged on its own; an empty list leaves the storage
 				// copy unchanged with no logged changes.
-				bool isDone = rsecs.AddOrReplaceValue(reinfSection, reinfSection.Oid);
-				ChangeLogger.AddChange(new ObjectDiff(reinfSection.Oid, reinfSection.Oid,
+				rsecs.SmartReplace(reinfSection, reinfSection.Oid);
+				ChangeLogger.Add(new ObjectDiff(reinfSection.Oid, reinfSection.Oid,
 					(int)StructModelNotificationId.AddReinforcedSectionAction));
 			}
 		}

@@ -23,7 +23,7 @@ public class UpdateReinforcementAction : SetStorageAction, IReinforcementAction
         // The service produces both the new storage and the change log; the false argument is
         // passed through unchanged.
         var resultTuple = service.UpdateRebarReinforcedDesignMemberFromMember(reinforcedDesignMember, member1D, currentStorage, false);
-        this.StorageChanges = resultTuple.Item1;
-        this.LoggerDevelop = resultTuple.Item2;
+        this.Storage = resultTuple.Item1;
+        this.ChangeLogger = resultTuple.Item2;
     }
 }

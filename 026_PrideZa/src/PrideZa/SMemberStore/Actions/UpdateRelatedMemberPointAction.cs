@@ -19,8 +19,8 @@ namespace PrideZa.SMemberStore.Actions
             // This uses the same service method as the rotation action, and its storage and change
             // log are assigned together from one result.
             var setStorage = service.GetSetSubstructureWithMemberContent(param, currentStorage);
-            NewContainerStorage = setStorage.Item1;
-            Changes = setStorage.Item2;
+            Storage = setStorage.Item1;
+            ChangeLogger = setStorage.Item2;
         }
     }
 }

@@ -13,9 +13,9 @@ namespace PrideZa.SMemberStore.Actions
 	{
 		public UpdateStorageOfMaterialsAction(ICrossSection changedCss, IList<IMaterial> newMaterials, IList<IMaterial> updatedMaterials, ContainerStorageImmutable storage)
 		{
-			this.ChangedStorage = new ContainerStorageImmutable(storage);
+			this.Storage = new ContainerStorageImmutable(storage);
 
-			if (this.ChangedStorage.TryGetContainer<IMaterial>(out CI.DataModel.IContainer<IMaterial> container))
+			if (this.Storage.TryGetContainer<IMaterial>(out CI.DataModel.IContainer<IMaterial> container))
 			{
 				var listOfChangedCss = changedCss.GetCssComponentsList();
 				// Every component of the cross-section gets the first new material; if updated

@@ -26,7 +26,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
 		}
 
         /// <inheritdoc /> 
-        public override Plate GetPlateInstace(Tekla.Structures.Model.Part part)
+        public override Plate GetPlateInstace(global::Tekla.Structures.Model.Part part)
         {
             // create a plate with guid id
             return new Plate(context, part.Identifier.GUID.ToString());

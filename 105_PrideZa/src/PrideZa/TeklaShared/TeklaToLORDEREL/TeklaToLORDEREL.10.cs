@@ -287,7 +287,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         /// <param name="openStructModel">Structural engineering model where the material will be added.</param>
         /// <param name="beamMaterial">beamMaterial from tekla</param>
         /// <returns>Structural engineering Result Material.</returns>
-        public Material GetMaterial2(OpenModel openStructModel, Tekla.Structures.Model.Material beamMaterial)
+        public Material GetMaterial2(OpenModel openStructModel, global::Tekla.Structures.Model.Material beamMaterial)
         {
             // Materials are cached by their Tekla material string. Many beams share a material, so
             // the model lists are searched only once per name. The cache also stops the same
@@ -326,7 +326,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         /// Finds the material's type in the Tekla material catalogue and creates a model material
         /// of the matching kind.
         /// </summary>
-        private Material ResolveMaterial(OpenModel openStructModel, Tekla.Structures.Model.Material beamMaterial)
+        private Material ResolveMaterial(OpenModel openStructModel, global::Tekla.Structures.Model.Material beamMaterial)
         {
             string materialName = beamMaterial.MaterialString;
 
@@ -353,7 +353,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         /// Creates a reinforcement material from the preset grade for the current national code and
         /// adds it to the model.
         /// </summary>
-        private MatReinforcement CreateReinforcementMaterial(OpenModel openStructModel, Tekla.Structures.Model.Material beamMaterial)
+        private MatReinforcement CreateReinforcementMaterial(OpenModel openStructModel, global::Tekla.Structures.Model.Material beamMaterial)
         {
             MatReinforcement matReinforcement;
             // Each listed country gets its own preset grade. Any other country code falls back to

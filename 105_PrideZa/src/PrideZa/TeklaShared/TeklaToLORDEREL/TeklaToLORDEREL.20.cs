@@ -15,7 +15,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 {
 	public partial class TeklaToLORDEREL
 	{
-		public Point3D AddNodeToOpenModel(Tekla.Structures.Geometry3d.Point point1, OpenModel openStructModel)
+		public Point3D AddNodeToOpenModel(global::Tekla.Structures.Geometry3d.Point point1, OpenModel openStructModel)
 		{
 			// The id key is each coordinate formatted with three decimals in invariant culture, so
 			// 1234.5678 becomes "1234.568" whatever the machine's decimal separator.
@@ -42,7 +42,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 			return node;
 		}
 
-		private Point3D GetNode(Tekla.Structures.Geometry3d.Point point, OpenModel openModel, int reserved = 0)
+		private Point3D GetNode(global::Tekla.Structures.Geometry3d.Point point, OpenModel openModel, int reserved = 0)
 		{
 			// Rounding both sides to 7 decimals lets coordinates that differ by less than about
 			// 1e-7 m match. Returns null when no node matches.
@@ -135,9 +135,9 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 								BendData bendData5 = bend;
 								Vector3D planNormal = new Vector3D();
 								// The normal is a direction, not a position, so it is not scaled.
-								planNormal.X = ((Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).X;
-								planNormal.Y = ((Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).Y;
-								planNormal.Z = ((Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).Z;
+								planNormal.X = ((global::Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).X;
+								planNormal.Y = ((global::Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).Y;
+								planNormal.Z = ((global::Tekla.Structures.Geometry3d.Point)bendPlate.SurfaceDefinition.StartFaceNormal).Z;
 								bendData5.PlanNormal = planNormal;
 								BendData bendModel = bend;
 								plate.Bends.Add(bendModel);

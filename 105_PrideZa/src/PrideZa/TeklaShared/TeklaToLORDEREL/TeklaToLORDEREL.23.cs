@@ -40,7 +40,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 
             // Find the face parallel to the plate plane
             TeklaStructuresModel.Solid partSolid = part.GetSolid(TeklaStructuresModel.Solid.SolidCreationTypeEnum.FITTED);
-            Tekla.Structures.Geometry3d.CoordinateSystem csys = part.GetCoordinateSystem();
+            global::Tekla.Structures.Geometry3d.CoordinateSystem csys = part.GetCoordinateSystem();
             // The plate normal is the cross product of the part axes X and Y and is later used as
             // the local Z axis, so the face search and the contour frame share one normal.
             Vector3D partPlane = Vector.Cross(csys.AxisX, csys.AxisY).ToVector3D();
@@ -85,14 +85,14 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 tabPoints.Add(vertecies.Current.ToPoint3D());
             }
 
-            Tekla.Structures.Geometry3d.Point origin = csys.Origin;
+            global::Tekla.Structures.Geometry3d.Point origin = csys.Origin;
             TeklaStructuresModel.Beam beam = part as TeklaStructuresModel.Beam;
             if (beam != null)
             {
                 ArrayList refLines = beam.GetCenterLine(false);
-                Tekla.Structures.Geometry3d.Point startPoint = (refLines[0] as Tekla.Structures.Geometry3d.Point);
-                Tekla.Structures.Geometry3d.Point endPoint = (refLines[refLines.Count - 1] as Tekla.Structures.Geometry3d.Point);
-                origin = new Tekla.Structures.Geometry3d.Point((startPoint.X + endPoint.X) / 2.0, (startPoint.Y + endPoint.Y) / 2.0, (startPoint.Z + endPoint.Z) / 2.0);
+                global::Tekla.Structures.Geometry3d.Point startPoint = (refLines[0] as global::Tekla.Structures.Geometry3d.Point);
+                global::Tekla.Structures.Geometry3d.Point endPoint = (refLines[refLines.Count - 1] as global::Tekla.Structures.Geometry3d.Point);
+                origin = new global::Tekla.Structures.Geometry3d.Point((startPoint.X + endPoint.X) / 2.0, (startPoint.Y + endPoint.Y) / 2.0, (startPoint.Z + endPoint.Z) / 2.0);
             }
 
 

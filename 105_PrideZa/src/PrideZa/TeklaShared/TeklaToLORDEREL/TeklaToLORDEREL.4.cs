@@ -13,14 +13,14 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
   using PrideZa.TeklaShared.TeklaToLORDEREL.ModelEvents;
   using PrideZa.TeklaShared.Translators;
 
-  using Tekla.Structures.Catalogs;
-  using Tekla.Structures.Model;
-  using Tekla.Structures.Solid;
+  using global::Tekla.Structures.Catalogs;
+  using global::Tekla.Structures.Model;
+  using global::Tekla.Structures.Solid;
 
   using CI.Geometry3D;
 
-  using Point = Tekla.Structures.Geometry3d.Point;
-  using Vector = Tekla.Structures.Geometry3d.Vector;
+  using Point = global::Tekla.Structures.Geometry3d.Point;
+  using Vector = global::Tekla.Structures.Geometry3d.Vector;
   #endregion
 
   public partial class TeklaToLORDEREL
@@ -29,7 +29,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
     /// Returns one (beam, rebar, side) tuple per created rebar. Returns null for null inputs or a
     /// child reinforcement, and an empty list when no bar geometry is classified inside the beam.
     /// </summary>
-    internal List<Tuple<Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>> GetRebarBeamMapping(OpenModel m, Tekla.Structures.Model.Reinforcement reinforcement, Tekla.Structures.Model.Beam beam)
+    internal List<Tuple<global::Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>> GetRebarBeamMapping(OpenModel m, global::Tekla.Structures.Model.Reinforcement reinforcement, global::Tekla.Structures.Model.Beam beam)
     {
       if (beam == null)
         return null;
@@ -37,7 +37,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
       if (reinforcement == null)
         return null;
 
-      List<Tuple<Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>> rebarList = new List<Tuple<Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>>();
+      List<Tuple<global::Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>> rebarList = new List<Tuple<global::Tekla.Structures.Model.Beam, SyneLin.OpenModel.Model.RebarGeneral, byte>>();
 
       // A bar that is already a child of this beam is skipped entirely and yields null, not an
       // empty list.
@@ -133,14 +133,14 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 
         for (int k = 0; k < rebarCreated.Count; k++)
         {
-          rebarList.Add(new Tuple<Tekla.Structures.Model.Beam, RebarGeneral, byte>(beam, rebarCreated[k], sideOfBeam));
+          rebarList.Add(new Tuple<global::Tekla.Structures.Model.Beam, RebarGeneral, byte>(beam, rebarCreated[k], sideOfBeam));
         }
       }
 
       return rebarList;
     }
 
-    internal bool IsReinforcementInBeam(Tekla.Structures.Model.Reinforcement reinforcement, Tekla.Structures.Model.Beam beam)
+    internal bool IsReinforcementInBeam(global::Tekla.Structures.Model.Reinforcement reinforcement, global::Tekla.Structures.Model.Beam beam)
     {
       if (beam == null)
         return false;
@@ -151,9 +151,9 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
       ModelObjectEnumerator children = beam.GetChildren();
       while (children.MoveNext())
       {
-        if (children.Current is Tekla.Structures.Model.Reinforcement)
+        if (children.Current is global::Tekla.Structures.Model.Reinforcement)
         {
-          if ((children.Current as Tekla.Structures.Model.Reinforcement).Equals(reinforcement))
+          if ((children.Current as global::Tekla.Structures.Model.Reinforcement).Equals(reinforcement))
           {
             return true;
           }
@@ -188,7 +188,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
       return 0;
     }
 
-    internal List<IVertexesTriangleMesh> GetBeamTriangles(Tekla.Structures.Model.Beam beam)
+    internal List<IVertexesTriangleMesh> GetBeamTriangles(global::Tekla.Structures.Model.Beam beam)
     {
       List<IVertexesTriangleMesh> list = new List<IVertexesTriangleMesh>();
 
@@ -249,7 +249,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
       var Vector1 = new Vector(DotProduct1.X - CenterPoint.X, DotProduct1.Y - CenterPoint.Y, DotProduct1.Z - CenterPoint.Z);
       var Vector2 = new Vector(DotProduct2.X - CenterPoint.X, DotProduct2.Y - CenterPoint.Y, DotProduct2.Z - CenterPoint.Z);
 
-      return Tekla.Structures.Geometry3d.Parallel.VectorToVector(Vector1, Vector2);
+      return global::Tekla.Structures.Geometry3d.Parallel.VectorToVector(Vector1, Vector2);
     }
 
     public static List<Face> FaceToList(FaceEnumerator faceEnumerator)

@@ -58,7 +58,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 }
                 else
                 {
-                    ContourPlate cp = predicate.Source.Obj as ContourPlate;
+                    ContourPlate cp = predicate.Source.CuttingPart as ContourPlate;
                     if(cp != null)
                     {
                         int cpCount = 0;

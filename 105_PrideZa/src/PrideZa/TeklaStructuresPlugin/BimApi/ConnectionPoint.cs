@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using PrideZa.TeklaStructuresPlugin.Interfaces;
 using PrideZa.TeklaStructuresPlugin.Results;
 using PrideZa.TeklaStructuresPlugin.Utilities;
 
@@ -9,7 +8,6 @@ using SyneLin.OpenModel.Connection;
 using Tekla.Structures.Model;
 
 using PrideZa.BimApi;
-using TeklaBimImporter.Utils;
 
 namespace PrideZa.TeklaStructuresPlugin.BimApi
 {

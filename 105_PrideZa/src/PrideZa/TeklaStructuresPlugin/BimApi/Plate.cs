@@ -4,7 +4,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
     using SyneLin.OpenModel.Geometry3D;
     using PrideZa.BimApi;
     using PrideZa.TeklaStructuresPlugin.Importers;
-    using Tekla.Structures.Geometry3d;
+    using global::Tekla.Structures.Geometry3d;
 
     /// <summary>
     /// Describes a plate.

@@ -2,7 +2,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 {
     using PrideZa.BimApi;
     using PrideZa.TeklaStructuresPlugin.Importers;
-    using Tekla.Structures.Geometry3d;
+    using global::Tekla.Structures.Geometry3d;
 
     /// <summary>
     /// Work plane given by an origin point and a normal. Unlike the plate, weld and node here, it

@@ -45,7 +45,7 @@ internal class Exporter : IExportContext, IExportDispatcher
 		{
 			throw new Exception("Export Operation - Exporter not found");
 		}
-		value = value2.GetTeklaElement(no);
+		value = value2.GetTeklaStructureObject(no);
 		// A null result is not cached, so a later call with the same key runs the converter again.
 		if (value != null)
 		{

@@ -1,6 +1,5 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
-using SyneLin.Connections.Utilities;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Geometry3D;
 

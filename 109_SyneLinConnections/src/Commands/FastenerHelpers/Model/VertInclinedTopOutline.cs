@@ -1,6 +1,5 @@
 using CI.Geometry2D;
 using CI.Geometry3D;
-using SyneLin.Connections.Commands.FastenerHelpers.Utility;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry2D;

@@ -1,3 +1,4 @@
+using CI.Common.UnitConverters;
 using SyneLin.WsBase.Converters;
 using PrideZa.Connections.Report.Converters;
 using PrideZa.Connections.Report.Providers;

@@ -1,3 +1,5 @@
+using System.Linq;
+using System;
 using PrideZa.ConnectionChecks.Service.PrequalifiedConnections;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport.PrequalifiedConnectionReportItems;

@@ -5,7 +5,6 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
     using SyneLin.OpenModel.Connection;
     using SyneLin.WsBase.Controls.ViewModel.ComboGrid;
     using SyneLin.WsBase.Controls;
-    using ConModeler.ConnectionPlugIn.Resources.ImgResource;
     using ConModeler.ConnectionPlugIn.View.Details.Results;
     using System.Resources;
     using SyneLin.WsBase.Controls.ResultsDataTableView;
@@ -14,8 +13,6 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
     using System.Windows;
     using CI.CommonUI;
     using SyneLin.WsBase.Presenters;
-    using ConModeler.ConnectionPlugIn.Resources.TextResource;
-    using ConModeler.ConnectionPlugIn.Resources.MainComponentsConstCDB;
     using ConModeler.ConnectionPlugIn.Details.AUS.Results;
 
 

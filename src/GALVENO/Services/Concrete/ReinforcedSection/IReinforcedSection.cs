@@ -1,9 +1,12 @@
+using System.Collections.Generic;
+using GALVENO.StructModel.Libraries.CrossSection;
+
 namespace GALVENO.Services.Concrete.ReinforcedSection
 {
 	/// <summary>
 	/// A reinforced section: a cross-section with its reinforcement.
 	/// </summary>
-	public interface IReinforcedSection
+	public interface IReinforcedSection : CI.DataModel.IMemberAttributes
 	{
 		/// <summary>
 		/// Id of the section in the model.
@@ -16,8 +19,23 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		int Oid { get; }
 
 		/// <summary>
+		/// Name of the section.
+		/// </summary>
+		string Name { get; }
+
+		/// <summary>
 		/// Sets <see cref="Oid"/>.
 		/// </summary>
 		void SetOid(int oid);
+
+		/// <summary>
+		/// The cross-section of the section.
+		/// </summary>
+		ICrossSection CrossSection { get; }
+
+		/// <summary>
+		/// The layers of tendons of the section.
+		/// </summary>
+		IList<IReinfBarsGroupBase> TendonLayers { get; }
 	}
 }

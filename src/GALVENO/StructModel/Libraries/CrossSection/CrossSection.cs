@@ -8,7 +8,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	/// A cross-section of the model: its components and kind; the characteristics and the bounds
 	/// are computed from the components.
 	/// </summary>
-	public class CrossSection : ICrossSection
+	public class CrossSection : CI.DataModel.ElementWithAttributes, ICrossSection
 	{
 		private readonly CssComponentCollection components = new CssComponentCollection();
 
@@ -73,5 +73,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 				return new Rect(new Point(points.Min(p => p.X), points.Min(p => p.Y)), new Point(points.Max(p => p.X), points.Max(p => p.Y)));
 			}
 		}
+
+		/// <summary>
+		/// Stress points of the section with their stress coefficients (null when none were made).
+		/// </summary>
+		public System.Collections.Generic.IList<GALVENO.StructModel.Libraries.CrossSection.Fibres.ICssFibre> Fibres { get; set; }
 	}
 }

@@ -75,6 +75,29 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Wel2 = uMax > 0 ? I2 / uMax : 0;
 			Wpl1 = Plastic(principal, q => q.Y);
 			Wpl2 = Plastic(principal, q => q.X);
+			principalPolygons = principal;
+		}
+
+		private readonly List<KeyValuePair<List<Point>, double>> principalPolygons;
+
+		private double? av1;
+
+		private double? av2;
+
+		/// <summary>
+		/// Shear area for a shear force along the principal axis 1 (bending about the axis 2).
+		/// </summary>
+		public double Av1
+		{
+			get { return (av1 ?? (av1 = ShearArea(principalPolygons, q => q.X, I2))).Value; }
+		}
+
+		/// <summary>
+		/// Shear area for a shear force along the principal axis 2 (bending about the axis 1).
+		/// </summary>
+		public double Av2
+		{
+			get { return (av2 ?? (av2 = ShearArea(principalPolygons, q => q.Y, I1))).Value; }
 		}
 
 		public double A { get; }
@@ -205,6 +228,46 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			AreaAbove(polygons, coordinate, double.NegativeInfinity, out double totalMoment);
 			double belowArea = total - aboveArea, belowMoment = totalMoment - aboveMoment;
 			return (aboveMoment - axis * aboveArea) - (belowMoment - axis * belowArea);
+		}
+
+		/// <summary>
+		/// Shear area of elastic beam theory, Av = I^2 / integral(S^2 / b) along the coordinate (taken
+		/// from the centre of gravity): S is the first moment of the part beyond a level, b the width
+		/// of the section at that level, both found on thin strips.
+		/// </summary>
+		private static double ShearArea(List<KeyValuePair<List<Point>, double>> polygons, Func<Point, double> coordinate, double inertia)
+		{
+			if (polygons == null || polygons.Count == 0 || inertia <= 0)
+			{
+				return 0;
+			}
+
+			const int strips = 400;
+			double lo = polygons.SelectMany(p => p.Key).Min(coordinate), hi = polygons.SelectMany(p => p.Key).Max(coordinate);
+			double h = (hi - lo) / strips;
+			if (h <= 0)
+			{
+				return 0;
+			}
+
+			double integral = 0;
+			double areaAboveBottom = AreaAbove(polygons, coordinate, lo, out _);
+			for (int i = 0; i < strips; i++)
+			{
+				double top = lo + (i + 1) * h;
+				double areaAboveTop = AreaAbove(polygons, coordinate, top, out _);
+				double width = (areaAboveBottom - areaAboveTop) / h;
+				areaAboveBottom = areaAboveTop;
+				if (width <= 1e-12 * (hi - lo))
+				{
+					continue;
+				}
+
+				AreaAbove(polygons, coordinate, top - h / 2, out double firstMoment);
+				integral += firstMoment * firstMoment / width * h;
+			}
+
+			return integral > 0 ? inertia * inertia / integral : 0;
 		}
 
 		/// <summary>

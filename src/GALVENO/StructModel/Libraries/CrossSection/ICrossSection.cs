@@ -53,5 +53,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Bounding rectangle of the cross-section.
 		/// </summary>
 		Rect Bounds { get; }
+
+		/// <summary>
+		/// Stress points of the section with their stress coefficients (null when none were made).
+		/// </summary>
+		System.Collections.Generic.IList<GALVENO.StructModel.Libraries.CrossSection.Fibres.ICssFibre> Fibres { get; }
 	}
 }

@@ -54,5 +54,15 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Perimeter of the section (outlines and openings): the surface to paint a unit length.</summary>
 		double PaintingSurface { get; }
+
+		/// <summary>
+		/// Shear area for a shear force along the principal axis 1.
+		/// </summary>
+		double Av1 { get; }
+
+		/// <summary>
+		/// Shear area for a shear force along the principal axis 2.
+		/// </summary>
+		double Av2 { get; }
 	}
 }

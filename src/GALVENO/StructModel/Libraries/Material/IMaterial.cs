@@ -24,5 +24,10 @@ namespace GALVENO.StructModel.Libraries.Material
 		/// Poisson's ratio.
 		/// </summary>
 		double Poisson { get; }
+
+		/// <summary>
+		/// Marks the material as changed, so that the model stores the change.
+		/// </summary>
+		void Modify();
 	}
 }

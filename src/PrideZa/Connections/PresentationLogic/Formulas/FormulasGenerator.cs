@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using GALVENO.StructModel.CodeEditions;
+using PrideZa.ConnectionBasicTypes;
+using PrideZa.ReportTools;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Providers;
 
 namespace PrideZa.Connections.PresentationLogic.Formulas
@@ -10,7 +13,7 @@ namespace PrideZa.Connections.PresentationLogic.Formulas
 	/// Base of the report's check formula generators: the generator of PrideZa.ConnectionBasicTypes
 	/// with the code edition and the code reference provider the code object factories hand it.
 	/// </summary>
-	public abstract class FormulasGenerator : PrideZa.ConnectionBasicTypes.Check.Formulas.FormulasGenerator
+	public abstract class FormulasGenerator : PrideZa.ConnectionBasicTypes.Check.Formulas.FormulasGenerator, IFormulaStringUtil
 	{
 		public ICodeEditionData CodeEditionData { get; set; }
 
@@ -24,6 +27,52 @@ namespace PrideZa.Connections.PresentationLogic.Formulas
 		{
 			CultureInfo culture = Application.Current != null ? Application.Current.Dispatcher.Thread.CurrentCulture : new CultureInfo("en-EN");
 			return converter.Convert(1d, typeof(string), "htmlSign", culture)?.ToString();
+		}
+
+		/// <summary>
+		/// The shared unit converters of the base generator, read through the instance as the report's
+		/// formulas do.
+		/// </summary>
+		public new IUnitConverterWrapper UnitConverterWrapper => PrideZa.ConnectionBasicTypes.Check.Formulas.FormulasGenerator.UnitConverterWrapper;
+
+		/// <summary>
+		/// Unit label of the check values as HTML, read the way InitializeFormulaUnitStr reads the others.
+		/// </summary>
+		public string CheckValueUnitStr => GetUnitString(UnitConverterWrapper.CheckValueConverter);
+
+		/// <summary>
+		/// Explanation followed by the citation the code reference provider gave (already resolved);
+		/// with no citation the explanation alone.
+		/// </summary>
+		public string GetExplanationSupplementedByCodeReference(string explanation, string codeReference)
+		{
+			return string.IsNullOrEmpty(codeReference) ? explanation : explanation + " " + codeReference;
+		}
+
+		/// <summary>
+		/// Whether <paramref name="unitConverterWrapper"/> shows lengths in metric units: 1 m shown as
+		/// an exact power of ten (1, 1000, 0.001) is metric, imperial factors such as 3.28 are not.
+		/// </summary>
+		public static bool AreUnitsMetric(IUnitConverterWrapper unitConverterWrapper)
+		{
+			double.TryParse(ResultsConverter(unitConverterWrapper.LengthConverter, 1.0), out double d);
+			return int.TryParse(System.Math.Log10(d).ToString(), out _);
+		}
+
+		/// <summary>
+		/// Puts the failing-check messages, one paragraph each, ahead of the formula text already in
+		/// <paramref name="texGenerator"/>.
+		/// </summary>
+		public static void InsertFailingInfoBeforeFormulas(IEnumerable<string> failingInfo, TexGenerator texGenerator)
+		{
+			FormulasBlock formulasBlock = new FormulasBlock();
+			foreach (string message in failingInfo)
+			{
+				formulasBlock.NewPlainHtml(message, false, EquationPart.Right, "div");
+				formulasBlock.NewBlankLine();
+			}
+
+			texGenerator.CalcDescription.Insert(0, formulasBlock.GetFormulasBlock());
 		}
 	}
 }

@@ -1,0 +1,9 @@
+using System;
+
+namespace AnalysisModel
+{
+	/// <summary>A gap (contact) element of the finite element model.</summary>
+	public interface ICGap : ICloneable
+	{
+	}
+}

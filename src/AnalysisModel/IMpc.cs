@@ -1,0 +1,6 @@
+namespace AnalysisModel
+{
+	public interface IMpc
+	{
+	}
+}

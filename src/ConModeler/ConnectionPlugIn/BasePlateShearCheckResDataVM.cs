@@ -1,0 +1,14 @@
+using Unity;
+
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Base plate shear resistance row.
+	/// </summary>
+	public class BasePlateShearCheckResDataVM : BaseCheckResDataVM<BasePlateShearCheckResDataWr>
+	{
+		public BasePlateShearCheckResDataVM(IUnityContainer container) : base(container)
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Wrapper over one BoltCheckResData row.
+	/// </summary>
+	public class BoltCheckResDataWr : CheckResDataWr<BoltCheckResData>
+	{
+		public BoltCheckResDataWr(int id, BoltCheckResData data) : base(id, data)
+		{
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Unity;
+
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Weld check row of the information grid.
+	/// </summary>
+	public class WeldCheckResDataInfoVM : BaseCheckResDataVM<WeldCheckResDataWr>
+	{
+		public WeldCheckResDataInfoVM(IUnityContainer container) : base(container)
+		{
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace GALVENO.Concrete.SingleCheckProject
+{
+	public enum CssEffectType
+	{
+		Sum,
+		LoadProcessAnalysis,
+	}
+}

@@ -1,0 +1,8 @@
+namespace GALVENO.Services.Concrete.Ec2
+{
+	public enum EffectConsideredType
+	{
+		SidesSway,
+		TotalLength,
+	}
+}

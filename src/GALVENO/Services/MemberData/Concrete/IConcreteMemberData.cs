@@ -1,0 +1,7 @@
+namespace GALVENO.Services.MemberData.Concrete
+{
+	/// <summary>Data of a concrete member, whatever the code.</summary>
+	public interface IConcreteMemberData
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace GALVENO.Services.MemberData.Concrete
+{
+	public enum SupportType
+	{
+		Fixed,
+		Pinned,
+		Sway,
+	}
+}

@@ -1,0 +1,11 @@
+namespace GALVENO.Services.MemberData.Concrete
+{
+	public enum TypeOfSupportConditions
+	{
+		None,
+		Cantilever,
+		MiddleSpan,
+		Continuous,
+		Simple,
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Prestress
+{
+	/// <summary>Short-term losses of prestress of a tendon.</summary>
+	public interface IShortTermLosses
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Prestress
+{
+	/// <summary>A tendon as the prestress calculations take it.</summary>
+	public interface ITendonCalculationData
+	{
+	}
+}

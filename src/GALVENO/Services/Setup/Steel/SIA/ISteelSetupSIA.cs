@@ -1,0 +1,7 @@
+namespace GALVENO.Services.Setup.Steel.SIA
+{
+	/// <summary>Steel setup to SIA 263.</summary>
+	public interface ISteelSetupSIA : ISteelSetup
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace GALVENO.StructModel.Structure
+{
+	public enum MemberImportance
+	{
+		Normal,
+		Big,
+	}
+}

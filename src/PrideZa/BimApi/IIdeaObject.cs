@@ -1,0 +1,10 @@
+namespace PrideZa.BimApi
+{
+	// Exchange-API data interface written from its callers in the BIM links (Tekla, Advance Steel).
+	public interface IIdeaObject
+	{
+		string Name { get; }
+
+		System.Guid Guid { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace PrideZa.BimApi
+{
+	// Exchange-API data interface written from its callers in the BIM links (Tekla, Advance Steel).
+	public interface IIdeaObjectConnectable : IIdeaObject
+	{
+	}
+}

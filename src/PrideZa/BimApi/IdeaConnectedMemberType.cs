@@ -1,0 +1,9 @@
+namespace PrideZa.BimApi
+{
+	// Role of a connected member in a connection.
+	public enum IdeaConnectedMemberType
+	{
+		Ended,
+		Beam,
+	}
+}

@@ -1,0 +1,6 @@
+namespace PrideZa.DataModel.Materials.Welding;
+
+/// <summary>
+/// A weld material by the European code.
+/// </summary>
+public record MaterialWeldingEN : MaterialWelding;

@@ -1,0 +1,6 @@
+// Namespaces of the member design store that files name in a using directive but take no type from
+// that this code base holds: an empty declaration makes each namespace exist so those usings
+// compile. A type written later for one of them goes in its own file.
+namespace PrideZa.SMemberStore.Factories { }
+namespace PrideZa.SMemberStore.IOWrapping.Helpers { }
+namespace PrideZa.SMemberStore.Selectors { }

@@ -1,0 +1,14 @@
+using PrideZa.SMemberModel;
+
+namespace PrideZa.SMemberStore.States
+{
+	/// <summary>
+	/// The state of the member design store. Its parts are replaced, never changed in place, by the
+	/// reducers.
+	/// </summary>
+	public class SMemberState
+	{
+		/// <summary>The storage of the structure model.</summary>
+		public ContainerStorageImmutable StructureStorage { get; set; }
+	}
+}

@@ -1,0 +1,25 @@
+using System.Runtime.Serialization;
+
+namespace SyneLin.Connections.Data
+{
+    /// <summary>Stored data common to the end-plate operations.</summary>
+    [DataContract]
+    public abstract class EndPlateDataBase : PlateDataBase
+    {
+        [DataMember]
+        public double SupportWidth { get; set; }
+
+        [DataMember]
+        public double SupportDepth { get; set; }
+
+        [DataMember]
+        public double Shift { get; set; }
+
+        [DataMember]
+        public double Shift2 { get; set; }
+
+        /// <summary>Gap between the end plate and the supporting member.</summary>
+        [DataMember]
+        public double Gap { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace SyneLin.Connections.Model
+{
+    /// <summary>Properties of a connector (bolt or anchor assembly) from the library.</summary>
+    public interface IConnectorProperties
+    {
+        string BoltAssemblyName { get; }
+
+        /// <summary>Nominal diameter of the connector.</summary>
+        double Diameter { get; }
+
+        /// <summary>Diameter of the hole for the connector.</summary>
+        double BoreHole { get; }
+
+        double ConnectorGrossArea { get; }
+
+        double ConnectorTensileArea { get; }
+
+        double DiagonalHeadDiameter { get; }
+
+        double HeadThickness { get; }
+
+        double WasherThickness { get; }
+    }
+}

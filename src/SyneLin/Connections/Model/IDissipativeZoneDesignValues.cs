@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Model
+{
+    /// <summary>Design values of a dissipative zone.</summary>
+    public interface IDissipativeZoneDesignValues
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Model
+{
+    /// <summary>A single reinforcement bar of a connection.</summary>
+    public interface IRebarSingle : IRebarBase
+    {
+    }
+}

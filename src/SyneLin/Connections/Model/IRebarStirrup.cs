@@ -1,0 +1,7 @@
+namespace SyneLin.Connections.Model
+{
+    /// <summary>A stirrup of a connection's reinforcement.</summary>
+    public interface IRebarStirrup : IRebarBase
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using SyneLin.DRDesignDRModel2DClearSript;
+
+namespace SyneLin.DRDesign
+{
+    /// <summary>
+    /// Makes the elements of a 2D design model; loads and members are added to the given calc case
+    /// and group.
+    /// </summary>
+    public interface IDRModelFactory2D
+    {
+        Model2DGroup NewModel2DGroup(IScriptExecutionContext context, object owner);
+
+        Model2DGroup Create2DModel(IScriptExecutionContext context, object owner);
+
+        SolverData CreatePoint(IScriptExecutionContext context);
+
+        SolverData CreatePoint2D(IScriptExecutionContext context);
+
+        SolverData CreateLine(IScriptExecutionContext context);
+
+        SolverData CreateSegmentLine2D(IScriptExecutionContext context);
+
+        /// <summary>A new point of the model.</summary>
+        ModelBase ModelElement(IScriptExecutionContext context);
+
+        /// <summary>A new point load in the calc case, in the group.</summary>
+        ModelBase ModelElement(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group);
+
+        LoadImpulse2D CreatePointLoadImpulse(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group);
+
+        LoadImpulse2D CreatePointLoadImpulseToLine(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group);
+
+        LoadImpulse2D CreateLineLoad(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group);
+
+        ModelBase CreateHangingReference(IScriptExecutionContext context, Model2DGroup group);
+
+        Reinforcement2D CreateReinforcement2D(IScriptExecutionContext context, Model2DGroup group);
+    }
+}

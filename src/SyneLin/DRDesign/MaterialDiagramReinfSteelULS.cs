@@ -1,0 +1,12 @@
+namespace SyneLin.DRDesign
+{
+    /// <summary>
+    /// Ultimate-state stress-strain diagram of reinforcement steel, made for its material.
+    /// </summary>
+    public class MaterialDiagramReinfSteelULS : MaterialDiagram
+    {
+        public DRMaterial Material { get; set; }
+
+        public DRMaterial Set { get => Material; set => Material = value; }
+    }
+}

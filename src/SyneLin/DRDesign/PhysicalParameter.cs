@@ -1,0 +1,10 @@
+namespace SyneLin.DRDesign
+{
+    /// <summary>
+    /// A named physical parameter of a design model (a material diagram, ...).
+    /// </summary>
+    public abstract class PhysicalParameter
+    {
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Namespaces of SyneLin code (common/WPF controls, 2D block library, licence tools, basic security
+// types) that files name in a using directive but take no type from that this code base holds: an
+// empty declaration makes each namespace exist so those usings compile. A type written later for one
+// of them goes in its own file.
+namespace SyneLin.LTools.Data { }
+namespace SyneLin.WsBasicTypes.Security { }
+namespace SyneLin.WsCommon { }
+namespace SyneLin.WsCommon.Export { }
+namespace SyneLin.WsCommon.WpfControls { }
+namespace SyneLin.WsLibBlock2DData { }

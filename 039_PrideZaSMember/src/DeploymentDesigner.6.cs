@@ -378,7 +378,7 @@ namespace PrideZa.SMember
                 container.TryRemoveByUserId(userId);
             }
             stirrups = factory.CreateRebarStirrups(userId);
-            stirrups.BarDiameter = oneStirrup.Diameter;
+            stirrups.Diameter = oneStirrup.Diameter;
             stirrups.Material = oneStirrup.Material;
             stirrups.CornerRadiusType = oneStirrup.CornerRadiusType;
             stirrups.BarNumbers = oneStirrup.BarNumbers;
@@ -427,7 +427,7 @@ namespace PrideZa.SMember
             }
             stirrups = factory.CreateRebarTaperedStirrups(userId);
             (stirrups as GALVENO.StructModel.Structure.Reinforcement3D.RebarTaperedStirrups).EndShape = endShape;
-            stirrups.BarDiameter = oneStirrup.Diameter;
+            stirrups.Diameter = oneStirrup.Diameter;
             stirrups.Material = oneStirrup.Material;
             stirrups.CornerRadiusType = oneStirrup.CornerRadiusType;
             stirrups.BarNumbers = oneStirrup.BarNumbers;

@@ -1,4 +1,5 @@
 using SyneLin.OpenModel.Parameters;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Connections.Model;

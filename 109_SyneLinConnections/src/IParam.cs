@@ -19,6 +19,7 @@ using GALVENO.StructModel.Structure;
 using SyneLin.Connections.Model;
 using Newtonsoft.Json.Linq;
 using SyneLin.OpenModel.Parameters;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
 using Parameters = SyneLin.OpenModel.Parameters;
 using CI.StructElements;
 using Point3D = System.Windows.Media.Media3D.Point3D;

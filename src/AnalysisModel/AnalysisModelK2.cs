@@ -148,6 +148,88 @@ namespace AnalysisModel
 			get { return PhysicalTypes1D; }
 		}
 
+		public IDictionary<int, IList<IFemElement1D>> ElementMapping
+		{
+			get { return MapStructuralElem1D; }
+		}
+
+		public IDictionary<int, IList<IFemElement1D>> FemElements1D
+		{
+			get { return MapStructuralElem1D; }
+		}
+
+		public IDictionary<int, IList<IFemElement2D>> WeldsById
+		{
+			get { return MapWeldElements; }
+		}
+
+		public IList<IFemElement2D> FemElements2D
+		{
+			get { return Elements2D; }
+		}
+
+		public IDictionary<int, IList<IFemElement1D>> ReinforcementElement1Ds
+		{
+			get { return ReinforcementElements1D; }
+		}
+
+		public IDictionary<int, int> IdentificationMap { get; set; } = new Dictionary<int, int>();
+
+		public IDictionary<int, IFemElement2D> ReinforcementElements2D { get; set; } = new Dictionary<int, IFemElement2D>();
+
+		public IDictionary<int, int> ReinforcementBonds { get; set; } = new Dictionary<int, int>();
+
+		public IList<IConcreteReinforcementBondElement> ConcreteReinforcementBond
+		{
+			get { return ConcreteBondElements; }
+		}
+
+		public IList<IFemElement1D> GetElements1D()
+		{
+			return Elements1D;
+		}
+
+		public IList<IConcreteReinforcementBushElement> GetConcreteReinforcements()
+		{
+			return ConcreteBushElements;
+		}
+
+		public IList<IConcreteReinforcementBushElement> GetConcretReinforcementModel()
+		{
+			return ConcreteBushElements;
+		}
+
+		public IAnalysisModel Mesh => this;
+
+		public IAnalysisModel Mapping => this;
+
+		public IAnalysisModel FemModel => this;
+
+		/// <summary>The finite elements the model element was divided into, in order; empty when it has none.</summary>
+		public IList<IFemElement1D> GetFEs1DInModelElement(int modelElementId)
+		{
+			IList<IFemElement1D> elements;
+			return MapStructuralElem1D.TryGetValue(modelElementId, out elements) ? elements : new List<IFemElement1D>();
+		}
+
+		public IList<IFemElement1D> GetFemElements(int modelElementId)
+		{
+			return GetFEs1DInModelElement(modelElementId);
+		}
+
+		public IPoint3D GetNodePoint(int nodeId)
+		{
+			return Nodes.GetPoint(nodeId);
+		}
+
+		/// <summary>The nodes that a 1D or 2D element uses, each once, in the order first used.</summary>
+		public IList<IPoint3D> GetConnectedNodes()
+		{
+			IEnumerable<int> ids = Elements1D.SelectMany(e => new[] { e.BeginNode, e.EndNode })
+				.Concat(Elements2D.SelectMany(e => e.Nodes));
+			return ids.Distinct().Select(Nodes.GetPoint).Where(node => node != null).ToList();
+		}
+
 		public IList<IPoint3D> AllNodes()
 		{
 			return Nodes.ToList();

@@ -105,6 +105,56 @@ namespace AnalysisModel
 
 		IList<PhysicalType1DGeneral> PhysicalTypes { get; }
 
+		IDictionary<int, IList<IFemElement1D>> ElementMapping { get; }
+
+		IDictionary<int, IList<IFemElement1D>> FemElements1D { get; }
+
+		IDictionary<int, IList<IFemElement2D>> WeldsById { get; }
+
+		/// <summary>The model as its mesh, its element mapping and its FE model (one object).</summary>
+		IAnalysisModel Mesh { get; }
+
+		IAnalysisModel Mapping { get; }
+
+		IAnalysisModel FemModel { get; }
+
+		IList<IFemElement1D> GetFEs1DInModelElement(int modelElementId);
+
+		IList<IFemElement1D> GetFemElements(int modelElementId);
+
+		IPoint3D GetNodePoint(int nodeId);
+
+		IList<IFemElement2D> FemElements2D { get; }
+
+		IList<IConcreteReinforcementBondElement> ConcreteReinforcementBondElements { get; }
+
+		IList<IConcreteReinforcementBushElement> ConcreteReinforcementBushes { get; }
+
+		IDictionary<int, INetReinforcement> NetReinforcements { get; set; }
+
+		IDictionary<int, INetReinforcement> CompressionNetReinforcements { get; set; }
+
+		IDictionary<int, IList<IFemElement1D>> ReinforcementElement1Ds { get; }
+
+		/// <summary>Id of the bond or shell element that stands for a 1D element, by the 1D element's id.</summary>
+		IDictionary<int, int> IdentificationMap { get; set; }
+
+		/// <summary>The 2D element that carries a smeared reinforcement element, by the reinforcement element's number.</summary>
+		IDictionary<int, IFemElement2D> ReinforcementElements2D { get; set; }
+
+		/// <summary>Number of the bond element of a reinforcement element, by the reinforcement element's number.</summary>
+		IDictionary<int, int> ReinforcementBonds { get; set; }
+
+		IList<IConcreteReinforcementBondElement> ConcreteReinforcementBond { get; }
+
+		IList<IFemElement1D> GetElements1D();
+
+		IList<IConcreteReinforcementBushElement> GetConcreteReinforcements();
+
+		IList<IConcreteReinforcementBushElement> GetConcretReinforcementModel();
+
+		IList<IPoint3D> GetConnectedNodes();
+
 		IList<IPoint3D> AllNodes();
 
 		IList<IPoint3D> GetFeNodes();

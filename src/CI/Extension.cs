@@ -11,36 +11,36 @@ namespace CI
 		/// <summary>The default precision of the comparisons.</summary>
 		public const double EPS = 1e-10;
 
-		public static bool IsZero(this double value, double precision = EPS)
+		public static bool IsZero(this double value, double tolerance = EPS)
 		{
-			return System.Math.Abs(value) <= precision;
+			return System.Math.Abs(value) <= tolerance;
 		}
 
-		public static bool IsEqual(this double a, double b, double precision = EPS)
+		public static bool IsEqual(this double a, double b, double tolerance = EPS)
 		{
-			return System.Math.Abs(a - b) <= precision;
+			return System.Math.Abs(a - b) <= tolerance;
 		}
 
-		/// <summary>a is less than b by more than the precision.</summary>
-		public static bool IsLesser(this double a, double b, double precision = EPS)
+		/// <summary>a is less than b by more than the tolerance.</summary>
+		public static bool IsLesser(this double a, double b, double tolerance = EPS)
 		{
-			return a < b - precision;
+			return a < b - tolerance;
 		}
 
-		/// <summary>a is greater than b by more than the precision.</summary>
-		public static bool IsGreater(this double a, double b, double precision = EPS)
+		/// <summary>a is greater than b by more than the tolerance.</summary>
+		public static bool IsGreater(this double a, double b, double tolerance = EPS)
 		{
-			return a > b + precision;
+			return a > b + tolerance;
 		}
 
-		public static bool IsLesserOrEqual(this double a, double b, double precision = EPS)
+		public static bool IsLesserOrEqual(this double a, double b, double tolerance = EPS)
 		{
-			return a <= b + precision;
+			return a <= b + tolerance;
 		}
 
-		public static bool IsGreaterOrEqual(this double a, double b, double precision = EPS)
+		public static bool IsGreaterOrEqual(this double a, double b, double tolerance = EPS)
 		{
-			return a >= b - precision;
+			return a >= b - tolerance;
 		}
 
 		public static double Distance(this System.Windows.Point a, System.Windows.Point b)
@@ -111,6 +111,12 @@ namespace CI
 				}
 			}
 			return best;
+		}
+
+		/// <summary>The first item with the greatest key; default for an empty sequence (the same as MaxBy).</summary>
+		public static T MaxByOrDefault<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) where TKey : IComparable<TKey>
+		{
+			return MaxBy(items, key);
 		}
 
 		/// <summary>The items, each kept only when no earlier kept item equals it.</summary>

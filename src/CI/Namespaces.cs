@@ -73,3 +73,6 @@ namespace CI.SingleCheckProject { }
 namespace CI.SubWSProxy { }
 namespace CI.Translation { }
 namespace CI.UserMessage { }
+namespace CI.DataSetConvertors { }
+namespace CI.Plugin { }
+namespace CI.Plugin.PlugIn { }

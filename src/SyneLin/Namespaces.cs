@@ -8,3 +8,6 @@ namespace SyneLin.WsCommon { }
 namespace SyneLin.WsCommon.Export { }
 namespace SyneLin.WsCommon.WpfControls { }
 namespace SyneLin.WsLibBlock2DData { }
+namespace SyneLin.DRDesign.Section { }
+namespace SyneLin.DRDesignPresenter.Model { }
+namespace SyneLin.WsLibCss { }

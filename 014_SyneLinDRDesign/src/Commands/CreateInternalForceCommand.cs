@@ -75,9 +75,9 @@ namespace SyneLin.DRDesign.Commands
                                 // moment, shear and normal, so the stored force is overwritten
                                 // with the computed values instead of being edited in place.
                                 InternalForce prev_force = new InternalForce();
-                                prev_force.SetMoment(internalForce.Moment);
-                                prev_force.SetShear(internalForce.Shear);
-                                prev_force.SetNormal(internalForce.Normal);
+                                prev_force.Moment = internalForce.Moment;
+                                prev_force.Shear = internalForce.Shear;
+                                prev_force.Normal = internalForce.Normal;
                                 findForce.InternalForce = prev_force;
 
                                 // Strict equilibrium raises the error issue; otherwise the same
@@ -176,8 +176,8 @@ namespace SyneLin.DRDesign.Commands
                                 // The first end force is negated and then its shear is negated
                                 // again, so moment and normal flip sign while shear keeps its
                                 // sign, for example moment 5, shear 2 becomes moment -5, shear 2.
-                                var newForce = findOldForce.InternalForce.MultiplyBy(-1);
-                                newForce.SetShear(newForce.Shear * -1.0);
+                                var newForce = findOldForce.InternalForce.Multiply(-1);
+                                newForce.Shear = newForce.Shear * -1.0;
 
                                 CreateLineImpulseLoads(_this, lDesignModel, lDRCalcCase, -1, newForce, block_model.EdgeInModel, block.X, zone2d, block.SolverData);
                             }
@@ -190,8 +190,8 @@ namespace SyneLin.DRDesign.Commands
                             {
                                 // Multiplying by 1 copies the last end force as it is; only its
                                 // shear is negated, the opposite of the first end.
-                                var newForce = findOldForce.InternalForce.MultiplyBy(1);
-                                newForce.SetShear(newForce.Shear * -1.0);
+                                var newForce = findOldForce.InternalForce.Multiply(1);
+                                newForce.Shear = newForce.Shear * -1.0;
 
                                 CreateLineImpulseLoads(_this, lDesignModel, lDRCalcCase, -1, newForce, block_model.EdgeInModel, block.X, zone2d, block.SolverData);
                             }

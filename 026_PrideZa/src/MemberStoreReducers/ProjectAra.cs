@@ -111,11 +111,11 @@ namespace MemberStoreReducers
             else if (action is UpdateMemberOperationAction toUpdate)
             {
                 // Only operations that are ConnectionCmdData can match; the first one with the
-                // same CmdID is replaced in place, keeping its position in the list.
+                // same OperationId is replaced in place, keeping its position in the list.
                 var operationToUpdate = memberOperations.Operations.FirstIndexOf(op =>
                 {
                     var conDataCmd = op as SyneLin.Connections.Data.ConnectionCmdData;
-                    return conDataCmd != null && conDataCmd.CmdID == toUpdate.Operation.CmdID;
+                    return conDataCmd != null && conDataCmd.OperationId == toUpdate.Operation.OperationId;
                 });
 
                 // When no operation matches, the list is left unchanged, yet the entry is still

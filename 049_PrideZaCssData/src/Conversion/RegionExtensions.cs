@@ -2,9 +2,14 @@ using CI.Geometry2D;
 using System.Windows;
 using SyneLin.GeometricItems;
 using PrideZa.CssData.Shapes;
+using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace PrideZa.CssData.Conversion
 {
+	using Region = PrideZa.CssData.Shapes.Region;
+
 	/// <summary>
 	/// A set of rules for CSS region conversions
 	/// </summary>

@@ -78,8 +78,8 @@ namespace PrideZa.DataModel.Connection.Converters.DataContract
         {
             return connectionType switch
             {
-                SyneLin.Connections.Data.ConnectionType.m_ct_Bolted => Enums.ConnectionType.Flush,
-                SyneLin.Connections.Data.ConnectionType.m_ct_Welded => Enums.ConnectionType.Extended,
+                SyneLin.Connections.Data.ConnectionType.Bolted => Enums.ConnectionType.Flush,
+                SyneLin.Connections.Data.ConnectionType.Welded => Enums.ConnectionType.Extended,
                 _ => throw new System.Runtime.CompilerServices.SwitchExpressionException(nameof(connectionType))
             };
         }

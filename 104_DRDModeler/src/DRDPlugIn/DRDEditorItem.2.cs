@@ -74,7 +74,7 @@ namespace DRDModeler.DRDPlugIn
             }
 
             // Directions results carry no scalar extreme, so no extreme labels are added for them.
-            if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeType.NoNode &&
+            if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No &&
                 dRDDrawingSetup.ConcreteUlsResultType != ConcreteUlsResultType.Directions)
             {
                 IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, dRDDrawingSetup, CombinationType.DesignUls, null);
@@ -230,7 +230,7 @@ namespace DRDModeler.DRDPlugIn
                             // selected result type.
                             scene = CheckResultsDetailSceneSummaryConcrete(model2D, res2Present.OperationId, this.allResultScenesConcrete, true);
 
-                            if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeType.NoNode)
+                            if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                             {
                                 IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, dRDDrawingSetup, CombinationType.DesignUls, null);
                                 if (result != null && result.HasResult)
@@ -251,7 +251,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             scene = CheckResultsDetailSceneSummaryReinfocement(model2D, res2Present.UniqueId, allResultScenesReinforcement).Item1;
 
-                            if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeType.NoNode)
+                            if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                             {
                                 IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, dRDDrawingSetup, CombinationType.DesignUls, null);
                                 if (result != null && result.HasResult)
@@ -272,7 +272,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             scene = CheckResultsDetailSceneSummaryTendon(model2D, res2Present.UniqueId, allResultScenesTendon).Item1;
 
-                            if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeType.NoNode)
+                            if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                             {
                                 IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, dRDDrawingSetup, CombinationType.DesignUls, null);
                                 if (result != null && result.HasResult)
@@ -293,7 +293,7 @@ namespace DRDModeler.DRDPlugIn
                         {
                             scene = CheckResultsDetailSceneSummaryReinfocement(model2D, res2Present.UniqueId, allResultScenesBondReinforcement).Item1;
 
-                            if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeType.NoNode)
+                            if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                             {
                                 IDRDResultNonLinear result = GetDRDResultForDrawing(model2D, dRDDrawingSetup, CombinationType.DesignUls, null);
                                 if (result != null && result.HasResult)

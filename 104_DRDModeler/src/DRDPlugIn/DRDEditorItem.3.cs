@@ -566,7 +566,7 @@ namespace DRDModeler.DRDPlugIn
 			}
 
 			// No extreme labels when the setting is None.
-			if (dRDDrawingSetup.ResultLabelExtreme != DRDDrawingSetupResultLabelExtreme.None) // nekresli extremy
+			if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No) // nekresli extremy
 			{
 				switch (dRDDrawingSetup.SelectedTable)
 				{

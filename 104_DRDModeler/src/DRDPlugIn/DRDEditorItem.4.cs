@@ -92,7 +92,7 @@ namespace DRDModeler.DRDPlugIn
 
                 int actualIncrementIndex = CheckDispatcher.GetActualIncrementIndexSLS(drdResult, dRDDrawingSetup.ActualIncrementIndex, GetSLSModelType(dRDDrawingSetup.SelectedTable, dRDDrawingSetup.SLSModelType));
 
-                if (dRDDrawingSetup.ResultLabelExtreme != LabelDistribution.NotDisplay && extremeData != null && extremeData.Reinforcement != null)
+                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No && extremeData != null && extremeData.Reinforcement != null)
                 {
                     ReinforcementStressCheckResDataOneCheck result = extremeData.Reinforcement.Extreme;
                     var stressLimitResultType = dRDDrawingSetup.StressLimitationResultType;
@@ -259,7 +259,7 @@ namespace DRDModeler.DRDPlugIn
 
                 int actualIncrementIndex = CheckDispatcher.GetActualIncrementIndexSLS(drdResult, dRDDrawingSetup.ActualIncrementIndex, GetSLSModelType(dRDDrawingSetup.SelectedTable, dRDDrawingSetup.SLSModelType));
 
-                if (dRDDrawingSetup.ResultLabelExtreme != LabelDistribution.NotDisplay && extremeData != null && extremeData.Tendon != null)
+                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No && extremeData != null && extremeData.Tendon != null)
                 {
                     TendonStressCheckResDataOneCheck result = extremeData.Tendon.Extreme;
                     var stressLimitResultType = dRDDrawingSetup.StressLimitationResultType;
@@ -473,7 +473,7 @@ namespace DRDModeler.DRDPlugIn
 
                 int actualIncrementIndex = CheckDispatcher.GetActualIncrementIndexSLS(drdResult, dRDDrawingSetup.ActualIncrementIndex, GetSLSModelType(dRDDrawingSetup.SelectedTable, dRDDrawingSetup.SLSModelType));
 
-                if (dRDDrawingSetup.ResultLabelExtreme != LabelDistribution.NotDisplay)
+                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                 {
                     string extremeModelType = string.Empty;
                     // The value -1 is passed as it stands; the extreme record and its model type

@@ -5,7 +5,7 @@ using System.Windows.Data;
 using CI.Common.UnitConverters;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Result;
-using SyneLin.DRDesignCalculator.Result.ResultElement1DReader;
+using static SyneLin.DRDesignCalculator.Result.ResultElement1DReader;
 using SyneLin.DRDesignDRModel2DClearSript;
 using SyneLin.DRDesignPresenter;
 using SyneLin.DRDesignPresenter.Graph;

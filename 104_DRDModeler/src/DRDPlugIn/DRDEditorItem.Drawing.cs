@@ -295,7 +295,7 @@ namespace DRDModeler.DRDPlugIn
                             if (sceneReinforcement != null)
                             {
                                 sceneCrack.AddBlockInsert(sceneReinforcement, 1.0, 0.0, new System.Windows.Point(), "", null, "");
-                                if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeOption.NoLabelExtreme)
+                                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                                 {
                                     string actualExtremeTypeResultCW = GetCrackWidthPresentValueName(actualCrackWidth, dRDDrawingSetup.CrackWidthResultType);
                                     string lastResultCW = string.Empty;
@@ -439,7 +439,7 @@ namespace DRDModeler.DRDPlugIn
                             if (sceneTendon != null)
                             {
                                 sceneCrack.AddBlockInsert(sceneTendon, 1.0, 0.0, new System.Windows.Point(), "", null, "");
-                                if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtremeOption.NoLabelExtreme)
+                                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                                 {
                                     string actualExtremeTypeResultCW = GetCrackWidthTendonPresentValueName(actualCrackWidth, dRDDrawingSetup.DecompressionCheckResultType);
                                     string lastResult = string.Empty;

@@ -350,7 +350,7 @@ public partial class DRDEditorItem : IDRDEditorItem, IDisposable, IDRDEditorCont
                 DrawModelInResultScene(dRModelResult, model2D, dRDDrawingSetup, paletteSetting, resultScene, 1.0, dRDDrawingSetup.ActualIncrementIndex,
                     dRDDrawingSetup.ArcLengthIncremetType, false, dRDDrawingSetup.DrawInputLoad);
 
-                if (dRDDrawingSetup.ResultLabelExtreme != ResultLabelExtreme.None)
+                if (dRDDrawingSetup.ResultLabelExtreme != LabelValueType.No)
                 {
                     // Extreme labels show the highest anchorage criterion for walls and the
                     // highest anchorage and bond criteria for reinforcement and tendons. Each is

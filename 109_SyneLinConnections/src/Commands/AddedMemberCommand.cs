@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Commands
       if (!(param is IAddedMemberParam param1))
         throw new Exception("param");
       ICreateSegmentParam definitionParam;
-      switch (param1.RelatedTo)
+      switch (param1.LocRelatedTo)
       {
         case MemberRelatedTo.Joint:
           definitionParam = (ICreateSegmentParam) param1;
@@ -70,7 +70,7 @@ namespace SyneLin.Connections.Commands
       bool isUserLocalCSys = section.Is2DCrossSection();
       if (section.GetCrossSectionType() == CrossSectionType.ConcreteCrossSection)
         throw new InvalidOperationException(MessagesLib_SyneLin_Connections.AddedMember_RCNotSupported);
-      if (param1.RelatedTo != MemberRelatedTo.Joint && isUserLocalCSys)
+      if (param1.LocRelatedTo != MemberRelatedTo.Joint && isUserLocalCSys)
         throw new InvalidOperationException(MessagesLib_SyneLin_Connections.MemberRelToFBH_Not2DCrossSection);
       ConnectedBeam source = (ConnectedBeam) null;
       IBeamProperties beamProperties = definitionParam as IBeamProperties;
@@ -128,7 +128,7 @@ namespace SyneLin.Connections.Commands
       }
       else
         source.Type = BeamType.Added;
-      MemberRelatedTo relatedTo = param1.RelatedTo;
+      MemberRelatedTo relatedTo = param1.LocRelatedTo;
       if (relatedTo == MemberRelatedTo.Member || relatedTo == MemberRelatedTo.Plate)
       {
         SetRotation(source, param1, model);
@@ -144,7 +144,7 @@ namespace SyneLin.Connections.Commands
       IAddedMemberParam param,
       IConnectionModel model)
     {
-      switch (param.ConnPartType)
+      switch (param.LocType)
       {
         case ConnectionPartType.Beam:
           Tools_SetRotationForBeam(addedBeam, param, model);
@@ -163,7 +163,7 @@ namespace SyneLin.Connections.Commands
       IAddedMemberParam param,
       IConnectionModel model)
     {
-      if (param.RelatedTo == MemberRelatedTo.Plate && model is IConnInSubstructModel substructModel)
+      if (param.LocRelatedTo == MemberRelatedTo.Plate && model is IConnInSubstructModel substructModel)
       {
         // In a substructure model the node position is subtracted, so the member is placed in
         // coordinates relative to the node.
@@ -198,9 +198,9 @@ namespace SyneLin.Connections.Commands
       // Half the sum of both thicknesses brings the faces into contact. For thicknesses of 10 and
       // 20 the centre planes end up 15 apart.
       vector3D3 = vector3D3 * ((plate1.Thickness + plate2.Thickness) / 2.0);
-      if (param.PositionCode == PositionCode.LeftSide)
+      if (param.LocLocation == PositionCode.LeftSide)
         vector3D2 = vector3D2 + vector3D3;
-      else if (param.PositionCode == PositionCode.RightSide)
+      else if (param.LocLocation == PositionCode.RightSide)
         vector3D2 = vector3D2 - vector3D3;
       // Eccentricity along the member's local Y and Z axes is added after the side offset, so it
       // is measured from the contact position.
@@ -227,10 +227,10 @@ namespace SyneLin.Connections.Commands
       }
       if (!param.RotationAngle.IsZero(1E-09))
       {
-        if (param.PositionCode == PositionCode.Center)
+        if (param.LocLocation == PositionCode.Center)
         {
           bool isOnOpening;
-          ISegment3D segment3D1 = GetPlateSegment(plate2, param.PlateEdgeIndex, out isOnOpening);
+          ISegment3D segment3D1 = GetPlateSegment(plate2, param.PlateEdgeInx, out isOnOpening);
           Vector3D direction = segment3D1.EndPoint - segment3D1.StartPoint;
           Vector3D rz = direction.Normalize;
           // For the centre position the user rotation turns the member about the chosen reference
@@ -244,13 +244,13 @@ namespace SyneLin.Connections.Commands
       }
       IPolyLine3D outline = plate1.Region.Outline;
       bool onOpening;
-      ISegment3D segment3D2 = GetPlateSegment(plate2, param.PlateEdgeIndex, out onOpening);
+      ISegment3D segment3D2 = GetPlateSegment(plate2, param.PlateEdgeInx, out onOpening);
       Vector3D edgeDirection = segment3D2.EndPoint - segment3D2.StartPoint;
       Plane3D plane3D = new Plane3D(segment3D2.StartPoint.ToMediaPoint(), edgeDirection.ToMediaVector());
       ISegment3D segment3D3;
-      if (param.PositionCode == PositionCode.LeftSide)
+      if (param.LocLocation == PositionCode.LeftSide)
         segment3D3 = outline[1];
-      else if (param.PositionCode == PositionCode.RightSide)
+      else if (param.LocLocation == PositionCode.RightSide)
         segment3D3 = outline[3];
       else
         segment3D3 = outline[2];
@@ -270,9 +270,9 @@ namespace SyneLin.Connections.Commands
       if (!onOpening)
         return;
       MediaVector3D vector3D1 = new MediaVector3D();
-      if (param.PositionCode == PositionCode.LeftSide)
+      if (param.LocLocation == PositionCode.LeftSide)
         vector3D1 = (segment3D2.StartPoint - segment3D3.StartPoint).ToMediaVector();
-      else if (param.PositionCode == PositionCode.RightSide)
+      else if (param.LocLocation == PositionCode.RightSide)
         vector3D1 = (segment3D2.StartPoint - segment3D3.EndPoint).ToMediaVector();
       else
         throw new InvalidOperationException(MessagesLib_SyneLin_Connections.AddedMemberColumn_ReferencePlateNotVisible);
@@ -338,17 +338,17 @@ namespace SyneLin.Connections.Commands
       }
       // Only two positions are handled here: left uses segment 1, any other position uses segment
       // 3.
-      ISegment3D segment3D = param.PositionCode == PositionCode.LeftSide ? outline[1] : outline[3];
+      ISegment3D segment3D = param.LocLocation == PositionCode.LeftSide ? outline[1] : outline[3];
       MediaPoint3D intersectionPoint = plane3D.GetIntersection(segment3D as ILineSegment3D);
       MediaPoint3D targetPoint = new MediaPoint3D();
-      if (param.RelatedTo == MemberRelatedTo.Member)
+      if (param.LocRelatedTo == MemberRelatedTo.Member)
       {
         AddedParamWrapperMember wrapperMember = new AddedParamWrapperMember(param);
         targetPoint = new MediaPoint3D(wrapperMember.X, wrapperMember.Y, wrapperMember.Z);
         // The member point is projected onto the reference plate's plane along its normal.
         targetPoint = plate2.Plane.GetIntersection(targetPoint, plate2.Plane.Normal);
       }
-      else if (param.RelatedTo == MemberRelatedTo.Plate)
+      else if (param.LocRelatedTo == MemberRelatedTo.Plate)
       {
         AddedParamWrapperPlate wrapperPlate = new AddedParamWrapperPlate(param);
         targetPoint = new MediaPoint3D(wrapperPlate.X, wrapperPlate.Y, wrapperPlate.Z);
@@ -360,7 +360,7 @@ namespace SyneLin.Connections.Commands
       MediaVector3D rotation = targetPoint - intersectionPoint;
       MediaVector3D halfThickness = plate2.Plane.Normal * plate2.Thickness / 2.0;
       double startDistance = plate2.Plane.GetSignedDistance(segment3D.StartPoint);
-      double otherDistance = plate2.Plane.GetSignedDistance(param.PositionCode == PositionCode.LeftSide ? outline[2].EndPoint : outline[2].StartPoint);
+      double otherDistance = plate2.Plane.GetSignedDistance(param.LocLocation == PositionCode.LeftSide ? outline[2].EndPoint : outline[2].StartPoint);
       // Moves the member by half the reference thickness onto one face. The sign compares the
       // signed distances of the chosen edge start and of an end of segment 2. The member goes to
       // the face on which the rest of its outline lies.
@@ -404,12 +404,12 @@ namespace SyneLin.Connections.Commands
     {
       IPlate plate = GetPlate(beam, param);
       IPlate referencePlate = param.ReferenceObject as IPlate;
-      if (param.ConnPartType == ConnectionPartType.Column)
+      if (param.LocType == ConnectionPartType.Column)
       {
         bool onOpening;
-        ISegment3D referenceSegment = GetPlateSegment(referencePlate, param.PlateEdgeIndex, out onOpening);
+        ISegment3D referenceSegment = GetPlateSegment(referencePlate, param.PlateEdgeInx, out onOpening);
         IPolyLine3D outline = plate.Region.Outline;
-        ISegment3D segment = param.PositionCode == PositionCode.LeftSide ? outline[1] : outline[3];
+        ISegment3D segment = param.LocLocation == PositionCode.LeftSide ? outline[1] : outline[3];
         Vector3D referenceDirection = referenceSegment.EndPoint - referenceSegment.StartPoint;
         Vector3D direction = segment.EndPoint - segment.StartPoint;
         // When the edges point in opposite directions the member edge is reversed, so both weld
@@ -428,7 +428,7 @@ namespace SyneLin.Connections.Commands
         weld.Geometry = weldGeometry;
         return;
       }
-      if (param.ConnPartType == ConnectionPartType.Beam)
+      if (param.LocType == ConnectionPartType.Beam)
       {
         // A beam weld needs the plates parallel. A non-parallel pair is an error rather than a
         // skipped weld.

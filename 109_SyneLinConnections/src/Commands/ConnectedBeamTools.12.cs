@@ -26,9 +26,9 @@ namespace SyneLin.Connections.Commands
             if (string.Equals(param.Section, "HEA 100", StringComparison.OrdinalIgnoreCase))
             {
                 var l1 = new PolyLine2D();
-                l1.StartPoint = new Point(-0.5 * param.Height, -0.5 * param.Width);
+                l1.StartPoint = new Point(-0.5 * param.CssHeight, -0.5 * param.CssWidth);
                 var seg = new LineSegment2D();
-                seg.EndPoint = new Point(0.5 * param.Height, -0.5 * param.Width);
+                seg.EndPoint = new Point(0.5 * param.CssHeight, -0.5 * param.CssWidth);
                 l1.Segments.Add(seg);
 
                 var part1 = new CenterLineSegment();
@@ -38,9 +38,9 @@ namespace SyneLin.Connections.Commands
                 axis.Segments.Add(part1);
 
                 var l2 = new PolyLine2D();
-                l2.StartPoint = new Point(-0.5 * param.Height, 0.5 * param.Width);
+                l2.StartPoint = new Point(-0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 seg = new LineSegment2D();
-                seg.EndPoint = new Point(0.5 * param.Height, 0.5 * param.Width);
+                seg.EndPoint = new Point(0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 l2.Segments.Add(seg);
 
                 var part2 = new CenterLineSegment();
@@ -50,9 +50,9 @@ namespace SyneLin.Connections.Commands
                 axis.Segments.Add(part2);
 
                 var l3 = new PolyLine2D();
-                l3.StartPoint = new Point(0, 0.5 * param.Width);
+                l3.StartPoint = new Point(0, 0.5 * param.CssWidth);
                 seg = new LineSegment2D();
-                seg.EndPoint = new Point(0, -0.5 * param.Width);
+                seg.EndPoint = new Point(0, -0.5 * param.CssWidth);
                 l3.Segments.Add(seg);
 
                 var part3 = new CenterLineSegment();
@@ -84,9 +84,9 @@ namespace SyneLin.Connections.Commands
             if (string.Equals(param.Section, "IPE 100", StringComparison.OrdinalIgnoreCase))
             {
                 var l1 = new PolyLine2D();
-                l1.StartPoint = new Point(-0.5 * param.Height, -0.5 * param.Width);
+                l1.StartPoint = new Point(-0.5 * param.CssHeight, -0.5 * param.CssWidth);
                 var seg = new LineSegment2D();
-                seg.EndPoint = new Point(0.5 * param.Height, -0.5 * param.Width);
+                seg.EndPoint = new Point(0.5 * param.CssHeight, -0.5 * param.CssWidth);
                 l1.Segments.Add(seg);
 
                 var part1 = new CenterLineSegment();
@@ -96,9 +96,9 @@ namespace SyneLin.Connections.Commands
                 axis.Segments.Add(part1);
 
                 var l2 = new PolyLine2D();
-                l2.StartPoint = new Point(-0.5 * param.Height, 0.5 * param.Width);
+                l2.StartPoint = new Point(-0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 seg = new LineSegment2D();
-                seg.EndPoint = new Point(0.5 * param.Height, 0.5 * param.Width);
+                seg.EndPoint = new Point(0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 l2.Segments.Add(seg);
 
                 var part2 = new CenterLineSegment();
@@ -110,9 +110,9 @@ namespace SyneLin.Connections.Commands
                 var l3 = new PolyLine2D();
                 // Here the web runs along x = -0.5 * Height, joining the flange start points
                 // instead of the middle. This is why both links below use Coefficient 0.0.
-                l3.StartPoint = new Point(-0.5 * param.Height, -0.5 * param.Width);
+                l3.StartPoint = new Point(-0.5 * param.CssHeight, -0.5 * param.CssWidth);
                 seg = new LineSegment2D();
-                seg.EndPoint = new Point(-0.5 * param.Height, 0.5 * param.Width);
+                seg.EndPoint = new Point(-0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 l3.Segments.Add(seg);
 
                 var part3 = new CenterLineSegment();
@@ -143,9 +143,9 @@ namespace SyneLin.Connections.Commands
             if (string.Equals(param.Section, "Circle", StringComparison.OrdinalIgnoreCase))
             {
                 var l1 = new PolyLine2D();
-                l1.StartPoint = new Point(-0.5 * param.Height, 0.5 * param.Width);
+                l1.StartPoint = new Point(-0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 var seg = new LineSegment2D();
-                seg.EndPoint = new Point(0.5 * param.Height, 0.5 * param.Width);
+                seg.EndPoint = new Point(0.5 * param.CssHeight, 0.5 * param.CssWidth);
                 l1.Segments.Add(seg);
 
                 var part1 = new CenterLineSegment();
@@ -155,9 +155,9 @@ namespace SyneLin.Connections.Commands
                 axis.Segments.Add(part1);
 
                 var l2 = new PolyLine2D();
-                l2.StartPoint = new Point(0, -0.5 * param.Width);
+                l2.StartPoint = new Point(0, -0.5 * param.CssWidth);
                 seg = new LineSegment2D();
-                seg.EndPoint = new Point(0, 0.5 * param.Width);
+                seg.EndPoint = new Point(0, 0.5 * param.CssWidth);
                 l2.Segments.Add(seg);
 
                 var part2 = new CenterLineSegment();
@@ -180,8 +180,8 @@ namespace SyneLin.Connections.Commands
             {
                 // Subtracting the thickness puts the path on the wall midline. For example, Height
                 // 200 and Thickness 10 give a semi-axis xx of 95.
-                var xx = 0.5 * (param.Height - param.Thickness);
-                var yy = 0.5 * (param.Width - param.Thickness);
+                var xx = 0.5 * (param.CssHeight - param.Thickness);
+                var yy = 0.5 * (param.CssWidth - param.Thickness);
                 // There are twelve chords around the ellipse, so fi is 30 degrees. The last chord
                 // ends at 2π, which lands back on the start point of the first chord.
                 var n = 12;

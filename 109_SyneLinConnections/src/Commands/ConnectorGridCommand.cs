@@ -57,10 +57,10 @@ namespace SyneLin.Connections.Commands
       if (defByCoordSys == null)
         throw new Exception(ConnectionConst.WrongParam);
 
-      if (defByCoordSys.Plates == null || defByCoordSys.Plates.Any(x => x == null))
+      if (defByCoordSys.ConnectedPlates == null || defByCoordSys.ConnectedPlates.Any(x => x == null))
         throw new Exception(ConnectionConst.NotExistBasePlate);
 
-      var plates = defByCoordSys.Plates.Distinct().ToArray();
+      var plates = defByCoordSys.ConnectedPlates.Distinct().ToArray();
       if ((defByCoordSys.FastenerType != Fastener.Beam && plates.Length < 1) ||
         (defByCoordSys.FastenerType == Fastener.Beam && plates.Length < 2))
         throw new Exception(ConnectionConst.NotExistBasePlate);
@@ -267,11 +267,11 @@ namespace SyneLin.Connections.Commands
         beamPlate, 
         matrix) as Matrix44;
 
-			if (defByCoordSys.ItemType != ItemType.None)
+			if (defByCoordSys.BlockType != ItemType.None)
 			{
 				var modelPlateBody = defByCoordSys.Plate ?? defByCoordSys.PlateBody;
 				var modelSideCode = defByCoordSys.PlateSide == PlateSideCode.LowerSide ? PlateSideCode.LowerSide : PlateSideCode.UpperSide;
-				var cb = defByCoordSys.ItemType == ItemType.New ? CreateConcreteBlock(context, defByCoordSys.ConcreteBlock, modelPlateBody, modelSideCode, model) : defByCoordSys.Body;
+				var cb = defByCoordSys.BlockType == ItemType.New ? CreateConcreteBlock(context, defByCoordSys.NewConcreteBlock, modelPlateBody, modelSideCode, model) : defByCoordSys.Body;
 				if (cb == null)
 					throw new Exception(ConnectionConst.RefPlateNotExist);
 				// The grid Z axis is set opposite to the concrete block's Z axis.
@@ -293,13 +293,13 @@ namespace SyneLin.Connections.Commands
         }
 
         tmpAnchorGroup.Parent = firstPlateOnGroup; 
-        ConfigureShearIron(tmpAnchorGroup, defByCoordSys.ConcreteBlock, defByCoordSys.ItemType, context, model);
+        ConfigureShearIron(tmpAnchorGroup, defByCoordSys.NewConcreteBlock, defByCoordSys.BlockType, context, model);
 
         if (tmpAnchorGroup.ShearForce == ShearForceTransferMethods.Shearcheck)
         {
-          if (!string.IsNullOrEmpty(defByCoordSys.ConcreteBlock.ShearIron))
+          if (!string.IsNullOrEmpty(defByCoordSys.NewConcreteBlock.ShearIron))
           {
-            AddShearIronBeam(context, model, firstPlateOnGroup, cb, defByCoordSys.WeldTopPlate, defByCoordSys.WeldEndPlate, defByCoordSys.ConcreteBlock);
+            AddShearIronBeam(context, model, firstPlateOnGroup, cb, defByCoordSys.WeldTopPlate, defByCoordSys.WeldEndPlate, defByCoordSys.NewConcreteBlock);
           }
         }
 			}
@@ -405,7 +405,7 @@ namespace SyneLin.Connections.Commands
       }
 
       Rect rect = GeomOperation.ConvertTo2D(plate.Region.Outline, plate.CoordSystem).BoundingRect;
-      IConnectedBeam connectedBeam = plate.Owner as IConnectedBeam;
+      IConnectedBeam connectedBeam = plate.Assembly as IConnectedBeam;
       if (connectedBeam != null && !connectedBeam.IsNode())
       {
         if (connectedBeam.Definition is ICreateSegmentParam segment)

@@ -277,7 +277,7 @@ namespace SyneLin.Connections.Commands
                             PlateExtensions.UpdatePlateGeometry(newPlate2);
 
                             // create a weld for the new plate using the welds of the original plate
-                            if (plate.CompoundPart is IConnectedBeam ownerBeam)
+                            if (plate.Assembly is IConnectedBeam ownerBeam)
                             {
                                 var weldsOfOwner = ownerBeam.Model.Welds;
                                 // Every weld that references the original plate is copied onto the

@@ -40,34 +40,34 @@ namespace SyneLin.Connections.Commands
 			// Only ICutPlateParam is accepted. A cut plate is always required.
 			if (!(param is ICutPlateParam cutPlateParam))
 				throw new ArgumentException(Messages.cde_CommandCannotBeRun);
-			if (cutPlateParam.Plate == null)
+			if (cutPlateParam.ModifiedPlate == null)
 				throw new Exception(Messages.se_NullInput);
 			bool notch = false;
 			Plane3D? planeOffBeam = null;
 			// Beam surfaces are refreshed first, since the planes read below depend on them.
-			if (cutPlateParam.Plate.CompoundPart is IConnectedBeam connectedBeam1)
+			if (cutPlateParam.ModifiedPlate.Assembly is IConnectedBeam connectedBeam1)
 				ConnectedBeamTools.UpdateBeamSurfaces(connectedBeam1);
 			// With no cutting plate, Beam1 must be given and the cut is made against the beam
 			// surface.
 			if (cutPlateParam.CuttingPlate == null)
 			{
-				if (cutPlateParam.Beam1 == null)
+				if (cutPlateParam.CuttingMember == null)
 					throw new Exception(Messages.se_NullInput);
-				ConnectedBeamTools.UpdateBeamSurfaces(cutPlateParam.Beam1);
+				ConnectedBeamTools.UpdateBeamSurfaces(cutPlateParam.CuttingMember);
 				notch = true;
 			}
 			else
 			{
 				// A plate cannot be cut by a plate of the same connection item.
-				if (cutPlateParam.CuttingPlate.ParentItem == cutPlateParam.Plate.ParentItem)
+				if (cutPlateParam.CuttingPlate.ParentItem == cutPlateParam.ModifiedPlate.ParentItem)
 					throw new Exception(Messages.cde_SameParentConnectionItem);
-				if (cutPlateParam.CuttingPlate.CompoundPart is IConnectedBeam connectedBeam2)
+				if (cutPlateParam.CuttingPlate.Assembly is IConnectedBeam connectedBeam2)
 					ConnectedBeamTools.UpdateBeamSurfaces(connectedBeam2);
 			}
 
 			if (notch)
 			{
-				var cs = cutPlateParam.Beam1;
+				var cs = cutPlateParam.CuttingMember;
 				planeOffBeam = GetOffBeamPlane(cs, cs.GetSurface().Point);
 			}
 			else
@@ -93,50 +93,50 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
-			if (cutPlateParam.PlateAdjustmentType == PlateAdjustmentType.None) //cut
+			if (cutPlateParam.PlateAdjustment == PlateAdjustmentType.None) //cut
 			{
-				if (notch && cutPlateParam.CutMethod == CutMethod.Surface)
+				if (notch && cutPlateParam.Method == CutMethod.Surface)
 				{
-					IPlate[] platesToCut = new IPlate[] { cutPlateParam.Plate };
-					CutCommand.CutConnectedPlates(model, context, cutPlateParam.CutPlateFrom, platesToCut, cutPlateParam.Beam1,
-						cutPlateParam.Offset, cutPlateParam.WeldData, cutPlateParam.WeldData, cutPlateParam.CutMethod, 0.000002, PlateSideCode.Default);
-					CutCommand.UpdatePlatesCut(model, cutPlateParam.CutPlateFrom);
+					IPlate[] platesToCut = new IPlate[] { cutPlateParam.ModifiedPlate };
+					CutCommand.CutConnectedPlates(model, context, cutPlateParam.ModifiedMember, platesToCut, cutPlateParam.CuttingMember,
+						cutPlateParam.Offset, cutPlateParam.Weld, cutPlateParam.Weld, cutPlateParam.Method, 0.000002, PlateSideCode.Default);
+					CutCommand.UpdatePlatesCut(model, cutPlateParam.ModifiedMember);
 				}
 				else
 				{
-					if (cutPlateParam.CutPlateFrom != null && !cutPlateParam.CutPlateFrom.IsCurved())
+					if (cutPlateParam.ModifiedMember != null && !cutPlateParam.ModifiedMember.IsCurved())
 					{
 						// An ended member whose axis lies in the cut plane, with a dot product
 						// within 0.01 of zero, is rejected.
-						if (cutPlateParam.CutPlateFrom.IsEnded() &&
-							MathTools.IsZero(WM.Vector3D.DotProduct(planeOffBeam.Normal, cutPlateParam.CutPlateFrom.Axis.Direction.ToMediaVector()), 0.01))
+						if (cutPlateParam.ModifiedMember.IsEnded() &&
+							MathTools.IsZero(WM.Vector3D.DotProduct(planeOffBeam.Normal, cutPlateParam.ModifiedMember.Axis.Direction.ToMediaVector()), 0.01))
 						{
-							throw new Exception(string.Format(Data.Tools.Messages.CutDistanceEqualsToPlateThickness, cutPlateParam.CutPlateFrom.Name));
+							throw new Exception(string.Format(Data.Tools.Messages.CutDistanceEqualsToPlateThickness, cutPlateParam.ModifiedMember.Name));
 						}
 					}
 
 					// WeldSide LowerSide is passed as 1, and any other value as 0.
-					CutCommand.CutPlateUsingPlane(context, model, planeOffBeam, cutPlateParam.Plate, cutPlateParam.CutPlateFrom, cutPlateParam.Offset, cutPlateParam.WeldData, cutPlateParam.WeldSide == PlateSideCode.LowerSide ? 1 : 0);
+					CutCommand.CutPlateUsingPlane(context, model, planeOffBeam, cutPlateParam.ModifiedPlate, cutPlateParam.ModifiedMember, cutPlateParam.Offset, cutPlateParam.Weld, cutPlateParam.WeldSide == PlateSideCode.LowerSide ? 1 : 0);
 				}
 			}
-			else if (cutPlateParam.PlateAdjustmentType == PlateAdjustmentType.Notch) //notch
+			else if (cutPlateParam.PlateAdjustment == PlateAdjustmentType.Notch) //notch
 			{
 				if (cutPlateParam.CuttingPlate == null)
 					throw new Exception(Messages.se_NullInput);
 				ApplyNotch(context, model, cutPlateParam, null);
 			}
-			else if (cutPlateParam.PlateAdjustmentType == PlateAdjustmentType.OnlyWeld)
+			else if (cutPlateParam.PlateAdjustment == PlateAdjustmentType.OnlyWeld)
 			{
 				// Parallel plates have no intersection line, so a weld only is not possible.
-				if (MathTools.EqualsTol(Math.Abs(WM.Vector3D.DotProduct(cutPlateParam.CuttingPlate.MidSurface.Normal, cutPlateParam.Plate.MidSurface.Normal)), 1d, DBL_EPSILON))
+				if (MathTools.EqualsTol(Math.Abs(WM.Vector3D.DotProduct(cutPlateParam.CuttingPlate.CenterPlane.Normal, cutPlateParam.ModifiedPlate.CenterPlane.Normal)), 1d, DBL_EPSILON))
 					throw new Exception(Messages.ce_OnlyWeldAvailable);
-				List<ILineSegment3D> lineSegment3Ds = PlaneIntersection3D.GetIntersectionLine(cutPlateParam.Plate.Region.Outline.Segments, cutPlateParam.CuttingPlate.MidSurface, DBL_EPSILON);
+				List<ILineSegment3D> lineSegment3Ds = PlaneIntersection3D.GetIntersectionLine(cutPlateParam.ModifiedPlate.Region.Outline.Segments, cutPlateParam.CuttingPlate.CenterPlane, DBL_EPSILON);
 				if (lineSegment3Ds != null)
 				{
 					if (lineSegment3Ds.Count <= 0)
 						return null;
 					List<Tuple<double, ISegment3D>> tupleList = new List<Tuple<double, ISegment3D>>(lineSegment3Ds.Count);
-					PlateSurface upperSurface = cutPlateParam.CuttingPlate.MidSurface;
+					PlateSurface upperSurface = cutPlateParam.CuttingPlate.CenterPlane;
 					foreach (ILineSegment3D lineSegment in lineSegment3Ds)
 						tupleList.Add(new Tuple<double, ISegment3D>(Math.Abs(upperSurface.SignedDistanceFromPointToPlane(lineSegment.StartPoint)), lineSegment));
 					// The pieces are sorted by their distance from the cutting plate mid surface,
@@ -156,7 +156,7 @@ namespace SyneLin.Connections.Commands
 						// Each weld line is moved onto the cutting plate mid surface. The unmoved
 						// line is kept as the fictive geometry.
 						WM.Vector3D vector3D = -1.0 * upperSurface.SignedDistanceFromPointToPlane(tupleList[index].Item2.StartPoint) * upperSurface.Normal;
-						SyneLin.Connections.Model.IWeld weld = model.Factory.CreateFillet(context, cutPlateParam.CuttingPlate, cutPlateParam.Plate, cutPlateParam.WeldData);
+						SyneLin.Connections.Model.IWeld weld = model.Factory.CreateFillet(context, cutPlateParam.CuttingPlate, cutPlateParam.ModifiedPlate, cutPlateParam.Weld);
 						SyneLin.Connections.Model.WeldGeometry weldGeometry1 = new SyneLin.Connections.Model.WeldGeometry();
 						PolyLine3D polyLine31 = new PolyLine3D();
 						polyLine31.Add(tupleList[index].Item2);
@@ -173,13 +173,13 @@ namespace SyneLin.Connections.Commands
 
 		internal static void ApplyNotch(IScriptExecutionContext context, SyneLin.Connections.Model.IConnectionModel model, ICutPlateParam cutPlateParam, SyneLin.Connections.Model.IConnectedBeam? connectedBeam = null)
 		{
-			IPlate plate = cutPlateParam.Plate;
+			IPlate plate = cutPlateParam.ModifiedPlate;
 			IRegion3D flangesAndPlateIntersection = plate.Region;
 			IPlate beamPlate = cutPlateParam.CuttingPlate;
 			IRegion3D beamPlateMidlineFlangesRegion = beamPlate.Region;
 			// Half the cutting plate thickness plus the offset. With thickness 20 and offset 2 the
 			// strip edges lie 12 from the mid surface, so the strip is 24 wide.
-			WM.Vector3D ax = beamPlate.MidSurface.Normal * (beamPlate.Thickness / 2d + cutPlateParam.Offset);
+			WM.Vector3D ax = beamPlate.CenterPlane.Normal * (beamPlate.Thickness / 2d + cutPlateParam.Offset);
 			Polygon3D beamPlatePolygon = new Polygon3D(beamPlateMidlineFlangesRegion.Outline);
 			Polygon3D beamPlateMidlineFlange = new Polygon3D(beamPlatePolygon);
 			Polygon3D beamPlateMidlineFlange2 = new Polygon3D(beamPlatePolygon);
@@ -188,8 +188,8 @@ namespace SyneLin.Connections.Commands
 			// Each outline moved to one face of the strip is cut by the plate mid surface, which
 			// gives the two edge lines of the notch. If either side has no line the strip misses
 			// the plate and nothing is changed.
-			List<Line3D> lineSegment3dList1 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange, plate.MidSurface);
-			List<Line3D> lineSegment3dList2 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange2, plate.MidSurface);
+			List<Line3D> lineSegment3dList1 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange, plate.CenterPlane);
+			List<Line3D> lineSegment3dList2 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange2, plate.CenterPlane);
 			if (lineSegment3dList1.Count == 0 || lineSegment3dList2.Count == 0)
 				return;
 
@@ -308,18 +308,18 @@ namespace SyneLin.Connections.Commands
 				GeomOperation.SynchronizeOutline(region.Outline, plateRegion.Outline);
 				IRegion3D region3D = new Region3D(region);
 				GeomOperation.TransformToGCS(plate.LCS, region3D);
-				IList<SupportedEdge>? supportedEdges = cutPlateParam.CutPlateFrom?.SupportedEdges;
+				IList<SupportedEdge>? supportedEdges = cutPlateParam.ModifiedMember?.SupportedEdges;
 				bool? isPlateSupported = supportedEdges?.Any(edge => edge.Plate == plate);
 				// A plate on a supported edge of the member must stay an integral part of it. If
 				// that conversion fails the command stops before the plate region is changed.
 				if (supportedEdges != null && supportedEdges.Count != 0 && isPlateSupported == true)
 				{
-					if (!PlateOpeningCommand.MakeIntegralPart(cutPlateParam.CutPlateFrom, plate.Region, region3D, 1e-05))
+					if (!PlateOpeningCommand.MakeIntegralPart(cutPlateParam.ModifiedMember, plate.Region, region3D, 1e-05))
 						throw new Exception(Messages.ce_ConversionToClosedPlateFailed);
 				}
 				plate.Region = region3D;
 				PlateExtensions.UpdatePlateExtension(plate);
-				IWeldDataParam weldData = cutPlateParam.WeldData;
+				IWeldDataParam weldData = cutPlateParam.Weld;
 				if (weldData == null || weldData.WeldType != WeldTypeCode.None)
 				{
 					foreach (IPolygon2D notchPolygon in notchPolygons2D)
@@ -357,13 +357,13 @@ namespace SyneLin.Connections.Commands
 								weld.Geometry = weldGeometry;
 								// The weld line is projected onto the cutting plate mid surface.
 								// The line on the plate edge is kept as the fictive geometry.
-								WM.Point3D startPoint = GeomOperation.Intersect(beamPlate.MidSurface, weldLine.Segments[0].StartPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
-								WM.Point3D endPoint = GeomOperation.Intersect(beamPlate.MidSurface, weldLine.Segments[0].EndPoint.ToMediaPoint(), beamPlate.MidSurface.Normal);
+								WM.Point3D startPoint = GeomOperation.Intersect(beamPlate.CenterPlane, weldLine.Segments[0].StartPoint.ToMediaPoint(), beamPlate.CenterPlane.Normal);
+								WM.Point3D endPoint = GeomOperation.Intersect(beamPlate.CenterPlane, weldLine.Segments[0].EndPoint.ToMediaPoint(), beamPlate.CenterPlane.Normal);
 								PolyLine3D weldPolyLine = new PolyLine3D(new ISegment3D[] { new LineSegment3D((Point3D)startPoint, (Point3D)endPoint) });
 								weldGeometry.PolyLine3D = weldPolyLine;
 								weldGeometry.FictivePolyLine3D = weldLine;
 								if (connectedBeam != null && connectedBeam.IsValid())
-									weld.SetConnectedBeam(cutPlateParam.CutPlateFrom);
+									weld.SetConnectedBeam(cutPlateParam.ModifiedMember);
 							}
 						}
 					}
@@ -382,7 +382,7 @@ namespace SyneLin.Connections.Commands
 				bool rightValide = rightPerimeter2D != null && MathTools.IsGreater(rightPerimeter2D.Area, 0d, DBL_EPSILON);
 				bool convertedLeftRegion = false;
 				bool convertedRightRegion = false;
-				bool connectedPlateAndBeam = cutPlateParam.CutPlateFrom?.SupportedEdges != null && cutPlateParam.CutPlateFrom?.SupportedEdges.Count != 0;
+				bool connectedPlateAndBeam = cutPlateParam.ModifiedMember?.SupportedEdges != null && cutPlateParam.ModifiedMember?.SupportedEdges.Count != 0;
 				IRegion3D? leftRegion3D = null;
 				IRegion3D? rightRegion3D = null;
 				if (leftValide)
@@ -392,16 +392,16 @@ namespace SyneLin.Connections.Commands
 					leftRegion3D = new Region3D(leftRegion);
 					GeomOperation.TransformToGCS(plate.LCS, leftRegion3D);
 					if (connectedPlateAndBeam)
-						convertedLeftRegion = PlateOpeningCommand.MakeIntegralPart(cutPlateParam.CutPlateFrom, plate.Region, leftRegion3D, 1e-05);
+						convertedLeftRegion = PlateOpeningCommand.MakeIntegralPart(cutPlateParam.ModifiedMember, plate.Region, leftRegion3D, 1e-05);
 				}
 				else
 				{
 					model.RemoveWeldsHost(plate);
 					model.ConnectionItems.Remove(plate.ParentItem);
-					if (cutPlateParam.CutPlateFrom != null)
+					if (cutPlateParam.ModifiedMember != null)
 					{
-						cutPlateParam.CutPlateFrom.ConnectionItems.Remove(plate.ConnectionItem);
-						cutPlateParam.CutPlateFrom.RemovePlate(plate, false);
+						cutPlateParam.ModifiedMember.ConnectionItems.Remove(plate.ConnectionItem);
+						cutPlateParam.ModifiedMember.RemovePlate(plate, false);
 					}
 				}
 				if (rightValide)
@@ -411,7 +411,7 @@ namespace SyneLin.Connections.Commands
 					rightRegion3D = new Region3D(rightRegion);
 					GeomOperation.TransformToGCS(plate.LCS, rightRegion3D);
 					if (connectedPlateAndBeam)
-						convertedRightRegion = PlateOpeningCommand.MakeIntegralPart(cutPlateParam.CutPlateFrom, plate.Region, rightRegion3D, 1e-05);
+						convertedRightRegion = PlateOpeningCommand.MakeIntegralPart(cutPlateParam.ModifiedMember, plate.Region, rightRegion3D, 1e-05);
 				}
 				// With supported edges, at least one part must convert. Otherwise nothing more is
 				// changed and an error is raised.
@@ -423,17 +423,17 @@ namespace SyneLin.Connections.Commands
 					plate.Region = leftRegion3D;
 					PlateExtensions.UpdatePlateExtension(plate);
 					WeldTools.CreateWelds(context, model, plate, beamPlate, GetWeldData(plate, cutPlateParam), null, false)
-						.ForEach(weld => weld.SetConnectedBeam(cutPlateParam.CutPlateFrom));
+						.ForEach(weld => weld.SetConnectedBeam(cutPlateParam.ModifiedMember));
 				}
 				if (rightValide)
 				{
 					// The right part becomes a new plate that copies thickness, material, type and
 					// LCS from the source plate, so its 2D region stays in the same local system.
 					IPlate? newPlate = null;
-					if (cutPlateParam.CutPlateFrom == null)
+					if (cutPlateParam.ModifiedMember == null)
 						newPlate = model.Factory.CreatePlate(context);
 					else
-						newPlate = cutPlateParam.CutPlateFrom.Model.AddPlate(cutPlateParam.CutPlateFrom);
+						newPlate = cutPlateParam.ModifiedMember.Model.AddPlate(cutPlateParam.ModifiedMember);
 					plate.Owner.AddPart(newPlate);
 					newPlate.Owner = plate.Owner;
 					newPlate.OperationParam = cutPlateParam;
@@ -445,12 +445,12 @@ namespace SyneLin.Connections.Commands
 					newPlate.Validate();
 					PlateExtensions.UpdatePlateExtension(newPlate);
 					WeldTools.CreateWelds(context, model, newPlate, beamPlate, GetWeldData(plate, cutPlateParam), null, false)
-						.ForEach(weld => weld.SetConnectedBeam(cutPlateParam.CutPlateFrom));
+						.ForEach(weld => weld.SetConnectedBeam(cutPlateParam.ModifiedMember));
 				}
 			}
 			// Plate numbering is refreshed because parts may have been added or removed.
-			if (pRes.Length != 0 && cutPlateParam.CutPlateFrom != null)
-				ConnectedBeamTools.NumberPlatesByType(cutPlateParam.CutPlateFrom);
+			if (pRes.Length != 0 && cutPlateParam.ModifiedMember != null)
+				ConnectedBeamTools.NumberPlatesByType(cutPlateParam.ModifiedMember);
 		}
 
 		/// <summary>
@@ -460,8 +460,8 @@ namespace SyneLin.Connections.Commands
 		private static IWeldDataParam GetWeldData(SyneLin.Connections.Model.IPlate plate, ICutPlateParam cutPlateParam)
 		{
 			if (!plate.IsBalcony())
-				return cutPlateParam.WeldData;
-			return cutPlateParam.BalconyWeldData ?? cutPlateParam.WeldData;
+				return cutPlateParam.Weld;
+			return cutPlateParam.BalconyWeldData ?? cutPlateParam.Weld;
 		}
 
 		/// <summary>

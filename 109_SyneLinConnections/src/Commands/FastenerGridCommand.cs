@@ -81,7 +81,7 @@ namespace SyneLin.Connections.Commands
       // Duplicates are dropped before counting, so passing the same plate twice does not satisfy
       // the two-plate minimum for welds.
       IPlate[] intersectedElements = wrp.IntersectedPlates.Distinct().ToArray();
-      if ((wrp.ConnectorType != Fastener.Weld && intersectedElements.Length < 1) || (wrp.ConnectorType == Fastener.Weld && intersectedElements.Length < 2))
+      if ((wrp.FastenerType != Fastener.Weld && intersectedElements.Length < 1) || (wrp.FastenerType == Fastener.Weld && intersectedElements.Length < 2))
       {
         throw new ConnectionArgumentException(Resources.Messages.FastenerGridInvalidConnectedElement);
       }
@@ -105,7 +105,7 @@ namespace SyneLin.Connections.Commands
       Matrix44 matrix44;
       ConnectorGridParam connectorGridParams;
 
-      if (wrp.ConnectorType == Fastener.Contact)
+      if (wrp.FastenerType == Fastener.Contact)
       {
         // Contact checks only neighbouring pairs in the sorted order, so every gap in the stack
         // must be within the limit.
@@ -150,7 +150,7 @@ namespace SyneLin.Connections.Commands
           }
         }
       }
-      else if (wrp.ConnectorType == Fastener.Weld)
+      else if (wrp.FastenerType == Fastener.Weld)
       {
         if (orderedPlates.Count < 2)
         {
@@ -168,10 +168,10 @@ namespace SyneLin.Connections.Commands
           }
         }
       }
-      else if (wrp.ConnectorType == Fastener.Anchor)
+      else if (wrp.FastenerType == Fastener.Anchor)
       {
         IPlate anchorPlate = wrp.AssociatedBasePlate ?? wrp.AssociatedWeldToPlate;
-        PlateSideCode anchorSide = wrp.AssociatedBasePlateSide;
+        PlateSideCode anchorSide = wrp.PlateSide;
 
         // Without an explicit plate, the anchor plate and its side are taken from an existing
         // anchor grid on the same concrete block.
@@ -293,21 +293,21 @@ namespace SyneLin.Connections.Commands
         matrix44.SetTranslation(fastenerOrigin);
       }
 
-      if (wrp.ConnectorType == Fastener.Contact)
+      if (wrp.FastenerType == Fastener.Contact)
       {
         (wrp.FasteningParams as FasteningParamWrp).Merge(MergeSettings.Default);
       }
 
       connectorGridParams = new ConnectorGridParam(orderedPlates.Select(it => it.Item2), wrp.FasteningParams);
       // The helper may replace the matrix; the plates passed are in the final sorted order.
-      matrix44 = Helpers.ConnectorGridCommandHelper.UpdateMatrix(wrp.FasteningParams, wrp.ConnectorType, connectorGridParams.Plates.ToArray(), plateBase, matrix44) as Matrix44;
+      matrix44 = Helpers.ConnectorGridCommandHelper.UpdateMatrix(wrp.FasteningParams, wrp.FastenerType, connectorGridParams.Plates.ToArray(), plateBase, matrix44) as Matrix44;
 
-      if (wrp.ItemType != ItemType.None)
+      if (wrp.BlockType != ItemType.None)
       {
         IPlate fastenerPlate = wrp.AssociatedBasePlate ?? wrp.AssociatedWeldToPlate;
         // Any side other than the lower side counts as the upper side.
-        PlateSideCode anchorSide = wrp.AssociatedBasePlateSide == PlateSideCode.LowerSide ? PlateSideCode.LowerSide : PlateSideCode.UpperSide;
-        IConcreteBlock concreteBlock = wrp.ItemType == ItemType.New ? CreateConcreteBlock(context, wrp.ConcreteBlock, fastenerPlate, anchorSide, model, matrix44.Origin) : wrp.AssociatedConcreteBlock;
+        PlateSideCode anchorSide = wrp.PlateSide == PlateSideCode.LowerSide ? PlateSideCode.LowerSide : PlateSideCode.UpperSide;
+        IConcreteBlock concreteBlock = wrp.BlockType == ItemType.New ? CreateConcreteBlock(context, wrp.NewConcreteBlock, fastenerPlate, anchorSide, model, matrix44.Origin) : wrp.AssociatedConcreteBlock;
         if (concreteBlock == null)
         {
           throw new ConnectionArgumentException(Resources.Messages.FastenerGridAnchorMissingConcreteBlock);
@@ -331,21 +331,21 @@ namespace SyneLin.Connections.Commands
         IPlate anchorPlate = fastenerPlate ?? FindAnchorConcreteBlockAssociation(concreteBlock, connectorGridParams.Plates, model);
         anchorGrid1.SetAnchorPlate(anchorPlate);
 
-        ConfigureAnchorGrid(anchorGrid1, wrp.ConcreteBlock, wrp.ItemType, context, model);
+        ConfigureAnchorGrid(anchorGrid1, wrp.NewConcreteBlock, wrp.BlockType, context, model);
 
         if (anchorGrid1.ShearForceTransferMethod == ShearForceTransferMethods.ShearIron)
         {
-          if (!string.IsNullOrEmpty(wrp.ConcreteBlock.ShearIronSizeMetric))
+          if (!string.IsNullOrEmpty(wrp.NewConcreteBlock.ShearIronSizeMetric))
           {
             // The shear iron member is added only when a size is given, matching the check in
             // ConfigureAnchorGrid.
-            ConnectorGridCommand.AddConnectedBeam(context, model, fastenerPlate, concreteBlock, wrp.TopWeld, wrp.BottomWeld, wrp.ConcreteBlock);
+            ConnectorGridCommand.AddConnectedBeam(context, model, fastenerPlate, concreteBlock, wrp.TopWeld, wrp.BottomWeld, wrp.NewConcreteBlock);
           }
         }
       }
       else
       {
-        model.Factory.CreateFastenerGrid(context, connectorGridParams, matrix44, wrp.ConnectorType, default(Rect));
+        model.Factory.CreateFastenerGrid(context, connectorGridParams, matrix44, wrp.FastenerType, default(Rect));
       }
 
       // The grid is created in the model; the method always returns null.

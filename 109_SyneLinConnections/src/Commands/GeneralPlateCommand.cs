@@ -43,7 +43,7 @@ namespace SyneLin.Connections.Commands
 				throw new ArgumentException("Param must be IGeneralPlateParam type");
 			}
 
-			PlateRelatedTo genPlateType = genPlateParam.RelatedTo;
+			PlateRelatedTo genPlateType = genPlateParam.LocRelatedTo;
 
 			switch (genPlateType)
 			{
@@ -51,13 +51,13 @@ namespace SyneLin.Connections.Commands
 				case PlateRelatedTo.CoordSys:
 					break;
 				default:
-					IPlate srcPlate = genPlateParam.Src as IPlate;
+					IPlate srcPlate = genPlateParam.LocPlate as IPlate;
 					if (srcPlate == null)
 					{
 						throw new ArgumentException("SrcPlate is null");
 					}
 
-					IConnectedBeam srcPlateBeam = srcPlate.Owner as IConnectedBeam;
+					IConnectedBeam srcPlateBeam = srcPlate.Assembly as IConnectedBeam;
 					if (srcPlateBeam != null)
 					{
 						// The beam that owns the source plate is rebuilt first, so its plate
@@ -67,7 +67,7 @@ namespace SyneLin.Connections.Commands
 
 					// A circular plate has only arc edges, so a weld to the source plate is
 					// rejected up front.
-					if (genPlateParam.ShapeType == PlateShapeCode.Circle && genPlateParam.Weld.WeldType != WeldTypeCode.None)
+					if (genPlateParam.Shape == PlateShapeCode.Circle && genPlateParam.Weld.WeldType != WeldTypeCode.None)
 					{
 						throw new ArgumentException(string.Format(ConnectionErrorMessage.CircularPlateCantBeWelded, genPlateParam.Name));
 					}
@@ -92,7 +92,7 @@ namespace SyneLin.Connections.Commands
 						plate.Height = genPlateParam.Thickness;
 						plate.SetMaterial(material);
 
-						IPoint3D genPlateCoord = genPlateParam.NcsPoint.ToIPoint();
+						IPoint3D genPlateCoord = genPlateParam.LocJointPoint.ToIPoint();
 
 						IPoint3D genPlateLocation = genPlateCoord;
 						genPlateLocation.X += context.Lcs.Origin.X;
@@ -107,19 +107,19 @@ namespace SyneLin.Connections.Commands
 
 						// Rotations are applied in the order Z, Y, X. Changing the order changes
 						// the resulting frame.
-						if (!genPlateParam.Rotation.Z.IsZero(1e-9))
+						if (!genPlateParam.LocJointRotation.Z.IsZero(1e-9))
 						{
-							genPlateGeometry.Rotate(genPlateParam.Rotation.Z, Axis.Z);
+							genPlateGeometry.Rotate(genPlateParam.LocJointRotation.Z, Axis.Z);
 						}
 
-						if (!genPlateParam.Rotation.Y.IsZero(1e-9))
+						if (!genPlateParam.LocJointRotation.Y.IsZero(1e-9))
 						{
-							genPlateGeometry.Rotate(genPlateParam.Rotation.Y, Axis.Y);
+							genPlateGeometry.Rotate(genPlateParam.LocJointRotation.Y, Axis.Y);
 						}
 
-						if (!genPlateParam.Rotation.X.IsZero(1e-9))
+						if (!genPlateParam.LocJointRotation.X.IsZero(1e-9))
 						{
-							genPlateGeometry.Rotate(genPlateParam.Rotation.X, Axis.X);
+							genPlateGeometry.Rotate(genPlateParam.LocJointRotation.X, Axis.X);
 						}
 
 						plate.LCS = genPlateGeometry;
@@ -131,11 +131,11 @@ namespace SyneLin.Connections.Commands
 					ResolvePlateFrames(context, genPlateParam, model, out plate, out IPlate plateMirror, out IList<IPlate> auxPlates, out gm, out gmm);
 
 					// stiffener rotation
-					var srcPlate = genPlateParam.Src as IPlate;
+					var srcPlate = genPlateParam.LocPlate as IPlate;
 					double stiffRotationX = Math.PI / 2d;
 					double orientation = genPlateParam.Orientation;
 					double inclination = genPlateParam.Inclination;
-					switch (genPlateParam.PlateEccentricity)
+					switch (genPlateParam.LocType)
 					{
 						case ConnectionPartType.GeneralPlateWithWeb:
 							var stiffWidth = srcPlate.Height / 2;
@@ -144,7 +144,7 @@ namespace SyneLin.Connections.Commands
 							// sign convention differs between the two branches.
 							if (genPlateParam is IMemberLongitudinalStiffenerParam)
 							{
-								if (genPlateParam.Position == PositionCode.BothSides)
+								if (genPlateParam.LocLocation == PositionCode.BothSides)
 								{
 									Create2SidePlateGeometry(genPlateType, srcPlate, stiffWidth, stiffRotationX, orientation, inclination, ref gm);
 									plate.LCS = gm;
@@ -158,7 +158,7 @@ namespace SyneLin.Connections.Commands
 									Create2SidePlateGeometry(genPlateType, srcPlate, stiffWidth, stiffRotationX, -1.0 * orientation, -1.0 * inclination, ref gmm);
 									plateMirror.LCS = gmm;
 								}
-								else if (genPlateParam.Position == PositionCode.RightSide)
+								else if (genPlateParam.LocLocation == PositionCode.RightSide)
 								{
 									stiffRotationX *= -1;
 									stiffWidth *= -1;
@@ -174,7 +174,7 @@ namespace SyneLin.Connections.Commands
 							}
 							else
 							{
-								if (genPlateParam.Position == PositionCode.BothSides)
+								if (genPlateParam.LocLocation == PositionCode.BothSides)
 								{
 									Create2SidePlateGeometry(genPlateType, srcPlate, stiffWidth, stiffRotationX, -1.0 * orientation, -1.0 * inclination, ref gm);
 									plate.LCS = gm;
@@ -187,7 +187,7 @@ namespace SyneLin.Connections.Commands
 								}
 								else
 								{
-									if (genPlateParam.Position == PositionCode.RightSide)
+									if (genPlateParam.LocLocation == PositionCode.RightSide)
 									{
 										stiffRotationX *= -1;
 										stiffWidth *= -1;
@@ -200,7 +200,7 @@ namespace SyneLin.Connections.Commands
 							break;
 
 						case ConnectionPartType.GeneralPlateWithoutWeb:
-							IConnectedBeam connectedBeam = genPlateParam.Member;
+							IConnectedBeam connectedBeam = genPlateParam.LocMember;
 							IPolyLine3D polyLine = srcPlate.Geometry.Outline;
 
 							if (connectedBeam != null)
@@ -241,7 +241,7 @@ namespace SyneLin.Connections.Commands
 								int nearIndex = GeomOperation.IndexOf(contour, nearSegment);
 								int farIndex = GeomOperation.IndexOf(contour, farSegment);
 
-								switch (genPlateParam.Position)
+								switch (genPlateParam.LocLocation)
 								{
 									case PositionCode.LeftSide:
 										positionIndex = nearIndex;
@@ -277,7 +277,7 @@ namespace SyneLin.Connections.Commands
 								if (!genPlateParam.Inclination.IsZero(1e-9))
 								{
 									double angle = genPlateParam.Inclination;
-									if (genPlateParam.Position == PositionCode.RightSide)
+									if (genPlateParam.LocLocation == PositionCode.RightSide)
 									{
 										gm.Rotate(-1d * angle, gm.AxisX);
 									}
@@ -335,7 +335,7 @@ namespace SyneLin.Connections.Commands
 							// mm plate give an offset of 15 mm along AxisZ.
 							double pos = (srcPlate.Height + plate.Height) / 2d;
 
-							if (genPlateParam.Position == PositionCode.BothSides)
+							if (genPlateParam.LocLocation == PositionCode.BothSides)
 							{
 								gm.Origin = GeomOperation.Add(gm.Origin, gm.AxisZ.Normalize * pos);
 								// The mirror plate is pushed the same distance to the opposite
@@ -354,7 +354,7 @@ namespace SyneLin.Connections.Commands
 							}
 							else
 							{
-								if (genPlateParam.Position == PositionCode.RightSide)
+								if (genPlateParam.LocLocation == PositionCode.RightSide)
 								{
 									pos *= -1;
 								}
@@ -378,7 +378,7 @@ namespace SyneLin.Connections.Commands
 					CreateCommonPlatePart(context, genPlateParam, model, ref plate, support);
 					if (plateMirror != null)
 					{
-						if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb)
+						if (genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb)
 						{
 							CreateCommonPlatePart(context, genPlateParam, model, ref plateMirror, memberSupport);
 						}
@@ -418,7 +418,7 @@ namespace SyneLin.Connections.Commands
 
 						// NcsAndDepth holds the origin and then three axis vectors, so it needs at
 						// least 12 values.
-						double[] ncs = genPlateParam.NcsAndDepth.ToArray();
+						double[] ncs = genPlateParam.CoordSystem.ToArray();
 
 						Matrix44 ncsPlane = new Matrix44(new WM.Point3D(ncs[0], ncs[1], ncs[2]), new Vector3D(ncs[3], ncs[4], ncs[5]), new Vector3D(ncs[6], ncs[7], ncs[8]), new Vector3D(ncs[9], ncs[10], ncs[11]));
 						plate.PartType = ConnectionPartType.GeneralPlate;
@@ -450,7 +450,7 @@ namespace SyneLin.Connections.Commands
 		{
 			// A single right-side plate without web is built with mirrored widths, to match the
 			// far-side segment it is placed on.
-			if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb && genPlateParam.Position == PositionCode.RightSide)
+			if (genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb && genPlateParam.LocLocation == PositionCode.RightSide)
 			{
 				plate = CreateBasePlate(context, genPlateParam, model, true);
 			}
@@ -464,9 +464,9 @@ namespace SyneLin.Connections.Commands
 			auxPlates = new List<IPlate>();
 			auxPlates.Add(plate);
 
-			if (genPlateParam.Position == PositionCode.BothSides)
+			if (genPlateParam.LocLocation == PositionCode.BothSides)
 			{
-				if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb)
+				if (genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb)
 				{
 					plateMirror = CreateBasePlate(context, genPlateParam, model, true);
 				}
@@ -478,19 +478,19 @@ namespace SyneLin.Connections.Commands
 				auxPlates.Add(plateMirror);
 			}
 
-			IPlate srcPlate = genPlateParam.Src as IPlate;
+			IPlate srcPlate = genPlateParam.LocPlate as IPlate;
 			foreach (var item in auxPlates)
 			{
 				if (genPlateParam is IMemberLongitudinalStiffenerParam)
 				{
-					item.PartType = genPlateParam.PlateEccentricity;
+					item.PartType = genPlateParam.LocType;
 				}
 				else
 				{
 					// Apart from longitudinal stiffeners, plates without web are stored with the
 					// plain GeneralPlate part type. The eccentricity value itself is used as the
 					// part type for the other cases.
-					item.PartType = genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb ? ConnectionPartType.GeneralPlate : genPlateParam.PlateEccentricity;
+					item.PartType = genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb ? ConnectionPartType.GeneralPlate : genPlateParam.LocType;
 				}
 
 				// A zero thickness means the plate inherits the thickness of the source plate.
@@ -504,9 +504,9 @@ namespace SyneLin.Connections.Commands
 			Vector3D axisZ;
 
 			// create plates related to member
-			if (genPlateParam.RelatedTo == PlateRelatedTo.Member)
+			if (genPlateParam.LocRelatedTo == PlateRelatedTo.Member)
 			{
-				IConnectedBeam member = genPlateParam.Member;
+				IConnectedBeam member = genPlateParam.LocMember;
 
 				if (ConnectedBeamTools.IsEnding(member))
 				{
@@ -535,7 +535,7 @@ namespace SyneLin.Connections.Commands
 			}
 			else
 			{
-				if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb)
+				if (genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb)
 				{
 					// A plate without web starts at the source plate's local origin transformed to
 					// global coordinates. The other cases take the LCS origin directly.
@@ -564,7 +564,7 @@ namespace SyneLin.Connections.Commands
 
 			gm = new Matrix44(gl, axisX, axisY, axisZ);
 
-			if (genPlateParam.Position == PositionCode.BothSides)
+			if (genPlateParam.LocLocation == PositionCode.BothSides)
 			{
 				gmm = new Matrix44(gl, axisX, axisY, axisZ);
 			}
@@ -581,7 +581,7 @@ namespace SyneLin.Connections.Commands
 			IPlate plate = new Plate();
 			IRegion3D plateGeometry = plate.Geometry;
 			IPolyLine3D plateContour = plateGeometry.Outline;
-			var plateShape = genPlateParam.ShapeType;
+			var plateShape = genPlateParam.Shape;
 
 			switch (plateShape)
 			{
@@ -593,7 +593,7 @@ namespace SyneLin.Connections.Commands
 
 					if (mirrorPlate)
 					{
-						if (!(genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb && genPlateParam.Position == PositionCode.BothSides))
+						if (!(genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb && genPlateParam.LocLocation == PositionCode.BothSides))
 						{
 							// A mirrored plate swaps its two half-widths so its outline is
 							// reflected across the local X axis. For example, St = 20 and Yc = 50
@@ -701,9 +701,9 @@ namespace SyneLin.Connections.Commands
 
 		private static void PositionOnSegment(IGeneralPlateParam genPlateParam, int positionIndex, ref ISegment3D support, ref Matrix44 gm)
 		{
-			IPlate srcPlate = genPlateParam.Src as IPlate;
+			IPlate srcPlate = genPlateParam.LocPlate as IPlate;
 			IPolyLine3D polyLine = srcPlate.Geometry.Outline;
-			IConnectedBeam connectedBeam = genPlateParam.Member;
+			IConnectedBeam connectedBeam = genPlateParam.LocMember;
 
 			if (positionIndex < 0)
 			{
@@ -718,7 +718,7 @@ namespace SyneLin.Connections.Commands
 
 			support = polyLine[positionIndex];
 			Plane3D iPlane;
-			if (genPlateParam.Position == PositionCode.Center)
+			if (genPlateParam.LocLocation == PositionCode.Center)
 			{
 				// At the centre position the cutting plane contains the member axis. At the sides
 				// the cutting plane is perpendicular to the member axis and passes through the
@@ -760,7 +760,7 @@ namespace SyneLin.Connections.Commands
 			// The region must be transformed by the final LCS before welds are built, because the
 			// weld geometry is read from the global outline.
 			GeomOperation.UpdateRegion(plate.LCS, plate.Geometry);
-			PlateRelatedTo genPlateType = genPlateParam.RelatedTo;
+			PlateRelatedTo genPlateType = genPlateParam.LocRelatedTo;
 			// Negative plates and plates related to the joint never get welds.
 			if (genPlateParam.PlateType != PlateType.Negative)
 			{
@@ -768,8 +768,8 @@ namespace SyneLin.Connections.Commands
 				{
 					if (genPlateParam.Weld.WeldType != WeldTypeCode.None)
 					{
-						IPlate srcPlate = genPlateParam.Src as IPlate;
-						if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateWithoutWeb)
+						IPlate srcPlate = genPlateParam.LocPlate as IPlate;
+						if (genPlateParam.LocType == ConnectionPartType.GeneralPlateWithoutWeb)
 						{
 							// The weld runs along the plate edge that is parallel to the support
 							// segment and whose midpoint lies on that segment. The edge is
@@ -838,7 +838,7 @@ namespace SyneLin.Connections.Commands
 								WeldTools.CreateWeld(context, model, plate, srcPlate, genPlateParam.Weld, null, false);
 							}
 						}
-						else if (genPlateParam.PlateEccentricity == ConnectionPartType.GeneralPlateBesideWeb)
+						else if (genPlateParam.LocType == ConnectionPartType.GeneralPlateBesideWeb)
 						{
 							if (PlateTools.ArePlatesParallel(plate, srcPlate, 1.7453292519057202e-05))
 							{

@@ -74,7 +74,7 @@ namespace SyneLin.Connections.Commands
         /// </summary>
         private static List<ISegment3D> TrimSegments(List<ISegment3D> inputSegmentsW, List<IPoint3D> inputSegmentsH, IPlate newConnectedPlate)
         {
-            if (newConnectedPlate.Owner is IConnectedBeam connBeam)
+            if (newConnectedPlate.Assembly is IConnectedBeam connBeam)
             {
                 if (inputSegmentsW.Count() > 0)
                 {

@@ -13,6 +13,7 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// Reference point is end point.
         /// </summary>
-        Begin = 1
+        Begin = 1,
+        A = 2
     }
 }

@@ -20,6 +20,7 @@ namespace SyneLin.Connections.Data
         /// Orcs after rotation around y-axis and 
         /// after reorientation of member axis through the center of the connection zone
         /// </summary>
-        ToMemberPlateRotateThenTranslate = 2
+        ToMemberPlateRotateThenTranslate = 2,
+        CenterLine = 3, UpperSide = 4, m_at_Centered = 5, m_at_Corner = 6
     }
 }

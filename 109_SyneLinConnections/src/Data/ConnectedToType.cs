@@ -8,6 +8,7 @@ namespace SyneLin.Connections.Data
         NewPlate = 0,
         ExistingPlate = 1,
         Flange = 2,
-        NewPlate2x = 3
+        NewPlate2x = 3,
+        OtherPlates = 5, Beams = 6, ConnectedMember = 7, Plates = 8
     }
 }

@@ -12,6 +12,7 @@ namespace SyneLin.Connections.Data
         /// the connected part only cut the plate/backing plate but 
         /// no fasteners/welds/contact will be assigned.
         /// </summary>
-        NotConnected = 2
+        NotConnected = 2,
+        Factory = 3, Site = 4, WeldedSplice = 5, IShape = 6, UShape = 7
     }
 }

@@ -18,5 +18,6 @@ namespace SyneLin.Connections.Data
         Mitre = 2,
 
         SurfaceAll = 3,
+        Cope = 4, NotchedEndCope = 5, RectangularContouringCut = 6, SolidIntersection = 7, Unknown = 8, m_cm_AutogenicCut = 9, m_cm_Mitre = 10, m_cm_Plasma = 11, m_cm_Radial = 12,
     }
 }

@@ -15,6 +15,7 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// cut at end node
         /// </summary>
-        End = 1
+        End = 1,
+        Front = 2, Back = 3
     }
 }

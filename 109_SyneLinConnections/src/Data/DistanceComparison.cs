@@ -10,6 +10,7 @@ namespace SyneLin.Connections.Data
     {
         Closer,
         Farther,
-        Same
+        Same,
+        Positive, Negative, m_dc_Left, m_dc_Right
     }
 }

@@ -10,5 +10,6 @@ namespace SyneLin.Connections.Data
     {
         EdgeToSurface = 0,
         EdgeToEdge = 1,
+        ToConnectionPlt = 2,
     }
 }

@@ -12,5 +12,6 @@ namespace SyneLin.Connections.Data
         Vertical = 2,
 
         Custom = 3,
+        Global = 4,
     }
 }

@@ -13,5 +13,6 @@ namespace SyneLin.Connections.Data
         New =  1,
 
         Existing = 2,
+        None = 3,
     }
 }

@@ -16,5 +16,6 @@ namespace SyneLin.Connections.Data
         Member = 1,
 
         Plate = 2,
+        AddedMember = 3,
     }
 }

@@ -10,6 +10,7 @@ namespace SyneLin.Connections.Data
         Notch = 1,
 
         // Only weld is created outside the plate cutting.
-        OnlyWeld = 2
+        OnlyWeld = 2,
+        None = 3
     }
 }

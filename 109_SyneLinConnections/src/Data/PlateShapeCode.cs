@@ -32,6 +32,7 @@ namespace SyneLin.Connections.Data
         Ngon = 32,
 
         // it is a special code used by plate editor
-        OwnerShape = 64
+        OwnerShape = 64,
+        Tube = 128, CircularWithReturn = 256, Area_RoundBar = 512, Area_OvalBar = 1024, Area_Ellipse = 2048
     }
 }

@@ -32,6 +32,7 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// in the context of I or C section - web
         /// </summary>
-        Center = 4
+        Center = 4,
+        AtWeb = 5, AtFlange = 6, Both = 7, Left = 8, Right = 9, Up = 10, Down = 11, LeftContinuous = 12
     }
 }

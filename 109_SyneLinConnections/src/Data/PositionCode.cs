@@ -19,6 +19,7 @@ namespace SyneLin.Connections.Data
 
         Center = 4,
 
-        Custom = 8
+        Custom = 8,
+        Web = 16, Flange = 32, Centre = 64, EndFace = 128, Top = 256, Bottom = 512, Circumferential = 1024, DIR_UP = 2048, DistCentOfWebs = 4096, DistFromC = 8192, DistFromE = 16384, EvenBetFlanges = 32768
     }
 }

@@ -26,7 +26,8 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// The numbers are explicit, so any new member needs a fresh value rather than reusing one.
         /// </summary>
-        Lid2x = 4
+        Lid2x = 4,
+        Simplified = 5, Cut = 6, Retraced = 7
     }
 
     /// <summary>

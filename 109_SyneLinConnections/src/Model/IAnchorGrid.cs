@@ -2,6 +2,7 @@ namespace SyneLin.Connections.Model
 {
     using SyneLin.Connections.Data;
     using SyneLin.OpenModel.Parameters;
+    using AnchorType = SyneLin.Connections.Data.AnchorType;
 
     /// <summary>
     /// All members are settable, so the base plate, concrete block and shear iron can be

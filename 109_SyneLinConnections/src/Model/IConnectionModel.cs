@@ -636,6 +636,8 @@ namespace SyneLin.Connections.Model
     /// Geometry before changes; ResetGeometry and SetModifiedGeometry update Geometry.
     /// </summary>
     IRegion3D OriginalGeometry { get; }
+    IRegion3D Region { get; set; }
+    Plane3D Plane { get; }
 
     /// <summary>
     /// Plate-local coordinate system in which Geometry is defined.

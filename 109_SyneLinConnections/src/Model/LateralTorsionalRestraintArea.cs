@@ -63,7 +63,7 @@ namespace SyneLin.Connections.Model
 				string name = String.Concat(Name, " / ", SupportedPlate.Name);
 				ConnectionPartType partType = SupportedPlate.PartType;
 				int id = SupportedPlate.Id;
-				ICompoundConnectionPart compoundPart = SupportedPlate.CompoundPart;
+				ICompoundConnectionPart compoundPart = SupportedPlate.Assembly;
 				// A plate outside any compound part gives a null name, which formats as empty.
 				string compoundName = compoundPart?.Name;
 				string torsional = String.Format("{0}", (object)TorsionalRestraint.Rx);

@@ -69,6 +69,8 @@ namespace SyneLin.Connections.Structure
 		public IRegion3D Geometry => wrappedPlate.GetGeometry();
 
 		public IRegion3D OriginalGeometry => wrappedPlate.GetPureGeometry();
+		public IRegion3D Region { get => wrappedPlate.Region; set => wrappedPlate.Region = value; }
+		public Plane3D Plane => wrappedPlate.Plane;
 
 		/// <summary>
 		/// Setting LCS changes only the wrapper, never the wrapped plate.

@@ -66,6 +66,9 @@ public class ColValHead : IColumnHeader
     /// <param name="codeReferenceTranslatedSpecifications">Normative code reference specification.</param>
     /// <param name="resourceProvider">Resource provider for translation.</param>
     /// <param name="tableType">Type of table where this column header belongs.</param>
+    public ColValHead(HeaderSymbol headerSymbol, string explanation, ResourceManager codeReferenceManager, string codeReferenceKey, IResourceProvider resourceProvider, TableType tableType = TableType.MainTable)
+        : this(headerSymbol, explanation, codeReferenceManager, codeReferenceKey, Array.Empty<string>(), resourceProvider, tableType) { }
+
     public ColValHead(HeaderSymbol headerSymbol, string explanation, ResourceManager codeReferenceManager, string codeReferenceKey, string[] codeReferenceTranslatedSpecifications, IResourceProvider resourceProvider, TableType tableType = TableType.MainTable)
     {
         this.symbol = headerSymbol.Symbol;

@@ -41,13 +41,13 @@ namespace PrideZa.Connections.Report.Helpers
 		/// <summary>
 		/// This method adds column in table and visibility is checked by passing visibleProperties
 		/// </summary>
-		public void RegCol(IColumnHeader reportHeader, IColumnValue columnValue)
+		public void RegCol(IColumnHeader col, IColumnValue val)
 		{
 			// An empty visible list means no filter has been set, so every column is registered.
 			// Dictionary.Add throws if the same header object is registered twice.
-			if (VisibleProperties.Contains(columnValue.PropertyName) || VisibleProperties.Count == 0)
+			if (VisibleProperties.Contains(val.PropertyName) || VisibleProperties.Count == 0)
 			{
-				Columns.Add(reportHeader, columnValue);
+				Columns.Add(col, val);
 			}
 		}
 

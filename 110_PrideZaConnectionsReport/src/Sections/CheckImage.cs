@@ -124,7 +124,7 @@ namespace PrideZa.Connections.Report.Sections
 				{
 					if (drawSetup?.SelectedPresentation ==  eSelectedPresentation.CFTMatch)
 					{
-						var temperatures = checkResultsData.Temperatures();
+						var temperatures = CheckResultsDataOperation.Temperatures(checkResultsData);
 
 						using (Stream legendStream = scene2DRenderer.RenderTemperatureLegendSceneReport(
 								   presentationResults,

@@ -65,7 +65,7 @@ namespace PrideZa.Connections.Report.Sections
             return keyValues;
         }
 
-        public static bool AreAnchorsTensionedAndCompressed(CheckResultsData? results)
+        public static bool AreAnchorsTensionedAndCompressed(this CheckResultsData? results)
         {
             // True only when both tension and compression anchor collections exist and are
             // non-empty; a null results object gives false.

@@ -49,6 +49,13 @@ namespace PrideZa.Connections.Report.Tables
 
 		protected TemperatureConverter temp;
 
+		protected ForceConverter _forceColumn => fc;
+		protected BendMomentConverter _momentColumn => mc;
+		protected CheckValueConverter _percentageColumn => chc;
+		protected SpecialCharactersConverter _stringColumn => scc;
+		protected CoeffConverter _coefficientColumn => cc;
+		protected PLConverter _lengthColumn => plc;
+
 		protected bool IsAnalysisTypeFIR => analysisType == ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType.FIR;
 		protected bool IsAnalysisTypeCD => analysisType == ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType.CD;
 		protected bool IsAnalysisTypeFAT => analysisType == ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType.FAT;

@@ -46,7 +46,7 @@ namespace Singletons
 						? anchorPattern.HoleDiameter
 						: anchorPattern.BoltDiameter()),
 					Grade = anchorPattern.Grade,
-					Material = anchorPattern.Material
+					MaterialNo = anchorPattern.Material
 				};
 
 				// When the hole diameter and washer width coincide (both fall back to BoltDiameter
@@ -117,7 +117,7 @@ namespace Singletons
 				{
 					var concreteBlock = new ConcreteBlock(footingIsolated.Handle)
 					{
-						Material = footingIsolated.Material,
+						MaterialNo = footingIsolated.Material,
 						WidthX = UnitsConverter.ToMeters(footingIsolated.LengthX), //X
 						WidthY = UnitsConverter.ToMeters(footingIsolated.LengthY), //Y
 						Height = UnitsConverter.ToMeters(footingIsolated.Thickness)
@@ -131,7 +131,7 @@ namespace Singletons
 					AnchorType = default(AnchorType),
 					ConcreteBlock3D = baseBlock,
 					TCappingThickness = 0,
-					Origin = Getter.CreateNode(areaOrigin),
+					OriginNo = Getter.CreateNode(areaOrigin),
 					CoordinateSystem = coordinatesCoordSystemVector,
 					ConnectionNodes = connectionNodes,
 					ConnectedMembers = areaDefiningPoints,

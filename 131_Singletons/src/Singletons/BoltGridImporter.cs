@@ -135,7 +135,7 @@ namespace Singletons
 			BoltGridItem boltGrid = new BoltGridItem ( id );
 			
 			// The origin is stored as a point id, not as coordinates.
-			boltGrid.Origin = Model . GetPointId ( origin );
+			boltGrid.OriginNo = Model . GetPointId ( origin );
 			boltGrid.CoordinateSystem = coord;
 			boltGrid.BoltNodes = list2;
 			boltGrid.BackPlates = list;

@@ -63,7 +63,7 @@ namespace Singletons
                 origin = origin + centerVec;
                 // Origin was converted back from meters so the offsets could be added in model
                 // units before creating the node.
-                plateModel.Origin = Client.CreateNode(origin);
+                plateModel.OriginNo = Client.CreateNode(origin);
                 plateModel.Thickness = height;
                 return plateModel;
             }
@@ -108,7 +108,7 @@ namespace Singletons
                     // matches the rotated notch.
                     matrix.Rotate(beamNotchEx.RotationAngle, matrix.AxisZ);
                     // This origin is replaced below once the local Z axis is known.
-                    plateModel.Origin = Client.CreateNode(p1);
+                    plateModel.OriginNo = Client.CreateNode(p1);
 
                     var lcs = new OmGeo.CoordSystemByVector();
                     CiGeo.Vector3D axis = matrix.AxisX;
@@ -124,7 +124,7 @@ namespace Singletons
                     // within the cut depth.
                     halfDepth = halfDepth * (Math.Abs(beamNotchEx.Depth) * 0.5);
                     AcGeo.Vector3d center = new AcGeo.Vector3d(Client.GetConnectionOrigin(plateModel.Id)) + halfDepth;
-                    plateModel.Origin = Client.CreateNode(new AcGeo.Point3d(center.X, center.Y, center.Z));
+                    plateModel.OriginNo = Client.CreateNode(new AcGeo.Point3d(center.X, center.Y, center.Z));
                     plateModel.Thickness = Units.ToMeters(Math.Abs(beamNotchEx.Depth));
                     return plateModel;
                 }

@@ -1,5 +1,4 @@
 using PrideZa.BimApi;
-using PrideZa.BimApiLink.LinkerHelpers;
 using System.Collections.Generic;
 
 namespace Singletons

@@ -1,5 +1,4 @@
 using PrideZa.BimApi;
-using PrideZa.BimApiLink.LinkerHelpers;
 using SyneLin.OpenModel.CrossSection;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using PrideZa.BimApi;
 using PrideZa.BimApiLink.BimApi;
-using PrideZa.BimApiLink.LinkerHelpers;
 
 namespace Singletons
 {

@@ -15,5 +15,11 @@ namespace CI.Analysis
 		PrestressPrim,
 		PrestressSec,
 		PrestressStress,
+		/// <summary>Constant moment at the start of the length (end 1).</summary>
+		ConstMomentL1,
+		/// <summary>Constant moment at the end of the length (end 2).</summary>
+		ConstMomentL2,
+		/// <summary>Second-order moment.</summary>
+		Moment2ndOrder,
 	}
 }

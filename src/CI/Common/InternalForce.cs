@@ -56,6 +56,18 @@ namespace CI.Common
 
 		public double Mz { get; set; }
 
+		/// <summary>The in-plane names of a 2D member: the shear force Vy (the same as Qy).</summary>
+		public double Vy { get { return Qy; } set { Qy = value; } }
+
+		/// <summary>The shear force of a 2D member (Qy).</summary>
+		public double Shear { get { return Qy; } set { Qy = value; } }
+
+		/// <summary>The normal (axial) force of a 2D member (N).</summary>
+		public double Normal { get { return N; } set { N = value; } }
+
+		/// <summary>The bending moment of a 2D member (Mz).</summary>
+		public double Moment { get { return Mz; } set { Mz = value; } }
+
 		/// <summary>All components are zero.</summary>
 		public bool IsEmpty()
 		{

@@ -12,7 +12,11 @@ namespace CI.DataModel
 		/// <summary>The item of that id.</summary>
 		T this[int id] { get; }
 
-		IEnumerable<T> GetElements();
+		/// <summary>The items keyed by their id.</summary>
+		IReadOnlyDictionary<int, T> Items { get; }
+
+		/// <summary>The items keyed by their id (the same as <see cref="Items"/>).</summary>
+		IReadOnlyDictionary<int, T> GetElements();
 
 		bool TryGetValue(int id, out T item);
 

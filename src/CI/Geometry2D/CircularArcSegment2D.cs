@@ -19,6 +19,12 @@ namespace CI.Geometry2D
 
 		public Point EndPoint { get; set; }
 
+		/// <summary>X of <see cref="EndPoint"/>.</summary>
+		public double EndX => EndPoint.X;
+
+		/// <summary>Y of <see cref="EndPoint"/>.</summary>
+		public double EndY => EndPoint.Y;
+
 		/// <summary>A point on the arc between its start and its end.</summary>
 		public Point Point { get; set; }
 

@@ -9,6 +9,9 @@ namespace CI.Geometry2D
 
 		IList<IPolyLine2D> Openings { get; }
 
+		/// <summary>The angle (in degrees) arcs of the region are cut into straight pieces by.</summary>
+		double ArcDiscrAngle { get; set; }
+
 		IRegion2D Clone();
 	}
 }

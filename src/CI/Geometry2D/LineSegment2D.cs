@@ -18,6 +18,12 @@ namespace CI.Geometry2D
 
 		public Point EndPoint { get; set; }
 
+		/// <summary>X of <see cref="EndPoint"/>.</summary>
+		public double EndX => EndPoint.X;
+
+		/// <summary>Y of <see cref="EndPoint"/>.</summary>
+		public double EndY => EndPoint.Y;
+
 		public double GetLength(ref Point startPoint) => (EndPoint - startPoint).Length;
 
 		public Vector GetTangent(ref Point startPoint, double relativePosition)

@@ -17,6 +17,12 @@ namespace CI.Geometry2D
 		{
 		}
 
+		/// <summary>An empty polyline with room for <paramref name="capacity"/> segments.</summary>
+		public PolyLine2D(int capacity)
+		{
+			segments.Capacity = capacity;
+		}
+
 		/// <summary>A copy of <paramref name="source"/>.</summary>
 		public PolyLine2D(IPolyLine2D source)
 		{

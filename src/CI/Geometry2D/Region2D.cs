@@ -29,6 +29,8 @@ namespace CI.Geometry2D
 
 		public virtual IList<IPolyLine2D> Openings => openings;
 
-		public IRegion2D Clone() => new Region2D(Outline?.Clone(), openings.Select(o => o.Clone()));
+		public double ArcDiscrAngle { get; set; }
+
+		public IRegion2D Clone() => new Region2D(Outline?.Clone(), openings.Select(o => o.Clone())) { ArcDiscrAngle = ArcDiscrAngle };
 	}
 }

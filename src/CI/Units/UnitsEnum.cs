@@ -26,5 +26,9 @@ namespace CI.Units
 		AxialStiffness,
 		RotationalStiffness,
 		Rotation,
+		SectionModulus,
+		SecondMomentOfArea,
+		ShortTime,
+		UnitWeight,
 	}
 }

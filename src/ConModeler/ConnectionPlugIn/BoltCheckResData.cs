@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using CI.Connections.Data.Detailing;
+using PrideZa.ConnectionBasicTypes;
+using PrideZa.ConnectionBasicTypes.Data;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.RuleDescriptions.EN;
+using SyneLin.Connections.Data;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -8,8 +12,65 @@ namespace ConModeler.ConnectionPlugIn
 	/// Result of the check of one bolt or anchor in one load case: the forces on it, its resistances and the values the report's formulas show.
 	/// </summary>
 	[DataContract]
-	public class BoltCheckResData : BaseCheckResData
+	public class BoltCheckResData : BaseCheckResData, IAnchorCheckResData, IAnchorFormulasContext, IBoltFormulasContext
 	{
+		[DataMember]
+		public AnchorType AnchorType { get; set; }
+
+		[DataMember]
+		public BasePlateContactType BasePlateContactType { get; set; }
+
+		[DataMember]
+		public ShearForceTransferMethods ShearForceTransfer { get; set; }
+
+		[DataMember]
+		public bool AreBasePlatesAnchorsOfSameType { get; set; }
+
+		[DataMember]
+		public bool IsAnchorInteractingInTensionWithAnchorsOfAnotherBasePlate { get; set; }
+
+		[DataMember]
+		public bool IsAnchorInteractingInShearWithAnchorsOfAnotherBasePlate { get; set; }
+
+		[DataMember]
+		public bool AreMoreWinklersOnOneConcreteBlockAndMoreSurfaces { get; set; }
+
+		[DataMember]
+		public ConeBreakoutCheckType ConeBreakoutCheckType { get; set; }
+
+		[DataMember]
+		public double IntegralNormalForce { get; set; }
+
+		[DataMember]
+		public double IntegralShearForce { get; set; }
+
+		/// <summary>
+		/// Outcome of the tension and shear interaction check of a bolt (a skipped check is NotNeeded or Info).
+		/// </summary>
+		[DataMember]
+		public CheckOutcome InteractionCheckOutcome { get; set; }
+
+		/// <summary>
+		/// Values of the development length check of a reinforcement bar used as an anchor; null for other anchors.
+		/// </summary>
+		[DataMember]
+		public ReinforcementAnchorCheckResData ReinforcementAnchorCheckResData { get; set; }
+
+		/// <summary>
+		/// Custom resistances of a general (user specified) anchor; null for other anchors.
+		/// </summary>
+		[DataMember]
+		public GeneralAnchorCheckResData GeneralAnchorCheckResData { get; set; }
+
+		/// <summary>
+		/// Detailing checks of the bolt, of the anchor and (SNIP) of the bearing; null where not made.
+		/// </summary>
+		public IDetailingChecksBolt DetailingChecksBolt { get; set; }
+
+		public IDetailingChecksAnchor DetailingChecksAnchor { get; set; }
+
+		public IDetailingChecks BearingDetailingErrorsSNIP { get; set; }
+
 		[DataMember]
 		public double Abrg { get; set; }
 
@@ -305,10 +366,10 @@ namespace ConModeler.ConnectionPlugIn
 		public double Coefficient_eta2_EN { get; set; }
 
 		[DataMember]
-		public double CoefficientsAlphaForDesignAnchorageLength_EN { get; set; }
+		public double[] CoefficientsAlphaForDesignAnchorageLength_EN { get; set; }
 
 		[DataMember]
-		public double CoefficientsAlphaForStabilityFactor_CHN { get; set; }
+		public double[] CoefficientsAlphaForStabilityFactor_CHN { get; set; }
 
 		[DataMember]
 		public double CompressionResistance { get; set; }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using PrideZa.ConnectionBasicTypes;
+using PrideZa.ConnectionBasicTypes.Data;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -7,8 +9,11 @@ namespace ConModeler.ConnectionPlugIn
 	/// Result of the check of the concrete block under one base plate in one load case.
 	/// </summary>
 	[DataContract]
-	public class ConcreteBlockCheckResData : BaseCheckResData
+	public class ConcreteBlockCheckResData : BaseCheckResData, IConcreteBlockCheckResData, IConcreteBlockFormulasContext
 	{
+		[DataMember]
+		public CrtCompCheckIS CrtCompCheckIS { get; set; }
+
 		[DataMember]
 		public double Abloc { get; set; }
 

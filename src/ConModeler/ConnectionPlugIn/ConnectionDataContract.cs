@@ -6,7 +6,7 @@ namespace ConModeler.ConnectionPlugIn
 {
 	/// <summary>
 	/// Data of one connection: its header, members, load effects, internal forces and operations,
-	/// with the bolt assemblies it uses. Collections are keyed by the Id of their items.
+	/// with the bolt assemblies, cross-sections and materials it uses and the clipping boxes of its pictures. Collections are keyed by the Id of their items.
 	/// </summary>
 	[DataContract]
 	public class ConnectionDataContract
@@ -34,5 +34,17 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public Dictionary<int, BoltAssemblyData> BoltAssembly { get; set; } = new Dictionary<int, BoltAssemblyData>();
+
+		[DataMember]
+		public Dictionary<int, CrossSectionData> CrossSections { get; set; } = new Dictionary<int, CrossSectionData>();
+
+		[DataMember]
+		public Dictionary<int, MaterialData> Materials { get; set; } = new Dictionary<int, MaterialData>();
+
+		/// <summary>
+		/// Clipping boxes of the report's pictures.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, ClippingBoxData> ClippingBox { get; set; } = new Dictionary<int, ClippingBoxData>();
 	}
 }

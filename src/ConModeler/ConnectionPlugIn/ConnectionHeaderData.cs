@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 using SyneLin.WsLibCssService;
+using CI.ApplicationSettings.FireDesign;
+using GALVENO.StructModel.CodeEditions;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -23,7 +25,14 @@ namespace ConModeler.ConnectionPlugIn
 			eFatigue,
 			eFireResistance,
 			eHorizontalTying,
+			Resistance,
+			DesignForces,
+			CapacityDesign,
+			EquilibriumCheck,
+			NonlinearAnalysis,
+			Stability,
 
+			CD = CapacityDesign,
 			Stress = eStress,
 			Stiffness = eStiffness,
 			MaxCapacity = eMaxCapacity,
@@ -61,6 +70,19 @@ namespace ConModeler.ConnectionPlugIn
 		public bool IsReportON { get; set; }
 
 		/// <summary>
+		/// Editions of the steel and concrete codes the connection is checked by.
+		/// </summary>
+		[DataMemberAttribute()]
+		public CodeEditionData CodeEditionData { get; set; }
+		[DataMemberAttribute()]
+		public FireDesignCalculationMode FdCalcMode { get; set; }
+		/// <summary>
+		/// User's note printed in the report of the connection.
+		/// </summary>
+		[DataMemberAttribute()]
+		public string ReportCommentary { get; set; }
+
+		/// <summary>
 		/// A new header on every read: a fresh identity, stress analysis, in the report.
 		/// </summary>
 		public static ConnectionHeaderData Default
@@ -92,6 +114,9 @@ namespace ConModeler.ConnectionPlugIn
 			to.CheckEquilibrium = from.CheckEquilibrium;
 			to.PercentageLoad = from.PercentageLoad;
 			to.IsReportON = from.IsReportON;
+			to.CodeEditionData = from.CodeEditionData;
+			to.FdCalcMode = from.FdCalcMode;
+			to.ReportCommentary = from.ReportCommentary;
 		}
 	}
 }

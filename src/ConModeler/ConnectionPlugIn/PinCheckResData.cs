@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using CI.Connections.Data.Detailing;
+using PrideZa.ConnectionBasicTypes;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -7,8 +9,13 @@ namespace ConModeler.ConnectionPlugIn
 	/// Result of the check of one pin in one load case.
 	/// </summary>
 	[DataContract]
-	public class PinCheckResData : BaseCheckResData
+	public class PinCheckResData : BaseCheckResData, IPinFormulasContext
 	{
+		/// <summary>
+		/// Detailing checks of the pin; null where not made.
+		/// </summary>
+		public IDetailingChecksPin DetailingChecksPin { get; set; }
+
 		[DataMember]
 		public double ConnectedPartThicknessForBearing { get; set; }
 

@@ -91,5 +91,59 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public bool TheoreticalBckg { get; set; }
+
+		/// <summary>
+		/// Design pictures: axonometric, top (XY), front (XZ), right (YZ) views, the clipping boxes and the gallery; GPictureWB draws them black and white.
+		/// </summary>
+		[DataMember]
+		public bool GPictureAxo { get; set; }
+
+		[DataMember]
+		public bool GPictureXY { get; set; }
+
+		[DataMember]
+		public bool GPictureXZ { get; set; }
+
+		[DataMember]
+		public bool GPictureYZ { get; set; }
+
+		[DataMember]
+		public bool ClipBox { get; set; }
+
+		[DataMember]
+		public bool GGallery { get; set; }
+
+		[DataMember]
+		public bool GPictureWB { get; set; }
+
+		/// <summary>
+		/// Detailed list of the cross-sections.
+		/// </summary>
+		[DataMember]
+		public bool CssList2 { get; set; }
+
+		/// <summary>
+		/// Result pictures: overall check, equivalent stress, gallery.
+		/// </summary>
+		[DataMember]
+		public bool ResPDrawingOverallCheck { get; set; }
+
+		[DataMember]
+		public bool ResPDrawingEqS { get; set; }
+
+		[DataMember]
+		public bool ResGallery { get; set; }
+
+		/// <summary>
+		/// Bill of material, with its drawings when BomDrawing is set as well.
+		/// </summary>
+		[DataMember]
+		public bool Bom { get; set; }
+
+		[DataMember]
+		public bool BomDrawing { get; set; }
+
+		[DataMember]
+		public bool CostEstimation { get; set; }
 	}
 }

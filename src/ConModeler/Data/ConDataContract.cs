@@ -5,11 +5,17 @@ using SyneLin.WsLibCssService;
 namespace ConModeler.Data
 {
 	/// <summary>
-	/// Data of a connection project: the connections and the bolt assemblies they share.
+	/// Data of a connection project: the connections and the bolt assemblies they share, and its design code.
 	/// </summary>
 	[DataContract]
 	public class ConDataContract
 	{
+		/// <summary>
+		/// Description of the project (name, author, design code).
+		/// </summary>
+		[DataMember]
+		public ProjectData ProjectData { get; set; } = ProjectData.Default;
+
 		/// <summary>
 		/// Connections of the project by their Id.
 		/// </summary>
@@ -21,5 +27,11 @@ namespace ConModeler.Data
 		/// </summary>
 		[DataMember]
 		public Dictionary<int, BoltAssemblyData> BoltAssembly { get; set; } = new Dictionary<int, BoltAssemblyData>();
+
+		/// <summary>
+		/// Design code of the project.
+		/// </summary>
+		[DataMember]
+		public CodeType DesignCode { get; set; }
 	}
 }

@@ -1,5 +1,6 @@
 using CI.DataModel;
 using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
 
 namespace GALVENO.StructModel
 {
@@ -18,6 +19,31 @@ namespace GALVENO.StructModel
 		/// The factory building the cross-sections of the model.
 		/// </summary>
 		ICssFactory CrossSectionFactory { get; }
+
+		/// <summary>
+		/// The factory building the materials of the model.
+		/// </summary>
+		IMaterialFactory MaterialFactory { get; }
+
+		/// <summary>
+		/// Name of the model; its results lie in a folder of that name.
+		/// </summary>
+		string ModelName { get; }
+
+		/// <summary>
+		/// Folder (drive path) holding the check model and its results folder.
+		/// </summary>
+		string CheckModelNetDrive { get; }
+
+		/// <summary>
+		/// The container of the model items of type T (the one of <see cref="ContainerStorage"/>).
+		/// </summary>
+		IContainer<T> GetContainer<T>();
+
+		/// <summary>
+		/// The context that creates new items in the model's containers.
+		/// </summary>
+		IStructuralModelModifyCtx UseModifyCtx();
 
 		/// <summary>
 		/// Stores the changes made to the model.

@@ -1,7 +1,7 @@
 namespace PrideZa.BimApi
 {
 	// Exchange-API data interface written from its callers in the BIM links (Tekla, Advance Steel).
-	public interface IIdeaMember1D : IIdeaPersistentObject
+	public interface IIdeaMember1D : IIdeaPersistentObject, IIdeaObjectConnectable
 	{
 		SyneLin.OpenModel.Model.Member1DType Type { get; }
 

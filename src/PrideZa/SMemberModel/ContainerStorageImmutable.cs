@@ -116,7 +116,7 @@ namespace PrideZa.SMemberModel
 				ImmutableDictionary<int, T> copied = ImmutableDictionary<int, T>.Empty;
 				if (source != null && source.TryGetContainer(out IContainer<T> sourceContainer) && sourceContainer != null)
 				{
-					copied = sourceContainer.GetElements().ToImmutableDictionary(x => IdOf(x), x => x);
+					copied = sourceContainer.GetElements().ToImmutableDictionary();
 				}
 				items[typeof(T)] = copied;
 				return copied;
@@ -164,9 +164,14 @@ namespace PrideZa.SMemberModel
 				get { return Items[id]; }
 			}
 
-			public IEnumerable<T> GetElements()
+			IReadOnlyDictionary<int, T> IContainer<T>.Items
 			{
-				return Items.OrderBy(x => x.Key).Select(x => x.Value).ToList();
+				get { return Items; }
+			}
+
+			public IReadOnlyDictionary<int, T> GetElements()
+			{
+				return Items;
 			}
 
 			public bool TryGetValue(int id, out T item)
@@ -217,7 +222,7 @@ namespace PrideZa.SMemberModel
 
 			public IEnumerator<T> GetEnumerator()
 			{
-				return GetElements().GetEnumerator();
+				return Items.OrderBy(x => x.Key).Select(x => x.Value).GetEnumerator();
 			}
 
 			IEnumerator IEnumerable.GetEnumerator()

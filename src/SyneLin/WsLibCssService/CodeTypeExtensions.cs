@@ -43,5 +43,24 @@ namespace SyneLin.WsLibCssService
                     return CountryCode.ECEN;
             }
         }
+
+        /// <summary>
+        /// Whether the code takes the weld material from the welded parts (the Eurocode family, where the weld
+        /// strength follows the weaker base metal), so a weld may be left on the automatic material.
+        /// </summary>
+        public static bool UsesAutomaticWeld(this CodeType codeType)
+        {
+            switch (codeType.GetCountryCode())
+            {
+                case CountryCode.ECEN:
+                case CountryCode.Netherlands:
+                case CountryCode.FR:
+                case CountryCode.DE:
+                case CountryCode.GB:
+                    return true;
+                default:
+                    return false;
+            }
+        }
     }
 }

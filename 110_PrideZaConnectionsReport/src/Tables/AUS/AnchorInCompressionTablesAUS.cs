@@ -1,3 +1,4 @@
+using AnchorsCalculationTypes = PrideZa.ConnectionBasicTypes.Check.Anchors.AnchorsCalculationTypes;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Check.Anchors;

@@ -1,3 +1,4 @@
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Check.Anchors.AnchorsCalculationTypes;
 using PrideZa.Connections.Report.Helpers;

@@ -1,3 +1,4 @@
+using static ConModeler.ConnectionPlugIn.ConnectionHeaderData;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.CheckResults;

@@ -56,6 +56,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		[DataMemberAttribute()]
 		public int ShearForceTransfer { get; set; }
+		public SyneLin.Connections.Data.ShearForceTransferMethods ShearForceTransferMethod => (SyneLin.Connections.Data.ShearForceTransferMethods)ShearForceTransfer;
 		[DataMemberAttribute()]
 		public double GammaM0 { get; set; }
 		/// <summary>

@@ -113,6 +113,9 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember()]
 		public Dictionary<int, BasePlateShearCheckResData> BasePlateShear { get; set; }
+
+		[DataMember()]
+		public Dictionary<int, PinCheckResData> Pins { get; set; }
         
 		[DataMember()]
 		public Dictionary<int, StiffnessChekData> Stiffnesess { get; set; }

@@ -191,7 +191,9 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		selectedItem,
 		clippingBox,
-		defaultAction
+		defaultAction,
+		MeshEditor,
+		frnTopClippingBox
 	}
 
 	/// <summary>

@@ -191,6 +191,12 @@ namespace ConModeler.ConnectionPlugIn
         public bool IsClosedWeld { get; set; }
 
         [DataMember]
+        public bool IsButtWeldThatMayFail { get; set; }
+
+        [DataMember]
+        public bool UseDirectionalStrengthIncrease { get; set; }
+
+        [DataMember]
         public WeldCheckMethodHK WeldCheckMethodHK { get; set; }
 
         [DataMember]

@@ -155,9 +155,9 @@ namespace App.Singletons
 
                 return pointLoad3D;
             }
-            if (dataElement is SyneLin.DRDesignPresenter.DimLineLinearVM)
+            if (dataElement is SyneLin.Presentation.Scene3D.DimLineLinearVM)
             {
-                return DimLineLinearPresenter.Create(this.m_DesignPresenterSetup, dataElement as SyneLin.DRDesignPresenter.DimLineLinearVM);
+                return DimLineLinearPresenter.Create(this.m_DesignPresenterSetup, dataElement as SyneLin.Presentation.Scene3D.DimLineLinearVM);
             }
             // Each view-model type is tested on its own, so a type that derives from another
             // listed type must be tested before its base. For each pair in this chain, the order

@@ -126,7 +126,7 @@ namespace PrideZa.AdvanceSteel
                 cc_net3D.Name = material.getID();
                 if (this.TableMaterials != null)
                 {
-                    cc_net3D.Id = TableMaterials.Key(cc_net3D.Name);
+                    cc_net3D.Id = TableMaterials.GetId(cc_net3D.Name);
                 }
 
                 cc_net3D.Poisson = 0.3;
@@ -295,7 +295,7 @@ namespace PrideZa.AdvanceSteel
                 cs_net3D.Name = name_matnew;
                 if (this.TableMaterials != null)
                 {
-                    cs_net3D.Id = TableMaterials.Key(cs_net3D.Name);
+                    cs_net3D.Id = TableMaterials.GetId(cs_net3D.Name);
                 }
 
                 cs_net3D.Poisson = PoissonCoeff; //in [ ]

@@ -47,6 +47,10 @@ namespace CI.Common.UnitConverters
 			Set(UnitsEnum.AxialStiffness, new UnitItem("MN/m", 1e-6, 1));
 			Set(UnitsEnum.RotationalStiffness, new UnitItem("MNm/rad", 1e-6, 1));
 			Set(UnitsEnum.Rotation, new UnitItem("mrad", 1e3, 1));
+			Set(UnitsEnum.SectionModulus, new UnitItem("mm³", 1e9, 0));
+			Set(UnitsEnum.SecondMomentOfArea, new UnitItem("mm⁴", 1e12, 0));
+			Set(UnitsEnum.ShortTime, new UnitItem("s", 1.0, 1));
+			Set(UnitsEnum.UnitWeight, new UnitItem("kg/m", 1.0, 1));
 		}
 
 		private void Set(UnitsEnum quantity, UnitItem unit) => items[quantity] = new UnitsDataItem(quantity, unit);

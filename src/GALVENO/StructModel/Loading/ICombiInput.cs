@@ -6,6 +6,11 @@ namespace GALVENO.StructModel.Loading
 	public interface ICombiInput
 	{
 		/// <summary>
+		/// Name of the combination.
+		/// </summary>
+		string Name { get; }
+
+		/// <summary>
 		/// Limit state of the combination.
 		/// </summary>
 		TypeOfCombi CombiType();

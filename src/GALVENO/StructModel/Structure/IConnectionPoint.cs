@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace GALVENO.StructModel.Structure
 {
 	/// <summary>
@@ -14,5 +17,20 @@ namespace GALVENO.StructModel.Structure
 		/// Name of the connection point.
 		/// </summary>
 		string Name { get; }
+
+		/// <summary>
+		/// Guid of the object the connection point was created from.
+		/// </summary>
+		Guid Guid { get; }
+
+		/// <summary>
+		/// True while the connection point is being built; set false when it is finished.
+		/// </summary>
+		bool CreationInProgress { get; set; }
+
+		/// <summary>
+		/// The members connected in the point.
+		/// </summary>
+		IList<IConnectedMember> ConnectedMembers { get; set; }
 	}
 }

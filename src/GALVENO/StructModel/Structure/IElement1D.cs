@@ -62,5 +62,15 @@ namespace GALVENO.StructModel.Structure
 		/// Eccentricity of the element at its end, along the local z axis.
 		/// </summary>
 		double EccentricityEndZ { get; }
+
+		/// <summary>
+		/// The cardinal point of the cross-section the element axis passes through.
+		/// </summary>
+		CardinalPoints CardinalPoints { get; set; }
+
+		/// <summary>
+		/// Sets what the eccentricities of the element are measured from.
+		/// </summary>
+		void SetEccentricityReference(EccentricityReference eccentricityReference);
 	}
 }

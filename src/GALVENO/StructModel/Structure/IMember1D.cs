@@ -32,5 +32,27 @@ namespace GALVENO.StructModel.Structure
 		/// True when the cross-section changes along the member.
 		/// </summary>
 		bool IsTapered { get; }
+
+		/// <summary>
+		/// True when the member is divided into spans.
+		/// </summary>
+		bool HasSpans { get; }
+
+		/// <summary>
+		/// The segment of the axis at the given position on the member; gives the position on that
+		/// segment and the index of the segment in the axis.
+		/// </summary>
+		ISegment3D GetPointAt(double position, out double chord, out int segmentIndex);
+
+		/// <summary>
+		/// Length of the member along its axis.
+		/// </summary>
+		double GetChord();
+
+		/// <summary>
+		/// The matrix taking global vectors into the local system of the member at the relative
+		/// position (0 at the start, 1 at the end).
+		/// </summary>
+		Matrix44 GetTransformationMatrix(double relativePosition);
 	}
 }

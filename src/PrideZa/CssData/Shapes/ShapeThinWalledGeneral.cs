@@ -11,5 +11,8 @@ namespace PrideZa.CssData.Shapes
 
 		public double Thickness { get; init; }
 		public double Radius { get; init; }
+
+		/// <summary>The centreline the wall of the given thickness runs along.</summary>
+		public Polyline Centerline { get; init; }
 	}
 }

@@ -6,5 +6,8 @@ namespace PrideZa.LibItemsInProjectEditor.Controls
 	public class ShapeControlValue
 	{
 		public CssRefNamed Value { get; set; }
+
+		/// <summary>What the shape selector dialog is opened with; handed on unchanged to the value the dialog answers.</summary>
+		public object DialogInputs { get; set; }
 	}
 }

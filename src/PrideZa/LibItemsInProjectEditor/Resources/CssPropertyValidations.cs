@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using PrideZa.PropertyGrid.Builder;
+using PrideZa.PropertyGrid.Toolkit.Units;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {
@@ -24,6 +25,26 @@ namespace PrideZa.LibItemsInProjectEditor.Resources
 			builder.AddValidation(
 				x => (double)builder.GetValue(x) > limit(x),
 				x => string.Format(CultureInfo.CurrentCulture, "{0} > {1}", builder.Name?.Invoke() ?? builder.Path, limit(x)),
+				isError);
+			return builder;
+		}
+
+		/// <summary>The value must exceed the limit; the message gives the limit in the unit.</summary>
+		public static PropertyBuilder<T, double> CssShouldBeGreaterThan<T>(this PropertyBuilder<T, double> builder, Func<T, double> limit, bool isError, UnitData unit)
+		{
+			builder.AddValidation(
+				x => (double)builder.GetValue(x) > limit(x),
+				x => string.Format(CultureInfo.CurrentCulture, "{0} > {1} {2}", builder.Name?.Invoke() ?? builder.Path, limit(x) / unit.Koef, unit.ShortCut),
+				isError);
+			return builder;
+		}
+
+		/// <summary>The value must be below the limit; the message gives the limit in the unit.</summary>
+		public static PropertyBuilder<T, double> CssShouldBeLessThan<T>(this PropertyBuilder<T, double> builder, Func<T, double> limit, bool isError, UnitData unit)
+		{
+			builder.AddValidation(
+				x => (double)builder.GetValue(x) < limit(x),
+				x => string.Format(CultureInfo.CurrentCulture, "{0} < {1} {2}", builder.Name?.Invoke() ?? builder.Path, limit(x) / unit.Koef, unit.ShortCut),
 				isError);
 			return builder;
 		}

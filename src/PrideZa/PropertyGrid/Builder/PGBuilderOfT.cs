@@ -20,5 +20,13 @@ namespace PrideZa.PropertyGrid.Builder
 			this.properties.Add(builder);
 			return builder;
 		}
+
+		/// <summary>Adds a property read by the function and known by the key; a setter is given with WithSetter.</summary>
+		public PropertyBuilder<T, TProperty> AddProperty<TProperty>(string key, Func<T, TProperty> getter)
+		{
+			var builder = new PropertyBuilder<T, TProperty>(key, getter);
+			this.properties.Add(builder);
+			return builder;
+		}
 	}
 }

@@ -6,7 +6,7 @@ namespace PrideZa.PropertyGrid.Builder
 	/// <summary>
 	/// The description of one property of the grid of an object of type T, whatever its value type.
 	/// </summary>
-	public abstract class PropertyBuilder<T>
+	public abstract class PropertyBuilder<T> : PropertyConfiguration<T>
 	{
 		private readonly Dictionary<object, Func<object>> parameters = new Dictionary<object, Func<object>>();
 		private readonly List<(Func<T, bool> IsValid, Func<T, string> Message, bool IsError)> rules = new List<(Func<T, bool>, Func<T, string>, bool)>();
@@ -15,10 +15,6 @@ namespace PrideZa.PropertyGrid.Builder
 
 		public Group Group { get; protected set; }
 
-		public Func<string> Name { get; protected set; }
-
-		public Func<string> Tooltip { get; protected set; }
-
 		/// <summary>The unit the value is shown in; null with HasUnit set means the unit of the property's own kind of quantity.</summary>
 		public object Unit { get; protected set; }
 
@@ -26,8 +22,32 @@ namespace PrideZa.PropertyGrid.Builder
 
 		public IReadOnlyDictionary<object, Func<object>> Parameters => this.parameters;
 
+		/// <summary>The path of the property whose change makes the grid ask <see cref="IsHidden"/> again; null when none is set.</summary>
+		public string HiddenDependsOn { get; private set; }
+
+		private Func<T, bool> hiddenWhen;
+
+		/// <summary>Whether the row is hidden for the object.</summary>
+		public bool IsHidden(T target)
+		{
+			return this.hiddenWhen != null && this.hiddenWhen(target);
+		}
+
+		/// <summary>Hides the row while the condition holds; the grid asks again when the property at <paramref name="dependsOn"/> changes.</summary>
+		public void SetHiddenWhen(Func<T, bool> isHidden, string dependsOn)
+		{
+			this.hiddenWhen = isHidden;
+			this.HiddenDependsOn = dependsOn;
+		}
+
 		/// <summary>The value of the property on the object.</summary>
 		public abstract object GetValue(T target);
+
+		/// <summary>
+		/// The object with the value written: what a setter returning the object gives (a new copy
+		/// of an immutable object), else the object itself, written in place when it can be.
+		/// </summary>
+		public abstract T WithValue(T target, object value);
 
 		/// <summary>Writes the value to the object; false when the property can't be written.</summary>
 		public abstract bool SetValue(T target, object value);

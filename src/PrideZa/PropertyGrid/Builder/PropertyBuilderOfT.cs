@@ -13,6 +13,14 @@ namespace PrideZa.PropertyGrid.Builder
 	{
 		private readonly Func<T, TProperty> getter;
 		private Action<T, TProperty> setter;
+		private Func<T, TProperty, T> replacer;
+
+		/// <summary>A property read by the function and known by the key; it is written only through a setter given later.</summary>
+		public PropertyBuilder(string key, Func<T, TProperty> getter)
+		{
+			this.getter = getter;
+			this.Path = key;
+		}
 
 		public PropertyBuilder(Expression<Func<T, TProperty>> property)
 		{
@@ -33,6 +41,17 @@ namespace PrideZa.PropertyGrid.Builder
 			return this.getter(target);
 		}
 
+		public override T WithValue(T target, object value)
+		{
+			if (this.replacer != null)
+			{
+				return this.replacer(target, (TProperty)value);
+			}
+
+			this.SetValue(target, value);
+			return target;
+		}
+
 		public override bool SetValue(T target, object value)
 		{
 			if (this.setter == null)
@@ -50,7 +69,7 @@ namespace PrideZa.PropertyGrid.Builder
 			return this;
 		}
 
-		public PropertyBuilder<T, TProperty> WithName(Func<string> name)
+		public new PropertyBuilder<T, TProperty> WithName(Func<string> name)
 		{
 			this.Name = name;
 			return this;
@@ -61,7 +80,7 @@ namespace PrideZa.PropertyGrid.Builder
 			return this.WithName(() => name);
 		}
 
-		public PropertyBuilder<T, TProperty> WithTooltip(Func<string> tooltip)
+		public new PropertyBuilder<T, TProperty> WithTooltip(Func<string> tooltip)
 		{
 			this.Tooltip = tooltip;
 			return this;
@@ -95,6 +114,18 @@ namespace PrideZa.PropertyGrid.Builder
 		public PropertyBuilder<T, TProperty> WithSetter(Action<T, TProperty> setter)
 		{
 			this.setter = setter;
+			this.replacer = null;
+			return this;
+		}
+
+		/// <summary>
+		/// Writes the value through the given function, which returns the object with the value
+		/// written (a new copy of an immutable object); see <see cref="PropertyBuilder{T}.WithValue"/>.
+		/// </summary>
+		public PropertyBuilder<T, TProperty> WithSetter(Func<T, TProperty, T> setter)
+		{
+			this.replacer = setter;
+			this.setter = null;
 			return this;
 		}
 

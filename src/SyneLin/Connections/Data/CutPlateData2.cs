@@ -28,6 +28,9 @@ namespace SyneLin.Connections.Data
 
         [DataMember]
         [AggregatedPropWrpAttribute("IWeldDataParam, WeldDataWrp, WeldDataParam")]
-        public WeldData WeldData { get; set; }
+        public WeldData Weld { get; set; }
+
+        /// <summary>The same weld as <see cref="Weld"/>, under the name the parameter wrapper reads.</summary>
+        public WeldData WeldData { get => Weld; set => Weld = value; }
     }
 }

@@ -6,6 +6,22 @@ namespace SyneLin.Connections.Data
     [DataContract]
     public abstract class EndPlateDataBase : PlateDataBase
     {
+        /// <summary>How the plate outline is found; the four offsets extend it.</summary>
+        [DataMember]
+        public PlateSizeMethodTypes PlateSizeMethod { get; set; }
+
+        [DataMember]
+        public double OffsetTop { get; set; }
+
+        [DataMember]
+        public double OffsetBottom { get; set; }
+
+        [DataMember]
+        public double OffsetLeft { get; set; }
+
+        [DataMember]
+        public double OffsetRight { get; set; }
+
         [DataMember]
         public double SupportWidth { get; set; }
 

@@ -20,5 +20,20 @@ namespace SyneLin.Connections.Model
         double HeadThickness { get; }
 
         double WasherThickness { get; }
+
+        double WasherDiameter { get; }
+
+        bool WasherAtHeat { get; }
+
+        bool WasherAtNut { get; }
+
+        double HeadDiameter { get; }
+
+        double NutThickness { get; }
+
+        double NutDiameter { get; }
+
+        /// <summary>Name of the bolt grade.</summary>
+        string GradeName { get; }
     }
 }

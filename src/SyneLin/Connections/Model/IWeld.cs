@@ -25,5 +25,12 @@ namespace SyneLin.Connections.Model
 		IMaterial Material { get; set; }
 
 		IMaterial GetMaterial();
+
+		/// <summary>
+		/// Lines that place the weld.
+		/// </summary>
+		WeldGeometry Geometry { get; set; }
+
+		WeldLinePlacemet Placement { get; set; }
 	}
 }

@@ -14,5 +14,13 @@ namespace SyneLin.Connections.Model
         public Point3D EndWeldPoint1235 { get; set; }
 
         public Point3D EndWeldPoint18910 { get; set; }
+
+        /// <summary>New end points of the weld line.</summary>
+        public Point3D Point1 { get; set; }
+
+        public Point3D Point2 { get; set; }
+
+        /// <summary>Segment where a web meets the weld; null when there is none.</summary>
+        public CI.Geometry3D.ISegment3D WebIntersectionLine { get; set; }
     }
 }

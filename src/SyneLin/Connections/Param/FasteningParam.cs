@@ -6,6 +6,7 @@ using SyneLin.Connections.Data.PlateEditor;
 using SyneLin.Connections.Model;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Parameters;
+using AnchorType = SyneLin.Connections.Data.AnchorType;
 
 namespace SyneLin.Connections.Param
 {

@@ -19,6 +19,7 @@ using DRDModeler.DRDPlugIn.Service;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Wrapper;
 using SyneLin.DRDesignPresenter;
+using SyneLin.Presentation.Scene3D;
 using PrideZa.Translation;
 using static SyneLin.DRDesign.DRDesignCmdTypes;
 using Point = System.Windows.Point;

@@ -119,7 +119,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 		/// <summary>
 		/// Builds the key from id and index. For example, id 12 and index 3 give the key "12_3".
 		/// </summary>
-		public int GetTableReinforcement(int id, int index) => TableReinforcement.Get($"{id}_{index}");
+		public int GetTableReinforcement(int id, int index) => TableReinforcement.GetId($"{id}_{index}");
 
 		/// <summary>
 		/// Scales by one thousandth. For example, 250 becomes 0.25.

@@ -16,5 +16,14 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Thickness of the web.</summary>
 		public double WebThickness { get; set; }
+
+		/// <summary>Short names of the dimensions: b flange width, tf flange thickness, h web height, tw web thickness.</summary>
+		public double b => FlangeWidth;
+
+		public double tf => FlangeThickness;
+
+		public double h => WebHeight;
+
+		public double tw => WebThickness;
 	}
 }

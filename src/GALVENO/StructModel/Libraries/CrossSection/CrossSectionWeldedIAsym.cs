@@ -22,5 +22,18 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		/// <summary>Thickness of the web.</summary>
 		public double WebThickness { get; set; }
+
+		/// <summary>Short names of the dimensions: b, tf upper flange; bb, tfb bottom flange; h web height; tw web thickness.</summary>
+		public double b => UpperFlangeWidth;
+
+		public double tf => UpperFlangeThickness;
+
+		public double bb => BottomFlangeWidth;
+
+		public double tfb => BottomFlangeThickness;
+
+		public double h => WebHeight;
+
+		public double tw => WebThickness;
 	}
 }

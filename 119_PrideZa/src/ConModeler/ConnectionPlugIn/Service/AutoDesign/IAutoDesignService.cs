@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ConModeler.ConnectionPlugIn.UI.AutoDesign;
 using CI.ProjectData;
 using CI.ApplicationSettings;
 using ConModeler.ConnectionPlugIn;

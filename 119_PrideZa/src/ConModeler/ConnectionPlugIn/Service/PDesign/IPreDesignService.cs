@@ -1,4 +1,3 @@
-using ConModeler.ConnectionPlugIn.UI.PreDesign;
 using CI.ProjectData;
 using CI.ApplicationSettings;
 using SyneLin.Connections.Model;

@@ -41,7 +41,7 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
         /// <returns>True if  the actual connection type is bolted; otherwise, False.</returns>
         internal static bool IsConnectionTypeBolted(ConnectionType connectionType)
         {
-            return connectionType == ConnectionType.BOLTED;
+            return connectionType == ConnectionType.Bolted;
         }
 
         /// <summary>

@@ -7,18 +7,22 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
     {
         Shear,
         Normal,
-        Inhereted
+        Inhereted,
+        StressLd
     }
 
     public enum WeldDesignApproach
     {
         Thickness,
-        Resistance
+        Resistance,
+        ResistanceRatio,
+        MinThroatToPlate
     }
 
     public enum WeldPlatesRelation
     {
         Rib,
-        Doubler
+        Doubler,
+        Cross
     }
 }

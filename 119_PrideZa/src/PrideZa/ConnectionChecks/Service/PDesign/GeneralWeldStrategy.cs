@@ -6,8 +6,6 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionChecks.Service.PDesign;
-using PrideZa.ConnectionChecks.Service.PDesignWS.Weld;
-using PrideZa.ConnectionCheck.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -536,7 +536,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             return newSpliceData;
         }
 
-        protected override SpliceData CalculateWeldsAutodesign(SpliceData commandData, IPDInput pDInput, Action<IEnumerable<IWeld>, IDictionary<int, IBaseCheckResData>, WeldData, IPDInput> weldsAutodesignAction)
+        protected override SpliceData CalculateWeldsAutodesign(SpliceData commandData, IPDInput pDInput, Action<IEnumerable<IWeld>, IDictionary<int, IBaseCheckResData>, SyneLin.Connections.Data.WeldData, IPDInput> weldsAutodesignAction)
         {
             // Welds are auto-designed against this plate's weld checks. The longitudinal weld is
             // done first and then the transversal weld, each call getting only the welds of its

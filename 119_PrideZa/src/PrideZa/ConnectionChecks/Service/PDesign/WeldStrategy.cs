@@ -23,7 +23,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
         /// Returns null when the weld is missing, a material is unsupported or the size type is
         /// unknown; callers that cast the result must handle null.
         /// </summary>
-        public static double? WeldPreDesignAlgoritmus(IWeld weld, IPDSettings pDSettings, CodeType codeType, WeldDesignApproach weldDesignApproach, WeldLoadType weldLoadType = WeldLoadType.Normal, double inheretedResistanceForce = double.NaN, double? weldLength = null)
+        public static double? WeldPreDesignAlgoritmus(IWeld weld, IPDSettings pDSettings, CodeType codeType, WeldDesignApproach weldDesignApproach = WeldDesignApproach.Resistance, WeldLoadType weldLoadType = WeldLoadType.Normal, double inheretedResistanceForce = double.NaN, double? weldLength = null)
         {
             if (weld == null)
             {

@@ -1,6 +1,6 @@
 using CI.ApplicationSettings.LoadExtremes;
 using CI.ProjectData;
-using CI.SettingsStore;
+using CI.ApplicationSettings;
 using ConModeler.ConnectionPlugIn;
 
 namespace PrideZa.ConnectionChecks.ConnectionPlugIn.Service.LoadExtremes

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using ConModeler.ConFemBasic;
 using ConModeler.ConnectionPlugIn;
 
 using CI.ApplicationSettings.LoadExtremes;
@@ -9,12 +8,7 @@ using PrideZa.ConnectionChecks.CBFEM;
 using PrideZa.Diagnostics;
 using CI.ConLocString;
 using CI.K2Solver;
-using PrideZa.ConnectionChecks.Service.LoadExtremes;
-using PrideZa.ConnectionCheck.Logger;
-using PrideZa.FemSolverAbstraction.Mapping;
 using PrideZa.FemSolverAbstraction.Model;
-using PrideZa.FemSolverAbstraction.Model.ResultData;
-using PrideZa.FemSolverAbstraction.SolverBase;
 using PrideZa.Translation;
 using Unity;
 

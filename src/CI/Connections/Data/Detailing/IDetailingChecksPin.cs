@@ -1,0 +1,9 @@
+namespace CI.Connections.Data.Detailing
+{
+	/// <summary>
+	/// Detailing checks of one pin.
+	/// </summary>
+	public interface IDetailingChecksPin : IDetailingChecks
+	{
+	}
+}

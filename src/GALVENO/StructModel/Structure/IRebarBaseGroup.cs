@@ -1,0 +1,13 @@
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>A group of reinforcement of a design member, numbered by its position.</summary>
+	public interface IRebarBaseGroup
+	{
+		int Id { get; }
+
+		/// <summary>Index of the position of the group in the section.</summary>
+		int PositionIndex { get; set; }
+
+		string GroupName { get; set; }
+	}
+}

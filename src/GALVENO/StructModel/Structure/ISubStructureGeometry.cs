@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace GALVENO.StructModel.Structure
+{
+    /// <summary>The members of a substructure: the designed ones and the ones connected to them.</summary>
+    public interface ISubStructureGeometry
+    {
+        /// <summary>The members designed in the substructure.</summary>
+        IList<IDesignMemberInSubStructure> DesignMembers { get; }
+
+        /// <summary>The members connected to the designed ones.</summary>
+        IList<IDesignMemberInSubStructure> ConnectedMembers { get; }
+
+        /// <summary>A copy of the geometry that can be changed without changing this one.</summary>
+        ISubStructureGeometry CreateCopy();
+    }
+}

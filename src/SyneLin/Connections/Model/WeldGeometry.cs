@@ -1,0 +1,41 @@
+using CI.Geometry3D;
+
+namespace SyneLin.Connections.Model
+{
+	/// <summary>
+	/// Lines that place a weld: the weld line itself, the lines on the two welded parts, the edge it
+	/// follows and the segment where a web meets the weld.
+	/// </summary>
+	public class WeldGeometry
+	{
+		public IPolyLine3D WeldLine { get; set; }
+
+		/// <summary>Line of the weld on the first welded part.</summary>
+		public IPolyLine3D FirstLine { get; set; }
+
+		/// <summary>Line of the weld on the second welded part.</summary>
+		public IPolyLine3D SecondLine { get; set; }
+
+		public IPolyLine3D EdgeLine { get; set; }
+
+		public IPolyLine3D BaseLine { get; set; }
+
+		public IPolyLine3D OppositeLine { get; set; }
+
+		public IPolyLine3D LineFromEdge { get; set; }
+
+		public IPolyLine3D LineToEdge { get; set; }
+
+		/// <summary>Line the weld is measured along.</summary>
+		public IPolyLine3D Line1 { get; set; }
+
+		/// <summary>Line of the member the weld refers to.</summary>
+		public IPolyLine3D ReferenceLine { get; set; }
+
+		/// <summary>Edge of the welded plate the weld runs along, if any.</summary>
+		public ISegment3D RelatedPltEdge { get; set; }
+
+		/// <summary>Segment where a web meets the weld, if any.</summary>
+		public ISegment3D EdgeSegment { get; set; }
+	}
+}

@@ -1,0 +1,15 @@
+using System.Runtime.Serialization;
+
+namespace SyneLin.Connections.Template.Conversions
+{
+    /// <summary>A bolt grade of a connection template (OldValue) and the one that replaces it when the template is applied (NewValue).</summary>
+    [DataContract]
+    public class BoltGradeTemplateConversion : ITemplateConversion
+    {
+        [DataMember]
+        public string OldValue { get; set; }
+
+        [DataMember]
+        public string NewValue { get; set; }
+    }
+}

@@ -19,7 +19,7 @@ for round in $(seq 1 60); do
   fi
   unknown=$(comm -23 <(echo "$bad") <(echo "$out") | grep -vE '^(src/|[0-9]{3}_)' || true)
   if [[ -n $unknown ]]; then echo "settle: errors outside the part files:"; echo "$unknown" | head; grep -E ': error' "$log" | grep -F "$(echo "$unknown" | head -1)" | head -5; exit 1; fi
-  add=$(for f in $bad; do echo "$f"; case $f in *.xaml.cs) echo "${f%.cs}";; *.xaml) [[ -f $f.cs ]] && echo "$f.cs";; esac; done)
+  add=$(for f in $bad; do echo "$f"; case $f in *.xaml.cs) [[ -f ${f%.cs} ]] && echo "${f%.cs}";; *.xaml) [[ -f $f.cs ]] && echo "$f.cs";; esac; done)
   pending=$(printf '%s\n%s\n' "$pending" "$add")
   echo "settle: round $round: $(echo "$bad" | wc -l) files with errors"
 done

@@ -26,6 +26,7 @@ using Member1D = SyneLin.OpenModel.Model.Member1D;
 using Element1D = SyneLin.OpenModel.Model.Element1D;
 using CrossSection = SyneLin.OpenModel.CrossSection.CrossSection;
 using Material = SyneLin.OpenModel.Material.Material;
+using PrideZa.Services;
 
 namespace PrideZa.OpenModelLink
 {

@@ -26,6 +26,7 @@ using WorkPlaneInputMethod = SyneLin.Connections.Data.WorkPlaneInputMethod;
 using CutBeamData = SyneLin.Connections.Data.CutBeamData;
 using PlacementDefinitionType = SyneLin.Connections.Data.PlacementDefinitionType;
 using MaterialType = SyneLin.WsLibCssService.MaterialType;
+using PrideZa.Services;
 
 namespace PrideZa.OpenModelLink
 {

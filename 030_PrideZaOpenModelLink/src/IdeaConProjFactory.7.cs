@@ -20,6 +20,7 @@ using System.Windows.Media.Animation;
 using CI.Geometry3D.IO.Xml;
 using SyneLin.BimToConnections.Service;
 using PrideZa.Diagnostics;
+using PrideZa.Services;
 
 namespace PrideZa.OpenModelLink
 {

@@ -1,4 +1,3 @@
-using PrideZa.SharedSettings.Generator;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ using PrideZa.PluginSystem.Common;
 using PrideZa.PluginSystem.Drivers;
 
 namespace PrideZa.PluginSystem;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
 /// <summary>
 /// Immutable pairing of a plugin with its running instance and session id; the With methods keep

@@ -1,5 +1,6 @@
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
+using SyneLin.OpenModel.Connection;
 using PrideZa.ConDesignProposer.Common;
 using System;
 using System.Collections.Generic;

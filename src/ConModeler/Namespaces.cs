@@ -7,3 +7,4 @@ namespace ConModeler.Localization { }
 namespace ConModeler.ConnectionPlugIn.ViewModel { }
 namespace ConModeler.ConnectionPlugIn.View.Details.Results { }
 namespace ConModeler.ConnectionPlugIn.Details.AUS.Results { }
+namespace ConModeler.CheckerPart.RS { }

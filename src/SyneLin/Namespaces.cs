@@ -11,3 +11,8 @@ namespace SyneLin.WsLibBlock2DData { }
 namespace SyneLin.DRDesign.Section { }
 namespace SyneLin.DRDesignPresenter.Model { }
 namespace SyneLin.WsLibCss { }
+namespace SyneLin.FEModel1D { }
+namespace SyneLin.BimToConnections.Model { }
+namespace SyneLin.IdeaProject.Containers { }
+namespace SyneLin.Common.IO { }
+namespace SyneLin.PropertyGrid { }

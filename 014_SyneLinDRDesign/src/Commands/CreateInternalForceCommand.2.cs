@@ -175,8 +175,8 @@ namespace SyneLin.DRDesign.Commands
                 var memberParam = selectSteelGroup.GetAttribute<IMember1DParam>();
                 if (memberParam != null)
                 {
-                    if (memberParam.TrimMemberType() == TrimMemberType.Begin ||
-                        memberParam.TrimMemberType() == TrimMemberType.Both)
+                    if (memberParam.TrimMemberType == TrimMemberType.Begin ||
+                        memberParam.TrimMemberType == TrimMemberType.Both)
                         hasTrimAttributeBegin = selectSteelGroup;
                 }
             }
@@ -188,8 +188,8 @@ namespace SyneLin.DRDesign.Commands
                 if (memberParam != null)
                 {
                     // Later steps only test whether this is null.
-                    if (memberParam.TrimMemberType() == TrimMemberType.End ||
-                        memberParam.TrimMemberType() == TrimMemberType.Both)
+                    if (memberParam.TrimMemberType == TrimMemberType.End ||
+                        memberParam.TrimMemberType == TrimMemberType.Both)
                         hasTrimAttributeEnd = selectSteelGroup;
                 }
             }

@@ -2,7 +2,6 @@ using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
 using PrideZa.PropertyGrid;
-using PrideZa.SharedSettings.Infrastructure.Communication;
 using PrideZa.SharedSettings.UI.Models;
 using PrideZa.SharedSettings.UI.Views;
 using MahApps.Metro.Controls.Dialogs;

@@ -15,7 +15,7 @@ namespace Singletons
 			{
 				if (! progress.IsSynchronous)
 				{
-					callback.OnProcess(delta, message);
+					callback.RaiseProgress(delta, message);
 				}
 			}
 		}

@@ -59,7 +59,7 @@ public class ProcessMonitorService : IProcessMonitorService, IDisposable
     public void RegisterProcess(Process process, ProcessMetadata metadata)
     {
         // New monitors are refused once disposed, since Dispose would not see them.
-        ObjectDisposedException.ThrowIf(disposed, this);
+        if (disposed) throw new ObjectDisposedException(GetType().FullName);
 
         if (process == null)
         {

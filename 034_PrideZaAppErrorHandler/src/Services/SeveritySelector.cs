@@ -18,7 +18,7 @@ public class SeveritySelector : ISeveritySelector
         {
             case LogLevel.Error:
                 return Resource.Error;
-            case LogLevel.Info:
+            case LogLevel.Information:
                 return Resource.Information;
             case LogLevel.Warning:
                 return Resource.Warning;
@@ -41,7 +41,7 @@ public class SeveritySelector : ISeveritySelector
         {
             case LogLevel.Error:
                 return MessageDesigns.Error;
-            case LogLevel.Info:
+            case LogLevel.Information:
                 // Info deliberately shares the Warning design while keeping its own Information
                 // title, so title and design do not always match.
                 return MessageDesigns.Warning;

@@ -9,6 +9,8 @@ using PrideZa.PropertyGrid.Resources;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {
+    using SyneLin.WsLibCssService.Properties;
+
     /// <summary>
     /// Registers the property grid fields for the thin-walled regular polygon shape.
     /// </summary>

@@ -22,6 +22,6 @@ internal class GeometryDefinitionPictureFactory : IGeometryDefinitionPictureFact
 		{
 			return null;
 		}
-		return await fileSystem.File.ReadAllBytesAsync(path);
+		return await Task.Run(() => fileSystem.File.ReadAllBytes(path));
 	}
 }

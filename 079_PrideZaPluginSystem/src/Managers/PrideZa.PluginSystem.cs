@@ -14,8 +14,9 @@ using PrideZa.PluginSystem.PluginServices;
 using PrideZa.PluginSystem.Tools;
 
 namespace PrideZa.PluginSystem.Managers;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
-internal class ActivityManager
+internal partial class ActivityManager
 {
     private readonly ConcurrentBag<IPluginActivityObserver> _observers = new();
 
@@ -33,7 +34,7 @@ internal class ActivityManager
     }
 }
 
-internal class EventManager
+internal partial class EventManager
 {
     private readonly StateManager _stateManager;
     /// <summary>

@@ -2,6 +2,7 @@ using PrideZa.PluginSystem.Common;
 using PrideZa.PluginSystem.PluginList.Descriptors;
 
 namespace PrideZa.PluginSystem.Out;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
 /// <summary>
 /// Provides access to all added plugins.

@@ -5,6 +5,7 @@ using PrideZa.PluginSystem.Common;
 using PrideZa.PluginSystem.Out;
 
 namespace PrideZa.PluginSystem.Out;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
 /// <summary>
 /// Stores and finds plugins through the shared StateManager.

@@ -6,6 +6,7 @@ using PrideZa.PluginSystem.PluginList.Descriptors;
 using PrideZa.PluginSystem.Common;
 
 namespace PrideZa.PluginSystem.Out;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
 /// <summary>
 /// Starts and stops plugins through the shared StateManager.

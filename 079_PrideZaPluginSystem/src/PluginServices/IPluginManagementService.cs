@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace PrideZa.PluginSystem.PluginServices;
+using Plugin = PrideZa.PluginSystem.Common.Plugin;
 
 /// <summary>
 /// Settings lookup for a plugin; GetSettings gives null when the key has no value.

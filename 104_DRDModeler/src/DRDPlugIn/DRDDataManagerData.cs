@@ -1,4 +1,3 @@
-using Idea.Widgets;
 using SyneLin.Common;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignPresenter;

@@ -11,8 +11,6 @@ using SyneLin.OpenModel.CrossSection;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Connection;
-using DRDMenuViewModelData = SyneLin.DRDesign.DRDMenuViewModelData;
-using DRDData = SyneLin.DRDesign.DRDData;
 using SyneLin.Common;
 using Unity;
 using SyneLin.DRDesignPresenter;

@@ -1,4 +1,3 @@
-using Idea.BasicTypes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Idea.BasicTypes;
 using System.Linq;
 
 namespace DRDModeler.Data

@@ -3,7 +3,6 @@ namespace SyneLin.Connections.Commands
 	using CI;
 	using CI.Geometry2D;
 	using CI.Geometry3D;
-	using SyneLin.Connections.Connections;
 	using SyneLin.Connections.Data;
 	using SyneLin.Connections.Model;
 	using SyneLin.Connections.Tools;

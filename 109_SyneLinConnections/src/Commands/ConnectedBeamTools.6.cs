@@ -7,7 +7,6 @@ using CI.Shared.Geometry;
 using GALVENO.StructModel.Libraries.Communicator;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
-using SyneLin.Connections.Commands.Data;
 using SyneLin.Connections.Commands.Settings;
 using SyneLin.Connections.Model;
 using SyneLin.FEModel1D;
@@ -30,7 +29,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CI.Common;
 using SA = GALVENO.StructModel.Libraries.CrossSection.SurfaceAttachment;
-using SyneLin.Material;
 using GALVENO.StructModel.Libraries.Geometry;
 
 namespace SyneLin.Connections.Commands

@@ -1,4 +1,3 @@
-using PrideZa.CrossSection;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.GraphicModel.HelperClasses;
 using PrideZa.Diagnostics;
-using Matrix4x4 = CI.Geometry3D.Matrix4x4;
+using Matrix4x4 = CI.Geometry3D.Matrix44;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Geometry2D;
 using PolyLine2D = CI.Geometry2D.PolyLine2D;

@@ -52,7 +52,7 @@ public class ProjectSectionBuilder : IProjectSectionBuilder
 		switch (section)
 		{
 		case ProjectSection.ProjectData:
-			return new ProjectData(cultureInfo, connectionChecksResourceProvider, data.ProjectData);
+			return new Sections.ProjectData(cultureInfo, connectionChecksResourceProvider, data.ProjectData);
 		case ProjectSection.UserNote:
 			return CreateUserNote(reportStorage, data);
 		case ProjectSection.Materials:

@@ -217,7 +217,7 @@ namespace PrideZa.Connections.Report.FormulaHelpers
 		private static string CreateCodeReference(IDetailingChecks detailingChecks, IDetailingCheck detailingCheck, IDetailingCodeReference detailingCodeReference)
 		{
 			string section = detailingCodeReference.GetReference(detailingChecks, detailingCheck);
-			return !section.IsNullOrEmpty() ? $" ({section})" : string.Empty;
+			return !string.IsNullOrEmpty(section) ? $" ({section})" : string.Empty;
 		}
 
 		/// <summary>

@@ -51,13 +51,13 @@ namespace PrideZa.Connections.Report.Helpers
 			}
 		}
 
-		public void RegBaseCol(IColumnHeader reportHeader, IColumnValue columnValue, bool visible)
+		public void RegBaseCol(IColumnHeader col, IColumnValue val, bool show)
 		{
 			// Base columns bypass the visible property filter; only the caller's flag decides
 			// whether they appear.
-			if (visible)
+			if (show)
 			{
-				Columns.Add(reportHeader, columnValue);
+				Columns.Add(col, val);
 			}
 		}
 		/// <summary>

@@ -28,7 +28,7 @@ public abstract class CrossSectionsBase
 		{
 			// Beams of unknown type are skipped, and cross-sections are deduplicated by model Id,
 			// so the first beam wins.
-			if (beam.BeamType != BeamType.Unknown && !crossSections.ContainsKey(((IModelItem)beam.CrossSection).Id))
+			if (beam.BeamType != BeamType.NotSet && !crossSections.ContainsKey(((IModelItem)beam.CrossSection).Id))
 			{
 				string name = $"{((IModelItem)beam.CrossSection).Id} - {((IModelItem)beam.CrossSection).Name}";
 				// Materials are deduplicated across components, for example two plates of one

@@ -55,6 +55,20 @@ namespace PrideZa.Connections.Report.Tables
 		protected SpecialCharactersConverter _stringColumn => scc;
 		protected CoeffConverter _coefficientColumn => cc;
 		protected PLConverter _lengthColumn => plc;
+		protected BooleanToOkNotOKStringConverter _boolYesNoColumn => bYNc;
+		protected CheckStatusConverter _checkStatusColumn => csc;
+		protected CheckValueConverter unityChck => chc;
+		protected SpecialCharactersConverter sCaseCont => scc;
+		protected CheckStatusConverter chckStCont => csc;
+		protected ForceConverter force => fc;
+		protected StressConverter stress => sc;
+		protected CoeffConverter numb => cc;
+		protected TemperatureConverter temperature => temp;
+		protected ThicknessUnitConverter thickness => thc;
+		protected PLConverter plateLength => plc;
+		protected BooleanToOkNotOKStringConverter c2015Chck => bYNc;
+		protected BooleanToOkNotOKStringConverter YesNo => bYNc;
+		protected BooleanToOkWarningStringConverter resChckContC => owc;
 
 		protected bool IsAnalysisTypeFIR => analysisType == ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType.FIR;
 		protected bool IsAnalysisTypeCD => analysisType == ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType.CD;

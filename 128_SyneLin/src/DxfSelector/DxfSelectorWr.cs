@@ -1,3 +1,4 @@
+using SyneLin.Common.UndoRedo;
 using SyneLin.Common;
 using SyneLin.Common.PlugIn;
 using Unity;

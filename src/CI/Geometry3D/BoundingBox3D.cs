@@ -27,6 +27,18 @@ namespace CI.Geometry3D
 		/// <summary>Size along Z.</summary>
 		public double Height => MaximumValue.Z - MinimumValue.Z;
 
+		public double SizeX() => Length;
+
+		public double SizeY() => Width;
+
+		public double SizeZ() => Height;
+
+		public double GetXLength() => Length;
+
+		public double GetYLength() => Width;
+
+		public double GetZLength() => Height;
+
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void Inflate(IPoint3D point)
 		{
@@ -37,6 +49,23 @@ namespace CI.Geometry3D
 
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void Inflate(ref System.Windows.Media.Media3D.Point3D point) => Inflate(new Point3D(point.X, point.Y, point.Z));
+
+		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
+		public void Inflate(System.Windows.Media.Media3D.Point3D point) => Inflate(ref point);
+
+		/// <summary>-1 when <paramref name="point"/> lies outside the box, 0 on its boundary, 1 inside.</summary>
+		public int IsPointInside(System.Windows.Media.Media3D.Point3D point) => IsPointInside(new Point3D(point.X, point.Y, point.Z));
+
+		/// <summary>-1 when <paramref name="point"/> lies outside the box, 0 on its boundary, 1 inside.</summary>
+		public int IsPointInside(IPoint3D point)
+		{
+			if (point.X < MinimumValue.X || point.X > MaximumValue.X || point.Y < MinimumValue.Y || point.Y > MaximumValue.Y || point.Z < MinimumValue.Z || point.Z > MaximumValue.Z)
+			{
+				return -1;
+			}
+
+			return point.X == MinimumValue.X || point.X == MaximumValue.X || point.Y == MinimumValue.Y || point.Y == MaximumValue.Y || point.Z == MinimumValue.Z || point.Z == MaximumValue.Z ? 0 : 1;
+		}
 
 		/// <summary>Grows the box to hold <paramref name="other"/> (an empty box adds nothing).</summary>
 		public void Add(BoundingBox3D other)

@@ -9,6 +9,9 @@ namespace CI.Geometry3D
 	/// <summary>Operations on 2D segments and polylines (one class with the 3D ones, so that callers importing both namespaces see one GeomOperation).</summary>
 	public static partial class GeomOperation
 	{
+		/// <summary>The point as a 2D point key.</summary>
+		public static Point ToPoint2D(this Point point) => point;
+
 		/// <summary>Length of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
 		public static double GetLength(ISegment2D segment, ref Point startPoint) => segment.GetLength(ref startPoint);
 
@@ -16,7 +19,7 @@ namespace CI.Geometry3D
 		public static Point GetPointOnSegment(ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetPointOnSegment(ref startPoint, relativePosition);
 
 		/// <summary>Unit tangent at <paramref name="relativePosition"/> of <paramref name="segment"/>, which starts at <paramref name="startPoint"/>.</summary>
-		public static Vector GetTangentOnSegment(ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetTangent(ref startPoint, relativePosition);
+		public static Vector GetTangentOnSegment(this ISegment2D segment, ref Point startPoint, double relativePosition) => segment.GetTangent(ref startPoint, relativePosition);
 
 		public static bool IsZero(double value, double tolerance = 1e-10) => System.Math.Abs(value) <= tolerance;
 

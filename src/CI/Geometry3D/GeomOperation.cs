@@ -16,7 +16,7 @@ namespace CI.Geometry3D
 
 		public static WM.Vector3D ToMediaVector(this Vector3D v) => new WM.Vector3D(v.DirectionX, v.DirectionY, v.DirectionZ);
 
-		public static Point3D ToIndoPoint3D(WM.Point3D point) => new Point3D(point.X, point.Y, point.Z);
+		public static Point3D ToIndoPoint3D(this WM.Point3D point) => new Point3D(point.X, point.Y, point.Z);
 
 		public static Vector3D ToIndoVector3D(WM.Vector3D v) => new Vector3D(v.X, v.Y, v.Z);
 
@@ -87,7 +87,26 @@ namespace CI.Geometry3D
 			return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);
 		}
 
+		/// <summary>The point at <paramref name="relativePosition"/> (0 at <paramref name="start"/>, 1 at <paramref name="end"/>) on the line through both.</summary>
+		public static Point3D GetLinearPoint(IPoint3D start, IPoint3D end, double relativePosition)
+		{
+			return new Point3D(start.X + relativePosition * (end.X - start.X), start.Y + relativePosition * (end.Y - start.Y), start.Z + relativePosition * (end.Z - start.Z));
+		}
+
+		/// <summary>Distance of <paramref name="point"/> from the nearest point of <paramref name="segment"/>.</summary>
+		public static double Distance(ILineSegment3D segment, IPoint3D point)
+		{
+			IPoint3D a = segment.StartPoint, b = segment.EndPoint;
+			double ux = b.X - a.X, uy = b.Y - a.Y, uz = b.Z - a.Z;
+			double len2 = ux * ux + uy * uy + uz * uz;
+			double t = len2 > 0 ? System.Math.Max(0, System.Math.Min(1, ((point.X - a.X) * ux + (point.Y - a.Y) * uy + (point.Z - a.Z) * uz) / len2)) : 0;
+			return Distance(new Point3D(a.X + t * ux, a.Y + t * uy, a.Z + t * uz), point);
+		}
+
 		public static bool IsEqual(this IPoint3D a, IPoint3D b, double tolerance) => Distance(a, b) <= tolerance;
+
+		/// <summary>Distance between two mesh nodes.</summary>
+		public static double DistToPlane(this IPoint3D a, IPoint3D b) => Distance(a, b);
 
 		public static bool IsEqual(double a, double b, double tolerance) => System.Math.Abs(a - b) <= tolerance;
 
@@ -100,6 +119,13 @@ namespace CI.Geometry3D
 		public static bool IsParallel(WM.Vector3D a, WM.Vector3D b, double tolerance = 1e-6) => IsParallel(ToIndoVector3D(a), ToIndoVector3D(b), tolerance);
 
 		public static double DotProduct(Vector3D a, Vector3D b) => a | b;
+
+		/// <summary>Lifts a planar point onto the XY plane (Z = 0).</summary>
+		public static WM.Point3D To3D_XY(WPoint point) => new WM.Point3D(point.X, point.Y, 0);
+
+		/// <summary>Text of the vector's components rounded to the given decimals ("x;y;z", invariant culture).</summary>
+		public static string Format(Vector3D v, int decimals) =>
+			string.Join(";", new[] { v.DirectionX, v.DirectionY, v.DirectionZ }.Select(c => (System.Math.Round(c, decimals) + 0.0).ToString("F" + decimals, System.Globalization.CultureInfo.InvariantCulture)));
 
 		public static Vector3D CrossProduct(Vector3D a, Vector3D b) => a * b;
 
@@ -674,5 +700,25 @@ namespace CI.Geometry3D
 			double lengthSquared = d.LengthSquared;
 			return lengthSquared == 0 ? line.Point : line.Point + d * (WM.Vector3D.DotProduct(point - line.Point, d) / lengthSquared);
 		}
+	}
+
+		/// <summary>Length of <paramref name="segment"/>.</summary>
+		public static double Length(this ISegment3D segment) => GetLength(segment);
+
+		public static ISegment3D GetSegment(this IPolyLine3D polyline, int index) => polyline.Segments[index];
+
+		public static ISegment3D GetSegmentAt(this IPolyLine3D polyline, int index) => polyline.Segments[index];
+
+		/// <summary>Writes the coordinates of <paramref name="source"/> into <paramref name="target"/>.</summary>
+		public static void CopyTo(this IPoint3D source, IPoint3D target) => CopyCoordinates(source, target);
+
+		/// <summary>Writes the coordinates of <paramref name="source"/> into <paramref name="target"/>.</summary>
+		public static void CopyTo(this WM.Point3D source, IPoint3D target) => CopyCoordinates(ToIndoPoint3D(source), target);
+
+		public static double Dot(this WM.Vector3D a, WM.Vector3D b) => WM.Vector3D.DotProduct(a, b);
+
+		/// <summary>The region in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
+		public static IRegion2D ToRegion2D(this IRegion3D region, IMatrix44 lcs) =>
+			new Region2D(ConvertTo2D(region.Outline, lcs), region.Openings.Select(o => ConvertTo2D(o, lcs)));
 	}
 }

@@ -4,20 +4,15 @@ namespace CI.Geometry3D
 {
 	/// <summary>A straight segment in 3D.</summary>
 	[Serializable]
-	public class LineSegment3D : ILineSegment3D
+	public class LineSegment3D : Segment3D, ILineSegment3D
 	{
 		public LineSegment3D()
 		{
 		}
 
 		public LineSegment3D(IPoint3D startPoint, IPoint3D endPoint)
+			: base(startPoint, endPoint)
 		{
-			StartPoint = startPoint;
-			EndPoint = endPoint;
 		}
-
-		public IPoint3D StartPoint { get; set; }
-
-		public IPoint3D EndPoint { get; set; }
 	}
 }

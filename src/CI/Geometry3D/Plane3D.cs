@@ -61,6 +61,20 @@ namespace CI.Geometry3D
 			return Intersection(this, ref line);
 		}
 
+		/// <summary>The point of the plane nearest to <paramref name="line"/>: where the line meets the plane, or the foot of the line's point when the line is parallel to it.</summary>
+		public WM.Point3D GetNearestPointOn(ref StraightLine line)
+		{
+			WM.Point3D p = Intersection(this, ref line);
+			if (!GeomOperation.IsNaN(p))
+			{
+				return p;
+			}
+
+			var n = NormalVector;
+			n.Normalize();
+			return line.Point - WM.Vector3D.DotProduct(n, line.Point - PointOnPlane) * n;
+		}
+
 		public static WM.Point3D Intersection(Plane3D plane, ref StraightLine line)
 		{
 			double denominator = WM.Vector3D.DotProduct(plane.NormalVector, line.Direction);

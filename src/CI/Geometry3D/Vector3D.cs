@@ -73,6 +73,10 @@ namespace CI.Geometry3D
 
 		public static double DotProduct(Vector3D a, Vector3D b) => a | b;
 
+		public static double Dot(Vector3D a, Vector3D b) => a | b;
+
+		public double Dot(Vector3D b) => this | b;
+
 		public static Vector3D CrossProduct(Vector3D a, Vector3D b) => a * b;
 
 		public static Vector3D operator +(Vector3D a, Vector3D b) => new Vector3D(a.DirectionX + b.DirectionX, a.DirectionY + b.DirectionY, a.DirectionZ + b.DirectionZ);

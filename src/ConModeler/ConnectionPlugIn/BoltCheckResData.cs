@@ -699,6 +699,9 @@ namespace ConModeler.ConnectionPlugIn
 		public bool IsDetailingStatusOK { get; set; }
 
 		[DataMember]
+		public bool IsDetailingStatusForReportOK { get; set; }
+
+		[DataMember]
 		public bool IsFntTableValue { get; set; }
 
 		[DataMember]

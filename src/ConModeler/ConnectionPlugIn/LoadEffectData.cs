@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using SyneLin.Connections.Data;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -17,6 +18,9 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public string Description { get; set; }
+
+		[DataMember]
+		public ePurpose Purpose { get; set; }
 
 		/// <summary>
 		/// Ids of the internal forces (InternalForcesData) of the load effect.
@@ -38,6 +42,7 @@ namespace ConModeler.ConnectionPlugIn
 			to.Id = from.Id;
 			to.Name = from.Name;
 			to.Description = from.Description;
+			to.Purpose = from.Purpose;
 			to.InternalForces = from.InternalForces == null ? new List<int>() : new List<int>(from.InternalForces);
 		}
 	}

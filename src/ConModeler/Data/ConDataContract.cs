@@ -32,6 +32,9 @@ namespace ConModeler.Data
 		/// Design code of the project.
 		/// </summary>
 		[DataMember]
+		public Dictionary<int, MaterialData> Material { get; set; } = new Dictionary<int, MaterialData>();
+
+		[DataMember]
 		public CodeType DesignCode { get; set; }
 	}
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using SyneLin.Connections.Data;
 
 namespace PrideZa.ConnectionCheck
@@ -18,5 +21,16 @@ namespace PrideZa.ConnectionCheck
 
 		public static bool IsShearForceTransferedByShearLug(this ShearForceTransferMethods shearForceTransferMethod) =>
 			shearForceTransferMethod == ShearForceTransferMethods.ShearLug;
+
+		/// <summary>
+		/// Resultant shear of each entry: the in-plane components Qy and Qz added as a vector.
+		/// </summary>
+		public static IList<double> CalculateShearForces(BoltInternalForcesShearPlanes forces) =>
+			forces.Select(f => Math.Sqrt(f.Qy * f.Qy + f.Qz * f.Qz)).ToList();
+
+		/// <summary>
+		/// Force each entry bears on the plate hole: the resultant shear that passes through it.
+		/// </summary>
+		public static IList<double> CalculateBearForces(BoltInternalForcesShearPlanes forces) => CalculateShearForces(forces);
 	}
 }

@@ -17,3 +17,5 @@ namespace PrideZa.PropertyGrid.WsLib { }
 namespace PrideZa.PropertyGrid.WsLib.Shapes { }
 namespace SyneLin.Controls.CssControls { }
 namespace SyneLin.Messages.Messages.Base { }
+namespace PrideZa.PropertyGrid.Services { }
+namespace PrideZa.PropertyGrid.Controls.Interfaces { }

@@ -65,6 +65,24 @@ namespace PrideZa.SMemberModel
 			set { UpdateContainer(value); }
 		}
 
+		public ImmutableDictionary<int, IConnectedMember> ConnectedMembers
+		{
+			get { return GetItems<IConnectedMember>(); }
+			set { UpdateContainer(value); }
+		}
+
+		public ImmutableDictionary<int, IBoltAssembly> BoltAssemblies
+		{
+			get { return GetItems<IBoltAssembly>(); }
+			set { UpdateContainer(value); }
+		}
+
+		public ImmutableDictionary<int, IPin> Pins
+		{
+			get { return GetItems<IPin>(); }
+			set { UpdateContainer(value); }
+		}
+
 		/// <summary>Replaces the items of type T by the dictionary given.</summary>
 		public void UpdateContainer<T>(ImmutableDictionary<int, T> newItems)
 		{

@@ -8,21 +8,21 @@ namespace StructuralModelTools.Creator
 		/// <summary>
 		/// Creates the structural model object of an open model object; null when it is not created.
 		/// </summary>
-		private delegate object UserCreatorFunc(StructuralModelCreator creator, object openObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
+		protected delegate object UserCreatorFunc(StructuralModelCreator creator, object openObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
 
 		/// <summary>
 		/// Fills a created structural model object from its open model object.
 		/// </summary>
-		private delegate bool UserConversionFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
+		protected delegate bool UserConversionFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
 
 		/// <summary>
 		/// Checks the data of an open model object; false rejects it.
 		/// </summary>
-		private delegate bool CheckDataFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, OpenMessages messages);
+		protected delegate bool CheckDataFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, OpenMessages messages);
 
 		/// <summary>
 		/// Edits a created structural model object; the returned object replaces it.
 		/// </summary>
-		private delegate object UserPostCreationEditDataFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
+		protected delegate object UserPostCreationEditDataFunc(StructuralModelCreator creator, object openObj, object smObj, OpenModel openModel, ReferenceElementMap refMap, OpenMessages messages);
 	}
 }

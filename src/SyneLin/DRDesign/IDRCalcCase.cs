@@ -6,6 +6,8 @@ namespace SyneLin.DRDesign
 
         int Number { get; }
 
+        string Name { get; }
+
         string LocalizationName { get; }
 
         bool IsActive { get; }

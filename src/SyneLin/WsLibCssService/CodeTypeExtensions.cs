@@ -62,5 +62,32 @@ namespace SyneLin.WsLibCssService
                     return false;
             }
         }
+
+        /// <summary>
+        /// Whether the connection report has anchor check formulas for the code: the codes whose report
+        /// formula factory builds anchor formulas (Hong Kong's has none).
+        /// </summary>
+        public static bool IsCheckOfAnchorsImplemented(this CodeType codeType)
+        {
+            switch (codeType)
+            {
+                case CodeType.ECEN:
+                case CodeType.AISC:
+                case CodeType.CAN:
+                case CodeType.AUS:
+                case CodeType.RUS:
+                case CodeType.CHN:
+                case CodeType.IND:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>Whether prequalified connections (ANSI/AISC 358) are checked under the code.</summary>
+        public static bool IsPrequalifiedConnectionEnabled(this CodeType codeType)
+        {
+            return codeType == CodeType.AISC;
+        }
     }
 }

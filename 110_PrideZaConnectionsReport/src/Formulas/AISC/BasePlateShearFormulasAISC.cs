@@ -82,7 +82,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
                 {
                     // Allowable strength design gives no shear lug bearing or breakout formulas,
                     // only a design note and a shear lug message.
-                    tex.AddCalculationDescription(FormulasGenerator.GetFormulasInfoMessage(
+                    tex.AddCalculationDescription(GetFormulasInfoMessage(
                     explanationsResourceProvider.GetString("AiscAsdDesignNote"),
                     explanationsResourceProvider.GetString("AiscAsdShearLugInfo")));
                 }

@@ -206,7 +206,7 @@ public class BoltFormulasASD : IBoltFormulasGeneratorAISC
 			formulasBlock.NewPlainHtml(m_explanationsResourceProvider.GetString("Where"));
 			// The fire form applies k_b,theta to every F_nt and F_nv term, including the upper
 			// bound, so the printed bound matches the reduced resistance.
-			string text = (ctx.FireDesign ? FormulasBlock.GetNewFormula("F'_{nt} = " + S.ToStr(1.3, explicitUnit: true) + " \\cdot F_{nt} \\cdot k_{b,\\theta} - \\frac{f_{rv} \\space \\cdot \\space \\Omega \\space \\cdot \\space F_{nt} \\cdot k_{b,\\theta}}{F_{nv} \\cdot k_{b,\\theta}} \\le F_{nt} \\cdot k_{b,\\theta}", m_explanationsResourceProvider.GetString("Where").ToLower()) : FormulasBlock.GetNewFormula("F'_{nt} = " + S.ToStr(1.3, explicitUnit: true) + " \\cdot F_{nt} - \\frac{f_{rv} \\space \\cdot \\space \\Omega \\space \\cdot \\space F_{nt}}{F_{nv}} \\le F_{nt}", m_explanationsResourceProvider.GetString("Where").ToLower()));
+			string text = (ctx.FireDesign ? FormulasBlock.GetNewFormula("F'_{nt} = " + S.ToStr(1.3, true) + " \\cdot F_{nt} \\cdot k_{b,\\theta} - \\frac{f_{rv} \\space \\cdot \\space \\Omega \\space \\cdot \\space F_{nt} \\cdot k_{b,\\theta}}{F_{nv} \\cdot k_{b,\\theta}} \\le F_{nt} \\cdot k_{b,\\theta}", m_explanationsResourceProvider.GetString("Where").ToLower()) : FormulasBlock.GetNewFormula("F'_{nt} = " + S.ToStr(1.3, true) + " \\cdot F_{nt} - \\frac{f_{rv} \\space \\cdot \\space \\Omega \\space \\cdot \\space F_{nt}}{F_{nv}} \\le F_{nt}", m_explanationsResourceProvider.GetString("Where").ToLower()));
 			string newExplanation;
 			if (ctx.IsFntTableValue)
 			{
@@ -216,7 +216,7 @@ public class BoltFormulasASD : IBoltFormulasGeneratorAISC
 			{
 				// A non-table F_nt is shown as 0.75 of the bolt ultimate strength, labelled with
 				// the custom resource text instead of a code reference.
-				newExplanation = FormulasBlock.GetNewExplanation("F_{nt} = " + S.ToStr(0.75, explicitUnit: true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnt, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FntCustom"));
+				newExplanation = FormulasBlock.GetNewExplanation("F_{nt} = " + S.ToStr(0.75, true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnt, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FntCustom"));
 			}
 			string newExplanation2;
 			if (ctx.IsFnvTableValue)
@@ -225,11 +225,11 @@ public class BoltFormulasASD : IBoltFormulasGeneratorAISC
 			}
 			else if (ctx.ShearPlaneThread)
 			{
-				newExplanation2 = FormulasBlock.GetNewExplanation("F_{nv} = " + S.ToStr(0.45, explicitUnit: true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnv, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FnvCustomThread"));
+				newExplanation2 = FormulasBlock.GetNewExplanation("F_{nv} = " + S.ToStr(0.45, true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnv, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FnvCustomThread"));
 			}
 			else
 			{
-				newExplanation2 = FormulasBlock.GetNewExplanation("F_{nv} = " + S.ToStr(0.563, explicitUnit: true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnv, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FnvCustomThread"));
+				newExplanation2 = FormulasBlock.GetNewExplanation("F_{nv} = " + S.ToStr(0.563, true) + "\\cdot F_{ub}", S.ToStr(ctx.Fnv, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("FnvCustomThread"));
 			}
 			string newExplanation3 = FormulasBlock.GetNewExplanation("f_{rv} =", S.ToStr(ctx.Frv, ConverterType.TYPE_ROUNDED), S.StressUnitStr, m_explanationsResourceProvider.GetString("frv"));
 			string newExplanation4 = FormulasBlock.GetNewExplanation("\\Omega =", S.ToStr(ctx.OmegaTensileShearCombined, ConverterType.TYPE_SAFETY_FACTORS), null, m_explanationsResourceProvider.GetString("OmegaCombo"));

@@ -6,7 +6,6 @@ using PrideZa.ReportTools;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences;
 using System;
 using System.Collections.Generic;
-using UnitType = PrideZa.ReportTools.UnitType;
 
 namespace PrideZa.Connections.Report.Formulas.AISC
 {

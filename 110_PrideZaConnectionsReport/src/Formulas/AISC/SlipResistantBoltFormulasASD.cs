@@ -44,7 +44,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // Omega is only displayed here. The resistance shown is the stored value from the
             // check, not one recomputed from F_nt and A_b.
             formulas.NewEquation("\\frac{R_n}{\\Omega} = \\frac{F_{nt} \\cdot A_b}{\\Omega} =", S.ToStr(ctx.BoltTensionResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "F_t =", S.ToStr(ctx.BoltTensionForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
 
             formulas.AddNewExplanation("F_{nt} =", S.ToStr(ctx.Fnt, ConverterType.StressFormat), S.StressUnitStr, S.GetExplanationSupplementedByCodeReference(explanationsResourceProvider.GetString("Fnt_AISC"), S.CodeReferenceProvider.GetSteel(ReferenceSteel.AISC360_TableJ32_XX_Fnt_AllowableStrengthOfTensionAndShear)), false, true);
             formulas.AddNewExplanation("A_b =", S.ToStr(ctx.ConnectorGrossArea, ConverterType.AreaFormat), S.AreaUnitStr, explanationsResourceProvider.GetString("AbGross"), false, true);
@@ -75,7 +75,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // The printed result is the stored shear resistance. The factors listed below explain
             // the result but do not feed into it.
             formulas.NewEquation("\\frac{R_n}{\\Omega} = \\frac{k_{sc} \\space \\cdot \\space \\mu \\space \\cdot \\space D_u \\space \\cdot \\space h_f \\space \\cdot \\space T_b \\space \\cdot \\space n_s}{\\Omega} = ", S.ToStr(ctx.BoltShearResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "V =", S.ToStr(ctx.BoltShearForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
 
             formulas.AddNewExplanation("\\mu =", S.ToStr(ctx.SlipResistanceCoeff, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("mi"), false, true);
             formulas.AddNewExplanation("D_u =", S.ToStr(ctx.ConstDu, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Du"), false, true);

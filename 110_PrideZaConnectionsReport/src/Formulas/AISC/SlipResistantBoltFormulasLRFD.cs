@@ -45,7 +45,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // The printed value is the stored phi-factored resistance. Phi, F_nt and A_b are
             // listed only to explain it.
             formulas.NewEquation("\\phi R_n = \\phi \\cdot F_{nt} \\cdot A_b =", S.ToStr(ctx.BoltTensionResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "F_t =", S.ToStr(ctx.BoltTensionForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
 
             formulas.AddNewExplanation("F_{nt} =", S.ToStr(ctx.Fnt, ConverterType.StressFormat), S.StressUnitStr, S.GetExplanationSupplementedByCodeReference(explanationsResourceProvider.GetString("Fnt_AISC"), S.CodeReferenceProvider.GetSteel(ReferenceSteel.AISC360_TableJ32_XX_Fnt_AllowableStrengthOfTensionAndShear)), false, true);
             formulas.AddNewExplanation("A_b =", S.ToStr(ctx.ConnectorGrossArea, ConverterType.AreaFormat), S.AreaUnitStr, explanationsResourceProvider.GetString("AbGross"), false, true);
@@ -74,7 +74,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // The result shown is the stored shear resistance. The factors below explain it and
             // are not used to recompute it.
             formulas.NewEquation("\\phi R_n = \\phi \\cdot k_{sc} \\cdot \\mu \\cdot D_u \\cdot h_f \\cdot T_b \\cdot n_s = ", S.ToStr(ctx.BoltShearResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "V =", S.ToStr(ctx.BoltShearForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
 
             formulas.AddNewExplanation("\\mu =", S.ToStr(ctx.SlipResistanceCoeff, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("mi"), false, true);
             formulas.AddNewExplanation("D_u =", S.ToStr(ctx.ConstDu, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Du"), false, true);

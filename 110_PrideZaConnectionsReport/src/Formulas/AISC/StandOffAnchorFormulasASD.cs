@@ -39,7 +39,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             FormulasBlock formulas = new();
             formulas.NewHeader(explanationsResourceProvider.GetString("StandoffTensileRes"), S.CodeReferenceProvider.GetSteel(ReferenceSteel.AISC360_D32_XX_EquationD32_1_StandOffCapacity));
             formulas.NewEquation("\\frac{P_n}{\\Omega_t} = \\frac{A_s \\cdot F_y}{\\Omega_t} =", S.ToStr(ctx.BoltTensionResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "F_t =", S.ToStr(ctx.BoltTensionForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
             // Omega_t, and likewise Omega_c, Omega_v and Omega_b further on, all display the same
             // ctx.Omega value.
             formulas.AddNewExplanation("\\Omega_t =", S.ToStr(ctx.Omega, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Omega"), false, true);
@@ -68,7 +68,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // Compression arrives as a negative tension force, so its absolute value is shown. For
             // example, a force of -12 is printed as 12.
             formulas.NewEquation("\\frac{P_n}{\\Omega_c} = \\frac{F_{cr} \\cdot A_s}{\\Omega_c} =", S.ToStr(ctx.CompressionResistance, ConverterType.ForceFormat), S.ForceUnitStr, rel, "F_t =", S.ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
             formulas.AddNewExplanation("\\Omega_c =", S.ToStr(ctx.Omega, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Omega"), false, true);
 
             // E-3-2-1
@@ -117,7 +117,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             formulas.NewHeader(explanationsResourceProvider.GetString("StandoffShearRes"), S.CodeReferenceProvider.GetSteel(ReferenceSteel.AISC360_G_Brief_XX_GEquation));
             // 0.60 · F_y is the shear yield stress, and it acts on the shear area A_v, not on A_s.
             formulas.NewEquation("\\frac{V_n}{\\Omega_v} = \\frac{" + S.ToStr(0.60, true) + " \\cdot A_v \\cdot F_y}{\\Omega_v} =", S.ToStr(ctx.BoltShearResistanceAnchor, ConverterType.ForceFormat), S.ForceUnitStr, rel, "V =", S.ToStr(ctx.BoltShearForce, ConverterType.ForceFormat), S.ForceUnitStr);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
             formulas.AddNewExplanation("\\Omega_v =", S.ToStr(ctx.Omega, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Omega"), false, true);
 
             // A_v is printed as 0.844 times A_s. For example, A_s = 200 gives A_v of about 168.8.
@@ -159,7 +159,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
                 formulas.NewEquation("\\frac{M_n}{\\Omega_b} = \\frac{" + S.ToStr(1.6, true) + " \\cdot S_x \\cdot F_y}{\\Omega_b} = ", S.ToStr(ctx.MomentResistance, ConverterType.MomentFormat), S.MomentUnitStr, rel, "M_f =", S.ToStr(ctx.BoltMomentForce, ConverterType.MomentFormat), S.MomentUnitStr);
             }
 
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
             formulas.AddNewExplanation("\\Omega_b =", S.ToStr(ctx.Omega, ConverterType.OmegaTS_PhiTS_Format), null, explanationsResourceProvider.GetString("Omega"), false, true);
 
             // Z = d_s³/6 is the plastic modulus of a solid round section. For example, d_s = 12
@@ -202,7 +202,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // reference.
             formulas.NewHeader(explanationsResourceProvider.GetString("StandoffInteractionSteel"), null);
             formulas.NewEquation("\\frac{N}{P_n} + \\frac{M}{M_n} =", S.ToStr(ctx.InteractionTensionShearSteel, ConverterType.OmegaTS_PhiTS_Format), null, rel, null, Convert.ToString(1), null);
-            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, R.KEYWORD, "span");
+            formulas.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Second, "span");
             // N is printed with its sign, unlike the compression block, which prints the absolute
             // value.
             formulas.AddNewExplanation("N =", S.ToStr(ctx.BoltTensionForce, ConverterType.ForceFormat), S.ForceUnitStr, explanationsResourceProvider.GetString("NfStandoff"), false, true);

@@ -34,7 +34,7 @@ public class PlateFormulasAUS : FormulasGenerator
 		{
 			// For dissipative items the design value shown is MaterialFyForCapacityDesign, not
 			// MaterialDesignFy. The label is "0.9 phi_om f_y".
-			formulasBlock.NewEquation("" + ToStr(num, toFormula: true) + "\\phi_{om} f_{y} = ", ToStr(Ctx.MaterialFyForCapacityDesign, ConverterType.Stress), StressUnitStr);
+			formulasBlock.NewEquation("" + ToStr(num, true) + "\\phi_{om} f_{y} = ", ToStr(Ctx.MaterialFyForCapacityDesign, ConverterType.Stress), StressUnitStr);
 		}
 		else
 		{

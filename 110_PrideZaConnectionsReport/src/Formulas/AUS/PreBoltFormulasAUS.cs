@@ -52,7 +52,7 @@ public class PreBoltFormulasAUS : FormulasGenerator
 		string rel = ((!(ctx.InteractionTensionShear <= 1.0)) ? FormulasBlock.GetHTMLRel(">") : FormulasBlock.GetHTMLRel("<="));
 		FormulasBlock formulasBlock = new FormulasBlock();
 		formulasBlock.NewHeader(_explanationsResourceProvider.GetString("InterCheck"), CodeReferences.AUS.PreBoltShear);
-		formulasBlock.NewEquation("\\left(\\frac{V_{sf}^*}{\\phi V_{sf}}\\right) + \\left(\\frac{N_{tf}^*}{\\phi N_{tf}}\\right) =", ToStr(ctx.InteractionTensionShear, ConverterType.VLCF), null, rel, null, ToStr(1.0, toFormula: true));
+		formulasBlock.NewEquation("\\left(\\frac{V_{sf}^*}{\\phi V_{sf}}\\right) + \\left(\\frac{N_{tf}^*}{\\phi N_{tf}}\\right) =", ToStr(ctx.InteractionTensionShear, ConverterType.VLCF), null, rel, null, ToStr(1.0, true));
 		formulasBlock.NewPlainHtml(_explanationsResourceProvider.GetString("Where"));
 		formulasBlock.AddNewExplanation("V_{sf}^* =", ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr, _explanationsResourceProvider.GetString("ShearForceDesigned"));
 		formulasBlock.AddNewExplanation("\\phi V_{sf} =", ToStr(ctx.BoltShearResistance, ConverterType.Force), ForceUnitStr, _explanationsResourceProvider.GetString("Vsf"));

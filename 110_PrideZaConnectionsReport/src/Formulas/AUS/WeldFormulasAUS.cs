@@ -31,7 +31,7 @@ public class WeldFormulasAUS : FormulasGenerator
 		formulasBlock.NewHeader(_explanationsResourceProvider.GetString("WeldCheck"), CodeReferences.AUS.WeldRes);
 		// Example: phi 0.8, f_uw 490 MPa, t_t 5 mm gives 0.8 * 0.6 * 490 * 5 = 1176 N/mm. The 0.6
 		// is only displayed, and the value printed is Rnd.
-		formulasBlock.NewEquation("\\phi v_w = \\phi \\cdot" + ToStr(0.6, toFormula: true) + "\\cdot f_{uw} \\cdot t_t =", ToStr(ctx.Rnd, ConverterType.ForcePerLength), ForcePerLengthUnitStr, rel, "v_w^* =", ToStr(ctx.Fn, ConverterType.ForcePerLength), ForcePerLengthUnitStr);
+		formulasBlock.NewEquation("\\phi v_w = \\phi \\cdot" + ToStr(0.6, true) + "\\cdot f_{uw} \\cdot t_t =", ToStr(ctx.Rnd, ConverterType.ForcePerLength), ForcePerLengthUnitStr, rel, "v_w^* =", ToStr(ctx.Fn, ConverterType.ForcePerLength), ForcePerLengthUnitStr);
 		formulasBlock.NewPlainHtml(_explanationsResourceProvider.GetString("Where"));
 		formulasBlock.AddNewExplanation("\\phi =", ToStr(ctx.PhiW, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("phiWresFactor"));
 		formulasBlock.AddNewExplanation("f_{uw} =", ToStr(ctx.Fuw, ConverterType.Stress), StressUnitStr, _explanationsResourceProvider.GetString("Fuw"));

@@ -205,7 +205,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			// The numeric constants go through ToStr with forHTML so they take the report's number
 			// format. They are not written as literal "1.2" text.
 			string formula = FormulasBlock.GetNewFormula(
-				"\\gamma_{Ms} = " + ToStr(1.2, forHTML: true) + "\\cdot \\frac{f_{uk}}{f_{yk}} \\ge" + ToStr(1.4, forHTML: true),
+				"\\gamma_{Ms} = " + ToStr(1.2, true) + "\\cdot \\frac{f_{uk}}{f_{yk}} \\ge" + ToStr(1.4, true),
 				explanationsResourceProvider.GetString("Where").ToLower());
 
 			formulaUl = FormulasBlock.GetNewExplanation("f_{yk} =", ToStr(ctx.ConnectorFy, ConverterType.Stress),
@@ -433,8 +433,8 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			formulasBlock.AddNewExplanation("c_{d} =", ToStr(ctx.Coefficient_cd_EN, ConverterType.Length), LengthUnitStr, coefficientCdENValue, fullExplanation: true);
 
-			string formula1 = FormulasBlock.GetNewFormula("c_{d} > 3 \\phi \\rightarrow \\alpha_{1} = " + ToStr(0.7, forHTML: true), null);
-			string formula2 = FormulasBlock.GetNewFormula("c_{d} \\leq 3 \\phi \\rightarrow \\alpha_{1} = " + ToStr(1.0, forHTML: true), null);
+			string formula1 = FormulasBlock.GetNewFormula("c_{d} > 3 \\phi \\rightarrow \\alpha_{1} = " + ToStr(0.7, true), null);
+			string formula2 = FormulasBlock.GetNewFormula("c_{d} \\leq 3 \\phi \\rightarrow \\alpha_{1} = " + ToStr(1.0, true), null);
 			string alpha1 = explanationsResourceProvider.GetString("CoefficientForAnchorageLength_alpha1_EN") + FormulasBlock.UlWrapper(formula1 + formula2);
 
 			// The alpha coefficients come from a positional array: index 0 is alpha_1 and index 4
@@ -444,8 +444,8 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 
 			// Example: c_d = 5·phi gives 1 − 0.15·2 = 0.70, the lower bound.
-			string formula3 = FormulasBlock.GetNewFormula(ToStr(0.7, forHTML: true) + "\\leq \\alpha_{2} = (" + ToStr(1.0, forHTML: true) + " - " + ToStr(0.15, forHTML: true) +
-				" \\frac{c_{d} - 3 \\phi}{\\phi}) \\leq" + ToStr(1.0, forHTML: true), null);
+			string formula3 = FormulasBlock.GetNewFormula(ToStr(0.7, true) + "\\leq \\alpha_{2} = (" + ToStr(1.0, true) + " - " + ToStr(0.15, true) +
+				" \\frac{c_{d} - 3 \\phi}{\\phi}) \\leq" + ToStr(1.0, true), null);
 			string alpha2 = explanationsResourceProvider.GetString("CoefficientForAnchorageLength_alpha2_EN") + FormulasBlock.UlWrapper(formula3);
 
 			formulasBlock.AddNewExplanation("\\alpha_{2} =", ToStr(ctx.CoefficientsAlphaForDesignAnchorageLength_EN[1], ConverterType.Coefficient), null, alpha2, fullExplanation: true);
@@ -477,11 +477,11 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			// Reinforcement uses the full ribbed-bar bond stress. Other anchors show half of it,
 			// and the label says so.
 			if (AnchorCalculatorHelper.IsReinforcementAnchor(ctx.AnchorType)) {
-				uncutedOrCutedRibbedWires = FormulasBlock.GetNewExplanation("f_{bd} = " + ToStr(2.25, forHTML: true) + "\\eta_{1} \\eta_{2} f_{ctd} = ", ToStr(ctx.UltimateBondStress, ConverterType.Stress),
+				uncutedOrCutedRibbedWires = FormulasBlock.GetNewExplanation("f_{bd} = " + ToStr(2.25, true) + "\\eta_{1} \\eta_{2} f_{ctd} = ", ToStr(ctx.UltimateBondStress, ConverterType.Stress),
 					StressUnitStr, explanationsResourceProvider.GetString("DesignUltimateBondStress"), null, " ", true);
 			}
 			else {
-				uncutedOrCutedRibbedWires = FormulasBlock.GetNewExplanation("f_{bd} = \\frac{" + ToStr(2.25, forHTML: true) + "\\eta_{1} \\eta_{2} f_{ctd}}{2} = ", ToStr(ctx.UltimateBondStress, ConverterType.Stress),
+				uncutedOrCutedRibbedWires = FormulasBlock.GetNewExplanation("f_{bd} = \\frac{" + ToStr(2.25, true) + "\\eta_{1} \\eta_{2} f_{ctd}}{2} = ", ToStr(ctx.UltimateBondStress, ConverterType.Stress),
 					StressUnitStr, explanationsResourceProvider.GetString("DesignUltimateBondStress") + " (" + explanationsResourceProvider.GetString("AssumedHalfThatOfRibbedReinforcement") + ")", null, " ", true);
 			}
 
@@ -491,7 +491,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			// The 132 and 100 are passed as lengths in metres, so they display in the report's
 			// length unit. For example, phi = 0.032 gives (0.132 − 0.032)/0.100 = 1.0.
-			string ultimateBondStrCoeff2 = FormulasBlock.GetNewExplanation("\\eta_{2} = \\min ( " + ToStr(1, forHTML: true) + " ; \\frac{" +
+			string ultimateBondStrCoeff2 = FormulasBlock.GetNewExplanation("\\eta_{2} = \\min ( " + ToStr(1, true) + " ; \\frac{" +
 				ToStr(0.132, ConverterType.Length) + " - \\phi}{" +  ToStr(0.100, ConverterType.Length) + "} ) =", ToStr(ctx.Coefficient_eta2_EN, ConverterType.Coefficient),
 				null, explanationsResourceProvider.GetString("Coefficient_eta2_EN"), null, " ", true);
 
@@ -506,7 +506,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			formulasBlock.AddNewExplanation("l_{b,rqd}=", ToStr(ctx.AnchorageLengthRequired, ConverterType.Length), LengthUnitStr, anchorageLengthRqd, fullExplanation: true);
 
 			// Example: l_b,rqd = 600 mm and phi = 20 mm give max(180, 200, 100) = 200 mm.
-			string lbminFormula = FormulasBlock.GetNewFormula("l_{b,min} = \\max( " + ToStr(0.3, forHTML: true) + " l_{b,rqd} ; 10 \\phi ; " + ToStr(0.100, ConverterType.Length) + " )", null);
+			string lbminFormula = FormulasBlock.GetNewFormula("l_{b,min} = \\max( " + ToStr(0.3, true) + " l_{b,rqd} ; 10 \\phi ; " + ToStr(0.100, ConverterType.Length) + " )", null);
 
 			string lbminVal = explanationsResourceProvider.GetString("AnchorageLengthMinimum") + FormulasBlock.UlWrapper(lbminFormula);
 
@@ -785,7 +785,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			// k_7 depends on the elongation A: below 0.08 it is 0.8, otherwise 1.0. "&amp;" is the
 			// HTML-escaped column separator for the cases environment.
-			string valueForKUl = FormulasBlock.GetNewFormula("k_7 = \\begin{cases}" + ToStr(0.8, forHTML: true) + " , &amp;A \\lt" + ToStr(0.08, forHTML: true) + "\\\\ 1.0, &amp;A \\ge" + ToStr(0.08, forHTML: true) + "\\end{cases}", explanationsResourceProvider.GetString("Where").ToLower());
+			string valueForKUl = FormulasBlock.GetNewFormula("k_7 = \\begin{cases}" + ToStr(0.8, true) + " , &amp;A \\lt" + ToStr(0.08, true) + "\\\\ 1.0, &amp;A \\ge" + ToStr(0.08, true) + "\\end{cases}", explanationsResourceProvider.GetString("Where").ToLower());
 			string valueForA = FormulasBlock.GetNewExplanation("A =", ToStr(ctx.BoltElongation, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("BoltElongation"), null, " ", true);
 
 			string valueForK = explanationsResourceProvider.GetString("EN_CoeffK7") + FormulasBlock.UlWrapper(valueForKUl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(valueForA)));
@@ -837,7 +837,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			formulasBlock.AddNewExplanation("M_{Rk,s} =", ToStr(ctx.Mrks, ConverterType.Moment), MomentUnitStr, mrks, fullExplanation: true);
 
-			string mrk0Formula = FormulasBlock.GetNewFormula("M_{Rk,s}^0 =" + ToStr(1.2, forHTML: true) + "\\cdot W_{el} \\cdot f_{uk}", explanationsResourceProvider.GetString("Where").ToLower());
+			string mrk0Formula = FormulasBlock.GetNewFormula("M_{Rk,s}^0 =" + ToStr(1.2, true) + "\\cdot W_{el} \\cdot f_{uk}", explanationsResourceProvider.GetString("Where").ToLower());
 			// The section modulus uses the core diameter d_s when the thread is in the shear
 			// plane, and the shank diameter d otherwise.
 			string wel = FormulasBlock.GetNewExplanation(!ctx.ShearPlaneThread ? "W_{el} = \\frac{\\pi \\cdot d^3}{32} =" : "W_{el} = \\frac{\\pi \\cdot d_s^3}{32} =",
@@ -854,7 +854,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			// Example: d = 20, t_g = 30, t_fix = 40 give a_3 = 10 and e_1 = 50, so l_a = 60.
 			string laFormula = FormulasBlock.GetNewFormula("l_a = a_3 + e_1", explanationsResourceProvider.GetString("Where").ToLower());
-			string a3 = FormulasBlock.GetNewExplanation("a_3 =" + ToStr(0.5, forHTML: true) + "\\cdot d =", ToStr(ctx.LeverArmA3, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("leverArmA3"), null, " ", true);
+			string a3 = FormulasBlock.GetNewExplanation("a_3 =" + ToStr(0.5, true) + "\\cdot d =", ToStr(ctx.LeverArmA3, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("leverArmA3"), null, " ", true);
 			string e1 = FormulasBlock.GetNewExplanation("e_1 = t_g + \\frac{t_{fix}}{2} =", ToStr(ctx.LeverArmE1, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("leverArmE1"), null, " ", true);
 			string tg = FormulasBlock.GetNewExplanation("t_g = ", ToStr(ctx.GroutTh, ConverterType.Thickness), ThicknessUnitStr, explanationsResourceProvider.GetString("GroutThickness"), null, " ", true);
 			string tfix = FormulasBlock.GetNewExplanation("t_{fix} = ", ToStr(ctx.BasePlateTh, ConverterType.Thickness), ThicknessUnitStr, explanationsResourceProvider.GetString("BasePlateTh"), null, " ", true);
@@ -1057,7 +1057,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			// added to the psi_s,V list so the bound can be followed.
 			if (ctx.IsCa1ReducedInAvcCalculation)
 			{
-				var c1ExplanationFormula = "\\le \\text{max} \\left( \\frac{h}{" + ToStr(1.5, forHTML: true) + "}, \\frac{c_{2,max}}{" + ToStr(1.5, forHTML: true) + "}, \\frac{s}{3} \\right)";
+				var c1ExplanationFormula = "\\le \\text{max} \\left( \\frac{h}{" + ToStr(1.5, true) + "}, \\frac{c_{2,max}}{" + ToStr(1.5, true) + "}, \\frac{s}{3} \\right)";
 
 				c1Explanation = FormulasBlock.GetNewConstrainedExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, c1ExplanationFormula, explanationsResourceProvider.GetString("c1ShearBreakOut"), null, " ");
 			}
@@ -1070,11 +1070,11 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			formulasBlock.AddNewExplanation("V_{Rk,c}^0 =", ToStr(ctx.Vrkc0, ConverterType.Force), ForceUnitStr, vrk0Value, fullExplanation: true);
 
 			formulasBlock.AddNewExplanation("A_{c,V} =", ToStr(ctx.Acv, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Acv"));
-			string acvFormula = FormulasBlock.GetNewFormula("A_{c,V}^0 =" + ToStr(4.5, forHTML: true) + "\\cdot c_1^2", explanationsResourceProvider.GetString("Where").ToLower());
+			string acvFormula = FormulasBlock.GetNewFormula("A_{c,V}^0 =" + ToStr(4.5, true) + "\\cdot c_1^2", explanationsResourceProvider.GetString("Where").ToLower());
 			string acvValue = explanationsResourceProvider.GetString("Acv0") + FormulasBlock.UlWrapper(acvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(
 				c1Explanation)));
 			formulasBlock.AddNewExplanation("A_{c,V}^0 =", ToStr(ctx.Acv0, ConverterType.Area), AreaUnitStr, acvValue, fullExplanation: true);
-			string psiSnvFormula = FormulasBlock.GetNewFormula("\\psi_{s,V} =" + ToStr(0.7, forHTML: true) + "+" + ToStr(0.3, forHTML: true) + "\\cdot \\frac{c_2}{" + ToStr(1.5, forHTML: true) + "\\cdot c_1} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiSnvFormula = FormulasBlock.GetNewFormula("\\psi_{s,V} =" + ToStr(0.7, true) + "+" + ToStr(0.3, true) + "\\cdot \\frac{c_2}{" + ToStr(1.5, true) + "\\cdot c_1} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string c2Explanation = FormulasBlock.GetNewExplanation("c_2=", ToStr(ctx.C2, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c2"), null, " ", true);
 
 			string ca1Ca2Content = c1Explanation + c2Explanation;
@@ -1092,7 +1092,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 				ca1Ca2Content)));
 			formulasBlock.AddNewExplanation("\\psi_{s,V} =", ToStr(ctx.PsiSv, ConverterType.Coefficient), null, psiSnvValue, fullExplanation: true);
 
-			string psiHvFormula = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\left( \\frac{" + ToStr(1.5, forHTML: true) + "\\cdot c_1}{h} \\right) ^{" + ToStr(0.5, forHTML: true) + "} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiHvFormula = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\left( \\frac{" + ToStr(1.5, true) + "\\cdot c_1}{h} \\right) ^{" + ToStr(0.5, true) + "} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
 			// h is rebuilt unconditionally, because hcExplanation is only assigned inside the
 			// reduced-c_1 branch.
 			hcExplanation = FormulasBlock.GetNewExplanation("h=", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("hc"), null, " ", true);
@@ -1106,7 +1106,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 				eVecvExplanation + c1Explanation)));
 			formulasBlock.AddNewExplanation("\\psi_{ec,V} =", ToStr(ctx.PsiEcv, ConverterType.Coefficient), null, psiEcvValue, fullExplanation: true);
 
-			string psiAlphaVFormula = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.5, forHTML: true) + " \\cdot \\sin \\alpha_V)^2}} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiAlphaVFormula = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.5, true) + " \\cdot \\sin \\alpha_V)^2}} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string alphaV = FormulasBlock.GetNewExplanation("\\alpha_V=", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, explanationsResourceProvider.GetString("alphaVaus"), null, " ", true);
 			string psiAlphaVValue = explanationsResourceProvider.GetString("psiAlphaV") + FormulasBlock.UlWrapper(psiAlphaVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(
 				alphaV )));
@@ -1193,7 +1193,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 
 			formulasBlock.AddNewExplanation("\\chi = \\text{min} \\left( \\frac{1}{\\Phi + \\sqrt{\\Phi^2 - \\overline{\\lambda}^2}}, 1 \\right) =", ToStr(ctx.StandOffChi, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("StandOffKappa_EN"));
-			formulasBlock.AddNewExplanation("\\Phi =" + ToStr(0.5, forHTML: true) + "\\cdot \\left[ 1 + \\alpha \\cdot \\left( \\overline{\\lambda} - 0.2 \\right) + \\overline{\\lambda}^2 \\right] =", ToStr(ctx.StandOffPhi, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("StandOffPhi_EN"));
+			formulasBlock.AddNewExplanation("\\Phi =" + ToStr(0.5, true) + "\\cdot \\left[ 1 + \\alpha \\cdot \\left( \\overline{\\lambda} - 0.2 \\right) + \\overline{\\lambda}^2 \\right] =", ToStr(ctx.StandOffPhi, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("StandOffPhi_EN"));
 			formulasBlock.AddNewExplanation("\\alpha =", ToStr(ctx.StandOffAlpha, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("StandOffAlpha"));
 			formulasBlock.AddNewExplanation("\\overline{\\lambda} = \\sqrt{\\frac{A_s \\cdot f_y}{N_{cr}}} =", ToStr(ctx.StandOffLambda, ConverterType.Coefficient), null, explanationsResourceProvider.GetString("StandOffLambda_EN"));
 			formulasBlock.AddNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("As"));
@@ -1232,7 +1232,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 					"F_v =", ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 			// A_v is shown as 0.844·A_s. For example, A_s = 245 gives about 207.
-			var avFormula = FormulasBlock.GetNewFormula("A_v =" + ToStr(0.844, forHTML: false) + "\\cdot A_s", explanationsResourceProvider.GetString("Where").ToLower());
+			var avFormula = FormulasBlock.GetNewFormula("A_v =" + ToStr(0.844, false) + "\\cdot A_s", explanationsResourceProvider.GetString("Where").ToLower());
 			var avExpression = FormulasBlock.GetNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("As"), null, " ", true);
 			var avValue = explanationsResourceProvider.GetString("Av_EN") + FormulasBlock.UlWrapper(avFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(avExpression)));
 
@@ -1291,7 +1291,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			if (ctx.BoltTensionForce > 0.0)
 			{
 				formulasBlock.NewEquation("\\frac{N_{Ed}}{F_{t,Rd}} + \\frac{M_{Ed}}{M_{pl,Rd}} =",
-					ToStr(ctx.InteractionTensionShearSteel, ConverterType.Coefficient), null, relation, null, ToStr(1.0, forHTML: true), null);
+					ToStr(ctx.InteractionTensionShearSteel, ConverterType.Coefficient), null, relation, null, ToStr(1.0, true), null);
 				formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 				formulasBlock.AddNewExplanation("N_{Ed} =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NUttSteel"));
 				formulasBlock.AddNewExplanation("F_{t,Rd} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignTensRes"));
@@ -1301,7 +1301,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 			else
 			{
 				formulasBlock.NewEquation("\\frac{F_c}{F_{c,Rd}} + \\frac{M_{Ed}}{M_{pl,Rd}} =",
-					ToStr(ctx.InteractionTensionShearSteel, ConverterType.Coefficient), null, relation, null, ToStr(1.0, forHTML: true), null);
+					ToStr(ctx.InteractionTensionShearSteel, ConverterType.Coefficient), null, relation, null, ToStr(1.0, true), null);
 				formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 				formulasBlock.AddNewExplanation("F_c =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignCompForce"));
 				formulasBlock.AddNewExplanation("F_{c,Rd} =", ToStr(ctx.CompressionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignCompRes"));
@@ -1365,7 +1365,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 		private void AddQuadraticInteractionEquationForSteel(BoltCheckResData ctx, string relation, FormulasBlock formulasBlock)
 		{
 			formulasBlock.NewEquation("\\left( \\frac{N_{Ed}}{N_{Rd,s}} \\right) ^2 + \\left( \\frac{V_{Ed}}{V_{Rd,s}} \\right) ^2 =",
-					ToStr(ctx.InteractionTensionShearSteelBasic, ConverterType.Coefficient), null, relation, null, ToStr(1.0, forHTML: true), null); 
+					ToStr(ctx.InteractionTensionShearSteelBasic, ConverterType.Coefficient), null, relation, null, ToStr(1.0, true), null); 
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 			formulasBlock.AddNewExplanation("N_{Ed} =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NUttSteel"));
 			formulasBlock.AddNewExplanation("N_{Rd,s} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Nrks"));
@@ -1376,7 +1376,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
 		private void AddQuadraticInteractionEquationForSteelReinforcement(BoltCheckResData ctx, string relation, FormulasBlock formulasBlock)
 		{
 			formulasBlock.NewEquation("\\left( \\frac{N_{Ed}}{F_{t,Rd}} \\right) ^2 + \\left( \\frac{V_{Ed}}{F_{s,Rd}} \\right) ^2 =",
-					ToStr(ctx.InteractionTensionShearSteelBasic, ConverterType.Coefficient), null, relation, null, ToStr(1.0, forHTML: true), null);
+					ToStr(ctx.InteractionTensionShearSteelBasic, ConverterType.Coefficient), null, relation, null, ToStr(1.0, true), null);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 			formulasBlock.AddNewExplanation("N_{Ed} =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NUttSteel"));
 			formulasBlock.AddNewExplanation("F_{t,Rd} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Nrks"));
@@ -1392,8 +1392,8 @@ namespace PrideZa.Connections.Report.Formulas.EN
 
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionTensShearCrt"), CodeReferenceProvider.GetConcrete(ReferenceConcrete.REF_CONCRETE_EN1992_CS1));
 			// Example: utilisations of 0.6 and 0.5 give 0.465 + 0.354 ≈ 0.82.
-			formulasBlock.NewEquation("(\\frac{N_{Ed}}{N_{Rd,i}})^{" + ToStr(1.5, forHTML: true) + "} + (\\frac{V_{Ed}}{V_{Rd,i}})^{" + ToStr(1.5, forHTML: true) + "} =",
-					ToStr(ctx.InteractionTensionShearConcrete, ConverterType.Coefficient), null, relation, null, ToStr(1.0, forHTML: true), null); 
+			formulasBlock.NewEquation("(\\frac{N_{Ed}}{N_{Rd,i}})^{" + ToStr(1.5, true) + "} + (\\frac{V_{Ed}}{V_{Rd,i}})^{" + ToStr(1.5, true) + "} =",
+					ToStr(ctx.InteractionTensionShearConcrete, ConverterType.Coefficient), null, relation, null, ToStr(1.0, true), null); 
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Text);
 			// These two rows carry no value. They only name the governing ratios, and the
 			// individual utilisations follow below.

@@ -10,7 +10,6 @@ using PrideZa.Connections.Report.Providers;
 using PrideZa.Connections.PresentationLogic.Formulas;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.RuleDescriptions.EN;
 using PrideZa.ReportTools;
-using PrideZa.Connections.Report.Resources;
 using SyneLin.Connections.Data;
 
 namespace PrideZa.Connections.Report.Formulas.EN
@@ -101,7 +100,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             string safetyFactorExplanationString = GetSafetyFactorExplanationString(ctx.IsHorizontalTying, checkResultDetailsResourceProvider);
             // 0.6 is printed through ToStr with addZeroIntegerPart so it follows the report's
             // decimal formatting instead of a hard-coded "0.6".
-            formulasBlock.NewEquation("B_{p,Rd} = \\frac{" + f.ToStr(0.6, addZeroIntegerPart: true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ " + safetyFactorString + "} = ", f.ToStr(ctx.BoltPunchingResistance, ConverterType.ceForce), f.ForceUnitStr, symbol, "F_{t,Ed} = ", f.ToStr(ctx.BoltTensionForce, ConverterType.ceForce), f.ForceUnitStr);
+            formulasBlock.NewEquation("B_{p,Rd} = \\frac{" + f.ToStr(0.6, true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ " + safetyFactorString + "} = ", f.ToStr(ctx.BoltPunchingResistance, ConverterType.ceForce), f.ForceUnitStr, symbol, "F_{t,Ed} = ", f.ToStr(ctx.BoltTensionForce, ConverterType.ceForce), f.ForceUnitStr);
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
             formulasBlock.AddNewExplanation("d_m = ", f.ToStr(ctx.BoltHeadOrNutDimension, ConverterType.ceThickness), f.ThicknessUnitStr, checkResultDetailsResourceProvider.GetString("d_m"), false, blankLineAfter: false);
@@ -124,7 +123,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltPunchingResistance : (ctx.BoltPunchingResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
-            formulasBlock.AddNewExplanation("B_{p,Rd} = \\frac{" + ToStr(0.6, addZeroIntegerPart: true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ \\gamma_{M2}} = ", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistance"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("B_{p,Rd} = \\frac{" + ToStr(0.6, true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ \\gamma_{M2}} = ", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistance"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("d_m = ", ToStr(ctx.BoltHeadOrNutDimension, ConverterType.ceThickness), ThicknessUnitStr, provider2.GetString("d_m"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("t_p = ", ToStr(ctx.PlateThicknessForPunching, ConverterType.ceThickness), ThicknessUnitStr, explanationsResourceProvider.GetString("PlateThicknessForPunching"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("f_u = ", ToStr(ctx.PlateFuForPunching, ConverterType.ceStress), StressUnitStr, provider2.GetString("f_u"), false, blankLineAfter: false);
@@ -209,7 +208,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // min{...} fire form is not shown in that case.
             if (ctx.IsHoleInDecisivePlateSlotted)
             {
-                formulasBlock.NewEquation("F_{b,Rd} = \\frac{ " + ToStr(0.6, addZeroIntegerPart: true) + "\\space k_1 \\space \\alpha_b \\space f_u \\space dt}{ " + safetyFactorString + "} =", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
+                formulasBlock.NewEquation("F_{b,Rd} = \\frac{ " + ToStr(0.6, true) + "\\space k_1 \\space \\alpha_b \\space f_u \\space dt}{ " + safetyFactorString + "} =", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
             }
             else if (ctx.FireDesign)
             {
@@ -217,7 +216,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             }
             else if (num)
             {
-                formulasBlock.NewEquation("F_{b,Rd} = \\frac{ " + ToStr(2.5, addZeroIntegerPart: true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ " + safetyFactorString + "} = ", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
+                formulasBlock.NewEquation("F_{b,Rd} = \\frac{ " + ToStr(2.5, true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ " + safetyFactorString + "} = ", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
             }
             else
             {
@@ -236,7 +235,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             {
                 if (ctx.FireDesign)
                 {
-                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ " + ToStr(2.5, addZeroIntegerPart: true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ \\gamma_{M2}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
+                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ " + ToStr(2.5, true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ \\gamma_{M2}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
                 }
                 formulasBlock.AddNewExplanation("k_t = \\text{min}( \\frac{0.8 t + 1.5}{2.5}, 1.0) =", ToStr(ctx.Kt_EN, ConverterType.ceP300), null, provider2.GetString("k_t"), false, blankLineAfter: false);
             }
@@ -313,11 +312,11 @@ namespace PrideZa.Connections.Report.Formulas.EN
                 // In fire design the denominator lists all four resistances; the ambient and fire
                 // pairs below are derived from the stored governing values via the adapting
                 // factor.
-                formulasBlock.NewEquation("\\frac{F_{t,Ed}}{\\min(F_{t,Rd};\\space F_{t,t,Rd};\\space B_{p,Rd};\\space B_{t,p,Rd})} = ", f.ToStr(ctx.UnityCheckTension, ConverterType.ceP300), null, symbol, null, f.ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\frac{F_{t,Ed}}{\\min(F_{t,Rd};\\space F_{t,t,Rd};\\space B_{p,Rd};\\space B_{t,p,Rd})} = ", f.ToStr(ctx.UnityCheckTension, ConverterType.ceP300), null, symbol, null, f.ToStr(1.0, true));
             }
             else
             {
-                formulasBlock.NewEquation("\\frac{F_{t,Ed}}{\\min(F_{t,Rd};\\space B_{p,Rd})} = ", f.ToStr(ctx.UnityCheckTension, ConverterType.ceP300), null, symbol, null, f.ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\frac{F_{t,Ed}}{\\min(F_{t,Rd};\\space B_{p,Rd})} = ", f.ToStr(ctx.UnityCheckTension, ConverterType.ceP300), null, symbol, null, f.ToStr(1.0, true));
             }
             // Tension and punching each get their own ambient/fire pair; the same factor applies
             // to both because it depends only on kbTheta and the safety factors.
@@ -355,11 +354,11 @@ namespace PrideZa.Connections.Report.Formulas.EN
             formulasBlock.NewHeader(provider2.GetString("UtilShear"));
             if (ctx.FireDesign)
             {
-                formulasBlock.NewEquation("\\max( \\frac{F_{v,Ed}}{\\min( F_{v,Rd};F_{t,v,Rd} )} ; \\frac{F_{b,Ed}}{\\min( F_{b,Rd};F_{t,b,Rd} )} ) = ", ToStr(ctx.UnityCheckShearMax, ConverterType.ceP300), null, symbol, null, ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\max( \\frac{F_{v,Ed}}{\\min( F_{v,Rd};F_{t,v,Rd} )} ; \\frac{F_{b,Ed}}{\\min( F_{b,Rd};F_{t,b,Rd} )} ) = ", ToStr(ctx.UnityCheckShearMax, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             else
             {
-                formulasBlock.NewEquation("\\max( \\frac{F_{v,Ed}}{F_{v,Rd}} ; \\frac{F_{b,Ed}}{F_{b,Rd}} ) = ", ToStr(ctx.UnityCheckShearMax, ConverterType.ceP300), null, symbol, null, ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\max( \\frac{F_{v,Ed}}{F_{v,Rd}} ; \\frac{F_{b,Ed}}{F_{b,Rd}} ) = ", ToStr(ctx.UnityCheckShearMax, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
             double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
@@ -403,11 +402,11 @@ namespace PrideZa.Connections.Report.Formulas.EN
                 // The 1.4 in the tension term is written with double.ToString(), so its decimal
                 // separator follows the current culture rather than the report formatting used
                 // elsewhere.
-                formulasBlock.NewEquation("\\frac{F_{v,Ed}} {\\mathrm{min \\{F_{v,Rd}, F_{t,v,Rd}\\}}} + \\frac{F_{t,Ed}}{" + 1.4.ToString() + " \\space {\\mathrm{min \\{F_{t,Rd}, F_{t,t,Rd}\\}}}\\space} = ", ToStr(ctx.InteractionTensionShear, ConverterType.ceP300), null, symbol, null, ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\frac{F_{v,Ed}} {\\mathrm{min \\{F_{v,Rd}, F_{t,v,Rd}\\}}} + \\frac{F_{t,Ed}}{" + 1.4.ToString() + " \\space {\\mathrm{min \\{F_{t,Rd}, F_{t,t,Rd}\\}}}\\space} = ", ToStr(ctx.InteractionTensionShear, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             else
             {
-                formulasBlock.NewEquation("\\frac{F_{v,Ed}}{F_{v,Rd}} + \\frac{F_{t,Ed}}{" + 1.4.ToString() + " \\space F_{t,Rd}\\space} = ", ToStr(ctx.InteractionTensionShear, ConverterType.ceP300), null, symbol, null, ToStr(1.0, addZeroIntegerPart: true));
+                formulasBlock.NewEquation("\\frac{F_{v,Ed}}{F_{v,Rd}} + \\frac{F_{t,Ed}}{" + 1.4.ToString() + " \\space F_{t,Rd}\\space} = ", ToStr(ctx.InteractionTensionShear, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
             double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);

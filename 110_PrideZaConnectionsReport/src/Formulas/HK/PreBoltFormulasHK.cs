@@ -18,11 +18,11 @@ namespace PrideZa.Connections.Report.Formulas.HK
 			// check of exactly 1.0 counts as passing and prints resistance ">=" force.
 			string sHTMLRel = (ctx.UnityCheckShear <= 1.0) ? PrideZa.ReportTools.FormulasBlock.GetHTMLRel(">=") : PrideZa.ReportTools.FormulasBlock.GetHTMLRel("<");
 			PrideZa.ReportTools.FormulasBlock formulasBlock = new PrideZa.ReportTools.FormulasBlock();
-			formulasBlock.NewHeader(explanationsResourceProvider.GetString("ShearCheck"), new string[1] { PrideZa.SteelCommon.Translations.CodeReferences.HK.PreBoltShear });
+			formulasBlock.NewHeader(explanationsResourceProvider.GetString("ShearCheck"), PrideZa.SteelCommon.Translations.CodeReferences.HK.PreBoltShear);
 			// The 0.9 factor is text in the formula only. The printed result comes from
 			// BoltShearResistance, so changing this constant alters the displayed equation but not
 			// the value beside it.
-			formulasBlock.NewEquation("P_{SL} = " + ToStr(0.9, addTeXMode: true) + "\\cdot K_s \\cdot \\mu \\cdot P_0 =", ToStr(ctx.BoltShearResistance, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr, sHTMLRel, "F_s =", ToStr(ctx.BoltShearForce, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr);
+			formulasBlock.NewEquation("P_{SL} = " + ToStr(0.9, true) + "\\cdot K_s \\cdot \\mu \\cdot P_0 =", ToStr(ctx.BoltShearResistance, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr, sHTMLRel, "F_s =", ToStr(ctx.BoltShearForce, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("K_s =", ToStr(ctx.PreBoltHoleFactor), null, explanationsResourceProvider.GetString("HoleCoeff"));
 			formulasBlock.AddNewExplanation("\\mu =", ToStr(ctx.SlipResistanceCoeff), null, explanationsResourceProvider.GetString("SlipFactorConParts"));
@@ -40,11 +40,11 @@ namespace PrideZa.Connections.Report.Formulas.HK
 			// value of exactly 1.0 passes.
 			string sHTMLRel = (ctx.InteractionTensionShear <= 1.0) ? PrideZa.ReportTools.FormulasBlock.GetHTMLRel("<=") : PrideZa.ReportTools.FormulasBlock.GetHTMLRel(">");
 			PrideZa.ReportTools.FormulasBlock formulasBlock = new PrideZa.ReportTools.FormulasBlock();
-			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InterCheck"), new string[1] { PrideZa.SteelCommon.Translations.CodeReferences.HK.PreBoltInterTensShear });
+			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InterCheck"), PrideZa.SteelCommon.Translations.CodeReferences.HK.PreBoltInterTensShear);
 			// The tension term divides by 0.9 times P_0, which differs from P_SL, so the two terms
 			// use different denominators. With F_s = 50, P_SL = 100, F_tot = 90 and P_0 = 200, the
 			// sum is 0.5 + 90/180 = 1.0, which passes.
-			formulasBlock.NewEquation("\\dfrac{F_s}{P_{SL}} + \\dfrac{F_{tot}}{" + ToStr(0.9, addTeXMode: true) + "\\cdot P_0} =", ToStr(ctx.InteractionTensionShear), null, sHTMLRel, null, ToStr(1.0, addTeXMode: true));
+			formulasBlock.NewEquation("\\dfrac{F_s}{P_{SL}} + \\dfrac{F_{tot}}{" + ToStr(0.9, true) + "\\cdot P_0} =", ToStr(ctx.InteractionTensionShear), null, sHTMLRel, null, ToStr(1.0, true));
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("F_s =", ToStr(ctx.BoltShearForce, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr, explanationsResourceProvider.GetString("ShearForceBolt"));
 			formulasBlock.AddNewExplanation("P_{SL} =", ToStr(ctx.BoltShearResistance, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX3), ForceUnitStr, explanationsResourceProvider.GetString("SlipResPreBolt"));
@@ -97,13 +97,13 @@ namespace PrideZa.Connections.Report.Formulas.HK
 			// The electrode-strength note goes before the header so it reads first in the block.
 			// It is shown only when the list of nonconformities holds that check type; a null
 			// object or null Results list skips it.
-			if (checksNonconformities != null && checksNonconformities.Results?.Any((CI.Connections.Data.Detailing.IDetailingCheck x) => x.DetailingCheckType == PrideZa.ConnectionBasicTypes.Data.DetailingCheckType.FastenersYieldStrengthShallBeGreaterThanMemberStrength) == true)
+			if (checksNonconformities != null && checksNonconformities.Results?.Any((CI.Connections.Data.Detailing.IDetailingCheck x) => x.DetailingCheckType == CI.Connections.Data.Detailing.DetailingCheckType.FastenersYieldStrengthShallBeGreaterThanMemberStrength) == true)
 			{
 				formulasBlock.NewPlainHtml(PrideZa.SteelCommon.Translations.CodeReferences.HK.WeldElectrodeStrengthShallBeGreaterThanParentMaterialStrength, false, default(PrideZa.ReportTools.EquationPart));
 				formulasBlock.NewBlankLine();
 			}
 
-			formulasBlock.NewHeader(explanationsResourceProvider.GetString("WeldCheck"), new string[1] { PrideZa.SteelCommon.Translations.CodeReferences.HK.WeldRes });
+			formulasBlock.NewHeader(explanationsResourceProvider.GetString("WeldCheck"), PrideZa.SteelCommon.Translations.CodeReferences.HK.WeldRes);
 			// f_w and p_w are both stresses here, unlike the directional method, which compares
 			// forces per length as a ratio against 1.
 			formulasBlock.NewEquation("f_w =", ToStr(ctx.Fn, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr, sHTMLRel, "p_w =", ToStr(ctx.Rnd, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr);
@@ -131,7 +131,7 @@ namespace PrideZa.Connections.Report.Formulas.HK
 				// example, with U_e = 500 and U_s = 430, the first form gives min(250, 236.5) =
 				// 236.5 and the second gives 0.38 times 430 = 163.4. The printed p_w is always
 				// ctx.Rnd, not recomputed here.
-				string newFormula2 = PrideZa.ReportTools.FormulasBlock.GetNewFormula(ctx.IsEcenWeldMaterialAndElectrode ? ("p_w = \\text{min} \\{" + ToStr(0.5, addTeXMode: true) + "\\cdot U_e," + ToStr(0.55, addTeXMode: true) + "\\cdot U_s \\}") : ("p_w =" + ToStr(0.38, addTeXMode: true) + "\\cdot \\text{min} \\{ U_e, U_s \\}"), explanationsResourceProvider.GetString("Where").ToLower());
+				string newFormula2 = PrideZa.ReportTools.FormulasBlock.GetNewFormula(ctx.IsEcenWeldMaterialAndElectrode ? ("p_w = \\text{min} \\{" + ToStr(0.5, true) + "\\cdot U_e," + ToStr(0.55, true) + "\\cdot U_s \\}") : ("p_w =" + ToStr(0.38, true) + "\\cdot \\text{min} \\{ U_e, U_s \\}"), explanationsResourceProvider.GetString("Where").ToLower());
 				string newExplanation4 = PrideZa.ReportTools.FormulasBlock.GetNewExplanation("U_e =", ToStr(ctx.Ue, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr, explanationsResourceProvider.GetString("MinTensStrengthElectrode"));
 				string newExplanation5 = PrideZa.ReportTools.FormulasBlock.GetNewExplanation("U_s =", ToStr(ctx.Us, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr, explanationsResourceProvider.GetString("MinTensStrength"));
 				string tmpVar2 = explanationsResourceProvider.GetString("DesignStressFilletWeld") + PrideZa.ReportTools.FormulasBlock.UlWrapper(newFormula2 + PrideZa.ReportTools.FormulasBlock.LiWrapper(PrideZa.ReportTools.FormulasBlock.UlWrapper(newExplanation4 + newExplanation5)));
@@ -148,17 +148,17 @@ namespace PrideZa.Connections.Report.Formulas.HK
 		{
 			string sHTMLRel = (ctx.UnityCheckWeld <= 1.0) ? PrideZa.ReportTools.FormulasBlock.GetHTMLRel("<=") : PrideZa.ReportTools.FormulasBlock.GetHTMLRel(">");
 			PrideZa.ReportTools.FormulasBlock formulasBlock = new PrideZa.ReportTools.FormulasBlock();
-			formulasBlock.NewHeader(this.explanationsResourceProvider.GetString("WeldCheck"), new string[1] { PrideZa.SteelCommon.Translations.CodeReferences.HK.WeldRes });
+			formulasBlock.NewHeader(this.explanationsResourceProvider.GetString("WeldCheck"), PrideZa.SteelCommon.Translations.CodeReferences.HK.WeldRes);
 			// Fn holds the squared-ratio sum in this method but a stress in the simplified method.
 			// The same field is read with different meaning depending on the method. The 1.0 limit
 			// is printed without TeX mode here, unlike the bolt interaction check.
-			formulasBlock.NewEquation("\\left( \\dfrac{F_L}{P_L} \\right)^2 + \\left( \\dfrac{F_T}{P_T} \\right)^2 =", ToStr(ctx.Fn), null, sHTMLRel, null, ToStr(1.0, addTeXMode: false));
+			formulasBlock.NewEquation("\\left( \\dfrac{F_L}{P_L} \\right)^2 + \\left( \\dfrac{F_T}{P_T} \\right)^2 =", ToStr(ctx.Fn), null, sHTMLRel, null, ToStr(1.0, false));
 			formulasBlock.NewPlainHtml(this.explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("F_L =", ToStr(ctx.WeldLongitudinalForce, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX2), ForcePerLengthUnitStr, this.explanationsResourceProvider.GetString("WeldFL_HK"));
 			formulasBlock.AddNewExplanation("F_T =", ToStr(ctx.WeldTransversalForce, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX2), ForcePerLengthUnitStr, this.explanationsResourceProvider.GetString("WeldFT_HK"));
 			formulasBlock.AddNewExplanation("P_L = a \\cdot p_w =", ToStr(ctx.WeldLongitudinalResistance, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX2), ForcePerLengthUnitStr, this.explanationsResourceProvider.GetString("WeldPL_HK"));
 			formulasBlock.AddNewExplanation("a =", ToStr(ctx.Thickness, default(SyneLin.Connections.Data.ConverterType)), ThicknessUnitStr, this.explanationsResourceProvider.GetString("Th"));
-			string newFormula = PrideZa.ReportTools.FormulasBlock.GetNewFormula(ctx.IsEcenWeldMaterialAndElectrode ? ("p_w = \\text{min} \\{" + ToStr(0.5, addTeXMode: true) + "\\cdot U_e," + ToStr(0.55, addTeXMode: true) + "\\cdot U_s \\}") : ("p_w =" + ToStr(0.38, addTeXMode: true) + "\\cdot \\text{min} \\{ U_e, U_s \\}"), this.explanationsResourceProvider.GetString("Where").ToLower());
+			string newFormula = PrideZa.ReportTools.FormulasBlock.GetNewFormula(ctx.IsEcenWeldMaterialAndElectrode ? ("p_w = \\text{min} \\{" + ToStr(0.5, true) + "\\cdot U_e," + ToStr(0.55, true) + "\\cdot U_s \\}") : ("p_w =" + ToStr(0.38, true) + "\\cdot \\text{min} \\{ U_e, U_s \\}"), this.explanationsResourceProvider.GetString("Where").ToLower());
 			string newExplanation = PrideZa.ReportTools.FormulasBlock.GetNewExplanation("U_e =", ToStr(ctx.Ue, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr, this.explanationsResourceProvider.GetString("MinTensStrengthElectrode"));
 			string newExplanation2 = PrideZa.ReportTools.FormulasBlock.GetNewExplanation("U_s =", ToStr(ctx.Us, (SyneLin.Connections.Data.ConverterType)8), StressUnitStr, this.explanationsResourceProvider.GetString("MinTensStrength"));
 			string tmpVar = this.explanationsResourceProvider.GetString("DesignStressFilletWeld") + PrideZa.ReportTools.FormulasBlock.UlWrapper(newFormula + PrideZa.ReportTools.FormulasBlock.LiWrapper(PrideZa.ReportTools.FormulasBlock.UlWrapper(newExplanation + newExplanation2)));
@@ -167,7 +167,7 @@ namespace PrideZa.Connections.Report.Formulas.HK
 			// K only illustrates the formula; the printed value is WeldCoeffK_HK. At theta = 90
 			// degrees, K = 1.25 times the square root of 1.5, which is about 1.53. At theta = 0 it
 			// is 1.25 times the square root of 0.75, about 1.08.
-			string newFormula2 = PrideZa.ReportTools.FormulasBlock.GetNewFormula("K = " + ToStr(1.25, addTeXMode: true) + "\\cdot \\sqrt{ \\dfrac{" + ToStr(1.5, addTeXMode: true) + "}{1 + \\cos^2{\\theta}} } =", this.explanationsResourceProvider.GetString("Where").ToLower());
+			string newFormula2 = PrideZa.ReportTools.FormulasBlock.GetNewFormula("K = " + ToStr(1.25, true) + "\\cdot \\sqrt{ \\dfrac{" + ToStr(1.5, true) + "}{1 + \\cos^2{\\theta}} } =", this.explanationsResourceProvider.GetString("Where").ToLower());
 			string newExplanation3 = PrideZa.ReportTools.FormulasBlock.GetNewExplanation("\\theta =", ToStr(ctx.WeldTheta_HK, SyneLin.Connections.Data.ConverterType.POSITIVE_FIX4), AngleUnitStr, this.explanationsResourceProvider.GetString("WeldTheta_HK"));
 			string tmpVar2 = this.explanationsResourceProvider.GetString("Coeff") + PrideZa.ReportTools.FormulasBlock.UlWrapper(newFormula2 + PrideZa.ReportTools.FormulasBlock.LiWrapper(PrideZa.ReportTools.FormulasBlock.UlWrapper(newExplanation3)));
 			formulasBlock.AddNewExplanation("K =", ToStr(ctx.WeldCoeffK_HK), null, tmpVar2, display: true, useTeXMode: true);

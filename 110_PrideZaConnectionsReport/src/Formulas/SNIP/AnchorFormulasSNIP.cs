@@ -36,7 +36,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			formulasBlock.NewEquation("N_{ult,s} = \\dfrac{A_{sa} \\cdot R_{ba} \\cdot \\gamma_c}{k_0} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, htmlRel, "N =", ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("A_{sa} =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Asa_SNIP"), forceNewLine: false);
-			string rbaFormula = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, forceExponentialWriting: true) + "\\cdot R_{byn}", explanationsResourceProvider.GetString("Where").ToLower());
+			string rbaFormula = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, true) + "\\cdot R_{byn}", explanationsResourceProvider.GetString("Where").ToLower());
 			string rbynExplanation = FormulasBlock.GetNewExplanation("R_{byn} =", ToStr(ctx.ConnectorFy, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Rbyn_SNIP"));
 			string rbaDescription = explanationsResourceProvider.GetString("Rba_SNIP") + FormulasBlock.UlWrapper(rbaFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(rbynExplanation)));
 			formulasBlock.AddNewExplanation("R_{ba} =", ToStr(ctx.Rba_SNIP, ConverterType.Stress), StressUnitStr, rbaDescription, newLineInVisualization: false);
@@ -71,7 +71,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			// The critical edge distance and spacing are built once here and reused inside the
 			// A_{c,N}^0, psi_{s,N} and psi_{ec,N} descriptions. For example, with h_{ef}' = 200,
 			// c_{cr,N} = 300 and s_{cr,N} = 600.
-			string ccrnExplanation = FormulasBlock.GetNewExplanation("c_{cr,N} = " + ToStr(1.5, forceExponentialWriting: true) + "\\cdot h_{ef}' =", ToStr(ctx.EdgeDistanceCcrn, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("cCrN_SNIP"));
+			string ccrnExplanation = FormulasBlock.GetNewExplanation("c_{cr,N} = " + ToStr(1.5, true) + "\\cdot h_{ef}' =", ToStr(ctx.EdgeDistanceCcrn, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("cCrN_SNIP"));
 			string scrnExplanation = FormulasBlock.GetNewExplanation("s_{cr,N}= 2 \\cdot c_{cr,N} =", ToStr(ctx.SpacingScrn, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("sCrN_SNIP"));
 			string heffExplanation;
 			string heffReductionExplanation;
@@ -95,7 +95,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			// The h_{ef}' description is nested inside the N_{n,c}^0 description and not listed at
 			// the top level, so it appears as a sub-term of that base resistance.
 			heffDescription = heffExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExplanation + caMaxExplanation + sMaxExplanation + heffReductionExplanation));
-			string nnc0Formula = FormulasBlock.GetNewFormula("N_{n,c}^0 = k_1 \\cdot \\sqrt{R_{b,n}} \\cdot h_{ef}^{" + ToStr(1.5, forceExponentialWriting: true) + "}", explanationsResourceProvider.GetString("Where").ToLower());
+			string nnc0Formula = FormulasBlock.GetNewFormula("N_{n,c}^0 = k_1 \\cdot \\sqrt{R_{b,n}} \\cdot h_{ef}^{" + ToStr(1.5, true) + "}", explanationsResourceProvider.GetString("Where").ToLower());
 			string k1Explanation = FormulasBlock.GetNewExplanation("k_1 =", ToStr(ctx.CoeffK1ConeBreakOut, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffK1Nnc0_SNIP"));
 			string rbnExplanation = FormulasBlock.GetNewExplanation("R_{b,n}=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Rbn_SNIP"));
 			string nnc0Description = explanationsResourceProvider.GetString("Nnc0_SNIP") + FormulasBlock.UlWrapper(nnc0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(k1Explanation + rbnExplanation + heffDescription)));
@@ -104,13 +104,13 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string acn0Formula = FormulasBlock.GetNewFormula("A_{c,N}^0 = s_{cr,N}^2", explanationsResourceProvider.GetString("Where").ToLower());
 			string acn0Description = explanationsResourceProvider.GetString("Acn0_SNIP") + FormulasBlock.UlWrapper(acn0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(ccrnExplanation)));
 			formulasBlock.AddNewExplanation("A_{c,N}^0 =", ToStr(ctx.Acn0, ConverterType.Area), AreaUnitStr, acn0Description, newLineInVisualization: false);
-			string psiSnFormula = FormulasBlock.GetNewFormula("\\psi_{s,N} =" + ToStr(0.7, forceExponentialWriting: true) + "+" + ToStr(0.3, forceExponentialWriting: true) + "\\cdot \\dfrac{c}{c_{cr,N}} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiSnFormula = FormulasBlock.GetNewFormula("\\psi_{s,N} =" + ToStr(0.7, true) + "+" + ToStr(0.3, true) + "\\cdot \\dfrac{c}{c_{cr,N}} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string cMinExplanation = FormulasBlock.GetNewExplanation("c=", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("cMin_SNIP"));
 			string psiSnDescription = explanationsResourceProvider.GetString("psiSn_SNIP") + FormulasBlock.UlWrapper(psiSnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(cMinExplanation + ccrnExplanation)));
 			formulasBlock.AddNewExplanation("\\psi_{s,N} =", ToStr(ctx.PsiSn, ConverterType.Dimensionless), null, psiSnDescription, newLineInVisualization: false);
 			// The 200 divisor assumes h_ef is in millimetres. For example, h_ef = 100 gives 0.5 +
 			// 0.5 = 1.0, the upper limit.
-			string psiRenFormula = FormulasBlock.GetNewFormula("\\psi_{re,N} =" + ToStr(0.5, forceExponentialWriting: true) + " + \\dfrac{h_{ef}}{200} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiRenFormula = FormulasBlock.GetNewFormula("\\psi_{re,N} =" + ToStr(0.5, true) + " + \\dfrac{h_{ef}}{200} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string psiRenHefExplanation = FormulasBlock.GetNewExplanation("h_{ef} =", ToStr(ctx.Hemb, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("Hef_SNIP"));
 			string psiRenDescription = explanationsResourceProvider.GetString("psiRen_SNIP") + FormulasBlock.UlWrapper(psiRenFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiRenHefExplanation)));
 			formulasBlock.AddNewExplanation("\\psi_{re,N} =", ToStr(ctx.PsiRen, ConverterType.Dimensionless), null, psiRenDescription, newLineInVisualization: false);
@@ -225,7 +225,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string nultExplanation = FormulasBlock.GetNewExplanation("N_{ult,s} = ", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("TensileStrength"));
 			string mnsDescription = explanationsResourceProvider.GetString("Mrks") + FormulasBlock.UlWrapper(mnsFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(nanExplanation + nultExplanation)));
 			formulasBlock.AddNewExplanation("M_{ns,s} =", ToStr(ctx.MnsSNIP, ConverterType.Bending), MomentUnitStr, mnsDescription, newLineInVisualization: false);
-			string mns0Formula = FormulasBlock.GetNewFormula("M_{n,s}^0 =" + ToStr(1.2, forceExponentialWriting: true) + "\\cdot W_{el} \\cdot R_{bun}", explanationsResourceProvider.GetString("Where").ToLower());
+			string mns0Formula = FormulasBlock.GetNewFormula("M_{n,s}^0 =" + ToStr(1.2, true) + "\\cdot W_{el} \\cdot R_{bun}", explanationsResourceProvider.GetString("Where").ToLower());
 			// The section modulus uses the stressed-section diameter d_s when the shear plane
 			// passes through the thread, and the nominal d otherwise. The diameter line below
 			// follows the same switch.
@@ -236,7 +236,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			formulasBlock.AddNewExplanation("M_{n,s}^0 =", ToStr(ctx.Mns0_SNIP, ConverterType.Bending), MomentUnitStr, mns0Description, newLineInVisualization: false);
 			// Example: d_nom = 20, t_mortar = 30, t_bp = 20 and alpha_M = 2 give (10 + 30 + 10) /
 			// 2 = 25.
-			string leverArmFormula = FormulasBlock.GetNewFormula("l_s = \\left(" + ToStr(0.5, forceExponentialWriting: true) + "\\cdot d_{nom} + t_{mortar} +" + ToStr(0.5, forceExponentialWriting: true) + "\\cdot t_{bp} \\right) / \\alpha_M", explanationsResourceProvider.GetString("Where").ToLower());
+			string leverArmFormula = FormulasBlock.GetNewFormula("l_s = \\left(" + ToStr(0.5, true) + "\\cdot d_{nom} + t_{mortar} +" + ToStr(0.5, true) + "\\cdot t_{bp} \\right) / \\alpha_M", explanationsResourceProvider.GetString("Where").ToLower());
 			string alphaMExplanation = FormulasBlock.GetNewExplanation("\\alpha_M =", ToStr(ctx.AlphaM, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("leverArmA3"));
 			string groutExplanation = FormulasBlock.GetNewExplanation("t_{mortar} = ", ToStr(ctx.GroutTh, ConverterType.BoltSize), ThicknessUnitStr, explanationsResourceProvider.GetString("GroutThickness"));
 			string basePlateExplanation = FormulasBlock.GetNewExplanation("t_{bp} = ", ToStr(ctx.BasePlateTh, ConverterType.BoltSize), ThicknessUnitStr, explanationsResourceProvider.GetString("BasePlateTh"));
@@ -278,24 +278,24 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			}
 			string dNomExplanation = FormulasBlock.GetNewExplanation("d_{nom} =", ToStr(ctx.ConnectorDiameter, ConverterType.BoltSize), ThicknessUnitStr, explanationsResourceProvider.GetString("dAncNom"));
 			string lfDescription = lfExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExplanation + dNomExplanation));
-			string vnc0Formula = FormulasBlock.GetNewFormula("V_{Rk,c}^0 = k_3 \\cdot d_{nom}^\\alpha \\cdot l_f^\\beta \\cdot \\sqrt{R_{b,n}} \\cdot c_1^{" + ToStr(1.5, forceExponentialWriting: true) + "}", explanationsResourceProvider.GetString("Where").ToLower());
+			string vnc0Formula = FormulasBlock.GetNewFormula("V_{Rk,c}^0 = k_3 \\cdot d_{nom}^\\alpha \\cdot l_f^\\beta \\cdot \\sqrt{R_{b,n}} \\cdot c_1^{" + ToStr(1.5, true) + "}", explanationsResourceProvider.GetString("Where").ToLower());
 			string k3Explanation = FormulasBlock.GetNewExplanation("k_3 =", ToStr(ctx.CoeffK3EdgeFailure_SNIP, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffK3_SNIP"));
 			// Example: l_f = 160 and c_1 = 100 give alpha = 0.1 · sqrt(1.6) ≈ 0.126.
-			string alphaExplanation = FormulasBlock.GetNewExplanation("\\alpha =" + ToStr(0.1, forceExponentialWriting: true) + "\\cdot \\left( \\frac{l_f}{c_1} \\right) ^{" + ToStr(0.5, forceExponentialWriting: true) + "} =", ToStr(ctx.CoeffAlpha, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffAlpha"));
-			string betaExplanation = FormulasBlock.GetNewExplanation("\\beta =" + ToStr(0.1, forceExponentialWriting: true) + "\\cdot \\left( \\frac{d_{nom}}{c_1} \\right) ^{" + ToStr(0.2, forceExponentialWriting: true) + "} =", ToStr(ctx.CoeffBeta, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffBeta"));
+			string alphaExplanation = FormulasBlock.GetNewExplanation("\\alpha =" + ToStr(0.1, true) + "\\cdot \\left( \\frac{l_f}{c_1} \\right) ^{" + ToStr(0.5, true) + "} =", ToStr(ctx.CoeffAlpha, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffAlpha"));
+			string betaExplanation = FormulasBlock.GetNewExplanation("\\beta =" + ToStr(0.1, true) + "\\cdot \\left( \\frac{d_{nom}}{c_1} \\right) ^{" + ToStr(0.2, true) + "} =", ToStr(ctx.CoeffBeta, ConverterType.Dimensionless), null, explanationsResourceProvider.GetString("coeffBeta"));
 			string rbnExplanation = FormulasBlock.GetNewExplanation("R_{b,n} =", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Rbn_SNIP"));
 			// When c_1 was reduced to the largest of h/1.5, c_{2,max}/1.5 and s/3, the constrained
 			// form is printed so the limit is visible. Otherwise the plain edge distance is
 			// printed.
-			string c1Explanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h}{" + ToStr(1.5, forceExponentialWriting: true) + "}, \\frac{c_{2,max}}{" + ToStr(1.5, forceExponentialWriting: true) + "}, \\frac{s}{3} \\right)", explanationsResourceProvider.GetString("c1ShearBreakOut")) : FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c1ShearBreakOut_SNIP")));
+			string c1Explanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h}{" + ToStr(1.5, true) + "}, \\frac{c_{2,max}}{" + ToStr(1.5, true) + "}, \\frac{s}{3} \\right)", explanationsResourceProvider.GetString("c1ShearBreakOut")) : FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c1ShearBreakOut_SNIP")));
 			string vnc0Description = explanationsResourceProvider.GetString("Vnc0_SNIP") + FormulasBlock.UlWrapper(vnc0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(k3Explanation + dNomExplanation + alphaExplanation + lfDescription + betaExplanation + rbnExplanation + c1Explanation)));
 			formulasBlock.AddNewExplanation("V_{Rk,c}^0 =", ToStr(ctx.Vrkc0, ConverterType.Force), ForceUnitStr, vnc0Description, newLineInVisualization: false);
 			formulasBlock.AddNewExplanation("A_{c,V} =", ToStr(ctx.Acv, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Acv_SNIP"), forceNewLine: false);
 			// Example: c_1 = 100 gives A_{c,V}^0 = 4.5 · 10000 = 45000.
-			string acv0Formula = FormulasBlock.GetNewFormula("A_{c,V}^0 =" + ToStr(4.5, forceExponentialWriting: true) + "\\cdot c_1^2", explanationsResourceProvider.GetString("Where").ToLower());
+			string acv0Formula = FormulasBlock.GetNewFormula("A_{c,V}^0 =" + ToStr(4.5, true) + "\\cdot c_1^2", explanationsResourceProvider.GetString("Where").ToLower());
 			string acv0Description = explanationsResourceProvider.GetString("Acv0_SNIP") + FormulasBlock.UlWrapper(acv0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Explanation)));
 			formulasBlock.AddNewExplanation("A_{c,V}^0 =", ToStr(ctx.Acv0, ConverterType.Area), AreaUnitStr, acv0Description, newLineInVisualization: false);
-			string psiSvFormula = FormulasBlock.GetNewFormula("\\psi_{s,V} =" + ToStr(0.7, forceExponentialWriting: true) + "+" + ToStr(0.3, forceExponentialWriting: true) + "\\cdot \\dfrac{c_2}{" + ToStr(1.5, forceExponentialWriting: true) + "\\cdot c_1} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiSvFormula = FormulasBlock.GetNewFormula("\\psi_{s,V} =" + ToStr(0.7, true) + "+" + ToStr(0.3, true) + "\\cdot \\dfrac{c_2}{" + ToStr(1.5, true) + "\\cdot c_1} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string c2Explanation = FormulasBlock.GetNewExplanation("c_2=", ToStr(ctx.C2, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c2_SNIP"));
 			string psiSvExplanations = c1Explanation + c2Explanation;
 			string hcExplanation;
@@ -313,7 +313,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			}
 			psiSvDescription = explanationsResourceProvider.GetString("psiSv_SNIP") + FormulasBlock.UlWrapper(psiSvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiSvExplanations)));
 			formulasBlock.AddNewExplanation("\\psi_{s,V} =", ToStr(ctx.PsiSv, ConverterType.Dimensionless), null, psiSvDescription, newLineInVisualization: false);
-			psiHvFormula = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\left( \\dfrac{" + ToStr(1.5, forceExponentialWriting: true) + "\\cdot c_1}{h} \\right) ^{" + ToStr(0.5, forceExponentialWriting: true) + "} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			psiHvFormula = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\left( \\dfrac{" + ToStr(1.5, true) + "\\cdot c_1}{h} \\right) ^{" + ToStr(0.5, true) + "} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
 			hcExplanation = FormulasBlock.GetNewExplanation("h=", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("hc"));
 			string psiHvDescription = explanationsResourceProvider.GetString("psiHv_SNIP") + FormulasBlock.UlWrapper(psiHvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hcExplanation + c1Explanation)));
 			formulasBlock.AddNewExplanation("\\psi_{h,V} =", ToStr(ctx.PsiHv, ConverterType.Dimensionless), null, psiHvDescription, newLineInVisualization: false);
@@ -323,7 +323,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string psiEcvDescription = explanationsResourceProvider.GetString("psiEcv_SNIP") + FormulasBlock.UlWrapper(psiEcvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(eVExplanation + c1Explanation)));
 			formulasBlock.AddNewExplanation("\\psi_{ec,V} =", ToStr(ctx.PsiEcv, ConverterType.Dimensionless), null, psiEcvDescription, newLineInVisualization: false);
 			// At alpha_V = 0 the factor is 1. At 90 degrees it is 1 / 0.4 = 2.5.
-			string psiAlphaVFormula = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.4, forceExponentialWriting: true) + " \\cdot \\sin \\alpha_V)^2}} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiAlphaVFormula = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.4, true) + " \\cdot \\sin \\alpha_V)^2}} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
 			string alphaVExplanation = FormulasBlock.GetNewExplanation("\\alpha_V=", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, explanationsResourceProvider.GetString("alphaVaus"));
 			string psiAlphaVDescription = explanationsResourceProvider.GetString("psiAlphaV_SNIP") + FormulasBlock.UlWrapper(psiAlphaVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(alphaVExplanation)));
 			formulasBlock.AddNewExplanation("\\psi_{\\alpha,V} =", ToStr(ctx.PsiAlphaV, ConverterType.Dimensionless), null, psiAlphaVDescription, newLineInVisualization: false);
@@ -363,7 +363,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionTensShear"), CodeReferences.SNIP.Anchor_InteractionConcrete);
 			// Example: beta_N = 0.6 and beta_V = 0.5 give 0.465 + 0.354 = 0.819, which is at most
 			// 1.
-			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, forceExponentialWriting: true) + "} + \\beta_V^{" + ToStr(1.5, forceExponentialWriting: true) + "} =", ToStr(ctx.InteractionTensionShear, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, forceExponentialWriting: true), null);
+			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, true) + "} + \\beta_V^{" + ToStr(1.5, true) + "} =", ToStr(ctx.InteractionTensionShear, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, true), null);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("\\beta_N = max \\big( \\frac{N_{an}}{N_{ult,s}}; \\frac{N_{an}}{N_{ult,p}}; \\frac{N_{an}}{N_{ult,c}} \\big)", null, null, explanationsResourceProvider.GetString("betaN_SNIP"), forceNewLine: false);
 			formulasBlock.AddNewExplanation("\\beta_V = max \\big( \\frac{V_{an}}{V_{ult,s}}; \\frac{V_{an}}{V_{ult,cp}}; \\frac{V_{an}}{V_{ult,c}} \\big)", null, null, explanationsResourceProvider.GetString("betaV_SNIP"), forceNewLine: false);
@@ -402,7 +402,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string dsExplanation = FormulasBlock.GetNewExplanation("d_s = \\sqrt{\\dfrac{4 \\cdot A_{bn}}{\\pi}} =", ToStr(ctx.ds, ConverterType.BoltSize), ThicknessUnitStr, explanationsResourceProvider.GetString("ds"));
 			string wnDescription = explanationsResourceProvider.GetString("Wel") + FormulasBlock.UlWrapper(wnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(dsExplanation)));
 			formulasBlock.AddNewExplanation("W_n =", ToStr(ctx.Wpl, ConverterType.SectionModulus), Length3UnitStr, wnDescription, newLineInVisualization: false);
-			string rbaFormula = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, forceExponentialWriting: true) + "\\cdot R_{byn}", explanationsResourceProvider.GetString("Where").ToLower());
+			string rbaFormula = FormulasBlock.GetNewFormula("R_{ba} = " + ToStr(0.8, true) + "\\cdot R_{byn}", explanationsResourceProvider.GetString("Where").ToLower());
 			string rbynExplanation = FormulasBlock.GetNewExplanation("R_{byn} =", ToStr(ctx.ConnectorFy, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Rbyn_SNIP"));
 			string rbaDescription = explanationsResourceProvider.GetString("Rba_SNIP") + FormulasBlock.UlWrapper(rbaFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(rbynExplanation)));
 			formulasBlock.AddNewExplanation("R_{ba} =", ToStr(ctx.Rba_SNIP, ConverterType.Stress), StressUnitStr, rbaDescription, newLineInVisualization: false);
@@ -417,7 +417,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionOfLoading"));
 			// Example: N / N_ult,s = 0.4 and M / M_ult,s = 0.5 give 0.9.
-			formulasBlock.NewEquation("\\frac{N}{N_{ult,s}} + \\frac{M}{M_{ult,s}} =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, forceExponentialWriting: true), null);
+			formulasBlock.NewEquation("\\frac{N}{N_{ult,s}} + \\frac{M}{M_{ult,s}} =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, true), null);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			// The absolute value is taken so that a compressive axial force shows as a positive
 			// magnitude in the linear sum.
@@ -443,7 +443,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string htmlRel = ((ctx.InteractionTensionShearSteel <= 1.0) ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">"));
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionTensShear"), CodeReferences.SNIP.Anchor_InteractionConcrete);
-			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, forceExponentialWriting: true) + "} + \\beta_V^{" + ToStr(1.5, forceExponentialWriting: true) + "} =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, forceExponentialWriting: true), null);
+			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, true) + "} + \\beta_V^{" + ToStr(1.5, true) + "} =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, true), null);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			formulasBlock.AddNewExplanation("\\beta_N = max \\big( \\frac{N_{an}}{N_{ult,s}}; \\frac{N_{an}}{N_{ult,p}}; \\frac{N_{an}}{N_{ult,c}} \\big)", null, null, explanationsResourceProvider.GetString("betaN_SNIP"), forceNewLine: false);
 			formulasBlock.AddNewExplanation("\\beta_V = max \\big( \\frac{V_{an}}{V_{ult,s}}; \\frac{V_{an}}{V_{ult,cp}}; \\frac{V_{an}}{V_{ult,c}} \\big)", null, null, explanationsResourceProvider.GetString("betaV_SNIP"), forceNewLine: false);
@@ -458,7 +458,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			string htmlRel = ((ctx.InteractionTensionShear <= 1.0) ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">"));
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionTensShearCrt"), CodeReferences.SNIP.Anchor_InteractionConcrete);
-			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, forceExponentialWriting: true) + "} + \\beta_V^{" + ToStr(1.5, forceExponentialWriting: true) + "} =", ToStr(ctx.InteractionTensionShearConcrete, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, forceExponentialWriting: true), null);
+			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, true) + "} + \\beta_V^{" + ToStr(1.5, true) + "} =", ToStr(ctx.InteractionTensionShearConcrete, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, true), null);
 			formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
 			// Only the concrete ratios, pull-out, cone, pry-out and edge, are part of this
 			// interaction.

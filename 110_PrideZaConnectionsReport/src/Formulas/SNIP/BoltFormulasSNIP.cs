@@ -5,6 +5,7 @@ using PrideZa.Connections.Report.FormulaHelpers;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ConnectionBasicTypes;
 using PrideZa.ConnectionBasicTypes.Data;
+using CI.Connections.Data.Detailing;
 using PrideZa.ReportTools;
 using PrideZa.SteelCommon.Translations;
 using System;

@@ -6,7 +6,6 @@ using CI.Common.UnitConverters;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
-using UnitCode = PrideZa.Connections.Report.Helpers.UnitCode;
 using PrideZa.ConnectionBasicTypes.Check.Anchors.AnchorsCalculationTypes;
 using System.Resources;
 using PrideZa.ConnectionBasicTypes;

@@ -4,7 +4,6 @@ using System.Globalization;
 using CI.Common.UnitConverters;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;
-using UnitCode = PrideZa.Connections.Report.Helpers.UnitCode;
 
 namespace PrideZa.Connections.Report.Tables.SNIP
 {

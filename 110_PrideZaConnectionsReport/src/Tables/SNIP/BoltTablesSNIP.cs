@@ -1,4 +1,5 @@
 using ConnectionCheck;
+using ICheckBoltRes = ConModeler.ConnectionPlugIn.BoltCheckResData;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
 using PrideZa.Connections.Report.Helpers;

@@ -1,4 +1,5 @@
 using ConnectionCheck;
+using ICheckConcreteBlockRes = ConModeler.ConnectionPlugIn.ConcreteBlockCheckResData;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;

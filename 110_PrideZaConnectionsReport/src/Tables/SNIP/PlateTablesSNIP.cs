@@ -1,4 +1,5 @@
 using ConnectionCheck;
+using ICheckPlateRes = ConModeler.ConnectionPlugIn.PlateCheckResData;
 using ConModeler.ConnectionPlugIn;
 using PrideZa.Connections.Report.Helpers;
 using PrideZa.Connections.Report.Providers;

@@ -17,7 +17,6 @@ using PrideZa.ConnectionBasicTypes.LocalizedEnumConverters;
 using PrideZa.Connections.Report.Providers.CheckResults;
 using PrideZa.Connections.Report.Providers.Section;
 
-using ServicesPresTypes = GALVENO.UI.ServicesPresentTypes.Converters;
 
 /// <summary>
 /// Class for helping processing data for use in the welds table.

@@ -47,7 +47,6 @@ namespace ConModeler.ConnectionPlugIn
 
     using MathNet.Numerics;
 
-    using Reinforcement.Service;
 
     using MathOps = CI.Common.MathOps;
 

@@ -35,7 +35,6 @@ using PrideZa.ConnectionChecks.Services;
 
 using MathNet.Numerics;
 
-using Reinforcement.Service;
 using StructModelExport;
 
 using CI.Common;

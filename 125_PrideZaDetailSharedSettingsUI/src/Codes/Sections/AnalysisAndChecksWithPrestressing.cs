@@ -1,4 +1,5 @@
 using PrideZa.SharedSettings.Attributes;
+using PrideZa.SharedSettings.Models.Codes.Detail;
 
 namespace PrideZa.DetailSharedSettings.UI.Codes.Sections
 {
@@ -6,7 +7,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections
     /// Inherits all AnalysisAndChecks settings and adds the prestressing increments under the
     /// Shared prefix.
     /// </summary>
-    [KeyPrefix("Shared")]
+    [AddPrefix("Shared")]
     public class AnalysisAndChecksWithPrestressing : AnalysisAndChecks
     {
         /// <summary>

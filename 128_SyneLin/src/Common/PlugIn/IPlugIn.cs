@@ -1,3 +1,4 @@
+using SyneLin.Common.UndoRedo;
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;

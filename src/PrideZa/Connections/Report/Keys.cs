@@ -60,5 +60,7 @@ namespace PrideZa.Connections.Report
 		public const string mi = nameof(mi);
 
 		public const string weldLegSize = nameof(weldLegSize);
+
+		public const string Where = nameof(Where);
 	}
 }

@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+using CI.DataModel;
+using CI.Geometry3D;
 using GALVENO.StructModel.Loading;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberModel;
+using SyneLin;
 
 namespace PrideZa.Store.Services
 {
@@ -15,5 +19,11 @@ namespace PrideZa.Store.Services
 
 		/// <summary>A copy of the storage in which the connection point no longer has the result class.</summary>
 		ContainerStorageImmutable RemoveResultClassFromConnectionPoint(ContainerStorageImmutable currentStorage, IConnectionPoint connectionPoint, IResultClass resultClass);
+
+		/// <summary>A copy of the storage in which the concrete wall takes the result class.</summary>
+		ContainerStorageImmutable SetResultClassToConcreteWall(ContainerStorageImmutable currentStorage, IConcreteWall concreteWall, IResultClass resultClass);
+
+		/// <summary>A new connection point at the node joining the items given, and a copy of the storage that holds it.</summary>
+		(IConnectionPoint connectionPoint, ContainerStorageImmutable storage) CreateConnectionPoint(ContainerStorageImmutable currentStorage, IPoint3D node, List<IModelItem> connectedItems, IIdeaProject project);
 	}
 }

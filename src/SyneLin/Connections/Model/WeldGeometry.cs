@@ -29,6 +29,9 @@ namespace SyneLin.Connections.Model
 		/// <summary>Line the weld is measured along.</summary>
 		public IPolyLine3D Line1 { get; set; }
 
+		/// <summary>Second line the weld is measured along (the other side of the weld).</summary>
+		public IPolyLine3D Line2 { get; set; }
+
 		/// <summary>Line of the member the weld refers to.</summary>
 		public IPolyLine3D ReferenceLine { get; set; }
 

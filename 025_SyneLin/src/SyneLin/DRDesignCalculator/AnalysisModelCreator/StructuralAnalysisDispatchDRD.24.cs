@@ -1,5 +1,5 @@
 using AnalysisModel;
-using AnalysisModelCreator.StructuralAnalysisDispatch;
+using static AnalysisModelCreator.StructuralAnalysisDispatch;
 using CI.Geometry2D;
 using CI.Geometry2D.Characteristics;
 using CI.Geometry3D;

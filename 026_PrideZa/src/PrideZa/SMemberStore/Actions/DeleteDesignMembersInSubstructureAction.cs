@@ -16,9 +16,9 @@ namespace PrideZa.SMemberStore.Actions
         {
             // The service does all the work and returns the updated storage together with its
             // change log, so this constructor only copies both results onto the action.
-            var setStorage = service.GetSetSubstructureWithDeletedDesignMembers(param, currentStorage);
-            this.Storage = setStorage.storage;
-            this.Changes = setStorage.changeLogger;
+            var setStorage = service.DeleteDesignMembersInSubStructure(param, currentStorage);
+            this.Storage = setStorage.Item1;
+            this.ChangeLogger = setStorage.Item2;
         }
     }
 }

@@ -18,9 +18,9 @@ namespace PrideZa.SMemberStore.Actions
         {
             // The service returns the new storage and its change log as one tuple, so both fields
             // always come from the same call.
-            var setStorage = service.GetSetSubstructureWithMemberContent(param, currentStorage);
+            var setStorage = service.SetDesignMemberRotationX(param, currentStorage);
             this.Storage = setStorage.Item1;
-            this.Changes = setStorage.Item2;
+            this.ChangeLogger = setStorage.Item2;
         }
     }
 }

@@ -21,16 +21,16 @@ namespace PrideZa.SMemberStore.Actions
             // The change log and the new storage are built separately; the log records only the
             // rebar, not the shape.
             ChangeLogger actionLog = new ChangeLogger();
-            actionLog.Add(new Tools.ObjectDiff(updatedElement.ID, updatedElement, string.Empty));
+            actionLog.Add(new Tools.ObjectDiff(updatedElement.Id, updatedElement, string.Empty));
             this.ChangeLogger = actionLog;
             // Edits go into a new storage built from the state's storage, so the existing state's
             // storage stays as it was.
             this.Storage = new ContainerStorageImmutable(state.StructureStorage);
-            this.Storage.GetContainer<IRebarSingle>().Update(updatedElement, updatedElement.ID);
+            this.Storage.GetContainer<IRebarSingle>().Update(updatedElement);
             // A null shape leaves the stored shape unchanged.
             if (updatedShape != null)
             {
-                this.Storage.GetContainer<IRebarShape>().Update(updatedShape, updatedShape.ID);
+                this.Storage.GetContainer<IRebarShape>().Update(updatedShape);
             }
         }
     }

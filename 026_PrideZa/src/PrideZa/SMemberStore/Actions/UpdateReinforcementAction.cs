@@ -22,7 +22,7 @@ public class UpdateReinforcementAction : SetStorageAction, IReinforcementAction
     {
         // The service produces both the new storage and the change log; the false argument is
         // passed through unchanged.
-        var resultTuple = service.UpdateRebarReinforcedDesignMemberFromMember(reinforcedDesignMember, member1D, currentStorage, false);
+        var resultTuple = service.Update3DReinforcement(reinforcedDesignMember, member1D, currentStorage, false);
         this.Storage = resultTuple.Item1;
         this.ChangeLogger = resultTuple.Item2;
     }

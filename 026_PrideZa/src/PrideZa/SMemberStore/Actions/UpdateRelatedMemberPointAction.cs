@@ -16,9 +16,8 @@ namespace PrideZa.SMemberStore.Actions
         /// </summary>
         public UpdateRelatedMemberPointAction(UpdateRelatedMemberPointParameters param, ContainerStorageImmutable currentStorage, ISubStructureService service)
         {
-            // This uses the same service method as the rotation action, and its storage and change
-            // log are assigned together from one result.
-            var setStorage = service.GetSetSubstructureWithMemberContent(param, currentStorage);
+            // The storage and change log are assigned together from one result.
+            var setStorage = service.UpdateRelatedMemberPoint(param, currentStorage);
             Storage = setStorage.Item1;
             ChangeLogger = setStorage.Item2;
         }

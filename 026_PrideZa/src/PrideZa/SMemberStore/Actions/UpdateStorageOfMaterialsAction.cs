@@ -17,7 +17,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			if (this.Storage.TryGetContainer<IMaterial>(out CI.DataModel.IContainer<IMaterial> container))
 			{
-				var listOfChangedCss = changedCss.GetCssComponentsList();
+				var listOfChangedCss = changedCss.Components;
 				// Every component of the cross-section gets the first new material; if updated
 				// materials also exist, the first updated one is set afterwards and replaces it.
 				if (newMaterials != null && newMaterials.Count > 0)
@@ -28,7 +28,7 @@ namespace PrideZa.SMemberStore.Actions
 					}
 					foreach (var css in listOfChangedCss)
 					{
-						css.SetMaterial(newMaterials[0]);
+						css.Material = newMaterials[0];
 					}
 				}
 
@@ -41,7 +41,7 @@ namespace PrideZa.SMemberStore.Actions
 
 					foreach (var css in listOfChangedCss)
 					{
-						css.SetMaterial(updatedMaterials[0]);
+						css.Material = updatedMaterials[0];
 					}
 				}
 			}

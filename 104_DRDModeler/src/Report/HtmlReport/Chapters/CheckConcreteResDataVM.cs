@@ -1,6 +1,5 @@
 using System;
 using static CI.Extension;
-using DRDesign.Extensions;
 using DRDModeler.DRDPlugIn;
 using DRDModeler.Properties;
 using SyneLin.WsBasicTypes;

@@ -15,7 +15,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 	/// A connection point groups a node with its connected members and the plates, bolts, welds and
 	/// cuts that belong to it, for matching imported data.
 	/// </summary>
-	internal class ConnectionPoint : BimApiObject, IIdeaConnectionPoint
+	internal partial class ConnectionPoint : BimApiObject, IIdeaConnectionPoint
 	{
 		public ConnectionPoint(IIdeaNode node, IEnumerable<IIdeaMember1D> members) : base("ID of the new connection point" + node.Guid)
 		{

@@ -8,7 +8,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
     /// Saveable reference to an exchange object: its number plus the name of the exchange interface
     /// it was exported as. The parameterless constructor lets a deserializer fill both properties.
     /// </summary>
-    internal class PersistenceToken : IIdeaPersistenceToken
+    internal partial class PersistenceToken : IIdeaPersistenceToken
     {
         /// <summary>
         /// Backing field of No

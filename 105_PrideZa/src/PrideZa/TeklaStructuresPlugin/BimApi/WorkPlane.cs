@@ -8,7 +8,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
     /// Work plane given by an origin point and a normal. Unlike the plate, weld and node here, it
     /// builds no persistence token. Origin is looked up from OriginNo on every read.
     /// </summary>
-    internal class WorkPlane : BimApiObject, IIdeaWorkPlane
+    internal partial class WorkPlane : BimApiObject, IIdeaWorkPlane
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="WorkPlane"/> class.

@@ -7,7 +7,7 @@ using Tekla.Structures.Model;
 
 namespace PrideZa.TeklaStructuresPlugin.Exporters
 {
-    internal static class ExportDispatcherExtensions
+    internal static partial class ExportDispatcherExtensions
     {
         public static T GetTeklaStructureObject<T>(this IExportContext context, object no)
         {

@@ -3,6 +3,7 @@ using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry3D;
 using PrideZa.Plugin;
 using PrideZa.Plugin.ConversionTables;
+using PrideZa.Services;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +58,7 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
             // Null when no connection data matches the id; the member loop still runs, but cuts,
             // bolts, boolean parts, plates and welds are skipped.
             ConnectionData connectionData = openModel.Connections.FirstOrDefault(data => data.ConNo == connection.Id);
-            this.context.ConnectionData = connectionData;
+            this.context.ActualConnectionData = connectionData;
             // Stays null when the connection data is missing, so the Any check further down yields
             // null and every member takes the Insert branch.
             IEnumerable<OpenElementId> openElementIdList = connectionData?.Beams.Where(b => b.IsAdded)?.Select(b => this.context.OpenModel.GetMember1D(b.AddedMember.Id));

@@ -25,13 +25,13 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     /// <summary>
     /// The ideaLogger.
     /// </summary>
-    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.Instance.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
+    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
 
     private IIdeaObject GetIdeaObject(PersistenceToken persistenceToken)
     {
       Type type = this.GetType(persistenceToken);
       // A token whose type cannot be resolved yields null instead of a context lookup.
-      return type == (Type) null ? (IIdeaObject) null : this.context.GetObject(type, persistenceToken.Value);
+      return type == (Type) null ? (IIdeaObject) null : this.context.GetIdeaObject(type, persistenceToken.Value);
     }
 
     private Type GetType(PersistenceToken persistenceToken)

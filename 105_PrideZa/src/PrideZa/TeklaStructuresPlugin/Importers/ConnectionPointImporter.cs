@@ -25,12 +25,12 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     /// <summary>
     /// The ideaLogger.
     /// </summary>
-    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.Instance.GetLogger("ConnectionPointImporter", new LoggerCreationOptions());
+    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.GetLogger("ConnectionPointImporter", new LoggerCreationOptions());
 
     private IIdeaObject GetIdeaObject(PersistenceToken persistenceToken)
     {
       Type type = this.GetType(persistenceToken);
-      return type == (Type) null ? (IIdeaObject) null : this.context.GetObject(type, persistenceToken.Value);
+      return type == (Type) null ? (IIdeaObject) null : this.context.GetIdeaObject(type, persistenceToken.Value);
     }
 
     private Type GetType(PersistenceToken persistenceToken)
@@ -85,7 +85,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
             {
               IIdeaBoltGrid ideaObject4 = this.GetIdeaObject(obj) as IIdeaBoltGrid;
               if (ideaObject4 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaBoltGrid>(ideaObject.AnchorLists as IList<IIdeaBoltGrid>, ideaObject4);
+                ConnectionPoint.AddIfNotExists<IIdeaBoltGrid>(ideaObject.BoltGrids as IList<IIdeaBoltGrid>, ideaObject4);
             }
             else if (type == typeof (IIdeaFoldedPlate))
             {

@@ -137,7 +137,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
 					{
 						if (idea1DMember.CrossSection is CrossSectionByParameters crossSectionByParameters)
 						{
-							if (crossSectionByParameters.CsType == SyneLin.OpenModel.CrossSection.CrossSectionType.Trapezoid)
+							if (crossSectionByParameters.Type == SyneLin.OpenModel.CrossSection.CrossSectionType.Trapezoid)
 							{
 								// A trapezoid section here carries exactly one parameter, read as
 								// the height; Single throws if there are none or several.
@@ -145,7 +145,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
 
 								SyneLin.OpenModel.CrossSection.CrossSectionParameter prSide = new SyneLin.OpenModel.CrossSection.CrossSectionParameter
 								{
-									Name = crossSectionByParameters.Code
+									Name = crossSectionByParameters.Name
 								};
 								SyneLin.OpenModel.CrossSection.CrossSectionParameter pl = prSide;
 
@@ -156,9 +156,9 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
 								// The trapezoid is replaced by a circular hollow section whose
 								// radius is half the height and whose wall is 0.001 thick, e.g.
 								// height 0.2 gives radius 0.1.
-								SyneLin.OpenModel.CrossSection.CrossSectionFactory.FillCssSteelChs(pl, 0.5 * height, 0.001);
+								SyneLin.OpenModel.CrossSection.CrossSectionFactory.FillCssSteelCircularHollow(pl, 0.5 * height, 0.001);
 
-								crossSectionByParameters.CsType = SyneLin.OpenModel.CrossSection.CrossSectionType.RolledCHS;
+								crossSectionByParameters.Type = SyneLin.OpenModel.CrossSection.CrossSectionType.RolledCHS;
 								crossSectionByParameters.Name = PrideZa.Plugin.Import.GetCrossSectionName(pl.Name);
 							}
 						}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PrideZa.BIM.Common;
+using Tekla.Structures;
 using Tekla.Structures.Model;
 
 namespace PrideZa.TeklaStructuresPlugin.Utilities

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.ACI {
 	/// <summary>
 	/// ACI anchor reduction factors, stored as plain doubles under the ACI prefix.
 	/// </summary>
-	[KeyPrefix("ACI")]
+	[AddPrefix("ACI")]
 	public class Chapter17ACI {
 
 		public double StrengthReductionFactorForAnchorsInTension { get; set; }

@@ -5,7 +5,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.ACI
 	/// <summary>
 	/// AISC factors are stored under the same ACI prefix.
 	/// </summary>
-	[KeyPrefix("ACI")]
+	[AddPrefix("ACI")]
 	public class ChapterFAISC
 	{
 

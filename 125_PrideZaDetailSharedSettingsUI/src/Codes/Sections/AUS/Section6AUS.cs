@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.AUS {
 	/// <summary>
 	/// Each phi has a ByCode flag paired with a UserValue, stored under the AUS prefix.
 	/// </summary>
-	[KeyPrefix("AUS")]
+	[AddPrefix("AUS")]
 	public class Section6AUS {
 
 		public bool PhiMsByCode { get; set; }

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.AUS {
 	/// <summary>
 	/// Phi factors for the AUS code are stored under the AUS prefix.
 	/// </summary>
-	[KeyPrefix("AUS")]
+	[AddPrefix("AUS")]
 	public class Section_4100_3AUS {
 		public double Phiat { get; set; }
 

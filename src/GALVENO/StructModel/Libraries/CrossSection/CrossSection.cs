@@ -78,5 +78,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Stress points of the section with their stress coefficients (null when none were made).
 		/// </summary>
 		public System.Collections.Generic.IList<GALVENO.StructModel.Libraries.CrossSection.Fibres.ICssFibre> Fibres { get; set; }
+
+		public ICrossSection ParentRef { get; set; }
+
+		public Guid MprlTableID { get; set; }
 	}
 }

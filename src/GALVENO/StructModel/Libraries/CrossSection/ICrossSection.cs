@@ -58,5 +58,15 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Stress points of the section with their stress coefficients (null when none were made).
 		/// </summary>
 		System.Collections.Generic.IList<GALVENO.StructModel.Libraries.CrossSection.Fibres.ICssFibre> Fibres { get; }
+
+		/// <summary>
+		/// The section this one is derived from (null for a standalone section).
+		/// </summary>
+		ICrossSection ParentRef { get; }
+
+		/// <summary>
+		/// Id of the library (MPRL) table the section comes from (empty when it is not from a library).
+		/// </summary>
+		System.Guid MprlTableID { get; }
 	}
 }

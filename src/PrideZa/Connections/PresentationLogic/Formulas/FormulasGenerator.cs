@@ -41,6 +41,12 @@ namespace PrideZa.Connections.PresentationLogic.Formulas
 		public string CheckValueUnitStr => GetUnitString(UnitConverterWrapper.CheckValueConverter);
 
 		/// <summary>
+		/// Unit label of a force per length (weld line forces): the force/length unit the base reads
+		/// as <see cref="PrideZa.ConnectionBasicTypes.Check.Formulas.FormulasGenerator.AxialStiffnessUnitStr"/>.
+		/// </summary>
+		public string ForcePerLengthUnitStr => AxialStiffnessUnitStr;
+
+		/// <summary>
 		/// Explanation followed by the citation the code reference provider gave (already resolved);
 		/// with no citation the explanation alone.
 		/// </summary>

@@ -30,7 +30,7 @@ namespace PrideZa.PropertyGrid.Controls.ResultClassComboBox
 
 			// Rebinds the items on every state change, after the base update, so the list always
 			// matches the latest presented value.
-			pgCombobox.ItemsSource = state.Value.Items;
+			pgCombobox.ItemsSource = state.PropertyValue.SingleValue.Options;
 			// Follows the read-only flag here, so a read-only property shows its class but cannot
 			// be changed.
 			pgCombobox.IsEnabled = !IsReadOnly;

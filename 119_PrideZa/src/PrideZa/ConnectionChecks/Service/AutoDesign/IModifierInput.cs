@@ -2,7 +2,7 @@ using CI.Geometry3D;
 using CI.Units;
 using SyneLin.Connections;
 using SyneLin.Connections.Tools;
-using static CI.SteelSetup.AutoDesignRange;
+using SyneLin.Connections.Model;
 
 namespace PrideZa.ConnectionChecks.Service.AutoDesign
 {

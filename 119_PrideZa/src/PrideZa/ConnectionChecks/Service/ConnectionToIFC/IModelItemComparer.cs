@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OpenPoint = SyneLin.OpenModel.Geometry3D.Point3D;
 using Vector3D = CI.Geometry3D.Vector3D;
-using Matrix3D = CI.Geometry3D.Matrix3D;
 using SyneLin.OpenModel.Connection;
 using System.Windows.Media.Media3D;
 

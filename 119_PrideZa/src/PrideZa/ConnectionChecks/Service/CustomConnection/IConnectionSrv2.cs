@@ -3,6 +3,7 @@ using SyneLin.ConnectionService;
 using SyneLin.ConnectionService.Model;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Data.ConnectionResults;
+using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Result;
 using PrideZa.FemSolverAbstraction.Service;

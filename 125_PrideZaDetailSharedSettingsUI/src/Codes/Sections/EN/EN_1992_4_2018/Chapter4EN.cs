@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1992_4_2018 {
 	/// <summary>
 	/// Each gamma has a ByCode flag paired with a UserValue.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter4EN {
 		#region Properties
 

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1992_4_2018 {
 	/// <summary>
 	/// Stored under the EN prefix with the other Eurocode settings.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter6EN {
 		#region Properties
 

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1993_1_8_2005 {
 	/// <summary>
 	/// Uses the same EN prefix as the other Eurocode section classes.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter2EN {
 		#region Properties
 

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1993_1_8_2005 {
 	/// <summary>
 	/// Stored under the EN prefix with the other Eurocode section settings.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter3EN {
 		#region Properties
 

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1993_1_8_2005 {
 	/// <summary>
 	/// Groups the alpha-b choice under the EN prefix.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter6EN {
 		#region Properties
 		/// <summary>

@@ -4,7 +4,7 @@ namespace PrideZa.DetailSharedSettings.UI.Codes.Sections.EN.EN_1994_1_1_2004 {
 	/// <summary>
 	/// Stored under the EN prefix alongside the other Eurocode section settings.
 	/// </summary>
-	[KeyPrefix("EN")]
+	[AddPrefix("EN")]
 	public class Chapter2EN {
 		#region Propertes
 		/// <summary>

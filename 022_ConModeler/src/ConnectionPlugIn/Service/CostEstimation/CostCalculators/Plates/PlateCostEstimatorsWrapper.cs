@@ -74,7 +74,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Pla
 
 		private bool IsPlateOfSolidBeam(IPlate plate)
 		{
-			return plate.Assembly is IConnectedBeam connectedBeam && connectedBeam.BeamType == BeamType.SolidBeam;
+			return plate.Assembly is IConnectedBeam connectedBeam && connectedBeam.BeamType == BeamType.Solid;
 		}
 
 		private IList<IPlate> GetOtherNonStructuralPlates()
@@ -82,7 +82,7 @@ namespace ConModeler.ConnectionPlugIn.Service.CostEstimation.CostCalculators.Pla
 			var nonStructuralPlates = new List<IPlate>();
 			// Solid beams are excluded here as well, so their plates stay out of the estimate on
 			// both paths.
-			var nonStructuralBeams = connectionModel.Beams.Values.Where(b => b.BeamType != BeamType.Structural && !(b.BeamType == BeamType.SolidBeam));
+			var nonStructuralBeams = connectionModel.Beams.Values.Where(b => b.BeamType != BeamType.Structural && !(b.BeamType == BeamType.Solid));
 			foreach (var nonStructuralBeam in nonStructuralBeams)
 				nonStructuralPlates.AddRange(nonStructuralBeam.Plates.Values.ToList());
 			return nonStructuralPlates;

@@ -25,7 +25,7 @@ namespace PrideZa.ConnectionChecks.ConnectionPlugIn.Service.Results
         {
             ConnectionDrawingSetup drawSetup = new ConnectionDrawingSetup()
             {
-                SelectedPresentation = resultType,
+                SelectedPresentation = (eSelectedPresentation)resultType,
                 Transparency = eConnectionTransparency.AllResutsModel,
                 ActualIdLoadCase = idLoadCase,
                 ResultNodesElements = eResultNodesElements.eNodes,

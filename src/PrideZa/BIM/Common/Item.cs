@@ -1,0 +1,9 @@
+namespace PrideZa.BIM.Common
+{
+	/// <summary>
+	/// An object of the host model handed to the joint sorter (member, plate, weld, fastener grid).
+	/// </summary>
+	public interface Item
+	{
+	}
+}

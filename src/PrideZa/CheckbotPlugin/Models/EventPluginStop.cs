@@ -1,0 +1,5 @@
+namespace PrideZa.CheckbotPlugin.Models;
+
+public sealed class EventPluginStop : Event
+{
+}

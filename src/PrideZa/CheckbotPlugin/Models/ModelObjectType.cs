@@ -1,0 +1,6 @@
+namespace PrideZa.CheckbotPlugin.Models;
+
+public enum ModelObjectType
+{
+    ConnectionPoint
+}

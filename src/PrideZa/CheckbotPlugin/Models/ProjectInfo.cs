@@ -1,0 +1,3 @@
+namespace PrideZa.CheckbotPlugin.Models;
+
+public record ProjectInfo(string Name, string Description);

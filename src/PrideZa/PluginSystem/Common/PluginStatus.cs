@@ -1,0 +1,8 @@
+namespace PrideZa.PluginSystem.Common;
+
+public enum PluginStatus
+{
+    Stopped,
+    Starting,
+    Started
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.SharedSettings.Models
+{
+	/// <summary>
+	/// Colour settings of the scenes.
+	/// </summary>
+	public class Colors
+	{
+	}
+}

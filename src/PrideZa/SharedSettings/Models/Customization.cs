@@ -1,0 +1,7 @@
+namespace PrideZa.SharedSettings.Models
+{
+	public class Customization
+	{
+		public Localization Localization { get; set; }
+	}
+}

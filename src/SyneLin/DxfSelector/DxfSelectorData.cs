@@ -1,0 +1,7 @@
+namespace SyneLin.DxfSelector
+{
+    /// <summary>Data of the DXF selector, held by its wrapper.</summary>
+    public class DxfSelectorData
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using System.Runtime.Serialization;
+
+namespace SyneLin.GcssModeler
+{
+    /// <summary>
+    /// A stress point (fibre) of a general cross-section: its position, kind, order number and the
+    /// component it belongs to.
+    /// </summary>
+    [DataContract]
+    public class StressPointDataItem
+    {
+        /// <summary>Order number of the point.</summary>
+        [DataMember]
+        public int StressPointIndex { get; set; }
+
+        public int PointCount { get => StressPointIndex; set => StressPointIndex = value; }
+
+        [DataMember]
+        public StressPointType StressPointType { get; set; }
+
+        [DataMember]
+        public int Material { get; set; }
+
+        [DataMember]
+        public double X { get; set; }
+
+        [DataMember]
+        public double Y { get; set; }
+
+        [DataMember]
+        public double Z { get; set; }
+
+        /// <summary>Id of the component the point belongs to.</summary>
+        [DataMember]
+        public int AssociatedComponentId { get; set; }
+
+        public int ComponentId { get => AssociatedComponentId; set => AssociatedComponentId = value; }
+
+        [DataMember]
+        public bool Hollow { get; set; }
+
+        [DataMember]
+        public double FailureStrain { get; set; }
+
+        [DataMember]
+        public double EffectiveStrain { get; set; }
+
+        [DataMember]
+        public bool IsArtificialFlag { get; set; }
+
+        [DataMember]
+        public bool IsConstant { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SyneLin.Services
+{
+    /// <summary>State of the service as a client sees it.</summary>
+    public interface IIdeaServiceState
+    {
+    }
+}

@@ -2,9 +2,13 @@
 # settle.sh: bring into the ordinary build every pending file that compiles now.
 # Starts from all files (less excluded.txt), builds, moves the files with errors into pending.txt,
 # and builds again until the build passes. A .xaml file and its .xaml.cs go in and out together.
+#   build/settle.sh [--seed FILE]   FILE: paths to leave out from the start (e.g. the files with
+#                                   errors in an errors.sh --deep pass), which saves rounds
 set -u
-top=$(cd "$(dirname "$0")/.." && pwd); cd "$top"
+top=$(cd "$(dirname "$0")/.." && pwd)
 pending=""
+[[ ${1:-} == --seed ]] && pending=$(cat "$2")
+cd "$top"
 for round in $(seq 1 60); do
   excluded=$(sed -E 's/\s*#.*//; /^\s*$/d' build/excluded.txt)
   all=$( (find ???_* src -name '*.cs' -o -name '*.xaml' 2>/dev/null) | grep -vE '^(048_CSiLinkPluginInstaller|088_CSiLinkPluginInstaller|063_GALVENOEpwSupportConsole|059_IdeaCapacityPredictorMLSamplesGe|082_RstabToIdea)/|^096_PrideZa/src/PrideZa/License/NUnitTests/' | sort)

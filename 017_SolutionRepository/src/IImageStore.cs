@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using System.Runtime.InteropServices.JavaScript;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -56,19 +56,19 @@ namespace PrideZa.SMember
             // combination adds nothing.
             if (source.ModelType != StructureModelType.Linear)
                 return;
-            if (source.GetMaterialType() != MaterialType.RC)
+            if (source.MaterialType != MaterialType.RC)
                 return;
 
             //model results
-            Results results = source.GetResults();
+            Results results = source.Results;
             // NLA results are the default; they are replaced by STT results when the solver type
             // is Stt, even if the STT results are null.
             var modelResults = results?.CheckResults?.NlaResults;
             {
-                SetupAnalysisType analysisType = source.GetTypeOfAnalyses();
+                SetupAnalysisType analysisType = source.ResultsDrawingSetup.AnalysisType;
                 if (analysisType.SolverType == SolverAnalysisType.Stt)
                 {
-                    results = source.GetResults();
+                    results = source.Results;
                     modelResults = results?.CheckResults?.SttResults;
                 }
             }
@@ -76,7 +76,7 @@ namespace PrideZa.SMember
             if (modelResults == null)
                 return;
 
-            ISteelStructureModel storage_model = source.StorageModel as ISteelStructureModel;
+            ISteelStructureModel storage_model = source.Model as ISteelStructureModel;
 
             ConcreteResults concreteResults;
             // Results are looked up by the local name of the source; when there is no entry, no

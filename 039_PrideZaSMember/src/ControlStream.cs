@@ -40,7 +40,7 @@ namespace PrideZa.SMember
             }
 
             // get the currently shown substructure
-            ISteelStructureModel model = source.GetStructureModel() as ISteelStructureModel;
+            ISteelStructureModel model = source.Model as ISteelStructureModel;
             // A null active substructure leaves the scene empty after the clear above.
             var substructureToShow = model.ActiveSubStructure;
 

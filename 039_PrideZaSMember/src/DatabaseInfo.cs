@@ -18,7 +18,7 @@ namespace PrideZa.SMember
 				target.Remove(cache);
 				cache.Clear();
 			}
-			if (source.DataModel.TryGetContainer<IPoint3D>(out var container))
+			if (source.Model.TryGetContainer<IPoint3D>(out var container))
 			{
 				// All nodes share one identity transformation.
 				Matrix44 transformation = new Matrix44();

@@ -54,13 +54,13 @@ namespace PrideZa.SMember
             // With no load extreme chosen, the index picked in the drawing setup is used.
             // Otherwise the active load of the presentation is used. The same index selects both
             // the result file and the load results.
-            int load = source.ResultsDrawingSetup.LoadExtreme == ResultsDrawingSetup.LoadExtremeType.None ? source.ResultsDrawingSetup.ActiveLoadIndex : source.ActiveLoad;
+            int load = source.ResultsDrawingSetup.LoadExtreme == ResultsDrawingSetup.LoadExtremeType.None ? setup.DrawingSetup.LoadCaseId : source.ExtremeLoadCaseId;
             results = source.Results?.CheckResults?.NlaResults;
             source.Results.AnalysisData.ResultFiles.TryGetValue(load, out connectionId);
 
             // GMNIA overrides the NLA results and file chosen just above. If no file exists for
             // the load, connectionId is left null.
-            if (source.ResultsDrawingSetup.AnalysisType.SolverAnalysisType == SolverAnalysisType.Gmnia)
+            if (source.ResultsDrawingSetup.AnalysisType.SolverType == SolverAnalysisType.Gmnia)
             {
                 results = source.Results?.CheckResults?.GmniaResults;
                 source.Results.AnalysisData.GmniaResultFiles.TryGetValue(load, out connectionId);
@@ -98,7 +98,7 @@ namespace PrideZa.SMember
                     break;
             }
 
-            var showDeformedMesh = setup.DeformationSetup.ShowDeformed;
+            var showDeformedMesh = setup.DrawingSetup.ShowDeformed;
             var model = source.Results.AnalysisData.AnalysisModel;
             if (model == null)
             {
@@ -132,7 +132,7 @@ namespace PrideZa.SMember
                 k2FilesPackage.Deserialize(model);
             }
 
-            var structure = source.StructureModel as ISteelStructureModel;
+            var structure = source.Model as ISteelStructureModel;
 
             if (results.LoadResults.TryGetValue(load, out ConcreteResults loadResults))
             {
@@ -348,7 +348,7 @@ namespace PrideZa.SMember
                                 // With the deformed view on, only nodes listed in some
                                 // transformation are placed. Edges and the view then look up their
                                 // points in this dictionary.
-                                resultedMesh = TransformSurfaceMesh(newNodes, transformation, deformation, setup.DeformationSetup.Scale);
+                                resultedMesh = TransformSurfaceMesh(newNodes, transformation, deformation, setup.DrawingSetup.DisplacementScale);
                             }
 
                             foreach (int crossSectionId in crossSectionIds)
@@ -371,7 +371,7 @@ namespace PrideZa.SMember
                                         // The undeformed view passes a default vector, which
                                         // GetTransformedShapes ignores when deformed is false.
                                         DeformationVector nodeDeformation = showDeformedMesh ? deformation[nodeId] : default(DeformationVector);
-                                        GetTransformedShapes(lines, sections, nodeTransformation, nodeDeformation, setup.DeformationSetup.Scale, showDeformedMesh);
+                                        GetTransformedShapes(lines, sections, nodeTransformation, nodeDeformation, setup.DrawingSetup.DisplacementScale, showDeformedMesh);
                                     }
                                 }
                             }

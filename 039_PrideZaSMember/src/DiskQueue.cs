@@ -25,7 +25,7 @@ namespace PrideZa.SMember
                 cache.Clear();
             }
 
-            if (source.ConModel is ISteelStructureModel steelModel)
+            if (source.Model is ISteelStructureModel steelModel)
             {
                 foreach (IConnInSubstructModel connection in steelModel.Substructure.ConnectionsInSubstructure)
                 {

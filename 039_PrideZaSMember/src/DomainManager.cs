@@ -31,8 +31,8 @@ namespace PrideZa.SMember
 			}
 
 			ISubStructure currentSc;
-			source.AppTransactionStructure.GetContainer<ISubStructure>().TryGetItem(source.CollisionsResults, out currentSc);
-			ISteelStructureModel connectionModelJointJoints = source.ConnectionModel as ISteelStructureModel;
+			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out currentSc);
+			ISteelStructureModel connectionModelJointJoints = source.Model as ISteelStructureModel;
 			if (connectionModelJointJoints.SubstructureModel == null)
 			{
 				return;
@@ -40,7 +40,7 @@ namespace PrideZa.SMember
 
 			// The concrete mesh is only attempted with Current transparency and a results type
 			// other than NONE or DEFAULT.
-			bool drawImplicitMembers = setup.DrawingSetup.DrawImplicitMembers && setup.ConnectionSetup.ConTransparency == ConnectionPlugIn.eConnectionTransparency.Current;
+			bool drawImplicitMembers = setup.DrawingSetup.DrawImplicitMembers && setup.DrawingSetup.Transparency == ConnectionPlugIn.eConnectionTransparency.Current;
 			if (setup.DrawingSetup.ResultsType == ResultsType.NONE || setup.DrawingSetup.ResultsType == ResultsType.DEFAULT)
 			{
 				drawImplicitMembers = false;
@@ -48,7 +48,7 @@ namespace PrideZa.SMember
 
 			// With this transparency nothing is drawn for the members. The previous items are
 			// already removed, so the scene is left empty.
-			if (setup.ConnectionSetup.ConTransparency == ConnectionPlugIn.eConnectionTransparency.allbutdesignmember)
+			if (setup.DrawingSetup.Transparency == ConnectionPlugIn.eConnectionTransparency.allbutdesignmember)
 			{
 				return;
 			}
@@ -57,7 +57,7 @@ namespace PrideZa.SMember
 			{
 				// In a solid analysis, members that already belong to the current substructure
 				// geometry are skipped here.
-				if (source.AnalysisType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.GetStructureMember() == meberModel.GetDesignMember().GetStructureMember()))
+				if (source.ModelType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.GetStructureMember() == meberModel.GetDesignMember().GetStructureMember()))
 				{
 					continue;
 				}
@@ -74,7 +74,7 @@ namespace PrideZa.SMember
 					cache.Add(kpOtherPlates.Value as IModelItem);
 				}
 
-				if (source.AnalysisType == StructureModelType.Solid)
+				if (source.ModelType == StructureModelType.Solid)
 				{
 					IMaterial m = beam.Location.CrossSection.Components[0].Material;
 					if (m is IMatConcrete)
@@ -115,7 +115,7 @@ namespace PrideZa.SMember
 		/// </summary>
 		private static bool AddConcreteMesh(IPresentationData appStructure, SMemberSceneBuilderSetup setup, IDesignMemberInSubStructure dms, IDataModel designer, List<IModelItem> listAdded)
 		{
-			if (appStructure.AnalysisType != StructureModelType.Solid)
+			if (appStructure.ModelType != StructureModelType.Solid)
 			{
 				return false;
 			}
@@ -125,12 +125,12 @@ namespace PrideZa.SMember
 				return false;
 			}
 
-			ISteelStructureModel connection = appStructure.ConnectionModel as ISteelStructureModel;
+			ISteelStructureModel connection = appStructure.Model as ISteelStructureModel;
 
-			ResultsDrawingSetup drSetup = appStructure.DrawingSetup;
+			ResultsDrawingSetup drSetup = appStructure.ResultsDrawingSetup;
 			SetupAnalysisType setupAnalysisType = drSetup.AnalysisType;
 			FrameNLAAnalysisResults fWrapRes;
-			if (setupAnalysisType.ToSolverAnalysisType() != SolverAnalysisType.Elimination)
+			if (setupAnalysisType.SolverType != SolverAnalysisType.Elimination)
 			{
 				fWrapRes = appStructure.Results.CheckResults.AnalysisResults;
 			}
@@ -146,20 +146,20 @@ namespace PrideZa.SMember
 
 			int loadCase;
 			ResultsDrawingSetup.LoadExtremeType ext = drSetup.LoadExtreme;
-			if (ext != ResultsDrawingSetup.LoadExtremeType.LC)
+			if (ext != ResultsDrawingSetup.LoadExtremeType.None)
 			{
 				loadCase = ResultsDrawingSetup.FindLoadExtremeId(appStructure.ActiveSubStructure, ext, fWrapRes.LoadCaseResults);
 			}
 			else
 			{
-				loadCase = drSetup.LC;
+				loadCase = setup.DrawingSetup.LoadCaseId;
 			}
 
 			string femFileName;
 			appStructure.Results.FemResult.LoadCaseResultFiles.TryGetValue(loadCase, out femFileName);
 			// For elimination analysis, the elimination result file replaces the one looked up
 			// just above.
-			if (drSetup.AnalysisType.ToSolverAnalysisType() == SolverAnalysisType.Elimination)
+			if (drSetup.AnalysisType.SolverType == SolverAnalysisType.Elimination)
 			{
 				appStructure.Results.FemResult.EliminationResultFiles.TryGetValue(loadCase, out femFileName);
 			}
@@ -177,7 +177,7 @@ namespace PrideZa.SMember
 
 			List<ISolidBlock> blocks = new List<ISolidBlock>();
 			ConcreteResults concreteRes;
-			if (fWrapRes.LoadCaseResults.TryGetValue(drSetup.LC, out concreteRes))
+			if (fWrapRes.LoadCaseResults.TryGetValue(setup.DrawingSetup.LoadCaseId, out concreteRes))
 			{
 				ISubStructureGeometry subGeom = connection.SubStructure.Geometry;
 				if (subGeom.ConcreteMembers.Contains(dms))

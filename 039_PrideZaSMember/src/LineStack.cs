@@ -39,16 +39,16 @@ namespace PrideZa.SMember
         {
             // If the active substructure id is not found, subStructureToShow stays null and no
             // reactions are shown.
-            source.GetItems().GetContainer<ISubStructure>().TryGetValue(source.ActiveSubStructureId, out ISubStructure subStructureToShow);
+            source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out ISubStructure subStructureToShow);
             if (subStructureToShow?.GetContainer<IStructurePointSupportNode>() != null)
             {
                 IAnalysisModel analysisModel = GetAnalysisModel(source);
 
-                ISteelStructureModel steelStructureModel = source.GetStructureModel() as ISteelStructureModel;
+                ISteelStructureModel steelStructureModel = source.Model as ISteelStructureModel;
 
                 // When an extreme load is selected, its load case id is used instead of the
                 // drawing setup's load case.
-                int loadCaseId = source.ResultsSetup.LoadExtreme != default(ResultsDrawingSetup.LoadExtremeType) ? source.ExtremeLoadCaseId : setup.DrawingSetup.LoadCaseId;
+                int loadCaseId = source.ResultsDrawingSetup.LoadExtreme != default(ResultsDrawingSetup.LoadExtremeType) ? source.ExtremeLoadCaseId : setup.DrawingSetup.LoadCaseId;
                 ILoadCase loadCase = steelStructureModel.Loading.LoadCases.FirstOrDefault(lc => lc.Id == loadCaseId);
                 if (analysisModel != null && loadCase != null)
                 {
@@ -126,8 +126,8 @@ namespace PrideZa.SMember
         /// <returns>The result files by load case id.</returns>
         private IDictionary<int, string> GetResultFiles(IPresentationData source)
         {
-            SetupAnalysisType setupAnalysisType = source.ResultsSetup.AnalysisType;
-            SolverAnalysisType analysisType = setupAnalysisType.ToSolverAnalysisType();
+            SetupAnalysisType setupAnalysisType = source.ResultsDrawingSetup.AnalysisType;
+            SolverAnalysisType analysisType = setupAnalysisType.SolverType;
             // The default view always reads linear results, whatever analysis type is set.
             if (source.SelectedView == DefaultView)
             {
@@ -141,20 +141,20 @@ namespace PrideZa.SMember
                         // Any model other than the member model uses the structure's linear result
                         // files.
                         if (source.ModelType != MemberModel)
-                            return source.Project.Results.StructureLinearResultFiles;
+                            return source.Results.StructureLinearResultFiles;
 
-                        return source.Project.Results.LinearResultFiles;
+                        return source.Results.LinearResultFiles;
                     }
 
                 case LinearStabilityAnalysis:
-                    return source.Project.Results.BucklingResultFiles;
+                    return source.Results.BucklingResultFiles;
 
                 case GeometricNonlinearAnalysis:
-                    return source.Project.Results.NonlinearResultFiles;
+                    return source.Results.NonlinearResultFiles;
 
                 // Unrecognised analysis types fall back to linear result files.
                 default:
-                    return source.Project.Results.LinearResultFiles;
+                    return source.Results.LinearResultFiles;
             }
         }
 
@@ -165,18 +165,18 @@ namespace PrideZa.SMember
         /// <returns>The analysis model.</returns>
         private IAnalysisModel GetAnalysisModel(IPresentationData source)
         {
-            SetupAnalysisType setupAnalysisType = source.ResultsSetup.AnalysisType;
-            SolverAnalysisType analysisType = setupAnalysisType.ToSolverAnalysisType();
+            SetupAnalysisType setupAnalysisType = source.ResultsDrawingSetup.AnalysisType;
+            SolverAnalysisType analysisType = setupAnalysisType.SolverType;
             // The connection model switches to the stability analysis model for buckling or
             // nonlinear analysis, but only outside the default view.
             if (source.ModelType == ConnectionModel)
             {
-                IAnalysisModel analysisModel = source.Project.Results.ConnectionAnalysisModel;
+                IAnalysisModel analysisModel = source.Results.ConnectionAnalysisModel;
                 if (source.SelectedView != DefaultView)
                 {
                     if (analysisType == LinearStabilityAnalysis || analysisType == GeometricNonlinearAnalysis)
                     {
-                        analysisModel = source.Project.Results.ConnectionStabilityAnalysisModel;
+                        analysisModel = source.Results.ConnectionStabilityAnalysisModel;
                     }
                 }
 
@@ -184,7 +184,7 @@ namespace PrideZa.SMember
             }
 
             // Every other model type uses the member analysis model.
-            return source.Project.Results.MemberAnalysisModel;
+            return source.Results.MemberAnalysisModel;
         }
 
         #endregion

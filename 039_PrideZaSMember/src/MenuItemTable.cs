@@ -68,7 +68,7 @@ namespace PrideZa.SMember
 		/// <param name="cache"></param>
 		private void ProcessAnalysisModel(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
-			ISteelStructureModel structure = source.Structure as ISteelStructureModel;
+			ISteelStructureModel structure = source.Model as ISteelStructureModel;
 			AnalysisModel.IAnalysisModel femModel = source.Results.FEM.GetAnalysisModel();
 			if (structure == null || femModel == null)
 			{
@@ -80,13 +80,13 @@ namespace PrideZa.SMember
 			// Single extreme mode takes the load case from the analysis setup, and every other
 			// mode asks the source for the results load case. A result of -1 means none was found,
 			// and the setup's load case is used instead.
-			int lcId = source.ResultsDrawingSetup.LoadExtreme != ResultsDrawingSetup.LoadExtremeType.Single
-				? source.GetResultsLoadCaseId()
-				: setup.AnalysisSetup.LoadCaseId;
+			int lcId = source.ResultsDrawingSetup.LoadExtreme != ResultsDrawingSetup.LoadExtremeType.None
+				? source.ExtremeLoadCaseId
+				: setup.DrawingSetup.LoadCaseId;
 			// -1 means that no results load case was resolved.
 			if (lcId == -1)
 			{
-				lcId = setup.AnalysisSetup.LoadCaseId;
+				lcId = setup.DrawingSetup.LoadCaseId;
 			}
 
 			ILoadCase loadCase = structure.Loading.LoadCases.Find(lc => lc.Id == lcId);
@@ -225,13 +225,13 @@ namespace PrideZa.SMember
 										// Scale.MaxValue accumulates the largest absolute value
 										// over all members. It is not reset here, so it also keeps
 										// whatever value it held before this call.
-										setup.GraphSettings.Scale.MaxValue = Math.Max(Math.Abs(startValue), setup.GraphSettings.Scale.MaxValue);
+										setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(startValue), setup.DrawingSetup.Scale.MaxValue);
 
 										forceValues = forces.Last();
 										resultsBeam3D.AddPosition(forceValues.Item1 * femLength + startingPoint);
 										double endValue = GetForceValue(forceValues, source.ResultsDrawingSetup.InternalForce);
 										resultsBeam3D.AddValues(0, new double[] { endValue });
-										setup.GraphSettings.Scale.MaxValue = Math.Max(Math.Abs(endValue), setup.GraphSettings.Scale.MaxValue);
+										setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(endValue), setup.DrawingSetup.Scale.MaxValue);
 
 										startingPoint += femLength;
 									}
@@ -263,7 +263,7 @@ namespace PrideZa.SMember
 					foreach (var item in resultsBeams3DToShow)
 					{
 						// unify to max value
-						item.SetValueRange(0d, setup.GraphSettings.Scale.MaxValue);
+						item.SetValueRange(0d, setup.DrawingSetup.Scale.MaxValue);
 						target.Add(item);
 						cache.Add(item);
 					}
@@ -274,7 +274,7 @@ namespace PrideZa.SMember
 		private void ProcessDesignModel(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
 			AnalysisModel.IAnalysisModel analysisModel;
-			if (setup.ResultsVisibility.ShowInternalForces || setup.ResultsVisibility.ShowDeformations)
+			if (setup.DrawingSetup.ShowInternalForces || setup.DrawingSetup.ShowDeformations)
 			{
 				analysisModel = source.Results.FEM.GetLinearAnalysisModel();
 				// Non-default views of MNA, LBA and GMNIA use the nonlinear model, and every other
@@ -282,20 +282,20 @@ namespace PrideZa.SMember
 				// ProcessDeformations.
 				if (source.SelectedView != SelectedViewEnum.Default)
 				{
-					if (setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.MNA
-						|| setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
-						|| setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
+					if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.MNA
+						|| setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
+						|| setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
 					{
 						analysisModel = source.Results.FEM.GetNonlinearAnalysisModel();
 					}
 				}
 
-				if (setup.ResultsVisibility.ShowInternalForces)
+				if (setup.DrawingSetup.ShowInternalForces)
 				{
 					Services.Scene3D.AddInternalForces.AddToScene(source, setup, target, cache, analysisModel);
 				}
 
-				if (setup.ResultsVisibility.ShowDeformations)
+				if (setup.DrawingSetup.ShowDeformations)
 				{
 					ProcessDeformations(source, setup, target, cache, analysisModel);
 				}
@@ -303,8 +303,8 @@ namespace PrideZa.SMember
 
 			// Buckling shapes are drawn only for LBA with transparent connections, independently
 			// of the force and deformation toggles.
-			if (setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
-				&& setup.AnalysisSetup.Transparency == eConnectionTransparency.Transparent)
+			if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
+				&& setup.DrawingSetup.Transparency == eConnectionTransparency.Transparent)
 			{
 				ProcessBucklingShape(source, setup, target, cache);
 			}
@@ -313,7 +313,7 @@ namespace PrideZa.SMember
 		private void ProcessDeformations(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache, AnalysisModel.IAnalysisModel analysisModel)
 		{
 			ISubStructure subStructure;
-			source.DataModel.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
 			if (subStructure?.GetSubStructureGeometry() == null)
 			{
 				return;
@@ -325,12 +325,12 @@ namespace PrideZa.SMember
 			}
 
 			Model.FemResults results = source.Results.FEM;
-			ISteelStructureModel structure = source.Structure as ISteelStructureModel;
+			ISteelStructureModel structure = source.Model as ISteelStructureModel;
 			// The ternary is the reverse of the one in ProcessAnalysisModel but gives the same
 			// choice, and here a -1 id is not replaced, so the method simply finds no load case.
-			int lcId = source.ResultsDrawingSetup.LoadExtreme == ResultsDrawingSetup.LoadExtremeType.Single
-				? setup.AnalysisSetup.LoadCaseId
-				: source.GetResultsLoadCaseId();
+			int lcId = source.ResultsDrawingSetup.LoadExtreme == ResultsDrawingSetup.LoadExtremeType.None
+				? setup.DrawingSetup.LoadCaseId
+				: source.ExtremeLoadCaseId;
 			ILoadCase loadCase = structure.Loading.LoadCases.FirstOrDefault(lc => lc.Id == lcId);
 			if (loadCase == null)
 			{
@@ -339,18 +339,18 @@ namespace PrideZa.SMember
 
 			// The scale is reset because deformations are scaled on their own, not together with
 			// any force maximum from an earlier step.
-			setup.GraphSettings.Scale.MaxValue = 0d;
+			setup.DrawingSetup.Scale.MaxValue = 0d;
 			List<ResultsBeamDrawData3D> resultsBeams3DToShow = new List<ResultsBeamDrawData3D>();
 			IResultsProperty deformationProperty = new ResultsProperty(string.Empty, string.Empty, 0, ResultsColors.DeformationColors, 1f, GraphDirection.LocalZ);
 
 			string resultsFile = string.Empty;
 			bool resultsFound = true;
 			// The default view always reads linear results, whatever the solver type.
-			if (setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.Linear || source.SelectedView == SelectedViewEnum.Default)
+			if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.Linear || source.SelectedView == SelectedViewEnum.Default)
 			{
 				resultsFound = results.LinearResults.TryGetResultsFile(loadCase.Id, out resultsFile);
 			}
-			else if (setup.AnalysisSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
+			else if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
 			{
 				resultsFound = results.ImperfectionResults.TryGetResultsFile(loadCase.Id, out resultsFile);
 			}
@@ -445,12 +445,12 @@ namespace PrideZa.SMember
 									double startDeformation = GetDisplacement(results3DCache, femElement1D.StartNodeId, source.ResultsDrawingSetup.Deformation);
 									resultsBeam3D.AddPosition(startingPoint);
 									resultsBeam3D.AddValues(0, new double[] { startDeformation });
-									setup.GraphSettings.Scale.MaxValue = Math.Max(Math.Abs(startDeformation), setup.GraphSettings.Scale.MaxValue);
+									setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(startDeformation), setup.DrawingSetup.Scale.MaxValue);
 
 									double endDeformation = GetDisplacement(results3DCache, femElement1D.EndNodeId, source.ResultsDrawingSetup.Deformation);
 									resultsBeam3D.AddPosition(femLength + startingPoint);
 									resultsBeam3D.AddValues(0, new double[] { endDeformation });
-									setup.GraphSettings.Scale.MaxValue = Math.Max(Math.Abs(endDeformation), setup.GraphSettings.Scale.MaxValue);
+									setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(endDeformation), setup.DrawingSetup.Scale.MaxValue);
 
 									startingPoint += femLength;
 								}
@@ -479,7 +479,7 @@ namespace PrideZa.SMember
 			foreach (var item in resultsBeams3DToShow)
 			{
 				// unify to max value
-				item.SetValueRange(0d, setup.GraphSettings.Scale.MaxValue);
+				item.SetValueRange(0d, setup.DrawingSetup.Scale.MaxValue);
 				target.Add(item);
 				cache.Add(item);
 			}
@@ -488,7 +488,7 @@ namespace PrideZa.SMember
 		private void ProcessBucklingShape(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
 			ISubStructure subStructure;
-			source.DataModel.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
 			if (subStructure?.GetSubStructureGeometry() == null)
 			{
 				return;
@@ -502,14 +502,14 @@ namespace PrideZa.SMember
 
 			Model.FemResults results = source.Results.FEM;
 			Model.StabilityAnalysisResults stabilityResults = source.Results.GetCheckResults().GetStabilityAnalysis();
-			ISteelStructureModel structure = source.Structure as ISteelStructureModel;
-			ILoadCase loadCase = structure.Loading.LoadCases.Find(lc => lc.Id == setup.AnalysisSetup.LoadCaseId);
+			ISteelStructureModel structure = source.Model as ISteelStructureModel;
+			ILoadCase loadCase = structure.Loading.LoadCases.Find(lc => lc.Id == setup.DrawingSetup.LoadCaseId);
 			if (loadCase == null || stabilityResults == null)
 			{
 				return;
 			}
 
-			int modeIndex = setup.StabilitySetup.ModeIndex;
+			int modeIndex = setup.DrawingSetup.ModeIndex;
 			string resultsFile = string.Empty;
 			if (!results.BucklingResults.TryGetResultsFile(loadCase.Id, out resultsFile))
 			{

@@ -21,20 +21,20 @@ namespace PrideZa.SMember {
         public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache) {
 
                 ISubStructure subStructure = null;
-                bool subStructureFound = source.Project.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+                bool subStructureFound = source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
                 if (subStructure?.MembersData == null)
                 {
                     return;
                 }
-                AnalysisModel.IAnalysisModel analysisModel = source.ResultsProvider.FemResults.AnalysisModel;
-                FemResults femResults = source.ResultsProvider.FemResults;
+                AnalysisModel.IAnalysisModel analysisModel = source.Results.FemResults.AnalysisModel;
+                FemResults femResults = source.Results.FemResults;
                 if (femResults.CalculationResultsInfo == null)
                 {
                     return;
                 }
                 // The model is cast to ISteelStructureModel; a model of another type makes the
                 // cast null and the property access throws.
-                ILoadCase loadCase = (source.StructureModel as ISteelStructureModel).LoadingData.LoadCases.Find(a => a.Id == setup.ResultsSettings.LoadCaseId);
+                ILoadCase loadCase = (source.Model as ISteelStructureModel).LoadingData.LoadCases.Find(a => a.Id == setup.DrawingSetup.LoadCaseId);
                 if (loadCase == null)
                 {
                     return;
@@ -55,9 +55,9 @@ namespace PrideZa.SMember {
                         // Placeholder property used when internal forces are hidden, so each beam
                         // still gets a non-null property.
                         IResultsProperty resultsProperty = new ResultsProperty(string.Empty, string.Empty, 0, new List<string>(), -1f, GraphDirection.Inplane);
-                        if (source.DisplaySettings.ShowInternalForces)
+                        if (source.ResultsDrawingSetup.ShowInternalForces)
                         {
-                            resultsProperty = new ResultsProperty(source.DisplaySettings.InternalForce);
+                            resultsProperty = new ResultsProperty(source.ResultsDrawingSetup.InternalForce);
                         }
                         IList<Tuple<float, float[]>> sectionResults = null;
                         // Design members and user members are treated alike; each model item is
@@ -164,18 +164,18 @@ namespace PrideZa.SMember {
                                         // every position also updates the shared maximum.
                                         Tuple<float, float[]> firstResult = sectionResults[0];
                                         copyBeamToLevelDrawData.AddShellBeamDrawData(firstResult.Item1 * feLength + length);
-                                        double firstValue = GetForceValue(firstResult, source.DisplaySettings.InternalForce);
+                                        double firstValue = GetForceValue(firstResult, source.ResultsDrawingSetup.InternalForce);
                                         copyBeamToLevelDrawData.AddShellResultValues(0, new double[] { firstValue });
                                         // MaxAbsValue is never reset here, so it keeps growing
                                         // across all members and any value already in setup.
-                                        setup.ResultsScale.Extremes.MaxAbsValue = Math.Max(Math.Abs(firstValue), setup.ResultsScale.Extremes.MaxAbsValue);
+                                        setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(firstValue), setup.DrawingSetup.Scale.MaxValue);
 
                                         foreach (Tuple<float, float[]> sectionResult in sectionResults)
                                         {
                                             copyBeamToLevelDrawData.AddShellBeamDrawData(sectionResult.Item1 * feLength + length);
-                                            double value = GetForceValue(sectionResult, source.DisplaySettings.InternalForce);
+                                            double value = GetForceValue(sectionResult, source.ResultsDrawingSetup.InternalForce);
                                             copyBeamToLevelDrawData.AddShellResultValues(0, new double[] { value });
-                                            setup.ResultsScale.Extremes.MaxAbsValue = Math.Max(Math.Abs(value), setup.ResultsScale.Extremes.MaxAbsValue);
+                                            setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(value), setup.DrawingSetup.Scale.MaxValue);
                                         }
 
                                         length += feLength;
@@ -206,7 +206,7 @@ namespace PrideZa.SMember {
                         // diagram uses the same final maximum and one common scale.
                         foreach (ResultsBeamDrawData3D item in resultsBeamDrawData3Ds)
                         {
-                            item.SetValueRange(0.0, setup.ResultsScale.Extremes.MaxAbsValue);
+                            item.SetValueRange(0.0, setup.DrawingSetup.Scale.MaxValue);
                             target.AddItem(item);
                             cache.Add(item);
                         }

@@ -35,7 +35,7 @@ namespace PrideZa.SMember
 
             // Points are optional: without a point container this step adds nothing and the rest
             // still runs.
-            if(source.GetItems().TryGetContainer(out IContainer<IPoint3D> points))
+            if(source.Model.TryGetContainer(out IContainer<IPoint3D> points))
             {
                 foreach (var point in points)
                 {
@@ -49,7 +49,7 @@ namespace PrideZa.SMember
             }
 
             // get the currently shown substructure
-            ISteelStructureModel model = source.GetStructureModel() as ISteelStructureModel;
+            ISteelStructureModel model = source.Model as ISteelStructureModel;
 
             // group all parts of each connection to one element
             foreach (IConnInSubstructModel connection in model.ActiveSubStructure.GetConnections())

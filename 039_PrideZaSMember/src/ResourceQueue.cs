@@ -35,7 +35,7 @@ namespace PrideZa.SMember
 				cache.Clear();
 			}
 			ISubStructure part;
-			SubStructureHelper.TryGetSubStructure(source.DataModel.GetContainer<ISubStructure>(), source.SubStructureId, out part);
+			SubStructureHelper.TryGetSubStructure(source.Model.GetContainer<ISubStructure>(), source.SubStructureId, out part);
 			// With no substructure or member group nothing is drawn, and the cache stays empty
 			// after the removal above.
 			if (part == null || part.MemberGroup == null)
@@ -55,7 +55,7 @@ namespace PrideZa.SMember
 			}
 			// In this transparency mode only the design members are shown, without struts, blocks
 			// or results.
-			if (setup.ViewSettings.Transparency == (eConnectionTransparency)2)
+			if (setup.DrawingSetup.Transparency == (eConnectionTransparency)2)
 			{
 				return;
 			}
@@ -173,21 +173,21 @@ namespace PrideZa.SMember
 			// The deformed shape is drawn only when every check here and below passes: this model
 			// type, results shown, this transparency, this value type and level, and not solver
 			// type 9.
-			if (source.ModelType != (StructureModelType)2 || !setup.ResultsSettings.ShowResults || setup.ViewSettings.Transparency != (eConnectionTransparency)3)
+			if (source.ModelType != (StructureModelType)2 || !setup.DrawingSetup.ShowResults || setup.DrawingSetup.Transparency != (eConnectionTransparency)3)
 			{
 				return;
 			}
-			ConcreteDrawingSettings concreteDrawingSettings = setup.ResultsSettings.ConcreteDrawing;
+			ConcreteDrawingSettings concreteDrawingSettings = source.ResultsDrawingSetup.ConcreteDrawingSettings;
 			if (concreteDrawingSettings.ValueType == (ConcretePresentationValueType)1)
 			{
 				return;
 			}
-			concreteDrawingSettings = setup.ResultsSettings.ConcreteDrawing;
+			concreteDrawingSettings = source.ResultsDrawingSetup.ConcreteDrawingSettings;
 			if (concreteDrawingSettings.Level != (ResultsLevel)0)
 			{
 				return;
 			}
-			SetupAnalysisType analysisType = setup.ViewSettings.AnalysisType;
+			SetupAnalysisType analysisType = setup.DrawingSetup.AnalysisType;
 			if (analysisType.SolverType != (SolverAnalysisType)9)
 			{
 				AddDeformedShape(source, setup, target, cache);
@@ -198,13 +198,13 @@ namespace PrideZa.SMember
 		{
 			ISubStructure part;
 			ISolverStatus solverStatus = null;
-			SubStructureHelper.TryGetSubStructure(source.DataModel.GetContainer<ISubStructure>(), source.SubStructureId, out part);
+			SubStructureHelper.TryGetSubStructure(source.Model.GetContainer<ISubStructure>(), source.SubStructureId, out part);
 			if (part == null || part.MemberGroup == null)
 			{
 				return;
 			}
 			IAnalysisModel analysisModel = source.Results.FemResults.AnalysisModel;
-			SolverAnalysisType solverType = setup.ViewSettings.AnalysisType.SolverType;
+			SolverAnalysisType solverType = setup.DrawingSetup.AnalysisType.SolverType;
 			// These solver types read results from the imperfection analysis model.
 			if (solverType == (SolverAnalysisType)8 || solverType == (SolverAnalysisType)9 || solverType == (SolverAnalysisType)10)
 			{
@@ -215,9 +215,9 @@ namespace PrideZa.SMember
 				return;
 			}
 			FemResults femResults = source.Results.FemResults;
-			ILoadCase loadCase = (source.Model as ISteelStructureModel).Loading.LoadCases.FirstOrDefault((ILoadCase item) => item.Id == setup.ViewSettings.LoadCaseId);
+			ILoadCase loadCase = (source.Model as ISteelStructureModel).Loading.LoadCases.FirstOrDefault((ILoadCase item) => item.Id == setup.DrawingSetup.LoadCaseId);
 			int resultIndex = 0;
-			double deformationScale = setup.ResultsSettings.DeformationScale;
+			double deformationScale = setup.DrawingSetup.DisplacementScale;
 			List<LoadCaseCoefficient> coefficients = new List<LoadCaseCoefficient>();
 			LoadCaseCoefficient coefficient = new LoadCaseCoefficient();
 			coefficient.IndexLoadCase = 0;
@@ -228,11 +228,11 @@ namespace PrideZa.SMember
 				return;
 			}
 			// Deformation scaling starts from zero; the maximum is left as it is.
-			setup.ResultsDrawing.Range.Minimum = 0.0;
+			setup.DrawingSetup.Scale.MinValue = 0.0;
 			List<ResultsBeamDrawData3D> drawData = new List<ResultsBeamDrawData3D>();
 			string resultsFile = string.Empty;
 			bool resultsFound = true;
-			solverType = setup.ViewSettings.AnalysisType.SolverType;
+			solverType = setup.DrawingSetup.AnalysisType.SolverType;
 			// Solver type 0 reads the linear results folder, 10 the imperfection folder, all
 			// others the nonlinear folder.
 			if (solverType == (SolverAnalysisType)0)
@@ -299,7 +299,7 @@ namespace PrideZa.SMember
 			}
 			foreach (ResultsBeamDrawData3D item in drawData)
 			{
-				item.SetRange(0.0, setup.ResultsDrawing.Range.Maximum);
+				item.SetRange(0.0, setup.DrawingSetup.Scale.MaxValue);
 				target.Add(item);
 				cache.Add(item);
 			}

@@ -501,9 +501,9 @@ namespace PrideZa.SMember
 		/// </summary>
 		private void AddLateralTorsionalRestraints(IPresentationData presentation, IReportBuilder builder)
 		{
-			IList<IDesignMemberOperations> memberOperations = presentation.MemberOperations;
+			IList<IDesignMemberOperations> memberOperations = presentation.DesignMembers;
 			var restraints = memberOperations.SelectMany(m => m.LatTorRestraints.OfType<MemberLatTorRestraintData>());
-			ISteelStructureModel? steelModel = presentation.StructureModel as ISteelStructureModel;
+			ISteelStructureModel? steelModel = presentation.Model as ISteelStructureModel;
 
 			int beamId = 0, plateIndex = 0;
 			if (restraints.Any())
@@ -816,7 +816,7 @@ namespace PrideZa.SMember
 			// The indexer throws for a fire curve type missing from this map.
 			builder.AddHeader(4, string.Concat(Resources.SMemberModel.FireCurve, ": ", fireCurveNames[fireSettings.FireCurveType]));
 
-			ISteelStructureModel? steelModel = presentation.StructureModel as ISteelStructureModel;
+			ISteelStructureModel? steelModel = presentation.Model as ISteelStructureModel;
 			// Exposures are drawn only when the structure model is a steel model with a
 			// substructure, even in this concrete chapter.
 			if (presentation.SubStructure.FireDesign.FireExposures.Any())

@@ -57,7 +57,7 @@ namespace PrideZa.SMember
 				cache.Clear();
 			}
             
-            ISteelStructureModel storage_model = source.StorageModel as ISteelStructureModel;
+            ISteelStructureModel storage_model = source.Model as ISteelStructureModel;
 
             if (storage_model != null)
             {

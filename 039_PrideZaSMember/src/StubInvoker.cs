@@ -19,7 +19,7 @@ namespace PrideZa.SMember
                 target.RemoveItems(cache);
                 cache.Clear();
             }
-            ISteelStructureModel builder = source.ReferenceModel as ISteelStructureModel;
+            ISteelStructureModel builder = source.Model as ISteelStructureModel;
             // When the reference model is not a steel structure model or has no substructure,
             // nothing is drawn after clearing.
             if (builder?.SubStructure != null)

@@ -41,7 +41,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 
 		bool tempDebugCheck = false;
 
-		var model = source.StructureModel as ISteelStructureModel;
+		var model = source.Model as ISteelStructureModel;
 
 		var rdm = setup?.MemberResult as ReinforcedDesignMember;
 
@@ -73,7 +73,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 			cache.Clear();
 		}
 
-		ConcretePresentationValueType valueType = source.ResultsDrawingSetup.ConcreteSettings.ValueType;
+		ConcretePresentationValueType valueType = source.ResultsDrawingSetup.ConcreteDrawingSettings.ValueType;
 		// For every value type in the range from CrackWidth to Deflection, the cached items are
 		// restored and nothing new is drawn.
 		if (valueType >= ConcretePresentationValueType.CrackWidth && valueType <= ConcretePresentationValueType.Deflection)
@@ -83,7 +83,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 
 		// Deformed drawing needs the analysis model. If it is missing, the flag drops to false and
 		// bars are drawn undeformed.
-		bool standAlone = setup.Deformation.IsEnabled;
+		bool standAlone = setup.DrawingSetup.ShowDeformed;
 
 		if (model.SubstructureModel != null)
 		{
@@ -137,10 +137,10 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 			CheckValueType rvt = CheckValueType.Utilization;
 			// Every value type except UtilRatio is mapped to CheckValueType by enum name. A name
 			// with no match makes Enum.Parse throw.
-			if (source.ResultsDrawingSetup.ConcreteSettings.ValueType != ConcretePresentationValueType.UtilRatio)
+			if (source.ResultsDrawingSetup.ConcreteDrawingSettings.ValueType != ConcretePresentationValueType.UtilRatio)
 			{
 				var s = typeof(CheckValueType);
-				ConcretePresentationValueType cLimit = source.ResultsDrawingSetup.ConcreteSettings.ValueType;
+				ConcretePresentationValueType cLimit = source.ResultsDrawingSetup.ConcreteDrawingSettings.ValueType;
 				rvt = (CheckValueType)Enum.Parse(s, cLimit.ToString());
 			}
 			var minMax = frcEditResults.GetMinMaxResultsOfTypeInStage(editedStage, rvt);
@@ -189,7 +189,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 						var rbNew = rb.Value;
 						if (standAlone == true)
 						{
-							rbNew = SMemberCreateNewRebarStirrup(rbStirrup, rebarNewStart, setup.Deformation.Scale);
+							rbNew = SMemberCreateNewRebarStirrup(rbStirrup, rebarNewStart, setup.DrawingSetup.DisplacementScale);
 						}
 						// Stirrups are added with no result colouring, whether moved or not.
 						target.Add(rbNew as IModelItem);
@@ -217,7 +217,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 								continue;
 							}
 
-							var resultTuple = SingleBar(indRebar, lr, bPath, rebarNewStart, setup.Deformation.Scale);
+							var resultTuple = SingleBar(indRebar, lr, bPath, rebarNewStart, setup.DrawingSetup.DisplacementScale);
 							if (resultTuple != null)
 							{
 								var minMaxValues = TransformToGrayScale(resultTuple.Item2, rvt);
@@ -258,7 +258,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 							var rbNew = rb.Value;
 							if (standAlone == true)
 							{
-								rbNew = SMemberCreateNewRebarStirrup(rbStirrup, rebarNewStart, setup.Deformation.Scale);
+								rbNew = SMemberCreateNewRebarStirrup(rbStirrup, rebarNewStart, setup.DrawingSetup.DisplacementScale);
 							}
 							target.Add(rbNew as IModelItem);
 
@@ -279,7 +279,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 								LongReinfResult lr = GetSinglePartLongReinfValue(frcEditResults, indRebar.Id, editedStage);
 								if (lr != null)
 								{
-									var resultTuple = SingleBar(indRebar, lr, bPath, rebarNewStart, setup.Deformation.Scale);
+									var resultTuple = SingleBar(indRebar, lr, bPath, rebarNewStart, setup.DrawingSetup.DisplacementScale);
 									if (resultTuple != null)
 									{
 										var minMaxValues = TransformToGrayScale(resultTuple.Item2, rvt);

@@ -12,3 +12,4 @@ namespace GALVENO.StructModel.Structure.CrossSection { }
 namespace GALVENO.StructModel.Structure.IGeometry { }
 namespace GALVENO.StructModel.Structure.Utils.Basic { }
 namespace GALVENO.StructModel.Structure.Utils.Combinations.Basic { }
+namespace GALVENO.StructModel.Sections.BaseGeometry { }

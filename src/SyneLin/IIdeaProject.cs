@@ -18,6 +18,11 @@ namespace SyneLin
 
 		string ProjectPath { get; }
 
+		/// <summary>Where the files of the project lie.</summary>
+		ProjectLocationInfo ProjectLocation { get; }
+
+		ProjectInfo ProjectInfo { get; }
+
 		event EventHandler ProjectClosing;
 
 		string New(string templateName);

@@ -16,3 +16,6 @@ namespace SyneLin.BimToConnections.Model { }
 namespace SyneLin.IdeaProject.Containers { }
 namespace SyneLin.Common.IO { }
 namespace SyneLin.PropertyGrid { }
+namespace SyneLin.Common.Tasks { }
+namespace SyneLin.Common.UI.USC { }
+namespace SyneLin.StructModel.Libraries.Analysis.LimitationCheck { }

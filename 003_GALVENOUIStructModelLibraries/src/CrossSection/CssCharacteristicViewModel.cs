@@ -1,5 +1,6 @@
 using CI.Geometry2D;
 using System.Windows;
+using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection
 {

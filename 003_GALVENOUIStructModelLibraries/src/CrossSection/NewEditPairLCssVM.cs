@@ -1,5 +1,4 @@
 using SyneLin.MPRL;
-using SyneLin.MprlClient.Translator;
 using SyneLin.MprlModel;
 using Prism.Commands;
 using Unity;

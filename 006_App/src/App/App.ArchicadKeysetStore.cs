@@ -43,7 +43,7 @@ internal class LoadModelCommand :
             // A null parameter means nothing was loaded, and the command then reports Completed
             // with no data instead of Succeeded.
             IServiceInputParam inputParam = PresetLabel.Invoke(appName,
-                modelPath, JasperHolder.InvokeOn(Controller), false);
+                modelPath, JasperHolder.InvokeOn(MainController), false);
             if (inputParam != null)
             {
                 ServiceInputConfigurer.InvokeOn(inputParam,

@@ -24,7 +24,7 @@ namespace App
 			context.Owner = this;
 			StaticCode.InvokeOn(logger, ResourceStringLookup.Get(15870), null);
 			FolderBrowserDialog dialog = InstanceHolder21.Invoke();
-			BaselineSlot.InvokeOn(dialog, SelfHolder127.InvokeOn(Controller));
+			BaselineSlot.InvokeOn(dialog, SelfHolder127.InvokeOn(MainController));
 			DialogRootSetter.InvokeOn(dialog, SelfHolder143.Invoke());
 			// Any dialog result other than OK counts as a cancel and yields a Completed2 result
 			// without touching the path.
@@ -108,7 +108,7 @@ namespace App
 				{
 					// No host name is passed here, unlike the hosted load, only the path and the
 					// controller-derived value.
-					IServiceInputParam serviceInputParam = HaspHolder.Invoke(ModelPath, JasperHolder.InvokeOn(Owner.Controller), null);
+					IServiceInputParam serviceInputParam = HaspHolder.Invoke(ModelPath, JasperHolder.InvokeOn(Owner.MainController), null);
 					ServiceInputConfigurer.InvokeOn(serviceInputParam, InstanceHolder19.Invoke());
 					HostedModelerResult result = new HostedModelerResult();
 					ResultDataSetter.InvokeOn(result, serviceInputParam);

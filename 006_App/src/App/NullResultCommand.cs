@@ -22,7 +22,7 @@ namespace App
         /// The task completes with a null result rather than an object, so callers must check for
         /// null before reading any field.
         /// </summary>
-        internal override Task<HostedModelerResult> GetResultAsync()
+        internal override Task<HostedModelerResult> ExecuteAsync()
         {
             return Task.Factory.StartNew<HostedModelerResult>(() => null);
         }

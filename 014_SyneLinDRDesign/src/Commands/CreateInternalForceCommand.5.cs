@@ -4,7 +4,7 @@ using CI.Math;
 using CI.StructuralElements;
 using ClipperLib;
 using SyneLin.DRDesign.Data;
-using SyneLin.DRDesign.Support;
+using static SyneLin.DRDesign.Support;
 using System;
 using System.Collections.Generic;
 using System.Linq;

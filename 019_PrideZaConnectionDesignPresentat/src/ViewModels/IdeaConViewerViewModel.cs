@@ -4,6 +4,8 @@ using PrideZa.ConnectionChecks.Service;
 using PrideZa.NotificationBase.Vm;
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using CI;
 
 namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 {
@@ -50,7 +52,7 @@ namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 			get => ideaProjectModel!;
 			set
 			{
-				ArgumentNullException.ThrowIfNull(value);
+				_ = value ?? throw new ArgumentNullException(nameof(value));
 
 				ideaProjectModel = value;
 
@@ -72,7 +74,7 @@ namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 		private void Display(Guid key)
 		{
 			// The project must be set before any selection, or this throws.
-			ArgumentNullException.ThrowIfNull(ideaProjectModel);
+			_ = ideaProjectModel ?? throw new ArgumentNullException(nameof(ideaProjectModel));
 
 			var model = _connectionDataModelService.CreateConnectionDataModel(key, ideaProjectModel);
 			Scene3D.SetModel(model);

@@ -3,6 +3,8 @@ using PrideZa.ConnectionChecks.Service;
 using PrideZa.DataModel.Connection.Converters;
 using PrideZa.DataModel.Connection.Entities;
 using PrideZa.NotificationBase.Vm;
+using System;
+using System.Linq;
 using System.Threading.Tasks;
 using DataContractProjectConverter = PrideZa.DataModel.Connection.Converters.DataContract.ProjectConverter;
 using DataModelProjectConverter = PrideZa.DataModel.Connection.Converters.DataModel.ProjectConverter;
@@ -57,9 +59,9 @@ namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 		/// </summary>
 		public Task<IIdeaProjectModel?> ConvertBackAsync()
 		{
-			ArgumentNullException.ThrowIfNull(currentModel);
-			ArgumentNullException.ThrowIfNull(ConvertedModel);
-			ArgumentNullException.ThrowIfNull(libraryDataMock);
+			_ = currentModel ?? throw new ArgumentNullException(nameof(currentModel));
+			_ = ConvertedModel ?? throw new ArgumentNullException(nameof(ConvertedModel));
+			_ = libraryDataMock ?? throw new ArgumentNullException(nameof(libraryDataMock));
 
 			var converter = new DataModelProjectConverter(currentModel, libraryDataMock, libraryDataMock, libraryDataMock);
 

@@ -26,7 +26,7 @@ namespace Singletons
             LaneList = new List<RangeSet>();
             // Lanes are built only for vertical concreting; for any other direction LaneList stays
             // empty and MeasureSpacing uses the part's top length instead.
-            if (c == DirectionOfConcreting.Down || c == DirectionOfConcreting.Up)
+            if (c == DirectionOfConcreting.DOCmCy || c == DirectionOfConcreting.DOCpCy)
                 CalculateLanes(l / 2);
         }
 
@@ -34,7 +34,7 @@ namespace Singletons
         {
             double rX = 0;
             Hp = 0;
-            if (directionOfConcreting == DirectionOfConcreting.Up || directionOfConcreting == DirectionOfConcreting.Down)
+            if (directionOfConcreting == DirectionOfConcreting.DOCpCy || directionOfConcreting == DirectionOfConcreting.DOCmCy)
             {
                 // FindLaneAt compares against strip Min/Max, so it is given the X coordinate
                 // despite its parameter name.
@@ -48,7 +48,7 @@ namespace Singletons
 
                         // Both directions measure from the band's lower Y, so Up and Down give the
                         // same result here.
-                        if (directionOfConcreting == DirectionOfConcreting.Down)
+                        if (directionOfConcreting == DirectionOfConcreting.DOCmCy)
                             rX = p.Y - lane.Item1;
                         else
                             rX = p.Y - lane.Item1;

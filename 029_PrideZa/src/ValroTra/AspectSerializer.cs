@@ -126,7 +126,7 @@ using PrideZa.SettingsStore.SharedSettingsFactory;
 
 namespace ValroTra
 {
-	internal sealed partial class AspectSerializer : IModule, IDisposable
+	internal sealed partial class AspectSerializer : Prism.Modularity.IModule, IDisposable
 	{
 		private IErrorHandler _errorHandler;
 
@@ -302,15 +302,15 @@ namespace ValroTra
 					else
 					{
 						// The path is split into parent folder and last segment. For a folder
-						// "Frame" inside "Projects", ProjectPath is the "Projects" folder and
+						// "Frame" inside "Projects", Directory is the "Projects" folder and
 						// ProjectName is "Frame".
 						string baseDirectory = Path.GetDirectoryName(text);
 						string fileName = Path.GetFileName(text);
 						PrideZa.Events.SetProjectNameEvent event2 = eventAggregator.GetEvent<PrideZa.Events.SetProjectNameEvent>();
 						PrideZa.Events.SetProjectNamePayload setProjectNamePayload = new PrideZa.Events.SetProjectNamePayload();
-						setProjectNamePayload.ProjectPath = baseDirectory;
+						setProjectNamePayload.Directory = baseDirectory;
 						setProjectNamePayload.ProjectName = fileName;
-						setProjectNamePayload.OriginType = PrideZa.OriginType.LORDEREL;
+						setProjectNamePayload.Origin = PrideZa.OriginType.LORDEREL;
 						event2.Publish(setProjectNamePayload);
 						// The Open backstage page is shown only for the empty-folder case, after
 						// the project name event has gone out.

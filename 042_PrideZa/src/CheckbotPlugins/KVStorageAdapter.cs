@@ -9,6 +9,7 @@ using System.Reactive.Linq;
 
 namespace PrideZa.CheckbotPlugins
 {
+    using Plugin = PrideZa.PluginSystem.Common.Plugin;
     /// <summary>
     /// Switches to a fresh storage whenever the open project changes, so plugin data follows the
     /// current project folder.

@@ -28,7 +28,7 @@ namespace Licensing
 		/// <returns></returns>
 		public async Task<List<IFeature>> GetAvailableFeaturesCachedAsync(string hardwareId, System.Threading.CancellationToken cancellationToken)
 		{
-			logger.Trace("Get features from cache");
+			logger.LogTrace("Get features from cache");
 			// A null result means nothing is stored, so the web service is called. An empty list
 			// is not null and is returned as is, so a stored empty list never triggers a fetch.
 			var feature = configLoader.GetFeatures();
@@ -51,7 +51,7 @@ namespace Licensing
 		/// <returns></returns>
 		public async Task<List<IFeature>> GetAvailableFeaturesOnlineAsync(string hardwareId, System.Threading.CancellationToken cancellationToken)
 		{
-			logger.Trace("Get features from accouht API");
+			logger.LogTrace("Get features from accouht API");
 			// The store is written only after this call completes; if it throws or is cancelled,
 			// the stored features stay unchanged.
 			List<IFeature> localAvailbleFeatures = await this.accountApi.GetAvailableFeaturesAsync(hardwareId, cancellationToken).ConfigureAwait(false);

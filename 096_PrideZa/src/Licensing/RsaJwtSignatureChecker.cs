@@ -66,7 +66,7 @@ CuQEAMLRG85NH0+SaMbUES8CAwEAAQ==
             try
             {
                 SecurityToken validatedToken;
-                jwth.ValidateToken(seatToken.Token, tokenParameters, out validatedToken);
+                jwth.ValidateToken(seatToken.PlainTextValue, tokenParameters, out validatedToken);
             }
             catch (Exception e)
             {

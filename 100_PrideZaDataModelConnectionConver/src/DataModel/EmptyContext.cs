@@ -16,6 +16,8 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
 
         public IConnectionModel ConnectionModel => null;
 
+        public CI.ApplicationSettings.PreDesign.PreferredRounding Rounding => CI.ApplicationSettings.PreDesign.PreferredRounding.e2;
+
         public ISharedSettingsProvider SharedSettingsProvider => null;
 
         public ISettings<GeneralSettings> GeneralSettings => null;

@@ -29,7 +29,7 @@ namespace SyneLin.Connections.Commands
 				Vector3D vector3D = new Vector3D(point3D.X - end.X, point3D.Y - end.Y, point3D.Z - end.Z);
 				// Normalize returns the length before scaling, so pieces shorter than 1e-9 are
 				// skipped while the running point still advances.
-				if (vector3D.Normalize() > 1E-09)
+				if (vector3D.Magnitude > 1E-09)
 				{
 					if (segments[i].Type == SegmentType.Arc)
 					{
@@ -58,7 +58,7 @@ namespace SyneLin.Connections.Commands
 			}
 			Vector3D vector3D2 = new Vector3D(point3D.X - start.X, point3D.Y - start.Y, point3D.Z - start.Z);
 			// Closed outline: snap the last kept segment onto the exact first point.
-			if (vector3D2.Normalize() < 1E-09 && segment3D != null)
+			if (vector3D2.Magnitude < 1E-09 && segment3D != null)
 			{
 				segment3D.SetPoint(start);
 			}

@@ -330,10 +330,10 @@ namespace SyneLin.Connections.Commands
 			var plane = new Plane3D(origin.ToMediaPoint(), normal.ToMediaVector());
 
 			var p1 = firstItem.Item2.Plane.PointOnPlane;
-			var distance = plane.DistanceTo(ref p1);
+			var distance = plane.GetPointDistance(ref p1);
 
 			var p2 = lastItem.Item2.Plane.PointOnPlane;
-			if (plane.DistanceTo(ref p2) > distance)
+			if (plane.GetPointDistance(ref p2) > distance)
 			{
 				firstItem = lastItem;
 			}
@@ -372,7 +372,7 @@ namespace SyneLin.Connections.Commands
 					return plates.FirstOrDefault(x =>
 					{
 						var point = x.Plane.PointOnPlane;
-						int plateSide = Math.Sign(plane.DistanceTo(ref point));
+						int plateSide = Math.Sign(plane.GetPointDistance(ref point));
 						if (x.TopPlane.DistanceTo(ref origin).IsZero(tolerance))
 						{
 							return plateSide != side;

@@ -62,11 +62,11 @@ namespace SyneLin.Connections.Commands
 
                 double startDistance = basePlane.GetSignedDistance(startPoint);
                 double endDistance = basePlane.GetSignedDistance(endPoint);
-                if (Numeric.GreaterThan(startDistance, max, 1e-10))
+                if (MathTolerance.IsGreater(startDistance, max, 1e-10))
                 {
                     max = startDistance;
                 }
-                if (Numeric.GreaterThan(endDistance, max, 1e-10))
+                if (MathTolerance.IsGreater(endDistance, max, 1e-10))
                 {
                     max = endDistance;
                 }

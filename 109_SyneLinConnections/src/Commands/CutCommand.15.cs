@@ -151,7 +151,7 @@ namespace SyneLin.Connections.Commands
 				foreach (var seg in segmentsToAlign)
 				{
 					var pSeg = seg.StartPoint.ToMediaPoint();
-					var dVectorSeg = projectionPlane.GetSignedDistanceTo(ref pSeg);
+					var dVectorSeg = projectionPlane.GetPointDistance(ref pSeg);
 					distancesList.Add(new Tuple<double, IPoint3D>(dVectorSeg, seg.StartPoint));
 					if (maxDVector > dVectorSeg)
 					{
@@ -159,7 +159,7 @@ namespace SyneLin.Connections.Commands
 						pMax = seg.StartPoint;
 					}
 					pSeg = seg.EndPoint.ToMediaPoint();
-					var dVector7Seg = projectionPlane.GetSignedDistanceTo(ref pSeg);
+					var dVector7Seg = projectionPlane.GetPointDistance(ref pSeg);
 					distancesList.Add(new Tuple<double, IPoint3D>(dVector7Seg, seg.EndPoint));
 					if (maxDVector > dVector7Seg)
 					{

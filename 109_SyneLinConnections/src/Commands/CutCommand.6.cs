@@ -145,9 +145,9 @@ namespace SyneLin.Connections.Commands
 				// thickness.
 				plate.Thickness = 0.0001;
 
-				var planeX = GeomOperation.GetDirection(outline1);
+				var planeX = GeomOperation.GetDirection(outline1).ToMediaVector();
 				planeX.Normalize();
-				var planeY = GeomOperation.GetDirection(outline2);
+				var planeY = GeomOperation.GetDirection(outline2).ToMediaVector();
 				planeY.Normalize();
 				var vectorZ = MediaVector3D.CrossProduct(planeX, planeY);
 				vectorZ.Normalize();

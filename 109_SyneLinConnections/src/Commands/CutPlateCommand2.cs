@@ -717,7 +717,7 @@ namespace SyneLin.Connections.Commands
 					for (int j = 0; j < list9.Count; j++)
 					{
 						(IRegion3D, double) tuple = list9[j];
-						IEnumerable<double> distances = tuple.Item1.Outline.Segments.SelectMany((ISegment3D seg) => new IPoint3D[] { seg.StartPoint, seg.EndPoint }).Select((IPoint3D pt) => GeomOperation.SignedDistance(cutPlane, pt));
+						IEnumerable<double> distances = tuple.Item1.Outline.Segments.SelectMany((ISegment3D seg) => new IPoint3D[] { seg.StartPoint, seg.EndPoint }).Select((IPoint3D pt) => GeomOperation.GetDistance(cutPlane, pt));
 						// Vertices within _maxDeviation of the cut plane pass both tests. A piece
 						// touching the plane only along the cut edge therefore still counts as
 						// lying on one side.

@@ -138,7 +138,7 @@ namespace SyneLin.Connections.Commands
           // The gap is the distance between mid-planes less half of each thickness; for example,
           // plates 10 and 20 thick whose mid-planes are 0.016 apart leave 0.001, which passes
           // against the 0.002 limit.
-          if (plate2.Plane.DistanceToPoint(ref point3d) -
+          if (plate2.Plane.GetPointDistance(ref point3d) -
               (plate.Thickness + plate2.Thickness) / 2 >
               ContactPlateDistanceLimit)
           {
@@ -188,13 +188,13 @@ namespace SyneLin.Connections.Commands
         if (anchorPlate != null)
         {
           Point3D origo = orderedPlate.Item2.Plane.Point;
-          double orthoDistance = anchorPlate.Plane.DistanceToPoint(ref origo);
+          double orthoDistance = anchorPlate.Plane.GetPointDistance(ref origo);
           // When the first plate lies in the anchor plate's plane, the last plate is measured
           // instead, with the sign flipped so it still means the side of the first plate.
           if (MathTools.IsZero(orthoDistance, 1e-9))
           {
             origo = orderedPlate2.Item2.Plane.Point;
-            orthoDistance = -anchorPlate.Plane.DistanceToPoint(ref origo);
+            orthoDistance = -anchorPlate.Plane.GetPointDistance(ref origo);
           }
 
           // The stack is reversed so that the first plate ends up on the side given by the anchor
@@ -281,7 +281,7 @@ namespace SyneLin.Connections.Commands
             Plane3D axisPlane = new Plane3D(axis.Point, axis.Direction);
             // Otherwise the cut through the plate outline is taken, and the end point farthest
             // along the beam direction is chosen.
-            axisPoint = cutLines.SelectMany(line => new Point3D[] { line.P1, line.P2 }).MaxBy(point => axisPlane.DistanceToPoint(ref point));
+            axisPoint = cutLines.SelectMany(line => new Point3D[] { line.P1, line.P2 }).MaxBy(point => axisPlane.GetPointDistance(ref point));
           }
 
           fastenerOrigin = GeomOperation.Intersect(plateBase.Plane, axisPoint, plateBase.Plane.Normal);
@@ -360,10 +360,10 @@ namespace SyneLin.Connections.Commands
       Plane3D fromP = new Plane3D(fastenerPoint.ToMediaPoint(), lcsZ.ToMediaVector());
 
       Point3D p3 = first.Item2.Plane.Point;
-      double distance = fromP.DistanceToPoint(ref p3);
+      double distance = fromP.GetPointDistance(ref p3);
       p3 = second.Item2.Plane.Point;
       // Of the two outer plates, the one with the larger signed distance along lcsZ is used.
-      if (fromP.DistanceToPoint(ref p3) > distance)
+      if (fromP.GetPointDistance(ref p3) > distance)
         first = second;
 
       return GeomOperation.Intersect(first.Item2.Plane, fromP.Point, fromP.Normal).ToIPoint3D();
@@ -392,7 +392,7 @@ namespace SyneLin.Connections.Commands
         return platesConnectedToConcreteBlock.FirstOrDefault(p =>
         {
           Point3D platePoint = p.Plane.Point;
-          int plateSide = Math.Sign(sidePlane.DistanceToPoint(ref platePoint));
+          int plateSide = Math.Sign(sidePlane.GetPointDistance(ref platePoint));
           // A plate matches when its top or bottom face lies on that contact face within a quarter
           // of the anchor plate thickness and its mid-plane is on the other side.
           if (MathTools.IsZero(p.TopPlane.DistanceToPoint(ref origin), tolerance))

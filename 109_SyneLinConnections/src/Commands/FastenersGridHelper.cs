@@ -207,7 +207,7 @@ namespace SyneLin.Connections.Commands
 				// Z points from the first plate to the last, so the stack of plates lies along +Z.
 				// Plates that meet in one plane give a zero vector.
 				var tmp2 = ((Plane3D)lastPlate.CenterPlane).GetIntersection(orig, originalLcs.AxisZ.ToMediaVector()) - orig;
-				var axisZ = tmp2.ToIndoVector3D().Normalize;
+				var axisZ = tmp2.ToVector3D().Normalize;
 				return new Matrix44(orig, originalLcs.AxisX, originalLcs.AxisY, axisZ);
 			}
 		}

@@ -82,26 +82,26 @@ namespace SyneLin.Connections.Commands
 				var columnPoint = matrix.Row1.Subtract(connInSubstructWpf.ColumnSegment.User_T).ToPoint3D();
 
 				matrixVec = profilePoint.ToIPoint3D().Subtract(columnPoint.ToIPoint3D());
-				matrix.Row2 = matrixVec.Normalize();
+				matrix.Row2 = matrixVec.Normalize;
 			}
 			else
 			{
 				var profilePoint = refSurface.Intersect(localMatrix.AxisZ.ToPoint3D(), refCurve.Direction);
 				matrixVec = profilePoint.ToIPoint3D().Subtract(matrix.Row1);
-				matrix.Row2 = matrixVec.Normalize();
+				matrix.Row2 = matrixVec.Normalize;
 			}
 
 			// The third row is the cross product of the first two, which keeps the axes
 			// orthogonal.
 			matrixVec = matrix.AxisX.Cross(matrix.AxisY);
-			matrix.Row3 = matrixVec.Normalize();
+			matrix.Row3 = matrixVec.Normalize;
 		}
 
 		private static IPoint3D OffsetPointAlongPlane(IPoint3D firstPoint, IPoint3D secondPoint, Vector3D iPoint,
 			double thickness)
 		{
 			var p2m = firstPoint.Subtract(secondPoint);
-			p2m = p2m.Normalize();
+			p2m = p2m.Normalize;
 			var cosAngle = Math.Abs(iPoint.DotProduct(p2m));
 			// The offset runs along the point's direction from the origin, so it is scaled by
 			// 1/cos to keep the distance measured along the plate normal equal to thickness. For

@@ -564,7 +564,7 @@ namespace SyneLin.Connections.Commands
 
 			IPlate belongsToBeam = weld.WeldedElements[1] as IPlate;
 			var axisZ = new CI.Geometry3D.Vector3D(belongsToBeam.LCS.AxisZ);
-			CI.Geometry3D.Vector3D normal = axisZ.Normalize();
+			CI.Geometry3D.Vector3D normal = axisZ.Normalize;
 			normal = modifiedBeam.LCS.TransformToLCS(normal);
 			normal = normal * belongsToBeam.Thickness;
 

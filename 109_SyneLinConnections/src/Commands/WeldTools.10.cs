@@ -84,7 +84,7 @@ namespace SyneLin.Connections.Commands
                     // check that Weld Segment Should be moved
                     if (inputSegmentsH.FirstOrDefault(x => x.X < -0.001) != null)
                     {
-                        var move = -Math.Sign(firstPlane.DistanceTo(inputSegmentsH[0]));
+                        var move = -Math.Sign(firstPlane.GetPointDistance(inputSegmentsH[0]));
                         var maxX = inputSegmentsH.Max(x => x.X);
                         var negativePoints = inputSegmentsH.Where(x => x.X < 0);
                         var maxNegativeX = negativePoints.Max(x => x.X);

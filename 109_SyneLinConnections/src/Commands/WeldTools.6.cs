@@ -32,7 +32,7 @@ namespace SyneLin.Connections.Commands
         {
 			// Intermittent welds report one segment's length, others the full axis length; Abs
 			// keeps the result non-negative.
-			return Math.Abs(DataConverter.ConvertLength((weld.SegmentationType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldSegmentLength : weld.Axis.Length));
+			return Math.Abs(DataConverter.ConvertLength((weld.SegmentationType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldLength : weld.Axis.Length));
 		}
 	}
 }

@@ -156,11 +156,11 @@ namespace SyneLin.Connections.Commands
 
 			Vector3D vec = new Vector3D();
 			vec.Set(p2orig.X - p1orig.X, p2orig.Y - p1orig.Y, p2orig.Z - p1orig.Z);
-			vec = vec.Normalize();
+			vec = vec.Normalize;
 
 			Vector3D vecC = connectedPlate1.LCS.AxisZ;
 			// vecR = vec x vecC
-			Vector3D vecPar = vec * vecC.Normalize();
+			Vector3D vecPar = vec * vecC.Normalize;
 
 			// matrix for transformation between csys
 			Matrix44 matrix = GetMatrix(axisOfFirstPlate.StartPoint, vec, vecPar);

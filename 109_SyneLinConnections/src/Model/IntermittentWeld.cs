@@ -61,7 +61,7 @@ namespace SyneLin.Connections.Model
 				IWeldDataParam weldParam = CutMaker as IWeldDataParam;
 				if (weldParam != null)
 					{
-					return weldParam.GapLength;
+					return weldParam.IntermittentGap;
 					}
 				return 0;
 				}
@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Model
 				IWeldDataParam weldParam = CutMaker as IWeldDataParam;
 				if (weldParam != null)
 					{
-					return weldParam.WeldLength;
+					return weldParam.IntermittentLength;
 					}
 				return 0;
 				}

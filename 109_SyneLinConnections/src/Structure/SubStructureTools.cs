@@ -30,7 +30,7 @@ namespace SyneLin.Connections.Structure
 			foreach (var iConnectionPoint in dm.Geometry.ConnectionPoints)
 			{
 				i++;
-				if (iConnectionPoint.ID == cp.ID)
+				if (iConnectionPoint.Id == cp.Id)
 				{
 					return i;
 				}

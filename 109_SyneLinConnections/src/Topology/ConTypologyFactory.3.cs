@@ -151,16 +151,16 @@ namespace SyneLin.Connections.Topology
       var vecT = halfVector.Item2;
       var l1 = classifiedBeam.Line; // beam
       var dir1 = l1.Direction;
-      var beamDirNormalized = Vector3D.Normalize(new Vector3D(dir1.X, dir1.Y, dir1.Z));
+      var beamDirNormalized = new Vector3D(dir1.X, dir1.Y, dir1.Z).Normalize;
       var l2 = columnBeam.Line; // col
       var dir2 = l2.Direction;
-      var colDirNormalized = Vector3D.Normalize(new Vector3D(dir2.X, dir2.Y, dir2.Z));
+      var colDirNormalized = new Vector3D(dir2.X, dir2.Y, dir2.Z).Normalize;
       // The plane holds both the half-axis and the column, and the beam direction is projected
       // into it.
       var rotAx = Vector3D.CrossProduct(vecT, colDirNormalized); // normal to plane of half axis and column
 
       var plane = new Plane3D();
-      plane.SetByPointAndNormalVector(new Media3D.Point3D(0, 0, 0), Vector3D.Normalize(rotAx));
+      plane.SetByPointAndNormalVector(new Media3D.Point3D(0, 0, 0), rotAx.Normalize);
       var vecTProj = ProjectBeamDirection(plane, classifiedBeam);
       // The dot product is rounded to 9 digits so that values just above 1 do not make Acos return
       // NaN.

@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Topology
 			for (int i = 0; i < mcH?.Count; i++)
 			{
 				StraightLine straightLine = BeamUtils.ConvertClassifiedToStraightLine(mcH[i]);
-				Vector3D vector3D = Vector3D.Normalize(straightLine.Direction);
+				Vector3D vector3D = straightLine.Direction.ToVector3D().Normalize;
 				// Rounding the dot product to 9 places keeps values like 1.0000000002 from making
 				// Math.Acos return NaN.
 				double rad = Math.Acos(Math.Round(Vector3D.DotProduct(preferredVector.Item1, vector3D), 9));
@@ -161,8 +161,8 @@ namespace SyneLin.Connections.Topology
 		/// </summary>
 		private bool TryMatchHalfaxis(ClassifiedBeam classifiedBeam, Vector3D perpendicularVector, IPolyLine3D outlineLanesRight, List<ValueTuple<Halfaxis, Vector3D>> perpOfLanes, ref List<ValueTuple<ClassifiedBeam, Halfaxis, bool>> beamHalfAxisCandidates)
 		{
-			Vector3D item = Vector3D.Normalize(GeomOperation.GetDirection(outlineLanesRight.Segments.ElementAt(0)));
-			Vector3D item2 = Vector3D.Normalize(GeomOperation.GetDirection(BeamUtils.ConvertClassifiedBeamToBeam(classifiedBeam).Geometry.Segments.ElementAt(0)));
+			Vector3D item = GeomOperation.GetDirection(outlineLanesRight.Segments.ElementAt(0)).Normalize;
+			Vector3D item2 = GeomOperation.GetDirection(BeamUtils.ConvertClassifiedBeamToBeam(classifiedBeam).Geometry.Segments.ElementAt(0)).Normalize;
 			bool flag = false;
 			double num = Math.Acos(Math.Round(Vector3D.DotProduct(item, item2), 9));
 			// Folds obtuse angles to their supplement so opposite directions measure alike, e.g.
@@ -229,14 +229,14 @@ namespace SyneLin.Connections.Topology
 		private Vector3D ProjectBeamDirection(Plane3D cs, ClassifiedBeam column)
 		{
 			StraightLine straightLine = BeamUtils.ConvertClassifiedToStraightLine(column);
-			System.Windows.Media.Media3D.Point3D point = CI.Extension.ToPoint(Vector3D.Normalize(straightLine.Direction));
+			System.Windows.Media.Media3D.Point3D point = CI.Extension.ToPoint(straightLine.Direction.ToVector3D().Normalize);
 			StraightLine perpendicularFromPoint = new StraightLine { Point = point, Direction = cs.NormalVector };
-			Vector3D item = Vector3D.Normalize(Plane3D.Intersection(cs, ref perpendicularFromPoint) - CI.Extension.GetPoint(cs));
+			Vector3D item = (Plane3D.Intersection(cs, ref perpendicularFromPoint) - CI.Extension.GetPoint(cs)).Normalize;
 			if (item.Magnitude < 0.0001)
 			{
 				return default(Vector3D);
 			}
-			return CI.Geometry3D.Vector3D.Normalize(item);
+			return item.Normalize;
 		}
 	}
 }

@@ -16,9 +16,9 @@ namespace SyneLin.Connections.Topology
         public int Compare(ITopologicalMember x, ITopologicalMember y)
         {
             // Ids are compared rather than subtracted, so extreme ids cannot overflow the result.
-            if (x.DesignMember.Id < y.DesignMember.Id)
+            if (x.RelatedBeam.Id < y.RelatedBeam.Id)
                 return -1;
-            if (x.DesignMember.Id > y.DesignMember.Id)
+            if (x.RelatedBeam.Id > y.RelatedBeam.Id)
                 return 1;
 
             return 0;
@@ -80,12 +80,12 @@ namespace SyneLin.Connections.Topology
             foreach (var m in membersInPlanes)
             {
                 // Null or empty groups add nothing.
-                if (m.TopMembers != null)
-                    if (m.TopMembers.Any())
-                        l.AddRange(m.TopMembers);
-                if (m.BottomMembers != null)
-                    if (m.BottomMembers.Any())
-                        l.AddRange(m.BottomMembers);
+                if (m.MembersInHalfPlane1 != null)
+                    if (m.MembersInHalfPlane1.Any())
+                        l.AddRange(m.MembersInHalfPlane1);
+                if (m.MembersInHalfPlane2 != null)
+                    if (m.MembersInHalfPlane2.Any())
+                        l.AddRange(m.MembersInHalfPlane2);
             }
 
             if (sortByDesMemId)

@@ -23,7 +23,7 @@ namespace App
             {
                 case MemberType.Member1D:
                     {
-                        if (inputParam.StructuralModel.ContainerStorage.GetContainer<M.IMember1D>().TryGet(member.Id, out var item))
+                        if (inputParam.StructuralModel.ContainerStorage.GetContainer<M.IMember1D>().TryGetValue(member.Id, out var item))
                         {
                             return item;
                         }
@@ -65,13 +65,13 @@ namespace App
                 case LoadingType.MemberCase:
                     // TryGet's result is ignored; a missing id returns the out value, which
                     // callers should treat as possibly null.
-                    inputParam.StructuralModel.ContainerStorage.GetContainer<ILoadCase>().TryGet(l.Id, out var item);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<ILoadCase>().TryGetValue(l.Id, out var item);
                     return item;
                 case LoadingType.MemberCombi:
-                    inputParam.StructuralModel.ContainerStorage.GetContainer<ICombiInput>().TryGet(l.Id, out var item2);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<ICombiInput>().TryGetValue(l.Id, out var item2);
                     return item2;
                 case LoadingType.Result1D:
-                    inputParam.StructuralModel.ContainerStorage.GetContainer<IResultClass>().TryGet(l.Id, out var item3);
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<IResultClass>().TryGetValue(l.Id, out var item3);
                     return item3;
                 default:
                     throw new InvalidOperationException("CIModelImportHelper.GetLoading");

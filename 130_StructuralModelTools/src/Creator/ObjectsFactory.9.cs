@@ -234,11 +234,11 @@ namespace StructuralModelTools.Creator
 			SyneLin.MprlModel.MprlFilter mprlFilter = new SyneLin.MprlModel.MprlFilter();
 			// Restricting the search to cross-section parameter tables keeps a same-named entry of
 			// another kind from matching.
-			mprlFilter.SetTableContainerType(SyneLin.MprlModel.TableContainerType.CrossSectionParameter);
+			mprlFilter.ContainerType = SyneLin.MprlModel.TableContainerType.CrossSectionParameter;
 			SyneLin.MprlModel.IMprlFilter filter = mprlFilter;
 			// Only the first match for the name is used, so duplicate names in the library resolve
 			// to whichever entry FindFirst returns first.
-			SyneLin.MprlModel.IMprlElementHeader element = mprl.FindFirst(filter, cssName, null);
+			SyneLin.MprlModel.IMprlElementHeader element = mprl.SearchElement(filter, cssName);
 			if (element == null)
 			{
 				return null;

@@ -1,9 +1,7 @@
-using PrideZa.Api.CrossSection;
 using PrideZa.BimApi;
 using PrideZa.BimApiLink.BimApi;
 using PrideZa.BimApi.CrossSection;
 using PrideZa.BimApiLink.LinkerHelpers;
-using PrideZa.BimApiLink.Converters;
 
 namespace Singletons
 {

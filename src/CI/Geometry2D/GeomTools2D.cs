@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 
 namespace CI.Geometry2D
@@ -17,8 +18,33 @@ namespace CI.Geometry2D
 		/// <summary>Whether <paramref name="a"/> and <paramref name="b"/> are within <paramref name="tolerance"/> of each other.</summary>
 		public static bool IsEqual(this Point a, Point b, double tolerance) => (a - b).Length <= tolerance;
 
+		public static ISegment2D GetSegment(this IPolyLine2D polyline, int index) => polyline.Segments[index];
+
+		public static IList<ISegment2D> GetSegments(this IPolyLine2D polyline) => polyline.Segments;
+
+		public static int GetSegmentsCount(this IPolyLine2D polyline) => polyline.Segments.Count;
+
 		/// <summary>The angle (radians, 0 to pi) between <paramref name="a"/> and <paramref name="b"/>.</summary>
 		public static double AngleBetweenVectors(Vector a, Vector b) => System.Math.Abs(System.Math.Atan2(Vector.CrossProduct(a, b), a * b));
+
+		/// <summary>
+		/// Where the lines p1 + t * d1 and p2 + u * d2 cross: on both segments (t and u within 0..1)
+		/// or outside them; parallel lines do not cross.
+		/// </summary>
+		public static CI.Geometry3D.IntersectionInfo LineIntersection(Point p1, Vector d1, Point p2, Vector d2, out Point intersection)
+		{
+			double denominator = Vector.CrossProduct(d1, d2);
+			if (System.Math.Abs(denominator) <= 1e-12 * d1.Length * d2.Length)
+			{
+				intersection = default(Point);
+				return CI.Geometry3D.IntersectionInfo.NoIntersection;
+			}
+
+			double t = Vector.CrossProduct(p2 - p1, d2) / denominator;
+			double u = Vector.CrossProduct(p2 - p1, d1) / denominator;
+			intersection = p1 + t * d1;
+			return t >= 0 && t <= 1 && u >= 0 && u <= 1 ? CI.Geometry3D.IntersectionInfo.TwoLinesIntersectOnPoints : CI.Geometry3D.IntersectionInfo.TwoLinesIntersectOutside;
+		}
 
 		/// <summary>Distance of <paramref name="point"/> from the line through <paramref name="linePoint"/> along <paramref name="direction"/>.</summary>
 		public static double LineToPointDistance(ref Point linePoint, ref Vector direction, ref Point point)

@@ -12,6 +12,9 @@ namespace CI.Geometry2D
 		/// <summary>The angle (in degrees) arcs of the region are cut into straight pieces by.</summary>
 		double ArcDiscrAngle { get; set; }
 
+		/// <summary>Area of the outline less the openings.</summary>
+		double Area { get; }
+
 		IRegion2D Clone();
 	}
 }

@@ -22,6 +22,28 @@ namespace CI.Geometry2D
 		{
 		}
 
+		/// <summary>Repeats the first vertex at the end unless the polygon already ends there.</summary>
+		public void Close()
+		{
+			if (Count > 0 && this[Count - 1] != this[0])
+			{
+				Add(this[0]);
+			}
+		}
+
+		/// <summary>True when the vertices run clockwise (negative signed area, Y up).</summary>
+		public bool IsClockwise()
+		{
+			double twiceArea = 0;
+			for (int i = 0; i < Count; i++)
+			{
+				Point a = this[i], b = this[(i + 1) % Count];
+				twiceArea += a.X * b.Y - b.X * a.Y;
+			}
+
+			return twiceArea < 0;
+		}
+
 		/// <summary>The box holding the vertices.</summary>
 		public Rect GetBBox()
 		{

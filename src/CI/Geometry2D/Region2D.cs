@@ -31,6 +31,8 @@ namespace CI.Geometry2D
 
 		public double ArcDiscrAngle { get; set; }
 
+		public double Area => System.Math.Abs(Outline.Area) - openings.Sum(o => System.Math.Abs(o.Area));
+
 		public IRegion2D Clone() => new Region2D(Outline?.Clone(), openings.Select(o => o.Clone())) { ArcDiscrAngle = ArcDiscrAngle };
 	}
 }

@@ -18,6 +18,9 @@ namespace CI.Geometry2D
 			return new Region2D(Transform(region.Outline, m), region.Openings.Select(o => Transform(o, m)));
 		}
 
+		/// <summary>A copy of <paramref name="polyline"/> with every point transformed by <paramref name="matrix"/>.</summary>
+		public static PolyLine2D Transform(this IPolyLine2D polyline, ref Matrix matrix) => new PolyLine2D(Transform(polyline, matrix));
+
 		private static IPolyLine2D Transform(IPolyLine2D polyline, Matrix matrix)
 		{
 			if (polyline == null)

@@ -12,6 +12,13 @@ namespace CI.Geometry3D
 			MaximumValue = new Point3D(double.MinValue, double.MinValue, double.MinValue);
 		}
 
+		public BoundingBox3D(BoundingBox3D source)
+		{
+			MinimumValue = new Point3D(source.MinimumValue);
+			MaximumValue = new Point3D(source.MaximumValue);
+			ReserveValue = source.ReserveValue;
+		}
+
 		/// <summary>The corner with the least coordinates.</summary>
 		public Point3D MinimumValue { get; set; }
 
@@ -84,6 +91,8 @@ namespace CI.Geometry3D
 
 		/// <summary>Grows the box to hold <paramref name="point"/>.</summary>
 		public void UpdateBoundary(IPoint3D point) => Inflate(point);
+
+		public void Add(IPoint3D point) => Inflate(point);
 
 		/// <summary>Grows the box to hold the points of <paramref name="polyline"/> (arcs by their start, middle and end).</summary>
 		public void Inflate(IPolyLine3D polyline)

@@ -112,7 +112,7 @@ namespace CI.Geometry3D
 
 		public static bool IsGreater(double a, double b, double tolerance) => a - b > tolerance;
 
-		public static bool IsNaN(WM.Point3D point) => double.IsNaN(point.X) || double.IsNaN(point.Y) || double.IsNaN(point.Z);
+		public static bool IsNaN(this WM.Point3D point) => double.IsNaN(point.X) || double.IsNaN(point.Y) || double.IsNaN(point.Z);
 
 		public static bool IsParallel(Vector3D a, Vector3D b, double tolerance) => (a.Normalize * b.Normalize).Magnitude <= tolerance;
 
@@ -138,7 +138,7 @@ namespace CI.Geometry3D
 		}
 
 		/// <summary>Unit direction of a segment, from its start to its end (the chord for an arc).</summary>
-		public static Vector3D GetDirection(ISegment3D segment) => Subtract(segment.EndPoint, segment.StartPoint).Normalize;
+		public static Vector3D GetDirection(this ISegment3D segment) => Subtract(segment.EndPoint, segment.StartPoint).Normalize;
 
 		/// <summary>Unit direction from <paramref name="from"/> to <paramref name="to"/>.</summary>
 		public static Vector3D GetDirection(Vector3D from, Vector3D to) => (to - from).Normalize;
@@ -324,6 +324,8 @@ namespace CI.Geometry3D
 		/// <summary>Coordinates of a global point in <paramref name="lcs"/>.</summary>
 		public static WM.Point3D TransformToLCS(this IMatrix44 lcs, WM.Point3D point) => lcs.TransformToLCS(ToIndoPoint3D(point)).ToMediaPoint();
 
+		public static WM.Vector3D TransformToLCS(this IMatrix44 lcs, WM.Vector3D vector) => lcs.TransformToLCS(ToIndoVector3D(vector)).ToMediaVector();
+
 		/// <summary>Coordinates of a global point in <paramref name="lcs"/>.</summary>
 		public static IPoint3D TransformToLCS(IMatrix44 lcs, IPoint3D point) => lcs.TransformToLCS(point);
 
@@ -498,7 +500,7 @@ namespace CI.Geometry3D
 		public static WM.Point3D Intersect(Plane3D plane, ref StraightLine line) => Plane3D.Intersection(plane, ref line);
 
 		/// <summary>The point where the line of <paramref name="segment"/> meets <paramref name="plane"/> (NaN coordinates when parallel).</summary>
-		public static WM.Point3D GetIntersection(Plane3D plane, ISegment3D segment) => plane.GetIntersection(segment.StartPoint.ToMediaPoint(), segment.EndPoint.ToMediaPoint() - segment.StartPoint.ToMediaPoint());
+		public static WM.Point3D GetIntersection(this Plane3D plane, ISegment3D segment) => plane.GetIntersection(segment.StartPoint.ToMediaPoint(), segment.EndPoint.ToMediaPoint() - segment.StartPoint.ToMediaPoint());
 
 		/// <summary>Signed distance of <paramref name="point"/> from <paramref name="plane"/>, positive on the side its normal points to.</summary>
 		public static double GetDistance(Plane3D plane, IPoint3D point) => plane.GetSignedDistance(point);
@@ -700,7 +702,6 @@ namespace CI.Geometry3D
 			double lengthSquared = d.LengthSquared;
 			return lengthSquared == 0 ? line.Point : line.Point + d * (WM.Vector3D.DotProduct(point - line.Point, d) / lengthSquared);
 		}
-	}
 
 		/// <summary>Length of <paramref name="segment"/>.</summary>
 		public static double Length(this ISegment3D segment) => GetLength(segment);
@@ -716,6 +717,24 @@ namespace CI.Geometry3D
 		public static void CopyTo(this WM.Point3D source, IPoint3D target) => CopyCoordinates(ToIndoPoint3D(source), target);
 
 		public static double Dot(this WM.Vector3D a, WM.Vector3D b) => WM.Vector3D.DotProduct(a, b);
+
+		public static Vector3D ToVector3D(this WM.Vector3D v) => ToIndoVector3D(v);
+
+		public static bool IsNaN(this IPoint3D point) => double.IsNaN(point.X) || double.IsNaN(point.Y) || double.IsNaN(point.Z);
+
+		public static Point3D AsPoint3D(this IPoint3D point) => ToPoint3D(point);
+
+		public static double DistanceTo(this IPoint3D a, IPoint3D b) => Distance(a, b);
+
+		public static double GetDistanceTo(this IPoint3D a, IPoint3D b) => Distance(a, b);
+
+		/// <summary>Turns the axes of <paramref name="lcs"/> by <paramref name="angle"/> (radians, right hand) about <paramref name="axis"/>.</summary>
+		public static void Rotate(this IMatrix44 lcs, double angle, Vector3D axis)
+		{
+			lcs.AxisX = Rotate(lcs.AxisX, axis, angle);
+			lcs.AxisY = Rotate(lcs.AxisY, axis, angle);
+			lcs.AxisZ = Rotate(lcs.AxisZ, axis, angle);
+		}
 
 		/// <summary>The region in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
 		public static IRegion2D ToRegion2D(this IRegion3D region, IMatrix44 lcs) =>

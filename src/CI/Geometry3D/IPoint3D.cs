@@ -8,5 +8,8 @@ namespace CI.Geometry3D
 		double Y { get; set; }
 
 		double Z { get; set; }
+
+		/// <summary>Number of the point in its model.</summary>
+		int Id { get; set; }
 	}
 }

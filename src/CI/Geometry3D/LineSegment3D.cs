@@ -14,5 +14,7 @@ namespace CI.Geometry3D
 			: base(startPoint, endPoint)
 		{
 		}
+
+		public IPoint3D End { get => EndPoint; set => EndPoint = value; }
 	}
 }

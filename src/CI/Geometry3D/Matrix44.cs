@@ -126,6 +126,14 @@ namespace CI.Geometry3D
 			Origin = new Point3D(origin.DirectionX, origin.DirectionY, origin.DirectionZ);
 		}
 
+		/// <summary>Moves the origin (the translation part) to <paramref name="origin"/>.</summary>
+		public void SetTranslation(IPoint3D origin) => SetOrigin(origin);
+
+		public void SetTranslation(WM.Point3D origin) => SetOrigin(origin);
+
+		/// <summary>Moves the origin (the translation part) to the end of <paramref name="origin"/>.</summary>
+		public void SetTranslation(Vector3D origin) => SetOrigin(origin);
+
 		/// <summary>Turns the axes by <paramref name="angle"/> (radians, right hand) about <paramref name="axis"/>.</summary>
 		public void Rotate(double angle, Vector3D axis)
 		{

@@ -30,6 +30,8 @@ namespace CI.Geometry3D
 
 		public double Z { get; set; }
 
+		public int Id { get; set; }
+
 		public static Point3D operator +(Point3D a, Point3D b)
 		{
 			return new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);

@@ -28,6 +28,8 @@ namespace CI.Geometry3D
 			segments.Add(segment);
 		}
 
+		public void Clear() => segments.Clear();
+
 		public IEnumerator<ISegment3D> GetEnumerator() => segments.GetEnumerator();
 
 		IEnumerator IEnumerable.GetEnumerator() => segments.GetEnumerator();

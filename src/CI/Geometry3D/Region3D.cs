@@ -33,6 +33,9 @@ namespace CI.Geometry3D
 
 		public IList<IPolyLine3D> Openings => openings;
 
+		/// <summary>The local coordinate system of the region.</summary>
+		public IMatrix44 LCS { get; set; }
+
 		public void AddOpening(IPolyLine3D opening)
 		{
 			openings.Add(opening);

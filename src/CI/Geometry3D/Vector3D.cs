@@ -77,6 +77,13 @@ namespace CI.Geometry3D
 
 		public double Dot(Vector3D b) => this | b;
 
+		public Vector3D Cross(Vector3D b) => this * b;
+
+		public bool IsParallelTo(Vector3D b, double tolerance) => GeomOperation.IsParallel(this, b, tolerance);
+
+		/// <summary>A new zero vector.</summary>
+		public static Vector3D Zero => new Vector3D();
+
 		public static Vector3D CrossProduct(Vector3D a, Vector3D b) => a * b;
 
 		public static Vector3D operator +(Vector3D a, Vector3D b) => new Vector3D(a.DirectionX + b.DirectionX, a.DirectionY + b.DirectionY, a.DirectionZ + b.DirectionZ);
@@ -96,6 +103,11 @@ namespace CI.Geometry3D
 			a.DirectionY * b.DirectionZ - a.DirectionZ * b.DirectionY,
 			a.DirectionZ * b.DirectionX - a.DirectionX * b.DirectionZ,
 			a.DirectionX * b.DirectionY - a.DirectionY * b.DirectionX);
+
+		/// <summary>The point <paramref name="p"/> moved by <paramref name="v"/>.</summary>
+		public static Point3D operator +(IPoint3D p, Vector3D v) => new Point3D(p.X + v.DirectionX, p.Y + v.DirectionY, p.Z + v.DirectionZ);
+
+		public static explicit operator System.Windows.Media.Media3D.Vector3D(Vector3D v) => new System.Windows.Media.Media3D.Vector3D(v.DirectionX, v.DirectionY, v.DirectionZ);
 
 		/// <summary>Dot product.</summary>
 		public static double operator |(Vector3D a, Vector3D b) => a.DirectionX * b.DirectionX + a.DirectionY * b.DirectionY + a.DirectionZ * b.DirectionZ;

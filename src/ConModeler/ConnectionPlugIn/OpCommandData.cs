@@ -31,6 +31,12 @@ namespace ConModeler.ConnectionPlugIn
 		public bool Imported { get; set; }
 
 		/// <summary>
+		/// Parameters of the operation, as the library command of <see cref="CommandId"/> stores them.
+		/// </summary>
+		[DataMember]
+		public SyneLin.WsLib.LibItemData Data { get; set; }
+
+		/// <summary>
 		/// A new, active operation on every read.
 		/// </summary>
 		public static OpCommandData Default => new OpCommandData { Name = string.Empty, IsActive = true };
@@ -42,6 +48,7 @@ namespace ConModeler.ConnectionPlugIn
 			to.CommandId = from.CommandId;
 			to.IsActive = from.IsActive;
 			to.Imported = from.Imported;
+			to.Data = from.Data?.Clone();
 		}
 	}
 }

@@ -19,3 +19,5 @@ namespace SyneLin.Controls.CssControls { }
 namespace SyneLin.Messages.Messages.Base { }
 namespace PrideZa.PropertyGrid.Services { }
 namespace PrideZa.PropertyGrid.Controls.Interfaces { }
+namespace PrideZa.PropertyGrid.Toolkit.Mvvm { }
+namespace PrideZa.PropertyGrid.Core.Utils { }

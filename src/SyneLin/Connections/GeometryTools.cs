@@ -85,5 +85,8 @@ namespace SyneLin.Connections
 			=> GeomOperation.GetPointPosition(polygon, point, tolerance, planeTolerance, projectToPlane);
 
 		public static IPolyLine2D ConvertTo2D(IPolyLine3D polyline, IMatrix44 lcs) => GeomOperation.ConvertTo2D(polyline, lcs);
+
+		/// <summary>The region (outline and openings) in the 2D frame of <paramref name="lcs"/>.</summary>
+		public static IRegion2D ConvertTo2D(IRegion3D region, IMatrix44 lcs) => new Region2D(ConvertTo2D(region.Outline, lcs), System.Linq.Enumerable.Select(region.Openings, o => ConvertTo2D(o, lcs)));
 	}
 }

@@ -5,7 +5,7 @@ namespace SyneLin.DRDesign
     /// <summary>
     /// A point support of a 2D design model spread over a bearing polygon.
     /// </summary>
-    public class DistributedPointSupport2D : ModelBase
+    public class DistributedPointSupport2D : Support
     {
         /// <summary>The point the support is placed at.</summary>
         public Point2D Point { get; set; }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GALVENO.Services.Common;
 using SyneLin.WsLibCssService;
 using PrideZa.Diagnostics;
 using PrideZa.Store.States;

@@ -26,7 +26,7 @@ namespace PrideZa.SMember.Services.Scene3D
     {
         internal static void AddLoadCaseInternalForces(IPresentationData builderContext, SMemberSceneBuilderSetup setup, IDataModel model, List<IModelItem> createdItems, IAnalysisModel analysisModel)
         {
-            builderContext.Structure.GetContainer<ISubStructure>().TryGetValue(builderContext.SubStructureId, out ISubStructure subStructure);
+            builderContext.Model.GetContainer<ISubStructure>().TryGetValue(builderContext.SubStructureId, out ISubStructure subStructure);
             if (subStructure?.Content == null) return;
 
             if (analysisModel == null)
@@ -34,12 +34,12 @@ namespace PrideZa.SMember.Services.Scene3D
                 return;
             }
 
-            FemResults femResults = builderContext.ResultsData.FemResults;
+            FemResults femResults = builderContext.Results.FemResults;
             ISteelStructureModel structureModel = builderContext.Model as ISteelStructureModel;
             
             // In an extreme mode the load case comes from builderContext.ExtremeLoadCaseId; only
             // the Selected mode uses the load case picked in the setup.
-            int lcId = builderContext.ResultsSetup.LoadExtreme != ResultsDrawingSetup.LoadExtremeType.Selected ? builderContext.ExtremeLoadCaseId : setup.SelectedLoadCase.Id;
+            int lcId = builderContext.ResultsDrawingSetup.LoadExtreme != ResultsDrawingSetup.LoadExtremeType.None ? builderContext.ExtremeLoadCaseId : setup.DrawingSetup.LoadCaseId;
             ILoadCase lc = structureModel.Loading.LoadCases.FirstOrDefault(load => load.Id == lcId);
             if (lc == null)
             {
@@ -50,7 +50,7 @@ namespace PrideZa.SMember.Services.Scene3D
             string prefix = string.Empty;
             // The Design view always reads the plain solver files (NotSet); other views pick the
             // MNA or GMNIA set from the chosen analysis type.
-            var resultsType = builderContext.SelectedView != SelectedViewEnum.Design ? builderContext.ResultsSetup.AnalysisType.ToSolverAnalysisType() : SolverAnalysisType.NotSet;
+            var resultsType = builderContext.SelectedView != SelectedViewEnum.Design ? builderContext.ResultsDrawingSetup.AnalysisType.SolverType : SolverAnalysisType.NotSet;
             IDictionary<int, string> solversFiles = GetSolversFiles(resultsType, femResults);
             if (solversFiles == null)
             {
@@ -80,9 +80,9 @@ namespace PrideZa.SMember.Services.Scene3D
             List<ResultsBeamDrawData3D> fem2StickResultsList = new List<ResultsBeamDrawData3D>();
 
             IResultsProperty perfomanceValue = new ResultsProperty(string.Empty, string.Empty, 0, new ResultsUnit(), -1f, GraphDirection.Both);
-            if (builderContext.ResultsSetup.IsInternalForceSelected)
+            if (builderContext.ResultsDrawingSetup.ShowInternalForces)
             {
-                perfomanceValue = new ResultsProperty(builderContext.ResultsSetup.SelectedInternalForce);
+                perfomanceValue = new ResultsProperty(builderContext.ResultsDrawingSetup.InternalForce);
             }
 
             var beams = subStructure.Content.Members.Concat<IDesignMemberInSubStructure>(subStructure.Content.ConnectedMembers);
@@ -200,7 +200,7 @@ namespace PrideZa.SMember.Services.Scene3D
                                 Tuple<float, float[]> startFem2Stick = internalForcesList.First();
 
                                 fem2StickResults.AddPosition(startFem2Stick.Item1 * lengthDiv + startDiv);
-                                double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsSetup.SelectedInternalForce);
+                                double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsDrawingSetup.InternalForce);
                                 fem2StickResults.AddValues(0, new double[] { startStickValue });
                                 // The scale maximum is the largest absolute value over every
                                 // member drawn, so all diagrams share one scale. It is only ever
@@ -210,7 +210,7 @@ namespace PrideZa.SMember.Services.Scene3D
                             foreach (var internalForces in internalForcesList)
                             {
                                 fem2StickResults.AddPosition(internalForces.Item1 * lengthDiv + startDiv);
-                                double stickValue = GetInternalForceValue(internalForces, builderContext.ResultsSetup.SelectedInternalForce);
+                                double stickValue = GetInternalForceValue(internalForces, builderContext.ResultsDrawingSetup.InternalForce);
                                 fem2StickResults.AddValues(0, new double[] { stickValue });
                                 setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(stickValue), setup.DrawingSetup.Scale.MaxValue);
                             }
@@ -251,9 +251,9 @@ namespace PrideZa.SMember.Services.Scene3D
         /// the highest maximum and the one with the lowest minimum are kept. Both are drawn, so the
         /// same diagram can appear twice when it holds both extremes.
         /// </summary>
-        private void AddEnvelopeInternalForces(IPresentationData builderContext, ConSceneBuilderSetup setup, IDataModel model, List<IModelItem> createdItems, IAnalysisModel analysisModel)
+        private void AddEnvelopeInternalForces(IPresentationData builderContext, SMemberSceneBuilderSetup setup, IDataModel model, List<IModelItem> createdItems, IAnalysisModel analysisModel)
         {
-            builderContext.Structure.GetContainer<ISubStructure>().TryGetValue(builderContext.SubStructureId, out ISubStructure subStructure);
+            builderContext.Model.GetContainer<ISubStructure>().TryGetValue(builderContext.SubStructureId, out ISubStructure subStructure);
             if (subStructure?.Content == null) return;
 
             if (analysisModel == null)
@@ -261,15 +261,15 @@ namespace PrideZa.SMember.Services.Scene3D
                 return;
             }
 
-            FemResults femResults = builderContext.ResultsData.FemResults;
+            FemResults femResults = builderContext.Results.FemResults;
             ISteelStructureModel structureModel = builderContext.Model as ISteelStructureModel;
 
             List<ResultsBeamDrawData3D> fem2StickResultsList = new List<ResultsBeamDrawData3D>();
 
             IResultsProperty perfomanceValue = new ResultsProperty(string.Empty, string.Empty, 0, new ResultsUnit(), -1f, GraphDirection.Both);
-            if (builderContext.ResultsSetup.IsInternalForceSelected)
+            if (builderContext.ResultsDrawingSetup.ShowInternalForces)
             {
-                perfomanceValue = new ResultsProperty(builderContext.ResultsSetup.SelectedInternalForce);
+                perfomanceValue = new ResultsProperty(builderContext.ResultsDrawingSetup.InternalForce);
             }
 
             var beams = subStructure.Content.Members.Concat<IDesignMemberInSubStructure>(subStructure.Content.ConnectedMembers);
@@ -288,7 +288,7 @@ namespace PrideZa.SMember.Services.Scene3D
                     }
 
                     string prefix = string.Empty;
-                    var resultsType = builderContext.SelectedView != SelectedViewEnum.Design ? builderContext.ResultsSetup.AnalysisType.ToSolverAnalysisType() : SolverAnalysisType.NotSet;
+                    var resultsType = builderContext.SelectedView != SelectedViewEnum.Design ? builderContext.ResultsDrawingSetup.AnalysisType.SolverType : SolverAnalysisType.NotSet;
                     IDictionary<int, string> solversFiles = GetSolversFiles(resultsType, femResults);
                     if (solversFiles == null)
                     {
@@ -396,7 +396,7 @@ namespace PrideZa.SMember.Services.Scene3D
                                 Tuple<float, float[]> startFem2Stick = internalForcesList.First();
 
                                 fem2StickResults.AddPosition(startFem2Stick.Item1 * lengthDiv + startDiv);
-                                double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsSetup.SelectedInternalForce);
+                                double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsDrawingSetup.InternalForce);
                                 fem2StickResults.AddValues(0, new double[] { startStickValue });
                                 double startMin = Math.Min(fem2StickResults.Min, startStickValue);
                                 double startMax = Math.Max(fem2StickResults.Max, startStickValue);
@@ -408,7 +408,7 @@ namespace PrideZa.SMember.Services.Scene3D
                                 foreach (var internalForces in internalForcesList)
                                 {
                                     fem2StickResults.AddPosition(internalForces.Item1 * lengthDiv + startDiv);
-                                    double stickValue = GetInternalForceValue(internalForces, builderContext.ResultsSetup.SelectedInternalForce);
+                                    double stickValue = GetInternalForceValue(internalForces, builderContext.ResultsDrawingSetup.InternalForce);
                                     fem2StickResults.AddValues(0, new double[] { stickValue });
                                     double min = Math.Min(fem2StickResults.Min, stickValue);
                                     double max = Math.Max(fem2StickResults.Max, stickValue);

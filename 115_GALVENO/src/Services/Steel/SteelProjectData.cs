@@ -29,7 +29,7 @@ namespace GALVENO.Services.Steel
             set
             {
                 typePreparationOfBucklingLength = value;
-                NotifyPropertyChanged("TypePreparationOfBucklingLength");
+                OnPropertyChanged("TypePreparationOfBucklingLength");
             }
         }
 
@@ -43,7 +43,7 @@ namespace GALVENO.Services.Steel
             projectData = value;
             // An empty property name tells listeners that every property may have changed, not
             // only ProjectData.
-            NotifyPropertyChanged(String.Empty);
+            OnPropertyChanged(String.Empty);
         }
     }
 }

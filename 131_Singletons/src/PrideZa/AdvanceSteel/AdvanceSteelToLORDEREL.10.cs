@@ -70,7 +70,7 @@ namespace PrideZa.AdvanceSteel
 			return new Tuple<Point3d, Point3d>(nearestToFirst, nearestToSecond);
 		}
 
-		private Region ClipRegionAlongPath(Region region, Point3d[] pathPoints, double width, Point3D referencePoint, Point3D pathStart, Point3D pathEnd, ref int segmentIndex, ref Point segmentStart, ref Point segmentEnd)
+		private SyneLin.GeometricItems.Region ClipRegionAlongPath(SyneLin.GeometricItems.Region region, Point3d[] pathPoints, double width, Point3D referencePoint, Point3D pathStart, Point3D pathEnd, ref int segmentIndex, ref Point segmentStart, ref Point segmentEnd)
 		{
 			// Width is scaled by 1/1000 here. For example, 20 becomes 0.02.
 			width *= 0.001;

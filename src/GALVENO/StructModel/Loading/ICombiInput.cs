@@ -3,7 +3,7 @@ namespace GALVENO.StructModel.Loading
 	/// <summary>
 	/// A combination of load cases.
 	/// </summary>
-	public interface ICombiInput
+	public interface ICombiInput : CI.DataModel.IModelItem
 	{
 		/// <summary>
 		/// Name of the combination.

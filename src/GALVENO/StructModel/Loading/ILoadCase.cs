@@ -3,7 +3,7 @@ namespace GALVENO.StructModel.Loading
 	/// <summary>
 	/// A load case of the structural model.
 	/// </summary>
-	public interface ILoadCase
+	public interface ILoadCase : CI.DataModel.IModelItem
 	{
 		/// <summary>
 		/// Id of the load case in the model.

@@ -5,7 +5,7 @@ namespace GALVENO.StructModel.Loading
 	/// <summary>
 	/// A result class: load cases and combinations whose results are enveloped together.
 	/// </summary>
-	public interface IResultClass
+	public interface IResultClass : CI.DataModel.IModelItem
 	{
 		string Name { get; set; }
 

@@ -6,7 +6,7 @@ namespace GALVENO.StructModel.Structure
 	/// <summary>
 	/// A 1D element: one segment of a member with its cross-section.
 	/// </summary>
-	public interface IElement1D
+	public interface IElement1D : CI.DataModel.IModelItem
 	{
 		/// <summary>
 		/// Id of the element in the model.

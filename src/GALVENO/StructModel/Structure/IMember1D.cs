@@ -6,7 +6,7 @@ namespace GALVENO.StructModel.Structure
 	/// <summary>
 	/// A 1D member of the structural model: a line made of 1D elements.
 	/// </summary>
-	public interface IMember1D
+	public interface IMember1D : CI.DataModel.IModelItem
 	{
 		/// <summary>
 		/// Id of the member in the model.

@@ -6,12 +6,12 @@ namespace PrideZa.License.Auth
 	/// <summary>Client of the authentication web service.</summary>
 	public interface IAuthenticationWebServiceClient
 	{
-		Task<(RefreshToken, AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken);
+		Task<(RefreshToken RefreshToken, AccessToken AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken);
 
-		Task<(RefreshToken, AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken);
+		Task<(RefreshToken RefreshToken, AccessToken AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken);
 
 		Task SignOutAsync(RefreshToken refreshToken, CancellationToken cancellationToken);
 
-		Task<(RefreshToken, AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken);
+		Task<(RefreshToken RefreshToken, AccessToken AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken);
 	}
 }

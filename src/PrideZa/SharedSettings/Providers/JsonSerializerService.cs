@@ -15,6 +15,7 @@ namespace PrideZa.SharedSettings.Providers;
 public class JsonSerializerService : ISerializerService
 {
 	private readonly IConvertersProvider convertersProvider;
+	private ValueReadConverter valueReader;
 
 	public JsonSerializerService(IConvertersProvider convertersProvider)
 	{
@@ -57,7 +58,8 @@ public class JsonSerializerService : ISerializerService
 		}
 
 		var serializer = CreateSerializer();
-		var valueReader = new ValueReadConverter(convertersProvider);
+		// Built once: the converter gathers the loaded types when it is created.
+		valueReader ??= new ValueReadConverter(convertersProvider);
 		foreach (var property in JObject.Parse(text).Properties())
 		{
 			values[(Key)property.Name] = valueReader.ReadJson(property.Value.CreateReader(), typeof(object), null, serializer);

@@ -1,3 +1,7 @@
+using CI.DataModel;
+using PrideZa.SMemberStore.States;
+using SyneLin.WsLibCssService;
+
 namespace PrideZa.Structure.Presentation
 {
 	/// <summary>
@@ -6,5 +10,22 @@ namespace PrideZa.Structure.Presentation
 	/// </summary>
 	public interface IPresentationData
 	{
+		/// <summary>The model: its containers (substructures, members, points, ...).</summary>
+		IContainerStorage Model { get; }
+
+		/// <summary>Id of the substructure shown.</summary>
+		int SubStructureId { get; }
+
+		/// <summary>Material of the designed members.</summary>
+		MaterialType MaterialType { get; }
+
+		/// <summary>How the results are shown.</summary>
+		ResultsDrawingSetup ResultsDrawingSetup { get; }
+
+		/// <summary>The view of the app that is shown.</summary>
+		SelectedViewEnum SelectedView { get; }
+
+		/// <summary>The load case of the extreme chosen in ResultsDrawingSetup.LoadExtreme.</summary>
+		int ExtremeLoadCaseId { get; }
 	}
 }

@@ -6,8 +6,20 @@ namespace SyneLin.Connections.Model
 	/// Lines that place a weld: the weld line itself, the lines on the two welded parts, the edge it
 	/// follows and the segment where a web meets the weld.
 	/// </summary>
-	public class WeldGeometry
+	public class WeldGeometry : IWeldGeometry
 	{
+		/// <summary>Center line on the first part; the same line as FirstLine.</summary>
+		public IPolyLine3D CenterLine1 { get => FirstLine; set => FirstLine = value; }
+
+		/// <summary>Center line on the second part; the same line as SecondLine.</summary>
+		public IPolyLine3D CenterLine2 { get => SecondLine; set => SecondLine = value; }
+
+		public double Thickness { get; set; }
+
+		public IPolyLine3D BeamUpperEdge { get; set; }
+
+		public IPolyLine3D BeamLowerEdge { get; set; }
+
 		public IPolyLine3D WeldLine { get; set; }
 
 		/// <summary>Line of the weld on the first welded part.</summary>

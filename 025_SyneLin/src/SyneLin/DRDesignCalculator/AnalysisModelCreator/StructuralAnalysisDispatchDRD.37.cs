@@ -36,7 +36,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             // z - cog of concrete member in longitudinal dimension
             double concreteMemberCoordZ = 0;
             // use for slab element
-            if(directionOfConcreting == DirectionOfConcreting.Upwards || directionOfConcreting == DirectionOfConcreting.Downwards)
+            if(directionOfConcreting == DirectionOfConcreting.DOCpCy || directionOfConcreting == DirectionOfConcreting.DOCmCy)
             {
                 Vector unitVector = ConvertPointToVector(new System.Windows.Point(node_A.coord.x, node_A.coord.y), new System.Windows.Point(node_B.coord.x, angleVertexNode.coord.y));
                 // The absolute dot product with (1, 0) keeps only the x magnitude; for Leftwards
@@ -45,7 +45,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             }
 
             // Rotate from the bottom or top
-            if (directionOfConcreting == DirectionOfConcreting.Upwards || directionOfConcreting == DirectionOfConcreting.Rightwards)
+            if (directionOfConcreting == DirectionOfConcreting.DOCpCy || directionOfConcreting == DirectionOfConcreting.DOCpCx)
             {
                 // Measures from the opposite face, e.g. y = 0.3 and max = 0.1 give 0.2.
                 max = y - max;
@@ -55,7 +55,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 double diff = max;
                 // because if item is + (above cog of concrete member), distance have to by negative, if it is - (below cog of concrete member), distance have to be positive
-                if (directionOfConcreting == DirectionOfConcreting.Downwards || directionOfConcreting == DirectionOfConcreting.Leftwards)
+                if (directionOfConcreting == DirectionOfConcreting.DOCmCy || directionOfConcreting == DirectionOfConcreting.DOCmCx)
                 {
                     // E.g. max = 0.2 and item = 0.05 give 0.25 here, 0.15 below.
                     diff += item;

@@ -25,8 +25,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             TupleMaterialFilter layerFilter = new TupleMaterialFilter();
             layerFilter.Index = typSteny;
             List<double> reinfBarsHorizonalDiameter = new List<double>();
-            if (direction == DirectionOfConcreting.Direction4 ||
-                direction == DirectionOfConcreting.Direction3)
+            if (direction == DirectionOfConcreting.DOCmCx ||
+                direction == DirectionOfConcreting.DOCpCx)
             {
                 if (batches.Count > 0)
                 {
@@ -77,8 +77,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             double supportValue = laneBuilder.MeasureSpacing(polPoint, layerFilter.Member ?? segments2D.First().Value, out double sotirelengthTemp);
 
             double loadPulsationAngle=0;
-            if (direction == DirectionOfConcreting.Direction2 ||
-                direction == DirectionOfConcreting.Direction1)
+            if (direction == DirectionOfConcreting.DOCmCy ||
+                direction == DirectionOfConcreting.DOCpCy)
             {
                 Point vectorSotire = typSteny ==1 ? 
                     polygon[0] : 
@@ -91,8 +91,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 // For other directions the angle stays 0.
                 loadPulsationAngle = Math.Abs(Vector.AngleBetween(new Vector(1, 0), vectorBodu));
             }
-            if (direction == DirectionOfConcreting.Direction2 ||
-                direction == DirectionOfConcreting.Direction4)
+            if (direction == DirectionOfConcreting.DOCmCy ||
+                direction == DirectionOfConcreting.DOCmCx)
             {
                 // Direction2 and Direction4 measure from the opposite end. For example, a length
                 // of 5.0 and a spacing of 1.5 give 3.5.
@@ -105,8 +105,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 double reinfPozicion = supportValue;
                 // Offsets are collected only for Direction3 and Direction4, so Direction1 and
                 // Direction2 only ever add or subtract the zero offset.
-                if (direction == DirectionOfConcreting.Direction1 ||
-                direction == DirectionOfConcreting.Direction3)
+                if (direction == DirectionOfConcreting.DOCpCy ||
+                direction == DirectionOfConcreting.DOCpCx)
                 {
                     reinfPozicion += reinfBarDiameter;
                 }

@@ -87,7 +87,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			{
 				return;
 			}
-			DirectionOfConcreting direction = DirectionOfConcreting.Up;
+			DirectionOfConcreting direction = DirectionOfConcreting.DOCpCy;
 			Member2DAttribute attribute = ((ModelBase)SingletonHolder135.Invoke(drModel)).GetAttribute<Member2DAttribute>();
 			if (attribute != null)
 			{

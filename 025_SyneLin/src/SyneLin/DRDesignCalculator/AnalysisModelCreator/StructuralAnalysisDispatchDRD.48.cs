@@ -546,7 +546,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                 // Only for bottom-to-top or top-to-bottom concreting does the mean
                                 // shape depth of each piece feed the bond element. Otherwise a
                                 // single 0 depth is passed.
-                                if (Direction == DirectionOfConcreting.BotTop || Direction == DirectionOfConcreting.TopBot)
+                                if (Direction == DirectionOfConcreting.DOCpCy || Direction == DirectionOfConcreting.DOCmCy)
                                 {
                                     depths.Add((startPoint.Y + endPoint.Y) / 2d);
                                 }

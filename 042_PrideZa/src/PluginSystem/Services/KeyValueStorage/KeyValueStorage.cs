@@ -10,6 +10,7 @@ using PrideZa.PluginSystem.PluginServices;
 
 namespace PrideZa.PluginSystem.Services.KeyValueStorage
 {
+	using Plugin = PrideZa.PluginSystem.Common.Plugin;
 	/// <summary>
 	/// Holds every plugin's entries in memory and rewrites the whole backing stream after each
 	/// change, so the stream always mirrors the dictionary.

@@ -24,7 +24,7 @@ internal class AccessTokenProvider : AuthenticationHandlerBase, IAccessTokenProv
 	/// Initializes a new instance of the <see cref="AccessTokenProvider"/> class.
 	/// </summary>
 	/// <param name="webClient">The identity provider web client instance to obtain new tokens.</param>
-	public AccessTokenProvider(IAuthenticationWebServiceClient webClient, IConfigurationStorage licenseConfigurationStorage, IAuthenticationStorage authenticationStorage, ICrossProcessCommunication crossProcessCommunication, IDiagnosticsScopeSetter diagnosticsScopeSetter, ILicenseAppRunner licenseAppRunner, IDE de) : base(webClient, licenseConfigurationStorage, authenticationStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, de)
+	public AccessTokenProvider(IAuthenticationWebServiceClient webClient, IConfigurationStorage licenseConfigurationStorage, IAuthenticationStorage authenticationStorage, ICrossProcessCommunication crossProcessCommunication, IDiagnosticsScopeSetter diagnosticsScopeSetter, ILicenseAppRunner licenseAppRunner, IDE de) : base(webClient, licenseConfigurationStorage, authenticationStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, de, null, null, null)
 	{
 		ideaLogger.LogTrace("Constructing...");
 		this.authenticationStorage = authenticationStorage;

@@ -1,10 +1,10 @@
-using CI.WSDC;
+using PrideZa.Common;
 using PrideZa.Diagnostics;
 using PrideZa.License.Seat;
 using PrideZa.License.Tools;
 using PrideZa.Common.Tools;
 using PrideZa.SupportCenterConnector;
-using PrideZa.Common.Diagnostics;
+using System.Collections.Generic;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

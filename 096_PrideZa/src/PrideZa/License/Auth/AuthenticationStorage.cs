@@ -1,3 +1,4 @@
+using System;
 using PrideZa.Common.Tools;
 using PrideZa.Diagnostics;
 using System.Text.Json;

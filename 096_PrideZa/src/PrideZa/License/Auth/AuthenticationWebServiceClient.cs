@@ -139,7 +139,7 @@ namespace PrideZa.License.Auth
 		/// <summary>
 		/// Each call runs discovery first, so the token endpoint is never cached between sign-ins.
 		/// </summary>
-		public async Task<(RefreshToken, AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken)
+		public async Task<(RefreshToken RefreshToken, AccessToken AccessToken)> SignInAsync(string username, string password, CancellationToken cancellationToken)
 		{
 			ideaLogger.LogDebug("Signing in user '{UserName}'...", username);
 
@@ -177,7 +177,7 @@ namespace PrideZa.License.Auth
 		/// Browser sign-in returns to a loopback redirect on the port the SystemBrowser listens on;
 		/// the result is read without checking it for an error.
 		/// </summary>
-		public async Task<(RefreshToken, AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken)
+		public async Task<(RefreshToken RefreshToken, AccessToken AccessToken)> SignInSsoInternalAsync(OidcClientName oidcClientName, CancellationToken cancellationToken)
 		{
 			var browser = new SystemBrowser(client.BaseAddress.ToString());
 			string redirectUri = string.Format($"http://127.0.0.1:{browser.port}");
@@ -209,7 +209,7 @@ namespace PrideZa.License.Auth
 			return Task.CompletedTask;
 		}
 
-		public async Task<(RefreshToken, AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken)
+		public async Task<(RefreshToken RefreshToken, AccessToken AccessToken)> RenewTokensAsync(RefreshToken refreshToken, AccessToken accessToken, CancellationToken cancellationToken)
 		{
 			ideaLogger.LogDebug("Renewing refresh and access tokens...");
 

@@ -37,7 +37,7 @@ namespace PrideZa.License.Auth
 			ICrossProcessCommunication crossProcessCommunication,
 			IDiagnosticsScopeSetter diagnosticsScopeSetter,
 			ILicenseAppRunner licenseAppRunner,
-			IDE iDE) : base(webClient, licenseConfigurationStorage, authenticationStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, iDE)
+			IDE iDE) : base(webClient, licenseConfigurationStorage, authenticationStorage, crossProcessCommunication, diagnosticsScopeSetter, licenseAppRunner, iDE, null, null, null)
 		{
 			ideaLogger.LogTrace("Constructing...");
 

@@ -13,7 +13,6 @@ using PrideZa.License.Auth;
 using PrideZa.License.Exceptions;
 using PrideZa.License.Tools;
 using PrideZa.SupportCenterConnector;
-using PrideZa.WindowsTools.LicenseModel.Request;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;

@@ -28,7 +28,7 @@ namespace PrideZa.License.Seat
 		/// </summary>
 		public static void EnsureSeatReserved(this ISeatStatusProvider seatStatusProvider, FeatureId[] checkedFeatures)
 		{
-			seatStatusProvider.EnsureSeatReservedAsync(checkedFeatures).GetResultOnNonUiThread();
+			seatStatusProvider.EnsureSeatReservedAsync(checkedFeatures).WaitOnNonUiThread();
 		}
 
 		/// <summary>Get the seat reservation error message, or null if the seat is reserved</summary>

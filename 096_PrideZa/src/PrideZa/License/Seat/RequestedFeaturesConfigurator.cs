@@ -85,7 +85,7 @@ namespace PrideZa.License.Seat
 					   ideaLogger.LogDebug($"A feature with id {feature.Id} has {currentlyUsedSeatNumber} seats used and {maxSeatNumber} maximum available seats.");
 				   }
 
-				   return new RequestedFeature(feature, true, requested, maxSeatNumber, currentlyUsedSeatNumber);
+				   return (IRequestedFeature)new RequestedFeature(feature, true, requested, maxSeatNumber, currentlyUsedSeatNumber);
 			   })
 			   .ToDictionary((feature) => feature.Id);
 

@@ -13,7 +13,7 @@ namespace PrideZa.License.Tools
         {
             _recoveryType = recoveryType;
 
-            SupportCenterTags = new System.Collections.Generic.List<PrideZa.SupportCenterConnector.SupportCenterTag>()
+            SupportCentrumTags = new System.Collections.Generic.List<PrideZa.SupportCenterConnector.SupportCenterTag>()
             {
                 LicenseExceptionSupportCenterTags.NoAction
             };

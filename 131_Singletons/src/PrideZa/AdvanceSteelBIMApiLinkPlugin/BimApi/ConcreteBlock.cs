@@ -2,7 +2,6 @@ using PrideZa.BimApi;
 using PrideZa.BimApiLink.BimApi;
 using PrideZa.BimApiLink.Identifiers;
 using PrideZa.Public;
-using PrideZa.Public.Resources;
 
 namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.BimApi
 {

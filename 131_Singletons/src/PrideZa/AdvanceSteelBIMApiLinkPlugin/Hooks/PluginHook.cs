@@ -3,7 +3,6 @@ using SyneLin.OpenModel;
 using PrideZa.BimApiLink.Hooks;
 using PrideZa.Plugin;
 using PrideZa.Public;
-using PrideZa.Public.Properties;
 using TransactionManager = Autodesk.AdvanceSteel.CADAccess.TransactionManager;
 
 namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Hooks

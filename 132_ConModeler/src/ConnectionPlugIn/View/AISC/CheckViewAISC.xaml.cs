@@ -477,7 +477,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     // not yet collected are added. First-seen order is kept. The filter is
                     // evaluated before AddRange, so a name repeated within one item's own list is
                     // not removed.
-                    var visibleItems = AnchorageTypeFactory.GetAnchorageType((IAnchorCheckResData)anchorRes.Wrapper.CloneSource()).GetViewProperties().Where(v => !viewProperties.Any(v2 => v2.Equals(v))).ToList();
+                    var visibleItems = myVm.AnchorageTypeFactory.GetAnchorageCalculation((IAnchorCheckResData)anchorRes.Wrapper.CloneSource()).GetViewProperties().Where(v => !viewProperties.Any(v2 => v2.Equals(v))).ToList();
                     viewProperties.AddRange(visibleItems);
                 }
             }

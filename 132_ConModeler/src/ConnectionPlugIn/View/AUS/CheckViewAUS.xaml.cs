@@ -445,7 +445,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                     // Each row's wrapped source is cloned and cast to IAnchorCheckResData. A row
                     // whose source is not an anchor result throws InvalidCastException.
                     IAnchorCheckResData anchorWs = (IAnchorCheckResData)boltCheckResVm.Wrapper.CloneSource();
-                    IAnchorageCalcType anchorageCalc = AnchorageTypeFactory.GetAnchorageType(anchorWs);
+                    PrideZa.ConnectionBasicTypes.Check.Anchorage.AnchorsCalculationTypes.IAnchorageCalculation anchorageCalc = myVm.AnchorageTypeFactory.GetAnchorageCalculation(anchorWs);
                     // The result is the union of the view properties of every anchor calculation
                     // type present. Each name is added once, in the order it is first seen.
                     IList<string> calcTypeVisableVm = (

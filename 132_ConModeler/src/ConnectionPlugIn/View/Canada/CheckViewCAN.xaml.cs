@@ -450,7 +450,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     // ToList takes a snapshot of the filtered names before AddRange runs. Without
                     // it, the lazy Where would still be reading viewProperties while the list is
                     // being modified, and the enumeration would throw.
-                    anchorVisibleProperties = AnchorageTypeFactory.GetAnchorageType((IAnchorCheckResData)bolt.Wrapper.CloneSource()).GetViewProperties().Where(v => !viewProperties.Any(v.Equals)).ToList();
+                    anchorVisibleProperties = myVm.AnchorageTypeFactory.GetAnchorageCalculation((IAnchorCheckResData)bolt.Wrapper.CloneSource()).GetViewProperties().Where(v => !viewProperties.Any(v.Equals)).ToList();
                     viewProperties.AddRange(anchorVisibleProperties);
                 }
             }

@@ -416,7 +416,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				// The anchorage type is chosen from a clone of the wrapped source, so the row's
 				// own data is not handed to the factory.
 				var typeObj = (IAnchorCheckResData)anchor.Wrapper.CloneSource();
-				var anchorageType = AnchorageTypeFactory.GetAnchorageType(typeObj);
+				var anchorageType = myVm.AnchorageTypeFactory.GetAnchorageCalculation(typeObj);
 				// The name check is a linear search, so with n names it costs O(n) per property;
 				// this matters only for long lists.
 				var models = anchorageType.GetViewProperties().Where(v => !viewProperties.Any(v2 => v2.Equals(v))).ToList();

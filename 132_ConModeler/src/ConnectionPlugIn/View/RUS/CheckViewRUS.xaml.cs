@@ -410,7 +410,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				{
 					// Each item's source is cloned before the anchorage type is picked, and the
 					// item must implement IAnchorCheckResData or the cast throws.
-					var anchorage = AnchorageTypeFactory.GetAnchorageType((IAnchorCheckResData)boltAnchorListItem.Wrapper.CloneSource());
+					var anchorage = myVm.AnchorageTypeFactory.GetAnchorageCalculation((IAnchorCheckResData)boltAnchorListItem.Wrapper.CloneSource());
 					// The duplicate check only looks at names already in viewProperties, so a name
 					// repeated within one item's own list is added more than once.
 					var viewPropertiesUnique = anchorage.GetViewProperties().Where(x => !viewProperties.Any(v => v.Equals(x))).ToList();

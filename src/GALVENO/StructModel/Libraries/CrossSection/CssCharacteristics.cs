@@ -46,6 +46,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			}
 
 			A = a;
+			Sx = sx;
+			Sy = sy;
 			if (Math.Abs(a) < 1e-20)
 			{
 				return;
@@ -56,6 +58,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Ix = ixx - a * Cgy * Cgy;
 			Iy = iyy - a * Cgx * Cgx;
 			Ixy = ixy - a * Cgx * Cgy;
+			Rgx = Math.Sqrt(Math.Max(Ix, 0) / a);
+			Rgy = Math.Sqrt(Math.Max(Iy, 0) / a);
 
 			double mean = (Ix + Iy) / 2, r = Math.Sqrt(Math.Pow((Ix - Iy) / 2, 2) + Ixy * Ixy);
 			I1 = mean + r;
@@ -109,6 +113,14 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		public double Ix { get; }
 
 		public double Iy { get; }
+
+		public double Sx { get; }
+
+		public double Sy { get; }
+
+		public double Rgx { get; }
+
+		public double Rgy { get; }
 
 		public double Ixy { get; }
 

@@ -8,6 +8,16 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	/// </summary>
 	public class CssComponent : ICssComponent
 	{
+		public CssComponent()
+		{
+		}
+
+		public CssComponent(IRegion2D geometry, IMaterial material)
+		{
+			Geometry = geometry;
+			Material = material;
+		}
+
 		public int Id { get; set; }
 
 		public IRegion2D Geometry { get; set; }

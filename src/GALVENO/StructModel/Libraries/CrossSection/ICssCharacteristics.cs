@@ -22,6 +22,18 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// <summary>Second moment about the vertical centroidal axis.</summary>
 		double Iy { get; }
 
+		/// <summary>First (statical) moment about the horizontal axis (x) of the section's system.</summary>
+		double Sx { get; }
+
+		/// <summary>First (statical) moment about the vertical axis (y) of the section's system.</summary>
+		double Sy { get; }
+
+		/// <summary>Radius of gyration about the horizontal centroidal axis.</summary>
+		double Rgx { get; }
+
+		/// <summary>Radius of gyration about the vertical centroidal axis.</summary>
+		double Rgy { get; }
+
 		/// <summary>Product moment about the centroidal axes.</summary>
 		double Ixy { get; }
 

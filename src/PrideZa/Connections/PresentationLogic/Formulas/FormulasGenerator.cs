@@ -2,8 +2,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using CI.Connections.Data.Detailing;
 using GALVENO.StructModel.CodeEditions;
 using PrideZa.ConnectionBasicTypes;
+using PrideZa.Connections.PresentationLogic.Detailing;
 using PrideZa.ReportTools;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Providers;
 
@@ -63,6 +65,17 @@ namespace PrideZa.Connections.PresentationLogic.Formulas
 		{
 			double.TryParse(ResultsConverter(unitConverterWrapper.LengthConverter, 1.0), out double d);
 			return int.TryParse(System.Math.Log10(d).ToString(), out _);
+		}
+
+		/// <summary>
+		/// Clauses for the detailing messages: none here (the messages go out without a clause);
+		/// a code's generator may override it to name its clauses.
+		/// </summary>
+		protected virtual IDetailingCodeReference InitializeDetailingCodeReference() => new NoClause();
+
+		private sealed class NoClause : IDetailingCodeReference
+		{
+			public string GetReference(IDetailingChecks detailingChecks, IDetailingCheck detailingCheck) => string.Empty;
 		}
 
 		/// <summary>

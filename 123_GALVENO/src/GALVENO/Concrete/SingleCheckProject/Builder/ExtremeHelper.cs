@@ -1,8 +1,10 @@
+using CI;
 using CI.DataModel;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Loading;
 using System;
 using System.Collections.Generic;
+using Common = CI.Common;
 
 namespace GALVENO.Concrete.SingleCheckProject.Builder
 {

@@ -5,6 +5,7 @@ using SyneLin.ConcreteBuilder.Properties;
 using SyneLin.StructModel.Libraries.Analysis.LimitationCheck;
 using PrideZa.Diagnostics;
 using System.Linq;
+using Analysis = CI.Analysis;
 
 namespace GALVENO.Concrete.SingleCheckProject.Builder
 {

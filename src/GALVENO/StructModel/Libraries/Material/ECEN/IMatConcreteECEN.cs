@@ -7,5 +7,14 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 	/// </summary>
 	public interface IMatConcreteECEN : IMatConcrete
 	{
+		ConcAggregateType AggregateType { get; }
+
+		ConcCementClass CementClass { get; }
+
+		ConcDiagramType DiagramType { get; }
+
+		ConcFireDiagramType FireDiagramType { get; }
+
+		bool SilicaFume { get; }
 	}
 }

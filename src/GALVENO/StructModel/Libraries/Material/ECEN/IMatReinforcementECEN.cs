@@ -7,5 +7,16 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 	/// </summary>
 	public interface IMatReinforcementECEN : IMatReinforcement
 	{
+		ReinfType Type { get; }
+
+		ReinfBarSurface BarSurface { get; }
+
+		ReinfClass Class { get; }
+
+		ReinfFabrication Fabrication { get; }
+
+		ReinfDiagramType DiagramType { get; }
+
+		ReinfFireDiagramType FireDiagramType { get; }
 	}
 }

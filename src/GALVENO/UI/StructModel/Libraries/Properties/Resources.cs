@@ -33,6 +33,10 @@ namespace GALVENO.UI.StructModel.Libraries.Properties
 
 		public static string BilinerWithOutAnInclinedTopBranch => ResourceManager.GetString(nameof(BilinerWithOutAnInclinedTopBranch), Culture);
 
+		public static string ByCodeWithAutomaticTemperature => ResourceManager.GetString(nameof(ByCodeWithAutomaticTemperature), Culture);
+
+		public static string ByCodeWithFixedTemperature => ResourceManager.GetString(nameof(ByCodeWithFixedTemperature), Culture);
+
 		public static string Calculated => ResourceManager.GetString(nameof(Calculated), Culture);
 
 		public static string Class1 => ResourceManager.GetString(nameof(Class1), Culture);
@@ -77,6 +81,8 @@ namespace GALVENO.UI.StructModel.Libraries.Properties
 
 		public static string Micaceous => ResourceManager.GetString(nameof(Micaceous), Culture);
 
+		public static string No => ResourceManager.GetString(nameof(No), Culture);
+
 		public static string Parabolic => ResourceManager.GetString(nameof(Parabolic), Culture);
 
 		public static string Patented => ResourceManager.GetString(nameof(Patented), Culture);
@@ -112,5 +118,7 @@ namespace GALVENO.UI.StructModel.Libraries.Properties
 		public static string Wire => ResourceManager.GetString(nameof(Wire), Culture);
 
 		public static string WireFabrics => ResourceManager.GetString(nameof(WireFabrics), Culture);
+
+		public static string Yes => ResourceManager.GetString(nameof(Yes), Culture);
 	}
 }

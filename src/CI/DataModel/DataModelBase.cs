@@ -1,0 +1,9 @@
+namespace CI.DataModel
+{
+	/// <summary>
+	/// Base of the data models behind the services' views (connection view, steel service).
+	/// </summary>
+	public class DataModelBase
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the construction stages table (DataGridConstructionStages).</summary>
+    public class ConstructionStagesVM
+    {
+    }
+}

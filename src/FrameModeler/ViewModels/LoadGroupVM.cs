@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the load group editor (DataGridLG).</summary>
+    public class LoadGroupVM
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the nodal load table (DataGridLoadInNode).</summary>
+    public class LoadInNodeVM
+    {
+    }
+}

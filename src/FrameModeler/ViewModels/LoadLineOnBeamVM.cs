@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the line load table (DataGridLoadOnLine).</summary>
+    public class LoadLineOnBeamVM
+    {
+    }
+}

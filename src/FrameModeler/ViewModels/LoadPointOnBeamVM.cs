@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the point load table (DataGridLoadPointOnBeamView).</summary>
+    public class LoadPointOnBeamVM
+    {
+    }
+}

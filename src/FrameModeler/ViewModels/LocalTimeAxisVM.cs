@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the local time axis table (DataGridLocalTimeAxis).</summary>
+    public class LocalTimeAxisVM
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the point moment table (DataGridMomentLoadPointOnBeamView).</summary>
+    public class MomentLoadPointOnBeamVM
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the node table (DataGridNode).</summary>
+    public class NodeVM
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the user-defined forces load case table (DataGridUserDefinedForcesActLC).</summary>
+    public class UserDefForcesLoadCaseVM
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace FrameModeler.ViewModels
+{
+    /// <summary>Row of the user-defined forces position editor (UserDefForcesPositionsGridEditor).</summary>
+    public class UserDefForcesPositionVM
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// Identifies the place (section) on a finite element member whose results are read.
+	/// </summary>
+	public class FEMIdent
+	{
+	}
+}

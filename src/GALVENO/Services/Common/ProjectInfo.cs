@@ -1,0 +1,11 @@
+using PrideZa;
+
+namespace GALVENO.Services.Common
+{
+	/// <summary>What is known of an open project besides its files.</summary>
+	public class ProjectInfo
+	{
+		/// <summary>How the project came to be: made by hand or loaded from another application's file.</summary>
+		public OriginType Origin { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace GALVENO.StructModel.Libraries.Material.SIA
+{
+	/// <summary>
+	/// Aggregate of concrete to SIA.
+	/// </summary>
+	public enum ConcAggregateTypeSIA
+	{
+		AlluvialGravel,
+		CrushedLimestone,
+		Micaceous,
+	}
+}

@@ -1,0 +1,8 @@
+namespace PrideZa.BimApi.CrossSection
+{
+	/// <summary>Where on a member a plate may be placed.</summary>
+	public enum PlacementOptions
+	{
+		Any,
+	}
+}

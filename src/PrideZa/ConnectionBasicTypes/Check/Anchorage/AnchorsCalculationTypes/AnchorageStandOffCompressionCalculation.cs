@@ -1,0 +1,16 @@
+using ConModeler.ConnectionPlugIn;
+
+namespace PrideZa.ConnectionBasicTypes.Check.Anchorage.AnchorsCalculationTypes
+{
+	/// <summary>
+	/// Compressive (buckling) resistance of a stand-off anchor (gap contact).
+	/// </summary>
+	public class AnchorageStandOffCompressionCalculation : AnchorageCalculationDecorator
+	{
+		public AnchorageStandOffCompressionCalculation(IAnchorageCalculation anchorsCalculation, bool isExecutable, IAnchorageCalculationHook hook)
+			: base(anchorsCalculation, isExecutable, hook)
+		{
+			SetViewProperties(nameof(BoltCheckResData.StandOffGap), nameof(BoltCheckResData.CompressionResistance), nameof(BoltCheckResData.UnityCheckCompression));
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.Conversion.Service
+{
+	/// <summary>
+	/// A stored conversion of the conversion table (a regular-expression rule).
+	/// </summary>
+	public class PersistentConversion
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace PrideZa.License
+{
+	/// <summary>Licensed features a program asks a seat for.</summary>
+	public enum LicenseFeature
+	{
+		StaticDesigner,
+	}
+}

@@ -1,0 +1,13 @@
+using AnalysisModel;
+
+namespace PrideZa.Structure.Presentation
+{
+	/// <summary>
+	/// The analysis whose results a setup shows.
+	/// </summary>
+	public class SetupAnalysisType
+	{
+		/// <summary>The solver analysis that gave the shown results.</summary>
+		public SolverAnalysisType SolverType { get; set; }
+	}
+}

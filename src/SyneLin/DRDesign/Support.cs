@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using GALVENO.StructModel.Structure;
+
+namespace SyneLin.DRDesign
+{
+    /// <summary>
+    /// A support of a design model: the base of the point, line and distributed supports.
+    /// A direction is restrained when it is among the fixed directions.
+    /// </summary>
+    public abstract class Support : ModelBase
+    {
+        public ISet<SupportDirrection> FixedDirections { get; } = new HashSet<SupportDirrection>();
+
+        public string TagName { get; set; }
+
+        public double DRFactor { get; set; }
+
+        /// <summary>Rotation of the support [rad].</summary>
+        public double Angle { get; set; }
+
+        /// <summary>The construction stage the support acts from; 0 for all stages.</summary>
+        public int PhaseId { get; set; }
+
+        /// <summary>The support sits on the end point of a link (its anchor point).</summary>
+        public bool IsOnLinkPoint { get; set; }
+
+        public bool IsFixed(SupportDirrection direction)
+        {
+            return FixedDirections.Contains(direction);
+        }
+
+        public bool IsReleased(SupportDirrection direction)
+        {
+            return !IsFixed(direction);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.GcssModeler.VM
+{
+	/// <summary>
+	/// A row of the cross-section components table of the general cross-section editor.
+	/// </summary>
+	public class CSSComponentsTableItemVM
+	{
+	}
+}

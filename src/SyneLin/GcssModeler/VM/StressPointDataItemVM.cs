@@ -1,0 +1,9 @@
+namespace SyneLin.GcssModeler.VM
+{
+	/// <summary>
+	/// A row of the stress points table of the general cross-section editor.
+	/// </summary>
+	public class StressPointDataItemVM
+	{
+	}
+}

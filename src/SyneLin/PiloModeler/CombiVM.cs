@@ -1,0 +1,7 @@
+namespace SyneLin.PiloModeler
+{
+    /// <summary>Row of the Pilo combination table (DataGridCombi).</summary>
+    public class CombiVM
+    {
+    }
+}

@@ -41,7 +41,7 @@ namespace PrideZa.SMember
 			// The concrete mesh is only attempted with Current transparency and a results type
 			// other than NONE or DEFAULT.
 			bool drawImplicitMembers = setup.DrawingSetup.DrawImplicitMembers && setup.DrawingSetup.Transparency == ConnectionPlugIn.eConnectionTransparency.Current;
-			if (setup.DrawingSetup.ResultsType == ResultsType.NONE || setup.DrawingSetup.ResultsType == ResultsType.DEFAULT)
+			if (setup.DrawingSetup.ResultsType == ResultsType.None || setup.DrawingSetup.ResultsType == ResultsType.Default)
 			{
 				drawImplicitMembers = false;
 			}
@@ -120,7 +120,7 @@ namespace PrideZa.SMember
 				return false;
 			}
 
-			if (appStructure.Results.FemResult == null)
+			if (appStructure.Results.FemResults == null)
 			{
 				return false;
 			}
@@ -156,15 +156,15 @@ namespace PrideZa.SMember
 			}
 
 			string femFileName;
-			appStructure.Results.FemResult.LoadCaseResultFiles.TryGetValue(loadCase, out femFileName);
+			appStructure.Results.FemResults.LoadCaseResultFiles.TryGetValue(loadCase, out femFileName);
 			// For elimination analysis, the elimination result file replaces the one looked up
 			// just above.
 			if (drSetup.AnalysisType.SolverType == SolverAnalysisType.Elimination)
 			{
-				appStructure.Results.FemResult.EliminationResultFiles.TryGetValue(loadCase, out femFileName);
+				appStructure.Results.FemResults.EliminationResultFiles.TryGetValue(loadCase, out femFileName);
 			}
 
-			IAnalysisModel analysisModel = appStructure.Results.FemResult.AnalysisModel;
+			IAnalysisModel analysisModel = appStructure.Results.FemResults.AnalysisModel;
 			if (analysisModel == null)
 			{
 				return false;

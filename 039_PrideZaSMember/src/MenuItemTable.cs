@@ -803,9 +803,9 @@ namespace PrideZa.SMember
 					return -forces.Item2[5];
 				case InternalForces1D.N:
 					return forces.Item2[0];
-				case InternalForces1D.Vz:
+				case InternalForces1D.Qz:
 					return forces.Item2[2];
-				case InternalForces1D.Vy:
+				case InternalForces1D.Qy:
 					return forces.Item2[1];
 				default:
 					return 0;

@@ -228,9 +228,9 @@ namespace PrideZa.SMember {
                 return -sectionResult.Item2[5];
             case InternalForces1D.N:
                 return sectionResult.Item2[0];
-            case InternalForces1D.Vz:
+            case InternalForces1D.Qz:
                 return sectionResult.Item2[2];
-            case InternalForces1D.Vy:
+            case InternalForces1D.Qy:
                 return sectionResult.Item2[1];
             default:
                 return 0f;

@@ -1,6 +1,7 @@
 // Namespaces of the GALVENO services and concrete code that files name in a using directive but take
 // no type from that this code base holds: an empty declaration makes each namespace exist so those
 // usings compile. A type written later for one of them goes in its own file under src/GALVENO/.
+namespace GALVENO.CalcCore { }
 namespace GALVENO.Concrete.BasicShapes { }
 namespace GALVENO.Concrete.Calculations { }
 namespace GALVENO.Concrete.ConcreteResultsEC2 { }

@@ -39,9 +39,9 @@ namespace MemberStoreReducers
 				state.SelectedItem = new SelectedItem(GetFirstLoadCaseId(createProjectAction.InputModel), SelectedItemType.LoadCase, -1);
 				state.ResultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				ResultsDrawingSetup drawingSetup = state.ResultsDrawingSetup;
-				drawingSetup.SetupAnalysisType = new SetupAnalysisType
+				drawingSetup.AnalysisType = new SetupAnalysisType
 				{
-					AnalysisType = createProjectAction.InputModel.ModelType == StructureModelType.Model3D ? AnalysisModel.SolverAnalysisType.Model3D : AnalysisModel.SolverAnalysisType.Model2D,
+					SolverType = createProjectAction.InputModel.ModelType == StructureModelType.Model3D ? AnalysisModel.SolverAnalysisType.Model3D : AnalysisModel.SolverAnalysisType.Model2D,
 					ModelType = createProjectAction.InputModel.ModelType
 				};
 			}
@@ -52,9 +52,9 @@ namespace MemberStoreReducers
 				state.SelectedItem = new SelectedItem(GetFirstLoadCaseId(assignProjectAction.InputModel), SelectedItemType.LoadCase, -1);
 				state.ResultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				ResultsDrawingSetup drawingSetup = state.ResultsDrawingSetup;
-				drawingSetup.SetupAnalysisType = new SetupAnalysisType
+				drawingSetup.AnalysisType = new SetupAnalysisType
 				{
-					AnalysisType = assignProjectAction.InputModel.ModelType == StructureModelType.Model3D ? AnalysisModel.SolverAnalysisType.Model3D : AnalysisModel.SolverAnalysisType.Model2D,
+					SolverType = assignProjectAction.InputModel.ModelType == StructureModelType.Model3D ? AnalysisModel.SolverAnalysisType.Model3D : AnalysisModel.SolverAnalysisType.Model2D,
 					ModelType = assignProjectAction.InputModel.ModelType
 				};
 			}
@@ -120,7 +120,7 @@ namespace MemberStoreReducers
 					drawingSetupTemp.ResultsType = ResultsType.None;
 				}
 
-				AnalysisModel.SolverAnalysisType analysisType = state.ResultsDrawingSetup.SetupAnalysisType.AnalysisType;
+				AnalysisModel.SolverAnalysisType analysisType = state.ResultsDrawingSetup.AnalysisType.SolverType;
 				// Only Model2D, Model3D and FrameNla are kept as they are; any other analysis type
 				// falls back to FrameNla when it lies in the FrameNla..FrameNlaLongTerm range,
 				// otherwise to Model2D, so this relies on the enum order.
@@ -130,10 +130,10 @@ namespace MemberStoreReducers
 						? AnalysisModel.SolverAnalysisType.FrameNla
 						: AnalysisModel.SolverAnalysisType.Model2D;
 
-					drawingSetupTemp.SetupAnalysisType = new SetupAnalysisType
+					drawingSetupTemp.AnalysisType = new SetupAnalysisType
 					{
-						AnalysisType = realAnalysisType,
-						ModelType = drawingSetupTemp.SetupAnalysisType.ModelType
+						SolverType = realAnalysisType,
+						ModelType = drawingSetupTemp.AnalysisType.ModelType
 					};
 					drawingSetupTemp.ResultsType = ResultsType.None;
 					changeLogger.Add(new ObjectDiff(0, drawingSetupTemp.GetType(), ""));
@@ -239,9 +239,9 @@ namespace MemberStoreReducers
 			{
 				state.SelectedItem = new SelectedItem(GetFirstLoadCaseId(sMemberState.InputModel), SelectedItemType.LoadCase, -1);
 				resultsDrawingSetup.LoadCaseId = state.SelectedItem.Id;
-				resultsDrawingSetup.SetupAnalysisType = new SetupAnalysisType
+				resultsDrawingSetup.AnalysisType = new SetupAnalysisType
 				{
-					AnalysisType = AnalysisModel.SolverAnalysisType.Model2D,
+					SolverType = AnalysisModel.SolverAnalysisType.Model2D,
 					ModelType = sMemberState.InputModel.ModelType
 				};
 				state.ResultsDrawingSetup = resultsDrawingSetup;
@@ -263,9 +263,9 @@ namespace MemberStoreReducers
 			if (sMemberState.Results?.FemResults == null
 				|| (sMemberState.Results?.CheckResults?.FrameNlaLongTermResults == null && sMemberState.Results?.CheckResults?.FrameNlaResults == null))
 			{
-				resultsDrawingSetup.SetupAnalysisType = new SetupAnalysisType
+				resultsDrawingSetup.AnalysisType = new SetupAnalysisType
 				{
-					AnalysisType = AnalysisModel.SolverAnalysisType.Model3D,
+					SolverType = AnalysisModel.SolverAnalysisType.Model3D,
 					ModelType = sMemberState.InputModel.ModelType
 				};
 			}
@@ -273,9 +273,9 @@ namespace MemberStoreReducers
 			{
 				if (sMemberState.Results?.CheckResults?.FrameNlaResults != null)
 				{
-					resultsDrawingSetup.SetupAnalysisType = new SetupAnalysisType
+					resultsDrawingSetup.AnalysisType = new SetupAnalysisType
 					{
-						AnalysisType = AnalysisModel.SolverAnalysisType.FrameNla,
+						SolverType = AnalysisModel.SolverAnalysisType.FrameNla,
 						ModelType = sMemberState.InputModel.ModelType
 					};
 				}
@@ -284,9 +284,9 @@ namespace MemberStoreReducers
 				// analysis wins.
 				if (sMemberState.Results?.CheckResults?.FrameNlaLongTermResults != null)
 				{
-					resultsDrawingSetup.SetupAnalysisType = new SetupAnalysisType
+					resultsDrawingSetup.AnalysisType = new SetupAnalysisType
 					{
-						AnalysisType = AnalysisModel.SolverAnalysisType.FrameNlaLongTerm,
+						SolverType = AnalysisModel.SolverAnalysisType.FrameNlaLongTerm,
 						ModelType = sMemberState.InputModel.ModelType
 					};
 				}

@@ -68,7 +68,7 @@ namespace SyneLin.WsLibCssService.Grcs
                         // container for any other material type.
                         MprlModel.IStorage storage = ManualDataHelper.ConvertToMprlStorage(myDataManager.Storage);
                         var filter = new MprlFilter();
-                        filter.TableFilter.ContainerType = (matData.MaterialType == MaterialType.Steel_PreStress) ?
+                        filter.ContainerType = (matData.MaterialType == MaterialType.Steel_PreStress) ?
                             TableContainerType.PreRpsMaterialTypes :
                             TableContainerType.RpsMaterialTypes;
                         filter.FilteringOptions.Add(ManualDataElementManager.FilterGUID, ManualDataElementManager.GetGUIDFilterValue(matData.UniqueIDString));
@@ -100,7 +100,7 @@ namespace SyneLin.WsLibCssService.Grcs
                                 IMaterial mat = null;
                                 // The container is picked by the filter's container type, so it
                                 // matches the library table that was searched.
-                                if (filter.TableFilter.ContainerType == TableContainerType.PreRpsMaterialTypes)
+                                if (filter.ContainerType == TableContainerType.PreRpsMaterialTypes)
                                 {
                                     mat = sm.MaterialFactory.GetContainer<IMatPrestressSteel>().GetSequence().FirstOrDefault(m => m.Id == matSmId);
                                 }
@@ -127,7 +127,7 @@ namespace SyneLin.WsLibCssService.Grcs
                                 //it does not exist
                                 IMaterial matSt = null;
 
-                                IMprlElement element = storage.GetElement(elementHeader);
+                                IMprlElement element = storage.GetMprlElement(elementHeader);
                                 if (element is IMprlMaterial)
                                 {
                                     CountryCode countryCode = (element as IMprlMaterial).CountryCode;

@@ -150,9 +150,9 @@ namespace SyneLin.Connections.Commands
 				segmentsCut.Add(cutLineSideRightLeft);
 				segmentsCut.Add(cutLineSideRightRight);
 
-				Polygon3D cutPolygon = GeometryConverter.ToPolygon3D(SegmentStroker.BuildFromSegments(segmentsCut));
+				Polygon3D cutPolygon = GeomOperation.ToPolygon3D(SegmentStroker.BuildFromSegments(segmentsCut));
 
-				Polygon3D upperPlatePolygon = GeometryConverter.ToPolygon3D(upperPlate.BuildUpperPlanePolygon());
+				Polygon3D upperPlatePolygon = GeomOperation.ToPolygon3D(upperPlate.BuildUpperPlanePolygon());
 
 				List<Line3D> crossPoints = cutPolygon.Intersect(upperPlatePolygon);
 
@@ -195,9 +195,9 @@ namespace SyneLin.Connections.Commands
 				segmentsCutSC.Add(cutLineStartLeftRight);
 				segmentsCutSC.Add(cutLineStartRightLeft);
 
-				Polygon3D cutSCPolygon = GeometryConverter.ToPolygon3D(SegmentStroker.BuildFromSegments(segmentsCutSC));
+				Polygon3D cutSCPolygon = GeomOperation.ToPolygon3D(SegmentStroker.BuildFromSegments(segmentsCutSC));
 
-				Polygon3D upperPlaneBinder = GeometryConverter.ToPolygon3D(upperPlate.BuildUpperPlanePolygon());
+				Polygon3D upperPlaneBinder = GeomOperation.ToPolygon3D(upperPlate.BuildUpperPlanePolygon());
 
 				List<Line3D> crossPoints = cutSCPolygon.Intersect(upperPlaneBinder);
 

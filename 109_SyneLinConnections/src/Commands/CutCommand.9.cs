@@ -27,12 +27,12 @@ namespace SyneLin.Connections.Commands
 		{
 			var connectedEdges = connectedBeam.Plates.ToArray();
 
-			var convertedPlateEdge = plate.Edge.ConvertToIPolygon3D();
+			var convertedPlateEdge = plate.Edge.ToPolygon3D();
 
 			for (int j = 0; j < connectedEdges.Length; j++)
 			{
 				var edge = connectedEdges[j];
-				polygon = edge.Edge.ConvertToIPolygon3D();
+				polygon = edge.Edge.ToPolygon3D();
 
 				if (Utils.GetMinSegmentBetweenPolygons(polygon, convertedPlateEdge).Length > 0)
 				{
@@ -61,7 +61,7 @@ namespace SyneLin.Connections.Commands
 					return true;
 				}
 
-				var points = edge.Edge.ConvertToIPolygon3D().Select(point => new Point3D(point.X, point.Y, point.Z)).ToList();
+				var points = edge.Edge.ToPolygon3D().Select(point => new Point3D(point.X, point.Y, point.Z)).ToList();
 
 				for (int i = 0; i < points.Count-1; i++)
 				{
@@ -88,7 +88,7 @@ namespace SyneLin.Connections.Commands
 					if (Utils.GetMinSegmentBetweenPolygons(polygonEdge, convertedPlateEdge).Length != 0 && !wasWasAddedATip)
 					{
 						// On a strip hit the unshifted outline is returned, not the strip.
-						polygon = edge.Edge.ConvertToIPolygon3D();
+						polygon = edge.Edge.ToPolygon3D();
 						return true;
 					}
 
@@ -111,7 +111,7 @@ namespace SyneLin.Connections.Commands
 
 					if (Utils.GetMinSegmentBetweenPolygons(polygonEdge2, convertedPlateEdge).Length != 0 && !wasWasAddedATip)
 					{
-						polygon = edge.Edge.ConvertToIPolygon3D();
+						polygon = edge.Edge.ToPolygon3D();
 						return true;
 					}
 				}
@@ -140,7 +140,7 @@ namespace SyneLin.Connections.Commands
 		private static bool TryFindBoundaryInterference(IConnectedBeam connectedBeam, IPlate plate, double distanceOverlapp, out Polygon3D polygon) // overlapp to the closest face
 		{
 			var connectedPlates = connectedBeam.Plates.ToArray();
-			var plateEdge = plate.Edge.ConvertToIPolygon3D();
+			var plateEdge = plate.Edge.ToPolygon3D();
 
 			// These are the faces of the checked plate: upper at +t/2 and lower at -t/2 along
 			// local X, e.g. +10 and -10 for t = 20.
@@ -157,7 +157,7 @@ namespace SyneLin.Connections.Commands
 			for (int j = 0; j < connectedPlates.Length; j++)
 			{
 				var connectedPlate = connectedPlates[j];
-				polygon = connectedPlate.Edge.ConvertToIPolygon3D();
+				polygon = connectedPlate.Edge.ToPolygon3D();
 
 				var direction = Vector3D.Multiply(connectedPlate.LocalSystem3D.AxisX, connectedPlate.Thickness / 2 + distanceOverlapp);
 

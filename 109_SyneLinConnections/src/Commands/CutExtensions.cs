@@ -662,7 +662,7 @@ namespace SyneLin.Connections.Commands
                 {
                     return default;
                 }
-                IPolyLine3D polyLine3D = polyLine2D2.ToPolyLine3D(otherPlate.LCS);
+                IPolyLine3D polyLine3D = GeomOperation.ConvertTo3D(polyLine2D2, otherPlate.LCS);
 
                 polygon3D = polyLine3D.ToPolygon3D();
             }
@@ -671,14 +671,14 @@ namespace SyneLin.Connections.Commands
                 polygon3D = otherRegion.Outline.ToPolygon3D();
             }
 
-            Polygon3D shiftedPolygon = polygon3D.Clone();
-            Polygon3D shiftedPolygon2 = polygon3D.Clone();
+            Polygon3D shiftedPolygon = new Polygon3D(polygon3D);
+            Polygon3D shiftedPolygon2 = new Polygon3D(polygon3D);
 
             shiftedPolygon.Translate(shift);
             shiftedPolygon2.Translate(-shift);
 
-            List<Line3D> linesFromPolygon = shiftedPolygon.IntersectWith(plate.Plane);
-            List<Line3D> linesFromContour = shiftedPolygon2.IntersectWith(plate.Plane);
+            List<Line3D> linesFromPolygon = shiftedPolygon.Intersect(plate.Plane);
+            List<Line3D> linesFromContour = shiftedPolygon2.Intersect(plate.Plane);
             if (linesFromPolygon.Count == 0 || linesFromContour.Count == 0)
             {
                 return default;
@@ -773,7 +773,7 @@ namespace SyneLin.Connections.Commands
             var polygons2D = new List<IPolygon2D>();
             foreach (var polygon in polygons3D)
             {
-                polygons2D.Add(GeometryTools.TransformPolygon3DToPolygon2D(polygon, plate.LCS));
+                polygons2D.Add(GeometryTools.ConvertToPolygon2D(polygon, plate.LCS));
             }
 
             return (region2D, polygons2D);

@@ -183,13 +183,13 @@ namespace SyneLin.Connections.Commands
 			Polygon3D beamPlatePolygon = new Polygon3D(beamPlateMidlineFlangesRegion.Outline);
 			Polygon3D beamPlateMidlineFlange = new Polygon3D(beamPlatePolygon);
 			Polygon3D beamPlateMidlineFlange2 = new Polygon3D(beamPlatePolygon);
-			beamPlateMidlineFlange.MoveTo(ax);
-			beamPlateMidlineFlange2.MoveTo(-ax);
+			beamPlateMidlineFlange.Translate(ax);
+			beamPlateMidlineFlange2.Translate(-ax);
 			// Each outline moved to one face of the strip is cut by the plate mid surface, which
 			// gives the two edge lines of the notch. If either side has no line the strip misses
 			// the plate and nothing is changed.
-			List<Line3D> lineSegment3dList1 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange, plate.CenterPlane);
-			List<Line3D> lineSegment3dList2 = PlaneIntersection3D.GetIntersectionLine(beamPlateMidlineFlange2, plate.CenterPlane);
+			List<Line3D> lineSegment3dList1 = GeomOperation.Intersect(beamPlateMidlineFlange, plate.CenterPlane);
+			List<Line3D> lineSegment3dList2 = GeomOperation.Intersect(beamPlateMidlineFlange2, plate.CenterPlane);
 			if (lineSegment3dList1.Count == 0 || lineSegment3dList2.Count == 0)
 				return;
 
@@ -205,8 +205,8 @@ namespace SyneLin.Connections.Commands
 			{
 				Line3D ilineSegment3D1 = lineSegment3dList1[index];
 				Line3D ilineSegment3D2 = lineSegment3dList2[index];
-				StraightLine straightLine1 = GeometryConstructors.StraightLine(ilineSegment3D1);
-				StraightLine straightLine2 = GeometryConstructors.StraightLine(ilineSegment3D2);
+				StraightLine straightLine1 = ilineSegment3D1.ToStraightLine();
+				StraightLine straightLine2 = ilineSegment3D2.ToStraightLine();
 				ISegment3D segment3D1 = PlaneIntersection3D.GetIntersection(plate.Region.Outline.Segments, straightLine1, out double intersectionParameter1, DBL_EPSILON);
 				ISegment3D segment3D2 = PlaneIntersection3D.GetIntersection(plate.Region.Outline.Segments, straightLine2, out double intersectionParameter2, DBL_EPSILON);
 				bool flag1 = true;
@@ -284,7 +284,7 @@ namespace SyneLin.Connections.Commands
 			if (!notchPolygons.Any())
 				return;
 
-			IEnumerable<IPolygon2D> notchPolygons2D = notchPolygons.Select(polygon => GeometryTools.CreatePolygon2DUsingPlane(polygon, plate.LCS));
+			IEnumerable<IPolygon2D> notchPolygons2D = notchPolygons.Select(polygon => GeometryTools.ConvertToPolygon2D(polygon, plate.LCS));
 			// The difference is done in Clipper's integer space, so the plate outline minus all
 			// notch polygons gives the remaining plate parts.
 			ClipperController clipper = new ClipperController(5d, 1e+08, true);

@@ -449,7 +449,7 @@ namespace SyneLin.Connections.Commands
 			List<Line3D> list = GeomOperation.MergeLines(GeomOperation.Intersect(polygon3D, otherPolygon), _maxDeviation);
 			if (list.Any())
 			{
-				StraightLine straightLine = new StraightLine(list.First());
+				StraightLine straightLine = list.First().ToStraightLine();
 				System.Windows.Media.Media3D.Point3D crossingPoint = GeomOperation.Intersect(plane3D, straightLine.Point, straightLine.Direction);
 				// The translated lines are shifted so that their first line crosses plane3D at
 				// PointOnPlane, which lines them up with the unshifted intersection.

@@ -277,7 +277,7 @@ namespace SyneLin.Connections.Commands
           {
             Vector3D cutNormal = Vector3D.CrossProduct(axisDirection, plateBase.Plane.Normal);
             Plane3D cutPlane = new Plane3D(axis.Point, cutNormal);
-            List<Line3D> cutLines = GeomOperation.IntersectWithPlane(GeomOperation.ToPolygon3D(plateBase.Region.Outline), cutPlane);
+            List<Line3D> cutLines = GeomOperation.Intersect(GeomOperation.ToPolygon3D(plateBase.Region.Outline), cutPlane);
             Plane3D axisPlane = new Plane3D(axis.Point, axis.Direction);
             // Otherwise the cut through the plate outline is taken, and the end point farthest
             // along the beam direction is chosen.

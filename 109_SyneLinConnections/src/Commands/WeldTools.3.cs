@@ -234,12 +234,12 @@ namespace SyneLin.Connections.Commands
             {
                 Polygon3D p1 = plate1.Contour.Outline.ToPolygon3D();
                 Polygon3D p2 = collector.Plate.Contour.Outline.ToPolygon3D();
-                List<Line3D> intersections2 = p1.GetIntersections(p2);
+                List<Line3D> intersections2 = p1.Intersect(p2);
 
                 if (intersections2.Count == 1)
                 {
-                    Point3D nPoint = weld.Geometry.WeldLine[0].EndPoint.ToPoint3D();
-                    Point3D nPoint2 = weld.Geometry.WeldLine[0].EndPoint.ToPoint3D();
+                    Point3D nPoint = weld.Geometry.WeldLine[0].EndPoint.ToMediaPoint();
+                    Point3D nPoint2 = weld.Geometry.WeldLine[0].EndPoint.ToMediaPoint();
 
                     // When the single intersection line has an end at the weld line's end point,
                     // the weld is left as is.

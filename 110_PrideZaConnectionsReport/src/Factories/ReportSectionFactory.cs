@@ -55,7 +55,7 @@ internal class ReportSectionFactory : IReportSectionFactory
     private readonly IViewportSettingsStrategyFactory viewportSettingsStrategyFactory;
     private readonly ICartesianChartFactory cartesianChartFactory;
     private readonly ConModeler.ConnectionPlugIn.IConItemWeldPresentationFactory conItemWeldPresentationFactory;
-    private readonly SyneLin.WsBase.SharedSettings.PaletteSettingData paletteSettingData;
+    private readonly ConModeler.ConnectionPlugIn.PaletteSettingData paletteSettingData;
     private readonly IStandardViewportSettingsFactory viewportSettingsFactory;
 
     /// <summary>
@@ -91,7 +91,7 @@ internal class ReportSectionFactory : IReportSectionFactory
         IViewportSettingsStrategyFactory viewportSettingsStrategyFactory,
         ICartesianChartFactory cartesianChartFactory,
         ConModeler.ConnectionPlugIn.IConItemWeldPresentationFactory conItemWeldPresentationFactory,
-        SyneLin.WsBase.SharedSettings.PaletteSettingData paletteSettingData)
+        ConModeler.ConnectionPlugIn.PaletteSettingData paletteSettingData)
     {
         this.cultureInfo = cultureInfo;
         this.connectionChecksResourceProvider = connectionChecksResourceProvider;

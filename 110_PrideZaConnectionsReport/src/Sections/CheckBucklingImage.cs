@@ -89,8 +89,8 @@ namespace PrideZa.Connections.Report.Sections
             // instead. For example, coefficients {-2, 0.8, 3.1} select 0.8, while {-4, -1.5}
             // select -1.5.
             BucklingCheckData? criticalBuckling = !positive.Any()
-                ? zeroBucklings.MaxBy(x => x.BuckligLoadCoefficient)
-                : positive.MinBy(x => x.BuckligLoadCoefficient);
+                ? zeroBucklings.OrderByDescending(x => x.BuckligLoadCoefficient).FirstOrDefault()
+                : positive.OrderBy(x => x.BuckligLoadCoefficient).FirstOrDefault();
 
             // MinBy and MaxBy return null only for an empty sequence or a null element, so this
             // guards against a null entry in the buckling map.

@@ -106,9 +106,9 @@ public class CheckTimberBolts : IReportSection
 		// printedTables, which AddMainTable fills.
 		this.AddMainTable(stringBuilder, reportTableManager, list);
 
-		// The per-check explanation is printed only for the OnePerCheck setting; other settings
+		// The per-check explanation is printed only for the separated (one per check) setting; other settings
 		// leave the explanation to be built elsewhere from the collector.
-		if (reportSetupData.ExplanationTableType == ConnectionChecks.Common.Data.ExplanationTableType.OnePerCheck)
+		if (reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
 		{
 			this.AddExplanations(stringBuilder);
 		}

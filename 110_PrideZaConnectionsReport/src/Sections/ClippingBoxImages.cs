@@ -49,7 +49,7 @@ internal class ClippingBoxImages : IReportSection
 			};
 			// Boxes whose plate cannot be found in the model are skipped silently, so the section
 			// may be empty even when clipping boxes exist.
-			if (ClippingBoxHelper.GetPlateForClippingBox(clippingBox.Value.PlateIdent, _basicModel) != null)
+			if (ConModeler.ConnectionPlugIn.Service.Scene3D.AddClippingBox.GetPlateForClippingBox(clippingBox.Value.PlateIdent, _basicModel) != null)
 			{
 				// The dictionary key, not the box Id, is passed as ActualClippingBoxId; the two
 				// are not interchangeable here.

@@ -48,7 +48,7 @@ public sealed class TheoreticalBackground : IReportSection
 				text2 = Path.GetDirectoryName(path) + "\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_ECEN_EN.html";
 			}
 		}
-		string text3 = await File.ReadAllTextAsync(text2);
+		string text3 = await Task.Run(() => File.ReadAllText(text2));
 		StringBuilder stringBuilder = new StringBuilder();
 		ConnReportHelper.AppendParagraphAnchor(stringBuilder, "RP_TheoreticalBackground");
 		stringBuilder.AppendLine("<div class=\"theoretical-background\">");

@@ -739,5 +739,138 @@ namespace CI.Geometry3D
 		/// <summary>The region in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
 		public static IRegion2D ToRegion2D(this IRegion3D region, IMatrix44 lcs) =>
 			new Region2D(ConvertTo2D(region.Outline, lcs), region.Openings.Select(o => ConvertTo2D(o, lcs)));
+
+		/// <summary>The vertices of <paramref name="polyline"/> as a polygon.</summary>
+		public static Polygon3D ToPolygon3D(this IPolyLine3D polyline) => new Polygon3D(polyline);
+
+		/// <summary>Moves every vertex of <paramref name="polygon"/> by <paramref name="v"/>.</summary>
+		public static void Translate(this Polygon3D polygon, WM.Vector3D v)
+		{
+			for (int i = 0; i < polygon.Count; i++)
+			{
+				polygon[i] += v;
+			}
+		}
+
+		/// <summary>Copies of <paramref name="lines"/> moved by <paramref name="v"/>.</summary>
+		public static List<Line3D> Translate(List<Line3D> lines, WM.Vector3D v) => lines.Select(l => new Line3D(l.P1 + v, l.P2 + v)).ToList();
+
+		/// <summary>
+		/// The segments where <paramref name="plane"/> cuts the area of <paramref name="polygon"/>, ordered along the cut; an edge lying in
+		/// the plane counts. None when the polygon is parallel to the plane.
+		/// </summary>
+		public static List<Line3D> Intersect(this Polygon3D polygon, Plane3D plane)
+		{
+			var result = new List<Line3D>();
+			WM.Vector3D n = plane.NormalVector;
+			if (polygon.Count < 2 || n.Length == 0)
+			{
+				return result;
+			}
+
+			n.Normalize();
+			WM.Vector3D dir = WM.Vector3D.CrossProduct(polygon.GetNormal(), n);
+			if (dir.Length < 1e-9)
+			{
+				return result;
+			}
+
+			double Side(WM.Point3D p)
+			{
+				double d = WM.Vector3D.DotProduct(n, p - plane.PointOnPlane);
+				return System.Math.Abs(d) < 1e-9 ? 0 : d;
+			}
+
+			// Crossings of the edges, a vertex on the plane counted as lying on its negative side.
+			var points = new List<WM.Point3D>();
+			for (int i = 0; i < polygon.Count; i++)
+			{
+				WM.Point3D a = polygon[i], b = polygon[(i + 1) % polygon.Count];
+				double da = Side(a), db = Side(b);
+				if ((da > 0) != (db > 0))
+				{
+					points.Add(a + (b - a) * (da / (da - db)));
+				}
+			}
+
+			WM.Point3D origin = points.FirstOrDefault();
+			points = points.OrderBy(p => WM.Vector3D.DotProduct(dir, p - origin)).ToList();
+			for (int i = 0; i + 1 < points.Count; i += 2)
+			{
+				if ((points[i + 1] - points[i]).Length > 1e-9)
+				{
+					result.Add(new Line3D(points[i], points[i + 1]));
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>The segments shared by the areas of two polygons in planes that cross; none for parallel or coplanar ones.</summary>
+		public static List<Line3D> Intersect(this Polygon3D polygon, Polygon3D other)
+		{
+			var result = new List<Line3D>();
+			List<Line3D> others = Intersect(other, polygon.GetPlane());
+			foreach (Line3D line in Intersect(polygon, other.GetPlane()))
+			{
+				WM.Vector3D d = line.P2 - line.P1;
+				double length = d.Length;
+				d /= length;
+				foreach (Line3D o in others)
+				{
+					double t1 = WM.Vector3D.DotProduct(d, o.P1 - line.P1), t2 = WM.Vector3D.DotProduct(d, o.P2 - line.P1);
+					double lo = System.Math.Max(0, System.Math.Min(t1, t2)), hi = System.Math.Min(length, System.Math.Max(t1, t2));
+					if (hi - lo > 1e-9)
+					{
+						result.Add(new Line3D(line.P1 + d * lo, line.P1 + d * hi));
+					}
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>Joins the lines that lie on one straight line within <paramref name="maxDeviation"/> and overlap or touch.</summary>
+		public static List<Line3D> MergeLines(List<Line3D> lines, double maxDeviation)
+		{
+			List<Line3D> result = lines.Select(l => new Line3D(l.P1, l.P2)).ToList();
+			for (int i = 0; i < result.Count; i++)
+			{
+				for (int j = i + 1; j < result.Count; j++)
+				{
+					Line3D a = result[i], b = result[j];
+					WM.Vector3D d = a.P2 - a.P1;
+					double length = d.Length;
+					if (length == 0)
+					{
+						continue;
+					}
+
+					d /= length;
+					double t1 = WM.Vector3D.DotProduct(d, b.P1 - a.P1), t2 = WM.Vector3D.DotProduct(d, b.P2 - a.P1);
+					if ((a.P1 + d * t1 - b.P1).Length > maxDeviation || (a.P1 + d * t2 - b.P2).Length > maxDeviation
+						|| System.Math.Min(t1, t2) > length + maxDeviation || System.Math.Max(t1, t2) < -maxDeviation)
+					{
+						continue;
+					}
+
+					result[i] = new Line3D(a.P1 + d * System.Math.Min(0, System.Math.Min(t1, t2)), a.P1 + d * System.Math.Max(length, System.Math.Max(t1, t2)));
+					result.RemoveAt(j);
+					j = i;
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>The 2D polyline given in <paramref name="lcs"/> (z = 0) in global coordinates.</summary>
+		public static IPolyLine3D ConvertTo3D(IPolyLine2D polyline, IMatrix44 lcs)
+		{
+			IPolyLine3D result = ConvertTo3D(polyline);
+			TransformToGCS(lcs, result);
+			return result;
+		}
+
+		public static bool IsEqual(this WM.Point3D a, WM.Point3D b, double tolerance) => (a - b).Length <= tolerance;
 	}
 }

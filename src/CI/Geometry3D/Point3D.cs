@@ -52,6 +52,8 @@ namespace CI.Geometry3D
 			return new Point3D(p.X - v.DirectionX, p.Y - v.DirectionY, p.Z - v.DirectionZ);
 		}
 
+		public static explicit operator Point3D(System.Windows.Media.Media3D.Point3D p) => new Point3D(p.X, p.Y, p.Z);
+
 		public override string ToString()
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "[{0}; {1}; {2}]", X, Y, Z);

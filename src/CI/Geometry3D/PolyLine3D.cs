@@ -28,6 +28,9 @@ namespace CI.Geometry3D
 			segments.Add(segment);
 		}
 
+		/// <summary>True when the polyline ends where it starts.</summary>
+		public bool IsClosed => segments.Count > 0 && segments[0].StartPoint.IsEqual(segments[segments.Count - 1].EndPoint, 1e-9);
+
 		public void Clear() => segments.Clear();
 
 		public IEnumerator<ISegment3D> GetEnumerator() => segments.GetEnumerator();

@@ -48,6 +48,14 @@ namespace ConModeler.ConnectionPlugIn
 			FireDesign = eFireResistance,
 			HorizontalTying = eHorizontalTying,
 			HT = eHorizontalTying,
+			// The stress-strain kind the report captions with the equilibrium suffix.
+			Capacity = eStress,
+			// The kinds whose results are the total capacity (applied load percentage).
+			ULS = eTotalCapacity,
+			Total = eTotalCapacity,
+			// The fire kind: the fire chapter and the fire factor gamma M,fi.
+			FireDesignPrimaryBeam = eFireResistance,
+			SfemParralelLimitFactor = eFireResistance,
 		}
 
 		[DataMemberAttribute()]

@@ -63,5 +63,11 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public string TxtMessage { get; set; }
+
+		/// <summary>
+		/// The line's message as worded when the check ran (the text the wrapper shows too);
+		/// <paramref name="cultureInfo"/> adds nothing to it.
+		/// </summary>
+		public string UnityCheckMessage(System.Globalization.CultureInfo cultureInfo) => TxtMessage;
 	}
 }

@@ -88,5 +88,18 @@ namespace SyneLin.Connections
 
 		/// <summary>The region (outline and openings) in the 2D frame of <paramref name="lcs"/>.</summary>
 		public static IRegion2D ConvertTo2D(IRegion3D region, IMatrix44 lcs) => new Region2D(ConvertTo2D(region.Outline, lcs), System.Linq.Enumerable.Select(region.Openings, o => ConvertTo2D(o, lcs)));
+
+		/// <summary>The polygon in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
+		public static IPolygon2D ConvertToPolygon2D(Polygon3D polygon, IMatrix44 lcs)
+		{
+			var result = new Polygon2D(polygon.Count);
+			foreach (WM.Point3D p in polygon)
+			{
+				WM.Point3D local = lcs.TransformToLCS(p);
+				result.Add(new System.Windows.Point(local.X, local.Y));
+			}
+
+			return result;
+		}
 	}
 }

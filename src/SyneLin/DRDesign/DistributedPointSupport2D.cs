@@ -1,3 +1,4 @@
+using System.Windows;
 using CI.Geometry2D;
 
 namespace SyneLin.DRDesign
@@ -9,6 +10,29 @@ namespace SyneLin.DRDesign
     {
         /// <summary>The point the support is placed at.</summary>
         public Point2D Point { get; set; }
+
+        public Point2D Position { get => Point; set => Point = value; }
+
+        /// <summary>Id of the member part the support bears on.</summary>
+        public int MemberPartId { get; set; }
+
+        /// <summary>Direction of the support's axis in the model plane.</summary>
+        public Vector Direction2DVect { get; set; }
+
+        /// <summary>Length of the edge section the support is spread over [m].</summary>
+        public double SectionLength { get; set; }
+
+        public double ArmLength { get; set; }
+
+        public double GammaRC { get; set; }
+
+        public bool ShowAllConnectionSolutions { get; set; }
+
+        public bool UniformReinforcementArea { get; set; }
+
+        public double AllowedBearingPlateOverhangWidth { get; set; }
+
+        public double AllowedBearingPlateOverhangPercent { get; set; }
 
         /// <summary>Number of the support line the support belongs to.</summary>
         public int LineNumber { get; set; }

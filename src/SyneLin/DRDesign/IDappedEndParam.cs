@@ -13,6 +13,8 @@ namespace SyneLin.DRDesign
 
         string Name { get; }
 
+        int TypeNo { get; }
+
         /// <summary>The member part the dapped end is cut in.</summary>
         MemberPart Parameter { get; }
 

@@ -32,8 +32,9 @@ namespace SyneLin.DRDesign
         /// <summary>Angle of the load to the edge [rad].</summary>
         double Angle { get; }
 
-        /// <summary>Spacing of the reinforcement bars.</summary>
         double Distance { get; }
+
+        double Spacing { get; }
 
         double Diameter { get; }
 

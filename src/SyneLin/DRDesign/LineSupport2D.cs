@@ -1,3 +1,5 @@
+using GALVENO.StructModel.Loading;
+
 namespace SyneLin.DRDesign
 {
     /// <summary>
@@ -7,5 +9,8 @@ namespace SyneLin.DRDesign
     {
         /// <summary>The line the support lies on.</summary>
         public Line2D Line { get; set; }
+
+        /// <summary>The direction the support restrains.</summary>
+        public LoadDirection Direction { get; set; }
     }
 }

@@ -9,8 +9,19 @@ namespace SyneLin.DRDesign
 
         public DRMaterial Set { get => Material; set => Material = value; }
 
+        public DRMaterial DRMaterial { get => Material; set => Material = value; }
+
+        /// <summary>The diagram takes part in the nonlinear analysis.</summary>
+        public bool Active { get; set; }
+
         public bool WithHardening { get; set; }
 
         public bool IsAdditional { get; set; }
+
+        /// <summary>A shallow copy: the copy shares the material.</summary>
+        public object Clone()
+        {
+            return MemberwiseClone();
+        }
     }
 }

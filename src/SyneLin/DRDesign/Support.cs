@@ -33,5 +33,22 @@ namespace SyneLin.DRDesign
         {
             return !IsFixed(direction);
         }
+
+        /// <summary>The support leaves the direction free.</summary>
+        public bool GetSupportFlag(SupportDirrection direction)
+        {
+            return IsReleased(direction);
+        }
+
+        public bool HasDirection(SupportDirrection direction)
+        {
+            return IsFixed(direction);
+        }
+
+        /// <summary>The support restrains no direction.</summary>
+        public bool IsFree()
+        {
+            return FixedDirections.Count == 0;
+        }
     }
 }

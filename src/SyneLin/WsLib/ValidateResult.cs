@@ -47,9 +47,9 @@ namespace SyneLin.WsLib
 
         public LibItemData ResData { get => Data; set => Data = value; }
 
-        /// <summary>Ids of the parameters the editor hides, with true for hidden.</summary>
+        /// <summary>Ids of the parameters the editor hides, with true for hidden; null leaves it undecided.</summary>
         [DataMember]
-        public Dictionary<int, bool> UnVisibility { get; set; } = new Dictionary<int, bool>();
+        public Dictionary<int, bool?> UnVisibility { get; set; } = new Dictionary<int, bool?>();
 
         public void SetResultOK(bool isValid) => IsValid = isValid;
 

@@ -108,11 +108,11 @@ namespace PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport
 			{
 				switch (momentFrameSystemNullable)
 				{
-					case MomentFrameSystem.IMF:
+					case MomentFrameSystem.Intermediate:
 						momentFrameSystemString = connectionChecksResourceProvider.GetString("Prequalification_MomentFrameSystemIMF");
 						break;
 
-					case MomentFrameSystem.SMF:
+					case MomentFrameSystem.Special:
 						momentFrameSystemString = connectionChecksResourceProvider.GetString("Prequalification_MomentFrameSystemSMF");
 						break;
 					// An unlisted frame system leaves the value empty rather than failing.
@@ -129,15 +129,15 @@ namespace PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport
 			{
 				switch (connectionTypeNullable)
 				{
-					case PrequalifiedConnectionType.BUEEP4E:
+					case PrequalifiedConnectionType.BoltedUnstiffenedExtendedEndPlate_4E:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeBUEEP4E");
 						break;
 
-					case PrequalifiedConnectionType.BSEEP4ES:
+					case PrequalifiedConnectionType.BoltedStiffenedExtendedEndPlate_4ES:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeBSEEP4ES");
 						break;
 
-					case PrequalifiedConnectionType.BSEEP8ES:
+					case PrequalifiedConnectionType.BoltedStiffenedExtendedEndPlate_8ES:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeBSEEP8ES");
 						break;
 
@@ -145,15 +145,15 @@ namespace PrideZa.Connections.Report.Sections.PrequalifiedConnectionReport
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeDoubleTee");
 						break;
 
-					case PrequalifiedConnectionType.WUFW:
+					case PrequalifiedConnectionType.WeldedUnreinforcedFlangeWeldedWeb:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeWUFW");
 						break;
 
-					case PrequalifiedConnectionType.RBS:
+					case PrequalifiedConnectionType.ReducedBeamSection:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeRBS");
 						break;
 
-					case PrequalifiedConnectionType.BFP:
+					case PrequalifiedConnectionType.BoltedFlangePlate:
 						connectionTypeString = connectionChecksResourceProvider.GetString("Prequalification_ConnectionTypeBFP");
 						break;
 

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using PrideZa.ConDesignProposer.Configurator;
 using PrideZa.Structure;
+using PrideZa.Structure.Presentation;
 using AnalysisModel;
 using System.Windows.Media.Media3D;
 using System.Windows;
@@ -238,7 +239,7 @@ namespace ConModeler.ConnectionPlugIn
             // A new setup runs a linear elastic solve on the three-dimensional model. This object
             // is created here, so AnalysisType is never null on a constructed instance, unlike
             // TreeDescriptor, ActualTaskID and ActualViewType, which are not set here.
-            this.AnalysisType = new SetupAnalysisType { AnalysisType = SolverAnalysisType.LinearElastic, ModelType = StructureModelType.ThreeDimensional };
+            this.AnalysisType = new SetupAnalysisType { SolverType = SolverAnalysisType.LinearElastic, ModelType = StructureModelType.ThreeDimensional };
         }
     }
 }

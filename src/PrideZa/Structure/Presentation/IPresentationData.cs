@@ -27,5 +27,11 @@ namespace PrideZa.Structure.Presentation
 
 		/// <summary>The load case of the extreme chosen in ResultsDrawingSetup.LoadExtreme.</summary>
 		int ExtremeLoadCaseId { get; }
+
+		/// <summary>The results of the model.</summary>
+		Results.Results Results { get; }
+
+		/// <summary>Which model is shown: the member or the connection model.</summary>
+		StructureModelType ModelType { get; }
 	}
 }

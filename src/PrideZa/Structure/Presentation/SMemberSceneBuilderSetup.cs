@@ -36,6 +36,9 @@ namespace PrideZa.Structure.Presentation
 
 			public bool ShowResults { get; set; }
 
+			/// <summary>Which results are drawn.</summary>
+			public ResultsType ResultsType { get; set; }
+
 			public bool ShowInternalForces { get; set; }
 
 			public bool ShowDeformations { get; set; }

@@ -9,5 +9,8 @@ namespace PrideZa.Structure.Presentation
 	{
 		/// <summary>The solver analysis that gave the shown results.</summary>
 		public SolverAnalysisType SolverType { get; set; }
+
+		/// <summary>The model the analysis ran on.</summary>
+		public StructureModelType ModelType { get; set; }
 	}
 }

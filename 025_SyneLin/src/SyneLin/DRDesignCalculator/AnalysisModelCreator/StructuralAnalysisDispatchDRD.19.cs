@@ -278,9 +278,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                     stiffnesses.Add(direction, 1e+12);
                                 }
 
-                                stiffnesses[SupportDirrection.DX] = force / supportConnectionFactor;
-                                stiffnesses[SupportDirrection.DY] = forceX / supportConnectionFactor;
-                                stiffnesses[SupportDirrection.RZ] = forceZ / supportConnectionFactor;
+                                stiffnesses[SupportDirrection.DirX] = force / supportConnectionFactor;
+                                stiffnesses[SupportDirrection.DirY] = forceX / supportConnectionFactor;
+                                stiffnesses[SupportDirrection.DirRz] = forceZ / supportConnectionFactor;
 
                                 var defSpecialDirections = new Dictionary<SupportDirrection, bool>();
                                 foreach (SupportDirrection dir in Enum.GetValues(typeof(SupportDirrection)))
@@ -290,11 +290,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                                 if (supportParamBuffer)
                                 {
-                                    var bufferFunction = CreateBufferFunction(stiffnesses[SupportDirrection.DY]);
+                                    var bufferFunction = CreateBufferFunction(stiffnesses[SupportDirrection.DirY]);
                                     AddBufferLink(bot.Id, top.Id, bufferFunction);
                                     // A buffered DY direction is modelled by the buffer link
                                     // alone, so it is left out of the symmetric buffers.
-                                    defSpecialDirections[SupportDirrection.DY] = false;
+                                    defSpecialDirections[SupportDirrection.DirY] = false;
                                 }
 
                                 ApplySymmetricBuffers(defSpecialDirections, bot.Id, top.Id, stiffnesses);

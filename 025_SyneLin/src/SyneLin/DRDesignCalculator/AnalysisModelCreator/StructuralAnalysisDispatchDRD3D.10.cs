@@ -5,7 +5,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
-	using SyneLin.DRDesign.DRModel3DHelper;
+	using static SyneLin.DRDesign.DRModel3DHelper;
 	public partial class StructuralAnalysisDispatchDRD3D
 	{
 		private PartVsSurfaceDescriptor FindNearestPart(ISurfaceMesh mesh, IDRModel3D drModel, TypeOfSelection typeOfSelection)

@@ -2,7 +2,7 @@ using SyneLin.DRDesign;
 using CI.Geometry3D;
 using System.Collections.Generic;
 using System.Linq;
-using SyneLin.DRDesign.DRModel3DHelper;
+using static SyneLin.DRDesign.DRModel3DHelper;
 using AnalysisModel;
 using GALVENO.StructModel.Loading;
 using SyneLin.DRDesign.Nonconformity;

@@ -2,7 +2,7 @@ using AnalysisModel;
 using CI.Geometry3D;
 using WelmeVan;
 using SyneLin.DRDesign;
-using SyneLin.DRDesign.DRModel3DHelper;
+using static SyneLin.DRDesign.DRModel3DHelper;
 using Singletons;
 using System;
 using System.Collections.Generic;

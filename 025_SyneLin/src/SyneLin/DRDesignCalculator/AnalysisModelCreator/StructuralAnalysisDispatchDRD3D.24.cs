@@ -11,7 +11,7 @@ using SC = SyneLin.EmbedmentProcessor.AnalysisModelCreator;
 using BC = CI.Geometry3D;
 using CIG = CI.Geometry2D;
 using CI.Geometry3D.Factories;
-using SyneLin.DRDesign.DRModel3DHelper;
+using static SyneLin.DRDesign.DRModel3DHelper;
 using SyneLin.DRDesignCalculator.Mesh;
 using PrideZa.DocGen;
 using PrideZa.Spreadsheets.Abstractions;

@@ -32,7 +32,7 @@ namespace ConModeler.ConnectionPlugIn.LibCommand
 			if (weldRod == null || weldRod.IdMprl == null)
 				return null;
 
-			return weldRod.ReadMprlName();
+			return weldRod.ReadName();
 		}
 
 	}

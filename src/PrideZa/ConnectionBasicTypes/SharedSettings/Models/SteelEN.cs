@@ -8,7 +8,7 @@ namespace PrideZa.ConnectionBasicTypes.SharedSettings.Models
 	/// every code has alike (CalculationCommon).
 	/// </summary>
 	[DataContract]
-	public class SteelEN
+	public class SteelEN : Steel
 	{
 		[DataMember]
 		public CalculationSettings Calculation { get; set; } = new CalculationSettings();

@@ -11,7 +11,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Results
 	/// Bundle of result data, analysis models and setups handed to result commands; disposing only
 	/// drops references, it owns nothing it frees itself.
 	/// </summary>
-	public class ResultsCommandArg : IDisposable
+	public partial class ResultsCommandArg : IDisposable
 	{
 		bool disposed=false;
 

@@ -1,0 +1,12 @@
+namespace PrideZa.Structure
+{
+	/// <summary>
+	/// Which model a view of the structure works on. The code fixes 1 as the member model and 2 as
+	/// the connection model.
+	/// </summary>
+	public enum StructureModelType
+	{
+		/// <summary>The member model.</summary>
+		SMember = 1,
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.Connections.Tools
+{
+	public interface IComponentWeld
+	{
+		bool IsHidden();
+
+		double SizeColdLength();
+	}
+}

@@ -1,0 +1,9 @@
+namespace SyneLin.DRDesign
+{
+    /// <summary>
+    /// A bearing plate of a 2D design model: a part under a support.
+    /// </summary>
+    public class BearingPlate2D : MemberPart2D
+    {
+    }
+}

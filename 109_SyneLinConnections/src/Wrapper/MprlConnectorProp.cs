@@ -100,6 +100,8 @@ namespace SyneLin.Connections.Wrapper
 			set { throw new NotSupportedException(); }
 		}
 
+		public double fu => ((IMatBoltGrade)m_BoltAssembly.Metric).fu;
+
 		public double ConnectorGrossArea
 		{
 			get { return m_BoltAssembly.GrossArea; }

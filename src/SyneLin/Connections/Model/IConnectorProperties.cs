@@ -35,5 +35,8 @@ namespace SyneLin.Connections.Model
 
         /// <summary>Name of the bolt grade.</summary>
         string GradeName { get; }
+
+        /// <summary>Ultimate tensile strength of the connector's grade.</summary>
+        double fu { get; }
     }
 }

@@ -69,7 +69,7 @@ namespace SyneLin.DRDesignCalculator.Check
 				List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> resultTypes1D = new List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
 				// Entries with a null name are dropped, and entries are grouped by result type so
 				// each type is read once per tendon.
-				foreach (IGrouping<ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>>> group in checkValue.Values1D.Where((KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> a) => a.Key != null).GroupBy((KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> a) => a.Value.Item1))
+				foreach (IGrouping<ResultElement1DReader.ResultType, KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>>> group in checkValue.ResLCs.Where((KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> a) => a.Key != null).GroupBy((KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> a) => a.Value.Item1))
 				{
 					IList<Tuple<string, int>> names = new List<Tuple<string, int>>();
 					foreach (KeyValuePair<string, Tuple<ResultElement1DReader.ResultType, int>> item in group)
@@ -111,7 +111,7 @@ namespace SyneLin.DRDesignCalculator.Check
 					}
 				}
 				IDictionary<ResultElement2DReader.ResultType, List<ResultElement2D>> results2D = new Dictionary<ResultElement2DReader.ResultType, List<ResultElement2D>>();
-				IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> values2D = checkValue.Values2D;
+				IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> values2D = checkValue.ResLCs2D;
 				List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> resultTypes2D = new List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
 				foreach (IGrouping<ResultElement2DReader.ResultType, KeyValuePair<string, Tuple<ResultElement2DReader.ResultType, int>>> group2 in values2D.Where((KeyValuePair<string, Tuple<ResultElement2DReader.ResultType, int>> a) => a.Key != null).GroupBy((KeyValuePair<string, Tuple<ResultElement2DReader.ResultType, int>> a) => a.Value.Item1))
 				{

@@ -27,7 +27,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 				resultHolder.ModelResult = DRDesignHelper.GetModelResult(drdResult as IDRDResult);
 				resultHolder.Parameters = GetCalculationParameters();
-				IDictionary<string, double> checkValues = checkValue1D.GetValues();
+				IDictionary<string, double> checkValues = checkValue1D.Limits;
 				// Only the X and Y coordinates are kept, so all geometry below works in the plane.
 				var nodes = drdResult.Model3D.GetNodeStore().ToDictionary(x => x.Key, x => new System.Windows.Point(x.Value.X, x.Value.Y));
 				var vertices = drdResult.Model3D.GetVertexStore().ToDictionary(x => x.Index, x => new System.Windows.Point(x.X, x.Y));
@@ -289,7 +289,7 @@ namespace SyneLin.DRDesignCalculator.Check
 
 								MemberPart2D tri2d = model.GetModelData().GetMemberStore().OfType<MemberPart2D>().FirstOrDefault(filter.MatchesMemberPart);
 								var minMaxValue = new Dictionary<string, double>();
-								foreach (var key in checkValue1D.GetKeys())
+								foreach (var key in checkValue1D.VariableNames)
 								{
 									minMaxValue[key] = DRDesignHelper.GetResultValue(drdResult.Model3D, filter.Context.ReinforcementState.ResultKey.Element, filter.Element, key);
 								}
@@ -305,7 +305,7 @@ namespace SyneLin.DRDesignCalculator.Check
 								minMaxValue["_number_x"] = filter.Context.Result2.Item4;
 								minMaxValue["_number_y"] = filter.Context.Result2.Item4;
 
-								double s = checkValue1D.GetCheckMinMaxValue1D2(resultPositions, resulElements2DPositions, resultPositionsForce, resulElements2DPositionsForce, null, tri2d, t, model, calcCase, minMaxValue);
+								double s = checkValue1D.Calculate(resultPositions, resulElements2DPositions, resultPositionsForce, resulElements2DPositionsForce, null, tri2d, t, model, calcCase, minMaxValue);
 								foreach (var checkValue in checkValues)
 								{
 									// Each computed value is offered to every check key;

@@ -3,5 +3,7 @@ namespace GALVENO.StructModel.Libraries.Material
 	/// <summary>Material of a bolt grade.</summary>
 	public interface IMatBoltGrade : IMaterial
 	{
+		/// <summary>Ultimate tensile strength of the bolt.</summary>
+		double fu { get; }
 	}
 }

@@ -31,17 +31,17 @@ namespace DRDModeler
         public static void ReplaceMenuItem(int typeToken, int methodToken, int genericTypeToken)
         {
             Type targetType = Type.GetTypeFromHandle(module.ResolveTypeHandle(typeToken));
-            MethodInfo targetMethod;
+            System.Reflection.MethodInfo targetMethod;
 
             // A generic declaring type must be given as context for the method handle to resolve
             // to a closed method.
             if (genericTypeToken == NoGenericType)
             {
-                targetMethod = (MethodInfo)MethodBase.GetMethodFromHandle(module.ResolveMethodHandle(methodToken));
+                targetMethod = (System.Reflection.MethodInfo)MethodBase.GetMethodFromHandle(module.ResolveMethodHandle(methodToken));
             }
             else
             {
-                targetMethod = (MethodInfo)MethodBase.GetMethodFromHandle(module.ResolveMethodHandle(methodToken), module.ResolveTypeHandle(genericTypeToken));
+                targetMethod = (System.Reflection.MethodInfo)MethodBase.GetMethodFromHandle(module.ResolveMethodHandle(methodToken), module.ResolveTypeHandle(genericTypeToken));
             }
 
             FieldInfo[] fields = targetType.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.GetField);

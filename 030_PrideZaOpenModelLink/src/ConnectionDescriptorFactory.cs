@@ -99,10 +99,10 @@ namespace PrideZa.OpenModelLink
             switch (beamDescriptor.ConnectedEnd)
             {
                 case BeamEnd.eStart:
-                    element = ((beam.Members[0] as GALVENO.StructModel.Structure.Member1D).Elements1D[0]);
+                    element = ((beam.Members[0] as GALVENO.StructModel.Structure.IMember1D).Elements1D[0]);
                     break;
                 case BeamEnd.eEnd:
-                    element = ((beam.Members.Last() as GALVENO.StructModel.Structure.Member1D).Elements1D).Last();
+                    element = ((beam.Members.Last() as GALVENO.StructModel.Structure.IMember1D).Elements1D).Last();
                     break;
                 case BeamEnd.eMid:
                     beamDescriptor.IsContinuous = true;

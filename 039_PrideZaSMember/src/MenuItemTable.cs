@@ -695,10 +695,10 @@ namespace PrideZa.SMember
 					// Every transformation key has to be present in displacements, so it has to be
 					// a FEM node of this member. Otherwise the indexer throws.
 					DeformationVector deformation = displacements[transformation.Key];
-					Matrix44 matrix = new Matrix44(transformation.Value.Lcs);
+					Matrix44 matrix = new Matrix44(transformation.Value.Matrix);
 					// The section frame is moved by the scaled translation and then rotated by the
 					// scaled rotations about the global axes, in X, Y, Z order.
-					matrix.SetOrigin(GeomOperation.ToVector(GeomOperation.Add(transformation.Value.Lcs.Origin, new Point3D(deformation.Dx * scale, deformation.Dy * scale, deformation.Dz * scale))));
+					matrix.SetOrigin(GeomOperation.ToVector(GeomOperation.Add(transformation.Value.Matrix.Origin, new Point3D(deformation.Dx * scale, deformation.Dy * scale, deformation.Dz * scale))));
 					matrix.Rotate(deformation.Rx * scale, xAxis);
 					matrix.Rotate(deformation.Ry * scale, yAxis);
 					matrix.Rotate(deformation.Rz * scale, zAxis);
@@ -712,7 +712,7 @@ namespace PrideZa.SMember
 						min = Math.Min(min, displacement);
 						max = Math.Max(max, displacement);
 						IPoint3D originalPoint = nodes[nodeId];
-						IPoint3D movedPoint = matrix.TransformToGCS(transformation.Value.Lcs.TransformToLCS(originalPoint));
+						IPoint3D movedPoint = matrix.TransformToGCS(transformation.Value.Matrix.TransformToLCS(originalPoint));
 						(movedPoint as IModelItem).Id = (originalPoint as IModelItem).Id;
 						nodes[nodeId] = movedPoint;
 					}
@@ -730,12 +730,12 @@ namespace PrideZa.SMember
 								foreach (ISegment3D segment in component.Outline.Geometry.Segments)
 								{
 									ISegment3D segmentCopy = segment.CopySegment(false);
-									segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Lcs, segment.StartPoint, transformedPoints);
-									segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Lcs, segment.EndPoint, transformedPoints);
+									segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.StartPoint, transformedPoints);
+									segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.EndPoint, transformedPoints);
 									IArcSegment3D arc = segment as IArcSegment3D;
 									if (arc != null)
 									{
-										(segmentCopy as IArcSegment3D).IntermedPoint = TransformPoint(matrix, transformation.Value.Lcs, arc.IntermedPoint, transformedPoints);
+										(segmentCopy as IArcSegment3D).IntermedPoint = TransformPoint(matrix, transformation.Value.Matrix, arc.IntermedPoint, transformedPoints);
 									}
 									currentSections.Add(segmentCopy);
 								}
@@ -745,12 +745,12 @@ namespace PrideZa.SMember
 									foreach (ISegment3D segment in line.Geometry.Segments)
 									{
 										ISegment3D segmentCopy = segment.CopySegment(false);
-										segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Lcs, segment.StartPoint, transformedPoints);
-										segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Lcs, segment.EndPoint, transformedPoints);
+										segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.StartPoint, transformedPoints);
+										segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.EndPoint, transformedPoints);
 										IArcSegment3D arc = segment as IArcSegment3D;
 										if (arc != null)
 										{
-											(segmentCopy as IArcSegment3D).IntermedPoint = TransformPoint(matrix, transformation.Value.Lcs, arc.IntermedPoint, transformedPoints);
+											(segmentCopy as IArcSegment3D).IntermedPoint = TransformPoint(matrix, transformation.Value.Matrix, arc.IntermedPoint, transformedPoints);
 										}
 										currentSections.Add(segmentCopy);
 									}

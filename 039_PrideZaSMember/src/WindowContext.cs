@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SyneLin.Connections.Model;
+using IRebarSingle = SyneLin.Connections.Model.IRebarSingle;
 using SyneLin.Connections.Structure;
 using SyneLin.Presentation.Scene3D;
 using SyneLin.ResultsConnectionPresenter;

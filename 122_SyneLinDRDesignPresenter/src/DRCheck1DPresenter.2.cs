@@ -105,7 +105,7 @@ namespace SyneLin.DRDesignPresenter
                 // The nominal tendon diameter widens the search box around each tendon element.
                 double depthModel = result.AnalysisModel.CalculatingTendons.NominalTendonDiameter;
 
-                IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> assocResults1D = value.TestedItems;
+                IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> assocResults1D = value.ResLCs;
                 List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> element1DAssocResults = assocResults1D.Where(x => x.Value != null)
                                                    .GroupBy(x => x.Value.Item1)
                                                    .Select(x =>
@@ -195,7 +195,7 @@ namespace SyneLin.DRDesignPresenter
                     }
                 }
 
-                IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> assocResults2D = value.TestedItems2D;
+                IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> assocResults2D = value.ResLCs2D;
                 List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> element2DAssocResults = assocResults2D.Where(x => x.Value != null)
                                                    .GroupBy(x => x.Value.Item1)
                                                    .Select(x =>
@@ -529,7 +529,7 @@ namespace SyneLin.DRDesignPresenter
                                 m1.Add("x", intResult.Item4);
                                 m1.Add("y", intResult.Item4);
 
-                                double checkValue = value.ComputeCheckValue(element1DPositions, resultNodes, element1DPositions2, resultNodes2, null, memberPart, tendon, model, calcCase, m1);
+                                double checkValue = value.Calculate(element1DPositions, resultNodes, element1DPositions2, resultNodes2, null, memberPart, tendon, model, calcCase, m1);
 
                                 if (!string.IsNullOrEmpty(valueName))
                                 {

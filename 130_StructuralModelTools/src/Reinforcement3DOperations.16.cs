@@ -7,7 +7,6 @@ using GALVENO.Services.Concrete.ReinforcedSection;
 using CI.StructuralElements.ReinforcedSection.Reinforcement;
 using CI.StructuralModel.Structure;
 using GALVENO.StructModel.Geometry;
-using GALVENO.StructModel.Material;
 using GALVENO.StructModel.Structure;
 using CI.StructuralElementsOperations;
 using Newtonsoft.Json;

@@ -32,3 +32,14 @@ namespace GALVENO.UI.StructModel.Controls { }
 namespace GALVENO.UI.ViewModels { }
 namespace GALVENO.View { }
 namespace GALVENO.GA_Connection.DrawingEntities { }
+namespace GALVENO.CommonUI.ViewModel.HorizonSetup { }
+namespace GALVENO.CommonUI.ViewModel.SnapSetup { }
+namespace GALVENO.DataModel.Code { }
+namespace GALVENO.DataModel.GraphicHighlight { }
+namespace GALVENO.DataModel.Infrastructure { }
+namespace GALVENO.DataModel.Member { }
+namespace GALVENO.DataModel.Model { }
+namespace GALVENO.GS_Connection.DrawingEntities { }
+namespace GALVENO.JanetView.UserControls { }
+namespace GALVENO.UI.CommonUI.DMVisualization { }
+namespace GALVENO.View.Common.Implementation { }

@@ -21,7 +21,7 @@ namespace Singletons
         }
         internal Beam Beam { get; set; } //member
 
-        internal Step ConnectedEnd { get; set; }
+        internal PrideZa.OpenModelLink.BeamEnd ConnectedEnd { get; set; }
         internal double EccentricityX { get; set; }
         internal double EccentricityY { get; set; }
         internal double EccentricityZ { get; set; }

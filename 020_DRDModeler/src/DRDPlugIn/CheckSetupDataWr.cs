@@ -2,6 +2,7 @@ using SyneLin.Common;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Result;
+using ConModeler.ConnectionPlugIn;
 
 namespace DRDModeler.DRDPlugIn
 {

@@ -73,9 +73,9 @@ namespace Singletons
         {
             foreach (var l in LaneList)
             {
-                if (DoubleEx.IsGreaterOrEqual(y, l.X1, 0.0001))
+                if (Doubles.IsGreaterOrEqual(y, l.X1, 0.0001))
                 {
-                    if (DoubleEx.IsLessOrEqual(y, l.X2, 0.0001))
+                    if (Doubles.IsLessOrEqual(y, l.X2, 0.0001))
                     {
                         return l;
                     }
@@ -102,17 +102,17 @@ namespace Singletons
             {
                 if (first)
                 {
-                    minY = w.Shape.Wall2DL.GetBound().TopLeft.Y;
-                    maxY = w.Shape.Wall2DL.GetBound().BottomLeft.Y;
-                    minX = w.Shape.Wall2DL.GetBound().BottomLeft.X;
-                    maxX = w.Shape.Wall2DL.GetBound().BottomRight.X;
+                    minY = w.Region.Outline.GetBound().TopLeft.Y;
+                    maxY = w.Region.Outline.GetBound().BottomLeft.Y;
+                    minX = w.Region.Outline.GetBound().BottomLeft.X;
+                    maxX = w.Region.Outline.GetBound().BottomRight.X;
                 }
                 else
                 {
-                    minY = Math.Min(minY, w.Shape.Wall2DL.GetBound().TopLeft.Y);
-                    maxY = Math.Max(maxY, w.Shape.Wall2DL.GetBound().BottomLeft.Y);
-                    minX = Math.Min(minX, w.Shape.Wall2DL.GetBound().BottomLeft.X);
-                    maxX = Math.Max(maxX, w.Shape.Wall2DL.GetBound().BottomRight.X);
+                    minY = Math.Min(minY, w.Region.Outline.GetBound().TopLeft.Y);
+                    maxY = Math.Max(maxY, w.Region.Outline.GetBound().BottomLeft.Y);
+                    minX = Math.Min(minX, w.Region.Outline.GetBound().BottomLeft.X);
+                    maxX = Math.Max(maxX, w.Region.Outline.GetBound().BottomRight.X);
                 }
                 first = false;
             }
@@ -132,8 +132,8 @@ namespace Singletons
 
                 foreach (var w in drMember.Items.OfType<SyneLin.DRDesign.Wall2D>())
                 {
-                    Point p2 = w.Shape.Wall2DL.StartPoint;
-                    foreach (var s in w.Shape.Wall2DL.Segments2D)
+                    Point p2 = w.Region.Outline.StartPoint;
+                    foreach (var s in w.Region.Outline.Segments)
                     {
                         var ls = s as CI.Geometry2D.LineSegment2D;
                         if (ls != null)
@@ -150,7 +150,7 @@ namespace Singletons
                                 // unless this is the outline's last segment.
                                 if (tmpIn.Contains(ipoint.Y))
                                 {
-                                    if (w.Shape.Wall2DL.Segments2D.Last() != s && er == IntersectionInfo.PointInside)
+                                    if (w.Region.Outline.Segments.Last() != s && er == IntersectionInfo.PointInside)
                                     {
                                         tmpIn.Remove(ipoint.Y);
                                     }
@@ -161,10 +161,10 @@ namespace Singletons
                             p2 = ls.EndPoint;
                         }
                     }
-                    foreach (var pline in w.Shape.Openings)
+                    foreach (var pline in w.Region.Openings)
                     {
                         p2 = pline.StartPoint;
-                        foreach (var s in pline.Segments2D)
+                        foreach (var s in pline.Segments)
                         {
                             var ls = s as CI.Geometry2D.LineSegment2D;
                             if (ls != null)
@@ -176,7 +176,7 @@ namespace Singletons
                                 {
                                     if (tmpOut.Contains(ipoint.Y))
                                     {
-                                        if (pline.Segments2D.Last() != s && er == IntersectionInfo.PointInside)
+                                        if (pline.Segments.Last() != s && er == IntersectionInfo.PointInside)
                                         {
                                             bool r1 = tmpOut.Remove(ipoint.Y);
                                         }

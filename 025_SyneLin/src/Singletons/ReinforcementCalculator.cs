@@ -215,7 +215,7 @@ namespace Singletons
         {
             warnDist1 = 0;
             // A direction not listed below leaves this vector at its default value.
-            CI.Geometry3D.Vector3D direction = default;
+            CI.Geometry3D.Vector3D direction = new CI.Geometry3D.Vector3D();
             switch (selectedDirectionOfConcreting)
             {
                 // Each direction value maps to the opposite unit vector of the axis it names, e.g.
@@ -236,8 +236,8 @@ namespace Singletons
             var isIntersecting = 
                 ModelCreatorShellEx.IntersectLineSurface(warrningMeshes, start, direction, true, ref intersectionPoint, 1e-05);
 
-            var vector = intersectionPoint - start;
-            double tmpDist = vector.Length;
+            var vector = new CI.Geometry3D.Point3D(intersectionPoint) - new CI.Geometry3D.Point3D(start);
+            double tmpDist = vector.Length();
             // The accumulator starts at double.MaxValue, so any hit shorter by more than 1e-05
             // replaces it.
             if (IsGreater(xDirDist, tmpDist, 1e-05))
@@ -246,14 +246,14 @@ namespace Singletons
             // intersectionPoint.
             isIntersecting = 
                 ModelCreatorShellEx.IntersectLineSurface(warrningMeshes, start, directionReverse, true, ref intersectionPoint, 1e-05);
-            vector = intersectionPoint - start;
-            tmpDist = vector.Length;
+            vector = new CI.Geometry3D.Point3D(intersectionPoint) - new CI.Geometry3D.Point3D(start);
+            tmpDist = vector.Length();
             if (IsGreater(xDirDistReverse, tmpDist, 1e-05))
                 xDirDistReverse = tmpDist;
             // Sum of both distances, e.g. 0.3 m along the direction plus 0.5 m against it gives
             // 0.8 m.
             warnDist1 = xDirDist + xDirDistReverse;
-            CI.Geometry3D.Vector3D vectorMemb = drMember3DGEne.EndPoint - drMember3DGEne.StartPoint;
+            CI.Geometry3D.Vector3D vectorMemb = new CI.Geometry3D.Point3D(drMember3DGEne.EndPoint) - new CI.Geometry3D.Point3D(drMember3DGEne.StartPoint);
             // Here * appears to be the vector product. Applying it twice gives a vector
             // perpendicular to the concreting direction, in the plane of the member and that
             // direction.

@@ -107,7 +107,7 @@ namespace DRDModeler.DRDPlugIn
 							}
 						}
 
-						IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> readerIdGroup1 = checkValue1D2.GetValueReaders1D();
+						IDictionary<string, Tuple<ResultElement1DReader.ResultType, int>> readerIdGroup1 = checkValue1D2.ResLCs;
 						List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>> group1 = new List<Tuple<ResultElement1DReader.ResultType, IList<Tuple<string, int>>>>();
 						foreach (var items in readerIdGroup1.Where(it => it.Value != null).GroupBy(it => it.Value.Item1))
 						{
@@ -172,7 +172,7 @@ namespace DRDModeler.DRDPlugIn
 							}
 						}
 
-						IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> readerIdGroup2 = checkValue1D2.GetValueReaders2D();
+						IDictionary<string, Tuple<ResultElement2DReader.ResultType, int>> readerIdGroup2 = checkValue1D2.ResLCs2D;
 						List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>> group2 = new List<Tuple<ResultElement2DReader.ResultType, IList<Tuple<string, int>>>>();
 						foreach (var items in readerIdGroup2.Where(it => it.Value != null).GroupBy(it => it.Value.Item1))
 						{
@@ -518,7 +518,7 @@ namespace DRDModeler.DRDPlugIn
 										.FirstOrDefault(k => k.Geometry.OutlinePolygon.ContainsPoint(fem2D.Centroid.X, fem2D.Centroid.Y, false));
 
 									Dictionary<string, double> commonValues = new Dictionary<string, double>();
-									foreach (string key in checkValue1D2.ValuesCommon())
+									foreach (string key in checkValue1D2.VariableNames)
 									{
 										commonValues.Add(key, CommonTools.GetCommonValue(drdresultSLS.AnalysisModel, resUnitBase.Element1D, fem2D, key));
 									}
@@ -528,7 +528,7 @@ namespace DRDModeler.DRDPlugIn
 									commonValues.Add("thetar", node.Item4);
 									commonValues.Add("thetarlt", node.Item4);
 
-									double value = checkValue1D2.GetValue(resPos1, res211, resPos2, res212, null, prt, (IBaseBar2D)reference2, model2D,
+									double value = checkValue1D2.Calculate(resPos1, res211, resPos2, res212, null, prt, (IBaseBar2D)reference2, model2D,
 										loadCase, commonValues);
 
 									// For the strain result type the value is taken from the

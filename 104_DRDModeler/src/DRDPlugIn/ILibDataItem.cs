@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using SyneLin.WsLib;
 using SyneLin.DRDesign.Data;
 using SyneLin.WsLib.PlugIn;
+using ConModeler.ConnectionPlugIn;
 
 namespace DRDModeler.DRDPlugIn {
 

@@ -1,6 +1,7 @@
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using SyneLin.DRDesign.Data;
+using ConModeler.ConnectionPlugIn;
 
 namespace DRDModeler.DRDPlugIn
 {

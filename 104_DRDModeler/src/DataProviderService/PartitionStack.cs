@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SyneLin.LTools;
+using SyneLin.LToolLibrary;
 
 namespace DRDModeler.DataProviderService
 {

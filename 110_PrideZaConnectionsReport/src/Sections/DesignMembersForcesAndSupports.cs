@@ -15,6 +15,7 @@ using PrideZa.Models.Connection.Report;
 using PrideZa.ReportTools;
 using System.Globalization;
 using CI.Common.UnitConverters;
+using CreateSegmentParamWrp = SyneLin.Connections.ICreateSegmentParam;
 
 namespace PrideZa.Connections.Report.Sections;
 

@@ -11,6 +11,7 @@ using PrideZa.Connections.Report.Converters;
 using PrideZa.Models.Connection.Report;
 using PrideZa.ReportTools;
 using PrideZa.Connections.Report.Providers;
+using CreateSegmentParamWrp = SyneLin.Connections.ICreateSegmentParam;
 
 namespace PrideZa.Connections.Report.Sections;
 
@@ -98,7 +99,7 @@ public class DesignMembersGeometry : IReportSection
 					Y = ((ICompoundConnectionPart)beam.Value).LCS.AxisY.DirectionY,
 					Z = ((ICompoundConnectionPart)beam.Value).LCS.AxisY.DirectionZ
 				};
-				(double Alpha, double Beta, double RX) memberRotations = LcsTransformations.GetMemberRotations(vx, vz);
+				(double Alpha, double Beta, double RX) memberRotations = ConModeler.ConnectionPlugIn.LcsTransformations.GetMemberRotations(vx, vz);
 				double item = memberRotations.Alpha;
 				double item2 = memberRotations.Beta;
 				double item3 = memberRotations.RX;

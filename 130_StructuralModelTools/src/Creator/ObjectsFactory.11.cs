@@ -18,7 +18,6 @@ using System;
 using SyneLin.OpenModel.Geometry3D;
 using SyneLin.OpenModel.Material;
 using CI.Loading;
-using IDEA.StructModel;
 using LanguageExt;
 using System.Windows;
 using LanguageExt.ClassInstances.Pred;

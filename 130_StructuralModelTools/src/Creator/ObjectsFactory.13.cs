@@ -11,7 +11,6 @@ using GALVENO.StructModel.Structure;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Implementation.Validation.NonConformityHighlighting;
 using GALVENO.Services.NonConformity;
-using GALVENO.StructModel.Results;
 using CI.Geometry3D;
 using CI.Geometry2D;
 using CI.ServiceTypes.ComponentVisitor;

@@ -3,7 +3,6 @@ using GALVENO.StructModel.Libraries.Material;
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.CrossSection;
 using CrossSectionType = GALVENO.StructModel.Libraries.CrossSection.CrossSectionType;
-using OpenModel;
 using StructuralModelTools.Enums;
 
 namespace StructuralModelTools.Creator

@@ -11,8 +11,6 @@ using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
 using System;
 using PrideZa.Plugin;
-using StructuralModelTools.Creator.ObjectsCreator.Loading;
-using StructuralModelTools.Creator.ObjectsCreator.Materials;
 
 namespace StructuralModelTools.Creator
 {

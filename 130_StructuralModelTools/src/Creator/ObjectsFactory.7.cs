@@ -6,7 +6,6 @@ using PrideZa.Model.Libraries.Material;
 using SyneLin.OpenModel.CrossSection;
 using PrideZa.Model.Libraries.Section;
 using PrideZa.Model.Libraries.Section.CrossSectionParameter;
-using GALVENO.StructModel.Material;
 using Singletons;
 
 namespace StructuralModelTools.Creator

@@ -7,14 +7,12 @@ using GALVENO.StructModel.Libraries.Assemblies.Connections.Properties.ConnectorP
 using GALVENO.StructModel.Libraries.Assemblies.Connections.Shapes;
 using GALVENO.StructModel.Libraries.Assemblies.TopologyCreator;
 using GALVENO.StructModel.Libraries.CrossSection;
-using GALVENO.StructModel.Libraries.Loading;
 using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Libraries.Structure;
 using GALVENO.StructModel.Libraries.Structure.Properties;
 using GALVENO.StructModel.Libraries.Structure.Representation;
 using LanguageExt;
 using static LanguageExt.Prelude;
-using PrideZa.BIM.Resources;
 using Vector = GALVENO.StructModel.Libraries.Loading.Vector;
 
 using SyneLin.OpenModel.CrossSection;

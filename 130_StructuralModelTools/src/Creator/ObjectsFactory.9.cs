@@ -21,7 +21,6 @@ using GALVENO.StructModel.Libraries.Material;
 using GALVENO.StructModel.Loads;
 using GALVENO.StructModel.Openings;
 using GALVENO.StructModel.Structure;
-using GALVENO.StructModel.Tools;
 using CI.StructuralElements;
 using CI.StructuralElements.Config;
 using CI.StructuralElements.Connection;

@@ -32,7 +32,7 @@ namespace StructuralModelTools.Creator
             // Only the first component supplies material and geometry, so the section needs at
             // least one component. Passing false to AddRefByCopy and casting to OpenElementId give
             // the material reference.
-            os.Material = new ReferenceElement(creator.AddRefByCopy(ss.Components.First().Material, refMap, false) as OpenElementId);
+            os.Material = new ReferenceElement(creator.GetOpenModelReference(ss.Components.First().Material, refMap, false) as OpenElementId);
 
             // The type is set to IZParDegen here, so the geometry must be a BeamShapeIZDegen for
             // the dimensions below to match it.
@@ -111,7 +111,7 @@ namespace StructuralModelTools.Creator
 
             os.Active = ss.Active;
             os.Name = ss.Name;
-            os.Material = new ReferenceElement(creator.AddRefByCopy(ss.Components.First().Material, refMap, false) as OpenElementId);
+            os.Material = new ReferenceElement(creator.GetOpenModelReference(ss.Components.First().Material, refMap, false) as OpenElementId);
 
             // The first component's geometry must be a BeamShapeLDegen to match the LDegen type
             // set next.
@@ -172,7 +172,7 @@ namespace StructuralModelTools.Creator
             os.Active = ss.Active;
             os.Name = ss.Name;
             os.CrossSectionType = CrossSectionType.RolledDoubleUo;
-            os.Material = new ReferenceElement(creator.AddRefByCopy(ss.Material, refMap, false) as OpenElementId);
+            os.Material = new ReferenceElement(creator.GetOpenModelReference(ss.Material, refMap, false) as OpenElementId);
 
             // Position and Alfa2U are written together or not at all, so a section with no
             // position string gets no parameters.

@@ -10,7 +10,6 @@ using CrossSectionType = SyneLin.OpenModel.CrossSection.CrossSectionType;
 using SyneLin.OpenModel.Geometry2D;
 using SyneLin.OpenModel.Model;
 using StructuralModelTools.Utils;
-using StructuralModelTools.Utils.Materials;
 
 namespace StructuralModelTools.Creator;
 
@@ -34,7 +33,7 @@ internal static partial class OpenModelCssConvert
 
         // The 'as' cast gives null when GetOoMaterialId returns anything other than an
         // OpenElementId.
-        ooCs.SetMaterialId(new ReferenceElement(creator.GetOoMaterialId(smCs.GetMaterial(), refMap, false) as OpenElementId));
+        ooCs.SetMaterialId(new ReferenceElement(creator.GetOpenModelReference(smCs.GetMaterial(), refMap, false) as OpenElementId));
 
         // A named steel shape is exported by name only. Without a name, the dimensions are read
         // from the first component.
@@ -110,7 +109,7 @@ internal static partial class OpenModelCssConvert
 
         ooCs.SetType(CrossSectionType.RolledDoubleLu);
 
-        ooCs.SetMaterialId(new ReferenceElement(creator.GetOoMaterialId(smCs.GetMaterial(), refMap, false) as OpenElementId));
+        ooCs.SetMaterialId(new ReferenceElement(creator.GetOpenModelReference(smCs.GetMaterial(), refMap, false) as OpenElementId));
 
         // Unlike the channel case, there is no fallback here: the shape name is written even when
         // it is null.
@@ -138,7 +137,7 @@ internal static partial class OpenModelCssConvert
 
         ooCs.SetType(CrossSectionType.RolledDoubleLt);
 
-        ooCs.SetMaterialId(new ReferenceElement(creator.GetOoMaterialId(smCs.GetMaterial(), refMap, false) as OpenElementId));
+        ooCs.SetMaterialId(new ReferenceElement(creator.GetOpenModelReference(smCs.GetMaterial(), refMap, false) as OpenElementId));
 
         // Same export as the double-angle case above, with only the section type differing.
         var parameters = ooCs.GetParameters();
@@ -164,7 +163,7 @@ internal static partial class OpenModelCssConvert
 
         ooCs.SetType(CrossSectionType.BoxFl);
 
-        ooCs.SetMaterialId(new ReferenceElement(creator.GetOoMaterialId(smCs.GetMaterial(), refMap, false) as OpenElementId));
+        ooCs.SetMaterialId(new ReferenceElement(creator.GetOpenModelReference(smCs.GetMaterial(), refMap, false) as OpenElementId));
 
         // Mapping: TO is the upper flange thickness, TU the lower flange thickness, and ST the web
         // thickness (TW).

@@ -19,7 +19,7 @@ namespace StructuralModelTools.Creator
 			op.CrossSectionType = CrossSectionType.Iw;
 			// Passing false to GetOpenElement, with the result cast by "as", means a material that
 			// yields no OpenElementId gives a reference wrapping null rather than an exception.
-			op.Material = new ReferenceElement(creator.GetOpenElement(sp.Material, refMap, false) as OpenElementId);
+			op.Material = new ReferenceElement(creator.GetOpenModelReference(sp.Material, refMap, false) as OpenElementId);
 			var op_par2 = new ParameterDouble();
 			// Parameter names come from ParameterKeys by numeric key. The same key can map to a
 			// different field in another shape, so each key must stay paired with the value shown
@@ -54,7 +54,7 @@ namespace StructuralModelTools.Creator
 			op.Name = sp.Name;
 			op.CrossSectionRotation = sp.CrossSectionRotation;
 			op.CrossSectionType = CrossSectionType.Iwn;
-			op.Material = new ReferenceElement(creator.GetOpenElement(sp.Material, refMap, false) as OpenElementId);
+			op.Material = new ReferenceElement(creator.GetOpenModelReference(sp.Material, refMap, false) as OpenElementId);
 			var op_par2 = new ParameterDouble();
 			op_par2.Name = ParameterKeys.Get(48664);
 			op_par2.Value = sp.TopFlangeWidth;
@@ -94,7 +94,7 @@ namespace StructuralModelTools.Creator
 			op.Name = sp.Name;
 			op.CrossSectionRotation = sp.CrossSectionRotation;
 			op.CrossSectionType = CrossSectionType.Tw;
-			op.Material = new ReferenceElement(creator.GetOpenElement(sp.Material, refMap, false) as OpenElementId);
+			op.Material = new ReferenceElement(creator.GetOpenModelReference(sp.Material, refMap, false) as OpenElementId);
 			var op_par2 = new ParameterDouble();
 			op_par2.Name = ParameterKeys.Get(48893);
 			op_par2.Value = sp.TopFlangeWidth;

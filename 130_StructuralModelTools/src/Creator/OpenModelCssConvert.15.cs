@@ -23,7 +23,7 @@ namespace StructuralModelTools.Creator
             parameter.CrossSectionType = CrossSectionType.CompositeBeamBox1;
             // The first component is the box girder, so its material becomes the section material.
             // First() throws on an empty component list.
-            parameter.Material = new ReferenceElement(creator.FindOpenElement(crossSection.CssComponents.First().Material, refMap, false) as OpenElementId);
+            parameter.Material = new ReferenceElement(creator.GetOpenModelReference(crossSection.CssComponents.First().Material, refMap, false) as OpenElementId);
 
             // The first component is read as the box and the last as the slab. With a single
             // component both are the same object. A mismatched shape makes the cast null and the
@@ -48,7 +48,7 @@ namespace StructuralModelTools.Creator
             parameter.Parameters.Add(new ParameterDouble { Name = "topFlangeHeight", Value = beamRev.Height });
 
             // The slab's material is linked separately from the section material set above.
-            parameter.Parameters.Add(new ParameterReferenceElement { Name = "Material", Value = new ReferenceElement(creator.FindOpenElement(crossSection.CssComponents.Last().Material, refMap, false) as OpenElementId) });
+            parameter.Parameters.Add(new ParameterReferenceElement { Name = "Material", Value = new ReferenceElement(creator.GetOpenModelReference(crossSection.CssComponents.Last().Material, refMap, false) as OpenElementId) });
             return true;
         }
     }

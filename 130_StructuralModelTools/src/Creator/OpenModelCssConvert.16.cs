@@ -26,7 +26,7 @@ namespace StructuralModelTools.Creator
             // The section's own material is the first component's, taken to be the beam. The last
             // component's material is stored separately as gQ1.
             ooCss.Material = new ReferenceElement(
-                creator.CreateMaterial(smCss.Components.First().Material, refMap, false) as OpenElementId);
+                creator.GetOpenModelReference(smCss.Components.First().Material, refMap, false) as OpenElementId);
 
             // Components must hold at least one item, or First and Last throw. With one component,
             // both the beam and the slab read the same shape.
@@ -53,7 +53,7 @@ namespace StructuralModelTools.Creator
             ooCss.Parameters.Add(new ParameterDouble() { Name = "ss", Value = shapeCc.RibThickness });
 
             ooCss.Parameters.Add(new ParameterReferenceElement() { Name = "gQ1", Value = new ReferenceElement(
-                creator.CreateMaterial(smCss.Components.Last().Material, refMap, false) as OpenElementId) });
+                creator.GetOpenModelReference(smCss.Components.Last().Material, refMap, false) as OpenElementId) });
 
             return true;
         }
@@ -70,7 +70,7 @@ namespace StructuralModelTools.Creator
             ooCss.Id = smCss.Id;
             ooCss.CrossSectionType = CrossSectionType.CompositeBeamPlate;
             ooCss.Material = new ReferenceElement(
-                creator.CreateMaterial(smCss.Components.First().Material, refMap, false) as OpenElementId);
+                creator.GetOpenModelReference(smCss.Components.First().Material, refMap, false) as OpenElementId);
 
             // The first rectangle gives the plate, the last one the slab.
             Rectangle2D rect1 = smCss.Components.First().Shape as Rectangle2D;
@@ -81,7 +81,7 @@ namespace StructuralModelTools.Creator
             // Only the slab's width is recorded. Its height is not passed on.
             ooCss.Parameters.Add(new ParameterDouble() { Name = "bs", Value = rect2.Width });
             ooCss.Parameters.Add(new ParameterReferenceElement() { Name = "gQ1", Value = new ReferenceElement(
-                creator.CreateMaterial(smCss.Components.Last().Material, refMap, false) as OpenElementId) });
+                creator.GetOpenModelReference(smCss.Components.Last().Material, refMap, false) as OpenElementId) });
 
             return true;
         }

@@ -36,7 +36,7 @@ namespace StructuralModelTools.Creator
             csp.CrossSectionCSType = CM.CrossSectionType.CompositeBeamRT;
             // The section's material comes from the first component. First throws
             // InvalidOperationException when CssComponents is empty.
-            csp.Material = new ReferenceElement(creator.GetRefernceForCsParameter(cs.CssComponents.First().Material, refMap, false) as OpenElementId);
+            csp.Material = new ReferenceElement(creator.GetOpenModelReference(cs.CssComponents.First().Material, refMap, false) as OpenElementId);
             Rectangle2D? recTop = cs.CssComponents.First() as Rectangle2D;
             ShapeTAssym? shpB = cs.CssComponents.Last() as ShapeTAssym;
             
@@ -82,7 +82,7 @@ namespace StructuralModelTools.Creator
             f.Alias = GALVENO.UI.Common.SDL.OldValueHelper.GetDescriptionOLD(GALVENO.UI.Common.SDL.KeyField.P49175);
             // The closing parameter references the last component's material. With a single
             // component, this is the same material as csp.Material.
-            f.Value = new ReferenceElement(creator.GetRefernceForCsParameter(cs.CssComponents.Last().Material, refMap, false) as OpenElementId);
+            f.Value = new ReferenceElement(creator.GetOpenModelReference(cs.CssComponents.Last().Material, refMap, false) as OpenElementId);
             lstCso.Add(f);
 
             return true;
@@ -106,7 +106,7 @@ namespace StructuralModelTools.Creator
             csp.Name = OpenModelId.GetOpenModelLocalName(cs);
             csp.Alias = cs.GetAlias();
             csp.CrossSectionCSType = CM.CrossSectionType.CompositeBeamShapeChamf;
-            csp.Material = new ReferenceElement(creator.GetRefernceForCsParameter(cs.CssComponents.First().Material, refMap, false) as OpenElementId);
+            csp.Material = new ReferenceElement(creator.GetOpenModelReference(cs.CssComponents.First().Material, refMap, false) as OpenElementId);
 
             BeamShapeIHaunchChamfer? recTop = cs.CssComponents.First() as BeamShapeIHaunchChamfer;
             Rectangle2D? shpB = cs.CssComponents.Last() as Rectangle2D;
@@ -182,7 +182,7 @@ namespace StructuralModelTools.Creator
             k.Alias = GALVENO.UI.Common.SDL.OldValueHelper.GetDescriptionOLD(GALVENO.UI.Common.SDL.KeyField.P49175);
             // The closing parameter references the last component's material, matching the last
             // entry of ConvertCompositeBeamRT.
-            k.Value = new ReferenceElement(creator.GetRefernceForCsParameter(cs.CssComponents.Last().Material, refMap, false) as OpenElementId);
+            k.Value = new ReferenceElement(creator.GetOpenModelReference(cs.CssComponents.Last().Material, refMap, false) as OpenElementId);
             lstCso.Add(k);
 
             return true;

@@ -34,7 +34,7 @@ namespace StructuralModelTools.Creator
             lorderelCrossSectionParameter.Type = CrossSectionType.CompositeBeamShapeIGen;
             // The steel material of the first component becomes the section's own material.
             // `First()` throws if the section has no components.
-            lorderelCrossSectionParameter.Material = new ReferenceElement(creator.FindOpenElement(smCrossSection.CssComponents.First().EvaluationMaterial, refMap, false) as OpenElementId);
+            lorderelCrossSectionParameter.Material = new ReferenceElement(creator.GetOpenModelReference(smCrossSection.CssComponents.First().EvaluationMaterial, refMap, false) as OpenElementId);
 
             // The first component is read as the steel I-shape and the last as the slab rectangle.
             // If either shape is another type, `as` yields null and the first call on it below
@@ -92,7 +92,7 @@ namespace StructuralModelTools.Creator
             // The slab material comes from the last component. With a single component, this is
             // the same material as the section's.
             ParameterReferenceElement material = new ParameterReferenceElement() { Id = ParameterKeys.Create2(49175) };
-            material.Value = new ReferenceElement(creator.FindOpenElement(smCrossSection.CssComponents.Last().EvaluationMaterial, refMap, false) as OpenElementId);
+            material.Value = new ReferenceElement(creator.GetOpenModelReference(smCrossSection.CssComponents.Last().EvaluationMaterial, refMap, false) as OpenElementId);
             para.Add(material);
 
             return true;

@@ -92,7 +92,7 @@ namespace StructuralModelTools.Creator
       cs.Name = cSharp.Name;
       // The material comes from the first component alone, even when the section has more than
       // one.
-      cs.Material = new ReferenceElement(creator.ConvertMaterial(cSharp.ShapeComponents.CssComponents.First().Material, refMap, false) as OpenElementId);
+      cs.Material = new ReferenceElement(creator.GetOpenModelReference(cSharp.ShapeComponents.CssComponents.First().Material, refMap, false) as OpenElementId);
 
       cs.CrossSectionType = CrossSectionType.RolledAngle;
 
@@ -157,7 +157,7 @@ namespace StructuralModelTools.Creator
       
 
 
-      cs.Material = new ReferenceElement(creator.ConvertMaterial(cSharp.ShapeComponents.CssComponents.First().Material, refMap, false) as OpenElementId);
+      cs.Material = new ReferenceElement(creator.GetOpenModelReference(cSharp.ShapeComponents.CssComponents.First().Material, refMap, false) as OpenElementId);
 
       // Channels use the same parameter layout as angles, plus web thickness and outer radius.
       // Unlike angles, they carry no reverse flag.

@@ -52,7 +52,7 @@ internal static partial class OpenModelCssConvert
         // The steel part reference comes from the first component; the bottom steel reference
         // comes from the last. With only one component, both refer to the same object.
         crossSectionParameter.SteelProject =
-            new ReferenceElement(creator.ConvertSMId(crossSection.Components.First().Cast(),
+            new ReferenceElement(creator.GetOpenModelReference(crossSection.Components.First().Cast(),
                 refMap, false) as OpenElementId);
 
         // The first component must be a BeamShapeIHaunchChamfer and the last a ShapeTAssym.
@@ -137,7 +137,7 @@ internal static partial class OpenModelCssConvert
 
         var boottomSteel = new ParameterReferenceElement();
         boottomSteel.Name = ParameterKeys.Create2(49175);// 'Bottom steel
-        boottomSteel.Value = new ReferenceElement(creator.ConvertSMId(crossSection.Components.Last().Cast(), refMap, false) as OpenElementId);
+        boottomSteel.Value = new ReferenceElement(creator.GetOpenModelReference(crossSection.Components.Last().Cast(), refMap, false) as OpenElementId);
         par.Add(boottomSteel);
 
         return true;

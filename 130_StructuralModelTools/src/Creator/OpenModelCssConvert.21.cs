@@ -29,7 +29,7 @@ namespace StructuralModelTools.Creator {
       // The steel material from the first component becomes the section's own material. The slab
       // material goes into a separate parameter below. First() throws if the component list is
       // empty.
-      param.Material = new ReferenceElement(creator.FindOpenElement(cs.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
+      param.Material = new ReferenceElement(creator.GetOpenModelReference(cs.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
       // The first shape must be a BeamShapeIHaunchChamferAssym and the last a ShapeTAssym.
       // Otherwise the 'as' casts yield null and the first read of a dimension throws.
       BeamShapeIHaunchChamferAssym beam = cs.CrossSectionComponent.Components.First().Shape as BeamShapeIHaunchChamferAssym;
@@ -119,7 +119,7 @@ namespace StructuralModelTools.Creator {
       // component.
       ParameterReferenceElement referenceElementParameter = new ParameterReferenceElement();
       referenceElementParameter.Name = ParameterKeys.Create2(49175);
-      referenceElementParameter.Value = new ReferenceElement(creator.FindOpenElement(cs.CrossSectionComponent.Components.Last().Material, refMap, false) as OpenElementId);
+      referenceElementParameter.Value = new ReferenceElement(creator.GetOpenModelReference(cs.CrossSectionComponent.Components.Last().Material, refMap, false) as OpenElementId);
       parameters22.Add(referenceElementParameter);
 
       return true;

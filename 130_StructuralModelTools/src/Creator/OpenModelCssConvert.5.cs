@@ -30,7 +30,7 @@ namespace StructuralModelTools.Creator
 			// Only the first component's material and geometry are used. First() throws if the
 			// cross-section has no components. The material is created or reused through refMap,
 			// so cross-sections sharing a material get the same element id.
-			crossSectionParameter.Material = new ReferenceElement(creator.GetOrCreateOpenModelMaterialFromSM(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
+			crossSectionParameter.Material = new ReferenceElement(creator.GetOpenModelReference(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
 
 			// The cast yields null for any other geometry type, and reading Diameter below then
 			// throws.
@@ -66,7 +66,7 @@ namespace StructuralModelTools.Creator
 			crossSectionParameter.Name = aCss.Name;
 			crossSectionParameter.Label = aCss.Label;
 
-			crossSectionParameter.Material = new ReferenceElement(creator.GetOrCreateOpenModelMaterialFromSM(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
+			crossSectionParameter.Material = new ReferenceElement(creator.GetOpenModelReference(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
 
 			// If the geometry is not a ShapeS, this is null and the first Value read throws.
 			CI.Geometry2D.ShapeS shapeS = aCss.Components.Instances.First().Geometry as CI.Geometry2D.ShapeS;
@@ -126,7 +126,7 @@ namespace StructuralModelTools.Creator
 			crossSectionParameter.Name = aCss.Name;
 			crossSectionParameter.Label = aCss.Label;
 
-			crossSectionParameter.Material = new ReferenceElement(creator.GetOrCreateOpenModelMaterialFromSM(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
+			crossSectionParameter.Material = new ReferenceElement(creator.GetOpenModelReference(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
 
 			// If the geometry is not a Rectangle2DHollow, this is null and reading Width throws.
 			CI.Geometry2D.Rectangle2DHollow rectangle2DHollow = aCss.Components.Instances.First().Geometry as CI.Geometry2D.Rectangle2DHollow;
@@ -188,7 +188,7 @@ namespace StructuralModelTools.Creator
 			// Unlike the other shapes, no Label is copied here.
 			crossSectionParameter.Name = aCss.Name;
 
-			crossSectionParameter.Material = new ReferenceElement(creator.GetOrCreateOpenModelMaterialFromSM(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
+			crossSectionParameter.Material = new ReferenceElement(creator.GetOpenModelReference(aCss.Components.Instances.First().Material, refMap, false) as OpenElementId);
 
 			// The type and dimension parameters are left to this helper, which works from the
 			// whole cross-section.

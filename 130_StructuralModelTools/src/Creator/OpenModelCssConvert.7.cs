@@ -29,7 +29,7 @@ namespace StructuralModelTools.Creator
 
             crss.Name = sectionStructModel.Name;
             crss.Id = sectionStructModel.Id;
-            crss.Material = new ReferenceElement(creator.Convert(sectionStructModel.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
+            crss.Material = new ReferenceElement(creator.GetOpenModelReference(sectionStructModel.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
 
             // Only the first component's geometry and material are read. First() throws if
             // Components is empty. Any geometry other than BeamShapeBox makes shape null, so the
@@ -105,7 +105,7 @@ namespace StructuralModelTools.Creator
 
             crss.Name = sectionStructModel.Name;
             crss.Id = sectionStructModel.Id;
-            crss.Material = new ReferenceElement(creator.Convert(sectionStructModel.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
+            crss.Material = new ReferenceElement(creator.GetOpenModelReference(sectionStructModel.CrossSectionComponent.Components.First().Material, refMap, false) as OpenElementId);
 
             // Geometry of any other type than BeamShapeBox1 gives a null shape, and the first read
             // of shape throws.

@@ -14,7 +14,6 @@ using AnalysisModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using StructuralModelTools.Creator.Extensions;
 
 namespace StructuralModelTools.Creator
 {
@@ -31,10 +30,10 @@ namespace StructuralModelTools.Creator
 			parameterParent.IsSymmetricY = smCrossSection.IsSymmetricY;
 			parameterParent.IsSymmetricZ = smCrossSection.IsSymmetricZ;
 			// Material and geometry come only from the first component, and First() throws if
-			// Components has no items. If GetRefId returns something other than an OpenElementId,
+			// Components has no items. If GetOpenModelReference returns something other than an OpenElementId,
 			// the "as" cast hands null to the ReferenceElement.
 			parameterParent.Material = new ReferenceElement(creator.
-				GetRefId(smCrossSection.Components.Items.First().Material, refMap, isMandatory: false) as OpenElementId);
+				GetOpenModelReference(smCrossSection.Components.Items.First().Material, refMap, isMandatory: false) as OpenElementId);
 			// The first component's geometry must be a BeamShapeIrevDegen. Otherwise the cast
 			// yields null and reading Bottom throws.
 			var ooPart = smCrossSection.Components.Items.First().Geometry as CI.Geometry2D.BeamShapeIrevDegen;
@@ -93,7 +92,7 @@ namespace StructuralModelTools.Creator
 			parameterParent.IsSymmetricY = smCrossSection.IsSymmetricY;
 			parameterParent.IsSymmetricZ = smCrossSection.IsSymmetricZ;
 			parameterParent.Material = new ReferenceElement(creator.
-				GetRefId(smCrossSection.Components.Items.First().Material, refMap, isMandatory: false) as OpenElementId);
+				GetOpenModelReference(smCrossSection.Components.Items.First().Material, refMap, isMandatory: false) as OpenElementId);
 			// This must be a BeamShapeIrevDegenAdd. Otherwise ooPart is null and reading Bottom
 			// throws.
 			var ooPart = smCrossSection.Components.Items.First().Geometry as CI.Geometry2D.BeamShapeIrevDegenAdd;

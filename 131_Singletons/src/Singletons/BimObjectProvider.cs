@@ -17,5 +17,9 @@ namespace Singletons
 		}
 
 		protected ModelClient Model { get; }
+
+		protected ModelClient Client => Model;
+
+		protected ModelClient ModelClient => Model;
 	}
 }

@@ -13,12 +13,12 @@ using PrideZa.BimApi;
 using Point = System.Windows.Point;
 using Point3d = Autodesk.AdvanceSteel.Geometry.Point3d;
 using PolyLine = Autodesk.AdvanceSteel.Geometry.Polyline3d;
-using Region = SyneLin.OpenModel.Geometry2D.Region2D;
 using Vector = System.Windows.Vector;
 using Vector3d = Autodesk.AdvanceSteel.Geometry.Vector3d;
 
 namespace Singletons
 {
+    using Region = SyneLin.OpenModel.Geometry2D.Region2D;
     internal class PlateBimFactory : BimObjectProvider<IIdeaPlate>
     {
         public PlateBimFactory(ModelClient client) : base(client) { }

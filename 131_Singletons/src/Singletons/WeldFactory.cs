@@ -16,7 +16,7 @@ namespace Singletons
 	/// Builds a weld for the design tool from a weld point in the drawing, with its position,
 	/// welded parts and weld type.
 	/// </summary>
-	internal class WeldFactory : BimObjectFactory<IIdeaWeld>
+	internal class WeldFactory : BimObjectProvider<IIdeaWeld>
 	{
 		public WeldFactory(ModelClient modelClient) : base(modelClient)
 		{

@@ -15,7 +15,7 @@ namespace Singletons
 	/// Builds a cut plane for a shortened beam from an id of the form "first;second", where the
 	/// second item names the beam shortening.
 	/// </summary>
-	internal class WorkPlaneFactory : BimObjectFactory<IIdeaWorkPlane>
+	internal class WorkPlaneFactory : BimObjectProvider<IIdeaWorkPlane>
 	{
 		public WorkPlaneFactory(ModelClient modelClient) : base(modelClient)
 		{

@@ -24,6 +24,15 @@ namespace CI.Geometry2D
 
 		public static int GetSegmentsCount(this IPolyLine2D polyline) => polyline.Segments.Count;
 
+		/// <summary>The bounding box of the start point and the segment end points of <paramref name="polyline"/>.</summary>
+		public static Rect GetBound(this IPolyLine2D polyline)
+		{
+			Rect bound = new Rect(polyline.StartPoint, polyline.StartPoint);
+			foreach (ISegment2D segment in polyline.Segments)
+				bound.Union(segment.EndPoint);
+			return bound;
+		}
+
 		/// <summary>The angle (radians, 0 to pi) between <paramref name="a"/> and <paramref name="b"/>.</summary>
 		public static double AngleBetweenVectors(Vector a, Vector b) => System.Math.Abs(System.Math.Atan2(Vector.CrossProduct(a, b), a * b));
 

@@ -94,6 +94,12 @@ namespace CI.Geometry3D
 
 		public void Add(IPoint3D point) => Inflate(point);
 
+		/// <summary>The corner with the greatest coordinates (<see cref="MaximumValue"/>).</summary>
+		public Point3D UpperPoint => MaximumValue;
+
+		/// <summary>The corner with the least coordinates (<see cref="MinimumValue"/>).</summary>
+		public Point3D LowerPoint => MinimumValue;
+
 		/// <summary>Grows the box to hold the points of <paramref name="polyline"/> (arcs by their start, middle and end).</summary>
 		public void Inflate(IPolyLine3D polyline)
 		{

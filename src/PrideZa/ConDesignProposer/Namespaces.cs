@@ -9,7 +9,6 @@ namespace PrideZa.ConDesignProposer.Settings { }
 namespace PrideZa.Connections.GraphicObjects { }
 namespace PrideZa.DevAssistant.ViewModels { }
 namespace PrideZa.Plugins { }
-namespace PrideZa.BIM.Common { }
 namespace PrideZa.ConDesignProposer.Applied { }
 namespace PrideZa.ConDesignProposer.Utils { }
 namespace PrideZa.ConDesignProposer.Common.Utils { }

@@ -15,5 +15,8 @@ namespace SyneLin.DRDesign
 
         /// <summary>The part is a bearing plate.</summary>
         public bool IsBearing => this is BearingPlate2D;
+
+        /// <summary>Length of the top side of the part: the width of its outline's bounding box (0 without an outline).</summary>
+        public double GetTopLenght() => Region?.Outline == null ? 0 : Region.Outline.GetBound().Width;
     }
 }

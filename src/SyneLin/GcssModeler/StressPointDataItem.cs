@@ -15,6 +15,8 @@ namespace SyneLin.GcssModeler
 
         public int PointCount { get => StressPointIndex; set => StressPointIndex = value; }
 
+        public int IndexMultiplier { get => StressPointIndex; set => StressPointIndex = value; }
+
         [DataMember]
         public StressPointType StressPointType { get; set; }
 
@@ -50,5 +52,13 @@ namespace SyneLin.GcssModeler
 
         [DataMember]
         public bool IsConstant { get; set; }
+
+        /// <summary>Angle of the point.</summary>
+        [DataMember]
+        public double Angle { get; set; }
+
+        /// <summary>Whether the point lies on a haunch.</summary>
+        [DataMember]
+        public bool IsHaunch { get; set; }
     }
 }

@@ -19,5 +19,18 @@ namespace SyneLin.AdvanceSteel
         void AddConcreteBlocks(ConnectionData conData);
 
         void AddJoin();
+
+        // The steps ConnectionBuilder.GenerateModel runs, in that order.
+        void CreateProject(ConnectionData conData);
+
+        void CreateMessages(ConnectionData conData);
+
+        void CreateMembers(ConnectionData conData);
+
+        void CreateSupports(ConnectionData conData);
+
+        void CreateParametricFolder(ConnectionData conData);
+
+        void RunScriptSync();
     }
 }

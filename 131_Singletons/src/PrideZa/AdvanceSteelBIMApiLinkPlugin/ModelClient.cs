@@ -358,12 +358,12 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
 				}
 			}
 
-			var selectionData = Joint.GetAllConnectedAndBoltedObjects(rootObjects: selectedObjects);
+			var selectionData = Utils.BulkSelectionHelper.FindJoints(selectedObjects);
 			foreach (var item in selectionData.Joints)
 			{
 				var objList = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>();
 				var secondaryList = new List<Autodesk.AdvanceSteel.CADLink.Database.ObjectId>();
-				foreach (var member in item.Beams)
+				foreach (var member in item.Members)
 				{
 					//the condition skips all the boolean parts in customer model
 					//this is needed due to a bug in AS (the boolean parts are marked with IsTopLevelAteJoint() property)
@@ -392,7 +392,7 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
 					}
 				}
 
-				foreach (var member in item.StiffeningMembers)
+				foreach (var member in item.ConnectedMembers)
 				{
 					if (member.Object is FilerObject fo)
 					{

@@ -5,5 +5,9 @@ namespace PrideZa.BIM.Common
 	/// </summary>
 	public interface Item
 	{
+		/// <summary>
+		/// The host model object the item was read from.
+		/// </summary>
+		object Object { get; }
 	}
 }

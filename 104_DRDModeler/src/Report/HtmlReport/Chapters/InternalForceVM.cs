@@ -16,7 +16,7 @@ namespace DRDModeler.Report.HtmlReport.Chapters
             // Position reads as member/converted position/position type, e.g. "M1/250/End" when
             // the converter returns 250.
             this.Position =
-                force.Member.ToString()
+                force.MemberId.ToString()
                 + "/"
                 + converter.Convert(force.Position, typeof(double), "default", null).ToString()
                 + "/"

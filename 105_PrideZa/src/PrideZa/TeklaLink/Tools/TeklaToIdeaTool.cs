@@ -247,7 +247,7 @@ namespace PrideZa.TeklaLink.Tools
                             // The four corners go start-up, end-up, end-down, start-down, which
                             // walks the outline in order. Height (2 * Extent1, for example 10) is
                             // passed as the thickness.
-                            Plates.Add(Plate.Create(currentBeam, beamCoordinates, new List<IPoint3D> {
+                            Plates.Add(new Plate(currentBeam, beamCoordinates, new List<IPoint3D> {
                                 new Point3D(startUp.X, startUp.Y, startUp.Z),
                                 new Point3D(endUp.X, endUp.Y, endUp.Z),
                                 new Point3D(endDown.X, endDown.Y, endDown.Z),
@@ -259,7 +259,7 @@ namespace PrideZa.TeklaLink.Tools
                             continue;
                         }
                     }
-                    Members.Add(Member.Create(currentBeam, beamCoordinates, start, end, boundingRectangle));
+                    Members.Add(new Member(currentBeam, beamCoordinates, start, end, boundingRectangle));
                 }
                 // A single poly beam stops the whole selection, including items already gathered.
                 if (enumerator.Current is PolyBeam)
@@ -271,7 +271,7 @@ namespace PrideZa.TeklaLink.Tools
                 {
                     Matrix44 plateCoordinates = GetCoordinateSystem(contourPlate);
                     List<IPoint3D> localCoordinates = TransformContourPlateToPolygon(contourPlate);
-                    Plates.Add(Plate.Create(contourPlate, plateCoordinates, localCoordinates, GetPlateThickness(contourPlate)));
+                    Plates.Add(new Plate(contourPlate, plateCoordinates, localCoordinates, GetPlateThickness(contourPlate)));
                 }
 
                 if (enumerator.Current is BoltGroup boltGroup)
@@ -279,7 +279,7 @@ namespace PrideZa.TeklaLink.Tools
                     Matrix44 boltGroupCoordinates = GetCoordinateSystem(boltGroup);
                     List<Point3D> localCoordinates = BoltGroup2IdeaCB(boltGroup);
 
-                    FastenerGrids.Add(FastenerGrid.Create(boltGroup, boltGroupCoordinates, localCoordinates));
+                    FastenerGrids.Add(new FastenerGrid(boltGroup, boltGroupCoordinates, localCoordinates));
                 }
 
                 if (enumerator.Current is BentPlate bentPlate)
@@ -290,7 +290,7 @@ namespace PrideZa.TeklaLink.Tools
                         if (enumeratorbentPlate.Current != null && enumeratorbentPlate.Current.GeometryNode is PolygonNode polygonNode)
                         {
                             (Matrix44 ct, List<IPoint3D> cto) = GetBentPlateCoordinates(polygonNode, bentPlate);
-                            Plates.Add(Plate.Create(bentPlate, ct, cto, bentPlate.Thickness));
+                            Plates.Add(new Plate(bentPlate, ct, cto, bentPlate.Thickness));
                         }
                     }
                 }
@@ -299,7 +299,7 @@ namespace PrideZa.TeklaLink.Tools
                 // TransformModelObjectToItem throw and ends the selection.
                 if (enumerator.Current is BaseWeld weld)
                 {
-                    Welds.Add(Weld.Create(weld, TransformModelObjectToItem(model, weld.MainObject), TransformModelObjectToItem(model, weld.SecondaryObject)));
+                    Welds.Add(new Weld(weld, TransformModelObjectToItem(model, weld.MainObject), TransformModelObjectToItem(model, weld.SecondaryObject)));
                 }
 
                 // Beams, contour plates and bent plates are also Parts, so this block runs as well
@@ -311,7 +311,7 @@ namespace PrideZa.TeklaLink.Tools
                     {
                         if (children.Current is BaseWeld childWeld)
                         {
-                            Welds.Add(Weld.Create(childWeld, TransformModelObjectToItem(model, childWeld.MainObject), TransformModelObjectToItem(model, childWeld.SecondaryObject)));
+                            Welds.Add(new Weld(childWeld, TransformModelObjectToItem(model, childWeld.MainObject), TransformModelObjectToItem(model, childWeld.SecondaryObject)));
                         }
                     }
 
@@ -323,7 +323,7 @@ namespace PrideZa.TeklaLink.Tools
                             Matrix44 boltGroupCoordinates = GetCoordinateSystem(subBoltgroup);
                             List<Point3D> localCoordinates = BoltGroup2IdeaCB(subBoltgroup);
 
-                            FastenerGrids.Add(FastenerGrid.Create(subBoltgroup, boltGroupCoordinates, localCoordinates));
+                            FastenerGrids.Add(new FastenerGrid(subBoltgroup, boltGroupCoordinates, localCoordinates));
                         }
                     }
                 }
@@ -333,13 +333,13 @@ namespace PrideZa.TeklaLink.Tools
             sorterData.AddMembers(Members);
             sorterData.AddPlates(Plates);
             sorterData.AddWelds(Welds);
-            sorterData.AddFastenerGrid(FastenerGrids);
+            sorterData.AddFastenerGrids(FastenerGrids);
             SorterData originalSortData = sorterData;
             ItemsSorter itemsSorter = new ItemsSorter();
             SorterSettings sorterSettings = new SorterSettings();
             // Groups the gathered items into joints. Each joint below becomes one
             // SelectedItemsInTS.
-            SorterResult sorterResult = itemsSorter.SortByObjectsClusters(originalSortData, sorterSettings);
+            SorterResult sorterResult = itemsSorter.Sort(originalSortData, sorterSettings);
 
             List<SelectedItemsInTS> selectedItemsInTS = new List<SelectedItemsInTS>();
             foreach (Joint joint in sorterResult.Joints)
@@ -348,15 +348,15 @@ namespace PrideZa.TeklaLink.Tools
                 selectedItems.Origin = new Point(joint.Centroid.X, joint.Centroid.Y, joint.Centroid.Z);
                 // The casts assume every member and plate Source is a Beam or Part as created
                 // above. Any other type throws.
-                selectedItems.AddJointItems(joint.Members.Select(m => (Beam)m.Source).ToList());
-                selectedItems.AddPlatesAndStiffeners(joint.Plates.Select(p => (Part)p.Source).ToList());
+                selectedItems.AddJointItems(joint.Members.Select(m => (Beam)m.Object).ToList());
+                selectedItems.AddPlatesAndStiffeners(joint.Plates.Select(p => (Part)p.Object).ToList());
 
                 SelectedItemsInTS selectedPartsInSelectedItems = selectedItems;
                 // Members attached to the joint are added as selected parts, next to the joint's
                 // own members.
                 foreach (Member member in joint.ConnectedMembers)
                 {
-                    selectedPartsInSelectedItems.SelectedParts.Add((Part)member.Source);
+                    selectedPartsInSelectedItems.SelectedParts.Add((Part)member.Object);
                 }
                 selectedItemsInTS.Add(selectedItems);
             }
@@ -370,7 +370,7 @@ namespace PrideZa.TeklaLink.Tools
             {
                 Matrix44 contourPlateCoordinates = GetCoordinateSystem(contourPlate);
                 List<IPoint3D> localCoordinates = TransformContourPlateToPolygon(contourPlate);
-                return Plate.Create(contourPlate, contourPlateCoordinates, localCoordinates, GetPlateThickness(contourPlate));
+                return new Plate(contourPlate, contourPlateCoordinates, localCoordinates, GetPlateThickness(contourPlate));
             }
 
             if (modelObject is Beam currentBeam)
@@ -385,7 +385,7 @@ namespace PrideZa.TeklaLink.Tools
                 // the full-extent rectangle built in SelectItems.
                 System.Windows.Rect currentBeamRect = new System.Windows.Rect(new System.Windows.Point(-0.5 * oBB.Extent0, -0.5 * oBB.Extent1), new System.Windows.Point(0.5 * oBB.Extent0, 0.5 * oBB.Extent1));
 
-                return Member.Create(currentBeam, beamCoordinates, currentBeamStart, currentBeamEnd, currentBeamRect);
+                return new Member(currentBeam, beamCoordinates, currentBeamStart, currentBeamEnd, currentBeamRect);
             }
 
             throw new System.ApplicationException(Messages.CBTransformError);
@@ -648,12 +648,12 @@ namespace PrideZa.TeklaLink.Tools
             {
                 // Source must be a ModelObject on both sides, or this throws a
                 // NullReferenceException.
-                return (x.Source as ModelObject).Identifier.Equals((y.Source as ModelObject).Identifier);
+                return (x.Object as ModelObject).Identifier.Equals((y.Object as ModelObject).Identifier);
             }
 
             public int GetHashCode(Item obj)
             {
-                return (obj.Source as ModelObject).Identifier.GetHashCode();
+                return (obj.Object as ModelObject).Identifier.GetHashCode();
             }
         }
     }

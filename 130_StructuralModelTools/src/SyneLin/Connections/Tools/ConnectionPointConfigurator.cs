@@ -4,7 +4,7 @@ using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
 using SyneLin.OpenModel;
 using PrideZa.BIM.Common;
-using PrideZa.BIM.Common.ItemsSorter;
+using static PrideZa.BIM.Common.ItemsSorter;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;

@@ -248,10 +248,10 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			}
 
 			var itemsData = new SorterData();
-			itemsData.SetMembers(members);
-			itemsData.SetJPlates(plates);
-			itemsData.SetWelds(welds);
-			itemsData.SetScrewBoltRectangularPatterns(grids);
+			itemsData.AddMembers(members);
+			itemsData.AddPlates(plates);
+			itemsData.AddWelds(welds);
+			itemsData.AddFastenerGrids(grids);
 
 			var itemSorter = new ItemsSorter();
 			var setting = new SorterSettings();

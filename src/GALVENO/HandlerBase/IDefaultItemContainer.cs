@@ -1,0 +1,7 @@
+namespace GALVENO.HandlerBase
+{
+	/// <summary>Holds the default items of a controller; no member is called yet.</summary>
+	public interface IDefaultItemContainer
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Namespaces of the member design plug-in that files name in a using directive but take no type from
+// that this code base holds: an empty declaration makes each namespace exist so those usings
+// compile. A type written later for one of them goes in its own file.
+namespace PrideZa.SMember.GUI.UI { }
+namespace PrideZa.SMember.Helpers { }
+namespace PrideZa.SMember.Reinforcement { }
+namespace PrideZa.SMember.Services.Gallery { }

@@ -96,7 +96,7 @@ namespace Licensing
         /// </summary>
         private async void LoadHardwareId()
         {
-            HardwareId = await hardwareBinder.GetHardwareIdAsync();
+            HardwareId = await hardwareBinder.HardwareIdGetter.GetHardwareIdAsync();
             // The private setter raises no notification, so the change is announced here once the
             // value arrives.
             OnPropertyChanged(nameof(HardwareId));

@@ -2,6 +2,7 @@ using System.Collections.Immutable;
 using System.Linq;
 
 using Microsoft.CodeAnalysis;
+using Microsoft.CodeAnalysis.CSharp;
 using Microsoft.CodeAnalysis.CSharp.Syntax;
 using Microsoft.CodeAnalysis.Diagnostics;
 
@@ -12,7 +13,7 @@ namespace PrideZa.DataModel.Analyzers;
 /// Microsoft.CodeAnalysis.CSharp.
 /// </summary>
 [DiagnosticAnalyzer(LanguageNames.CSharp)]
-public class DomainModelAnalyzer : DiagnosticAnalyzer
+public partial class DomainModelAnalyzer : DiagnosticAnalyzer
 {
     /// <summary>
     /// These names are compared against ToDisplayString in FullyQualifiedFormat. That output

@@ -238,7 +238,7 @@ namespace PrideZa.Services.Detail
             // All regions are projected onto a plane through the world origin with the first
             // element's normal; this is meaningful only when the plane check found all members
             // coplanar.
-            var normal = members.First().Elements2D.First().GeometricRegion.LCS.VecZ;
+            var normal = members.First().Elements2D.First().GeometricRegion.LCS.AxisZ;
 
             // Create the matrix once for all conversions
             Matrix44 matrix = new Matrix44(origin, normal, true);

@@ -49,7 +49,7 @@ namespace SyneLin.DRDesignPresenter
         }
         static private AuxiliaryLineVM CreateAuxiliaryLineVM(IPoint3D PtS, IPoint3D PtE, LinePattern linePattern = LinePattern.Continuous )
         {
-            Color strokeColor = SyneLin.OPL.Colors.Auxiliary;
+            Color strokeColor = new PaletteSettingData().AuxiliaryVisible;
             List<IPolyLine3D> pl = new List<IPolyLine3D>();
             List<ISegment3D> ls = new List<ISegment3D>();
             ls.Add( new LineSegment3D( PtS, PtE ) );

@@ -43,3 +43,4 @@ namespace GALVENO.GS_Connection.DrawingEntities { }
 namespace GALVENO.JanetView.UserControls { }
 namespace GALVENO.UI.CommonUI.DMVisualization { }
 namespace GALVENO.View.Common.Implementation { }
+namespace GALVENO.UI.ViewModels.Geometry.Primitives { }

@@ -7,7 +7,9 @@ using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection
 {
-  using Geometry2D;
+  using CI.Geometry2D;
+  using DataModel = CI.DataModel;
+  using MaterialType = SyneLin.WsLibCssService.MaterialType;
   using LibGUI = Libraries.Properties.Resources;
   /// <summary>
   /// Editor for a solid rectangular cross-section; it edits the geometry and material of the first

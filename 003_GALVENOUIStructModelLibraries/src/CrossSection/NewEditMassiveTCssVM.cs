@@ -7,7 +7,8 @@ using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection
 {
-  using Geometry2D;
+  using CI.Geometry2D;
+  using DataModel = CI.DataModel;
   using LibGUI = Libraries.Properties.Resources;
   /// <summary>
   /// Editor for a solid T cross-section; it edits the geometry and material of the first component
@@ -80,10 +81,10 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       if (!(css.Components.Items[0].Geometry is ShapeT))
         return;
       var geom = css.Components.Items[0].Geometry as ShapeT;
-      // FlangeThickness maps to TopFlangeWidth and WebThickness to WallWidth, both here and when
+      // FlangeThickness and WebThickness map to the shape's values of the same names, both here and when
       // the values are written back.
-      FlangeThickness = geom.TopFlangeWidth;
-      WebThickness = geom.WallWidth;
+      FlangeThickness = geom.FlangeThickness;
+      WebThickness = geom.WebThickness;
       Width = geom.Width;
       Height = geom.Height;
       Material = css.Components.Items[0].Material;
@@ -104,8 +105,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       }
 
       var geom = OriginalCss.Components.Items[0].Geometry as ShapeT;
-      geom.TopFlangeWidth = FlangeThickness;
-      geom.WallWidth = WebThickness;
+      geom.FlangeThickness = FlangeThickness;
+      geom.WebThickness = WebThickness;
       geom.Width = Width;
       geom.Height = Height;
       OriginalCss.Components.Items[0].Material = Material;

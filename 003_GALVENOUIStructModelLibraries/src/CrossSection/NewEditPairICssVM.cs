@@ -7,6 +7,7 @@ using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.StructModel.Libraries.CrossSection
 {
+  using DataModel = CI.DataModel;
   /// <summary>
   /// Pair editor whose library choice is limited to I-sections by its filter.
   /// </summary>

@@ -1,3 +1,5 @@
+using Prism.Events;
+
 namespace PrideZa.Mvvm.Messenger
 {
     /// <summary>

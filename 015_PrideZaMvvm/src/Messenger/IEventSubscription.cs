@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Threading;
+using Prism.Events;
 
 namespace PrideZa.Mvvm.Messenger
 {

@@ -52,7 +52,7 @@ namespace PrideZa.LibItemsInProjectEditor.ViewModels
         /// Depends on Name but is only re-raised when InvalidName flips, so the shown text can lag
         /// behind edits while validity is unchanged.
         /// </summary>
-        public string TableNameNotValidMsg => String.Format(Resources.MPRL_InvalidCssNamePrompt, Name);
+        public string TableNameNotValidMsg => String.Format(PrideZa.Translation.Resources.MPRL_InvalidCssNamePrompt, Name);
 
         public override double MinHeight => 130;
 

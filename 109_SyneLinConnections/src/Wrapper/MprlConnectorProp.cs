@@ -102,6 +102,8 @@ namespace SyneLin.Connections.Wrapper
 
 		public double fu => ((IMatBoltGrade)m_BoltAssembly.Metric).fu;
 
+		public double fy => ((IMatBoltGrade)m_BoltAssembly.Metric).fy;
+
 		public double ConnectorGrossArea
 		{
 			get { return m_BoltAssembly.GrossArea; }

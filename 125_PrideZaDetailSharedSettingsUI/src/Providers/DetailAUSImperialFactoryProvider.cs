@@ -6,7 +6,7 @@ using PrideZa.SharedSettings.Providers;
 
 namespace PrideZa.DetailSharedSettings.UI.Providers
 {
-    public class DetailAUSImperialFactoryProvider(IKeyBuilder keyBuilder, IValuesToObjectTreeConverter valuesToObjectTreeConverter) : UnitSystemFactoryProvider<DetailAUS>(keyBuilder, valuesToObjectTreeConverter)
+    public class DetailAUSImperialFactoryProvider(IKeyBuilder<DetailAUS> keyBuilder, IValuesToObjectTreeConverter valuesToObjectTreeConverter) : UnitSystemFactoryProvider<DetailAUS>(keyBuilder, valuesToObjectTreeConverter)
     {
         /// <summary>
         /// Returns the same DetailAUSUnitSystemFactoryValues data as the metric provider, so both

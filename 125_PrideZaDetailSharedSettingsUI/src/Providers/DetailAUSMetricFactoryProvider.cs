@@ -6,7 +6,7 @@ using PrideZa.SharedSettings.Providers;
 
 namespace PrideZa.DetailSharedSettings.UI.Providers
 {
-    public class DetailAUSMetricFactoryProvider(IKeyBuilder keyBuilder, IValuesToObjectTreeConverter valuesToObjectTreeConverter) : UnitSystemFactoryProvider<DetailAUS>(keyBuilder, valuesToObjectTreeConverter)
+    public class DetailAUSMetricFactoryProvider(IKeyBuilder<DetailAUS> keyBuilder, IValuesToObjectTreeConverter valuesToObjectTreeConverter) : UnitSystemFactoryProvider<DetailAUS>(keyBuilder, valuesToObjectTreeConverter)
     {
         /// <summary>
         /// Builds a new values object on every read, so callers never share one default tree

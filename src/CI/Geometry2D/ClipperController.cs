@@ -86,6 +86,10 @@ namespace CI.Geometry2D
 			clips.Clear();
 		}
 
+		public void Add(IEnumerable<IRegion2D> regions, PolyType polyType) => AddRegions(regions, polyType);
+
+		public IEnumerable<IRegion2D> Union() => Execute(ClipType.ctUnion);
+
 		public IEnumerable<IRegion2D> Intersection() => Execute(ClipType.ctIntersection);
 
 		public IEnumerable<IRegion2D> Difference() => Execute(ClipType.ctDifference);

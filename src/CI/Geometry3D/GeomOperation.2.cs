@@ -95,5 +95,34 @@ namespace CI.Geometry3D
 			intersection = rayRoot + rayVector * t;
 			return t >= -tolerance && s >= -tolerance && s <= 1 + tolerance ? IntersectionInfo.Intersection : IntersectionInfo.TwoLinesIntersectOutside;
 		}
+
+		/// <summary>The region in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
+		public static IRegion2D ConvertTo2D(IMatrix44 lcs, IRegion3D region) => region.ToRegion2D(lcs);
+
+		/// <summary>
+		/// The plane of the outline of <paramref name="region"/>: a system at its first point whose Z axis is the outline's
+		/// normal (Newell's method over its vertices); null when the outline has no area.
+		/// </summary>
+		public static IMatrix44 GetMatrixPlane(IRegion3D region)
+		{
+			var points = new System.Collections.Generic.List<IPoint3D>();
+			foreach (ISegment3D segment in region.Outline.Segments)
+			{
+				if (points.Count == 0) points.Add(segment.StartPoint);
+				if (segment is IArcSegment3D arc) points.Add(arc.IntermedPoint);
+				points.Add(segment.EndPoint);
+			}
+
+			var normal = new Vector3D();
+			for (int i = 0; i < points.Count; i++)
+			{
+				IPoint3D p = points[i], q = points[(i + 1) % points.Count];
+				normal.DirectionX += (p.Y - q.Y) * (p.Z + q.Z);
+				normal.DirectionY += (p.Z - q.Z) * (p.X + q.X);
+				normal.DirectionZ += (p.X - q.X) * (p.Y + q.Y);
+			}
+
+			return normal.Magnitude == 0 ? null : new Matrix44(points[0], normal, true);
+		}
 	}
 }

@@ -59,6 +59,8 @@ namespace CI.Geometry3D
 		/// <summary>A new point: <paramref name="point"/> moved by <paramref name="v"/>.</summary>
 		public static IPoint3D Move(this IPoint3D point, Vector3D v) => Add(point, v);
 
+		public static IList<ISegment3D> GetSegments(this IPolyLine3D polyline) => polyline.Segments;
+
 		/// <summary>Moves every point of <paramref name="polyline"/> by <paramref name="v"/>, in place.</summary>
 		public static void Move(IPolyLine3D polyline, Vector3D v) => Translate(polyline, v);
 
@@ -81,7 +83,7 @@ namespace CI.Geometry3D
 			point.Z += v.DirectionZ;
 		}
 
-		public static double Distance(IPoint3D a, IPoint3D b)
+		public static double Distance(this IPoint3D a, IPoint3D b)
 		{
 			double dx = a.X - b.X, dy = a.Y - b.Y, dz = a.Z - b.Z;
 			return System.Math.Sqrt(dx * dx + dy * dy + dz * dz);

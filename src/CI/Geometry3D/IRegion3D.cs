@@ -8,5 +8,8 @@ namespace CI.Geometry3D
 		IPolyLine3D Outline { get; set; }
 
 		IList<IPolyLine3D> Openings { get; }
+
+		/// <summary>The local coordinate system of the region.</summary>
+		IMatrix44 LCS { get; }
 	}
 }

@@ -39,6 +39,20 @@ namespace CI.Geometry3D
 			Origin = new Point3D(origin);
 		}
 
+		/// <summary>
+		/// Creates the system at <paramref name="origin"/> with <paramref name="axis"/> as its Z axis (<paramref name="axisIsZ"/>)
+		/// or its X axis; the other two axes are picked square to it.
+		/// </summary>
+		public Matrix44(IPoint3D origin, Vector3D axis, bool axisIsZ)
+		{
+			Origin = new Point3D(origin);
+			Vector3D a = axis.Normalize;
+			Vector3D b = ((System.Math.Abs(a.DirectionZ) < 0.9 ? new Vector3D(0, 0, 1) : new Vector3D(1, 0, 0)) * a).Normalize;
+			AxisX = axisIsZ ? b : a;
+			AxisY = axisIsZ ? a * b : b;
+			AxisZ = AxisX * AxisY;
+		}
+
 		public Matrix44(WM.Point3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 			: this(GeomOperation.ToIndoPoint3D(origin), axisX, axisY, axisZ)
 		{

@@ -30,6 +30,8 @@ namespace CI.GiCL2D
 
 		public double Height => Top - Bottom;
 
+		public Point Center => new Point((Left + Right) / 2, (Bottom + Top) / 2);
+
 		/// <summary>Grows the rectangle to hold <paramref name="point"/> (an empty one becomes that point).</summary>
 		public void Union(Point point)
 		{

@@ -17,6 +17,9 @@ namespace ConModeler.ConnectionPlugIn
 		[DataMember]
 		public bool IsActive { get; set; }
 
+		/// <summary>The same flag as <see cref="IsActive"/>, inverted.</summary>
+		public bool Deactive { get => !IsActive; set => IsActive = !value; }
+
 		/// <summary>
 		/// A new, active member on every read.
 		/// </summary>

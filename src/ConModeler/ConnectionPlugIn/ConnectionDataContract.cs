@@ -46,5 +46,11 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		[DataMember]
 		public Dictionary<int, ClippingBoxData> ClippingBox { get; set; } = new Dictionary<int, ClippingBoxData>();
+
+		[DataMember]
+		public Dictionary<int, DissipativeItemData> DissipativeZones { get; set; } = new Dictionary<int, DissipativeItemData>();
+
+		[DataMember]
+		public Dictionary<int, TemperatureData> TemperatureComponents { get; set; } = new Dictionary<int, TemperatureData>();
 	}
 }

@@ -31,6 +31,7 @@ namespace ConModeler.ConnectionPlugIn
 			EquilibriumCheck,
 			NonlinearAnalysis,
 			Stability,
+			Reference,
 
 			CD = CapacityDesign,
 			Stress = eStress,

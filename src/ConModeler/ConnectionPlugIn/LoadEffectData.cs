@@ -29,9 +29,15 @@ namespace ConModeler.ConnectionPlugIn
 		public List<int> InternalForces { get; set; } = new List<int>();
 
 		/// <summary>
+		/// False for a load effect left out of the calculation and the report.
+		/// </summary>
+		[DataMember]
+		public bool IsActive { get; set; }
+
+		/// <summary>
 		/// A new, empty load effect on every read.
 		/// </summary>
-		public static LoadEffectData Default => new LoadEffectData { Name = string.Empty, Description = string.Empty };
+		public static LoadEffectData Default => new LoadEffectData { Name = string.Empty, Description = string.Empty, IsActive = true };
 
 		/// <summary>
 		/// Copies the values of <paramref name="from"/> into <paramref name="to"/>; the list of force
@@ -43,6 +49,7 @@ namespace ConModeler.ConnectionPlugIn
 			to.Name = from.Name;
 			to.Description = from.Description;
 			to.Purpose = from.Purpose;
+			to.IsActive = from.IsActive;
 			to.InternalForces = from.InternalForces == null ? new List<int>() : new List<int>(from.InternalForces);
 		}
 	}

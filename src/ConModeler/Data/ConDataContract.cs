@@ -34,6 +34,12 @@ namespace ConModeler.Data
 		[DataMember]
 		public Dictionary<int, MaterialData> Material { get; set; } = new Dictionary<int, MaterialData>();
 
+		/// <summary>
+		/// Cross-sections of the project by their Id.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, CrossSectionData> CrossSection { get; set; } = new Dictionary<int, CrossSectionData>();
+
 		[DataMember]
 		public CodeType DesignCode { get; set; }
 	}

@@ -13,5 +13,8 @@ namespace PrideZa.PropertyGrid
 
 		/// <summary>Sends a signal (such as a filter text) to the rows of the grid.</summary>
 		void RaiseSignal(string signal);
+
+		/// <summary>The controller the grid's view is bound to.</summary>
+		IPropertyGridController Controller { get; }
 	}
 }

@@ -21,3 +21,4 @@ namespace PrideZa.PropertyGrid.Services { }
 namespace PrideZa.PropertyGrid.Controls.Interfaces { }
 namespace PrideZa.PropertyGrid.Toolkit.Mvvm { }
 namespace PrideZa.PropertyGrid.Core.Utils { }
+namespace PrideZa.UserMprl.Mprl.WsLibStructure { }

@@ -34,5 +34,16 @@ namespace SyneLin.WsLibCssService
         public string ReadFullName() => string.IsNullOrEmpty(LibData?.Name) ? Name : LibData.Name;
 
         public string ReadLibDataShortName() => LibData?.ShortName;
+
+        /// <summary>Deep clone: the library data is cloned too.</summary>
+        public new CrossSectionData Clone() => new CrossSectionData
+        {
+            TypeId = TypeId,
+            LibData = LibData?.Clone(),
+            Id = Id,
+            LibraryId = LibraryId,
+            Name = Name,
+            CssType = CssType,
+        };
     }
 }

@@ -35,7 +35,7 @@ namespace SyneLin.ConnectionCalculator
     public static double Point2PointDistanceIn3D(IPoint3D p1, IPoint3D p2)
     {
       var vec = GetVectorFromPoints(p1, p2);
-      return vec.Magnitude();
+      return vec.Magnitude;
     }
 
     /// <summary>
@@ -68,7 +68,7 @@ namespace SyneLin.ConnectionCalculator
       var vSeg1 = GetVectorFromSegment(segments[0]);
       var vSeg2 = GetVectorFromSegment(segments[1]);
       var tempV = Vector3D.CrossProduct(vSeg1, vSeg2);
-      var normalV = tempV.Normalize();
+      var normalV = tempV.Normalize;
 
       foreach (var seg in segments)
       {
@@ -78,11 +78,11 @@ namespace SyneLin.ConnectionCalculator
         //part of the point vector lying in the plane of segments
         var vInPlane = vP - (Vector3D.DotProduct(vP, normalV) * normalV);
 
-        double projLength = Vector3D.DotProduct(vInPlane, vSeg.Normalize());
+        double projLength = Vector3D.DotProduct(vInPlane, vSeg.Normalize);
         // Distance from the segment's infinite line via Pythagoras: in-plane length squared minus
         // the squared projection onto the segment direction. Example: vInPlane (3,4,0) against a
         // segment along X gives sqrt(25 - 9) = 4.
-        double dist = Math.Sqrt(Math.Pow(vInPlane.Magnitude(), 2) - Math.Pow(projLength, 2));
+        double dist = Math.Sqrt(Math.Pow(vInPlane.Magnitude, 2) - Math.Pow(projLength, 2));
 
         // Dictionary.Add throws when the same segment instance appears twice in the list.
         distDict.Add(seg, dist);
@@ -202,9 +202,9 @@ namespace SyneLin.ConnectionCalculator
         Vector3D relEptCentre = GetVectorFromPoints(centrePt, arcSeg.EndPoint);
         Vector3D relPtCentre = GetVectorFromPoints(centrePt, point);
 
-        double arcAngle = Vector3D.Angle(relSptCentre, relEptCentre, false);
-        double startPtAngle = Vector3D.Angle(relSptCentre, relPtCentre, false);
-        double endPtAngle = Vector3D.Angle(relEptCentre, relPtCentre, false);
+        double arcAngle = GetAngleBetweenVectors(relSptCentre, relEptCentre, false);
+        double startPtAngle = GetAngleBetweenVectors(relSptCentre, relPtCentre, false);
+        double endPtAngle = GetAngleBetweenVectors(relEptCentre, relPtCentre, false);
 
         //condition if relPt is in arc's angle
         if (Math.Min(startPtAngle, endPtAngle) < arcAngle)
@@ -230,11 +230,11 @@ namespace SyneLin.ConnectionCalculator
       var relPoint = GetVectorFromPoints(lP1, point);
 
       //scalar product
-      double scalarPrd = Vector3D.DotProduct(relPoint, vector.Normalize());
+      double scalarPrd = Vector3D.DotProduct(relPoint, vector.Normalize);
 
       // Same Pythagoras step as the in-plane case. Rounding can make the difference slightly
       // negative when the point lies on the line, and Math.Sqrt then returns NaN.
-      return Math.Sqrt(Math.Pow(relPoint.Magnitude(), 2) - Math.Pow(scalarPrd, 2));
+      return Math.Sqrt(Math.Pow(relPoint.Magnitude, 2) - Math.Pow(scalarPrd, 2));
     }
 
     /// <summary>
@@ -353,9 +353,9 @@ namespace SyneLin.ConnectionCalculator
     /// </summary>
     public static void PointMove(ref IPoint3D point, Vector3D displacement)
     {
-      point.X += displacement.GetX();
-      point.Y += displacement.GetY();
-      point.Z += displacement.GetZ();
+      point.X += displacement.X;
+      point.Y += displacement.Y;
+      point.Z += displacement.Z;
     }
 
     /// <summary>
@@ -387,7 +387,7 @@ namespace SyneLin.ConnectionCalculator
     /// <returns></returns>
     public static double GetAngleBetweenVectors(Vector3D vec1, Vector3D vec2, bool calculatePrecisely = false)
     {
-      double scalarPrd = Vector3D.DotProduct(vec1, vec2) / (vec1.Magnitude() * vec2.Magnitude());
+      double scalarPrd = Vector3D.DotProduct(vec1, vec2) / (vec1.Magnitude * vec2.Magnitude);
 
       if (calculatePrecisely == false)
         return Math.Acos(Math.Round(scalarPrd, 3));
@@ -405,11 +405,11 @@ namespace SyneLin.ConnectionCalculator
     /// <returns></returns>
     public static double GetSignedAngleBetweenVectors(Vector3D vec1, Vector3D vec2, IMatrix44 lcs, bool calculatePrecisely = false)
     {
-      double angle = Vector3D.Angle(vec1, vec2, calculatePrecisely);
+      double angle = GetAngleBetweenVectors(vec1, vec2, calculatePrecisely);
 
       // The sign comes from the cross product's direction along the first LCS axis. Perpendicular
       // or zero results are treated as negative.
-      if (!(Vector3D.DotProduct(Vector3D.CrossProduct(vec1, vec2), lcs.Axis[0]) > 0))
+      if (!(Vector3D.DotProduct(Vector3D.CrossProduct(vec1, vec2), lcs.AxisX) > 0))
         return -angle;
 
       return angle;
@@ -450,7 +450,7 @@ namespace SyneLin.ConnectionCalculator
       Vector3D v1 = GetVectorFromSegment(edges[0]);
       Vector3D v2 = GetVectorFromSegment(edges[1]);
       Vector3D cross = Vector3D.CrossProduct(v1, v2);
-      return cross.Normalize();
+      return cross.Normalize;
     }
 
     /// <summary>
@@ -466,23 +466,23 @@ namespace SyneLin.ConnectionCalculator
     {
       // Works in the plate's local system. A coordinate is kept only when its axis contribution is
       // perpendicular to the plane normal, and lcs.DividePoint maps the result back.
-      var lcsPt = lcs.MultiplyPoint(point3D);
+      var lcsPt = lcs.TransformToGCS(point3D);
 
       var newPt = new Point3D();
 
       var lcsStart = new Vector3D(1.0, 0, 0);
-      var newLCS_X = lcs.MultiplyVector(lcsStart);
+      var newLCS_X = lcs.TransformToGCS(lcsStart);
       newPt.X = (double)AnalyticGeometryCalculator.FlattenPointCoord(lcsPt.X, newLCS_X, planeNormal, calcTolerance, resTolerance);
 
       lcsStart = new Vector3D(0, 1.0, 0);
-      var newLCS_Y = lcs.MultiplyVector(lcsStart);
+      var newLCS_Y = lcs.TransformToGCS(lcsStart);
       newPt.Y = (double)AnalyticGeometryCalculator.FlattenPointCoord(lcsPt.Y, newLCS_Y, planeNormal, calcTolerance, resTolerance);
 
       lcsStart = new Vector3D(0, 0, 1.0);
-      var newLCS_Z = lcs.MultiplyVector(lcsStart);
+      var newLCS_Z = lcs.TransformToGCS(lcsStart);
       newPt.Z = (double)AnalyticGeometryCalculator.FlattenPointCoord(lcsPt.Z, newLCS_Z, planeNormal, calcTolerance, resTolerance);
 
-      return lcs.DividePoint(newPt) as Point3D;
+      return lcs.TransformToLCS(newPt) as Point3D;
     }
 
     public static double FlattenPointCoord(double pointCoord, Vector3D dirVec, Vector3D planeNormal, double calcTolerance = 1e-05, double resTolerance = 1e-10)

@@ -17,7 +17,6 @@ using Autodesk.AdvanceSteel.Spatial;
 using Autodesk.AdvanceSteel.Connection;
 using OM = SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
-using CDT.CDTProxy;
 using ConModeler.Data;
 using Singletons;
 using Matrix3d = Autodesk.AutoCAD.Geometry.Matrix3d;
@@ -71,9 +70,9 @@ namespace Singletons
 		{
 			this.IdeaId = ideaId;
 			this.IdeaCss = ideaCss;
-			this.Bounds = ideaCss.BoundingBox.ToWindows();
+			this.Bounds = ideaCss.Bounds;
 			// Only X and Y of the centre of gravity are kept.
-			this.CenterOfGravity = new System.Windows.Vector(ideaCss.GetCenterOfGravity().X, ideaCss.GetCenterOfGravity().Y);
+			this.CenterOfGravity = new System.Windows.Vector(ideaCss.CssCharact.Cgx, ideaCss.CssCharact.Cgy);
 		}
 
 		internal int IdeaId

@@ -42,19 +42,19 @@ namespace App.Singletons
 
 			if (no is CrossSectionParameter csp)
 			{
-				return GetTeklaStructureObject(teklaContext.ElementResolver.Resolve(csp.Material.Element));
+				return GetTeklaStructureObject(teklaContext.OpenModel.GetObject(csp.Material.Element));
 			}
 
 			if (no is CrossSectionComponent csc)
 			{
 				// Only the first component's material is used; an empty Components list throws
 				// here.
-				return GetTeklaStructureObject(teklaContext.ElementResolver.Resolve(csc.Components.First().Material.Element));
+				return GetTeklaStructureObject(teklaContext.OpenModel.GetObject(csc.Components.First().Material.Element));
 			}
 
 			if (no is CrossSectionGeneralColdFormed csgFormed)
 			{
-				return GetTeklaStructureObject(teklaContext.ElementResolver.Resolve(csgFormed.Material.Element));
+				return GetTeklaStructureObject(teklaContext.OpenModel.GetObject(csgFormed.Material.Element));
 			}
 
 			// Any other input type yields null.

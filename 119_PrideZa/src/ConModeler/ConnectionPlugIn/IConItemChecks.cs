@@ -145,7 +145,7 @@ namespace ConModeler.ConnectionPlugIn
 		/// Return class for area calculations
 		/// </summary>
 		/// <returns></returns>
-		SyneLin.ConnectionCalculator.CrtBlockSupportAreas.ISupportingAreaCalculator SupportingAreaCalculator();
+		SyneLin.ConnectionCalculator.CrtBlockSupportAreas.ICrtBlockSupportAreaCalculator SupportingAreaCalculator();
 
 		/// <summary>
 		/// Chain buckling verifications and check

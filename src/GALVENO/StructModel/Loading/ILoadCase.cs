@@ -24,5 +24,10 @@ namespace GALVENO.StructModel.Loading
 		/// True for a permanent load case that causes creep (a rheological one).
 		/// </summary>
 		bool IsPermanentRheoligical { get; }
+
+		/// <summary>
+		/// The loads on surfaces of the load case.
+		/// </summary>
+		System.Collections.Generic.IList<ILoadOnSurface> LoadsOnSurface { get; }
 	}
 }

@@ -38,5 +38,8 @@ namespace SyneLin.Connections.Model
 
         /// <summary>Ultimate tensile strength of the connector's grade.</summary>
         double fu { get; }
+
+        /// <summary>Yield strength of the connector's grade.</summary>
+        double fy { get; }
     }
 }

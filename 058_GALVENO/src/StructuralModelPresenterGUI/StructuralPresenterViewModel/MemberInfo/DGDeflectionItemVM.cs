@@ -30,7 +30,7 @@ namespace GALVENO.StructuralModelPresenterGUI.StructuralPresenterViewModel.Membe
 			{
 				// A zero check value is rated not applicable before the limit comparison, so it
 				// can never count as passed.
-				if (MathUtils.MathUtils.IsZero(CheckValue))
+				if (CI.Extension.IsZero(CheckValue))
 					return GALVENO.Results.Checks.CheckResult.NotApplicable;
 				else if (GALVENO.Results.Checks.CheckInfo.IfLeq(CheckValue, LimitValue))
 					return GALVENO.Results.Checks.CheckResult.Ok;

@@ -42,6 +42,9 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 		public bool MirrorY { get; set; } = false;
 		public bool MirrorZ { get; set; } = false;
 
+		/// <summary>Whether the member's axis is curved.</summary>
+		public bool AxisCurved { get; set; }
+
 		public IIdeaTaper Taper { get; set; } = null;
 		public Alignment Alignment { get; set; } = null;
 

@@ -81,46 +81,46 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     case CheckSetupData.TypeTable.TotalCapacity:
                         myTotalCapacityTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.LoadDeformation:
+                    case CheckSetupData.TypeTable.PlateDeformation:
                         myPlatesDeformationTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Plates:
+                    case CheckSetupData.TypeTable.Plate:
                         myPlatesTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PlatesFire:
+                    case CheckSetupData.TypeTable.PlateFire:
                         myPlatesTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsTimber:
+                    case CheckSetupData.TypeTable.BoltTimber:
                         myBoltTimberTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Bolts:
+                    case CheckSetupData.TypeTable.Bold:
                         myBoltsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsFire:
+                    case CheckSetupData.TypeTable.BoltFire:
                         myBoltsTabFire.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Anchors:
+                    case CheckSetupData.TypeTable.Anchor:
                         myBoltsTab_anchors.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PreBolts:
+                    case CheckSetupData.TypeTable.PreBold:
                         myBoltsTab_pretension.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Welds:
+                    case CheckSetupData.TypeTable.Weld:
                         myWeldsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.WeldsFire:
+                    case CheckSetupData.TypeTable.WeldFire:
                         myWeldsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.ConcreteBlocks:
+                    case CheckSetupData.TypeTable.ConBlock:
                         myCBlocksTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.BasePlateShear:
                         myShearResistanceTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Stiffnesess:
+                    case CheckSetupData.TypeTable.StiffnessBending:
                         myStiffnessTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.StiffnesessAxial:
+                    case CheckSetupData.TypeTable.StiffnessAxial:
                         myStiffnessAxialTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.Buckling:
@@ -162,7 +162,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     // previous table is never applied to the new one. Only after the switch is the
                     // new table's own ActualId restored.
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Plates;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Plate;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
 
                     // Column visibility is reapplied on every tab selection, so the grids follow
@@ -184,7 +184,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Plates != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PlatesFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
 
                     SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
@@ -204,7 +204,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 {
                     // This tab and the analysis tab change only SelectedTable and leave
                     // ActualItemTable untouched.
-                    myVm.SelectedTable = CheckSetupData.TypeTable.LoadDeformation;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
                 }
             }
             else if (e.AddedItems[0] == myBoltTimberTab)
@@ -212,7 +212,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsTimber;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;
                     myVm.ActualItemTable = myVm.BoltsTimber.ActualId;
                 }
             }
@@ -221,7 +221,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Bolts;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
 
                     SetColumnVisibility_Bolts();
@@ -232,7 +232,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
 
                     SetColumnVisibility_BoltsFire();
@@ -243,7 +243,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.BoltsAnchor != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Anchors;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                     myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
 
                     // Both anchor grids are given their lists on every selection, before
@@ -258,7 +258,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.PreBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PreBolts;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
                     myVm.ActualItemTable = myVm.PreBolts.ActualId;
 
                     SetColumnVisibility_Bolts();
@@ -269,7 +269,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Welds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Welds;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Weld;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
 
                     // LengthElem is shown only when PlasticWelds reports true, while MaterialName
@@ -287,7 +287,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Welds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldsFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldFire;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
 
                     bool steelMaterialVisibility = myVm.PlasticWelds();
@@ -303,7 +303,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.ConcreteBlocks != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlocks;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
                     myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
                 }
             }
@@ -332,7 +332,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Stiffnesess != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Stiffnesess;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
                     myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
                 }
             }
@@ -341,7 +341,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Stiffnesess != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnesessAxial;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;
                     myVm.ActualItemTable = myVm.StiffnesessAxial.ActualId;
                     myStiffnessGridAxial.DiViewModelList = myVm.StiffnesessAxial;
                 }

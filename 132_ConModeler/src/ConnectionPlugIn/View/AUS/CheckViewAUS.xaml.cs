@@ -47,70 +47,70 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
             {
                 switch (myVm.SelectedTable)
                 {
-                    case CheckSetupData.TypeTable.Result:
+                    case CheckSetupData.TypeTable.Analysis:
                         myAnalysisTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.TotalCapacity:
                         myTotalCapacityTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PlatesDeformation:
+                    case CheckSetupData.TypeTable.PlateDeformation:
                         myPlatesDeformationTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Plates:
+                    case CheckSetupData.TypeTable.Plate:
                         myPlatesTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PlatesFire:
+                    case CheckSetupData.TypeTable.PlateFire:
                         myPlatesTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Bolts:
+                    case CheckSetupData.TypeTable.Bold:
                         myBoltsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsFire:
+                    case CheckSetupData.TypeTable.BoltFire:
                         myBoltsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsAnchor:
+                    case CheckSetupData.TypeTable.Anchor:
                         myBoltsTab_anchors.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PreBolts:
+                    case CheckSetupData.TypeTable.PreBold:
                         myBoltsTab_pretension.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Welds:
+                    case CheckSetupData.TypeTable.Weld:
                         myWeldsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.WeldsFire:
+                    case CheckSetupData.TypeTable.WeldFire:
                         myWeldsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.ConcreteBlockCore:
+                    case CheckSetupData.TypeTable.ConBlock:
                         myCBlocksTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BasePlateShearCore:
+                    case CheckSetupData.TypeTable.BasePlateShear:
                         myShearResistanceTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.StiffnessCore:
+                    case CheckSetupData.TypeTable.StiffnessBending:
                         myStiffnessTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.TubularStiffnessAxialCore:
+                    case CheckSetupData.TypeTable.StiffnessAxial:
                         myStiffnessAxialTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.TubularBucklingCore:
+                    case CheckSetupData.TypeTable.Buckling:
                         myBucklingTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsTimber:
+                    case CheckSetupData.TypeTable.BoltTimber:
                         myBoltTimberTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.Fatigue:
                         myFatigueTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueSection:
+                    case CheckSetupData.TypeTable.FatigueSections:
                         myFatigueSectionTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueBolt:
+                    case CheckSetupData.TypeTable.FatigueBolts:
                         myFatigueBoltTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueAnchor:
+                    case CheckSetupData.TypeTable.FatigueAnchors:
                         myFatigueAnchorTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueWeld:
+                    case CheckSetupData.TypeTable.FatigueWelds:
                         myFatigueWeldsTab.IsSelected = true;
                         break;
                     default:
@@ -136,7 +136,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                     // Setting SelectedTable raises PropertyChanged, which comes back to
                     // MyVm_PropertyChanged and sets IsSelected on the tab that is already
                     // selected.
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Plates;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Plate;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
                     SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, "Gammaov");
@@ -150,7 +150,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Plates != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PlatesFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
                     SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, "Gammaov");
@@ -168,7 +168,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 // Like the analysis tab, the deformation tab leaves ActualItemTable unchanged.
                 if (myVm.PlatesDeformation != null)
                 {
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PlatesDeformation;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
                 }
             }
             else if (e.AddedItems[0] == myBoltsTab)
@@ -176,7 +176,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Bolts;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
                     SetColumnVisibility_Bolts();
                 }
@@ -186,7 +186,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
                     SetColumnVisibility_BoltsFire();
                 }
@@ -198,7 +198,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsTimber;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;
                     myVm.ActualItemTable = myVm.BoltsTimber.ActualId;
                 }
             }
@@ -209,7 +209,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsAnchor;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                     if (myVm.BoltsAnchor != null)
                     {
                         myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
@@ -222,7 +222,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.PreBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PreBolts;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
                     // The id comes from BoltsAnchor, not PreBolts. When there are no anchors,
                     // ActualItemTable stays 0.
                     if (myVm.BoltsAnchor != null)
@@ -237,7 +237,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Welds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Welds;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Weld;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
                     SetColumnVisibility(myWeldsGrid, myVm.WeldMaterialVisible, "MaterialName");
                     SetColumnVisibility(myWeldsGrid, myVm.WeldStrainVisible, "PlasticStrain");
@@ -250,7 +250,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Welds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldsFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldFire;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
                     SetColumnVisibility(myWeldsGridFr, myVm.WeldMaterialVisible, "MaterialName");
                     SetColumnVisibility(myWeldsGridFr, myVm.WeldStrainVisible, "PlasticStrain");
@@ -265,7 +265,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.ConcreteBlocks != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlockCore;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
                     myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
                 }
             }
@@ -275,7 +275,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 // the previously selected tab.
                 if (myVm.Analysis != null)
                 {
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Result;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Analysis;
                     SetColumnVisibility(myAnalysisGrid, myVm.SolverMessageVisible, "Message");
                 }
             }
@@ -284,7 +284,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.BasePlateShear != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BasePlateShearCore;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BasePlateShear;
                     myVm.ActualItemTable = myVm.BasePlateShear.ActualId;
                     SetColumnVisivility_BasePlateShear();
                 }
@@ -294,7 +294,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Stiffnesess != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessCore;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
                     myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
                 }
             }
@@ -303,7 +303,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.StiffnesessAxial != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.TubularStiffnessAxialCore;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;
                     myVm.ActualItemTable = myVm.StiffnesessAxial.ActualId;
                 }
             }
@@ -312,7 +312,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Bucklings != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.TubularBucklingCore;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Buckling;
                     myVm.ActualItemTable = myVm.Bucklings.ActualId;
                 }
             }
@@ -330,7 +330,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.FatigueWelds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeld;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWelds;
                     myVm.ActualItemTable = myVm.FatigueWelds.ActualId;
                     SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldMaterialVisible, "MaterialName");
                     SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldStrainVisible, "PlasticStrain");
@@ -352,7 +352,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.FatigueSections != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSection;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSections;
                     myVm.ActualItemTable = myVm.FatigueSections.ActualId;
                 }
             }
@@ -361,7 +361,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.FatigueBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
                     myVm.ActualItemTable = myVm.FatigueBolts.ActualId;
                 }
             }
@@ -370,7 +370,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.FatigueAnchors != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchor;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchors;
                     myVm.ActualItemTable = myVm.FatigueAnchors.ActualId;
                 }
             }

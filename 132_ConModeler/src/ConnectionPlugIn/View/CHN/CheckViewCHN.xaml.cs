@@ -47,67 +47,67 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 CheckSetupData.TypeTable t = this.myVm.SelectedTable;
                 switch (t)
                 {
-                    case (CheckSetupData.TypeTable.tbAnalysis):
+                    case (CheckSetupData.TypeTable.Analysis):
                         this.myAnalysisTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbTotalCapacity):
+                    case (CheckSetupData.TypeTable.TotalCapacity):
                         this.myTotalCapacityTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbPlatesLd):
+                    case (CheckSetupData.TypeTable.PlateDeformation):
                         this.myPlatesDeformationTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbPlates):
+                    case (CheckSetupData.TypeTable.Plate):
                         this.myPlatesTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbPlates_Fires):
+                    case (CheckSetupData.TypeTable.PlateFire):
                         this.myPlatesTabFr.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBolt):
+                    case (CheckSetupData.TypeTable.Bold):
                         this.myBoltsTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBolt_Fire):
+                    case (CheckSetupData.TypeTable.BoltFire):
                         this.myBoltsTabFr.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBoltTimber):
+                    case (CheckSetupData.TypeTable.BoltTimber):
                         this.myBoltTimberTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBoltAnchor):
+                    case (CheckSetupData.TypeTable.Anchor):
                         this.myBoltsTab_anchors.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBoltPre):
+                    case (CheckSetupData.TypeTable.PreBold):
                         this.myBoltsTab_pretension.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbWelds):
+                    case (CheckSetupData.TypeTable.Weld):
                         this.myWeldsTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbWelds_Fire):
+                    case (CheckSetupData.TypeTable.WeldFire):
                         this.myWeldsTabFr.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbConcreteBlock):
+                    case (CheckSetupData.TypeTable.ConBlock):
                         this.myCBlocksTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbShearResistance):
+                    case (CheckSetupData.TypeTable.BasePlateShear):
                         this.myShearResistanceTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbStiffness):
+                    case (CheckSetupData.TypeTable.StiffnessBending):
                         this.myStiffnessTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbStiffnessAxial):
+                    case (CheckSetupData.TypeTable.StiffnessAxial):
                         this.myStiffnessAxialTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbBucklingKmod):
+                    case (CheckSetupData.TypeTable.Buckling):
                         this.myBucklingTab.IsSelected = true;
                         break;
                     case (CheckSetupData.TypeTable.tbFatigues):
                         this.myFatigueTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbFatigueSections):
+                    case (CheckSetupData.TypeTable.FatigueSections):
                         this.myFatigueSectionTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbFatigueBolts):
+                    case (CheckSetupData.TypeTable.FatigueBolts):
                         this.myFatigueBoltTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbFatigueWelds):
+                    case (CheckSetupData.TypeTable.FatigueWelds):
                         this.myFatigueWeldsTab.IsSelected = true;
                         break;
                     default:
@@ -147,7 +147,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 // Setting SelectedTable raises PropertyChanged back into myVm_PropertyChanged,
                 // which selects this same tab. That select is a no-op because the tab is already
                 // selected.
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbPlates;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Plate;
                 this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
 
                 // Column visibility is reapplied every time the tab is entered, so changes to the
@@ -170,7 +170,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbPlates_Fires;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                 this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
 
                 SetColumnVisibility(myPlatesGrid, this.myVm.PlatesMaterialVisible, nameof(PlateVM.MaterialName));
@@ -188,7 +188,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                     return;
                 }
 
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbPlatesLd;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
                 return;
             }
             if (e.AddedItems[0] == myBoltsTab)
@@ -199,7 +199,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBolt;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
                 this.myVm.ActualItemTable = this.myVm.Bolts.ActualId;
                 // The grid's DiViewModelList is reassigned on each entry, so the grid always shows
                 // the view model's current Bolts and BoltsInfo lists.
@@ -218,7 +218,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBolt_Fire;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
                 this.myVm.ActualItemTable = this.myVm.Bolts.ActualId;
                 this.myBoltsGrid.DiViewModelList = this.myVm.Bolts;
                 this.myBoltsGridInfo.DiViewModelList = this.myVm.BoltsInfo;
@@ -234,7 +234,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBoltTimber;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;
                 // The row position is taken from BoltsTimber.
                 this.myVm.ActualItemTable = this.myVm.BoltsTimber.ActualId;
                 return;
@@ -249,7 +249,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBoltAnchor;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                 // Only BoltsAnchor carries the row position. When only the compression list
                 // exists, ActualItemTable stays at 0.
                 if (this.myVm.BoltsAnchor != null)
@@ -266,7 +266,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBoltPre;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
                 this.myVm.ActualItemTable = this.myVm.PreBolts.ActualId;
                 this.myPreBoltsGrid.DiViewModelList = this.myVm.PreBolts;
 
@@ -281,7 +281,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbWelds;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Weld;
                 this.myVm.ActualItemTable = this.myVm.Welds.ActualId;
                 this.myWeldsGrid.DiViewModelList = this.myVm.Welds;
 
@@ -298,7 +298,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbWelds_Fire;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.WeldFire;
                 this.myVm.ActualItemTable = this.myVm.Welds.ActualId;
                 this.myWeldsGrid.DiViewModelList = this.myVm.Welds;
 
@@ -315,7 +315,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbConcreteBlock;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
                 this.myVm.ActualItemTable = this.myVm.ConcreteBlocks.ActualId;
                 this.myConcreteBlockGrid.DiViewModelList = this.myVm.ConcreteBlocks;
 
@@ -334,7 +334,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
 
                 // The analysis table does not touch ActualItemTable, so whatever row position was
                 // set before stays as it is.
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbAnalysis;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Analysis;
                 this.myAnalysisGrid.DiViewModelList = this.myVm.Analysis;
                 // The solver message column is shown only when the view model flags solver
                 // messages as visible. The same flag governs the total capacity grid.
@@ -350,7 +350,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbStiffness;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
                 this.myVm.ActualItemTable = this.myVm.Stiffnesess.ActualId;
                 this.myStiffnessGrid.DiViewModelList = this.myVm.Stiffnesess;
                 this.myStiffnessGridAxial.DiViewModelList = this.myVm.StiffnesessAxial;
@@ -365,7 +365,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbStiffnessAxial;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;
                 this.myVm.ActualItemTable = this.myVm.StiffnesessAxial.ActualId;
                 this.myStiffnessGrid.DiViewModelList = this.myVm.StiffnesessAxial;
                 this.myStiffnessGridAxial.DiViewModelList = this.myVm.StiffnesessAxial;
@@ -380,7 +380,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbBucklingKmod;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.Buckling;
                 this.myVm.ActualItemTable = this.myVm.Bucklings.ActualId;
                 this.myBucklingGrid.DiViewModelList = this.myVm.Bucklings;
                 return;
@@ -394,7 +394,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 }
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbTotalCapacity;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.TotalCapacity;
                 this.myVm.ActualItemTable = this.myVm.TotalCapacity.ActualId;
                 this.myTotalCapacityGrid.DiViewModelList = this.myVm.TotalCapacity;
                 SetColumnVisibility(myTotalCapacityGrid, this.myVm.SolverMessageVisible, nameof(TotalCapacityVM.Message));
@@ -408,7 +408,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 if (this.myVm.FatigueWelds == null) return;
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbFatigueWelds;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWelds;
                 this.myVm.ActualItemTable = this.myVm.FatigueWelds.ActualId;
                 SetColumnVisibility(myFatigueWeldsGrid, this.myVm.WeldMaterialVisible, nameof(FatigueWeldVM.MaterialName));
                 SetColumnVisibility(myFatigueWeldsGrid, this.myVm.WeldStrainVisible, nameof(FatigueWeldVM.PlasticStrain));
@@ -431,7 +431,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 if (this.myVm.FatigueSections == null) return;
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbFatigueSections;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSections;
                 this.myVm.ActualItemTable = this.myVm.FatigueSections.ActualId;
                 return;
             }
@@ -441,7 +441,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 if (this.myVm.FatigueBolts == null) return;
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbFatigueBolts;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
                 this.myVm.ActualItemTable = this.myVm.FatigueBolts.ActualId;
                 return;
             }

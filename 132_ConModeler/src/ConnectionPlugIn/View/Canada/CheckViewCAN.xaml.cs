@@ -66,43 +66,43 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     case CheckSetupData.TypeTable.Analysis:
                         this.myAnalysisTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Total:
+                    case CheckSetupData.TypeTable.TotalCapacity:
                         this.myTotalCapacityTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PlatesDeformation:
+                    case CheckSetupData.TypeTable.PlateDeformation:
                         this.myPlatesDeformationTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Plates:
+                    case CheckSetupData.TypeTable.Plate:
                         this.myPlatesTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.PlatesFire:
+                    case CheckSetupData.TypeTable.PlateFire:
                         this.myPlatesTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Bolts:
+                    case CheckSetupData.TypeTable.Bold:
                         this.myBoltsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsFire:
+                    case CheckSetupData.TypeTable.BoltFire:
                         this.myBoltsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsAnchor:
+                    case CheckSetupData.TypeTable.Anchor:
                         this.myBoltsTab_anchors.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsPretension:
+                    case CheckSetupData.TypeTable.PreBold:
                         this.myBoltsTab_pretension.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Welds:
+                    case CheckSetupData.TypeTable.Weld:
                         this.myWeldsTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.WeldsFire:
+                    case CheckSetupData.TypeTable.WeldFire:
                         this.myWeldsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.ConcreteBlocks:
+                    case CheckSetupData.TypeTable.ConBlock:
                         this.myCBlocksTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.BasePlateShear:
                         this.myShearResistanceTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Stiffness:
+                    case CheckSetupData.TypeTable.StiffnessBending:
                         this.myStiffnessTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.StiffnessAxial:
@@ -117,16 +117,16 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     case CheckSetupData.TypeTable.Fatigue:
                         this.myFatigueTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueSection:
+                    case CheckSetupData.TypeTable.FatigueSections:
                         this.myFatigueSectionTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueBolt:
+                    case CheckSetupData.TypeTable.FatigueBolts:
                         this.myFatigueBoltTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueAnchor:
+                    case CheckSetupData.TypeTable.FatigueAnchors:
                         this.myFatigueAnchorTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueWeld:
+                    case CheckSetupData.TypeTable.FatigueWelds:
                         this.myFatigueWeldsTab.IsSelected = true;
                         break;
                     default:
@@ -152,7 +152,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     // is set to the id held by the new table's own list. The same three-step order
                     // is used for every table that tracks a current item.
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Plates;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Plate;
                     this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
                     // Column visibility is reapplied on every selection because the flags in the
                     // view model can change between visits to this tab.
@@ -170,7 +170,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Plates != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.PlatesFire;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
                     SetColumnVisibility(this.myPlatesGrid, this.myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(this.myPlatesGridInfo, this.myVm.PlatesMaterialGamaVisible, "Gammaov");
@@ -185,7 +185,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 {
                     // The analysis and plate-deformation tables only switch SelectedTable and
                     // leave ActualItemTable as it is.
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.PlatesDeformation;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
                 }
             }
             else if ((RadTabItem)e.AddedItems[0] == this.myBoltsTab)
@@ -193,7 +193,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Bolts != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Bolts;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
                     this.myVm.ActualItemTable = this.myVm.Bolts.ActualId;
                     this.SetColumnVisibility_Bolts();
                 }
@@ -203,7 +203,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Bolts != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltsFire;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
                     this.myVm.ActualItemTable = this.myVm.Bolts.ActualId;
                     this.SetColumnVisibility_BoltsFire();
                 }
@@ -222,7 +222,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.BoltsAnchor != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltsAnchor;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                     this.myVm.ActualItemTable = this.myVm.BoltsAnchor.ActualId;
                     this.SetColumnVisibility_Anchors();
                 }
@@ -232,7 +232,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.PreBolts != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltsPretension;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
                     this.myVm.ActualItemTable = this.myVm.PreBolts.ActualId;
                     this.SetColumnVisibility_Bolts();
                 }
@@ -242,7 +242,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Welds != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Welds;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Weld;
                     this.myVm.ActualItemTable = this.myVm.Welds.ActualId;
                     this.SetColumnVisibility(this.myWeldsGrid, this.myVm.WeldMaterialVisible, "MaterialName");
                     this.SetColumnVisibility(this.myWeldsGrid, this.myVm.WeldStrainVisible, "PlasticStrain");
@@ -255,7 +255,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Welds != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.WeldsFire;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.WeldFire;
                     this.myVm.ActualItemTable = this.myVm.Welds.ActualId;
                     // On the fire weld table the material column is always shown, whatever
                     // WeldMaterialVisible says.
@@ -270,7 +270,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (myVm.FatigueWelds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeld;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWelds;
                     myVm.ActualItemTable = myVm.FatigueWelds.ActualId;
                     SetColumnVisibility(this.myFatigueWeldsGrid, myVm.WeldMaterialVisible, "MaterialName");
                     SetColumnVisibility(this.myFatigueWeldsGrid, myVm.WeldStrainVisible, "PlasticStrain");
@@ -282,7 +282,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.ConcreteBlocks != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlocks;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
                     this.myVm.ActualItemTable = this.myVm.ConcreteBlocks.ActualId;
                 }
             }
@@ -310,7 +310,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Stiffnesess != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Stiffness;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
                     this.myVm.ActualItemTable = this.myVm.Stiffnesess.ActualId;
                 }
             }
@@ -337,7 +337,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.TotalCapacity != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Total;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.TotalCapacity;
                     this.myVm.ActualItemTable = this.myVm.TotalCapacity.ActualId;
                 }
             }
@@ -355,7 +355,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.FatigueSections != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSection;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSections;
                     this.myVm.ActualItemTable = this.myVm.FatigueSections.ActualId;
                 }
             }
@@ -364,7 +364,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.FatigueBolts != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
                     this.myVm.ActualItemTable = this.myVm.FatigueBolts.ActualId;
                 }
             }
@@ -373,7 +373,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.FatigueAnchors != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchor;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchors;
                     this.myVm.ActualItemTable = this.myVm.FatigueAnchors.ActualId;
                 }
             }

@@ -48,10 +48,10 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.Analysis:
 					this.myAnalysisTab.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.Total:
+				case CheckSetupData.TypeTable.TotalCapacity:
 					this.myTotalCapacityTab.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.PlateLD:
+				case CheckSetupData.TypeTable.PlateDeformation:
 					this.myPlatesDeformationTab.IsSelected = true;
 					break;
 				case CheckSetupData.TypeTable.Plate:
@@ -60,7 +60,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.PlateFire:
 					this.myPlatesTabFr.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.Bolt:
+				case CheckSetupData.TypeTable.Bold:
 					this.myBoltsTab.IsSelected = true;
 					break;
 				case CheckSetupData.TypeTable.BoltFire:
@@ -69,12 +69,12 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.BoltTimber:
 					this.myBoltTimberTab.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.BoltAnchor:
+				case CheckSetupData.TypeTable.Anchor:
 					{
 						this.myBoltsTab_anchors.IsSelected = true;
 						break;
 					}
-				case CheckSetupData.TypeTable.BoltPreBolt:
+				case CheckSetupData.TypeTable.PreBold:
 					this.myBoltsTab_pretension.IsSelected = true;
 					break;
 				case CheckSetupData.TypeTable.Weld:
@@ -83,13 +83,13 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.WeldFire:
 					this.myWeldsTabFire.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.ConcreteBlock:
+				case CheckSetupData.TypeTable.ConBlock:
 					this.myCBlocksTab.IsSelected = true;
 					break;
 				case CheckSetupData.TypeTable.BasePlateShear:
 					this.myShearResistanceTab.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.Stiffness:
+				case CheckSetupData.TypeTable.StiffnessBending:
 					this.myStiffnessTab.IsSelected = true;
 					break;
 				case CheckSetupData.TypeTable.StiffnessAxial:
@@ -101,13 +101,13 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.Fatigue:
 					this.myFatigueTab.IsSelected = true;
 					break;
-                case CheckSetupData.TypeTable.FatigueSection:
+                case CheckSetupData.TypeTable.FatigueSections:
                     this.myFatigueSectionTab.IsSelected = true;
                     break;
-                case CheckSetupData.TypeTable.FatigueBolt:
+                case CheckSetupData.TypeTable.FatigueBolts:
                     this.myFatigueBoltTab.IsSelected = true;
                     break;
-                case CheckSetupData.TypeTable.FatigueAnchor:
+                case CheckSetupData.TypeTable.FatigueAnchors:
                     this.myFatigueAnchorTab.IsSelected = true;
                     break;
                 case CheckSetupData.TypeTable.FatigueWelds:
@@ -165,7 +165,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				// was.
 				if (myVm.PlatesDeformation != null)
 				{
-					myVm.SelectedTable = CheckSetupData.TypeTable.PlateLD;
+					myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
 				}
 			}
 			else if ((RadTabItem)e.AddedItems[0] == myBoltsTab)
@@ -173,7 +173,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if (myVm.Bolts != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Bolt;
+					myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
 					myVm.ActualItemTable = myVm.Bolts.ActualId;
 					SetColumnVisibility_Bolts();
 				}
@@ -204,7 +204,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
                 if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.BoltAnchor;
+					myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                     if (myVm.BoltsAnchor != null)
                     {
                         myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
@@ -219,7 +219,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if (myVm.PreBolts != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.BoltPreBolt;
+					myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
 					myVm.ActualItemTable = myVm.PreBolts.ActualId;
 					// The pretension tab reuses the bolt column rules; those rules also touch
 					// myPreBoltsGrid, so its Detailing column follows IsDetailing.
@@ -285,7 +285,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
                 if (myVm.FatigueSections != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSection;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSections;
                     myVm.ActualItemTable = myVm.FatigueSections.ActualId;
                 }
             }
@@ -294,7 +294,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
                 if (myVm.FatigueBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
                     myVm.ActualItemTable = myVm.FatigueBolts.ActualId;
                 }
             }
@@ -303,7 +303,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if(myVm.ConcreteBlocks != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlock;
+					myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
 					myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
 				}
 			}
@@ -333,7 +333,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if(myVm.Stiffnesess != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Stiffness;
+					myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
 					myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
 				}
 			}
@@ -360,7 +360,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if (myVm.TotalCapacity != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Total;
+					myVm.SelectedTable = CheckSetupData.TypeTable.TotalCapacity;
 					myVm.ActualItemTable = myVm.TotalCapacity.ActualId;
 				}
 			}
@@ -369,7 +369,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if (myVm.FatigueAnchors != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchor;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchors;
 					myVm.ActualItemTable = myVm.FatigueAnchors.ActualId;
 				}
 			}

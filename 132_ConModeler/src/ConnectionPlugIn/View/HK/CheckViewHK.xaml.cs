@@ -49,48 +49,48 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                         myTotalCapacityTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.PlatesDeformation:
+                    case CheckSetupData.TypeTable.PlateDeformation:
                         myPlatesDeformationTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.Plates:
+                    case CheckSetupData.TypeTable.Plate:
                         myPlatesTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.PlatesFire:
+                    case CheckSetupData.TypeTable.PlateFire:
                         myPlatesTabFr.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.Bolts:
+                    case CheckSetupData.TypeTable.Bold:
                         myBoltsTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.BoltsFire:
+                    case CheckSetupData.TypeTable.BoltFire:
                         myBoltsTabFr.IsSelected = true;
                         break;
 
                     case CheckSetupData.TypeTable.BoltTimber:
                         myBoltTimberTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltAnchor:
+                    case CheckSetupData.TypeTable.Anchor:
                         myBoltsTab_anchors.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.BoltsPretension:
+                    case CheckSetupData.TypeTable.PreBold:
                         myBoltsTab_pretension.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.Welds:
+                    case CheckSetupData.TypeTable.Weld:
                         myWeldsTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.WeldsFr:
+                    case CheckSetupData.TypeTable.WeldFire:
                         myWeldsTabFr.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.ConcreteBlocks:
+                    case CheckSetupData.TypeTable.ConBlock:
                         myCBlocksTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.Stiffness:
+                    case CheckSetupData.TypeTable.StiffnessBending:
                         myStiffnessTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.StiffnessAxial:
@@ -106,7 +106,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                     case CheckSetupData.TypeTable.FatigueSections:
                         myFatigueSectionTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.FatigueBolt:
+                    case CheckSetupData.TypeTable.FatigueBolts:
                         myFatigueBoltTab.IsSelected = true;
                         break;
 
@@ -140,7 +140,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                     // therefore happens with no row picked, and the row id stored for the new
                     // table is applied only afterwards.
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Plates;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Plate;
                     // The row id is restored last, so the new table opens on the row it last had
                     // selected. If the order is swapped, a row id from one table could be applied
                     // to another table.
@@ -164,7 +164,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
               if(myVm.Plates != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PlatesFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
 
                     SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, "MaterialName");
@@ -182,7 +182,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 {
                     // ActualItemTable is not set here, so this table keeps whatever row was
                     // selected before.
-                    myVm.SelectedTable = CheckSetupData.TypeTable.PlatesDeformation;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
    
 
                 }
@@ -192,7 +192,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Bolts;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
                     // The grids are bound again on each visit, so they follow any new collection
                     // the view model has swapped in since the last visit.
@@ -207,7 +207,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
               if(myVm.Bolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsFire;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
                     myVm.ActualItemTable = myVm.Bolts.ActualId;
                     myBoltsGrid.DiViewModelList = myVm.Bolts;
                     myBoltsGridInfo.DiViewModelList = myVm.BoltsInfo;
@@ -233,7 +233,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltAnchor;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
                     myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
 
                 }
@@ -243,7 +243,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.PreBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.BoltsPretension;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
                     myVm.ActualItemTable = myVm.PreBolts.ActualId;
                     myPreBoltsGrid.DiViewModelList = myVm.PreBolts;
                     // The pretension tab shares the bolt column rule, which sets Detailing on both
@@ -256,7 +256,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.Welds != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Welds;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.Weld;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
                     myWeldsGrid.DiViewModelList = myVm.Welds;
                     SetColumnVisibility_Welds();
@@ -267,7 +267,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if ((myVm.Welds != null))
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldsFr;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.WeldFire;
                     myVm.ActualItemTable = myVm.Welds.ActualId;
                     myWeldsGrid.DiViewModelList = myVm.Welds;
                     SetColumnVisibility_WeldsFire();
@@ -278,7 +278,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.ConcreteBlocks != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlocks;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
                     myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
                     myConcreteBlockGrid.DiViewModelList = myVm.ConcreteBlocks;
                     // The AeffNet and Aeff columns are set from opposite values of
@@ -303,7 +303,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.Stiffnesess != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Stiffness;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
                     myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
                     myStiffnessGrid.DiViewModelList = myVm.Stiffnesess;
                     // Both stiffness grids are bound on each visit, even though only one of them
@@ -387,7 +387,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.FatigueBolts != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
                     myVm.ActualItemTable = myVm.FatigueBolts.ActualId;
                 }
             }

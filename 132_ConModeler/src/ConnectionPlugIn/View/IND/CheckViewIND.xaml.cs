@@ -41,7 +41,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myAnalysisTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.TotalResources:
+					case CheckSetupData.TypeTable.TotalCapacity:
 						this.myTotalCapacityTab.IsSelected = true;
 						break;
 
@@ -57,11 +57,11 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myPlatesTabFr.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.BoltCheck:
+					case CheckSetupData.TypeTable.Bold:
 						this.myBoltsTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.BoltCheckFire:
+					case CheckSetupData.TypeTable.BoltFire:
 						this.myBoltsTabFr.IsSelected = true;
 						break;
 
@@ -69,11 +69,11 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myBoltTimberTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.BoltAnchor:
+					case CheckSetupData.TypeTable.Anchor:
 						this.myBoltsTab_anchors.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.BoltPreload:
+					case CheckSetupData.TypeTable.PreBold:
 						this.myBoltsTab_pretension.IsSelected = true;
 						break;
 
@@ -85,19 +85,19 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myWeldsTabFr.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.ConcreteBlock:
+					case CheckSetupData.TypeTable.ConBlock:
 						this.myCBlocksTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.StiffnessCheck:
+					case CheckSetupData.TypeTable.StiffnessBending:
 						this.myStiffnessTab.IsSelected = true;
 						break;
 					
-					case CheckSetupData.TypeTable.StiffnessCheckAxial:
+					case CheckSetupData.TypeTable.StiffnessAxial:
 						this.myStiffnessAxialTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.BucklingCheck:
+					case CheckSetupData.TypeTable.Buckling:
 						this.myBucklingTab.IsSelected = true;
 						break;
 
@@ -109,10 +109,10 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myFatigueSectionTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.FatigueBolt:
+					case CheckSetupData.TypeTable.FatigueBolts:
 						this.myFatigueBoltTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueWeld:
+					case CheckSetupData.TypeTable.FatigueWelds:
 						this.myFatigueWeldsTab.IsSelected = true;
 						break;
 
@@ -179,7 +179,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.Bolts != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltCheck;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
 					this.myVm.ActualItemTable = myVm.Bolts.ActualId;
 
 					this.myBoltsGrid.DiViewModelList = myVm.Bolts;
@@ -192,7 +192,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.Bolts != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltCheckFire;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltFire;
 					this.myVm.ActualItemTable = myVm.Bolts.ActualId;
 
 					this.myBoltsGrid.DiViewModelList = myVm.Bolts;
@@ -205,7 +205,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.PreBolts != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltPreload;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
 					this.myVm.ActualItemTable = myVm.PreBolts.ActualId;
 
 					this.myPreBoltsGrid.DiViewModelList = myVm.PreBolts;
@@ -219,7 +219,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.BoltsAnchor != null || this.myVm.BoltsAnchorCompression != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltAnchor;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
 					this.myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
 				}
 			}
@@ -265,7 +265,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.ConcreteBlocks != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlock;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
 					this.myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
 
 					this.myConcreteBlockGrid.DiViewModelList = myVm.ConcreteBlocks;
@@ -288,7 +288,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.Stiffnesess != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessCheck;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
 					this.myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
 
 					// Both stiffness grids are given their lists together, so the axial grid is
@@ -302,7 +302,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.StiffnesessAxial != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessCheckAxial;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;
 					this.myVm.ActualItemTable = myVm.StiffnesessAxial.ActualId;
 
 					// Both grids are pointed at the axial list while the axial tab is active.
@@ -315,7 +315,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.Bucklings != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.BucklingCheck;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.Buckling;
 					this.myVm.ActualItemTable = myVm.Bucklings.ActualId;
 
 					this.myBucklingGrid.DiViewModelList = myVm.Bucklings;
@@ -326,7 +326,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.TotalCapacity != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.TotalResources;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.TotalCapacity;
 					this.myVm.ActualItemTable = myVm.TotalCapacity.ActualId;
 
 					this.myTotalCapacityGrid.DiViewModelList = myVm.TotalCapacity;
@@ -338,7 +338,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.FatigueWelds != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeld;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWelds;
 					this.myVm.ActualItemTable = myVm.FatigueWelds.ActualId;
 					SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldMaterialVisible, "MaterialName");
 					SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldStrainVisible, "PlasticStrain");
@@ -368,7 +368,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.FatigueBolts != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
 					this.myVm.ActualItemTable = myVm.FatigueBolts.ActualId;
 				}
 			}

@@ -44,7 +44,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					case CheckSetupData.TypeTable.Analysis:
 						myAnalysisTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.Total:
+					case CheckSetupData.TypeTable.TotalCapacity:
 						myTotalCapacityTab.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.Plate:
@@ -53,22 +53,22 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					case CheckSetupData.TypeTable.PlateFire:
 						myPlatesTabFr.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.PlateLd:
+					case CheckSetupData.TypeTable.PlateDeformation:
 						myPlatesDeformationTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.Bolt:
+					case CheckSetupData.TypeTable.Bold:
 						myBoltsTab.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.BoltFire:
 						myBoltsTabFr.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.BoltAnchor:
+					case CheckSetupData.TypeTable.Anchor:
 						myBoltsTab_anchors.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.BoltTimber:
 						myBoltTimberTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.BoltPre:
+					case CheckSetupData.TypeTable.PreBold:
 						myBoltsTab_pretension.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.Weld:
@@ -77,10 +77,10 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					case CheckSetupData.TypeTable.WeldFire:
 						myWeldsTabFr.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.ConcreteBlocks:
+					case CheckSetupData.TypeTable.ConBlock:
 						myCBlocksTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.Stiffness:
+					case CheckSetupData.TypeTable.StiffnessBending:
 						myStiffnessTab.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.StiffnessAxial:
@@ -95,13 +95,13 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					case CheckSetupData.TypeTable.FatigueWeldSection:
 						myFatigueSectionTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueBolt:
+					case CheckSetupData.TypeTable.FatigueBolts:
 						myFatigueBoltTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueAnchor:
+					case CheckSetupData.TypeTable.FatigueAnchors:
 						myFatigueAnchorTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueSupport:
+					case CheckSetupData.TypeTable.FatigueWelds:
 						myFatigueWeldsTab.IsSelected = true;
 						break;
 					// Any TypeTable value without a tab here throws, so a new enum member needs a
@@ -163,7 +163,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				{
 					// This tab leaves ActualItemTable as it is, unlike the other list tabs that
 					// reset and restore it.
-					myVm.SelectedTable = CheckSetupData.TypeTable.PlateLd;
+					myVm.SelectedTable = CheckSetupData.TypeTable.PlateDeformation;
 				}
 			}
 			else if ((RadTabItem)e.AddedItems[0] == myBoltsTab)
@@ -171,7 +171,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.Bolts != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Bolt;
+					myVm.SelectedTable = CheckSetupData.TypeTable.Bold;
 					myVm.ActualItemTable = myVm.Bolts.ActualId;
 					SetColumnVisibility_Bolts();
 				}
@@ -202,7 +202,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.PreBolts != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.BoltPre;
+					myVm.SelectedTable = CheckSetupData.TypeTable.PreBold;
 					myVm.ActualItemTable = myVm.PreBolts.ActualId;
 					SetColumnVisibility_Bolts();
 				}
@@ -212,7 +212,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.BoltsAnchor != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.BoltAnchor;
+					myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
 					myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
 					SetColumnVisibility_Anchors();
 				}
@@ -246,7 +246,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.ConcreteBlocks != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.ConcreteBlocks;
+					myVm.SelectedTable = CheckSetupData.TypeTable.ConBlock;
 					myVm.ActualItemTable = myVm.ConcreteBlocks.ActualId;
 				}
 			}
@@ -265,7 +265,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.Stiffnesess != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Stiffness;
+					myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessBending;
 					myVm.ActualItemTable = myVm.Stiffnesess.ActualId;
 				}
 			}
@@ -292,7 +292,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.TotalCapacity != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Total;
+					myVm.SelectedTable = CheckSetupData.TypeTable.TotalCapacity;
 					myVm.ActualItemTable = myVm.TotalCapacity.ActualId;
 				}
 			}
@@ -303,7 +303,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					myVm.ActualItemTable = 0;
 					// The FatigueSupport table is shown by myFatigueWeldsTab; the case for
 					// FatigueSupport in myVm_PropertyChanged must keep the same pairing.
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSupport;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWelds;
 					myVm.ActualItemTable = myVm.FatigueWelds.ActualId;
 					SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldMaterialVisible, nameof(WeldCheckResDataVM.MaterialName));
 					SetColumnVisibility(myFatigueWeldsGrid, myVm.WeldStrainVisible, nameof(WeldCheckResDataVM.PlasticStrain));
@@ -333,7 +333,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.FatigueBolts != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolt;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueBolts;
 					myVm.ActualItemTable = myVm.FatigueBolts.ActualId;
 				}
 			}
@@ -342,7 +342,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.FatigueAnchors != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchor;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueAnchors;
 					myVm.ActualItemTable = myVm.FatigueAnchors.ActualId;
 				}
 			}

@@ -5,5 +5,8 @@ namespace GALVENO.StructModel.Libraries.Material
 	{
 		/// <summary>Ultimate tensile strength of the bolt.</summary>
 		double fu { get; }
+
+		/// <summary>Yield strength of the bolt.</summary>
+		double fy { get; }
 	}
 }

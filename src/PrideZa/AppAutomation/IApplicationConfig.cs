@@ -1,0 +1,14 @@
+namespace PrideZa.AppAutomation
+{
+	/// <summary>
+	/// How the application was started for automation.
+	/// </summary>
+	public interface IApplicationConfig
+	{
+		/// <summary>The port of the gRPC control channel; empty when none is used.</summary>
+		string GrpcControlPort { get; }
+
+		/// <summary>The id of the automation client; empty when the application is not automated.</summary>
+		string AutomationClientId { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.AppErrorHandler.Interfaces
+{
+	/// <summary>
+	/// Wraps the Windows message box.
+	/// </summary>
+	public interface IWindowsMessageBoxWrapper
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.ConnectionBasicTypes.SharedSettings.Models
+{
+	/// <summary>
+	/// Default materials of a new item.
+	/// </summary>
+	public class MaterialDefaults
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace PrideZa.SupportCenterConnector
+{
+	/// <summary>
+	/// Gives the addresses of the support center.
+	/// </summary>
+	public interface ISupportCenterUrlProvider
+	{
+	}
+}

@@ -9,17 +9,17 @@ namespace Singletons
         {
             // Only the English system takes the imperial factor; every other value takes the
             // metric branch.
-            if (importContext.GetUnitsSystem() == UnitsSystem.English)
+            if (importContext.BaseUnit == UnitsSystem.English)
             {
-                x = UnitFactors.MeasureImImportStatic(x);
-                y = UnitFactors.MeasureImImportStatic(y);
-                z = UnitFactors.MeasureImImportStatic(z);
+                x = App.Singletons.UnitExtensions.InchesToMetres(x);
+                y = App.Singletons.UnitExtensions.InchesToMetres(y);
+                z = App.Singletons.UnitExtensions.InchesToMetres(z);
             }
             else //metric
             {
-                x = UnitFactors.MeasureImImportMetric(x);
-                y = UnitFactors.MeasureImImportMetric(y);
-                z = UnitFactors.MeasureImImportMetric(z);
+                x = App.Singletons.UnitExtensions.ToMetres(x);
+                y = App.Singletons.UnitExtensions.ToMetres(y);
+                z = App.Singletons.UnitExtensions.ToMetres(z);
             }
 
             // All three axes use the same factor, so the vector stays in one unit.

@@ -29,15 +29,19 @@ namespace ConModeler.ConnectionPlugIn
 		public List<int> InternalForces { get; set; } = new List<int>();
 
 		/// <summary>
-		/// False for a load effect left out of the calculation and the report.
+		/// False for a load effect left out of the calculation and the report; true when data
+		/// without the flag is read.
 		/// </summary>
 		[DataMember]
-		public bool IsActive { get; set; }
+		public bool IsActive { get; set; } = true;
+
+		[OnDeserializing]
+		private void OnDeserializing(StreamingContext context) => IsActive = true;
 
 		/// <summary>
 		/// A new, empty load effect on every read.
 		/// </summary>
-		public static LoadEffectData Default => new LoadEffectData { Name = string.Empty, Description = string.Empty, IsActive = true };
+		public static LoadEffectData Default => new LoadEffectData { Name = string.Empty, Description = string.Empty };
 
 		/// <summary>
 		/// Copies the values of <paramref name="from"/> into <paramref name="to"/>; the list of force

@@ -8,5 +8,7 @@ namespace GALVENO.Results
 		TypeResults TypeResults { get; set; }
 
 		IResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
+
+		SelectionItemList SelectionItemList { get; }
 	}
 }

@@ -15,3 +15,4 @@ namespace GALVENO.StructModel.Steel { }
 namespace GALVENO.StructModel.Libraries.CrossSection.SurfaceAttachment { }
 namespace GALVENO.StructModel.Structure.Reinforcement3D { }
 namespace GALVENO.StructModel.CheckbotTools { }
+namespace GALVENO.StructModel.FEM1D { }

@@ -1,0 +1,26 @@
+using CI.DataModel;
+
+namespace GALVENO.Results
+{
+	/// <summary>
+	/// One piece of a selected model item as the solver files know it: its index in the solver,
+	/// physical type and length.
+	/// </summary>
+	public class ResObjectSelectItem
+	{
+		public ResObjectSelectItem(IModelItem item)
+		{
+			ModelItem = item;
+		}
+
+		public IModelItem ModelItem { get; }
+
+		public int ElemId { get; set; }
+
+		public int InxInSolver { get; set; }
+
+		public int IdPhysicalType1D { get; set; }
+
+		public double LengthElem { get; set; }
+	}
+}

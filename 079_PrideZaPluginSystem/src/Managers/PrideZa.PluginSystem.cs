@@ -203,6 +203,8 @@ internal class StateManager
 
             cancellationToken.ThrowIfCancellationRequested();
 
+            // hello and ready stored newer copies (the plug-in's info): carry on from the stored one
+            pluginProcess = Get(pluginProcess.SessionId);
             SetStatus(ref pluginProcess, PluginStatus.Started);
             
             return pluginProcess.Plugin.ToMaybe();

@@ -25,7 +25,7 @@ namespace PrideZa
 									  Plate plate,
 									  bool addPlateToOpenModel = true)
 			{
-				var material = GetMaterial(openModel, plate.Material);
+				var material = GetMaterial2(openModel, plate.Material);
 				var plateData = new PlateData();
 				// Model values are in millimetres; the open model takes metres, so 10 becomes
 				// 0.01.
@@ -72,7 +72,7 @@ namespace PrideZa
 				Vector3d csAxisX = default(Vector3d),
 					csAxisY = default(Vector3d),
 					csAxisZ = default(Vector3d);
-				coordinateSystem.GetCoordSystem(ref csOrigin, ref csAxisX, ref csAxisY, ref csAxisZ);
+				coordinateSystem.GetCoordSystem(out csOrigin, out csAxisX, out csAxisY, out csAxisZ);
 
 				var origin = new Media3D.Point3D(csOrigin.x, csOrigin.y, csOrigin.z);
 				var axisX = new Media3D.Vector3D(csAxisX.x, csAxisX.y, csAxisX.z);

@@ -24,5 +24,10 @@ namespace ConModeler.ConnectionPlugIn
 		{
 			return prop?.Material?.Name ?? LibCommand.CodeDependentData.GetDefaultWeldMaterial(designCode);
 		}
+
+		/// <summary>
+		/// True when the member exists at the current operation: it was made by an earlier one.
+		/// </summary>
+		public static bool CheckBeamOperationId(int currentOperationId, int beamOperationId) => beamOperationId < currentOperationId;
 	}
 }

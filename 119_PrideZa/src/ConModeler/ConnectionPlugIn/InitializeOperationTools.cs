@@ -64,7 +64,7 @@ namespace ConModeler.ConnectionPlugIn
 		public static IConnectedBeam GetCollinearBeam(IConnectedBeam pattern, IEnumerable<IConnectedBeam> beams)
 		{
 			GALVENO.StructModel.Libraries.CrossSection.ICrossSection patternCs = pattern.CrossSection;
-			var patternRefLineDir = CI.Geometry3D.GeomOperation.GetDirection(pattern.ReferenceLine[0]);
+			var patternRefLineDir = CI.Geometry3D.GeomOperation.ToMediaVector(CI.Geometry3D.GeomOperation.GetDirection(pattern.ReferenceLine[0]));
 			var patternBeamDir = pattern.GetToConnectionDir();
 
 			// beam with same cross section
@@ -78,7 +78,7 @@ namespace ConModeler.ConnectionPlugIn
 					continue;
 
 				GALVENO.StructModel.Libraries.CrossSection.ICrossSection beamCs = beam.CrossSection;
-				var beamRefLineDir = CI.Geometry3D.GeomOperation.GetDirection(beam.ReferenceLine[0]);
+				var beamRefLineDir = CI.Geometry3D.GeomOperation.ToMediaVector(CI.Geometry3D.GeomOperation.GetDirection(beam.ReferenceLine[0]));
 				var beamBeamDir = beam.GetToConnectionDir();
 
 				// Vector from the other member's connection point to the pattern's, normalised so

@@ -191,7 +191,7 @@ namespace PrideZa.AdvanceSteel
 			{
 				// The block stores only the material name, taken from the material that
 				// GetMaterial returns for the footing title.
-				SyneLin.OpenModel.Material.Material material = GetMaterial(openModel, footingIsolated.GetMaterialTitle());
+				SyneLin.OpenModel.Material.Material material = GetMaterial2(openModel, footingIsolated.GetMaterialTitle());
 				ConcreteBlock concreteBlock = new ConcreteBlock();
 				concreteBlock.Material = material.Name;
 				concreteBlock.Height = footingIsolated.GetHeight() * 1E-3;

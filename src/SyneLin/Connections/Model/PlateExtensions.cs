@@ -22,5 +22,12 @@ namespace SyneLin.Connections.Model
 					return false;
 			}
 		}
+
+		/// <summary>True when the plates' planes are parallel within the angle tolerance (radians).</summary>
+		public static bool AreParallel(IPlate plate1, IPlate plate2, double tolerance) =>
+			CI.Geometry3D.GeomOperation.IsParallel(plate1.Plane.Normal, plate2.Plane.Normal, tolerance);
+
+		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
+		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);
 	}
 }

@@ -20,7 +20,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			Vector v = default(Vector);
 			v = new Vector(radius, 0.0);
 			Point p = center + v;
-			Vector v2 = Vector.RotateSelf(v, n);
+			Vector v2 = (Vector)new System.Windows.Media.RotateTransform(n).Transform((Point)v);
 			Point p2 = center + v2;
 			Vector v3 = p - p2;
 			double length = v.Length;
@@ -37,7 +37,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			{
 				if (i != segmentCount - 1)
 				{
-					v2 = Vector.RotateSelf(v, (double)(i + 1) * n);
+					v2 = (Vector)new System.Windows.Media.RotateTransform((double)(i + 1) * n).Transform((Point)v);
 					p2 = center + v2;
 					points.Add(p2);
 				}

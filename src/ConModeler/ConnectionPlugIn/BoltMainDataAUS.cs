@@ -1,0 +1,9 @@
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Bolt check result of the AS report.
+	/// </summary>
+	public class BoltMainDataAUS : BoltCheckResData
+	{
+	}
+}

@@ -1,0 +1,16 @@
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// Pretensioned bolt check result as the AS report names its columns.
+	/// </summary>
+	public class PretensionedBoltMainDataAUS : BoltMainDataAUS
+	{
+		public double BoltShearForcePre { get; set; }
+
+		public double BoltShearResistanceAUS { get; set; }
+
+		public double UtilizationShear { get; set; }
+
+		public double UtilizationTensShearAUS { get; set; }
+	}
+}

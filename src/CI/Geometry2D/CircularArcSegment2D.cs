@@ -62,8 +62,9 @@ namespace CI.Geometry2D
 		/// <summary>Radius of the arc starting at <paramref name="startPoint"/> (0 when its points are in line).</summary>
 		public double GetRadius(ref Point startPoint) => GetArc(startPoint, out _, out double radius, out _, out _) ? radius : 0;
 
-		/// <summary>1 when the arc starting at <paramref name="startPoint"/> runs anticlockwise, -1 when clockwise, 0 when its points are in line.</summary>
-		public int IsCounterClockwise(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? System.Math.Sign(sweep) : 0;
+		/// <summary>1 when the arc starting at <paramref name="startPoint"/> runs anticlockwise as drawn (y down, the
+		/// sweep flag 0 of the callers' SVG arcs, so with decreasing angle), -1 when clockwise, 0 when its points are in line.</summary>
+		public int IsCounterClockwise(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? -System.Math.Sign(sweep) : 0;
 
 		/// <summary>The angle (degrees, 0 to 360) the arc starting at <paramref name="startPoint"/> sweeps.</summary>
 		public double GetAngle(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? System.Math.Abs(sweep) * 180 / System.Math.PI : 0;

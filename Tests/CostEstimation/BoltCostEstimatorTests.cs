@@ -36,6 +36,7 @@ namespace Tests.CostEstimation
         {
             public IConnectorProperties Properties { get; set; }
             public System.Windows.Point PositionInGrid { get; set; }
+            public double Length { get; set; }
             public int Id { get; set; }
             public string Name { get; set; }
             public int UniqueId { get; set; }

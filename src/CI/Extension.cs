@@ -69,6 +69,15 @@ namespace CI
 			}
 		}
 
+		/// <summary>Adds the entry unless the key is there already; true when added.</summary>
+		public static bool TryAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
+		{
+			if (dictionary.ContainsKey(key))
+				return false;
+			dictionary.Add(key, value);
+			return true;
+		}
+
 		public static void AddRange<T>(this ICollection<T> collection, IEnumerable<T> items)
 		{
 			foreach (T item in items)

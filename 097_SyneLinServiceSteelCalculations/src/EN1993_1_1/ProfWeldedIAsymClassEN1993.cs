@@ -161,8 +161,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 				load = 1;
 			}
 			// This check uses the signed maximum of the two local stresses, so it also catches the
-			// case where both are near zero.
-			if (Math.Abs(Math.Max(localSigmaTop, localSigmaBottom)) < 0.001)
+			// case where neither edge is in tension.
+			if (Math.Max(localSigmaTop, localSigmaBottom) < 0.001)
 			{
 				load = 1;
 			}

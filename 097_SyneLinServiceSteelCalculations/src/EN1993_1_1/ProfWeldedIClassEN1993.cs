@@ -155,8 +155,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 			{
 				load = 1;
 			}
-			// When both edge stresses are near zero, alpha is forced to 1.
-			if (Math.Abs(Math.Max(localSigmaTop, localSigmaBottom)) < 0.001)
+			// When neither edge is in tension, alpha is forced to 1.
+			if (Math.Max(localSigmaTop, localSigmaBottom) < 0.001)
 			{
 				load = 1;
 			}

@@ -53,8 +53,8 @@ public static class BoltGridDataConverter
         return boltInteraction switch
         {
             BoltShearType.Unspecified => throw new NotSupportedException(),
-            BoltShearType.InBasicMaterial => Enums.BoltShearTransfer.InMaterial,
-            BoltShearType.InBolts => Enums.BoltShearTransfer.InBolt,
+            BoltShearType.InBasicMaterial => Enums.BoltShearTransfer.Friction,
+            BoltShearType.InBolts => Enums.BoltShearTransfer.TensionShearInteraction,
             _ => throw new ArgumentOutOfRangeException(nameof(boltInteraction), boltInteraction, null)
         };
     }

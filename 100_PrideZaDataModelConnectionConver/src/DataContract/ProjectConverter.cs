@@ -63,7 +63,7 @@ namespace PrideZa.DataModel.Connection.Converters.DataContract
                     Description = newModel.DataContract.HeaderData.Description,
                     Members = EntityList.CreateRange(members),
                     Operations = EntityList.CreateRange(operations),
-                    AnalysisType = AnalysisType.CodeAnalysis,
+                    AnalysisType = AnalysisType.StressStrain,
                     DesignCode = PrideZa.DataModel.Common.Enums.DesignCode.None
                 });
             }

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using Unity;
+using ConModeler.ConnectionPlugIn;
 
 namespace DRDModeler.DRDPlugIn
 {

@@ -4,6 +4,7 @@ using System.Resources;
 using System.Text;
 using GALVENO.UI.Common.HtmlProtocol.Helpers;
 using Unity;
+using ConModeler.ConnectionPlugIn;
 
 namespace DRDModeler.DRDPlugIn
 {

@@ -8,7 +8,7 @@ namespace SyneLin.Connections.Model
     /// All members are settable, so the base plate, concrete block and shear iron can be
     /// reassigned.
     /// </summary>
-    public interface IAnchorGrid : IFastenerGrid, IContact, IConnectionPart
+    public partial interface IAnchorGrid : IFastenerGrid, IContact, IConnectionPart
     {
         AnchorType AnchorTypeData { get; set; }
 

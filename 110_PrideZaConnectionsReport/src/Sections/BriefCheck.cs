@@ -195,7 +195,7 @@ internal class BriefCheck : IReportSection
                     double loadFactor = 0;
                     foreach (var tc in resData.TotalCapacity.Values)
                     {
-                        if (IsEqual(loadFactor, 0))
+                        if (loadFactor.IsEqual(0))
                         {
                             loadFactor = tc.AppliedLoadPercentage;
                         }

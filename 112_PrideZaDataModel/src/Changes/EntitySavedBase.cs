@@ -60,7 +60,7 @@ namespace PrideZa.DataModel.Changes
             {
                 // A clean entity is skipped along with its children, so dirty children reachable
                 // only through it are not saved.
-                if (!entity.IsDirty)
+                if (entity?.IsDirty != true)
                 {
                     return;
                 }
@@ -155,9 +155,9 @@ namespace PrideZa.DataModel.Changes
                             }
 
 
-                            // The old reference is queued for removal only when the id differs.
-                            // Guid.Empty means there was no reference.
-                            if (oldEntityCrate.Id != newEntityCrate.Id)
+                            // The old reference is always queued, so an unchanged id sits in both
+                            // sets and keeps one index entry. Guid.Empty means there was no reference.
+                            if (oldEntityCrate.Id != Guid.Empty)
                             {
                                 changed = true;
                                 if (oldEntityCrate.Id != Guid.Empty)

@@ -1,7 +1,6 @@
 using IdeaMidasCivilNXPlugin.Identifiers;
 using IdeaMidasCivilNXPlugin.Utils;
 using IdeaMidasCivilNXPlugin.Utils.Extensions;
-using IdeaMidasCivilNXPlugin.Utils.Loggers.Extensions;
 using SyneLin.OpenModel.Model;
 using SyneLin.OpenModel.Result;
 using PrideZa.BimApi;

@@ -8,5 +8,8 @@ namespace PrideZa.Structure
 	{
 		/// <summary>The member model.</summary>
 		SMember = 1,
+
+		/// <summary>The connection's three-dimensional model.</summary>
+		ThreeDimensional = 2,
 	}
 }

@@ -1,6 +1,5 @@
 using CSiLink.Services;
 using PrideZa.BimApiLink;
-using PrideZa.CSiLink.CSiModel;
 using PrideZa.Plugin;
 using System.Numerics;
 

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 {
-    public static class CodeReferencesHelper
+    public static partial class CodeReferencesHelper
     {
         /// <summary>
         ///     Returns localization of the formal codeReferenceString and translatedSpecifications from the Resx file. It will

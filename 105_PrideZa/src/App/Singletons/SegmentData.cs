@@ -9,7 +9,7 @@ namespace App.Singletons
     {
         internal Beam Beam { get; set; }
 
-        internal LoadStep ConnectedEnd { get; set; }
+        internal PrideZa.OpenModelLink.BeamEnd ConnectedEnd { get; set; }
 
         internal double EccentricityX { get; set; }
 

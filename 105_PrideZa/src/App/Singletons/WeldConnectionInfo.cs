@@ -24,13 +24,13 @@ namespace App.Singletons
         /// The first and second objects are kept as separate fields, so their order follows
         /// whatever order the caller assigns.
         /// </summary>
-        private OptionSet001 firstObjType;
+        private PrideZa.OpenModelLink.AsObjectType firstObjType;
 
         private Identifier firstObjAsId;
 
         private int firstObjOperationId;
 
-        private OptionSet001 secondObjType;
+        private PrideZa.OpenModelLink.AsObjectType secondObjType;
 
         private Identifier secondObjAsId;
 
@@ -51,7 +51,7 @@ namespace App.Singletons
             set { weld = value; }
         }
 
-        internal OptionSet001 FirstObjType
+        internal PrideZa.OpenModelLink.AsObjectType FirstObjType
         {
             get { return firstObjType; }
             set { firstObjType = value; }
@@ -69,7 +69,7 @@ namespace App.Singletons
             set { firstObjOperationId = value; }
         }
 
-        internal OptionSet001 SecondObjType
+        internal PrideZa.OpenModelLink.AsObjectType SecondObjType
         {
             get { return secondObjType; }
             set { secondObjType = value; }

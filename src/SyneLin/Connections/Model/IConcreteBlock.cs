@@ -13,5 +13,8 @@ namespace SyneLin.Connections.Model
 
         /// <summary>Local coordinate system of the block.</summary>
         IMatrix44 LCS { get; }
+
+        /// <summary>Depth of the block, perpendicular to its outline.</summary>
+        double Depth { get; }
     }
 }

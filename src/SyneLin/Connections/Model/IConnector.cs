@@ -8,5 +8,8 @@ namespace SyneLin.Connections.Model
 
 		/// <summary>Position of the connector in the plane of its grid.</summary>
 		System.Windows.Point PositionInGrid { get; }
+
+		/// <summary>Length of the connector.</summary>
+		double Length { get; }
 	}
 }

@@ -318,7 +318,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             {
                 return newSpliceData;
             }
-            double pltfy = BoltStrategy.GetBoltResistance(splicingPlateFasteinig, pDSettings, false, spliceplates).fy;
+            double pltfy = BoltStrategy.GetBoltResistance(splicingPlateFasteinig, pDSettings, false, spliceplates).Rbpb;
 
             // Bolt count is the plate force divided by the per-bolt resistance and stays
             // fractional; the row formulas below round it up. For example, a force of 930 over 100

@@ -1,0 +1,9 @@
+namespace ConModeler.ConnectionPlugIn
+{
+	/// <summary>
+	/// A section line of a fatigue set.
+	/// </summary>
+	public class FatigueSectionLine
+	{
+	}
+}

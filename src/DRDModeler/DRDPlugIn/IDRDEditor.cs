@@ -1,0 +1,10 @@
+namespace DRDModeler.DRDPlugIn
+{
+	/// <summary>
+	/// The detail (DRD) editor, holding the item currently open.
+	/// </summary>
+	public interface IDRDEditor
+	{
+		IDRDEditorItem ActualItem { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace DRDModeler.PlugIn
+{
+	/// <summary>
+	/// Row of the overall design data table (DRDesignDataGrid).
+	/// </summary>
+	public class MainDataVM
+	{
+	}
+}

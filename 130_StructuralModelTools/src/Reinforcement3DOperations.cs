@@ -34,7 +34,7 @@ namespace StructuralModelTools
 
             // The value 2 selects the orientation in which the hook segment starts at the bar's
             // last point.
-            List<ISegment3D> arc = CreateHookArc(lastPoint, lastButOnePoint, endHook, 2, addBend, arcStepAngleBendDeg);
+            List<ISegment3D> arc = CreateHookBendSegments(lastPoint, lastButOnePoint, endHook, 2, addBend, arcStepAngleBendDeg);
 
             IPolyLine3D res = new PolyLine3D();
             for (int i = 0; i < geometry.Count(); i++)

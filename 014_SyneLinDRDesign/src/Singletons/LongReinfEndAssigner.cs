@@ -103,7 +103,7 @@ namespace Singletons
                     var distance = 0.0;
                     // The distance is returned as a fraction of the length. For example, length 10
                     // and distance 0.3 give shiftL 3 and shiftLEnd 7.
-                    var updatedistance = barLine.IsOnTheLine(this.StartPoint, ref distance, 0.0001);
+                    var updatedistance = barLine.IsOnTheLine(this.BegPoint, ref distance, 0.0001);
                     var shiftL = distance * length;
                     var endLinePoint = barLine.Segments.LastOrDefault().EndPoint;
                     var shiftLEnd = length - shiftL;
@@ -113,7 +113,7 @@ namespace Singletons
                     {
                         // The update type applies only when the last bar was not scaled and the
                         // points lie at least 0.001 apart.
-                        startOut =  !lastScaled && (this.StartPoint.GetVectorFrom(barLine[0].StartPoint)).CalculatingMagnitude() >= 0.001 ?
+                        startOut =  !lastScaled && (this.BegPoint.GetVectorFrom(barLine[0].StartPoint)).CalculatingMagnitude() >= 0.001 ?
                               this.StartUpdate : this.Start;
 
                         endOut =  !lastScaled && (this.EndPoint.GetVectorFrom(endLinePoint)).CalculatingMagnitude() >= 0.001 ?
@@ -127,7 +127,7 @@ namespace Singletons
                         startOut =  !lastScaled && (this.EndPoint.GetVectorFrom(barLine[0].StartPoint)).CalculatingMagnitude() >= 0.001 ?
                                this.EndUpdate : this.End;
 
-                        endOut =  !lastScaled && (this.StartPoint.GetVectorFrom(endLinePoint)).CalculatingMagnitude() >= 0.001 ?
+                        endOut =  !lastScaled && (this.BegPoint.GetVectorFrom(endLinePoint)).CalculatingMagnitude() >= 0.001 ?
                                this.StartUpdate : this.Start;
 
 

@@ -11,7 +11,7 @@ namespace PrideZa.Connections.Report.Tables
 	/// Shared base for report table builders: fixes the analysis type once and owns one table
 	/// manager and one set of value converters that subclasses pass to their columns.
 	/// </summary>
-	internal class TablesBase
+	internal partial class TablesBase
 	{
 		private ConModeler.ConnectionPlugIn.ConnectionHeaderData.AnalysisCheckType analysisType;
 

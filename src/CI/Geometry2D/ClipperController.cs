@@ -96,6 +96,9 @@ namespace CI.Geometry2D
 
 		public IEnumerable<IRegion2D> Xor() => Execute(ClipType.ctXor);
 
+		/// <summary>The regions left of the subjects once the clips are cut away from them.</summary>
+		public IEnumerable<IRegion2D> GetRegions() => Difference();
+
 		/// <summary>Runs <paramref name="clipType"/> on the subjects and clips added.</summary>
 		public IEnumerable<IRegion2D> Execute(ClipType clipType)
 		{

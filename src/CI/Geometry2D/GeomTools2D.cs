@@ -18,6 +18,9 @@ namespace CI.Geometry2D
 		/// <summary>Whether <paramref name="a"/> and <paramref name="b"/> are within <paramref name="tolerance"/> of each other.</summary>
 		public static bool IsEqual(this Point a, Point b, double tolerance) => (a - b).Length <= tolerance;
 
+		/// <summary>The point at <paramref name="ratio"/> of the way from <paramref name="a"/> to <paramref name="b"/>.</summary>
+		public static Point Pos(this Point a, ref Point b, double ratio) => a + (b - a) * ratio;
+
 		public static ISegment2D GetSegment(this IPolyLine2D polyline, int index) => polyline.Segments[index];
 
 		public static IList<ISegment2D> GetSegments(this IPolyLine2D polyline) => polyline.Segments;

@@ -22,6 +22,8 @@ namespace CI.Geometry2D
 		{
 		}
 
+		public void SetVertex(int index, Point point) => this[index] = point;
+
 		/// <summary>Repeats the first vertex at the end unless the polygon already ends there.</summary>
 		public void Close()
 		{

@@ -22,6 +22,12 @@ namespace CI.Geometry2D
 
 		public double Height { get; set; }
 
+		/// <summary>The side <see cref="Width"/>.</summary>
+		public double A { get => Width; set => Width = value; }
+
+		/// <summary>The side <see cref="Height"/>.</summary>
+		public double B { get => Height; set => Height = value; }
+
 		/// <summary>Whether the width runs along X (true) or along Y.</summary>
 		public bool OrientationHorizontal { get; set; } = true;
 

@@ -38,6 +38,16 @@ namespace CI.Geometry2D
 
 		public double BottomFilletRadius { get; set; }
 
+		public double Height { get => Depth; set => Depth = value; }
+
+		public double TopFlangeWidth { get => TopWidth; set => TopWidth = value; }
+
+		public double BottomFlangeWidth { get => BottomWidth; set => BottomWidth = value; }
+
+		public double TopFlangeRadius { get => TopFilletRadius; set => TopFilletRadius = value; }
+
+		public double BottomFlangeRadius { get => BottomFilletRadius; set => BottomFilletRadius = value; }
+
 		public override IPolyLine2D Outline
 		{
 			get

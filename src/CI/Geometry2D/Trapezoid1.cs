@@ -23,6 +23,15 @@ namespace CI.Geometry2D
 
 		public double WidthBottom { get; set; }
 
+		/// <summary>The bottom side, <see cref="WidthBottom"/>.</summary>
+		public double A { get => WidthBottom; set => WidthBottom = value; }
+
+		/// <summary>The height, <see cref="Height"/>.</summary>
+		public double B { get => Height; set => Height = value; }
+
+		/// <summary>The top side, <see cref="WidthTop"/>.</summary>
+		public double C { get => WidthTop; set => WidthTop = value; }
+
 		public override IPolyLine2D Outline
 		{
 			get

@@ -139,6 +139,9 @@ namespace CI.Geometry3D
 			return v * c + (k * v) * s + k * ((k | v) * (1 - c));
 		}
 
+		/// <summary>Turns <paramref name="point"/> by <paramref name="angle"/> (radians, right hand) about the axis through <paramref name="centre"/> along <paramref name="axis"/>.</summary>
+		public static Point3D Rotate(IPoint3D point, IPoint3D centre, Vector3D axis, double angle) => centre + Rotate(Subtract(point, centre), axis, angle);
+
 		/// <summary>Unit direction of a segment, from its start to its end (the chord for an arc).</summary>
 		public static Vector3D GetDirection(this ISegment3D segment) => Subtract(segment.EndPoint, segment.StartPoint).Normalize;
 
@@ -436,6 +439,18 @@ namespace CI.Geometry3D
 
 			return false;
 		}
+
+		/// <summary><see cref="GetRelativePosition(IPolyLine3D, IPoint3D, out double, double)"/> as an extension.</summary>
+		public static bool IsOnTheLine(this IPolyLine3D polyline, IPoint3D point, ref double relativePosition, double tolerance) => GetRelativePosition(polyline, point, out relativePosition, tolerance);
+
+		public static IPoint3D[] PointsArray(this IPolyLine3D polyline) => GetPoints(polyline).ToArray();
+
+		public static double CalculatingLengthOfLine(this IPolyLine3D polyline) => GetLength(polyline);
+
+		/// <summary>The vector from <paramref name="from"/> to <paramref name="point"/>.</summary>
+		public static Vector3D GetVectorFrom(this IPoint3D point, IPoint3D from) => Subtract(point, from);
+
+		public static double CalculatingMagnitude(this Vector3D v) => v.Magnitude;
 
 		/// <summary>The 2D polyline in the global XY plane (z = 0).</summary>
 		public static IPolyLine3D ConvertTo3D(IPolyLine2D polyline)

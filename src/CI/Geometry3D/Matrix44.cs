@@ -66,6 +66,9 @@ namespace CI.Geometry3D
 			AxisZ = new Vector3D(axisZ);
 		}
 
+		/// <summary>The system at <paramref name="origin"/> whose X axis is along <paramref name="axisX"/> and whose XY plane holds <paramref name="vectorInXY"/>.</summary>
+		public static Matrix44 Get3DTransformation(IPoint3D origin, Vector3D axisX, Vector3D vectorInXY) => new Matrix44(origin, axisX, vectorInXY);
+
 		public IPoint3D Origin { get; set; }
 
 		public Vector3D AxisX { get; set; }
@@ -115,6 +118,9 @@ namespace CI.Geometry3D
 
 		/// <summary>Maps a global point to local coordinates.</summary>
 		public IPoint3D InvertedTransformPoint(IPoint3D point) => TransformToLCS(point);
+
+		/// <summary>The local coordinates of a global point (solves Origin + x AxisX + y AxisY + z AxisZ = point; axes orthonormal).</summary>
+		public IPoint3D Solve(IPoint3D point) => TransformToLCS(point);
 
 		/// <summary>Maps every point of a local polyline to global coordinates, in place.</summary>
 		public void Transform(IPolyLine3D polyline)

@@ -32,6 +32,15 @@ namespace CI.Geometry3D
 
 		public int Id { get; set; }
 
+		/// <summary>Moves the point <paramref name="distance"/> along <paramref name="direction"/>.</summary>
+		public void Move3D(Vector3D direction, double distance)
+		{
+			Vector3D d = direction.Normalize * distance;
+			X += d.DirectionX;
+			Y += d.DirectionY;
+			Z += d.DirectionZ;
+		}
+
 		public static Point3D operator +(Point3D a, Point3D b)
 		{
 			return new Point3D(a.X + b.X, a.Y + b.Y, a.Z + b.Z);

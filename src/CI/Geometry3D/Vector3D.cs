@@ -64,6 +64,8 @@ namespace CI.Geometry3D
 
 		public Vector3D Normalized() => Normalize;
 
+		public Vector3D GetNormalized() => Normalize;
+
 		public void Set(double x, double y, double z)
 		{
 			DirectionX = x;

@@ -16,5 +16,13 @@ namespace PrideZa.SupportCenterConnector
 		public static readonly SupportCenterTag LicenseAppNotAllowed = new SupportCenterTag(nameof(LicenseAppNotAllowed));
 
 		public static readonly SupportCenterTag LicenseSeatNotAvailable = new SupportCenterTag(nameof(LicenseSeatNotAvailable));
+
+		public static readonly SupportCenterTag ConStopAtLimitStrainTooltip = new SupportCenterTag(nameof(ConStopAtLimitStrainTooltip));
+
+		public static readonly SupportCenterTag ConGeometricallyNonLinearAnalysisTooltip = new SupportCenterTag(nameof(ConGeometricallyNonLinearAnalysisTooltip));
+
+		public static readonly SupportCenterTag ConDetailingTooltip = new SupportCenterTag(nameof(ConDetailingTooltip));
+
+		public static readonly SupportCenterTag ConLocalDeformationCheckTooltip = new SupportCenterTag(nameof(ConLocalDeformationCheckTooltip));
 	}
 }

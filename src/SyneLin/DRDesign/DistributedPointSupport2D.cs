@@ -48,6 +48,9 @@ namespace SyneLin.DRDesign
         /// <summary>The convex hull of the support polygon, anticlockwise; null without one.</summary>
         public IPolygon2D ConvexOuterBound => SupportPolygon == null ? null : ConvexHull2D.Of(SupportPolygon);
 
+        /// <summary>The support restrains the warping of the part it bears on.</summary>
+        public bool IsWarping { get; set; }
+
         /// <summary>The check of the connection solution has been done.</summary>
         public bool SolutionConnectionCheckCompleted { get; set; }
     }

@@ -13,6 +13,9 @@ namespace SyneLin.DRDesign
 
         DRModel2DSettings Settings { get; }
 
+        /// <summary>The model's supports, members and tendons as they are joined to each other.</summary>
+        DRModel2DConnectivity Connectivity { get; }
+
         /// <summary>The model's solver items (points and lines).</summary>
         IList<SolverData> Points { get; }
 

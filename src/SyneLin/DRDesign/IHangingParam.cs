@@ -47,9 +47,15 @@ namespace SyneLin.DRDesign
 
         double OffsetFromMainReferLine { get; }
 
+        /// <summary>The edge end <see cref="OffsetFromMainReferLine"/> is measured from.</summary>
+        SquarePosition Position { get; }
+
         double OverlandSize { get; }
 
         double PlacementDistance { get; }
+
+        /// <summary>The end of the edge <see cref="PlacementDistance"/> is measured from.</summary>
+        DrReBarTypPlacement HangingPlacementType { get; }
 
         double Depth { get; }
 

@@ -18,6 +18,11 @@ namespace SyneLin.DRDesign
 
         public Point CurveStart { get => StartPoint; set => StartPoint = value; }
 
+        /// <summary>Flags of the anchor's side relative to the part's rotation; bit 8 or 16 mirrors the side the edge faces.</summary>
+        public int AnchorRelativeToPartRotationDirection { get; set; }
+
+        public int PlacementLine { get => AnchorRelativeToPartRotationDirection; set => AnchorRelativeToPartRotationDirection = value; }
+
         public Point CurveEnd { get => EndPoint; set => EndPoint = value; }
     }
 }

@@ -24,6 +24,9 @@ namespace SyneLin.DRDesign
         /// <summary>The support sits on the end point of a link (its anchor point).</summary>
         public bool IsOnLinkPoint { get; set; }
 
+        /// <summary>The model item the support is attached to.</summary>
+        public ModelBase Member { get; set; }
+
         public bool IsFixed(SupportDirrection direction)
         {
             return FixedDirections.Contains(direction);

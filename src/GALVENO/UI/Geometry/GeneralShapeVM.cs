@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows;
+using System.Windows.Media;
+using CI.ControlLibraryWpf;
 using CI.Geometry2D;
+using CI.SceneDrw2D;
 
 namespace GALVENO.UI.Geometry
 {
@@ -11,6 +15,8 @@ namespace GALVENO.UI.Geometry
 	public class GeneralShapeVM
 	{
 		private readonly IPolyLine2D outlineClone;
+		private SceneControl2D sceneControl;
+		private bool multiEditing;
 
 		public GeneralShapeVM(IRegion2D region)
 		{
@@ -24,6 +30,98 @@ namespace GALVENO.UI.Geometry
 
 		/// <summary>Copies of the openings, edited in place of the region's own.</summary>
 		public IList<IPolyLine2D> OpeningsClone { get; }
+
+		/// <summary>The scene showing the edited shape; made on first use.</summary>
+		public SceneControl2D SceneControl
+		{
+			get
+			{
+				if (sceneControl == null)
+				{
+					sceneControl = new SceneControl2D();
+					RedrawScene();
+				}
+				return sceneControl;
+			}
+		}
+
+		/// <summary>A value of the grid changed: redraws the shape unless a multi-edit is running.</summary>
+		public void GridEdit()
+		{
+			if (!multiEditing)
+				RedrawScene();
+		}
+
+		/// <summary>A multi-edit starts: redraws wait for its end.</summary>
+		public void BeginEdit()
+		{
+			multiEditing = true;
+		}
+
+		/// <summary>A multi-edit ends: the shape is redrawn.</summary>
+		public void EndEdit()
+		{
+			multiEditing = false;
+			RedrawScene();
+		}
+
+		/// <summary>True when the centre of gravity of the edited shape lies inside its outline and in no opening.</summary>
+		public bool CheckCenterOfGravity()
+		{
+			if (outlineClone == null)
+				return false;
+			var ch = new Region2DCharacteristics().GetCharacteristics(new Region2D(outlineClone, OpeningsClone ?? new List<IPolyLine2D>()));
+			var cg = new Point(ch.CentroidX, ch.CentroidY);
+			return ch.Area > 0 && IsInside(outlineClone, cg) && (OpeningsClone == null || !OpeningsClone.Any(o => IsInside(o, cg)));
+		}
+
+		/// <summary>Lets the scene go after the edit is over.</summary>
+		public void Release()
+		{
+			sceneControl = null;
+		}
+
+		private void RedrawScene()
+		{
+			if (sceneControl == null)
+				return;
+			var scene = new Scene2D();
+			var pen = new Scene2D.Pen(Colors.Black);
+			if (outlineClone != null)
+				scene.AddPolygon(Points(outlineClone), pen, new Scene2D.Brush(Colors.LightGray));
+			foreach (var opening in OpeningsClone ?? Enumerable.Empty<IPolyLine2D>())
+				scene.AddPolygon(Points(opening), pen, new Scene2D.Brush(Colors.White));
+			sceneControl.UpdateScene(scene, true);
+		}
+
+		// points of a closed polyline, arcs followed by short chords
+		private static List<Point> Points(IPolyLine2D polyline)
+		{
+			var points = new List<Point> { polyline.StartPoint };
+			Point start = polyline.StartPoint;
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				if (segment is CircularArcSegment2D)
+					for (int i = 1; i < 36; i++)
+						points.Add(segment.GetPointOnSegment(ref start, i / 36.0));
+				points.Add(segment.EndPoint);
+				start = segment.EndPoint;
+			}
+			return points;
+		}
+
+		// even-odd ray test
+		private static bool IsInside(IPolyLine2D polyline, Point p)
+		{
+			var pts = Points(polyline);
+			bool inside = false;
+			for (int i = 0, j = pts.Count - 1; i < pts.Count; j = i++)
+			{
+				if ((pts[i].Y > p.Y) != (pts[j].Y > p.Y) && p.X < (pts[j].X - pts[i].X) * (p.Y - pts[i].Y) / (pts[j].Y - pts[i].Y) + pts[i].X)
+					inside = !inside;
+			}
+			return inside;
+		}
 
 		/// <summary>Writes the edited outline and openings to Region; false without a region.</summary>
 		public bool UpdateModel()

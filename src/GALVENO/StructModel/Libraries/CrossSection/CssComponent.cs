@@ -22,6 +22,8 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public IRegion2D Geometry { get; set; }
 
+		public IRegion2D Shape => Geometry;
+
 		public IMaterial Material { get; set; }
 
 		/// <summary>

@@ -18,6 +18,9 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// </summary>
 		IRegion2D Geometry { get; set; }
 
+		/// <summary>The same as <see cref="Geometry"/>.</summary>
+		IRegion2D Shape { get; }
+
 		/// <summary>
 		/// Material of the component.
 		/// </summary>

@@ -115,6 +115,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
         public bool Is(eObjectType type) => ObjectType == type;
         public bool IsKindOf(eObjectType type) => kinds.TryGetValue(type, out Type t) && t.IsInstanceOfType(this);
         public long GetUniqueId() => Handle.Value;
+        public long asLong() => Handle.Value;
         public Handle GetHandle() => Handle;
 
         /// <summary>Puts the object into the drawing and gives it an id.</summary>

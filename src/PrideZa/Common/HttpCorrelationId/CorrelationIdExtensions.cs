@@ -52,7 +52,8 @@ namespace PrideZa.Common.HttpCorrelationId
 			ex.Data["Status code"] = $"{(int)response.StatusCode} {response.ReasonPhrase}";
 			if (response.Content != null)
 			{
-				ex.Data["Response content"] = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+				// EnsureSuccessStatusCode (net48) disposes the content of a failed response
+				try { ex.Data["Response content"] = await response.Content.ReadAsStringAsync().ConfigureAwait(false); } catch (ObjectDisposedException) { }
 			}
 		}
 

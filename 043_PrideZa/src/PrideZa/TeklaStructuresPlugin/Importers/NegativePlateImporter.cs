@@ -29,7 +29,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
         public override Plate GetPlateInstace(global::Tekla.Structures.Model.Part part)
         {
             // create a plate with guid id
-            return new Plate(context, part.Identifier.GUID.ToString());
+            return new NegativePlate(context, part.Identifier.GUID.ToString());
 		}
 	}
 }

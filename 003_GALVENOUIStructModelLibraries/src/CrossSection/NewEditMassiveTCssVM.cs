@@ -81,10 +81,10 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       if (!(css.Components.Items[0].Geometry is ShapeT))
         return;
       var geom = css.Components.Items[0].Geometry as ShapeT;
-      // FlangeThickness and WebThickness map to the shape's values of the same names, both here and when
+      // FlangeThickness maps to TopFlangeWidth and WebThickness to WallWidth, both here and when
       // the values are written back.
-      FlangeThickness = geom.FlangeThickness;
-      WebThickness = geom.WebThickness;
+      FlangeThickness = geom.TopFlangeWidth;
+      WebThickness = geom.WallWidth;
       Width = geom.Width;
       Height = geom.Height;
       Material = css.Components.Items[0].Material;
@@ -105,8 +105,8 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       }
 
       var geom = OriginalCss.Components.Items[0].Geometry as ShapeT;
-      geom.FlangeThickness = FlangeThickness;
-      geom.WebThickness = WebThickness;
+      geom.TopFlangeWidth = FlangeThickness;
+      geom.WallWidth = WebThickness;
       geom.Width = Width;
       geom.Height = Height;
       OriginalCss.Components.Items[0].Material = Material;

@@ -12,7 +12,7 @@ namespace SyneLin.Connections.Wrapper
 	///Data class for the MPRL connector properties.
 	///</summary>
 
-	public  class MprlConnectorProp : IConnectorProperties, ICloneable
+	public  partial class MprlConnectorProp : IConnectorProperties, ICloneable
 	{
 		/// <summary>
 		/// Every getter reads through this assembly, so values follow the library object rather
@@ -101,8 +101,6 @@ namespace SyneLin.Connections.Wrapper
 		}
 
 		public double fu => ((IMatBoltGrade)m_BoltAssembly.Metric).fu;
-
-		public double fy => ((IMatBoltGrade)m_BoltAssembly.Metric).fy;
 
 		public double ConnectorGrossArea
 		{

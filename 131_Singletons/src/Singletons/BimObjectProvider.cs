@@ -8,7 +8,7 @@ namespace Singletons
 	/// Base for importers keyed by string identifiers. Every subclass reads from the model client
 	/// passed in at construction.
 	/// </summary>
-	internal abstract class BimObjectProvider<T> : StringIdentifierImporter<T>
+	internal abstract partial class BimObjectProvider<T> : StringIdentifierImporter<T>
 	  where T : PrideZa.BimApi.IIdeaObject
 	{
 		protected BimObjectProvider(ModelClient model)
@@ -17,9 +17,5 @@ namespace Singletons
 		}
 
 		protected ModelClient Model { get; }
-
-		protected ModelClient Client => Model;
-
-		protected ModelClient ModelClient => Model;
 	}
 }

@@ -26,6 +26,12 @@ namespace CI.Geometry2D
 
 		public double WebThickness { get; set; }
 
+		/// <summary>The flange thickness under the name the solid-T editor (003) reads it by.</summary>
+		public double TopFlangeWidth { get => FlangeThickness; set => FlangeThickness = value; }
+
+		/// <summary>The web thickness under the name the solid-T editor (003) reads it by.</summary>
+		public double WallWidth { get => WebThickness; set => WebThickness = value; }
+
 		public override IPolyLine2D Outline
 		{
 			get

@@ -6,7 +6,7 @@ namespace SyneLin.AdvanceSteel
     /// Adds each kind of connection element to the model; AddJoin takes no data and builds the
     /// joint.
     /// </summary>
-    public interface IFactory
+    public partial interface IFactory
     {
         void AddBeams(ConnectionData conData);
 
@@ -19,18 +19,5 @@ namespace SyneLin.AdvanceSteel
         void AddConcreteBlocks(ConnectionData conData);
 
         void AddJoin();
-
-        // The steps ConnectionBuilder.GenerateModel runs, in that order.
-        void CreateProject(ConnectionData conData);
-
-        void CreateMessages(ConnectionData conData);
-
-        void CreateMembers(ConnectionData conData);
-
-        void CreateSupports(ConnectionData conData);
-
-        void CreateParametricFolder(ConnectionData conData);
-
-        void RunScriptSync();
     }
 }

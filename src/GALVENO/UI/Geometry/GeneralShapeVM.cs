@@ -5,6 +5,7 @@ using System.Windows.Media;
 using CI.ControlLibraryWpf;
 using CI.Geometry2D;
 using CI.SceneDrw2D;
+using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.UI.Geometry
 {
@@ -88,32 +89,16 @@ namespace GALVENO.UI.Geometry
 			var scene = new Scene2D();
 			var pen = new Scene2D.Pen(Colors.Black);
 			if (outlineClone != null)
-				scene.AddPolygon(Points(outlineClone), pen, new Scene2D.Brush(Colors.LightGray));
+				scene.AddPolygon(CssCharacteristics.GetPoints(outlineClone), pen, new Scene2D.Brush(Colors.LightGray));
 			foreach (var opening in OpeningsClone ?? Enumerable.Empty<IPolyLine2D>())
-				scene.AddPolygon(Points(opening), pen, new Scene2D.Brush(Colors.White));
+				scene.AddPolygon(CssCharacteristics.GetPoints(opening), pen, new Scene2D.Brush(Colors.White));
 			sceneControl.UpdateScene(scene, true);
-		}
-
-		// points of a closed polyline, arcs followed by short chords
-		private static List<Point> Points(IPolyLine2D polyline)
-		{
-			var points = new List<Point> { polyline.StartPoint };
-			Point start = polyline.StartPoint;
-			foreach (ISegment2D segment in polyline.Segments)
-			{
-				if (segment is CircularArcSegment2D)
-					for (int i = 1; i < 36; i++)
-						points.Add(segment.GetPointOnSegment(ref start, i / 36.0));
-				points.Add(segment.EndPoint);
-				start = segment.EndPoint;
-			}
-			return points;
 		}
 
 		// even-odd ray test
 		private static bool IsInside(IPolyLine2D polyline, Point p)
 		{
-			var pts = Points(polyline);
+			var pts = CssCharacteristics.GetPoints(polyline);
 			bool inside = false;
 			for (int i = 0, j = pts.Count - 1; i < pts.Count; j = i++)
 			{

@@ -15,7 +15,7 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 	/// A one-dimensional member made of elements, resolving its cross-section by record through the
 	/// import context.
 	/// </summary>
-	internal class Member1D : BimApiObject, IIdeaMember1D
+	internal partial class Member1D : BimApiObject, IIdeaMember1D
 	{
 		public Member1D(IImportContext context, string no, List<IIdeaElement1D> elements, CrossSectionRecord cssNo) : base(context, no)
 		{
@@ -41,9 +41,6 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 
 		public bool MirrorY { get; set; } = false;
 		public bool MirrorZ { get; set; } = false;
-
-		/// <summary>Whether the member's axis is curved.</summary>
-		public bool AxisCurved { get; set; }
 
 		public IIdeaTaper Taper { get; set; } = null;
 		public Alignment Alignment { get; set; } = null;

@@ -58,20 +58,20 @@ namespace SyneLin.WsLibCssService
         /// <returns></returns>
         public string GetName()
         {
-            // When Name is null, MprlId must not be null, or this throws.
-            if (Name == null)
+            // When LibData is null, MprlId must not be null, or this throws.
+            if (LibData == null)
                 return MprlId.Name;
 
-            // Name is parsed as a StringParam and the value for key -1 is taken; if that value is
+            // The record at key -1 of LibData is read as a StringParam; if its value is
             // empty or equals the library name, the library name is used.
-            var s = DataWrapper<StringParam>.Wrap(StringParam.FromString(Name).Get(-1));
-            if (string.IsNullOrEmpty(s.Data.Value) || s.Data.Value == MprlId.Name)
+            var s = new DataWrapper<StringParam>(LibData.Data[-1]);
+            if (string.IsNullOrEmpty(s.Value.Value) || s.Value.Value == MprlId.Name)
             {
                 return MprlId.Name;
             }
             else
             {
-                return s.Data.Value;
+                return s.Value.Value;
             }
         }
 

@@ -83,6 +83,19 @@ namespace ConModeler.ConnectionPlugIn
 		/// </summary>
 		[DataMemberAttribute()]
 		public CodeEditionData CodeEditionData { get; set; }
+		/// <summary>
+		/// The code-dependent part of the header, over <see cref="CodeEditionData"/>; null without editions.
+		/// </summary>
+		public ConnectionHeaderDataCodeBase CodeDependentData => CodeEditionData == null ? null : new ConnectionHeaderDataCodeBase(CodeEditionData);
+
+		/// <summary>
+		/// Sets the code-dependent part of a new header from the given editions.
+		/// </summary>
+		public void CreateCodeDependentDataDefault(CodeEditionData codeEditionData)
+		{
+			CodeEditionData = codeEditionData;
+		}
+
 		[DataMemberAttribute()]
 		public FireDesignCalculationMode FdCalcMode { get; set; }
 		/// <summary>

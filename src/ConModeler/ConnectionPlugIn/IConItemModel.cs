@@ -11,6 +11,11 @@ namespace ConModeler.ConnectionPlugIn
 		ConnEditorScriptContext ScriptContext { get; }
 
 		/// <summary>
+		/// The connection data being edited and the operations on it.
+		/// </summary>
+		SyneLin.ConnectionService.IConnectionOperations ConnectionOperations { get; }
+
+		/// <summary>
 		/// Rebuilds the connection model from all its operations.
 		/// </summary>
 		void FullRegenerateConnection();

@@ -10,5 +10,11 @@ namespace SyneLin.WsBase
 
         /// <summary>Name of the sub-application running (for example "beam" or "column"); null for the full application.</summary>
         public static string SubApp { get; set; }
+
+        /// <summary>Modes the application runs in; none until the host sets them.</summary>
+        public static AppUserModeType AppUserMode { get; set; }
+
+        /// <summary>True when the application runs in the given mode.</summary>
+        public static bool IsAppUserMode(AppUserModeType mode) => (AppUserMode & mode) == mode;
     }
 }

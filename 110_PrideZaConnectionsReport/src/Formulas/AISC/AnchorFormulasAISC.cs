@@ -1035,7 +1035,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             string asdMessageText = string.Format(explanationsResourceProvider.GetString("ASD_AnchorageNote1"), CodeReferenceProvider.GetConcrete(ReferenceConcrete.AsdAnchorage));
 
             FormulasBlock formulas = new();
-            formulas.NewPlainHtml(FormulasGenerator.GetFormulasInfoMessage(
+            formulas.NewPlainHtml(GetFormulasInfoMessage(
                 explanationsResourceProvider.GetString("ASD_AnchorageNoteHeader"),
                 asdMessageText + "<br/>" + explanationsResourceProvider.GetString("ASD_AnchorageNote2")),
                 false, EquationPart.Whole, "div");
@@ -1070,7 +1070,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             if (codeEditionData.SteelEdition.IsASD() && ctx.BasePlateContactType == BasePlateContactType.Grout)
             {
                 string aiscAsdAnchorageInfo = string.Format(explanationsResourceProvider.GetString("AiscAsdAnchorageInfo"), CodeReferenceProvider.GetConcrete(ReferenceConcrete.AsdAnchorage));
-                formulas.AddCalculationDescription(FormulasGenerator.GetFormulasInfoMessage(explanationsResourceProvider.GetString("AiscAsdDesignNote"), aiscAsdAnchorageInfo));
+                formulas.AddCalculationDescription(GetFormulasInfoMessage(explanationsResourceProvider.GetString("AiscAsdDesignNote"), aiscAsdAnchorageInfo));
             }
 
             formulas.AddCalculationDescription(CommonFormulas.GetSupplementaryReinforcementInfo(ctx, this, CodeReferenceProvider, explanationsResourceProvider));

@@ -9,7 +9,7 @@ namespace PrideZa.Store.States
 	/// The state of the application's store. Its parts are replaced, never changed in place, by the
 	/// reducers, so a subscriber can tell a changed part by its reference.
 	/// </summary>
-	public class State
+	public class State : CI.ProjectData.IIdeaApplicationState
 	{
 		/// <summary>The open project, null while no project is open.</summary>
 		public IIdeaProject Project { get; set; }

@@ -95,12 +95,12 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                 newSpliceData.PlateMaterialName = "#" + connectedPlateMaterial.Id;
             }
             // Default widths and backing plate values depend on the metric or imperial rounding
-            // preference. They are replaced by CalculatePreDesignEquations when the bolted design
+            // preference: 150 mm and 10 mm, or 5" and 1/2". They are replaced by CalculatePreDesignEquations when the bolted design
             // runs.
-            newSpliceData.B1 = newSpliceData.B2 = isUsingMetric ? 0.127 : 0.15;
+            newSpliceData.B1 = newSpliceData.B2 = isUsingMetric ? 0.15 : 0.127;
             newSpliceData.Offset1 = newSpliceData.Offset2 = 0.0;
-            newSpliceData.BackingPlateThickness = isUsingMetric ? 0.0127 : 0.01;
-            newSpliceData.BackingPlateOffset = isUsingMetric ? 0.0127 : 0.01;
+            newSpliceData.BackingPlateThickness = isUsingMetric ? 0.01 : 0.0127;
+            newSpliceData.BackingPlateOffset = isUsingMetric ? 0.01 : 0.0127;
 
             return newSpliceData;
         }

@@ -384,11 +384,11 @@ namespace Singletons
                 pointValues[k] = p1.X;
                 pointValues[pointCount + k] = p1.Y;
 
-                if (!dic_num_i.ContainsKey(p1.Ident))
+                if (!dic_num_i.ContainsKey(p1.Id))
                 {
                     // File node numbers are 1-based positions in points. If two points share an
                     // Ident, the first one keeps the number and later ones are ignored.
-                    dic_num_i.Add(p1.Ident, k + 1);
+                    dic_num_i.Add(p1.Id, k + 1);
                 }
             }
 

@@ -17,6 +17,9 @@ using GALVENO.StructModel.CodeEditions;
 using PrideZa.ConnectionBasicTypes.SharedSettings.Models;
 using PrideZa.ReportTools;
 using PrideZa.Connections.Report.Tools;
+using BoltsByNameResult = ConModeler.ConnectionPlugIn.BoltCheckResData;
+using PreloadedBolts2D = ConModeler.ConnectionPlugIn.BoltCheckResData;
+using Resources = PrideZa.Connections.Report.Properties.ConnectionChecksHtmlResources;
 
 namespace PrideZa.Connections.Report.Tables.AISC
 {
@@ -119,7 +122,7 @@ namespace PrideZa.Connections.Report.Tables.AISC
 			// the other columns.
 			RepTabMan.RegBaseCol(
 				new ColNameHead(nameof(Resources.Detailing), _connectionChecksResourceProvider, TableType.MainTable),
-				new ColValue(nameof(PreloadedBolts2D.IsDetailingStatusForReportOK), BooleanFormatter.YesNoFormatter),
+				new ColValue(nameof(PreloadedBolts2D.IsDetailingStatusForReportOK), YesNo),
 				isDetailing);
 			RepTabMan.RegCol(
 				new ColNameHead(nameof(Resources.Status), _connectionChecksResourceProvider, TableType.MainTable),

@@ -3,7 +3,8 @@ namespace SyneLin.Connections.Model
     /// <summary>
     /// Kind of a part of a connection: members, their flanges and webs, plates, stiffeners and the rest.
     /// The callers use it as bit flags: TopFlange | BottomFlange (1 | 2) masks the flanges, 4 is the web,
-    /// Negative (bit 2048) is added to a plate that cuts; the other kinds are multiples of 8 below 1024.
+    /// Negative (bit 2048) is added to a plate that cuts; Stiffener, SolidPlate, Shading, Modified and FakePlate,
+    /// which callers test or mask as flags, are bits of their own above it; the other kinds are multiples of 8 below 1024.
     /// </summary>
     public enum ConnectionPartType
     {
@@ -34,7 +35,7 @@ namespace SyneLin.Connections.Model
         CutPlate = 192,
         EndPlate = 200,
         FabricationStiffener = 208,
-        FakePlate = 216,
+        FakePlate = 65536,
         FinPlate = 224,
         FlangeLeft = 232,
         FlangePlate = 240,
@@ -52,7 +53,7 @@ namespace SyneLin.Connections.Model
         Lid = 336,
         Longitudinal = 344,
         Member = 352,
-        Modified = 360,
+        Modified = 32768,
         MultiPlate = 368,
         Negative = 2048,
         PartOfBasePlateOnError = 376,
@@ -61,11 +62,11 @@ namespace SyneLin.Connections.Model
         Plate = 400,
         PlateMembersFromCss = 408,
         Rib = 416,
-        Shading = 424,
-        SolidPlate = 432,
+        Shading = 16384,
+        SolidPlate = 8192,
         SpliceBeamFlangeCover = 440,
         SpliceBeamWebCover = 448,
-        Stiffener = 456,
+        Stiffener = 4096,
         StiffenerElement = 464,
         StiffenerPlate = 472,
         StiffeningPlate = 480,

@@ -36,7 +36,7 @@ namespace PrideZa.ConnectionChecks.CBFEM
 				AnalysisExecutorCapacity analysisExecutorCapacity = new AnalysisExecutorCapacity(
 					solverService: SolverService,
 					conItemFEM: conItemFEM,
-					token: cancellationToken,
+					cancellationToken: cancellationToken,
 					fireDesignService: fireDesignService);
 
 				success = analysisExecutorCapacity.PlasticAnalysisMaxCapacity(silent, out solverTasks);
@@ -46,7 +46,7 @@ namespace PrideZa.ConnectionChecks.CBFEM
 				AnalysisExecutorTotal analysisExecutorTotal = new AnalysisExecutorTotal(
 					solverService: SolverService,
 					conItemFEM: conItemFEM,
-					token: cancellationToken,
+					cancellationToken: cancellationToken,
 					fireDesignService: fireDesignService);
 
 				success = analysisExecutorTotal.PlasticAnalysisTotalCapacity(silent, out solverTasks);
@@ -58,7 +58,7 @@ namespace PrideZa.ConnectionChecks.CBFEM
 				AnalysisExecutor analysisExecutor = new AnalysisExecutor(
 					solverService: SolverService,
 					conItemFEM: conItemFEM,
-					token: cancellationToken,
+					cancellationToken: cancellationToken,
 					fireDesignService: fireDesignService);
 
 				success = analysisExecutor.PlasticAnalysisML(silent, out solverTasks);
@@ -68,7 +68,7 @@ namespace PrideZa.ConnectionChecks.CBFEM
 				AnalysisExecutor analysisExecutor = new AnalysisExecutor(
 					solverService: SolverService,
 					conItemFEM: conItemFEM,
-					token: cancellationToken,
+					cancellationToken: cancellationToken,
 					fireDesignService: fireDesignService);
 
 				success = analysisExecutor.PlasticAnalysisDefault(silent, out solverTasks);

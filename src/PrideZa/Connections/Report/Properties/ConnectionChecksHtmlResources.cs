@@ -19,9 +19,17 @@ namespace PrideZa.Connections.Report.Properties
 
 		public static string BoltShearForce => ResourceManager.GetString(nameof(BoltShearForce), Culture);
 
+		public static string BoltShearForcePre => ResourceManager.GetString(nameof(BoltShearForcePre), Culture);
+
+		public static string BoltSlipResistanceAISC => ResourceManager.GetString(nameof(BoltSlipResistanceAISC), Culture);
+
 		public static string BoltTensionForce => ResourceManager.GetString(nameof(BoltTensionForce), Culture);
 
+		public static string BoltTensionResistanceAISC => ResourceManager.GetString(nameof(BoltTensionResistanceAISC), Culture);
+
 		public static string Detailing => ResourceManager.GetString(nameof(Detailing), Culture);
+
+		public static string FrictionCoefficientPbolt => ResourceManager.GetString(nameof(FrictionCoefficientPbolt), Culture);
 
 		public static string GradeCaption => ResourceManager.GetString(nameof(GradeCaption), Culture);
 
@@ -29,7 +37,11 @@ namespace PrideZa.Connections.Report.Properties
 
 		public static string Loads => ResourceManager.GetString(nameof(Loads), Culture);
 
+		public static string Slip => ResourceManager.GetString(nameof(Slip), Culture);
+
 		public static string Status => ResourceManager.GetString(nameof(Status), Culture);
+
+		public static string Tension => ResourceManager.GetString(nameof(Tension), Culture);
 
 		public static string Utilization => ResourceManager.GetString(nameof(Utilization), Culture);
 

@@ -1,0 +1,19 @@
+namespace SyneLin.Connections.Model
+{
+	/// <summary>
+	/// Helpers over the identifiers of the connection model's items.
+	/// </summary>
+	public static class ConnectionModelTools
+	{
+		/// <summary>
+		/// Bit 30 flags an id given an offset (added members and the like); masking it off gives
+		/// the plain id shown to the user, e.g. 2^30 + 3 gives 3 and 3 stays 3.
+		/// </summary>
+		private const int IdFlagBit = 1 << 30;
+
+		public static int MaskNodeId(int id)
+		{
+			return id & ~IdFlagBit;
+		}
+	}
+}

@@ -412,7 +412,7 @@ namespace Singletons
                 if (!dic_num_i.TryGetValue(e1.Node_k, out nk))
                     nk = 0;
 
-                if (e1.IsTriangular())
+                if (!e1.IsTriangular())
                 {
                     if (!dic_num_i.TryGetValue(e1.Node_l, out nl))
                         nl = 0;

@@ -122,9 +122,9 @@ namespace Singletons
                 var l = new RangeSet(x, x + delta);
                 this.LaneList.Add(l);
 
-                // The probe starts 1 unit above minY and its vector spans maxY - minY + 2, so it
+                // The probe starts 1 unit below minY and its vector spans maxY - minY + 2, so it
                 // overshoots the walls by one unit at each end.
-                Point p1 = new Point(x + delta / 2, minY + 1);
+                Point p1 = new Point(x + delta / 2, minY - 1);
                 Vector v = new Vector(0, maxY - minY + 2);
 
                 HashSet<double> tmpIn = new HashSet<double>(new CI.DoubleEqualityComparer(0.0001));

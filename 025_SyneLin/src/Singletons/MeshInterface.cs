@@ -95,9 +95,7 @@ namespace Singletons
 		internal IList<AM.Node> GetPolyLineNodes(IPolyLine2D p)
 		{
 			List<AM.Node> n = new List<AM.Node>();
-			// The walk starts at the region outline's start point, not the polyline's, so the
-			// first end node looked up is the outline start.
-			var prev = this.Region.Outline.StartPoint;
+			var prev = p.StartPoint;
 			foreach (var seg in p.Segments)
 			{
 				IList<AM.Node> a;
@@ -239,9 +237,7 @@ namespace Singletons
 		internal IList<AM.Node> GetPolyLineNodes(IPolyLine3D l)
 		{
 			List<AM.Node> n = new List<AM.Node>();
-			// As in the planar case, the walk starts at the outline's first segment rather than
-			// the polyline's.
-			var p = this.Region.Outline.Segments.FirstOrDefault().StartPoint;
+			var p = l.Segments.FirstOrDefault().StartPoint;
 			foreach (var seg in l.Segments)
 			{
 				IList<AM.Node> a;

@@ -24,13 +24,15 @@ namespace MemberStoreReducers
 			IContainer<IStructurePointSupportNode> nodes;
 			var storage = context as ContainerStorageImmutable;
 			nodes = storage.GetContainer<IStructurePointSupportNode>();
-			// Each node's difference is computed against the stored node before it is overwritten;
-			// swapping these two lines would compare the node with itself.
+			// Each node's difference is computed against the stored node read before it is
+			// overwritten; the log works the difference out later, so reading it there would
+			// compare the node with itself.
 			foreach (var node in (action as UpdatePointSupportsNodeAction).Targets)
 			{
 				// The indexer expects the node to already exist in the container, so this is for
 				// updates, not inserts.
-				changelog.Add(() => ObjectDiffTools.GetDifferences<IStructurePointSupportNode>(nodes[node.Id], node));
+				var stored = nodes[node.Id];
+				changelog.Add(() => ObjectDiffTools.GetDifferences<IStructurePointSupportNode>(stored, node));
 				CSBLContainerExtensions.UpdateModelContainerFromCSBL(nodes, node, node.Id);
 			}
 		}

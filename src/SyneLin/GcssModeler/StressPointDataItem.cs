@@ -20,8 +20,8 @@ namespace SyneLin.GcssModeler
         [DataMember]
         public StressPointType StressPointType { get; set; }
 
-        [DataMember]
-        public int Material { get; set; }
+        /// <summary>The order number under the name the L-shape fibre builders use.</summary>
+        public int Material { get => StressPointIndex; set => StressPointIndex = value; }
 
         [DataMember]
         public double X { get; set; }

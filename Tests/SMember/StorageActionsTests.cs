@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Immutable;
+using System.Linq;
+using CI.Common.CheckMember;
+using CI.Geometry3D;
+using GALVENO.Services.Concrete.ReinforcedSection;
+using GALVENO.StructModel.Libraries.CrossSection;
+using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Structure;
+using PrideZa.SMemberModel;
+using PrideZa.SMemberStore.Actions;
+using PrideZa.SMemberStore.States;
+using Xunit;
+using Css = GALVENO.StructModel.Libraries.CrossSection.CrossSection;
+
+namespace Tests.SMember
+{
+    // actions that build the next storage themselves: every edit is on a copy, the storage
+    // given keeps what it held
+    public class StorageActionsTests
+    {
+        private sealed class Steel : IMaterial
+        {
+            public int Id { get; set; }
+            public string Name => "S" + Id;
+            public double E => 210e9;
+            public double Poisson => 0.3;
+            public void Modify() { }
+        }
+
+        private sealed class Rdm : IReinforcedDesignMember
+        {
+            public int Id { get; set; }
+            public int ParentId { get; set; }
+            public string Name => null;
+            public IDictionary<int, IRebarBaseGroup> RebarGroups => null;
+            public IDictionary<int, IRebarStirrupGroup> StirrupGroups => null;
+            public void RemoveRebarGroup(int groupId) { }
+            public void RemoveStirrupGroup(int groupId) { }
+            public object CreateShallowCopy() => MemberwiseClone();
+            // a copy gets a new id, as a copy of a model item does
+            public object Clone() => new Rdm { Id = 0, ParentId = ParentId };
+            public object GetEditableClone() => Clone();
+        }
+
+        private sealed class Shape : IRebarShape
+        {
+            public int Id { get; set; }
+            public IRebarHookBase StartBend => null;
+            public IRebarHookBase EndBend => null;
+        }
+
+        private sealed class Bar : IRebarSingle
+        {
+            public int Id { get; set; }
+            public int UserId { get; set; }
+            public double BarDiameter { get; set; }
+            public IMatReinforcement Material { get; set; }
+            public Vector3D Position { get; set; }
+            public double RoundingRadius { get; set; }
+            public IRebarShape Shape { get; set; }
+            public IRebarParentElementBase ParentElement => null;
+            public void SetPlacement(IDesignMember member, ISpan span) { }
+        }
+
+        private sealed class Element : IElement1D
+        {
+            public Guid ContainerID => Guid.Empty;
+            public int Id { get; set; }
+            public string Name { get; set; }
+            public ISegment3D Segment => null;
+            public ICrossSection CrossSectionBegin => null;
+            public ICrossSection CrossSectionEnd => null;
+            public double RotationRx { get; set; }
+            public double EccentricityBeginX => 0;
+            public double EccentricityBeginY => 0;
+            public double EccentricityBeginZ => 0;
+            public double EccentricityEndX => 0;
+            public double EccentricityEndY => 0;
+            public double EccentricityEndZ => 0;
+            public CardinalPoints CardinalPoints { get; set; }
+            public void SetEccentricityReference(EccentricityReference eccentricityReference) { }
+            public void Modify() { }
+            public void NotifyAllChanges() { }
+        }
+
+        private static ContainerStorageImmutable WithMaterials()
+        {
+            var s = new ContainerStorageImmutable();
+            s.Materials = ImmutableDictionary<int, IMaterial>.Empty;
+            return s;
+        }
+
+        private static Css TwoComponents()
+        {
+            var css = new Css(1, "c");
+            css.Components.Items.Add(new CssComponent());
+            css.Components.Items.Add(new CssComponent());
+            return css;
+        }
+
+        // new and updated materials go into the copy; every component takes the first updated
+        // material when there is one, else the first new one
+        [Fact]
+        public void MaterialsStoredAndComponentsTakeFirstMaterial()
+        {
+            var before = WithMaterials();
+            Steel n1 = new() { Id = 10 }, n2 = new() { Id = 11 }, u = new() { Id = 12 };
+            var css = TwoComponents();
+
+            var a = new UpdateStorageOfMaterialsAction(css, new IMaterial[] { n1, n2 }, new IMaterial[] { u }, before);
+
+            Assert.Equal(new[] { 10, 11, 12 }, a.Storage.Materials.Keys.OrderBy(k => k));
+            Assert.Empty(before.Materials);
+            Assert.All(css.Components, c => Assert.Same(u, c.Material));
+
+            var onlyNew = TwoComponents();
+            new UpdateStorageOfMaterialsAction(onlyNew, new IMaterial[] { n2, n1 }, null, before);
+            Assert.All(onlyNew.Components, c => Assert.Same(n2, c.Material));
+        }
+
+        // every kind of reinforcement is cleared in the copy
+        [Fact]
+        public void DeleteReinforcementClearsAllKinds()
+        {
+            var before = new ContainerStorageImmutable();
+            before.UpdateContainer(ImmutableDictionary<int, IReinforcedDesignMember>.Empty.Add(1, new Rdm { Id = 1 }));
+            before.UpdateContainer(ImmutableDictionary<int, IReinforcedSection>.Empty.Add(1, null));
+            before.UpdateContainer(ImmutableDictionary<int, IRebarShape>.Empty.Add(1, new Shape { Id = 1 }));
+            before.UpdateContainer(ImmutableDictionary<int, IRebarStirrups>.Empty.Add(1, null));
+            before.UpdateContainer(ImmutableDictionary<int, IRebarSingle>.Empty.Add(1, new Bar { Id = 1 }));
+
+            var s = new DeleteReinforcementAction(before).Storage;
+
+            Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { s.GetContainer<IReinforcedDesignMember>().Count, s.GetContainer<IReinforcedSection>().Count, s.GetContainer<IRebarShape>().Count, s.GetContainer<IRebarStirrups>().Count, s.GetContainer<IRebarSingle>().Count });
+            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { before.GetContainer<IReinforcedDesignMember>().Count, before.GetContainer<IReinforcedSection>().Count, before.GetContainer<IRebarShape>().Count, before.GetContainer<IRebarStirrups>().Count, before.GetContainer<IRebarSingle>().Count });
+        }
+
+        // a clone of the member is stored under the source's id; the log names that id, the
+        // design member reinforced and the type
+        [Fact]
+        public void ReinforcedDesignMemberStoredAsCloneUnderSourceId()
+        {
+            var before = new ContainerStorageImmutable();
+            var rdm = new Rdm { Id = 7, ParentId = 4 };
+
+            var a = new AddReinforcedDesignMemberAction(rdm, before);
+
+            var stored = a.Storage.GetContainer<IReinforcedDesignMember>()[7];
+            Assert.NotSame(rdm, stored);
+            Assert.Equal(7, stored.Id);
+            Assert.Equal(0, before.GetContainer<IReinforcedDesignMember>().Count);
+            var diff = Assert.Single(a.ChangeLogger.CrucialDifferences);
+            Assert.Equal((7, (object)4, typeof(IReinforcedDesignMember).FullName), (diff.Id, diff.Value, diff.Description));
+        }
+
+        // the bar is replaced by id; the shape only when one is given; the log holds the bar
+        [Fact]
+        public void GeneralRebarReplacesBarAndOptionalShape()
+        {
+            var before = new ContainerStorageImmutable();
+            before.GetContainer<IRebarSingle>().Add(new Bar { Id = 1 }, 1);
+            before.GetContainer<IRebarShape>().Add(new Shape { Id = 2 }, 2);
+            var state = new SMemberState { StructureStorage = before };
+            Bar bar = new() { Id = 1, BarDiameter = 0.02 };
+            Shape shape = new() { Id = 2 };
+
+            var keep = new UpdateGeneralRebar(state, bar);
+            Assert.Same(bar, keep.Storage.GetContainer<IRebarSingle>()[1]);
+            Assert.Same(before.GetContainer<IRebarShape>()[2], keep.Storage.GetContainer<IRebarShape>()[2]);
+            Assert.Equal(new[] { 1 }, keep.ChangeLogger.CrucialDifferences.Select(d => d.Id));
+
+            var both = new UpdateGeneralRebar(state, bar, shape);
+            Assert.Same(shape, both.Storage.GetContainer<IRebarShape>()[2]);
+            Assert.NotSame(bar, before.GetContainer<IRebarSingle>()[1]);
+        }
+
+        // elements are replaced by id; the log, read afterwards, names what changed from the
+        // element stored before
+        [Fact]
+        public void Elements1DLogChangeFromSnapshot()
+        {
+            var before = new ContainerStorageImmutable();
+            before.GetContainer<IElement1D>().Add(new Element { Id = 1, RotationRx = 0 }, 1);
+            before.GetContainer<IElement1D>().Add(new Element { Id = 2 }, 2);
+            var turned = new Element { Id = 1, RotationRx = Math.PI / 2 };
+
+            var a = new UpdateElements1DAction(new IElement1D[] { turned }, before);
+
+            Assert.Same(turned, a.Storage.GetContainer<IElement1D>()[1]);
+            Assert.Equal(0, before.GetContainer<IElement1D>()[1].RotationRx);
+            var diff = Assert.Single(a.ChangeLogger.CrucialDifferences);
+            Assert.Equal((1, "RotationRx"), (diff.Id, diff.Description));
+        }
+
+        // the cross-section goes from the copy by id; none given leaves the copy as it was
+        [Fact]
+        public void DeleteCrossSectionRemovesById()
+        {
+            var before = new ContainerStorageImmutable();
+            before.GetContainer<ICrossSection>().Add(new Css(1, "a"), 1);
+            before.GetContainer<ICrossSection>().Add(new Css(2, "b"), 2);
+
+            var a = new DeleteCrossSectionAction(new Css(1, "a copy"), before);
+
+            Assert.Equal(new[] { 2 }, a.Storage.CrossSections.Keys);
+            Assert.Equal(2, before.CrossSections.Count);
+            Assert.Equal(2, new DeleteCrossSectionAction(null, before).Storage.CrossSections.Count);
+        }
+    }
+}

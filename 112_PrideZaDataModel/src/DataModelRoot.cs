@@ -7,11 +7,13 @@ namespace PrideZa.DataModel;
 public sealed class DataModelRoot : IDataModelRoot, IDisposable, ITransactionManagerSource
 {
     internal Executor Executor { get; }
-    internal Storage Storage { get; }
+    internal Storage Storage { get; } = new();
+
+    public DataModelRoot() => Executor = new Executor(Storage);
 
     public ITransaction BeginTransaction() => new Transaction(this, this);
 
-    ITransactionManager ITransactionManagerSource.TransactionManager { get; }
+    ITransactionManager ITransactionManagerSource.TransactionManager { get; } = new TransactionManager();
 
     public event Action<IReadOnlyCollection<Guid>>? OnDataChanged
     {

@@ -46,11 +46,11 @@ namespace PrideZa.DataModel.Connection.Entities
 		/// <summary>
 		/// Defines the welding between web plate of the cross-section being cut and the cutting plate.
 		/// </summary>
-		public WeldData? WebsWeld { get => GetRef<WeldData>(); init => SetRef(value); }
+		public WeldData? WebsWeld { get => GetRefNullable<WeldData>(); init => SetRef(value); }
 
 		/// <summary>
 		/// Defines the welding between flanges plates of the cross-section being cut and the cutting plate. 
 		/// </summary>
-		public WeldData? FlangesWeld { get => GetRef<WeldData>(); init => SetRef(value); }
+		public WeldData? FlangesWeld { get => GetRefNullable<WeldData>(); init => SetRef(value); }
 	}
 }

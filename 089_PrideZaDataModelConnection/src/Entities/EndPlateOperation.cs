@@ -82,16 +82,16 @@ namespace PrideZa.DataModel.Connection.Entities
 		/// <summary>
 		/// WebsWeld
 		/// </summary>
-		public WeldData? WebsWeld { get => GetRef<WeldData>(); init => SetRef(value); }
+		public WeldData? WebsWeld { get => GetRefNullable<WeldData>(); init => SetRef(value); }
 
 		/// <summary>
 		/// FlangesWeld
 		/// </summary>
-		public WeldData? FlangesWeld { get => GetRef<WeldData>(); init => SetRef(value); }
+		public WeldData? FlangesWeld { get => GetRefNullable<WeldData>(); init => SetRef(value); }
 
 		/// <summary>
 		/// WebStiffenerWeld
 		/// </summary>
-		public WeldData? PlateWeld { get => GetRef<WeldData>(); init => SetRef(value); }
+		public WeldData? PlateWeld { get => GetRefNullable<WeldData>(); init => SetRef(value); }
 	}
 }

@@ -55,9 +55,7 @@ namespace PrideZa.DataModel.Connection.Entities
         /// </summary>
         public PlateData? PlateData
         {
-            // PlateData is read with GetRef, while OnMember and RelatedTo use GetRefNullable, even
-            // though this property is declared nullable.
-            get => GetRef<PlateData>(nameof(PlateData));
+            get => GetRefNullable<PlateData>(nameof(PlateData));
             init => SetRef(value, nameof(PlateData));
         }
 
@@ -232,7 +230,7 @@ namespace PrideZa.DataModel.Connection.Entities
         {
             // The weld settings are held through SetRef, like the other reference properties, so
             // only base.Equals and base.GetHashCode can take them into account.
-            get => GetRef<WeldData>(nameof(WebsWeld));
+            get => GetRefNullable<WeldData>(nameof(WebsWeld));
             init => SetRef(value, nameof(WebsWeld));
         }
 
@@ -241,7 +239,7 @@ namespace PrideZa.DataModel.Connection.Entities
         /// </summary>
         public WeldData? FlangesWeld
         {
-            get => GetRef<WeldData>(nameof(FlangesWeld));
+            get => GetRefNullable<WeldData>(nameof(FlangesWeld));
             init => SetRef(value, nameof(FlangesWeld));
         }
 

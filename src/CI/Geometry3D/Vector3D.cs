@@ -28,8 +28,9 @@ namespace CI.Geometry3D
 		{
 		}
 
-		/// <summary>The vector from <paramref name="from"/> to <paramref name="to"/>.</summary>
-		public Vector3D(IPoint3D from, IPoint3D to)
+		/// <summary>The vector <paramref name="to"/> - <paramref name="from"/>: callers pass the head first,
+		/// as in (end, start) for the direction of a segment.</summary>
+		public Vector3D(IPoint3D to, IPoint3D from)
 			: this(to.X - from.X, to.Y - from.Y, to.Z - from.Z)
 		{
 		}

@@ -23,11 +23,11 @@ namespace PrideZa.ReportTools
 
 		public static string HtmlEncode(string text) => WebUtility.HtmlEncode(text ?? string.Empty);
 
-		/// <summary>A chapter heading of the given level (1 to 6) with the anchor <paramref name="anchor"/>.</summary>
+		/// <summary>A chapter heading of the given level (1 to 6) with the anchor <paramref name="anchor"/>; the text is HTML (callers encode it).</summary>
 		public static string WriteChapterHeader(int level, string text, string anchor)
 		{
 			level = Math.Max(1, Math.Min(6, level));
-			return $"<h{level} id=\"{HtmlEncode(anchor)}\">{HtmlEncode(text)}</h{level}>{Environment.NewLine}";
+			return $"<h{level} id=\"{HtmlEncode(anchor)}\">{text}</h{level}>{Environment.NewLine}";
 		}
 
 		public static string WriteBeginChapterContent(int paragraphNumber, bool indent)
@@ -173,7 +173,7 @@ namespace PrideZa.ReportTools
 				html.Append("<thead><tr>");
 				foreach (var column in table.Columns)
 				{
-					var header = column.HeaderConverter == null ? HtmlEncode(column.Header) : Convert.ToString(column.HeaderConverter.Convert(column.Header, typeof(string), null, culture), culture);
+					var header = column.HeaderConverter == null ? column.Header : Convert.ToString(column.HeaderConverter.Convert(column.Header, typeof(string), null, culture), culture);
 					var hint = column.Tooltip ?? column.Explanation;
 					html.Append(string.IsNullOrEmpty(hint) ? "<th>" : $"<th title=\"{HtmlEncode(hint)}\">").Append(header).Append("</th>");
 				}
@@ -195,7 +195,7 @@ namespace PrideZa.ReportTools
 				html.Append(shaded ? "<tr class=\"alternate\">" : "<tr>");
 				foreach (var column in table.Columns)
 				{
-					html.Append(column != table.Columns[0] && !string.IsNullOrEmpty(table.SetValueStyle) ? $"<td class=\"{table.SetValueStyle}\" style=" : "<td style=").Append($"\"text-align: {(column.HorizontalAlignment == HorizontalAlignment.Stretch ? "left" : column.HorizontalAlignment.ToString().ToLowerInvariant())}\">").Append(HtmlEncode(CellText(item, column, culture, table.Columns))).Append("</td>");
+					html.Append(column != table.Columns[0] && !string.IsNullOrEmpty(table.SetValueStyle) ? $"<td class=\"{table.SetValueStyle}\" style=" : "<td style=").Append($"\"text-align: {(column.HorizontalAlignment == HorizontalAlignment.Stretch ? "left" : column.HorizontalAlignment.ToString().ToLowerInvariant())}\">").Append(CellText(item, column, culture, table.Columns)).Append("</td>");
 				}
 
 				var image = table.ImagesForRows?.Images.FirstOrDefault(i => i.RowIndex == row);
@@ -216,7 +216,7 @@ namespace PrideZa.ReportTools
 			return html.ToString();
 		}
 
-		/// <summary>The value of the column's property of the item (or the item's entry of that key, or of a <see cref="ReportModel.ListItemData"/> its description or value), converted to text.</summary>
+		/// <summary>The value of the column's property path (e.g. "Props.fy") of the item (or the item's entry of that key, or of a <see cref="ReportModel.ListItemData"/> its description or value), converted to text; the text is HTML (a converter encodes it where needed).</summary>
 		private static string CellText(object item, TableColumnDefinition column, CultureInfo culture, IReadOnlyList<TableColumnDefinition> columns)
 		{
 			if (item is ReportModel.ListItemData listItem && string.IsNullOrEmpty(column.PropertyName))
@@ -237,7 +237,11 @@ namespace PrideZa.ReportTools
 			}
 			else
 			{
-				value = item.GetType().GetProperty(column.PropertyName)?.GetValue(item);
+				value = item;
+				foreach (var name in column.PropertyName.Split('.'))
+				{
+					value = value?.GetType().GetProperty(name)?.GetValue(value);
+				}
 			}
 
 			if (column.ConvertValueNaN2Hyphen && value is double number && double.IsNaN(number))

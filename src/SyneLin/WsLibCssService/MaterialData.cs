@@ -26,5 +26,22 @@ namespace SyneLin.WsLibCssService
         {
             return IdMprl?.Name;
         }
+
+        /// <summary>Deep clone: the library data and the library entry are copied too (callers cast Clone() to MaterialData).</summary>
+        public new MaterialData Clone() => new MaterialData
+        {
+            TypeId = TypeId,
+            LibData = LibData?.Clone(),
+            Id = Id,
+            IdMprl = IdMprl == null ? null : new MaterialMprlData
+            {
+                Id = IdMprl.Id,
+                Name = IdMprl.Name,
+                TableId = IdMprl.TableId,
+                MaterialType = IdMprl.MaterialType,
+                CountryCode = IdMprl.CountryCode,
+                UserEdit = IdMprl.UserEdit,
+            },
+        };
     }
 }

@@ -74,16 +74,16 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // E-3-2-1
             if (ctx.FcrStandOffFstEq)
             {
-                // In the inelastic form, the critical stress is 0.685 raised to the power F_y/F_e,
-                // multiplied by F_y. For example, with F_y/F_e = 0.5 the factor is about 0.83.
-                formulas.AddNewExplanation("F_{cr} = " + S.ToStr(0.685, true) + " ^{\\frac{F_y}{F_e}} \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.StressFormat), S.StressUnitStr, explanationsResourceProvider.GetString("Fcr"), false, true);
+                // In the inelastic form, the critical stress is 0.658 raised to the power F_y/F_e,
+                // multiplied by F_y. For example, with F_y/F_e = 0.5 the factor is about 0.81.
+                formulas.AddNewExplanation("F_{cr} = " + S.ToStr(0.658, true) + " ^{\\frac{F_y}{F_e}} \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.StressFormat), S.StressUnitStr, explanationsResourceProvider.GetString("Fcr"), false, true);
             }
             // E-3-3
             else
             {
                 // In the elastic form, the critical stress is 0.877 times the elastic buckling
                 // stress F_e.
-                formulas.AddNewExplanation("F_{cr} = " + S.ToStr(0.877, true) + " \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.StressFormat), S.StressUnitStr, explanationsResourceProvider.GetString("Fcr"), false, true);
+                formulas.AddNewExplanation("F_{cr} = " + S.ToStr(0.877, true) + " \\cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.StressFormat), S.StressUnitStr, explanationsResourceProvider.GetString("Fcr"), false, true);
             }
 
             // The effective length is taken as twice the free length l. For example, l = 50 gives

@@ -66,11 +66,11 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             // always ctx.Fcr as computed, and only the label changes.
             if (ctx.FcrStandOffFstEq)
             {
-                formulasBlock.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.685, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, this.ctx.GetString("Fcr"), false, true);
+                formulasBlock.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.658, true) + @" ^{\frac{F_y}{F_e}} \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, this.ctx.GetString("Fcr"), false, true);
             }
             else
             {
-                formulasBlock.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, this.ctx.GetString("Fcr"), false, true);
+                formulasBlock.AddNewExplanation(@"F_{cr} = " + S.ToStr(0.877, true) + @" \cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, this.ctx.GetString("Fcr"), false, true);
             }
 
             // The effective length is twice the gap length because the anchor is treated as a

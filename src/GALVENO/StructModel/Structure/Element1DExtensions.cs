@@ -14,7 +14,7 @@ namespace GALVENO.StructModel.Structure
 		public static Matrix44 GetCentroidalLcsOnPosition(this IElement1D element, double relativePosition)
 		{
 			IPoint3D a = element.Segment.StartPoint, b = element.Segment.EndPoint;
-			var x = new Vector3D(a, b).Normalize;
+			var x = new Vector3D(b, a).Normalize;
 			var y = Math.Abs(x.DirectionX) < 1e-10 && Math.Abs(x.DirectionY) < 1e-10 ? new Vector3D(0, 1, 0) : (new Vector3D(0, 0, 1) * x).Normalize;
 			var z = x * y;
 			double c = Math.Cos(element.RotationRx), s = Math.Sin(element.RotationRx);

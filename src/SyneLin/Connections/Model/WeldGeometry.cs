@@ -38,11 +38,11 @@ namespace SyneLin.Connections.Model
 
 		public IPolyLine3D LineToEdge { get; set; }
 
-		/// <summary>Line the weld is measured along.</summary>
-		public IPolyLine3D Line1 { get; set; }
+		/// <summary>Line the weld is measured along; the same line as FirstLine, which the commands set.</summary>
+		public IPolyLine3D Line1 { get => FirstLine; set => FirstLine = value; }
 
-		/// <summary>Second line the weld is measured along (the other side of the weld).</summary>
-		public IPolyLine3D Line2 { get; set; }
+		/// <summary>The other side of the weld; the same line as SecondLine.</summary>
+		public IPolyLine3D Line2 { get => SecondLine; set => SecondLine = value; }
 
 		/// <summary>Line of the member the weld refers to.</summary>
 		public IPolyLine3D ReferenceLine { get; set; }

@@ -116,7 +116,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 				}
 
 				// Rewind so the n-th percentage entry gets the same id as the n-th absolute entry,
-				// e.g. both start at 1 for the first case.
+				// e.g. both start at 1 for the first case; the next case goes on after both.
+				int nextForceId = forcesId;
 				forcesId = tmpForceId;
 				// A null or empty percentage list skips this block.
 				if (loadCase.ForcesPercentageOnSegments?.Count > 0)
@@ -164,6 +165,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 						forcesId++;
 					}
 				}
+				forcesId = System.Math.Max(forcesId, nextForceId);
 			}
 
 			return true;

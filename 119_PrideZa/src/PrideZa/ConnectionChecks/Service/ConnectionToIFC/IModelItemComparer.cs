@@ -25,8 +25,8 @@ namespace PrideZa.ConnectionChecks.Service.ConnectionToIFC
             // Checks run in order, so an object that is both an IModelItem and an IConnectionPart
             // is compared by its IModelItem id. Two objects of different kinds never match, even
             // with equal ids.
-            if (x is IModelItem iX && y is IModelItem iY) return Equals(iX.Id, iY.Id);
-            else if (x is IConnectionPart conX && y is IConnectionPart conY) return Equals(conX.Id, conY.Id);
+            if (x is IModelItem iX && y is IModelItem iY) return object.Equals(iX.Id, iY.Id);
+            else if (x is IConnectionPart conX && y is IConnectionPart conY) return object.Equals(conX.Id, conY.Id);
             else if (x is Vector3D xVector && y is Vector3D yVector) return GeomOperation.Format(xVector, 3) == GeomOperation.Format(yVector, 3);
             return false;
         }

@@ -27,12 +27,14 @@ namespace CI.Geometry2D
 		{
 			get
 			{
-				double b = Width / 2, h = Height / 2, w = WebThickness / 2, f = h - FlangeThickness, r = Arc;
-				return new OutlineBuilder(-b, -h)
-					.Line(b, -h).Line(b, -f).Line(w + r, -f).Arc(w, -f + r, w + r, -f + r)
-					.Line(w, f - r).Arc(w + r, f, w + r, f - r).Line(b, f).Line(b, h)
-					.Line(-b, h).Line(-b, f).Line(-w - r, f).Arc(-w, f - r, -w - r, f - r)
-					.Line(-w, -f + r).Arc(-w - r, -f, -w - r, -f + r).Line(-b, -f)
+				// 20 segments from the top left corner down the left side, as the callers read them by index:
+				// [2] ends where the top left fillet starts, [3]/[4] at the web's straight ends, [8]/[9] at the bottom corners, [18] at the top right one
+				double b = Width / 2, h = Height / 2, w = WebThickness / 2, f = h - FlangeThickness, r = Arc, t = R2;
+				return new OutlineBuilder(-b, h, true)
+					.Line(-b, f + t).Arc(-b + t, f, -b + t, f + t).Line(-w - r, f).Arc(-w, f - r, -w - r, f - r)
+					.Line(-w, -f + r).Arc(-w - r, -f, -w - r, -f + r).Line(-b + t, -f).Arc(-b, -f - t, -b + t, -f - t).Line(-b, -h)
+					.Line(b, -h).Line(b, -f - t).Arc(b - t, -f, b - t, -f - t).Line(w + r, -f).Arc(w, -f + r, w + r, -f + r)
+					.Line(w, f - r).Arc(w + r, f, w + r, f - r).Line(b - t, f).Arc(b, f + t, b - t, f + t).Line(b, h)
 					.Close();
 			}
 		}

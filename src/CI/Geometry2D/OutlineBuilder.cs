@@ -9,16 +9,20 @@ namespace CI.Geometry2D
 
 		private Point last;
 
-		public OutlineBuilder(double x, double y)
+		// keeps zero-length runs and fillets, for shapes whose callers read segments by index
+		private readonly bool keepEmpty;
+
+		public OutlineBuilder(double x, double y, bool keepEmpty = false)
 		{
 			polyline.StartPoint = last = new Point(x, y);
+			this.keepEmpty = keepEmpty;
 		}
 
 		/// <summary>A straight segment to (<paramref name="x"/>, <paramref name="y"/>).</summary>
 		public OutlineBuilder Line(double x, double y)
 		{
 			var end = new Point(x, y);
-			if ((end - last).Length > 1e-12)
+			if (keepEmpty || (end - last).Length > 1e-12)
 			{
 				polyline.Segments.Add(new LineSegment2D(end));
 				last = end;

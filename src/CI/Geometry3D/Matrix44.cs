@@ -71,11 +71,14 @@ namespace CI.Geometry3D
 
 		public IPoint3D Origin { get; set; }
 
-		public Vector3D AxisX { get; set; }
+		private Vector3D axisX, axisY, axisZ;
 
-		public Vector3D AxisY { get; set; }
+		// Copies: a caller clears a component of an axis it reads to project it (LcsTransformations).
+		public Vector3D AxisX { get => new Vector3D(axisX); set => axisX = value; }
 
-		public Vector3D AxisZ { get; set; }
+		public Vector3D AxisY { get => new Vector3D(axisY); set => axisY = value; }
+
+		public Vector3D AxisZ { get => new Vector3D(axisZ); set => axisZ = value; }
 
 		public Point3D TransformToLCS(IPoint3D point)
 		{

@@ -19,9 +19,11 @@ namespace CI.Geometry2D.Shapes.Steel
 		{
 			get
 			{
+				// 9 segments, as the callers read them by index ([3]/[4] at the ends of the fillet, [7] at the top of the
+				// back of the upright leg): each leg's toe has a fillet of its own, of no radius here
 				double b = Width / 2, h = Depth / 2, x = -b + Thickness, y = -h + Thickness, r = Rw;
-				return new OutlineBuilder(-b, -h)
-					.Line(b, -h).Line(b, y).Line(x + r, y).Arc(x, y + r, x + r, y + r).Line(x, h).Line(-b, h)
+				return new OutlineBuilder(-b, -h, true)
+					.Line(b, -h).Line(b, y).Arc(b, y, b, y).Line(x + r, y).Arc(x, y + r, x + r, y + r).Line(x, h).Arc(x, h, x, h).Line(-b, h)
 					.Close();
 			}
 		}

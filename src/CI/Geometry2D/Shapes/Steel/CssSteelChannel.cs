@@ -2,7 +2,7 @@ using System;
 
 namespace CI.Geometry2D.Shapes.Steel
 {
-	/// <summary>A rolled channel, its bounding box centred on the origin: web on the left along Y, flanges to the right, root fillets; the outline starts at the top of the back of the web and runs down it; of radius <see cref="Rw"/>.</summary>
+	/// <summary>A rolled channel, its bounding box centred on the origin: web on the left along Y, flanges to the right, root fillets; the outline starts at the bottom of the back of the web and runs along the bottom flange; of radius <see cref="Rw"/>.</summary>
 	[Serializable]
 	public class CssSteelChannel : Region2D
 	{
@@ -29,10 +29,12 @@ namespace CI.Geometry2D.Shapes.Steel
 		{
 			get
 			{
-				double b = Width / 2, h = Depth / 2, f = h - Tf, w = -b + Tw, r = Rw;
-				return new OutlineBuilder(-b, h)
-					.Line(-b, -h).Line(b, -h).Line(b, -f).Line(w + r, -f).Arc(w, -f + r, w + r, -f + r)
-					.Line(w, f - r).Arc(w + r, f, w + r, f - r).Line(b, f).Line(b, h)
+				// 12 segments from the bottom of the back of the web, as the callers read them by index:
+				// [0], [9] and [10] end at the corners, [3] where the bottom fillet starts, [4]/[5] at the web's straight ends
+				double b = Width / 2, h = Depth / 2, f = h - Tf, w = -b + Tw, r = Rw, t = R1;
+				return new OutlineBuilder(-b, -h, true)
+					.Line(b, -h).Line(b, -f - t).Arc(b - t, -f, b - t, -f - t).Line(w + r, -f).Arc(w, -f + r, w + r, -f + r)
+					.Line(w, f - r).Arc(w + r, f, w + r, f - r).Line(b - t, f).Arc(b, f + t, b - t, f + t).Line(b, h).Line(-b, h)
 					.Close();
 			}
 		}

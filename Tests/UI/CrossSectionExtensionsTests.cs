@@ -16,11 +16,12 @@ namespace Tests.UI
         }
 
         // a section derived from a parent or taken from a library table can't be saved to the
-        // library (the standalone case looks the shape type up by reflecting over the whole
-        // assembly, which fails under Mono on the WPF types)
+        // library; a standalone plate section converts to a shape with no subshape and can
         [Fact]
-        public void DerivedOrLibrarySectionsCannotBeSaved()
+        public void OnlyStandaloneSectionsCanBeSaved()
         {
+            Assert.True(Rectangle().IsSaveEnabled());
+
             var derived = Rectangle();
             derived.ParentRef = Rectangle();
             Assert.False(derived.IsSaveEnabled());

@@ -6,7 +6,7 @@ namespace CI.DataModel
 	/// <summary>
 	/// Base of model elements that carry attributes: extra data attached to them, found by type.
 	/// </summary>
-	public class ElementWithAttributes : IMemberAttributes
+	public class ElementWithAttributes : ElementBase, IMemberAttributes
 	{
 		private readonly List<object> attributes = new List<object>();
 

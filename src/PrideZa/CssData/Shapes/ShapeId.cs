@@ -12,8 +12,8 @@ namespace PrideZa.CssData.Shapes
 	public static class ShapeId
 	{
 		private static readonly Lazy<Dictionary<Guid, Type>> Guid2Type = new Lazy<Dictionary<Guid, Type>>(() =>
-			typeof(ICssShape).Assembly.GetTypes()
-				.Where(t => t.IsClass && !t.IsAbstract && typeof(ICssShape).IsAssignableFrom(t) && IdField(t) != null)
+			LoadableTypes()
+				.Where(t => t.Namespace == typeof(ICssShape).Namespace && t.IsClass && !t.IsAbstract && typeof(ICssShape).IsAssignableFrom(t) && IdField(t) != null)
 				.ToDictionary(t => (Guid)IdField(t).GetValue(null)));
 
 		/// <summary>The id of the shape's type.</summary>
@@ -61,6 +61,19 @@ namespace PrideZa.CssData.Shapes
 				.OrderBy(p => p.MetadataToken)
 				.Select(p => MaterialSlotType.Weld);
 			return new[] { main }.Concat(welds).ToArray();
+		}
+
+		/// <summary>The types of the shapes' assembly that load (where UI types of the assembly can't, the shape records still do).</summary>
+		private static IEnumerable<Type> LoadableTypes()
+		{
+			try
+			{
+				return typeof(ICssShape).Assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				return e.Types.Where(t => t != null);
+			}
 		}
 
 		private static Guid GetId(Type shapeType)

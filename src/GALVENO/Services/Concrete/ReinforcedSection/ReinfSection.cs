@@ -17,11 +17,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 			CrossSection = crossSection;
 		}
 
-		public int Id { get; set; }
-
 		public int Oid { get; private set; }
-
-		public string Name { get; set; }
 
 		public void SetOid(int oid)
 		{

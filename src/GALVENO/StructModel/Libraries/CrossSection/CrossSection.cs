@@ -22,10 +22,6 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Name = name;
 		}
 
-		public int Id { get; set; }
-
-		public string Name { get; set; }
-
 		/// <summary>
 		/// Guid of the object the section was made from.
 		/// </summary>

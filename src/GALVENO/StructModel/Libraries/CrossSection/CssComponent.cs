@@ -6,7 +6,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	/// <summary>
 	/// A component of a cross-section: a region of one material, built in a phase.
 	/// </summary>
-	public class CssComponent : ICssComponent
+	public class CssComponent : CI.DataModel.ElementBase, ICssComponent
 	{
 		public CssComponent()
 		{
@@ -17,8 +17,6 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 			Geometry = geometry;
 			Material = material;
 		}
-
-		public int Id { get; set; }
 
 		public IRegion2D Geometry { get; set; }
 

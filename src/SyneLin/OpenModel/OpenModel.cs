@@ -68,6 +68,15 @@ namespace SyneLin.OpenModel
         [DataMember]
         public bool IsConnectionSave { get; set; }
 
+        /// <summary>The version of the model's format.</summary>
+        [DataMember]
+        public int Version { get; set; }
+
+        /// <summary>The setup of the connection calculation.</summary>
+        [DataMember]
+        [XmlIgnore]
+        public global::ConModeler.ConnectionPlugIn.ConnectionSetup ConnectionSetup { get; set; }
+
         // the lists and lookups under the other names callers use
         [XmlIgnore]
         public List<CrossSection.CrossSection> CrossSections { get => CrossSection; set => CrossSection = value; }
@@ -77,6 +86,9 @@ namespace SyneLin.OpenModel
 
         [XmlIgnore]
         public List<Member1D> Members1D { get => Member1D; set => Member1D = value; }
+
+        [XmlIgnore]
+        public List<Member1D> Member { get => Member1D; set => Member1D = value; }
 
         public OpenElementId FindElementById(ReferenceElement reference) => GetObject(reference);
 

@@ -41,6 +41,12 @@ namespace SyneLin.OpenModel.CrossSection
         [DataMember]
         public double Gamma { get; set; }
 
+        [DataMember]
+        public int MaterialId { get; set; }
+
+        [DataMember]
+        public ReferenceElement SteelProject { get; set; }
+
         // the type, name, material and parameters under the other names and forms callers use
         [System.Xml.Serialization.XmlIgnore]
         public CrossSectionType Type { get => CrossSectionType; set => CrossSectionType = value; }

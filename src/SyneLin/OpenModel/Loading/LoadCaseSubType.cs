@@ -4,5 +4,7 @@ namespace SyneLin.OpenModel.Loading
     public enum LoadCaseSubType
     {
         Permanent,
+        Seismic,
+        SeismicSpectrum,
     }
 }

@@ -23,6 +23,9 @@ namespace SyneLin.OpenModel.Model
         [DataMember]
         public double Length { get; set; }
 
+        [DataMember]
+        public Vector3D DirectionVector { get; set; }
+
         /// <summary>Diameter of the bend: twice its radius.</summary>
         [System.Xml.Serialization.XmlIgnore]
         public double BendingDiameter { get => 2.0 * Radius; set => Radius = value / 2.0; }

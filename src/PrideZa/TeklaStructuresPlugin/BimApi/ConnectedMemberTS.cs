@@ -1,5 +1,6 @@
 namespace PrideZa.TeklaStructuresPlugin.BimApi
 {
+	using System.Collections.Generic;
 	using PrideZa.BimApi;
 
 	/// <summary>
@@ -19,6 +20,18 @@ namespace PrideZa.TeklaStructuresPlugin.BimApi
 		}
 
 		public IIdeaPersistenceToken Token => new PersistenceToken(this);
+
+		/// <summary>The tokens ConnectedMemberImporter rebuilds the member from: its member, kinds and reference flags.</summary>
+		public override object No => new List<PersistenceToken>
+		{
+			this.Member1D?.Token as PersistenceToken,
+			new PersistenceToken { Type = typeof(IdeaGeometricalType).FullName, No = this.GeometricalType },
+			new PersistenceToken { Type = typeof(IdeaConnectedMemberType).FullName, No = this.Type },
+			new PersistenceToken { Type = typeof(IdeaForcesIn).FullName, No = this.IdeaForcesOut },
+			new PersistenceToken { Type = typeof(IdeaBeamSegmentModelType).FullName, No = this.BeamSegmentModelType },
+			new PersistenceToken { Type = "p_BeamRefStart", No = this.BeamRefStart },
+			new PersistenceToken { Type = "p_BeamRefEnd", No = this.BeamRefEnd },
+		};
 
 		public IIdeaMember1D Member1D { get; set; }
 

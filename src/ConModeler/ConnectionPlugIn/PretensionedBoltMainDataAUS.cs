@@ -6,11 +6,5 @@ namespace ConModeler.ConnectionPlugIn
 	public class PretensionedBoltMainDataAUS : BoltMainDataAUS
 	{
 		public double BoltShearForcePre { get; set; }
-
-		public double BoltShearResistanceAUS { get; set; }
-
-		public double UtilizationShear { get; set; }
-
-		public double UtilizationTensShearAUS { get; set; }
 	}
 }

@@ -35,7 +35,7 @@ namespace App.Singletons
                 Vector offsetVec = vecX * UnitExtensions.ToMillimetres(cd.Offset);
 
                 // Move the cutplane
-                if (offsetVec.Normalize() > 0)
+                if (offsetVec.GetLength() > 0)
 				{
                     p.Translate(offsetVec.X, offsetVec.Y, offsetVec.Z);
                 }
@@ -103,7 +103,7 @@ namespace App.Singletons
                 Vector offsetVec = vecX * UnitExtensions.ToMillimetres(cd.Offset);
 
                 // Move the cutplane
-                if (offsetVec.Normalize() > 0)
+                if (offsetVec.GetLength() > 0)
                 {
                     p.Translate(offsetVec.X, offsetVec.Y, offsetVec.Z);
                 }

@@ -148,6 +148,14 @@ namespace ConModeler.ConnectionPlugIn
         /// </summary>
         eOverallCheck = 100,
 
+        CFTMatch,
+
+        None = eDefault,
+        Undefined = eDefault,
+        StrainCheck = eeqStrainCheck,
+        StressCheck = eeqStressCheck,
+        OverallCheck = eOverallCheck,
+        Temperature = eTemperature,
 	}
 
 	/// <summary>
@@ -216,7 +224,8 @@ namespace ConModeler.ConnectionPlugIn
 		/// <summary>
 		/// Results model visible
 		/// </summary>
-		AllResutsModel
+		AllResutsModel,
+		WireFrame
 	}
 	#endregion
 }

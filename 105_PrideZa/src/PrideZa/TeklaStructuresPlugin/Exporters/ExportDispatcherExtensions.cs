@@ -1,7 +1,6 @@
 using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using PrideZa.Plugin;
-using PrideZa.Plugin.ConversionTables;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 

@@ -2,7 +2,6 @@ using SyneLin.OpenModel;
 using SyneLin.OpenModel.Connection;
 using SyneLin.OpenModel.Geometry3D;
 using PrideZa.Plugin;
-using PrideZa.Plugin.ConversionTables;
 using PrideZa.Services;
 using System;
 using System.Collections;

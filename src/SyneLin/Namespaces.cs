@@ -19,3 +19,4 @@ namespace SyneLin.PropertyGrid { }
 namespace SyneLin.Common.Tasks { }
 namespace SyneLin.Common.UI.USC { }
 namespace SyneLin.StructModel.Libraries.Analysis.LimitationCheck { }
+namespace SyneLin.Common.Common { }

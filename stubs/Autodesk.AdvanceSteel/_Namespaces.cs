@@ -3,7 +3,6 @@
 namespace Autodesk.AdvanceSteel.Arrangement { internal class NamespacePlaceholder { } }
 namespace Autodesk.AdvanceSteel.CADLink { internal class NamespacePlaceholder { } }
 namespace Autodesk.AdvanceSteel.CADLink.BasicTypes { internal class NamespacePlaceholder { } }
-namespace Autodesk.AdvanceSteel.Connection { internal class NamespacePlaceholder { } }
 namespace Autodesk.AdvanceSteel.Connection.EventHandlers { internal class NamespacePlaceholder { } }
 namespace Autodesk.AdvanceSteel.Connection.Special { internal class NamespacePlaceholder { } }
 namespace Autodesk.AdvanceSteel.Connections { internal class NamespacePlaceholder { } }

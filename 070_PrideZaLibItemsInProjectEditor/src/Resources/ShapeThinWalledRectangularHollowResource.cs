@@ -5,7 +5,6 @@ using PrideZa.LibItemsInProjectEditor.Resources.CrossSection;
 using PrideZa.PropertyGrid.Builder;
 using PrideZa.PropertyGrid.Builder.OtherProperties;
 using PrideZa.PropertyGrid.Builder.OtherProperties.Tags;
-using PrideZa.PropertyGrid.Resources;
 
 namespace PrideZa.LibItemsInProjectEditor.Resources
 {

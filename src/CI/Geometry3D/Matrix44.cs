@@ -97,6 +97,8 @@ namespace CI.Geometry3D
 
 		public WM.Point3D Transform(WM.Point3D point) => TransformToGCS(point);
 
+		public IPoint3D Collineation(IPoint3D point) => TransformToLCS(point);
+
 		public Vector3D TransformToLCS(Vector3D v)
 		{
 			return new Vector3D(v | AxisX, v | AxisY, v | AxisZ);

@@ -175,12 +175,12 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 							{
 								start = new Autodesk.AdvanceSteel.Geometry.Point3d(boltPatternAnchor.Origin().X, boltPatternAnchor.Origin().Y, boltPatternAnchor.Origin().Z);
 								Autodesk.AdvanceSteel.Geometry.Point3d beamOrigin = anchorBeam.Origin();
-								end = beamOrigin + new Autodesk.AdvanceSteel.Geometry.Vector3d(mocs.XAxis.DirectionX, mocs.XAxis.DirectionY, mocs.XAxis.DirectionZ) * anchorBeam.GetLength();
+								end = beamOrigin + new Autodesk.AdvanceSteel.Geometry.Vector3d(mocs.AxisX.DirectionX, mocs.AxisX.DirectionY, mocs.AxisX.DirectionZ) * anchorBeam.GetLength();
 							}
 							else
 							{
 								Autodesk.AdvanceSteel.Geometry.Point3d beamOrigin = anchorBeam.Origin();
-								start = beamOrigin + new Autodesk.AdvanceSteel.Geometry.Vector3d(mocs.XAxis.DirectionX, mocs.XAxis.DirectionY, mocs.XAxis.DirectionZ) * -anchorBeam.GetLength();
+								start = beamOrigin + new Autodesk.AdvanceSteel.Geometry.Vector3d(mocs.AxisX.DirectionX, mocs.AxisX.DirectionY, mocs.AxisX.DirectionZ) * -anchorBeam.GetLength();
 								end = new Autodesk.AdvanceSteel.Geometry.Point3d(boltPatternAnchor.Origin().X, boltPatternAnchor.Origin().Y, boltPatternAnchor.Origin().Z);
 							}
 
@@ -379,9 +379,9 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 
 			var ocsOrigin = new CI.Geometry3D.Point3D(plateOrigin.X, plateOrigin.Y, plateOrigin.Z);
 			var ocsXAxis = new CI.Geometry3D.Vector3D(plateXAxis.X, plateXAxis.Y, plateXAxis.Z);
-			ocsXAxis = ocsXAxis.Normalize();
+			ocsXAxis = ocsXAxis.Normalize;
 			var ocsYAxis = new CI.Geometry3D.Vector3D(plateYAxis.X, plateYAxis.Y, plateYAxis.Z);
-			ocsYAxis = ocsYAxis.Normalize();
+			ocsYAxis = ocsYAxis.Normalize;
 
 			// The plate OCS is built from origin, X and Y only, so the Z axis is not passed in.
 			var ocsMatrix44 = new Matrix44(ocsOrigin, ocsXAxis, ocsYAxis);
@@ -396,8 +396,8 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			var plateOrigin = new CI.Geometry3D.Point3D(origin.X, origin.Y, origin.Z);
 			var plateXAxisV = new CI.Geometry3D.Vector3D(xAxis.X, xAxis.Y, xAxis.Z);
 			var plateYAxisV = new CI.Geometry3D.Vector3D(yAxis.X, yAxis.Y, yAxis.Z);
-			plateXAxisV = plateXAxisV.Normalize();
-			plateYAxisV = plateYAxisV.Normalize();
+			plateXAxisV = plateXAxisV.Normalize;
+			plateYAxisV = plateYAxisV.Normalize;
 
 			var ocsMatrix44 = new Matrix44(plateOrigin, plateXAxisV, plateYAxisV);
 			return ocsMatrix44;
@@ -410,13 +410,13 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 
 			var plateOrigin = new CI.Geometry3D.Point3D(origin.X, origin.Y, origin.Z);
 			var plateXAxisV = new CI.Geometry3D.Vector3D(xAxis.X, xAxis.Y, xAxis.Z);
-			plateXAxisV = plateXAxisV.Normalize();
+			plateXAxisV = plateXAxisV.Normalize;
 			var plateZAxisV = new CI.Geometry3D.Vector3D(zAxis.X, zAxis.Y, zAxis.Z);
-			plateZAxisV = plateZAxisV.Normalize();
+			plateZAxisV = plateZAxisV.Normalize;
 
 			// Y is taken from X and Z, with "*" assumed to be the cross product, so the frame is
 			// orthogonal even if the stored Y is not.
-			var plateYAxisV = (plateXAxisV * plateZAxisV).Normalize();
+			var plateYAxisV = (plateXAxisV * plateZAxisV).Normalize;
 
 			// Unlike the plate overloads, the beam OCS passes Z explicitly as well.
 			var ocsMatrix44 = new Matrix44(plateOrigin, plateXAxisV, plateYAxisV, plateZAxisV);

@@ -1,0 +1,6 @@
+namespace SyneLin.Common.Connection
+{
+	public interface IConnectionEditorDAL
+	{
+	}
+}

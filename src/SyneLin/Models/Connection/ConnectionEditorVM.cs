@@ -1,0 +1,6 @@
+namespace SyneLin.Models.Connection
+{
+	public class ConnectionEditorVM
+	{
+	}
+}

@@ -1,0 +1,8 @@
+namespace CI.PresenterSetup.Presenter3D
+{
+	/// <summary>The layer of the model a view shows.</summary>
+	public enum VisibleLayers
+	{
+		StructuralModel,
+	}
+}

@@ -49,7 +49,7 @@ namespace StructuralModelTools
                     IArcSegment3D segment3D = geometry[i] as IArcSegment3D;
                     RebarPoint3D startPoint = new RebarPoint3D(segment3D.StartPoint);
                     startPoint.TransformByMatrix(lcs);
-                    RebarPoint3D midPoint = new RebarPoint3D(segment3D.MidPoint);
+                    RebarPoint3D midPoint = new RebarPoint3D(segment3D.IntermedPoint);
                     midPoint.TransformByMatrix(lcs);
                     RebarPoint3D endPoint = new RebarPoint3D(segment3D.EndPoint);
                     endPoint.TransformByMatrix(lcs);
@@ -101,7 +101,7 @@ namespace StructuralModelTools
                     IArcSegment3D segment3D = geometry[i] as IArcSegment3D;
                     RebarPoint3D startPoint = new RebarPoint3D(segment3D.StartPoint);
                     startPoint.Translate(translation);
-                    RebarPoint3D midPoint = new RebarPoint3D(segment3D.MidPoint);
+                    RebarPoint3D midPoint = new RebarPoint3D(segment3D.IntermedPoint);
                     midPoint.Translate(translation);
                     RebarPoint3D endPoint = new RebarPoint3D(segment3D.EndPoint);
                     endPoint.Translate(translation);

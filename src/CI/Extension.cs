@@ -33,6 +33,18 @@ namespace CI
 			return a > b + tolerance;
 		}
 
+		/// <summary>The smaller of a and b.</summary>
+		public static double Min(this double a, double b)
+		{
+			return System.Math.Min(a, b);
+		}
+
+		/// <summary>The greater of a and b.</summary>
+		public static double Max(this double a, double b)
+		{
+			return System.Math.Max(a, b);
+		}
+
 		public static bool IsLesserOrEqual(this double a, double b, double tolerance = EPS)
 		{
 			return a <= b + tolerance;

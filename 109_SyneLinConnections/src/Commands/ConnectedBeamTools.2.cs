@@ -44,7 +44,7 @@ namespace SyneLin.Connections.Commands
 						}
 						else
 						{
-							segment3D = new Segment3D(point3D, point3D2, end);
+							segment3D = new ArcSegment3D(point3D, point3D2, end);
 							result.Add(segment3D);
 						}
 					}
@@ -60,7 +60,7 @@ namespace SyneLin.Connections.Commands
 			// Closed outline: snap the last kept segment onto the exact first point.
 			if (vector3D2.Magnitude < 1E-09 && segment3D != null)
 			{
-				segment3D.SetPoint(start);
+				segment3D.EndPoint = start;
 			}
 			return result;
 		}

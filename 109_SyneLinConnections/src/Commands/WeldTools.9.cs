@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Commands
 					{
 						var ls1 = (Point3D)newLine1.EndPoint - (Point3D)newLine1.StartPoint;
 						var ls2 = (Point3D)line2.EndPoint - (Point3D)line2.StartPoint;
-						var angle = Math.Abs(Vector3D.Vector3DAngle(ls1, ls2));
+						var angle = Math.Abs(GeomOperation.GetAngle(ls1, ls2));
 						// Treats edges that point in opposite directions as parallel, so an angle
 						// near 180° is folded back toward 0.
 						if (angle + angleTolerance * Math.PI / 180 >= Math.PI) angle = Math.Abs(angle - Math.PI);
@@ -54,10 +54,10 @@ namespace SyneLin.Connections.Commands
 							if (overlapMid < 0 || overlapMid > length2) continue;
 							var u = MathUtils.LinearInterpolation(projStart, 0, projEnd, 1, overlapMid, true);
 							var point1Weld = newLine1.StartPoint.GetFromPointAndParam(newLine1.EndPoint, u);
-							var v1n = line2.StartPoint.ToMediaPoint3D() + overlapMid * dir2.Vector3DToVector3D();
+							var v1n = line2.StartPoint.ToMediaPoint() + overlapMid * dir2.ToMediaVector();
 							// The gap is measured between the plate edges, so half of each
 							// thickness is taken off before the tolerance is compared.
-							if (GeomOperation.Distance(point1Weld, v1n.Point3DToPoint3D()) - (plateB.Thickness + plateA.Thickness) / 2 <= distanceTolerance)
+							if (GeomOperation.Distance(point1Weld, v1n.ToIndoPoint3D()) - (plateB.Thickness + plateA.Thickness) / 2 <= distanceTolerance)
 							{
 								weldLines.Add(line1);
 								weldPoints.Add(point1Weld);
@@ -89,7 +89,7 @@ namespace SyneLin.Connections.Commands
 				if (segment is ILineSegment3D lineSegm)
 				{
 					var ls1 = (Point3D)lineSegm.EndPoint - (Point3D)lineSegm.StartPoint;
-					var dirDot = Math.Abs(Vector3D.DotProduct(-plateB.Plane.NormalVector, ls1.Normalize));
+					var dirDot = Math.Abs(Vector3D.DotProduct(-plateB.Plane.NormalVector.ToVector3D(), ls1.Normalize));
 					// Keeps only edges running along plate B's plane, where the sine of the angle
 					// to the plane is within the tolerance.
 					if (dirDot >= 0 && dirDot <= Math.Sin(angleTolerance * Math.PI / 180))
@@ -97,7 +97,7 @@ namespace SyneLin.Connections.Commands
 						var p1Mid = lineSegm.StartPoint.GetFromPointAndParam(lineSegm.EndPoint, 0.5);
 						if (Math.Round(Math.Abs(GeomOperation.GetDistance(plateB.Plane, p1Mid)) - (plateB.Thickness + plateA.Thickness) / 2, 5) <= distanceTolerance)
 						{
-							IRegion2D region2D = GeomOperation.ConvertTo2D(plateB.Region, plateB.LCS);
+							IRegion2D region2D = GeomOperation.ConvertTo2D(plateB.LCS, plateB.Region);
 							OffsetController offsetter = new OffsetController(5d, 1e+08, false);
 							// Grows plate B by half of A's thickness plus a small margin, so an
 							// edge lying on the boundary still clips.
@@ -120,11 +120,11 @@ namespace SyneLin.Connections.Commands
 								var midPoint = GeomOperation.GetPointBetween(p1, p2, 0.5);
 								double relativePosition = 0;
 								// Maps the clipped midpoint back to a parameter along the 3D edge.
-								GeomOperation.IsPointOnSegment(line2d, ref start2d, ref midPoint, 1e-05, ref relativePosition);
+								GeomOperation.IsPointOnSegment(line2d, ref start2d, ref midPoint, 1e-05, out relativePosition);
 								var weldPoint = lineSegm.StartPoint.GetFromPointAndParam(lineSegm.EndPoint, relativePosition);
 								if (Math.Round(Math.Abs(GeomOperation.GetDistance(plateB.Plane, weldPoint)) - (plateB.Thickness + plateA.Thickness) / 2, 5) <= distanceTolerance)
 								{
-									var localPoint = midPoint.ToMediaPoint3D().Point3DToPoint3D();
+									var localPoint = midPoint.ToMediaPoint3D().ToIndoPoint3D();
 									weldLines.Add(lineSegm);
 									weldPoints.Add(plateB.LCS.TransformToGCS(localPoint));
 								}

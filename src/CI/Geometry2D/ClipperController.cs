@@ -10,7 +10,8 @@ namespace CI.Geometry2D
 	/// Boolean operations (intersection, difference, xor) on 2D polygons, polylines and regions:
 	/// subjects and clips are added, arcs followed by chords of at most the given angle, and the
 	/// coordinates scaled to integers for the Clipper2 engine. The results are regions, each
-	/// outer boundary with the holes that lie in it.
+	/// outer boundary with the holes that lie in it; a subject polyline that does not end where it
+	/// starts is clipped as an open line, each piece of it a region whose outline is that open piece.
 	/// </summary>
 	public class ClipperController
 	{
@@ -21,6 +22,8 @@ namespace CI.Geometry2D
 		private readonly C2.Paths64 subjects = new C2.Paths64();
 
 		private readonly C2.Paths64 clips = new C2.Paths64();
+
+		private readonly C2.Paths64 openSubjects = new C2.Paths64();
 
 		/// <param name="arcStep">Largest angle (degrees) an arc is followed by one chord.</param>
 		/// <param name="scale">Factor the coordinates are multiplied by before they are rounded to integers.</param>
@@ -48,7 +51,18 @@ namespace CI.Geometry2D
 
 		public void AddPolygon(IPolygon2D polygon, PolyType polyType) => Add(ToPath(polygon), polyType);
 
-		public void AddPolyLine(IPolyLine2D polyline, PolyType polyType) => Add(ToPath(polyline), polyType);
+		public void AddPolyLine(IPolyLine2D polyline, PolyType polyType)
+		{
+			C2.Path64 path = ToPath(polyline);
+			Point end = polyline.Segments.Count > 0 ? polyline.Segments[polyline.Segments.Count - 1].EndPoint : polyline.StartPoint;
+			if (polyType == PolyType.ptSubject && end != polyline.StartPoint && path.Count >= 2)
+			{
+				openSubjects.Add(path);
+				return;
+			}
+
+			Add(path, polyType);
+		}
 
 		/// <summary>Adds the outline of <paramref name="region"/> and its openings (the openings as holes).</summary>
 		public void AddRegion(IRegion2D region, PolyType polyType)
@@ -84,6 +98,7 @@ namespace CI.Geometry2D
 		{
 			subjects.Clear();
 			clips.Clear();
+			openSubjects.Clear();
 		}
 
 		public void Add(IEnumerable<IRegion2D> regions, PolyType polyType) => AddRegions(regions, polyType);
@@ -104,11 +119,24 @@ namespace CI.Geometry2D
 		{
 			var clipper = new C2.Clipper64();
 			clipper.AddSubject(subjects);
+			clipper.AddOpenSubject(openSubjects);
 			clipper.AddClip(clips);
 			var tree = new C2.PolyTree64();
-			clipper.Execute(ToClipType(clipType), ToFillRule(SubjectFillType), tree);
+			var openPieces = new C2.Paths64();
+			clipper.Execute(ToClipType(clipType), ToFillRule(SubjectFillType), tree, openPieces);
 			var regions = new List<IRegion2D>();
 			Collect(tree, regions);
+			foreach (C2.Path64 piece in openPieces.Where(p => p.Count >= 2))
+			{
+				var line = new PolyLine2D { StartPoint = ToPoint(piece[0]) };
+				for (int i = 1; i < piece.Count; i++)
+				{
+					line.Segments.Add(new LineSegment2D(ToPoint(piece[i])));
+				}
+
+				regions.Add(new Region2D(line));
+			}
+
 			return regions;
 		}
 

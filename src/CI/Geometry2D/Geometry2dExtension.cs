@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using PrideZa.CssData.Conversion;
@@ -14,6 +15,9 @@ namespace CI.Geometry2D
 		public static PolyLine2D InitPolyLine(int capacity) => new PolyLine2D(capacity);
 
 		public static ClipperController InitClipper(double arcStep, double scale, bool strictlySimple) => new ClipperController(arcStep, scale, strictlySimple);
+
+		/// <summary>Vertex <paramref name="index"/> of the outline of <paramref name="region"/>: 0 its start point, i the end of segment i - 1.</summary>
+		public static Point GetPoint(this IRegion2D region, int index) => index == 0 ? region.Outline.StartPoint : region.Outline.Segments[index - 1].EndPoint;
 
 		/// <summary>The region as an <see cref="IRegion2D"/> (outline and openings).</summary>
 		public static IRegion2D ToNative(this SyneLin.GeometricItems.Region region)
@@ -63,6 +67,31 @@ namespace CI.Geometry2D
 			foreach (ISegment2D segment in segments)
 			{
 				polyline.Segments.Add(segment);
+			}
+		}
+
+		/// <summary><paramref name="v"/> turned a quarter turn anticlockwise.</summary>
+		public static Vector Perpendicular(this Vector v) => CI.Math.Vectors.Perpendicular(v);
+
+		/// <summary>The vertices of the region: those of its outline, then those of each opening (a closing vertex equal to the start is not repeated).</summary>
+		public static IEnumerator<Point> GetEnumerator(this IRegion2D region)
+		{
+			foreach (IPolyLine2D boundary in new[] { region.Outline }.Concat(region.Openings))
+			{
+				if (boundary == null)
+				{
+					continue;
+				}
+
+				yield return boundary.StartPoint;
+				for (int i = 0; i < boundary.Segments.Count; i++)
+				{
+					Point end = boundary.Segments[i].EndPoint;
+					if (i < boundary.Segments.Count - 1 || end != boundary.StartPoint)
+					{
+						yield return end;
+					}
+				}
 			}
 		}
 	}

@@ -8,5 +8,8 @@ namespace CI.Geometry2D
 	{
 		/// <summary>The box holding the vertices.</summary>
 		Rect GetBBox();
+
+		/// <summary>The box holding the vertices (as <see cref="GetBBox"/>).</summary>
+		Rect BoundingBox { get; }
 	}
 }

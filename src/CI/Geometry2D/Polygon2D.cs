@@ -46,6 +46,8 @@ namespace CI.Geometry2D
 			return twiceArea < 0;
 		}
 
+		public Rect BoundingBox => GetBBox();
+
 		/// <summary>The box holding the vertices.</summary>
 		public Rect GetBBox()
 		{

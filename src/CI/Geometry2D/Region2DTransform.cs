@@ -12,7 +12,7 @@ namespace CI.Geometry2D
 		/// A copy of <paramref name="region"/> with every point of its outline and openings
 		/// transformed by <paramref name="matrix"/>.
 		/// </summary>
-		public static IRegion2D Transform(IRegion2D region, ref Matrix matrix)
+		public static IRegion2D Transform(this IRegion2D region, ref Matrix matrix)
 		{
 			Matrix m = matrix;
 			return new Region2D(Transform(region.Outline, m), region.Openings.Select(o => Transform(o, m)));

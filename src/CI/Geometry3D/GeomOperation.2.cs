@@ -99,6 +99,23 @@ namespace CI.Geometry3D
 		/// <summary>The region in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
 		public static IRegion2D ConvertTo2D(IMatrix44 lcs, IRegion3D region) => region.ToRegion2D(lcs);
 
+		/// <summary>The line segment in the XY plane of <paramref name="lcs"/> (local Z dropped): a 2D line to its end point.</summary>
+		public static ISegment2D ConvertTo2D(ILineSegment3D segment, IMatrix44 lcs)
+		{
+			IPoint3D end = lcs.TransformToLCS(segment.EndPoint);
+			return new LineSegment2D(new Point(end.X, end.Y));
+		}
+
+		/// <summary>The point at <paramref name="ratio"/> of the way from <paramref name="a"/> to <paramref name="b"/>.</summary>
+		public static Point GetPointBetween(Point a, Point b, double ratio) => a + (b - a) * ratio;
+
+		/// <summary>The point at <paramref name="param"/> of the way from <paramref name="start"/> to <paramref name="end"/> (0 start, 1 end).</summary>
+		public static Point3D GetFromPointAndParam(this IPoint3D start, IPoint3D end, double param) =>
+			new Point3D(start.X + (end.X - start.X) * param, start.Y + (end.Y - start.Y) * param, start.Z + (end.Z - start.Z) * param);
+
+		/// <summary>The 2D point in the XY plane (Z = 0).</summary>
+		public static System.Windows.Media.Media3D.Point3D ToMediaPoint3D(this Point point) => new System.Windows.Media.Media3D.Point3D(point.X, point.Y, 0);
+
 		/// <summary>
 		/// The plane of the outline of <paramref name="region"/>: a system at its first point whose Z axis is the outline's
 		/// normal (Newell's method over its vertices); null when the outline has no area.

@@ -7,6 +7,8 @@ namespace CI.Geometry3D
 	{
 		IList<ISegment3D> Segments { get; }
 
+		int Count { get; }
+
 		ISegment3D this[int index] { get; }
 
 		void Add(ISegment3D segment);

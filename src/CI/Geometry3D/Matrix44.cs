@@ -69,6 +69,9 @@ namespace CI.Geometry3D
 		/// <summary>The system at <paramref name="origin"/> whose X axis is along <paramref name="axisX"/> and whose XY plane holds <paramref name="vectorInXY"/>.</summary>
 		public static Matrix44 Get3DTransformation(IPoint3D origin, Vector3D axisX, Vector3D vectorInXY) => new Matrix44(origin, axisX, vectorInXY);
 
+		/// <summary>The system at <paramref name="origin"/> with the given axes.</summary>
+		public static Matrix44 CreateFromPt3VectorAxes(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ) => new Matrix44(origin, axisX, axisY, axisZ);
+
 		public IPoint3D Origin { get; set; }
 
 		private Vector3D axisX, axisY, axisZ;

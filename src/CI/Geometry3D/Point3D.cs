@@ -32,6 +32,9 @@ namespace CI.Geometry3D
 
 		public int Id { get; set; }
 
+		/// <summary>True when every coordinate is a finite number.</summary>
+		public bool IsValid() => !double.IsNaN(X) && !double.IsInfinity(X) && !double.IsNaN(Y) && !double.IsInfinity(Y) && !double.IsNaN(Z) && !double.IsInfinity(Z);
+
 		/// <summary>Moves the point <paramref name="distance"/> along <paramref name="direction"/>.</summary>
 		public void Move3D(Vector3D direction, double distance)
 		{

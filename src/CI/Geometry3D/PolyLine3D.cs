@@ -21,6 +21,8 @@ namespace CI.Geometry3D
 
 		public IList<ISegment3D> Segments => segments;
 
+		public int Count => segments.Count;
+
 		public ISegment3D this[int index] => segments[index];
 
 		public void Add(ISegment3D segment)

@@ -22,6 +22,15 @@ namespace GALVENO.StructModel.Structure
 			return new Matrix44(origin, x, y * c + z * s, z * c - y * s);
 		}
 
+		/// <summary>LCS at the relative position (0 start, 1 end) on the element axis.</summary>
+		public static Matrix44 GetLCSOnPos(this IElement1D element, double relativePosition) => GetCentroidalLcsOnPosition(element, relativePosition);
+
+		/// <summary>The normal (local Z axis) of the member at the relative position on the element.</summary>
+		public static Vector3D GetNormalVectorOnMember1D(this IElement1D element, double relativePosition) => GetCentroidalLcsOnPosition(element, relativePosition).AxisZ;
+
+		/// <summary>The span a span element lies in.</summary>
+		public static ISpan GetSpan(this ISpanElement element) => element.Span;
+
 		/// <summary>
 		/// As <see cref="GetCentroidalLcsOnPosition"/>, with the origin moved by the eccentricities
 		/// (local, interpolated linearly from the start to the end of the element).

@@ -1,0 +1,31 @@
+using CI.Common.CheckMember;
+
+namespace GALVENO.StructModel.Structure
+{
+	/// <summary>
+	/// A rebar parent that is a design member: the rebar follows the members of the design member.
+	/// </summary>
+	public class RebarParentElementDesignMember : IRebarParentElementDesignMember
+	{
+		public RebarParentElementDesignMember(IDesignMember designMember)
+		{
+			DesignMember = designMember;
+		}
+
+		public IDesignMember DesignMember { get; }
+
+		public object GetParentObject()
+		{
+			return DesignMember;
+		}
+
+		public void GetRelativePosInSegment(double relativePosition, out IMember1D memberBefore, out double relativePositionBefore,
+			out int segmentIndexBefore, out IMember1D memberAfter, out double relativePositionAfter, out int segmentIndexAfter)
+		{
+			memberBefore = null; relativePositionBefore = 0; segmentIndexBefore = -1;
+			memberAfter = null; relativePositionAfter = 0; segmentIndexAfter = -1;
+			DesignMember?.GetRelativePosInSegment(relativePosition, ref memberBefore, ref relativePositionBefore, ref segmentIndexBefore,
+				ref memberAfter, ref relativePositionAfter, ref segmentIndexAfter);
+		}
+	}
+}

@@ -30,5 +30,6 @@ namespace CI.Units
 		SecondMomentOfArea,
 		ShortTime,
 		UnitWeight,
+		Area,
 	}
 }

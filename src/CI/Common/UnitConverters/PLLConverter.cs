@@ -2,11 +2,11 @@ using CI.Units;
 
 namespace CI.Common.UnitConverters
 {
-	/// <summary>A length along a member or plate.</summary>
+	/// <summary>An area (the PL, PLL, PLLL and PLLLL converters go by power of length).</summary>
 	public class PLLConverter : StraightConverter
 	{
 		public static PLLConverter CreateInstance() => new PLLConverter();
 
-		protected override UnitsEnum Quantity => UnitsEnum.Length;
+		protected override UnitsEnum Quantity => UnitsEnum.Area;
 	}
 }

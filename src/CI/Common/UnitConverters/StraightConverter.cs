@@ -8,9 +8,11 @@ namespace CI.Common.UnitConverters
 {
 	/// <summary>
 	/// Converts a value kept in SI units to the display unit of its quantity (UnitDataControler).
-	/// Parameter: null or "default" gives the number (a double for typeof(double), else text with the
-	/// unit's decimals); "signOnly" or "Unit" gives the unit sign, "htmlSign" the sign HTML-encoded;
-	/// any other text is a number format. The base class is for dimensionless values.
+	/// Parameter: null or "default" gives the number as text with the unit's decimals (callers cast
+	/// the result to string whatever target type they pass); "signOnly" or "Unit" gives the unit sign,
+	/// "htmlSign" the sign HTML-encoded; any other text is a number format. A text that is no number
+	/// is a report column's header (the report passes the value converter as header converter): it
+	/// comes back with its unit, "header [unit]". The base class is for dimensionless values.
 	/// </summary>
 	public class StraightConverter : IValueConverter
 	{
@@ -51,15 +53,15 @@ namespace CI.Common.UnitConverters
 			}
 
 			culture = culture ?? CultureInfo.CurrentCulture;
+			if (value is string header && !double.TryParse(header, NumberStyles.Float, culture, out _))
+			{
+				return $"{header} [{WebUtility.HtmlEncode(unit.Sign)}]";
+			}
+
 			double converted = unit.Convert(System.Convert.ToDouble(value, culture));
 			if (!string.IsNullOrEmpty(param) && param != "default")
 			{
 				return converted.ToString(param, culture);
-			}
-
-			if (targetType == typeof(double))
-			{
-				return converted;
 			}
 
 			return converted.ToString("F" + unit.Decimals, culture);

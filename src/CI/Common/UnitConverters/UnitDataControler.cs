@@ -51,6 +51,7 @@ namespace CI.Common.UnitConverters
 			Set(UnitsEnum.SecondMomentOfArea, new UnitItem("mm⁴", 1e12, 0));
 			Set(UnitsEnum.ShortTime, new UnitItem("s", 1.0, 1));
 			Set(UnitsEnum.UnitWeight, new UnitItem("kg/m", 1.0, 1));
+			Set(UnitsEnum.Area, new UnitItem("mm²", 1e6, 0));
 		}
 
 		private void Set(UnitsEnum quantity, UnitItem unit) => items[quantity] = new UnitsDataItem(quantity, unit);

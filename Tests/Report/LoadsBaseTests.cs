@@ -45,7 +45,7 @@ namespace Tests.Report
                 [4] = new LoadEffectData { Name = "Off", Purpose = ePurpose.STANDARD, IsActive = false, InternalForces = { 10 } },
             };
 
-            Assert.Equal(new[] { ("LC1", "=> ERROR <= / BeginCaption"), ("", "=> ERROR <= / EndAbr") }, new Rows(loads, forces, ConnectionHeaderData.AnalysisCheckType.Resistance).Get());
+            Assert.Equal(new[] { ("LC1", "=> ERROR <= / BeginCaption"), ("", "=> ERROR <= / EndAbr") }, new Rows(loads, forces, ConnectionHeaderData.AnalysisCheckType.eStress).Get());
             Assert.Equal(new[] { ("Capacity", "=> ERROR <= / BeginCaption") }, new Rows(loads, forces, ConnectionHeaderData.AnalysisCheckType.CapacityDesign).Get());
             Assert.Equal(new[] { ("Tying", "=> ERROR <= / EndAbr") }, new Rows(loads, forces, ConnectionHeaderData.AnalysisCheckType.HorizontalTying).Get());
         }

@@ -6,7 +6,7 @@ namespace CI.Geometry2D
 {
 	/// <summary>A 2D region: a closed outline and closed openings.</summary>
 	[Serializable]
-	public class Region2D : IRegion2D
+	public class Region2D : IRegion2D, ICloneable
 	{
 		private readonly List<IPolyLine2D> openings = new List<IPolyLine2D>();
 
@@ -34,6 +34,8 @@ namespace CI.Geometry2D
 		public double Area => System.Math.Abs(Outline.Area) - openings.Sum(o => System.Math.Abs(o.Area));
 
 		public IRegion2D Clone() => new Region2D(Outline?.Clone(), openings.Select(o => o.Clone())) { ArcDiscrAngle = ArcDiscrAngle };
+
+		object ICloneable.Clone() => Clone();
 
 		/// <summary>The vertices of the outline: its start point, then the end of each segment but the closing one.</summary>
 		public IList<IdaComPoint2D> Points()

@@ -14,11 +14,12 @@ namespace ConModeler.ConnectionPlugIn
 		[DataMember]
 		public string Name { get; set; }
 
+		/// <summary>The flag the callers set and read; false (a new or read member) is active.</summary>
 		[DataMember]
-		public bool IsActive { get; set; }
+		public bool Deactive { get; set; }
 
-		/// <summary>The same flag as <see cref="IsActive"/>, inverted.</summary>
-		public bool Deactive { get => !IsActive; set => IsActive = !value; }
+		/// <summary>The same flag as <see cref="Deactive"/>, inverted.</summary>
+		public bool IsActive { get => !Deactive; set => Deactive = !value; }
 
 		/// <summary>
 		/// A new, active member on every read.

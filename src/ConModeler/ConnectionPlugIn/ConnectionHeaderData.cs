@@ -25,14 +25,16 @@ namespace ConModeler.ConnectionPlugIn
 			eFatigue,
 			eFireResistance,
 			eHorizontalTying,
-			Resistance,
 			DesignForces,
-			CapacityDesign,
 			EquilibriumCheck,
 			NonlinearAnalysis,
 			Stability,
 			Reference,
 
+			// Capacity design is the max capacity analysis (the report passes Resistance as its
+			// isCapacityDesign, read as IsMaxCapacity).
+			CapacityDesign = eMaxCapacity,
+			Resistance = eMaxCapacity,
 			CD = CapacityDesign,
 			Stress = eStress,
 			Stiffness = eStiffness,

@@ -13,13 +13,11 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>LCS at the relative position (0 start, 1 end) on the element axis.</summary>
 		public static Matrix44 GetCentroidalLcsOnPosition(this IElement1D element, double relativePosition)
 		{
-			IPoint3D a = element.Segment.StartPoint, b = element.Segment.EndPoint;
-			var x = new Vector3D(b, a).Normalize;
-			var y = Math.Abs(x.DirectionX) < 1e-10 && Math.Abs(x.DirectionY) < 1e-10 ? new Vector3D(0, 1, 0) : (new Vector3D(0, 0, 1) * x).Normalize;
-			var z = x * y;
+			// on the segment itself (its tangent and point on an arc), as a path segment's system
+			Matrix44 lcs = element.Segment.GetLCSOnPosInSegment(relativePosition);
+			Vector3D y = lcs.AxisY, z = lcs.AxisZ;
 			double c = Math.Cos(element.RotationRx), s = Math.Sin(element.RotationRx);
-			var origin = new Point3D(a.X + (b.X - a.X) * relativePosition, a.Y + (b.Y - a.Y) * relativePosition, a.Z + (b.Z - a.Z) * relativePosition);
-			return new Matrix44(origin, x, y * c + z * s, z * c - y * s);
+			return new Matrix44(lcs.Origin, lcs.AxisX, y * c + z * s, z * c - y * s);
 		}
 
 		/// <summary>LCS at the relative position (0 start, 1 end) on the element axis.</summary>

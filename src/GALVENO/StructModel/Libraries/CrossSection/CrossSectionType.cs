@@ -5,7 +5,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	/// </summary>
 	public enum CrossSectionType
 	{
-		ePartOfSection,
+		OneComponentCss,
 		CompoundSymetric,
 		CompoundAsymetric,
 		UniformPipe,
@@ -23,7 +23,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		UniformRectangularPipe,
 		UniformCircularPipeCS,
 		UniformTimberCS,
-		OneComponentCss,
+		ePartOfSection,
 		RolledLSection,
 		WeldedLSection,
 		WeldedLShape,

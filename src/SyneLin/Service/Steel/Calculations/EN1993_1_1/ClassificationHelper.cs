@@ -167,15 +167,15 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 		}
 
 		/// <summary>
-		/// Classifies an outstand (Table 5.2, sheet 2): p1 is the free tip and p2 the root at the
-		/// support, both from the centre of gravity; alpha is the compressed fraction of the outstand
+		/// Classifies an outstand (Table 5.2, sheet 2): p1 is the root at the support and p2 the free
+		/// tip, both from the centre of gravity; alpha is the compressed fraction of the outstand
 		/// under the linear stress between them (callers pass no extra axial force n for outstands).
 		/// </summary>
 		public static int ClasifyOutstandingPart(ClassificationCalcData calcData, IInternalForce forces, double fy, ICssCharacteristics charact, double length, double thickness, double partDistance, IdaComPoint2D p1, IdaComPoint2D p2, char axis, double maxSigmaAbs, double n, bool fireDesign)
 		{
 			double ratio = length / thickness;
-			double sigmaTip = PointStress(p1, charact, forces);
-			double sigmaRoot = PointStress(p2, charact, forces);
+			double sigmaTip = PointStress(p2, charact, forces);
+			double sigmaRoot = PointStress(p1, charact, forces);
 			double ksiTip = AplySigmaFactor(sigmaTip, maxSigmaAbs, fy);
 			double ksiRoot = AplySigmaFactor(sigmaRoot, maxSigmaAbs, fy);
 

@@ -25,9 +25,6 @@ namespace ConModeler.ConnectionPlugIn
 			eFatigue,
 			eFireResistance,
 			eHorizontalTying,
-			DesignForces,
-			EquilibriumCheck,
-			NonlinearAnalysis,
 			Stability,
 			Reference,
 
@@ -36,6 +33,11 @@ namespace ConModeler.ConnectionPlugIn
 			CapacityDesign = eMaxCapacity,
 			Resistance = eMaxCapacity,
 			CD = CapacityDesign,
+			// The stress-strain kind is the one checked for equilibrium (the project info states
+			// the equilibrium only for it); the stiffness results exist only for the stiffness kind.
+			DesignForces = eStress,
+			EquilibriumCheck = eStress,
+			NonlinearAnalysis = eStiffness,
 			Stress = eStress,
 			Stiffness = eStiffness,
 			MaxCapacity = eMaxCapacity,

@@ -36,6 +36,7 @@ namespace SyneLin.Connections.Data
 		// Length
 		Length = eLenght, LengthFormat = eLenght, LengthType = eLenght, ceLengthInMM = eLenght, Distance = eLenght,
 		TYPE_CONNECTORS = eLenght, Type_01_LengthBasicUnits = eLenght, ConverterLength = eLenght,
+		forces = eLenght, // every use is a distance shown with the length unit (IS bolt and block formulas)
 		Length3 = eLenght3, Length3Format = eLenght3, Volume = eLenght3, SectionModulus = eLenght3, LargeMoment3 = eLenght3,
 		Length4 = eLenght4, Length4Format = eLenght4, MomentOfInertia = eLenght4, LargeLength4 = eLenght4,
 
@@ -49,7 +50,7 @@ namespace SyneLin.Connections.Data
 
 		// Force
 		Force = eForceConverter, ForceFormat = eForceConverter, ForceType = eForceConverter, ceForce = eForceConverter,
-		force3 = eForceConverter, forces = eForceConverter, POSITIVE_FIX3 = eForceConverter,
+		force3 = eForceConverter, POSITIVE_FIX3 = eForceConverter,
 		Type_06_ForceBasicUnits = eForceConverter, _6Digits = eForceConverter, _6_100 = eForceConverter,
 
 		// Moment

@@ -8,7 +8,8 @@ namespace AnalysisModel
 	[Serializable]
 	public class Node : Point3D, INode, IModelItem
 	{
-		public int id;
+		/// <summary>The node's id: the point's own Id, so a node read as a Point3D or IPoint3D gives the same number.</summary>
+		public int id { get { return base.Id; } set { base.Id = value; } }
 
 		public Node()
 		{

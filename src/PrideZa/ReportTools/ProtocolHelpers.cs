@@ -49,8 +49,8 @@ namespace PrideZa.ReportTools
 			return string.IsNullOrEmpty(style) ? $"{value}<sup>{superscript}</sup>" : $"{value}<sup style=\"{style}\">{superscript}</sup>";
 		}
 
-		/// <summary>An image with its title and an optional caption, width and CSS class.</summary>
-		public static string WriteImg(string path, string title = "", string caption = "", string width = "", string cssClass = "")
+		/// <summary>An image with its title and an optional caption, width and height.</summary>
+		public static string WriteImg(string path, string title = "", string caption = "", string width = "", string height = "")
 		{
 			var img = new StringBuilder("<img src=\"").Append(HtmlEncode(path)).Append('"');
 			if (!string.IsNullOrEmpty(title))
@@ -63,9 +63,9 @@ namespace PrideZa.ReportTools
 				img.Append(" width=\"").Append(HtmlEncode(width)).Append('"');
 			}
 
-			if (!string.IsNullOrEmpty(cssClass))
+			if (!string.IsNullOrEmpty(height))
 			{
-				img.Append(" class=\"").Append(HtmlEncode(cssClass)).Append('"');
+				img.Append(" height=\"").Append(HtmlEncode(height)).Append('"');
 			}
 
 			img.Append("/>");

@@ -1,15 +1,16 @@
 namespace SyneLin.Connections.Data
 {
-    /// <summary>How a base plate bears on its concrete block. The callers' other spellings share a value.</summary>
+    /// <summary>How a base plate bears on its concrete block. The callers' other spellings share a value; the EN, AUS and IS
+    /// report formulas name the mortar layer (the lever-arm case of their tables) NoGap, Nil and WithEdgeInContact.</summary>
     public enum BasePlateContactType
     {
         None = 0,
         Direct = None,
-        NoGap = None,
-        Nil = None,
         ConnPartConnPart = None,
-        WithEdgeInContact = None,
         Mortar,
+        NoGap = Mortar,
+        Nil = Mortar,
+        WithEdgeInContact = Mortar,
         MORTAR = Mortar,
         MortarJoint = Mortar,
         Grout = Mortar,

@@ -2,6 +2,7 @@ namespace PrideZa.SteelCommon.PresentationLogic.CodeReferences
 {
 	/// <summary>
 	/// Clauses of the steel design code that the report cites, looked up through ICodeReferenceProvider.
+	/// BoltFormulasASD cites some by number: 9, 11 (bearing) and 26 (ASD tension) must stay where they are.
 	/// </summary>
 	public enum ReferenceSteel
 	{
@@ -14,9 +15,9 @@ namespace PrideZa.SteelCommon.PresentationLogic.CodeReferences
 		AISC360_G_Brief_XX_GEquation,
 		AISC360_TableJ32_XX_Fnt_AllowableStrengthOfTensionAndShear,
 		AISC_359_Section2_6A4c,
-		AISC_Anchors_ConcreteEffectiveYieldStrengthNc,
+		BearingStrengthInBendingWhenLoadedInCommonDirection,
 		AISC_Bolts_ShearBearingTearoutStrengthVn,
-		AISC_Bolts_TensionStrengthTn,
+		Bearing_strength_Rn_,
 		AISC_ConcreteBlock_Resistance,
 		AISC_Material,
 		AISC_Resistance_Factor,
@@ -24,14 +25,14 @@ namespace PrideZa.SteelCommon.PresentationLogic.CodeReferences
 		AllowedPlasticStrain,
 		Anchors_EponBlockMomentCapacityMn,
 		BeamToColumnBracedSystem,
-		BearingStrengthInBendingWhenLoadedInCommonDirection,
-		Bearing_strength_Rn_,
+		AISC_Anchors_ConcreteEffectiveYieldStrengthNc,
+		AISC_Bolts_TensionStrengthTn,
 		BoltBearing_HoleDeformationCheck,
 		BoltShearStrength,
 		BoltTensileStrength,
 		Bolt_ASD_Shear,
-		Bolt_ASD_Tension,
 		Bolt_LTA,
+		Bolt_ASD_Tension,
 		Bolt_Strength_nt_nv,
 		BoltsBearingThinPlates,
 		BoltsMinimumPitch_HoleToHoleDistance,

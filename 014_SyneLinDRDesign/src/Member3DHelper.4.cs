@@ -15,7 +15,7 @@ namespace SyneLin.DRDesign
         {
             var pir = new PointInsideRegion2D(region);
             pir.SetMethodType(PointInsideRegion2D.MethodType.Winding);
-            return pir.IsPointInside(ref point, 1e-6);
+            return pir.PointInside(ref point, 1e-6);
         }
         /// <summary>
         /// Opening vertexes get indexes offset by the segment counts of the outline and the

@@ -132,7 +132,7 @@ namespace SyneLin.DRDesign
                 {
                     // Default creation path: every setting is copied onto a new bar and the
                     // material resolved above is attached.
-                    var reinforcement = (model.DRModelFactory as IDRModelFactory3D).CreateReinforcement(ctx, reinfEntityGroup);
+                    var reinforcement = (model.Factory as IDRModelFactory3D).CreateReinforcement(ctx, reinfEntityGroup);
                     reinforcement.StartHookValue = startHookValue;
                     reinforcement.HeadCover = headCover;
                     reinforcement.Multiplier = 1d;

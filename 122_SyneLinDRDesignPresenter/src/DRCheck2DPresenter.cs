@@ -133,7 +133,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 var node2D = result.NodesDeformed2D[index];
                                 Point p = new Point(node2D.X, node2D.Y);
-                                if (pointIn2D.IsPointInside(ref p, 1e-05))
+                                if (pointIn2D.IsPointInsideShape(ref p, 1e-05))
                                 {
                                     // A node shared by several elements is added once per element,
                                     // so duplicates are possible.

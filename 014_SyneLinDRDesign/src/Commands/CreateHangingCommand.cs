@@ -220,7 +220,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         double sectionHeight
         )
     {
-        Point3DLink anchorLink = (model.DRModelFactory as IDRModelFactory3D).CreateReinforcement3DLink(anchorContext) as Point3DLink;
+        Point3DLink anchorLink = (model.Factory as IDRModelFactory3D).CreateReinforcement3DLink(anchorContext) as Point3DLink;
         anchorLink.DiameterPattern = hangingParam.BarDiameter;
         IPolyLine3D hangingPL = GetHangingPolyLine(model, hangingParam, polygon);
         if (hangingPL == null)
@@ -245,8 +245,8 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
 
         if (hangingParam.IsDowelAnchorage)
         {
-            var modelGrp = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Model3DGroup>(anchorContext, null);
-            var support = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Support>(anchorContext, modelGrp);
+            var modelGrp = (model.Factory as IDRModelFactory3D).DoModelMethodIfIs<Model3DGroup>(anchorContext, null);
+            var support = (model.Factory as IDRModelFactory3D).DoModelMethodIfIs<Support>(anchorContext, modelGrp);
             (support as PointSupport3D).AnchorPoint = motScriptObjectFactory.CreatePoint3D(anchorLink.GetEndPoint().GetX(), anchorLink.GetEndPoint().GetX());
             (support as PointSupport3D).Y = anchorLink.GetEndPoint();
             (support as PointSupport3D).SupportMarkAssignment = hangingParam.SupportMarkAssignment;

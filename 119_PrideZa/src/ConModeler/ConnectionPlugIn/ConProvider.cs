@@ -150,12 +150,7 @@ namespace ConModeler.ConnectionPlugIn
 
         CFTMatch,
 
-        None = eDefault,
         Undefined = eDefault,
-        StrainCheck = eeqStrainCheck,
-        StressCheck = eeqStressCheck,
-        OverallCheck = eOverallCheck,
-        Temperature = eTemperature,
 	}
 
 	/// <summary>

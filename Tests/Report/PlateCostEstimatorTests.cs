@@ -45,6 +45,7 @@ namespace Tests.Report
             public Plane3D Plane { get; set; }
             public IMatrix44 LCS { get; set; }
             public ConnectionPartType PartType { get; set; }
+            public PlateType PlateType { get; set; }
             public PlateSurface CenterPlane { get; set; }
             public PlateSurface UpperPlane { get; set; }
             public PlateSurface LowerPlane { get; set; }

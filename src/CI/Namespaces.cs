@@ -119,3 +119,17 @@ namespace CI.MathUtils { }
 namespace CI.SingleCheckProject.Bridge { }
 namespace CI.StructModelTools { }
 namespace CI.TypeConformer { }
+namespace CI.Common.Settings { }
+namespace CI.DataModel.Default { }
+namespace CI.DataModel.EC.Geometry.Shapes.Bridge { }
+namespace CI.DataModel.EC.Geometry.Shapes.Composite { }
+namespace CI.DataModel.EC.Geometry.Shapes.Concrete { }
+namespace CI.DataModel.ECtoModel.Convertors.EC.Geometry { }
+namespace CI.DataModel.ECtoModel.Convertors.Structure { }
+namespace CI.DataModel.Model.Structure { }
+namespace CI.DataModel.StructuralModel { }
+namespace CI.DataModel.Support { }
+namespace CI.DataModel.UI.UserControls { }
+namespace CI.DataModel.UI.UserControls.Steel { }
+namespace CI.ServiceTypes.Concrete.ReinforcedSection { }
+namespace CI.ServiceTypes.StructuralElements2D { }

@@ -12,5 +12,7 @@ namespace SyneLin.Connections.Data
 
         // something like  feak plate or rebound solid in outline to create cylindrical or other types of holes
         Negative = 1,
+
+        UncoiledBasePlate = 2,
     }
 }

@@ -90,7 +90,7 @@ namespace SyneLin.Connections.Model
 			// the plate keys.
 			foreach (var plt in plates.Values)
 			{
-				if ((plt.Type & PlateType.UncoiledBasePlate) != PlateType.UncoiledBasePlate)
+				if ((plt.PlateType & SyneLin.Connections.Data.PlateType.UncoiledBasePlate) != SyneLin.Connections.Data.PlateType.UncoiledBasePlate)
 				{
 					i++;
 					if (pltInx == i)

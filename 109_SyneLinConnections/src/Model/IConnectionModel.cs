@@ -621,7 +621,7 @@ namespace SyneLin.Connections.Model
   /// Defines element of the original model, duplicated to connection.
   /// This item can not be modified in the connection.
   /// </summary>
-  public interface IPlate : IWeldable, IConnectionPart
+  public partial interface IPlate : IWeldable, IConnectionPart
   {
     /// <summary>
     /// Compound part that owns the plate.

@@ -13,5 +13,15 @@ namespace CI.Common
 		public const string ConnectionDir = "Connections";
 
 		public const string SMemberDir = "Members";
+
+		/// <summary>
+		/// Folder of a connection project that holds the modeler's data file.
+		/// </summary>
+		public const string ModelerDataDirectory = "Connections";
+
+		/// <summary>
+		/// The modeler's data file in <see cref="ModelerDataDirectory"/>.
+		/// </summary>
+		public const string ConnectionWsData = "data.wsdata";
 	}
 }

@@ -111,6 +111,9 @@ namespace ConModeler.ConnectionPlugIn
 		public double Alpha_v_EN { get; set; }
 
 		[DataMember]
+		public ConModeler.ConnectionPlugIn.Anchorage.AnchorTensileCalculationAUS AnchorTensileCalculationAUS { get; set; }
+
+		[DataMember]
 		public double Anc { get; set; }
 
 		[DataMember]

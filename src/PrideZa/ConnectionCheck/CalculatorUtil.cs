@@ -19,6 +19,13 @@ namespace PrideZa.ConnectionCheck
 		public static bool IsMortarContactTypeWithNonZeroGrout(BasePlateContactType basePlateContactType, double groutThickness) =>
 			basePlateContactType == BasePlateContactType.Mortar && groutThickness > 0.0;
 
+		/// <summary>
+		/// A characteristic cube strength f_cu,k from 45 to 60 MPa enters the Chinese anchor
+		/// resistances reduced by 0.95 (stress in Pa).
+		/// </summary>
+		public static bool UseReductionForConcreteCompressionStrengthCHN(double concreteCubeStrength) =>
+			concreteCubeStrength >= 45e6 && concreteCubeStrength <= 60e6;
+
 		public static bool IsShearForceTransferedByShearLug(this ShearForceTransferMethods shearForceTransferMethod) =>
 			shearForceTransferMethod == ShearForceTransferMethods.ShearLug;
 

@@ -20,7 +20,7 @@ namespace PrideZa.Connections.Report.Tables.HK
   /// Column layouts for weld tables under the HK code. Only the constructor is shown here, so it
   /// registers no columns of its own.
   /// </summary>
-  internal class WeldTablesHK : TablesBase, ITableManagerProviderWelds
+  internal partial class WeldTablesHK : TablesBase, ITableManagerProviderWelds
   {
     IConnectionChecksResourceProvider resourceProvider;
 

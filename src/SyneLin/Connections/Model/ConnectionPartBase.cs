@@ -19,6 +19,9 @@ namespace SyneLin.Connections.Model
 
         public bool IsValidForAnalysis { get; set; }
 
+        /// <summary>True while the part's geometry waits to be built again.</summary>
+        public bool IsGeometryInvalidated { get; set; }
+
         /// <summary>Placement of the part's assembly in the global coordinate system.</summary>
         public IMatrix44 AssemblyMatrix { get; set; }
     }

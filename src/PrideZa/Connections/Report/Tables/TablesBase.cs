@@ -35,6 +35,9 @@ namespace PrideZa.Connections.Report.Tables
 		protected CheckValueConverter DecimalFractionsPercent => chc;
 		protected CoeffConverter DynamicCoefficient => cc;
 		protected PLConverter PlateLengthConvertedToCurrentUnits => plc;
+		protected TemperatureConverter FormatOneDec => temp;
+		protected PLConverter FormatOneDecForValueZero => plc;
+		protected BaseResultConverters BaseResultConverter => new BaseResultConverters(sc);
 
 		/// <summary>
 		/// The boolean column formats of the base, by the names the IS tables use.
@@ -47,6 +50,19 @@ namespace PrideZa.Connections.Report.Tables
 			}
 
 			public BooleanToOkNotOKStringConverter YNc { get; }
+		}
+
+		/// <summary>
+		/// The stress column format of the base, by the name the IS weld tables use.
+		/// </summary>
+		protected sealed class BaseResultConverters
+		{
+			public BaseResultConverters(StressConverter stressConverter)
+			{
+				ValueDisplayValNewtonWithForceCult = stressConverter;
+			}
+
+			public StressConverter ValueDisplayValNewtonWithForceCult { get; }
 		}
 
 		/// <summary>

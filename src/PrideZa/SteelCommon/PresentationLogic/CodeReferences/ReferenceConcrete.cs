@@ -69,5 +69,7 @@ namespace PrideZa.SteelCommon.PresentationLogic.CodeReferences
 		TensionShearInteraction,
 		TestsBondFailureOfAnchorBolt,
 		TestsPullOutFailureOfAnchorBolt,
+		ReinforcementTensileRes,
+		ReinforcementShearRes,
 	}
 }

@@ -48,5 +48,11 @@ namespace SyneLin.OpenModel.Connection
 
         [DataMember]
         public bool IsCompressionBar { get; set; }
+
+        [DataMember]
+        public ReferenceElement ConnectedMemberId { get; set; }
+
+        [DataMember]
+        public string MemberLabel { get; set; }
     }
 }

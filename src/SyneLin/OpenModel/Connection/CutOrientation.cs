@@ -14,5 +14,6 @@ namespace SyneLin.OpenModel.Connection
         Longitudinal,
         Beam,
         RefBeam,
+        eCoordinateSystem,
     }
 }

@@ -42,6 +42,9 @@ namespace SyneLin.OpenModel.Connection
         public Region2D Geometry { get; set; }
 
         [DataMember]
+        public string Region { get; set; }
+
+        [DataMember]
         public bool IsNegativeObject { get; set; }
 
         // the axes under the other names callers use

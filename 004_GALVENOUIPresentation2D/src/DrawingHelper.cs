@@ -12,7 +12,7 @@ using Colors = System.Windows.Media.Colors;
 
 namespace GALVENO.UI.Presentation2D
 {
-    public static class DrawingHelper
+    public static partial class DrawingHelper
     {
         public static void DrawOutlineDimension(Scene2D scene, Path2D shape)
         {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Globalization;
 using ConModeler.ConnectionPlugIn;
 using CI.SceneDrw2D;
+using GALVENO.UI.Presentation2D;
 using SyneLin.Connections.Model;
 using PrideZa.Connections.PresentationLogic.Services;
 using PrideZa.Connections.Report.Tools;

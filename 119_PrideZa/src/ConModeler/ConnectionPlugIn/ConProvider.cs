@@ -151,6 +151,8 @@ namespace ConModeler.ConnectionPlugIn
         CFTMatch,
 
         Undefined = eDefault,
+        None = eDefault,
+        Temperature = eTemperature,
 	}
 
 	/// <summary>

@@ -1,3 +1,5 @@
+using CI.GiCL2D;
+
 namespace SyneLin.Connections.Model
 {
 	/// <summary>What a plate of a connection is: part of a member, a flange.</summary>
@@ -26,6 +28,10 @@ namespace SyneLin.Connections.Model
 		/// <summary>True when the plates' planes are parallel within the angle tolerance (radians).</summary>
 		public static bool AreParallel(IPlate plate1, IPlate plate2, double tolerance) =>
 			CI.Geometry3D.GeomOperation.IsParallel(plate1.Plane.Normal, plate2.Plane.Normal, tolerance);
+
+		/// <summary>The outline and openings of the plate in its LCS, as a drawing path.</summary>
+		public static Path2D GetShape(this IPlate plate) =>
+			CI.Geometry2D.ConvertorGeometry2DToPath2D.Convert(CI.Geometry3D.GeomOperation.ConvertTo2D(plate.LCS, plate.Geometry));
 
 		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
 		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);

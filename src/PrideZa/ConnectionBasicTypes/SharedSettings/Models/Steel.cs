@@ -21,6 +21,9 @@ namespace PrideZa.ConnectionBasicTypes.SharedSettings.Models
 		{
 			[DataMember]
 			public GeneralGroup General { get; set; } = new GeneralGroup();
+
+			[DataMember]
+			public Fire Fire { get; set; } = new Fire();
 		}
 
 		[DataContract]

@@ -181,6 +181,7 @@ namespace PrideZa.Connections.Report.Helpers
 			ItemSection.CheckFatigueSections,
 			ItemSection.CheckFatigueWeldSections,
 			ItemSection.CheckBolts,
+			ItemSection.CheckAnchors,
 			ItemSection.CostEstimation,
 			ItemSection.BillOfMaterialTables,
 			ItemSection.BillOfMaterialTablesAndImages,

@@ -31,6 +31,10 @@ namespace CI.Geometry2D
 		/// <summary>Whether <paramref name="other"/> is within <paramref name="tolerance"/> of this point.</summary>
 		public bool IsEqual(Point other, double tolerance) => (ToPoint() - other).Length <= tolerance;
 
+		public override bool Equals(object obj) => obj is IdaComPoint2D p && X == p.X && Y == p.Y;
+
+		public override int GetHashCode() => ToPoint().GetHashCode();
+
 		public static implicit operator Point(IdaComPoint2D p) => new Point(p.X, p.Y);
 
 		public static implicit operator IdaComPoint2D(Point p) => new IdaComPoint2D(p.X, p.Y);

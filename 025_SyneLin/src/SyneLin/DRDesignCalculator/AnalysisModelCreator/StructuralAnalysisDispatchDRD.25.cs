@@ -1,5 +1,6 @@
 using AnalysisModel;
 using AnalysisModelMesher;
+using CI;
 using CI.Geometry2D;
 using SyneLin.DRDesign;
 using System;
@@ -20,16 +21,16 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             {
                 if (iiidiv - 1 == 0)
                 {
-                    points.Add(regionLine.P1);
+                    points.Add(regionLine.StartPoint);
                 }
                 else
                 {
-                    var reg1 = regionLine.Segments[iiidiv - 2].P2;
+                    var reg1 = regionLine.Segments[iiidiv - 2].EndPoint;
                     points.Add(reg1);
                 }
 
             }
-            var reg = regionLine.Segments[iiidiv - 1].P2;
+            var reg = regionLine.Segments[iiidiv - 1].EndPoint;
             // The segment end is added only if it is not already present, so consecutive calls do
             // not repeat it.
             if (!points.Contains(reg))
@@ -37,7 +38,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 points.Add(reg);
             }
 
-            points.Add(seg.P2);
+            points.Add(seg.EndPoint);
 
         }
 
@@ -94,15 +95,15 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             var pointInsideRegion = new PointInsideRegion2D(regionLine);
 
-            foreach (var gl in regionLine.GetPolyLines())
+            foreach (var gl in regionLine.Openings)
             {      // foreach border
 
                 for (int j = 0; j < gl.Segments.Count; j++)
                 {
-                    IdaComPoint2D reg1 = gl.Segments[j].P2;
+                    IdaComPoint2D reg1 = gl.Segments[j].EndPoint;
                     distToMeshpoint = UpdateClosestVisibleDistance(regionLine.Outline, reg1, distToMeshpoint, pointInsideRegion);
                     distToMeshpoint = UpdateMinimumPointDistance(regionLine.Outline, reg1.ToPoint(), distToMeshpoint);
-                    foreach (var gl1 in regionLine.GetPolyLines())
+                    foreach (var gl1 in regionLine.Openings)
                     {
                         if (gl1 != gl)
                         {
@@ -129,7 +130,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             // foreach borderline
             for (int j = 0; j < gl2.Segments.Count; j++)
             {
-                IdaComPoint2D reg1 = gl2.Segments[j].P2;
+                IdaComPoint2D reg1 = gl2.Segments[j].EndPoint;
                 distToMeshpoint = UpdateClosestVisibleDistance(gl2, reg1, distToMeshpoint, pointInsideRegion);
             }
 
@@ -147,7 +148,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 
             List<Point> mP = new List<Point>();
-            var pta = regionLine.P1;
+            var pta = regionLine.StartPoint;
             List<IdaComPoint2D> headLocationsX1X2 = null;
             for (int j = 0; j < regionLine.Segments.Count; j++)
             {
@@ -162,13 +163,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                     // Skips the outline segments that the grid line spans, continuing from the
                     // segment that ends at the grid line's last point.
-                    j = regionLine.Segments.IndexOf(regionLine.Segments.FirstOrDefault(e => e.P2.Equals(headLocationsX1X2.LastOrDefault())));
+                    j = regionLine.Segments.IndexOf(regionLine.Segments.FirstOrDefault(e => e.EndPoint.Equals(headLocationsX1X2.LastOrDefault())));
                     pta = headLocationsX1X2.LastOrDefault();
                 }
                 else
                 {
-                    mP.Add(pta.ToPoint());
-                    pta = regionLine.Segments[j].P2;
+                    mP.Add(pta);
+                    pta = regionLine.Segments[j].EndPoint;
                 }
 
 
@@ -184,8 +185,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         {
             for (int j = 0; j < regionLine.Segments.Count; j++)
             {
-                Point reg2 = regionLine.Segments[j].P2.ToPoint();
-                distToMeshpoint = Math.Min(distToMeshpoint, reg1.Dist2D(reg2));
+                Point reg2 = regionLine.Segments[j].EndPoint;
+                distToMeshpoint = Math.Min(distToMeshpoint, reg1.Distance(reg2));
             }
 
             return distToMeshpoint;
@@ -201,13 +202,13 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 IdaComPoint2D p2n;
                 if (i == 0)
                 {
-                    p1n = regionLine.P1;
-                    p2n = regionLine.Segments[i].P2;
+                    p1n = regionLine.StartPoint;
+                    p2n = regionLine.Segments[i].EndPoint;
                 }
                 else
                 {
-                    p1n = regionLine.Segments[i - 1].P2;
-                    p2n = regionLine.Segments[i].P2;
+                    p1n = regionLine.Segments[i - 1].EndPoint;
+                    p2n = regionLine.Segments[i].EndPoint;
                 }
                 // Segments touching the vertex itself are skipped because they would give a zero
                 // clearance.
@@ -237,10 +238,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             Vector vn = new Vector(q.Y, -q.X);
             vn.Normalize();
 
-            fDist = HelperMethods.DistancePointOfLines(ref p1, ref q, ref cp1);
+            fDist = GeomTools2D.LineToPointDistance(ref p1, ref q, ref cp1);
             Vector vGrid = fDist * vn;
             Point ptGrid1 = cp1 + vGrid;
-            if (HelperMethods.SegmentsIntersect1(ref p1, ref p2, ref ptGrid1, 1e-05))
+            if (MathHelper.IsPointOnSegment(ref ptGrid1, ref p1, ref p2, 1e-05))
             {
                 if (IsRayUnobstructed(vGrid, ptGrid1, pointInsideRegion))
                 {
@@ -254,7 +255,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             vGrid = fDist * vn;
             ptGrid1 = cp1 + vGrid;
 
-            return HelperMethods.SegmentsIntersect1(ref p1, ref p2, ref ptGrid1, 1e-05) && IsRayUnobstructed(vGrid, ptGrid1, pointInsideRegion);
+            return MathHelper.IsPointOnSegment(ref ptGrid1, ref p1, ref p2, 1e-05) && IsRayUnobstructed(vGrid, ptGrid1, pointInsideRegion);
         }
         private bool IsRayUnobstructed(Vector vn, Point cg, PointInsideRegion2D pointInsideRegion)
         {
@@ -271,7 +272,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // A hit counts only when a probe lies outside the region. With cg at (0,0) and
             // direction (1,0), the probes are (1000,-1000) and (2000,0).
-            if (!pointInsideRegion.isPointInRegionItself(ref ptGrid1, 1e-12) || !pointInsideRegion.isPointInRegionItself(ref ptGrid2, 1e-12))
+            if (!pointInsideRegion.IsPointInside(ref ptGrid1, 1e-12) || !pointInsideRegion.IsPointInside(ref ptGrid2, 1e-12))
             {
                 return true;
             }

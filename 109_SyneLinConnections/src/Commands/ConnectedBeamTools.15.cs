@@ -11,7 +11,7 @@ namespace SyneLin.Connections.Commands
 				private static void ProjectPlateEdges(Vector3D direction, CI.Geometry3D.Plane3D beamPlateFaceUpp, CI.Geometry3D.Plane3D beamPlateFaceLow,
 						CI.Geometry3D.Plane3D plateFaceUpp, CI.Geometry3D.Plane3D plateFaceLow, CI.Geometry3D.IPolyLine3D edges)
 				{
-						foreach (var seg in edges.LineSegments)
+						foreach (var seg in edges.Segments)
 						{
 								// A segment is projected along direction onto the lower plate face
 								// only when both of its ends lie within 0.001 of the upper plate
@@ -20,16 +20,16 @@ namespace SyneLin.Connections.Commands
 								{
 										if (Math.Abs(plateFaceUpp.GetDistance(seg.EndPoint)) < 0.001)
 										{
-												var startPoint = seg.StartPoint.ToMedia3DPoint();
+												var startPoint = seg.StartPoint.ToMediaPoint();
 												var startLine = new CI.Geometry3D.StraightLine(ref startPoint, ref direction);
 												var plateStartPoint = plateFaceLow.GetNearestPointOn(ref startLine);
 
-												var endPoint = seg.EndPoint.ToMedia3DPoint();
+												var endPoint = seg.EndPoint.ToMediaPoint();
 												var endLine = new CI.Geometry3D.StraightLine(ref endPoint, ref direction);
 												var plateEndPoint = plateFaceLow.GetNearestPointOn(ref endLine);
 
-												plateStartPoint.Add(seg.StartPoint);
-												plateEndPoint.Add(seg.EndPoint);
+												plateStartPoint.CopyTo(seg.StartPoint);
+												plateEndPoint.CopyTo(seg.EndPoint);
 												continue;
 										}
 								}
@@ -40,16 +40,16 @@ namespace SyneLin.Connections.Commands
 								{
 										if (Math.Abs(beamPlateFaceUpp.GetDistance(seg.EndPoint)) < 0.001)
 										{
-												var startPoint = seg.StartPoint.ToMedia3DPoint();
+												var startPoint = seg.StartPoint.ToMediaPoint();
 												var startLine = new CI.Geometry3D.StraightLine(ref startPoint, ref direction);
 												var plateStartPoint = beamPlateFaceLow.GetNearestPointOn(ref startLine);
 
-												var endPoint = seg.EndPoint.ToMedia3DPoint();
+												var endPoint = seg.EndPoint.ToMediaPoint();
 												var endLine = new CI.Geometry3D.StraightLine(ref endPoint, ref direction);
 												var plateEndPoint = beamPlateFaceLow.GetNearestPointOn(ref endLine);
 
-												plateStartPoint.Add(seg.StartPoint);
-												plateEndPoint.Add(seg.EndPoint);
+												plateStartPoint.CopyTo(seg.StartPoint);
+												plateEndPoint.CopyTo(seg.EndPoint);
 										}
 								}
 						}
@@ -76,7 +76,7 @@ namespace SyneLin.Connections.Commands
 						// polyline does nothing.
 						for (int i = 0; i < upper.Segments.Count; i++)
 						{
-								ISegment3D segment = upper.Segment(i);
+								ISegment3D segment = upper[i];
 								if (i == 0)
 								{
 										var startPoint = segment.StartPoint;
@@ -93,9 +93,9 @@ namespace SyneLin.Connections.Commands
 						// Points farther than 1e-3 from platePlane are left out.
 						if (Math.Abs(platePlane.GetDistance(endPoint)) < 1e-3)
 						{
-								var endPointConverted = endPoint.ToMedia3DPoint();
+								var endPointConverted = endPoint.ToMediaPoint();
 								var endBeamLine = new CI.Geometry3D.StraightLine(ref endPointConverted, ref direction);
-								beamPlane.GetNearestPointOn(ref endBeamLine).Add(endPoint);
+								beamPlane.GetNearestPointOn(ref endBeamLine).CopyTo(endPoint);
 						}
 				}
 

@@ -49,5 +49,11 @@ namespace CI.GraphicModel
 		void SetAdjustPointerSizeAccordingToModelScope(bool adjust);
 
 		void SetRenderer(RendererType renderer);
+
+		void HideOriginSymbol();
+
+		bool ShowViewCubeIcon { get; set; }
+
+		bool PlanarReflections { get; set; }
 	}
 }

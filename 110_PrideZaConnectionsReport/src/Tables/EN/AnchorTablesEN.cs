@@ -144,17 +144,17 @@ internal class AnchorTablesEN : TablesBase, ITableManagerProviderAnchors
 			{
 				// The tension resistance symbol and its code reference both depend on the anchor
 				// type, so they are taken from the helper instead of being fixed.
-				PrideZa.Connections.PresentationLogic.CheckTables.HeaderSymbol europeanTensionResistance = AnchorsHelper.GetEuropeanTensionResistanceSymbol(anchorType);
+				HeaderSymbol europeanTensionResistance = AnchorsHelper.GetEuropeanTensionResistanceSymbol(anchorType);
 				RepTabMan.RegCol(
-					new ColValHead(new HeaderSymbol(europeanTensionResistance.MainSymbol, europeanTensionResistance.Subscript), "EN_AnchorTensionResistance", AnchorsHelper.GetEuropeanTensionResistanceCodeReference(codeReferenceProvider, anchorType), connectionChecksResourceProvider, TableType.DesignData),
+					new ColValHead(new HeaderSymbol(europeanTensionResistance.Symbol, europeanTensionResistance.Subscript), "EN_AnchorTensionResistance", AnchorsHelper.GetEuropeanTensionResistanceCodeReference(codeReferenceProvider, anchorType), connectionChecksResourceProvider, TableType.DesignData),
 					new ColValue("BoltTensionResistance", fc));
 				// Mortar contact already shows its steel shear resistance in the main table, so it
 				// is skipped here to avoid listing the same value twice.
 				if (!TablesHelper.IsBasePlateContactTypeMortar(anchorResults))
 				{
-					PrideZa.Connections.PresentationLogic.CheckTables.HeaderSymbol europeanShearResistance = AnchorsHelper.GetEuropeanShearResistanceSymbol(anchorType);
+					HeaderSymbol europeanShearResistance = AnchorsHelper.GetEuropeanShearResistanceSymbol(anchorType);
 					RepTabMan.RegCol(
-						new ColValHead(new HeaderSymbol(europeanShearResistance.MainSymbol, europeanShearResistance.Subscript), "EN_AnchorShearResistance", AnchorsHelper.GetEuropeanShearResistanceCodeReference(codeReferenceProvider, anchorType), connectionChecksResourceProvider, TableType.DesignData),
+						new ColValHead(new HeaderSymbol(europeanShearResistance.Symbol, europeanShearResistance.Subscript), "EN_AnchorShearResistance", AnchorsHelper.GetEuropeanShearResistanceCodeReference(codeReferenceProvider, anchorType), connectionChecksResourceProvider, TableType.DesignData),
 						new ColValue("BoltShearResistanceAnchor", fc));
 				}
 			}

@@ -1,3 +1,4 @@
+using PrideZa.Connections.Report.Helpers;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences;
 using PrideZa.SteelCommon.PresentationLogic.CodeReferences.Providers;
 using SyneLin.ConnectionCalculator.Helpers;

@@ -16,9 +16,9 @@ namespace SyneLin.DRDesign
         private static bool ValidateModelIssues(IScriptExecutionContext ctx, IDRModel2D model)
         {
             #region .Инициализация
-            var permanentSupports = model.GetSupports().OfType<DistributedPointSupport2D>().ToList();
-            var partiallyAreas = model.GetMemberParts().OfType<PartiallyLoadedArea2D>().ToList();
-            var tendons = model.GetTendons().OfType<PostTendon2D>().ToList();
+            var permanentSupports = model.Connectivity.Supports.OfType<DistributedPointSupport2D>().ToList();
+            var partiallyAreas = model.Connectivity.Members.OfType<PartiallyLoadedArea2D>().ToList();
+            var tendons = model.Connectivity.Tendons.OfType<PostTendon2D>().ToList();
             
             // Return early when there are no supports, partially loaded areas or tendons to check.
             if ((permanentSupports == null || permanentSupports.Count < 1)
@@ -45,24 +45,24 @@ namespace SyneLin.DRDesign
 
                 // Each id is looked up again in the full support list, and only the first match is
                 // used.
-                var distrSupport = model.GetSupports() //опора
+                var distrSupport = model.Connectivity.Supports //опора
                                          .FirstOrDefault(spr => spr.Id == item) as DistributedPointSupport2D;
                 if (distrSupport != null)
                 {
                     attributesModelBase = distrSupport;
-                    polygon2DWithValue = distrSupport.DirectionPolygon2D;
+                    polygon2DWithValue = distrSupport.SupportPolygon;
                     isKEquaToC = true;
                 }
                 else
                 {
-                    var parAreaOnLoad = model.GetMemberParts() //нагрузка
+                    var parAreaOnLoad = model.Connectivity.Members //нагрузка
                                                                    .FirstOrDefault(mp => mp.Id == item) as PartiallyLoadedArea2D;
                     // An id that matches neither a distributed support nor a partially loaded area
                     // is skipped.
                     if (parAreaOnLoad == null)
                         continue;
                     attributesModelBase = parAreaOnLoad;
-                    polygon2DWithValue = parAreaOnLoad.Polygon2D;
+                    polygon2DWithValue = parAreaOnLoad.Contour;
                     isKEquaToC = false;
                 }
                 // A missing polygon is reported as not created and the K check is skipped for that
@@ -72,7 +72,7 @@ namespace SyneLin.DRDesign
                     if (attributesModelBase != null)
                         if (!ctx.CollectedIssues.Contains(attributesModelBase, nameof(IssuePartiallyLoadedAreaNotCreated)))
                         {
-                            attributesModelBase.AddIssue(ctx.CollectedIssues, nameof(IssuePartiallyLoadedAreaNotCreated));
+                            attributesModelBase.AddIssue(ctx.CollectedIssues, typeof(IssuePartiallyLoadedAreaNotCreated));
                         }
                     continue;
                 }
@@ -86,7 +86,7 @@ namespace SyneLin.DRDesign
                             if (attributesModelBase != null)
                                 if (!ctx.CollectedIssues.Contains(attributesModelBase, nameof(IssuePartiallyLoadedAreaSizeDifferenceSupport)))
                             {
-                                attributesModelBase.AddIssue(ctx.CollectedIssues, nameof(IssuePartiallyLoadedAreaSizeDifferenceSupport));
+                                attributesModelBase.AddIssue(ctx.CollectedIssues, typeof(IssuePartiallyLoadedAreaSizeDifferenceSupport));
                             }
                         }
                         else //для нагрузок
@@ -94,7 +94,7 @@ namespace SyneLin.DRDesign
                             if (attributesModelBase != null)
                                 if (!ctx.CollectedIssues.Contains(attributesModelBase, nameof(IssuePartiallyLoadedAreaSizeDifferenceLoad)))
                             {
-                                attributesModelBase.AddIssue(ctx.CollectedIssues, nameof(IssuePartiallyLoadedAreaSizeDifferenceLoad));
+                                attributesModelBase.AddIssue(ctx.CollectedIssues, typeof(IssuePartiallyLoadedAreaSizeDifferenceLoad));
                             }
                         }
                     }
@@ -107,7 +107,7 @@ namespace SyneLin.DRDesign
             {
                 ModelBase attributesModelBase = null;
 
-                var curTendon = model.GetTendons()
+                var curTendon = model.Connectivity.Tendons
                                               .FirstOrDefault(tndn => tndn.Id == item) as PostTendon2D;
                 // A tendon that is not a PostTendon2D gives null here and is skipped.
                 if (curTendon is null)
@@ -119,7 +119,7 @@ namespace SyneLin.DRDesign
                 {
                     // An end with no model relation is skipped, so a tendon with neither end
                     // related is never checked.
-                    if ((i == 0 ? model.GetModelRelation(curTendon.FirstTendonEnd) : model.GetModelRelation(curTendon.SecondTendonEnd)) == null)
+                    if ((i == 0 ? model.GetModelRelation(curTendon.First) : model.GetModelRelation(curTendon.Last)) == null)
                         continue;
 
                     // The attribute is read from the tendon itself, not from the end, so both
@@ -131,7 +131,7 @@ namespace SyneLin.DRDesign
                             if (attributesModelBase != null)
                                 if (!ctx.CollectedIssues.Contains(attributesModelBase, nameof(IssuePartiallyLoadedAreaSizeDifferenceSupport)))
                             {
-                                attributesModelBase.AddIssue(ctx.CollectedIssues, nameof(IssuePartiallyLoadedAreaSizeDifferenceSupport));
+                                attributesModelBase.AddIssue(ctx.CollectedIssues, typeof(IssuePartiallyLoadedAreaSizeDifferenceSupport));
                             }
                         }
                 }

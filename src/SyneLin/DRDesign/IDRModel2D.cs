@@ -35,5 +35,7 @@ namespace SyneLin.DRDesign
         Nonconformity.DRModelNonConformities Checking { get; }
 
         Nonconformity.DRModelNonConformities Issues { get; }
+
+        object GetModelRelation(TendonEnd2D end);
     }
 }

@@ -2,5 +2,6 @@ namespace SyneLin.DRDesignDRModel2DClearSript
 {
     public interface IScriptExecutionContext
     {
+        SyneLin.DRDesign.Nonconformity.DRModelNonConformities CollectedIssues { get; }
     }
 }

@@ -26,5 +26,10 @@ namespace SyneLin.DRDesign.Nonconformity
         {
             return attached.TryGetValue(key, out var elements) ? elements : new List<ModelBase>();
         }
+
+        public bool Contains(ModelBase element, string key)
+        {
+            return attached.TryGetValue(key, out var elements) && elements.Contains(element);
+        }
     }
 }

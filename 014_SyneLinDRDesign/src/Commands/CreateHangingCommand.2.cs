@@ -115,8 +115,8 @@ namespace SyneLin.DRDesign.Commands
             var p3Next = p3 + v;
             var p5 = p4 + v2;
             var polygon = new Polygon2D();
-            // Open outline from leg end to leg end; for L-shaped legs vertex 0 is replaced and a
-            // vertex is appended.
+            // Open outline from leg end to leg end; for L-shaped legs a foot is added before the
+            // first vertex and after the last.
             polygon.Add(p5);
             polygon.Add(p4);
             polygon.Add(p3);
@@ -127,7 +127,7 @@ namespace SyneLin.DRDesign.Commands
                 Vector v4 = startVec * hangingParam.LeftBranchLength;
                 var p7 = p3Next + v3;
                 var p8 = p5 + v4;
-                polygon.SetVertex(0, p8);
+                polygon.Insert(0, p8);
                 polygon.Add(p7);
             }
 

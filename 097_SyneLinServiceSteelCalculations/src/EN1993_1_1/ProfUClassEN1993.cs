@@ -177,7 +177,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                     alfa = 1;
             }
 
-            if (Math.Max(Math.Abs(maxTopTlak), Math.Abs(minTopTlak)) < 1.0)
+            if (Math.Max(maxTopTlak, minTopTlak) < 1.0)
                 alfa = 1;
 
             // Near-zero factors at both ends give class 1, and then alpha, psi and limits are left

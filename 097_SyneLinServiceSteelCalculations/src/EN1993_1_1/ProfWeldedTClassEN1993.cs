@@ -153,8 +153,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         alpha = 1;
       }
 
-      // If the larger edge stress is near zero, the web is treated as fully compressed.
-      if (Math.Abs(Math.Max(sigma1, sigma2)) < 0.001)
+      // When neither edge is in tension, the web is treated as fully compressed.
+      if (Math.Max(sigma1, sigma2) < 0.001)
       {
         alpha = 1;
       }

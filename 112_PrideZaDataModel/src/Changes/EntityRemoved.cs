@@ -37,15 +37,12 @@ namespace PrideZa.DataModel.Changes
             // Remove the entity
             data.Remove(_id);
 
-            // Clean up the reverse index
-            foreach (var refId in entity.GetReferencedIds())
+            // Clean up the reverse index: the id leaves every list that names it, which covers what
+            // it held through references, lists and dictionaries. Emptied lists stay in the index,
+            // and the Count check above treats them as having no referrers.
+            foreach (var referencedList in reverseIndex.Values)
             {
-                // Referenced ids with no list are skipped. Emptied lists stay in the index, and
-                // the Count check above treats them as having no referrers.
-                if (reverseIndex.TryGetValue(refId, out var referencedList))
-                {
-                    referencedList.Remove(_id);
-                }
+                referencedList.RemoveAll(x => x == _id);
             }
             
             // Only the removed id is reported, not the ids it referenced.

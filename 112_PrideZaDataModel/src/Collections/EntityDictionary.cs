@@ -54,7 +54,7 @@ public static class EntityDictionary
 
 [CollectionBuilder(typeof(EntityDictionary), nameof(EntityDictionary.Create))]
 [DebuggerDisplay("Count = {Count}")]
-public class EntityDictionary<TKey, TValue> : IImmutableDictionary<TKey, TValue>, IEntityDictionaryInternal
+public class EntityDictionary<TKey, TValue> : IImmutableDictionary<TKey, TValue>, IEntityCollectionInternal, IEntityDictionaryInternal
     where TValue : Entity
 {
     public static readonly EntityDictionary<TKey, TValue> Empty = new();

@@ -52,7 +52,8 @@ namespace CI.Geometry2D
 		public Rect GetBBox()
 		{
 			var rect = Rect.Empty;
-			ForEach(p => rect.Union(p));
+			// Mono's Rect.Union on Rect.Empty gives NaN sizes, so the box starts at the first vertex.
+			ForEach(p => rect = rect.IsEmpty ? new Rect(p, p) : Rect.Union(rect, p));
 			return rect;
 		}
 	}

@@ -375,7 +375,7 @@ namespace GALVENO.Concrete.SingleCheckProject.Builder
 				description += Resources.Nil;
 			}
 
-			// Fire text follows the quasi-permanent text with no separator between them.
+			description += " - ";
 			if (fExFillFireResistance == true)
 			{
 				description += this.fireResistanceName;

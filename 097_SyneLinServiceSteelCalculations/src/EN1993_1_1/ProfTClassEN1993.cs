@@ -144,9 +144,9 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             else
                 alfa = 1;
 
-            // When both end stresses of the web are near zero, alpha is forced to 1 so the limit
-            // is taken as for full compression.
-            if (Math.Abs(Math.Max(maxTopTlak, minTopTlak)) < 0.001)
+            // When neither end of the web is in tension, alpha is forced to 1 so the limit is
+            // taken as for full compression.
+            if (Math.Max(maxTopTlak, minTopTlak) < 0.001)
                 alfa = 1;
 
             //new calc data in ClassificationCalcData class

@@ -68,6 +68,11 @@ namespace CI.Common
 		/// <summary>The bending moment of a 2D member (Mz).</summary>
 		public double Moment { get { return Mz; } set { Mz = value; } }
 
+		/// <summary>Equal when all six components are equal (the check-combination comparers merge by this).</summary>
+		public override bool Equals(object obj) => obj is InternalForce f && N == f.N && Qy == f.Qy && Qz == f.Qz && Mx == f.Mx && My == f.My && Mz == f.Mz;
+
+		public override int GetHashCode() => (N, Qy, Qz, Mx, My, Mz).GetHashCode();
+
 		/// <summary>All components are zero.</summary>
 		public bool IsEmpty()
 		{

@@ -27,6 +27,19 @@ namespace PrideZa.Diagnostics.Checks
 
 		private static void WarnOnUiThread()
 		{
+			try
+			{
+				WarnOnWpfUiThread();
+			}
+			catch (System.IO.FileNotFoundException)
+			{
+				// no WPF in this runtime (Mono): there is no UI thread to warn about
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void WarnOnWpfUiThread()
+		{
 			var dispatcher = Application.Current?.Dispatcher;
 			if (dispatcher != null && dispatcher.CheckAccess())
 			{

@@ -10,7 +10,7 @@ public record WeldData : Entity
     public MaterialWelding? Material
     {
         get => GetRefNullable<MaterialWelding>(nameof(Material));
-        init => SetRef(value, nameof(Material));
+        init => SetRef(value);
     }
 
     public double Size { get; init; }

@@ -31,5 +31,26 @@ namespace Tests.SteelChecks
             Assert.Equal((1, 1), (data[1].Classification, data[2].Classification));
             Assert.Equal(3, classifier.GetProfileClassification());
         }
+
+        // T 130 deep, flange 300 x 10, web 10, S235: a flange half is an outstand with
+        // c/t = (150 - 5) / 10 = 14.5 > 14, class 4 when compressed. My > 0 compresses the flange
+        // (the top fibre), My < 0 puts it in tension (class 1, tension only)
+        [Fact]
+        public void BendingCompressesTheFlangeOnItsOwnSide()
+        {
+            var css = new CrossSection();
+            css.Components.Items.Add(new CssComponent(new CssSteelShapeTrec { Height = 0.13, Width = 0.3, Tf = 0.01, Tw = 0.01 }, null));
+
+            var sagging = new ProfTClassEN1993();
+            sagging.Initialization(new InternalForce(0, 0, 0, 0, 20e3, 0), css, 235e6, false);
+            var data = sagging.GetProfileClassificationCalculationData();
+            Assert.Equal(14.5, data[1].Ratio, 9);
+            Assert.Equal((4, 4), (data[1].Classification, data[2].Classification));
+
+            var hogging = new ProfTClassEN1993();
+            hogging.Initialization(new InternalForce(0, 0, 0, 0, -20e3, 0), css, 235e6, false);
+            data = hogging.GetProfileClassificationCalculationData();
+            Assert.Equal((1, 1), (data[1].Classification, data[2].Classification));
+        }
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for the link that reads a member out of a running RSTAB (an analysis host program, not
-// in the repo) into the project manager: the link needs the host, so it refuses.
+// Stand-in for the RSTAB member link (it needs the RSTAB host program, not in the repo): refuses.
 using System;
 
 namespace RstabToIdeaWizard

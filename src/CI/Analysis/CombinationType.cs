@@ -13,7 +13,6 @@ namespace CI.Analysis
 		SLS_Frequent,
 		SLS_QuasiPermanent,
 		Fire,
-		// the design situations are the limit states under their other names
 		Fundamental = ULS,
 		Accidental = ULS_Acc,
 		Characteristic = SLS,

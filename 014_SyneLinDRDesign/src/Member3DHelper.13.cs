@@ -128,12 +128,12 @@ namespace SyneLin.DRDesign
 
         public static IList<IPolyLine2D> GetCommonEdges(IPolyLine2D line1, IPolyLine2D line2, double tolerance)
         {
-            var ortaKisim = line1.GetCommon(line2, 0.000001, 0.000001);
+            var ortaKisim = line1.GetCommonParts(line2, 0.000001, 0.000001);
             if (ortaKisim != null)
             {
                 // The common part is computed from both sides because each direction can return
                 // pieces the other misses.
-                var ortaKisim1 = line2.GetCommon(line1, 0.000001, 0.000001);
+                var ortaKisim1 = line2.GetCommonParts(line1, 0.000001, 0.000001);
                 if (ortaKisim1 != null)
                 {
                     if (ortaKisim1.Count > 0)

@@ -15,7 +15,7 @@ namespace SyneLin.DRDesign {
             Point point = isCenter ? new Point(light / 2, heigth / 2) : new Point();
 
             var polyline2D = CI.Geometry2D.Polyline2DFactory.CreatePolyline();
-            polyline2D.AddPointsPL(new Point(-light / 2 + point.X, -heigth / 2 + point.Y));
+            polyline2D.Add(new Point(-light / 2 + point.X, -heigth / 2 + point.Y));
             polyline2D.AddSegmentLinePL(new Point(light / 2 + point.X, -heigth / 2 + point.Y));
             polyline2D.AddSegmentLinePL(new Point(light / 2 + point.X, heigth / 2 + point.Y));
             polyline2D.AddSegmentLinePL(new Point(-light / 2 + point.X, heigth / 2 + point.Y));
@@ -27,7 +27,7 @@ namespace SyneLin.DRDesign {
             Point point = isCenter ? new Point(light / 2, heigth / 2) : new Point();
 
             var polyline2D = CI.Geometry2D.Polyline2DFactory.CreatePolyline();
-            polyline2D.AddPointsPL(new Point(-light / 2 + point.X, -heigth / 2 + point.Y));
+            polyline2D.Add(new Point(-light / 2 + point.X, -heigth / 2 + point.Y));
             polyline2D.AddSegmentLinePL(new Point(light / 2 + point.X, -heigth / 2 + point.Y));
             // The right top corner moves by DownFlange and the left top by UpFlange along X, which
             // turns the rectangle into a trapezoid. Both zero give the plain rectangle.
@@ -76,7 +76,7 @@ namespace SyneLin.DRDesign {
             Point point = isCenter ? new Point(light / 2, heigth / 2) : new Point();
 
             CI.Geometry2D.PolyLine2D polyline2D = CI.Geometry2D.Polyline2DFactory.CreatePolyline();
-            polyline2D.AddPointsPL(new Point(upLeft + point.X, downLeft + point.Y));//левый нижний
+            polyline2D.Add(new Point(upLeft + point.X, downLeft + point.Y));//левый нижний
             polyline2D.AddSegmentLinePL(new Point(upRight + point.X, downLeft + point.Y + downDeg));//правый нижний
             polyline2D.AddSegmentLinePL(new Point(upRight + point.X + upHeigth, downRight + point.Y + downHeigth));//правый верхний
             polyline2D.AddSegmentLinePL(new Point(upLeft + point.X + upDeg, downRight + point.Y));//левый верхний
@@ -98,12 +98,12 @@ namespace SyneLin.DRDesign {
                     // With isCorrect, the polygon is turned by half of arcRadial in degrees, 2.5
                     // for the default of 5.
                     matrix.Rotate(arcRadial / 2);
-                    poly = poly.PolylineTransformed(ref matrix);
+                    poly = CI.Geometry2D.Region2DTransform.Transform(poly, ref matrix);
                 }
                 Matrix matrix0 = new Matrix();
                 matrix0.OffsetX = correct;
                 matrix0.OffsetY = correct;
-                return poly.PolylineTransformed(ref matrix0);
+                return CI.Geometry2D.Region2DTransform.Transform(poly, ref matrix0);
             }
             return null;
         }
@@ -146,8 +146,8 @@ namespace SyneLin.DRDesign {
             // With a singular coordSystem, Matrix.Invert throws InvalidOperationException.
             matrix.Invert();
 
-            CI.Geometry2D.IRegion2D transformedRegion = region.RegionTransformed(ref matrix);
-            Rect bounds = transformedRegion.GetBounds().ToRect();
+            CI.Geometry2D.IRegion2D transformedRegion = CI.Geometry2D.Region2DTransform.Transform(region, ref matrix);
+            Rect bounds = transformedRegion.Outline.Bounds;
             Point inPoint = new Point();
             // Codes: 0 centroid, 1 to 4 the bounds corners LeftTop, RightTop, RightBottom,
             // LeftBottom, 5 to 8 the midpoints of the top, right, bottom and left edges, 9 the

@@ -37,13 +37,13 @@ namespace SyneLin.DRDesign
 		private static bool IsEnclosedBy(IPolyLine2D innerPolyLine, IPolyLine2D polyType)
 		{
 			var pt = new PointInsideRegion2D(innerPolyLine);
-			pt.StartMethod(PointInsideRegion2D.MethodType.PointInPolygon);
+			pt.SetMethodType(PointInsideRegion2D.MethodType.PointInPolygon);
 			// Enclosure is reached only when the first test reports Outside; every other first
 			// result returns false at the end.
 			if (pt.StartTest(polyType, 1e-12) == PointInsideRegion2D.Result.Outside)
 			{
 				var pt2 = new PointInsideRegion2D(polyType);
-				pt2.StartMethod(PointInsideRegion2D.MethodType.PointInPolygon);
+				pt2.SetMethodType(PointInsideRegion2D.MethodType.PointInPolygon);
 				var intersect = pt2.StartTest(innerPolyLine, 1e-12);
 				if (intersect == PointInsideRegion2D.Result.PartiallyInside)
 				{

@@ -131,7 +131,7 @@ namespace SyneLin.DRDesign
                 // openings stay coplanar with it and are cut through the extruded solid.
                 polyLine3D = polyLine2D.To3D(default(Projection2D), -model3DGroup.Thickness / 2.0);
                 matrix44.Transform(polyLine3D);
-                neutralPlane.AddPolyLine3D(polyLine3D);
+                neutralPlane.AddOpening(polyLine3D);
             }
 
             IPoint3D pMin = matrix44.Transform(new Point3D(0, 0, model3DGroup.Height - model3DGroup.Thickness / 2.0));

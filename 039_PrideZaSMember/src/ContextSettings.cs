@@ -102,7 +102,7 @@ namespace PrideZa.SMember
                                         // lies at X1 + (X2 - X1) * CssIndex. For example, X1 = 1,
                                         // X2 = 3, CssIndex = 0.5 and a length of 4 give (2 * 0.5 +
                                         // 1) / 4 = 0.5.
-                                        bool ok = element.Segment.GetPointOnSegment(((elementResult.X2 - elementResult.X1) * cssResult.CssIndex + elementResult.X1) / element.Segment.Length, out p3D);
+                                        bool ok = element.Segment.GetPointOnSegment(((elementResult.X2 - elementResult.X1) * cssResult.CssIndex + elementResult.X1) / element.Segment.Length, ref p3D);
 
                                         double rot = 0;
 

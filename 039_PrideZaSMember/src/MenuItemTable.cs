@@ -729,7 +729,7 @@ namespace PrideZa.SMember
 							{
 								foreach (ISegment3D segment in component.Outline.Geometry.Segments)
 								{
-									ISegment3D segmentCopy = segment.CopySegment(false);
+									ISegment3D segmentCopy = segment.CloneSegment(false);
 									segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.StartPoint, transformedPoints);
 									segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.EndPoint, transformedPoints);
 									IArcSegment3D arc = segment as IArcSegment3D;
@@ -744,7 +744,7 @@ namespace PrideZa.SMember
 								{
 									foreach (ISegment3D segment in line.Geometry.Segments)
 									{
-										ISegment3D segmentCopy = segment.CopySegment(false);
+										ISegment3D segmentCopy = segment.CloneSegment(false);
 										segmentCopy.StartPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.StartPoint, transformedPoints);
 										segmentCopy.EndPoint = TransformPoint(matrix, transformation.Value.Matrix, segment.EndPoint, transformedPoints);
 										IArcSegment3D arc = segment as IArcSegment3D;

@@ -87,10 +87,10 @@ namespace PrideZa.SMember {
                                 foreach (IElement1D element in iMember1D.GetElements1D())
                                 {
                                     double relativeStart = 0;
-                                    bool bLeft = GeomOperation.IsPointOnPolyLine(iMember1D.ElementRepresentation, element.Segment.StartPoint, out relativeStart, 0.0001);
+                                    bool bLeft = GeomOperation.GetRelativePosition(iMember1D.ElementRepresentation, element.Segment.StartPoint, out relativeStart, 0.0001);
 
                                     double relativeEnd = 0;
-                                    bool bRight = GeomOperation.IsPointOnPolyLine(iMember1D.ElementRepresentation, element.Segment.EndPoint, out relativeEnd, 0.0001);
+                                    bool bRight = GeomOperation.GetRelativePosition(iMember1D.ElementRepresentation, element.Segment.EndPoint, out relativeEnd, 0.0001);
 
                                     // Distance along the member where this element starts, from
                                     // its relative position on the member polyline; e.g.

@@ -114,9 +114,9 @@ namespace PrideZa.SMember
 					// member polyline; delta and deltaA are the relative positions of those cuts,
 					// 0 to 1 along the member.
 					Plane3D calculateContext = new Plane3D(GeomOperation.ToVector3D(beamStart), GeomOperation.GetDirection(GeomOperation.ToVector3D(beamStart), GeomOperation.ToVector3D(beamEnd)));
-					Tuple<IPolyLine3D, IPolyLine3D> startPolylines = GeomOperation.Split(symbolPolyline, calculateContext);
+					Tuple<IPolyLine3D, IPolyLine3D> startPolylines = GeomOperation.SplitByPlane(symbolPolyline, calculateContext);
 					Plane3D calculateContext2 = new Plane3D(GeomOperation.ToVector3D(beamEnd), GeomOperation.GetDirection(GeomOperation.ToVector3D(beamStart), GeomOperation.ToVector3D(beamEnd)));
-					Tuple<IPolyLine3D, IPolyLine3D> endPolylines = GeomOperation.Split(symbolPolyline, calculateContext2);
+					Tuple<IPolyLine3D, IPolyLine3D> endPolylines = GeomOperation.SplitByPlane(symbolPolyline, calculateContext2);
 					// Split returns null when a plane does not cut the member; the position then
 					// stays 0.0.
 					if (startPolylines != null)
@@ -127,7 +127,7 @@ namespace PrideZa.SMember
 					{
 						GeomOperation.GetRelativePosition(symbolPolyline, endPolylines.Item1.Segments.Last().EndPoint, out deltaA, 0.0001);
 					}
-					GeomOperation.GetRelativePosition(symbolPolyline, GeomOperation.GetPointOnPolyline(beam.Polyline, beam.RelativePosition), out deltaB, 0.0001);
+					GeomOperation.GetRelativePosition(symbolPolyline, GeomOperation.GetPointOnPolyLine(beam.Polyline, beam.RelativePosition), out deltaB, 0.0001);
 					// A beam position strictly inside (1E-06, 0.999999) means the beam sits
 					// between its ends, so a strut is drawn on each side of it, e.g. delta 0.4 and
 					// deltaA 0.6 give parts 0 to 0.4 and 0.6 to 1.

@@ -157,9 +157,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								// The absolute tolerance is divided by the load line length
 								// because IsInside and the distances work in relative positions; a
 								// 0.001 m tolerance on a 10 m line becomes 0.0001.
-								if (val2.IsInside(val7, ref pos, absTolerance / length))
+								if (val2.IsOnTheLine(val7, ref pos, absTolerance))
 								{
-									if (val2.IsInside(val8, ref pos2, absTolerance / length))
+									if (val2.IsOnTheLine(val8, ref pos2, absTolerance))
 									{
 										if (item.GetDistanceBegin() - absTolerance / length <= pos && pos2 <= item.GetDistanceEnd() + absTolerance / length)
 										{
@@ -258,9 +258,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 							{
 								IElement1D current = enumerator3.Current;
 								double t = 0.0;
-								if (sg.IsInside(current.Segment.StartPoint, ref t, 0.0001, 0.0001, false))
+								if (GeomOperation.GetRelativePosition(sg, current.Segment.StartPoint, out t, 0.0001, 0.0001, false))
 								{
-									if (sg.IsInside(current.Segment.EndPoint, ref t, 0.0001, 0.0001, false))
+									if (GeomOperation.GetRelativePosition(sg, current.Segment.EndPoint, out t, 0.0001, 0.0001, false))
 									{
 										list.Add(current);
 									}

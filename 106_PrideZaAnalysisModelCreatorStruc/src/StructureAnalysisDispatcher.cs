@@ -72,7 +72,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
 		private IElement1D GetElem1D(IPolyLine3D loadingGeometry, double relativePosition)
 		{
-			IPoint3D loadPt = loadingGeometry.GetPoint(relativePosition);
+			IPoint3D loadPt = loadingGeometry.GetPointOnPolyLine(relativePosition);
 			// The beam match uses a 0.001 distance tolerance, while element containment uses a
 			// tighter 0.0001.
 			IMemberInSubstructureModel memberInSubstructureModel = structure.Members.FirstOrDefault((IMemberInSubstructureModel b) => b.ConnectedBeams.Any((KeyValuePair<int, IConnectedBeam> c) => c.Value.Model.Geometry.Distance(loadPt) < 0.001));

@@ -118,7 +118,7 @@ namespace SyneLin.DRDesignPresenter
             // The largest displacement is drawn as a twentieth of the longer side of the model's
             // bounding box times coeff, e.g. a 10 m model with a 0.005 m peak and coeff 1 gives a
             // factor of 100.
-            double width = Math.Max(rect.XEdgeDistance, rect.YEdgeDistance);
+            double width = Math.Max(rect.Width, rect.Height);
             width /= 20;
             double maxDef = Math.Max(Math.Abs(n), Math.Abs(x));
             // With no displacement (range under 1e-9), or with no results at all, where the range
@@ -194,7 +194,7 @@ namespace SyneLin.DRDesignPresenter
 
                         // The outline is closed, so the last corner joins back to the first.
                         CI.GiCL2D.Path2D.Polyline polyline = Scene2D.GraphicLibrary.Path2D.CreatePolyline(polyLine, true);
-                        path.AddSubPath(polyline);
+                        path.Add(polyline);
                     }
                 }
 
@@ -212,7 +212,7 @@ namespace SyneLin.DRDesignPresenter
                         }
 
                         CI.GiCL2D.Path2D.Polyline polyline = Scene2D.GraphicLibrary.Path2D.CreatePolyline(polyLine, true);
-                        path.AddSubPath(polyline);
+                        path.Add(polyline);
                     }
                 }
             }

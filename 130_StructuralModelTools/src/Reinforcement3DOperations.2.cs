@@ -275,7 +275,7 @@ namespace StructuralModelTools
                             ArcSegment3D segment = res.ElementAt(i) as ArcSegment3D;
                             GeometryHelper.AddToPoint3D(segment.StartPoint, lengthDirection, hook.GetSkewHorizontalLength());
                             GeometryHelper.AddToPoint3D(segment.EndPoint, lengthDirection, hook.GetSkewHorizontalLength());
-                            GeometryHelper.AddToPoint3D(segment.CenterPoint, lengthDirection, hook.GetSkewHorizontalLength());
+                            GeometryHelper.AddToPoint3D(segment.IntermedPoint, lengthDirection, hook.GetSkewHorizontalLength());
                         }
                         else
                         {

@@ -22,7 +22,7 @@ namespace StructuralModelTools
         {
             relativePositionAlongPath = 0;
 
-            int itemsCount = path.GetNumSegments();
+            int itemsCount = path.Count;
             // An index outside the segments returns false and leaves the result at 0.
             if (itemIndex < 0 || itemIndex >= itemsCount)
             {
@@ -194,7 +194,7 @@ namespace StructuralModelTools
         {
             Vector3D xAxis = (startPoint - centerPoint).NormaliseDirection();
             // Completes a right-handed frame in the arc plane, with X pointing at the start point.
-            Vector3D yAxis = Vector3D.CrossProduct(arcNormal, xAxis).NormaliseDirection();
+            Vector3D yAxis = Vector3D.CrossProduct(arcNormal, xAxis).Normalize;
 
             //calculate lcs for unit arc
             Matrix44 tinv = Matrix44.CreateTransformationMatrix(centerPoint, xAxis, yAxis, arcNormal);
@@ -263,7 +263,7 @@ namespace StructuralModelTools
 
             // A null result means the polyline does not cross the plane within the 1e-09
             // tolerance.
-            PlaneIntersectionResult plin = polyLine3D.GetPlaneIntersection(planeNormal, planeOrigin, 1e-09);
+            PlaneIntersectionResult plin = GetNearestPlaneIntersection(polyLine3D, planeNormal, planeOrigin, 1e-09);
 
             if (plin == null)
             {
@@ -279,16 +279,16 @@ namespace StructuralModelTools
 
                 if (arc != null)
                 {
-                    IMatrix44 lcs = arc.GetLCS(spanPosition);
+                    IMatrix44 lcs = arc.GetLCSOnPosInSegment(spanPosition);
                     if (lcs != null)
                     {
                         // The tangent is the segment's local X axis at the span position of the
                         // hit.
-                        Vector3D cornerTangent = lcs.GetAxisX();
+                        Vector3D cornerTangent = lcs.AxisX;
                         intersectionTangent.SetX(cornerTangent.GetX());
-                        cornerTangent = lcs.GetAxisX();
+                        cornerTangent = lcs.AxisX;
                         intersectionTangent.SetY(cornerTangent.GetY());
-                        cornerTangent = lcs.GetAxisX();
+                        cornerTangent = lcs.AxisX;
                         intersectionTangent.SetZ(cornerTangent.GetZ());
                     }
                 }
@@ -377,11 +377,11 @@ namespace StructuralModelTools
             }
 
             // rotate around the X axis
-            Matrix44 transformation = Matrix44.Identity();
+            Matrix44 transformation = new Matrix44();
             // The matrix rotates about an axis through the origin. The shifts before and after
             // make the axis the line parallel to X through insertPoint. Dropping either shift
             // moves the shape as well as rotating it.
-            transformation.RotateAroundVector(angleXRad, new Vector3D(1, 0, 0));
+            transformation.Rotate(angleXRad, new Vector3D(1, 0, 0));
 
             // csharpier-ignore
             for (int i = 0; i < rebarPoints.Count; i++)
@@ -522,7 +522,7 @@ namespace StructuralModelTools
             }
 
             // Only rebarPoint is checked here, so lcs must not be null.
-            IPoint3D point3d = lcs.TransformRebarMatrix(rebarPoint);
+            IPoint3D point3d = lcs.Transform(rebarPoint);
 
             rebarPoint.SetX(point3d.GetX());
             rebarPoint.SetY(point3d.GetY());

@@ -89,7 +89,7 @@ namespace StructuralModelTools
             segmentCurrent = null; relativePositionOnSegmentCurrent = 0; inxOfSegmentCurrent = -1;
             segmentNext = null; relativePositionOnSegmentNext = 0; inxOfSegmentNext = -1;
 
-            double totalLength = polyLine.GetLength3D();
+            double totalLength = polyLine.GetLength();
             if (CommonUtils.AreEqual(totalLength, 0, 1e-9)) return;
 
             // A position at the path end is answered directly instead of going through the loop,
@@ -287,9 +287,9 @@ namespace StructuralModelTools
             IPoint3D pt = null;
 
             if (m == null)
-                pt = segments.ElementAt(0).StartPointCached;
+                pt = segments.ElementAt(0).StartPoint;
             else
-                pt = m.Transform(segments.ElementAt(0).StartPointCached);
+                pt = m.Transform(segments.ElementAt(0).StartPoint);
 
             // Only the start of the first segment is added as a vertex. Each later segment adds
             // its own end point, so the 3D chain is assumed to be continuous.
@@ -371,9 +371,9 @@ namespace StructuralModelTools
 
             IPoint3D pt = null;
             if (m == null)
-                pt = segments.ElementAt(0).StartPointCached;
+                pt = segments.ElementAt(0).StartPoint;
             else
-                pt = m.Transform(segments.ElementAt(0).StartPointCached);
+                pt = m.Transform(segments.ElementAt(0).StartPoint);
 
             // Y and Z are swapped against the YZ variant, which mirrors the section across its
             // diagonal. Arcs change direction in this mirrored view.

@@ -12,6 +12,7 @@ namespace SyneLin.DRDesign.Section { }
 namespace SyneLin.DRDesignPresenter.Model { }
 namespace SyneLin.WsLibCss { }
 namespace SyneLin.FEModel1D { }
+namespace SyneLin.OpenModelBase { }
 namespace SyneLin.BimToConnections.Model { }
 namespace SyneLin.IdeaProject.Containers { }
 namespace SyneLin.Common.IO { }

@@ -92,7 +92,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
 
         // The transformation must be applied to the clipped range before the bars are laid out
         // along it. Otherwise the layout uses untransformed coordinates.
-        model3DTransform.SetTransformationToPolyLine3D(pl2DRange);
+        model3DTransform.Transform(pl2DRange);
 
         // Lay out bars along the range
         foreach (Hanging3D bar in resultReinfs.OfType<Hanging3D>())
@@ -228,7 +228,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
             return;
         }
         // The centre line is transformed before its segment points are copied into the link below.
-        transform.SetTransformationToPolyLine3D(hangingPL);
+        hangingPL.Transform(transform);
         Point3DSolver point3DSolver = new Point3DSolver();
         anchorLink.Solver = point3DSolver;
 
@@ -236,10 +236,10 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         // segment as the end point, then the start of the first segment.
         if (hangingParam.Geometry == LiftingAnchorType.StraightAnchorSingleBar)
         {
-            anchorLink.GetEndPoint().SetPoint(hangingPL.Segments.Last().GetEndPoint3D());
+            anchorLink.GetEndPoint().SetPoint(hangingPL.Segments.Last().EndPoint);
             var listPoint = anchorLink.GetPoints();
             var point = new Point3DSolver();
-            point.SetPoint(hangingPL.Segments.First().GetStartPoint3D());
+            point.SetPoint(hangingPL.Segments.First().StartPoint);
             listPoint.Add(point);
         }
 

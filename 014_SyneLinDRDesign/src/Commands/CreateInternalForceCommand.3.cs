@@ -117,7 +117,7 @@ namespace SyneLin.DRDesign.Commands
           Member1DAttribute member1DAttribute = group.GetAttribute<Member1DAttribute>();
           if (member1DAttribute != null)
           {
-            IdaComPoint2D firstPoint = member1DAttribute.CrossSection.GetReferencePoint();
+            IdaComPoint2D firstPoint = member1DAttribute.CrossSection.StartPoint;
             Vector tangent = position - firstPoint.Convert();
             double distance = tangent.Length;
 
@@ -130,7 +130,7 @@ namespace SyneLin.DRDesign.Commands
 
             // Enumerable.Last throws on an empty sequence, so each candidate cross section needs
             // at least one segment.
-            IdaComPoint2D lastPoint = member1DAttribute.CrossSection.Segments.Last().GetEndPoint();
+            IdaComPoint2D lastPoint = member1DAttribute.CrossSection.Segments.Last().EndPoint;
             tangent = position - lastPoint.Convert();
             distance = tangent.Length;
 

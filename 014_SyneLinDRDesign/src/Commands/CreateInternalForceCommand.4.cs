@@ -24,13 +24,13 @@ namespace SyneLin.DRDesign.Commands
                 {
                     IEnumerable<IRegion2D> mesh = model.ModelState.MemberSets.OfType<MemberPart2D>().Select(a => a.Region);
                     ClipperController clipper = new ClipperController(5.0, 1e7, true);
-                    clipper.AddPolyFillType(PolyFillType.pftNonZero);
-                    clipper.SetMergePolyFillType(PolyFillType.pftNonZero);
+                    clipper.SubjectFillType = PolyFillType.pftNonZero;
+                    clipper.ClipFillType = PolyFillType.pftNonZero;
 
                     // All member regions are merged with non-zero fill, so overlapping parts form
                     // one outer boundary for the intersection search.
                     clipper.AddRegions(mesh, PolyType.ptSubject);
-                    var mergedMeshResult = clipper.ExecuteClippingOperation();
+                    var mergedMeshResult = clipper.Union();
 
                     List<PointLoadImpulse2D> listNew = new List<PointLoadImpulse2D>();
                     foreach (var item in loads)

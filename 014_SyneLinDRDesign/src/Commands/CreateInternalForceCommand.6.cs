@@ -8,7 +8,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using Point2D = CI.Geometry2D.Point2D;
+using Point2D = CI.GiCL2D.Point2D;
 
 namespace SyneLin.DRDesign.Commands
 {

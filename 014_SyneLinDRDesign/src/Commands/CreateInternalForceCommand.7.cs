@@ -48,9 +48,9 @@ namespace SyneLin.DRDesign.Commands
                 Point intersection = default;
                 foreach (var region in mergedRegions)
                 {
-                    foreach (var vertex in characteristics.GetPoints(region))
+                    foreach (var vertex in region)
                     {
-                        if (GeomOperation.Intersection(startPoint, direction, vertex, normal, ref intersection, 0.000001) != IntersectionResult.None)
+                        if (GeomOperation.IntersectRays(startPoint, direction, vertex, normal, ref intersection, 0.000001) != IntersectionInfo.NoIntersection)
                         {
                             double position = GeomOperation.GetPositionOnPolyLine(polyline, intersection, 0.00001);
                             // Only strictly interior positions are added; start and end are

@@ -271,22 +271,22 @@ namespace SyneLin.DRDesign.Commands
 
                 foreach (var item in regionSolids)
                 {
-                    if (item.Item1.IsInside(ref left, 1e-12))
+                    if (item.Item1.IsPointInside(ref left, 1e-12))
                     {
                         nearDepth = Math.Min(nearDepth, item.Item2.Depth);
                     }
 
-                    if (item.Item1.IsInside(ref right, 1e-12))
+                    if (item.Item1.IsPointInside(ref right, 1e-12))
                     {
                         nearDepth = Math.Min(nearDepth, item.Item2.Depth);
                     }
 
-                    if (item.Item1.IsInside(ref farRight, 1e-12))
+                    if (item.Item1.IsPointInside(ref farRight, 1e-12))
                     {
                         farDepth = Math.Min(farDepth, item.Item2.Depth);
                     }
 
-                    if (item.Item1.IsInside(ref farLeft, 1e-12))
+                    if (item.Item1.IsPointInside(ref farLeft, 1e-12))
                     {
                         farDepth = Math.Min(farDepth, item.Item2.Depth);
                     }

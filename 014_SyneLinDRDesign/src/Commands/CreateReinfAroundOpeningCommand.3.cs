@@ -87,7 +87,7 @@ namespace SyneLin.DRDesign.Commands
                 pointsForPolygon.Add(reinfPoint2);
 
                 List<Point> polygonPoints = pointsForPolygon;
-                var polygon = CI.Geometry2D.Extension.ToPolygon(polygonPoints);
+                var polygon = new CI.Geometry2D.Polygon2D(polygonPoints);
                 // offset1 is used unless it is within 0.001 of zero; otherwise offset2 is used.
                 double offset = !offset1.IsZero(0.001) ? offset1 : offset2;
 

@@ -318,7 +318,7 @@ namespace SyneLin.Connections.Commands
 					// the axis.
 					Point3D ray = GeomOperation.GetPlane(forcesIn, beam.CsOrigin.AxisX.ToVector3D()).PointOnPlane(line);
 					double p = 0;
-					if (GeomOperation.IsPointOnPolyline(beam.Axis, ray.ToIPoint3D(), ref p, 1e-4))
+					if (GeomOperation.IsOnTheLine(beam.Axis, ray.ToIPoint3D(), ref p, 1e-4))
 					{
 						double ml = GeomOperation.GetLength(beam.Axis);
 						point3D.X = p * ml;
@@ -368,7 +368,7 @@ namespace SyneLin.Connections.Commands
 
 				// The hit is tested in the plate's own 2D coordinates with a 0.0005 tolerance, so
 				// points on the outline edge still count.
-				if (IsPointInPolygon2d.IsInside(GeomOperation.ConvertRegionTo2D(plate.Region, plate.Lcs), ref localPoint, false, 0.0005))
+				if (IsPointInPolygon2d.IsInside(GeomOperation.ToRegion2D(plate.Region, plate.Lcs), ref localPoint, false, 0.0005))
 				{
 					double magnitude = CalculateLineDistance.PointDistance(firstLinePoint.ToIPoint3D(), platePoint.ToIPoint3D());
 					// Two plates at exactly the same distance make Add throw, because the distance

@@ -56,14 +56,14 @@ namespace SyneLin.Connections.Commands
                 outPlates.Add(polygon);
 
                 // Project first intersection
-                var orig = ocsPlane.Intersects(plate.Contour.Segments[id1] as LineSegment3D);
+                var orig = ocsPlane.GetIntersection(plate.Contour.Segments[id1] as LineSegment3D);
                 // After transforming to beam-local coordinates only X and Y are kept, which drops
                 // the coordinate along the axis.
                 orig = matrix.Transform(orig);
                 polygon.Add(new System.Windows.Point(orig.X, orig.Y));
 
                 // Project second intersection
-                orig = ocsPlane.Intersects(plate.Contour.Segments[id2] as LineSegment3D);
+                orig = ocsPlane.GetIntersection(plate.Contour.Segments[id2] as LineSegment3D);
                 orig = matrix.Transform(orig);
                 polygon.Add(new System.Windows.Point(orig.X, orig.Y));
 

@@ -88,11 +88,11 @@ namespace SyneLin.Connections.Commands
 			{
 				// Each centre-line segment must hold exactly one line or arc; any other count
 				// stops the whole build.
-				if(subSeg.Geometry.Geometries.Count != 1)
+				if(subSeg.Geometry.Segments.Count != 1)
 				{
 					throw new System.Exception();
 				}
-				if((subSeg.Geometry.Geometries[0] is LineSegment2D l))
+				if((subSeg.Geometry.Segments[0] is LineSegment2D l))
 				{
 					// Start and end coordinates are multiplied by dtype and lcsAngle so they match
 					// the beam's local orientation.
@@ -104,7 +104,7 @@ namespace SyneLin.Connections.Commands
 				}
 				else
 				{
-					CircularArcSegment2D arc = subSeg.Geometry.Geometries[0] as CircularArcSegment2D;
+					CircularArcSegment2D arc = subSeg.Geometry.Segments[0] as CircularArcSegment2D;
 					Point startOfArc = (Point)subSeg.Geometry.StartPoint;
 					// Passed by ref, so startOfArc may be moved onto the arc before discretisation
 					// starts from it.
@@ -143,11 +143,11 @@ namespace SyneLin.Connections.Commands
 			{
 				var subSeg = geomSeg.Segments[j];
 
-				if (subSeg.Geometry.Geometries.Count != 1)
+				if (subSeg.Geometry.Segments.Count != 1)
 				{
 					throw new System.Exception();
 				}
-				if ((subSeg.Geometry.Geometries[0] is LineSegment2D l))
+				if ((subSeg.Geometry.Segments[0] is LineSegment2D l))
 				{
 					double dx = dtype * subSeg.Geometry.StartPoint.X; //global local x start
 					double dy = lcsAngle * subSeg.Geometry.StartPoint.Y; // global local y start
@@ -172,7 +172,7 @@ namespace SyneLin.Connections.Commands
 				}
 				else
 				{
-					CircularArcSegment2D arc = subSeg.Geometry.Geometries[0] as CircularArcSegment2D;
+					CircularArcSegment2D arc = subSeg.Geometry.Segments[0] as CircularArcSegment2D;
 					Point startOfArc = (Point)subSeg.Geometry.StartPoint;
 					arc.ParamAtPoint(ref startOfArc);
 

@@ -20,7 +20,7 @@ namespace SyneLin.Connections.Commands
 
             IMatrix44 orig = beam.ConstructionAxesMatrix();
             Matrix44 rot = new Matrix44();
-            rot.Rotation(angle, Axis.X);
+            rot.Rotate(angle, Axis.X);
 
             // Plates
             foreach (IPlate plate in beam.Children.SelectPlates())
@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Commands
                 GeomOperation.TransformToGCS(orig, plate.Region);
 
                 // Plate coordinate system
-                plate.LCS.Rotation(-angle, orig.AxisX);
+                plate.LCS.Rotate(-angle, orig.AxisX);
                 // The origin goes through the same local-rotate-global sequence as the region, so
                 // it stays with the plate.
                 plate.LCS.Origin = orig.TransformToLCS(plate.LCS.Origin);
@@ -58,7 +58,7 @@ namespace SyneLin.Connections.Commands
 
             // The beam axes turn last, because every transform above needs them in their
             // pre-rotation position; the -angle sign matches the plate LCS turn.
-            orig.Rotation(-angle, orig.AxisX);
+            orig.Rotate(-angle, orig.AxisX);
         }
 
 
@@ -69,9 +69,9 @@ namespace SyneLin.Connections.Commands
 
             IMatrix44 orig = beam.ConstructionAxesMatrix();
             // The rotation matrix is built from the axis as transformed by the beam axes matrix.
-            CI.Geometry3D.Vector3D dir = orig.TransformDirection(axis);
+            CI.Geometry3D.Vector3D dir = orig.Transform(axis);
             Matrix44 rot = new Matrix44();
-            rot.Rotation(angle, dir);
+            rot.Rotate(angle, dir);
 
             // Only this overload also turns the location line with the rotation.
             GeomOperation.TransformToLCS(orig, beam.GetRelativeLocationBeam());
@@ -87,7 +87,7 @@ namespace SyneLin.Connections.Commands
                 GeomOperation.TransformToGCS(orig, plate.Region);
 
                 // Plate coordinate system
-                plate.LCS.Rotation(-angle, axis);
+                plate.LCS.Rotate(-angle, axis);
                 plate.LCS.Origin = orig.TransformToLCS(plate.LCS.Origin);
                 plate.LCS.Origin = rot.TransformToLCS(plate.LCS.Origin);
                 plate.LCS.Origin = orig.TransformToGCS(plate.LCS.Origin);
@@ -110,7 +110,7 @@ namespace SyneLin.Connections.Commands
 
             // The beam axes are turned last, after the location line, plates and welds have used
             // them in their unrotated position.
-            orig.Rotation(-angle, axis);
+            orig.Rotate(-angle, axis);
             (beam as ConnectedBeam).OnPropertyChanged();
         }
 
@@ -134,9 +134,9 @@ namespace SyneLin.Connections.Commands
             var allSegments = GetAllSegments(member.Children.SelectPlates());
             // The location line direction is the plane normal, so every plane here is a
             // cross-section of the member.
-            var perpendicularToLineDirection = relativeLocationBeamLine.GetDirectionVector().ToVector3D();
+            var perpendicularToLineDirection = relativeLocationBeamLine.GetDirection();
 
-            Plane3D planePerpendicularThroughPoint = point.GetPlaneWith(perpendicularToLineDirection);
+            Plane3D planePerpendicularThroughPoint = new Plane3D(point, perpendicularToLineDirection.ToMediaVector());
             ISegment3D perpendicularToLinePlane3D = allSegments.Intersect(planePerpendicularThroughPoint);
 
             var distFromStart = planePerpendicularThroughPoint.GetDistance(perpendicularToLinePlane3D.StartPoint);
@@ -152,7 +152,7 @@ namespace SyneLin.Connections.Commands
                 interestingPoint = perpendicularToLinePlane3D.EndPoint;
             }
 
-            return interestingPoint.ToPoint3d().GetPlaneWith(perpendicularToLineDirection);
+            return new Plane3D(interestingPoint.ToMediaPoint(), perpendicularToLineDirection.ToMediaVector());
         }
 
         public static Plane3D GetPlaneAtFurthermostPoint(IConnectedBeam member, Point3D point)
@@ -160,9 +160,9 @@ namespace SyneLin.Connections.Commands
             ILineSegment3D relativeLocationBeamLine =
                 (ILineSegment3D)(member.GetRelativeLocationBeam().Segments[0]);
             var allSegments = GetAllSegments(member.Children.SelectPlates());
-            var perpendicularToLineDirection = relativeLocationBeamLine.GetDirectionVector().ToVector3D();
+            var perpendicularToLineDirection = relativeLocationBeamLine.GetDirection();
 
-            Plane3D planePerpendicularThroughPoint = point.GetPlaneWith(perpendicularToLineDirection);
+            Plane3D planePerpendicularThroughPoint = new Plane3D(point, perpendicularToLineDirection.ToMediaVector());
             ISegment3D perpendicularToLinePlane3D = allSegments.IntersectFurthermost(planePerpendicularThroughPoint);
 
             var distFromStart = planePerpendicularThroughPoint.GetDistance(perpendicularToLinePlane3D.StartPoint);
@@ -177,7 +177,7 @@ namespace SyneLin.Connections.Commands
                 interestingPoint = perpendicularToLinePlane3D.EndPoint;
             }
 
-            return interestingPoint.ToPoint3d().GetPlaneWith(perpendicularToLineDirection);
+            return new Plane3D(interestingPoint.ToMediaPoint(), perpendicularToLineDirection.ToMediaVector());
         }
 
         public static Plane3D GetClosestIntersectedPlate(System.Windows.Media.Media3D.Point3D pointOnRay,
@@ -187,7 +187,7 @@ namespace SyneLin.Connections.Commands
             var dir = rayDir;
             // Plate hits are measured from where the ray meets the reference plane, not from
             // pointOnRay.
-            var p = referencePlane.RayIntersection(pointOnRay, dir);
+            var p = referencePlane.GetIntersection(pointOnRay, dir);
             List<(double dist, IPlate plate)> candidates = new List<(double dist, IPlate plate)>();
             foreach (var seg in beam.Children.SelectPlates())
             {

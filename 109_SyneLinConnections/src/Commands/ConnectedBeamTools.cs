@@ -59,8 +59,8 @@ public static partial class ConnectedBeamTools
 		{
 			PolyLine2D element = new PolyLine2D
 			{
-				X = vertex.X,
-				Y = vertex.Y
+				StartPoint = new System.Windows.Point(vertex.X,
+				vertex.Y)
 			};
 			element.Segments.Add(segment);
 			CenterLineSegment centerLineSegment = new CenterLineSegment
@@ -118,7 +118,7 @@ public static partial class ConnectedBeamTools
 		PolyLine3D polyLine3D = new PolyLine3D();
 		// The reference line runs along local x at y = z = 0 and spans the outline's x extent; for
 		// example, x from -50 to 250 gives a line from local (-50,0,0) to (250,0,0).
-		LineSegment3D item = new LineSegment3D(matrix.TransformPointToGCS(new Point3D(boundingBox3D.MinimumValue.X, 0.0, 0.0)), matrix.TransformPointToGCS(new Point3D(boundingBox3D.MaximumValue.X, 0.0, 0.0)));
+		LineSegment3D item = new LineSegment3D(matrix.TransformToGCS(new CI.Geometry3D.Point3D(boundingBox3D.MinimumValue.X, 0.0, 0.0)), matrix.TransformToGCS(new CI.Geometry3D.Point3D(boundingBox3D.MaximumValue.X, 0.0, 0.0)));
 		polyLine3D.Segments.Add(item);
 		connectedBeam.ReferenceLine = polyLine3D;
 		return connectedBeam;

@@ -239,7 +239,7 @@ namespace SyneLin.Connections.Commands
           else
           {
             var line = referenceMember.Line;
-            memberPoint = GeomOperation.ProjectOntoLine(referenceMember.GetNearestPoint(line.Point), ref line);
+            memberPoint = GeomOperation.ProjectToLine(referenceMember.GetNearestPoint(line.Point), ref line);
           }
 
           origin = beamPlate.Plane.GetIntersection(memberPoint, beamPlate.Plane.NormalVector);
@@ -338,7 +338,7 @@ namespace SyneLin.Connections.Commands
 				firstItem = lastItem;
 			}
 
-			return firstItem.Item2.Plane.GetIntersection(plane.PointOnPlane, plane.NormalVector).ToIPoint();
+			return firstItem.Item2.Plane.GetIntersection(plane.PointOnPlane, plane.NormalVector).ToIPoint3D();
 		}
 
 		/// <summary>
@@ -494,7 +494,7 @@ namespace SyneLin.Connections.Commands
       var transform = new Matrix44(plate.CoordSystem);
       transform.SetOrigin(default(MediaPoint3D));
 
-      var globalPoint = transform.LocalToGlobal(point);
+      var globalPoint = transform.TransformToGCS(point);
       fastener.OffsetX = offset.X + globalPoint.X;
       fastener.OffsetY = offset.Y + globalPoint.Y;
       fastener.OffsetZ = offset.Z + globalPoint.Z;

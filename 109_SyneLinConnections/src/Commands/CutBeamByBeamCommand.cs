@@ -140,7 +140,7 @@ namespace SyneLin.Connections.Commands
 						throw new ArgumentException(Messages.CuttingAngleIsZero);
 					}
 					Matrix44 matrix = cuttedBeam.GetTransformationMatrix(cut);
-					Plane3D mitrePlane = new Plane3D(matrix.GetOrigin().GetPoint(), matrix.GetZAxis().ToMediaVector());
+					Plane3D mitrePlane = new Plane3D(matrix.Origin.GetPoint(), matrix.AxisZ.ToMediaVector());
 					IWorkPlane workPlane = model.GetPartFactory().CreateWorkPlane(context);
 					workPlane.SetPlane(mitrePlane);
 					workPlane.SetInputMethod(WorkPlaneInputMethod.ByNormalVector);
@@ -216,7 +216,7 @@ namespace SyneLin.Connections.Commands
 					{
 						if (!cut.IsConnectedBeam())
 						{
-							cuttingPlane = StraightLine.FindClosestPlate(cuttedBeamCenterline.Point, cuttedBeamCenterline.Direction, cut, cuttingPlane, out closestPlates, false);
+							cuttingPlane = ConnectedBeamTools.GetClosestIntersectedPlate(cuttedBeamCenterline.Point, cuttedBeamCenterline.Direction, cut, cuttingPlane, out closestPlates, false);
 						}
 					}
 				}
@@ -333,7 +333,7 @@ namespace SyneLin.Connections.Commands
 				Plane3D plane = new Plane3D();
 				plane.SetPoint(intersectionPoint);
 				plane.SetNormal(direction);
-				double distance = Math.Abs(plane.DistancePlane(ref point));
+				double distance = Math.Abs(plane.GetPointDistance(ref point));
 				if (Precision.IsLess(distance, distminus, 1e-10))
 				{
 					distminus = distance;
@@ -366,30 +366,30 @@ namespace SyneLin.Connections.Commands
 			Plane3D cutPlane = cuttingPlane.Clone();
 			// Move plane in normal direction
 			Vector3D vectorWithOffset = new Vector3D();
-			vectorWithOffset.Set(cutPlane.GetNormal().ToVector());
+			vectorWithOffset.Set(cutPlane.GetNormal().ToVector3D());
 			// The plane is moved half the weld gap, 0.005, toward the centerline direction, so the
 			// plate of thickness 0.01 has one face on the original plane.
-			int direction = Precision.IsLess(vectorWithOffset * centerline.Direction.ToVector(), 0, 1e-10) ? -1 : 1;
+			int direction = Precision.IsLess(vectorWithOffset * centerline.Direction.ToVector3D(), 0, 1e-10) ? -1 : 1;
 			vectorWithOffset = vectorWithOffset * (weldGap * 0.5 * direction);
-			IPoint3D cutPlaneModPoint = cutPlane.GetPoint().ClonePoint();
-			cutPlaneModPoint.Plus(vectorWithOffset);
+			IPoint3D cutPlaneModPoint = cutPlane.GetPoint().ToIPoint3D();
+			cutPlaneModPoint.Translate(vectorWithOffset);
 			cutPlane.SetPoint(cutPlaneModPoint.GetPoint());
 			cuttingPlane = cutPlane;
 
 			// A point moved 0.1 along the member's local x axis and projected back onto the plane
 			// gives an in-plane x direction for the plate's coordinate system.
-			IPoint3D centerlinePoint = cuttingPlane.GetPoint().ClonePoint();
+			IPoint3D centerlinePoint = cuttingPlane.GetPoint().ToIPoint3D();
 			vectorWithOffset.Set(modifiedMember.GetLCS().GetAxisX());
 			vectorWithOffset = vectorWithOffset * 0.1;
-			centerlinePoint.Plus(vectorWithOffset);
+			centerlinePoint.Translate(vectorWithOffset);
 			StraightLine sl = new StraightLine { Point = centerlinePoint.GetPoint(), Direction = cuttingPlane.GetNormal() };
 
-			Vector3D toIntersection = cuttingPlane.Intersection(ref sl).Minus(cuttingPlane.GetPoint().ToPoint_3D());
+			Vector3D toIntersection = cuttingPlane.Intersection(ref sl).ToIndoPoint3D().Subtract(cuttingPlane.GetPoint().ToIndoPoint3D());
 			MediaVector3D dir = toIntersection.Normalize.ToMediaVector();
 			MediaVector3D normal = cuttingPlane.GetNormal();
 			MediaVector3D plnDir = MediaVector3D.CrossProduct(normal, dir);
 			plnDir.Normalize();
-			Matrix44 matrix = new Matrix44(cuttingPlane.GetPoint(), dir.ToVector(), plnDir.ToVector(), normal.ToVector());
+			Matrix44 matrix = new Matrix44(cuttingPlane.GetPoint(), dir.ToVector3D(), plnDir.ToVector3D(), normal.ToVector3D());
 			// create cutting plate
 
 			IPoint3D point1 = new Point_3D(100, 100, 0);
@@ -397,10 +397,10 @@ namespace SyneLin.Connections.Commands
 			IPoint3D point3 = new Point_3D(-100, -100, 0);
 			IPoint3D point4 = new Point_3D(-100, 100, 0);
 
-			point1 = matrix.TransformTo(point1);
-			point2 = matrix.TransformTo(point2);
-			point3 = matrix.TransformTo(point3);
-			point4 = matrix.TransformTo(point4);
+			point1 = matrix.Transform(point1);
+			point2 = matrix.Transform(point2);
+			point3 = matrix.Transform(point3);
+			point4 = matrix.Transform(point4);
 
 			ILineSegment3D line1 = new LineSegment3D(point1, point2);
 			ILineSegment3D line2 = new LineSegment3D(point2, point3);
@@ -409,12 +409,12 @@ namespace SyneLin.Connections.Commands
 
 			PolyLine3D polyline = new PolyLine3D(new ISegment3D[] { line1, line2, line3, line4 });
 			Region3D region = new Region3D();
-			region.Add(polyline);
+			region.Outline = polyline;
 			Region3D surface = region;
 			CoordSystemByVector coordSystemByVector = new CoordSystemByVector();
-			coordSystemByVector.SetXVectorDir(matrix.GetXAxis());
-			coordSystemByVector.SetYVectorDir(matrix.GetYAxis());
-			coordSystemByVector.SetZVectorDir(matrix.GetZAxis());
+			coordSystemByVector.SetXVectorDir(matrix.AxisX);
+			coordSystemByVector.SetYVectorDir(matrix.AxisY);
+			coordSystemByVector.SetZVectorDir(matrix.AxisZ);
 			surface.SetCoordinateSystem(coordSystemByVector);
 			Region3D region3D = region;
 			Plate mitrePlate = new Plate();
@@ -559,10 +559,10 @@ namespace SyneLin.Connections.Commands
 				ILineSegment3D nextSegment = polyPlane.GetSegmentAt(nextSegmentIndex) as ILineSegment3D;
 				ILineSegment3D lineSegment3D = neighbourSegment;
 				Point3D point3D2 = cuttingPlane.Intersection(lineSegment3D);
-				Point3D point3D3 = mitrePlaneMatrix.TransformTo(point3D2);
+				Point3D point3D3 = mitrePlaneMatrix.TransformToLCS(point3D2);
 				lineSegment3D = nextSegment;
 				Point3D point3D4 = cuttingPlane.Intersection(lineSegment3D);
-				Point3D point3D5 = mitrePlaneMatrix.TransformTo(point3D4);
+				Point3D point3D5 = mitrePlaneMatrix.TransformToLCS(point3D4);
 				list.Add(new Tuple<IPlate, ISegment3D, Point, Point>(v, onPlaneSegment, new Point(point3D3.X, point3D3.Y), new Point(point3D5.X, point3D5.Y)));
 			}
 			return list;

@@ -59,11 +59,11 @@ namespace SyneLin.Connections.Commands
             var beamAxis = cutBeam.GetCenterLine();
             if (extendedCutPlane == null)
             {
-                extendedCutPlane = Plane3D.Create(beamAxis.Point, beamAxis.Direction);
+                extendedCutPlane = Plane3D.CreateByPointAndNormal(beamAxis.Point, beamAxis.Direction);
             }
             else
             {
-                var ip = extendedCutPlane.GetIntersectionPoint(ref beamAxis);
+                var ip = extendedCutPlane.GetIntersection(ref beamAxis);
                 if ((ip - beamAxis.Point).Length >= 1e-9)
                 {
                     beamAxis.Point = ip;

@@ -101,7 +101,7 @@ namespace SyneLin.Connections.Commands
 
             Plane3D featurePlane = new Plane3D();
             featurePlane.Normal = cPlane.Normal;
-            featurePlane.Origin = cPlane.Origin;
+            featurePlane.PointOnPlane = cPlane.PointOnPlane;
             // Flips the copied normal so it faces the same way as the seam normal (dot product not
             // below zero). IsBehindCut then tests "behind" on the same side for both planes, and
             // cPlane itself stays unchanged.
@@ -124,7 +124,7 @@ namespace SyneLin.Connections.Commands
                     // are queued for removal and get no weld.
                     if (!intr && intersection.Item1[0].Item2.Count == 0)
                     {
-                        if (!IsBehindCut(pArea.Outer.Segments.ToList(), seam, featurePlane))
+                        if (!IsBehindCut(pArea.Outline.Segments.ToList(), seam, featurePlane))
                         {
                             misplates.Add(oldPlate.Value);
                         }
@@ -139,12 +139,12 @@ namespace SyneLin.Connections.Commands
                 {
                     // The piece whose outline lies behind both planes is kept. Otherwise the
                     // second piece is kept.
-                    var backSection = IsBehindCut(intersection.Item1[0].Item1.Outer.Segments.ToList(), seam, featurePlane);
+                    var backSection = IsBehindCut(intersection.Item1[0].Item1.Outline.Segments.ToList(), seam, featurePlane);
                     hasResults = backSection ? true : false;
 
                     var newArea = hasResults ? intersection.Item1[0].Item1 : intersection.Item2[0].Item1;
 
-                    if (pArea.OpeningsCount > 0)
+                    if (pArea.Openings.Count > 0)
                     {
                         // Concat inner lines
                         foreach (var inner in pArea.Openings)
@@ -176,7 +176,7 @@ namespace SyneLin.Connections.Commands
                         var weldGeometry = new WeldGeometry();
                         var weldLine = new PolyLine3D();
                         var edge = hasResults ? intersection.Item1[0].Item2[0] : intersection.Item2[0].Item2[0];
-                        weldLine.AddSegment(edge.CloneSegment());
+                        weldLine.Add(edge.CloneSegment());
                         // OriginalCurve keeps the edge on the cut plane, while Curve is moved by
                         // translVector onto the plate.
                         var movedLine = new PolyLine3D(weldLine);
@@ -220,10 +220,10 @@ namespace SyneLin.Connections.Commands
                 var start = segment.StartPoint;
                 var end = segment.EndPoint;
 
-                var circlePlaneOrigin = circlePlane.DistanceFromPoint(start);
-                var circlePlaneEnd = circlePlane.DistanceFromPoint(end);
-                var circlePlaneCacheDistOrigin = circlePlaneCache.DistanceFromPoint(start);
-                var circlePlaneCacheDistEnd = circlePlaneCache.DistanceFromPoint(end);
+                var circlePlaneOrigin = circlePlane.GetDistance(start);
+                var circlePlaneEnd = circlePlane.GetDistance(end);
+                var circlePlaneCacheDistOrigin = circlePlaneCache.GetDistance(start);
+                var circlePlaneCacheDistEnd = circlePlaneCache.GetDistance(end);
 
                 // Distances within 1e-9 are snapped to zero, so points lying on a plane count as
                 // behind it.

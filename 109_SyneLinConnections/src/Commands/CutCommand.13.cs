@@ -192,11 +192,11 @@ namespace SyneLin.Connections.Commands
                 ISegment3D previousSegment = region.Outline.Segments[previousIndex];
                 ISegment3D nextSegment = region.Outline.Segments[nextIndex];
 
-                Vector3D nextDirection = GeomOperation.Difference(nextSegment.EndPoint, nextSegment.StartPoint);
+                Vector3D nextDirection = GeomOperation.Subtract(nextSegment.EndPoint, nextSegment.StartPoint).ToMediaVector();
                 nextDirection.Normalize();
                 Point3D nextIntersection = GeomOperation.Intersect(planeOrientationFroPlate, nextSegment.StartPoint.ToPoint3D(), nextDirection);
 
-                Vector3D previousDirection = GeomOperation.Difference(previousSegment.EndPoint, previousSegment.StartPoint);
+                Vector3D previousDirection = GeomOperation.Subtract(previousSegment.EndPoint, previousSegment.StartPoint).ToMediaVector();
                 previousDirection.Normalize();
                 Point3D previousIntersection = GeomOperation.Intersect(planeOrientationFroPlate, previousSegment.StartPoint.ToPoint3D(), previousDirection);
 
@@ -221,7 +221,7 @@ namespace SyneLin.Connections.Commands
                             bool endIntersects = GeomOperation.GetPointPosition(region.Outline, segment.EndPoint, AbsPointPositionTolerance, 0.0001, false) == IntersectionResults.Intersection;
                             if (startIntersects || endIntersects)
                             {
-                                region.RemoveOpening(opening);
+                                region.Openings.Remove(opening);
                                 break;
                             }
                         }
@@ -344,12 +344,12 @@ namespace SyneLin.Connections.Commands
             {
                 // Only the first segment of each weld line and reference line is moved.
                 ISegment3D lineSegment = weldPair.Value.Geometry.Line.Segments[0];
-                Vector3D lineDirection = GeomOperation.Difference(lineSegment.EndPoint, lineSegment.StartPoint);
+                Vector3D lineDirection = GeomOperation.Subtract(lineSegment.EndPoint, lineSegment.StartPoint).ToMediaVector();
                 lineDirection.Normalize();
                 Point3D lineIntersection = GeomOperation.Intersect(planeOrientationFroPlate, lineSegment.StartPoint.ToPoint3D(), lineDirection);
 
                 ISegment3D referenceSegment = weldPair.Value.Geometry.ReferenceLine.Segments[0];
-                Vector3D referenceDirection = GeomOperation.Difference(referenceSegment.EndPoint, referenceSegment.StartPoint);
+                Vector3D referenceDirection = GeomOperation.Subtract(referenceSegment.EndPoint, referenceSegment.StartPoint).ToMediaVector();
                 referenceDirection.Normalize();
                 Point3D referenceIntersection = GeomOperation.Intersect(planeOrientationFroPlate, referenceSegment.StartPoint.ToPoint3D(), referenceDirection);
 

@@ -48,7 +48,7 @@ namespace SyneLin.Connections.Commands
 			Plane3D plane = offset.IsAlmostEqualTo(0, 1e-10) ? planeZX : planeZX.GetOffsetPlane(offset);
 			// The reference point comes from the unshifted plane, while the plates and welds are
 			// trimmed to the offset plane.
-			Point3D intersectPlanePoint = planeZX.IntersectPlaneByLine(ref referenceLine);
+			Point3D intersectPlanePoint = planeZX.Intersection(ref referenceLine);
 			Plane3D cutPlane = null;
 			bool cutFirst;
 
@@ -122,12 +122,12 @@ namespace SyneLin.Connections.Commands
 				int nextIndex = region.Outline.GetNextSegmentIndex(cutIndex);
 				var previousSegment = region.Outline.Segments[previousIndex];
 				var nextSegment = region.Outline.Segments[nextIndex];
-				Vector3D nextDirection = nextSegment.EndPoint.VectorFrom(nextSegment.StartPoint);
+				Vector3D nextDirection = nextSegment.EndPoint.GetVectorFrom(nextSegment.StartPoint).ToMediaVector();
 				nextDirection.Normalize();
-				Point3D endIntersection = plane.IntersectLine(nextSegment.StartPoint.ToMediaPoint(), nextDirection);
-				Vector3D previousDirection = previousSegment.EndPoint.VectorFrom(previousSegment.StartPoint);
+				Point3D endIntersection = plane.GetIntersection(nextSegment.StartPoint.ToMediaPoint(), nextDirection);
+				Vector3D previousDirection = previousSegment.EndPoint.GetVectorFrom(previousSegment.StartPoint).ToMediaVector();
 				previousDirection.Normalize();
-				Point3D startIntersection = plane.IntersectLine(previousSegment.StartPoint.ToMediaPoint(), previousDirection);
+				Point3D startIntersection = plane.GetIntersection(previousSegment.StartPoint.ToMediaPoint(), previousDirection);
 				var cutSegment = region.Outline.Segments[cutIndex];
 				startIntersection.CopyTo(cutSegment.StartPoint);
 				endIntersection.CopyTo(cutSegment.EndPoint);
@@ -189,11 +189,11 @@ namespace SyneLin.Connections.Commands
 				var firstSegment = pair.Value.Geometry.FirstLine.Segments[0];
 				Vector3D firstDirection = firstSegment.EndPoint.VectorFrom(firstSegment.StartPoint);
 				firstDirection.Normalize();
-				Point3D firstIntersection = plane.IntersectLine(firstSegment.StartPoint.ToMediaPoint(), firstDirection);
+				Point3D firstIntersection = plane.GetIntersection(firstSegment.StartPoint.ToMediaPoint(), firstDirection);
 				var secondSegment = pair.Value.Geometry.SecondLine.Segments[0];
 				Vector3D secondDirection = secondSegment.EndPoint.VectorFrom(secondSegment.StartPoint);
 				secondDirection.Normalize();
-				Point3D secondIntersection = plane.IntersectLine(secondSegment.StartPoint.ToMediaPoint(), secondDirection);
+				Point3D secondIntersection = plane.GetIntersection(secondSegment.StartPoint.ToMediaPoint(), secondDirection);
 				// The cutFirst flag decides which end of each weld line is replaced.
 				if (cutFirst)
 				{

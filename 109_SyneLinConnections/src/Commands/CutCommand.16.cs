@@ -142,7 +142,7 @@ namespace SyneLin.Connections.Commands
                 // For Closer the plane normal is reversed, so the kept side of the cut flips
                 // relative to the child member's facing plane.
                 var cutDirection = closer ? CmdUtilsChildBeam.GetOppositeDirection(new CI.Geometry3D.Vector3D(planeChildRotated.Normal)) : new CI.Geometry3D.Vector3D(planeChildRotated.Normal);
-                var plane = new CI.GraphicModel.GraphicEntities.Plane(CmdUtilsChildBeam.ConvertPoint(planeChildRotated.Center), cutDirection);
+                var plane = new CI.GraphicModel.GraphicEntities.Plane(CmdUtilsChildBeam.ConvertPoint(planeChildRotated.PointOnPlane), cutDirection);
                 mesh = CmdUtilsChildBeam.AddMeshOtherBlock(mesh, plane);
 
                 parentBeam.CutPlanes.AddRange(DxfCutHelper.GetPlanesFromSolidBlocks(childBeam.SolidBlocks.Select(sb => sb.Mesh).ToList(), '-', cutBeamByBeamParam.CutPlaneVisible, false));

@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Commands
             StraightLine curve = beam.StraightLine();
             // The plane passes through the origin normal to the beam axis, so supporting-edge
             // points are projected along the axis onto one common cross-section plane.
-            Plane3D cutPlane = Plane3D.CreateByPointDirection(new Point3D(), curve.Direction);
+            Plane3D cutPlane = Plane3D.CreateByPointAndNormal(new Point3D(), curve.Direction);
 
 
             ISegment3D[] edgeArray = beam.GetSupportedBy().Select(x => x.Segment).ToArray();
@@ -43,7 +43,7 @@ namespace SyneLin.Connections.Commands
                 var plate = plates[i];
 
                 var beamSegment = plate.GetContourJoinedSegments().GetMainContour()
-                                       .Segments.FirstOrDefault(x => edgeArray.Any(edge => edge.Is(x)));
+                                       .Segments.FirstOrDefault(x => edgeArray.Any(edge => edge.IsEqual(x)));
 
                 // Plates with no contour segment lying on a supporting edge are skipped, leaving
                 // their entry in the returned array null.
@@ -52,8 +52,8 @@ namespace SyneLin.Connections.Commands
                     continue;
                 }
 
-                Point3D startPoint = cutPlane.ProjectionPointTo(beamSegment.GetStartPoint().ToMediaPoint(), curve.Direction);
-                Point3D endPoint = cutPlane.ProjectionPointTo(beamSegment.GetEndPoint().ToMediaPoint(), curve.Direction);
+                Point3D startPoint = cutPlane.GetIntersection(beamSegment.GetStartPoint().ToMediaPoint(), curve.Direction);
+                Point3D endPoint = cutPlane.GetIntersection(beamSegment.GetEndPoint().ToMediaPoint(), curve.Direction);
 
                 // The local X and Y of the projected points give the 2D outline in the beam
                 // cross-section.
@@ -86,7 +86,7 @@ namespace SyneLin.Connections.Commands
 
             var commands = new CutItem[count];
 
-            Plane3D cutPlane = Plane3D.CreateByPointDirection(beam.GetSegment().PointFromRelativePosition(position).ToMediaPoint(),
+            Plane3D cutPlane = Plane3D.CreateByPointAndNormal(beam.GetSegment().PointFromRelativePosition(position).ToMediaPoint(),
                 beam.GetLcs().AxisX.ToMediaVector());
 
             for (int i = 0; i < count; i++)
@@ -98,8 +98,8 @@ namespace SyneLin.Connections.Commands
 
                 for (int j = 0; j < beamSegment.Count; j++)
                 {
-                    double relPosStart = cutPlane.GetRelativePosition(beamSegment[j].GetStartPoint());
-                    double relPosEnd = cutPlane.GetRelativePosition(beamSegment[j].GetEndPoint());
+                    double relPosStart = cutPlane.GetPointDistance(beamSegment[j].GetStartPoint());
+                    double relPosEnd = cutPlane.GetPointDistance(beamSegment[j].GetEndPoint());
                     // A segment crosses the cut plane only when its end points lie on opposite
                     // sides; a point exactly on the plane has sign zero, so a segment that merely
                     // touches the plane is still counted.
@@ -107,13 +107,13 @@ namespace SyneLin.Connections.Commands
                     {
                         if (beamSegment[j] is ILineSegment3D lineSegment)
                         {
-                            newPoints.Add(cutPlane.ProjectionPointTo(lineSegment));
+                            newPoints.Add(cutPlane.GetIntersection(lineSegment));
                         }
                         else if (beamSegment[j] is IArcSegment3D arc)
                         {
-                            Point3D point = arc.GetStartPoint().ToMediaPoint();
-                            Vector3D vector = arc.GetEndPoint().ToMediaPoint() - point;
-                            newPoints.Add(cutPlane.ProjectionPointTo(point, vector));
+                            Point3D point = arc.StartPoint.ToMediaPoint();
+                            Vector3D vector = arc.EndPoint.ToMediaPoint() - point;
+                            newPoints.Add(cutPlane.GetIntersection(point, vector));
                         }
                     }
                 }
@@ -167,7 +167,7 @@ namespace SyneLin.Connections.Commands
             try
             {
                 var line = beam0.StraightLine();
-                Plane3D plane = Plane3D.CreateByPointDirection(line.Point, line.Direction);
+                Plane3D plane = Plane3D.CreateByPointAndNormal(line.Point, line.Direction);
 
                 Point3D edgePoint;
                 double pointDistance;
@@ -178,7 +178,7 @@ namespace SyneLin.Connections.Commands
                     // measured as a signed distance from the plane at the line point.
                     edgePoint = plates[0].GetPlane().Intersection(ref line);
 
-                    pointDistance = plane.GetRelativePosition(ref edgePoint);
+                    pointDistance = plane.GetPointDistance(ref edgePoint);
                 }
                 else
                 {

@@ -143,7 +143,7 @@ namespace SyneLin.Connections.Commands
 
             region = TrimRegionAlongLines(region, tolerance);
 
-            IRegion3D region3D = region.ToRegion3D();
+            IRegion3D region3D = new Region3D(region);
             plate.LCS.TransformToGCS(region3D);
 
             bool coversOpening = false;
@@ -211,7 +211,7 @@ namespace SyneLin.Connections.Commands
                         if (!currentPolygonArea.IsNearlyZero(1e-9))
                         {
                             clippedRegion = TrimRegionAlongLines(clippedRegion, tolerance);
-                            var clippedRegion3D = clippedRegion.ToRegion3D();
+                            var clippedRegion3D = new Region3D(clippedRegion);
                             plate.LCS.TransformToGCS(clippedRegion3D);
 
                             // Item3 marks pieces that justify new plates: those that cover the
@@ -324,7 +324,7 @@ namespace SyneLin.Connections.Commands
             List<IPolyLine2D> posibilitiesOfOuterBoundary = new List<IPolyLine2D>();
             foreach (IPolygon2D pol in holes)
             {
-                IPolyLine2D holeContour = pol.ToPolyLine();
+                IPolyLine2D holeContour = new PolyLine2D(pol);
                 // Cut edges are the parts of the kept outline shared with each beam contour. When
                 // the outline shares none, the openings are searched instead, with the tighter
                 // 1e-6 tolerance.
@@ -345,7 +345,7 @@ namespace SyneLin.Connections.Commands
 
             var listOfPoly = posibilitiesOfOuterBoundary.Select(polyLine =>
             {
-                var polyLine3D = polyLine.ToPolyLine3D();
+                var polyLine3D = GeomOperation.ConvertTo3D(polyLine);
                 plate.LCS.TransformToGCS(polyLine3D);
                 return polyLine3D;
             }).ToList();
@@ -376,7 +376,7 @@ namespace SyneLin.Connections.Commands
             IPolyLine3D polyLine3DToCheck = regionToSet.Outline;
 
             IList<IPoint3D> pointsOfRegionToCompare = new List<IPoint3D>(polyLine3DToCheck.Count + 1);
-            polyLine3DToCheck.GetPoints(pointsOfRegionToCompare, true, 15);
+            GeomOperation.ConvertPolylineToPointList(polyLine3DToCheck, (List<IPoint3D>)pointsOfRegionToCompare, true, 15);
 
             // Fewer than three points cannot define a plane, so the result is false.
             if (pointsOfRegionToCompare.Count >= 3)
@@ -717,8 +717,8 @@ namespace SyneLin.Connections.Commands
                     var pp21 = new Point(p1.X, p1.Y);
                     var pp21_ = new Point(p2.X, p2.Y);
 
-                    var solution = pointInside.IsInside(ref pp21, 1e-12);
-                    var solutiionCOunter = pointInside.IsInside(ref pp21_, 1e-12);
+                    var solution = pointInside.IsPointInside(ref pp21, 1e-12);
+                    var solutiionCOunter = pointInside.IsPointInside(ref pp21_, 1e-12);
 
                     if ((solution || solutiionCOunter) & shiftLines)
                     {
@@ -739,8 +739,8 @@ namespace SyneLin.Connections.Commands
                     var pp21 = new Point(p1.X, p1.Y);
                     var pp21_ = new Point(p2.X, p2.Y);
 
-                    var solution = pointInside2.IsInside(ref pp21, 1e-12);
-                    var solutiionCOunter = pointInside2.IsInside(ref pp21_, 1e-12);
+                    var solution = pointInside2.IsPointInside(ref pp21, 1e-12);
+                    var solutiionCOunter = pointInside2.IsPointInside(ref pp21_, 1e-12);
 
                     if ((solution || solutiionCOunter) & shiftLines)
                     {

@@ -92,7 +92,7 @@ namespace SyneLin.Connections.Commands
 						plate.Height = genPlateParam.Thickness;
 						plate.SetMaterial(material);
 
-						IPoint3D genPlateCoord = genPlateParam.LocJointPoint.ToIPoint();
+						IPoint3D genPlateCoord = genPlateParam.LocJointPoint.ToIPoint3D();
 
 						IPoint3D genPlateLocation = genPlateCoord;
 						genPlateLocation.X += context.Lcs.Origin.X;
@@ -223,9 +223,9 @@ namespace SyneLin.Connections.Commands
 								}
 
 								ISegment3D centerSegment = GeomOperation.FindIntersectedSegment(segments, beginPlane);
-								int centerIndex = GeomOperation.IndexOf(contour, centerSegment);
+								int centerIndex = contour.Segments.IndexOf(centerSegment);
 								ISegment3D endSegment = GeomOperation.FindIntersectedSegment(segments, endPlane);
-								int endIndex = GeomOperation.IndexOf(contour, endSegment);
+								int endIndex = contour.Segments.IndexOf(endSegment);
 
 								Plane3D sidePlane = new Plane3D(connectedBeam.Origin.ToMediaPoint(), srcPlate.LCS.AxisY.ToMediaVector());
 								firstSegment = GeomOperation.FindIntersectedSegment(segments, sidePlane);
@@ -238,8 +238,8 @@ namespace SyneLin.Connections.Commands
 								// throws.
 								ISegment3D nearSegment = segments.Skip(endIndex).Concat(segments.Take(endIndex)).ToList().First(seg => seg == firstSegment || seg == secondSegment);
 								ISegment3D farSegment = nearSegment == firstSegment ? secondSegment : firstSegment;
-								int nearIndex = GeomOperation.IndexOf(contour, nearSegment);
-								int farIndex = GeomOperation.IndexOf(contour, farSegment);
+								int nearIndex = contour.Segments.IndexOf(nearSegment);
+								int farIndex = contour.Segments.IndexOf(farSegment);
 
 								switch (genPlateParam.LocLocation)
 								{
@@ -311,7 +311,7 @@ namespace SyneLin.Connections.Commands
 								}
 
 								support = polyLine[positionIndex];
-								GeomOperation.SetOrigin(gm, support.StartPoint.ToMediaPoint());
+								gm.Origin = support.StartPoint.ToMediaPoint().ToIPoint3D();
 
 								Vector3D pdir = GeomOperation.Subtract(support.EndPoint, support.StartPoint);
 								Vector3D supportDir = pdir.Normalize;
@@ -656,7 +656,7 @@ namespace SyneLin.Connections.Commands
 									it = GeomOperation.Reverse(it);
 								}
 
-								plateGeometry.AddOpening(it);
+								plateGeometry.Openings.Add(it);
 							}
 						}
 					}
@@ -734,7 +734,7 @@ namespace SyneLin.Connections.Commands
 			// null.
 			WM.Point3D ip = GeomOperation.Intersect(iPlane, polyLine[positionIndex] as ILineSegment3D);
 
-			GeomOperation.SetOrigin(gm, ip);
+			gm.Origin = ip.ToIPoint3D();
 
 			Vector3D pdir = GeomOperation.Subtract(support.EndPoint, support.StartPoint);
 			System.Windows.Vector orientationPlane = default(System.Windows.Vector);
@@ -784,7 +784,7 @@ namespace SyneLin.Connections.Commands
 								{
 									IPoint3D midPoint = GeomOperation.Add(item.StartPoint, 0.5 * itemAx);
 									double relPosition = 0d;
-									if (GeomOperation.IsPointOn(support, midPoint, ref relPosition, 0.003, 0.0001, false))
+									if (GeomOperation.GetRelativePosition(support, midPoint, out relPosition, 0.003, 0.0001, false))
 									{
 										relPosition = GeomOperation.DotProduct(symetricAx, itemAx);
 										symetryAx = relPosition < 0d ? GeomOperation.Reverse(item) : item;
@@ -842,7 +842,7 @@ namespace SyneLin.Connections.Commands
 						{
 							if (PlateTools.ArePlatesParallel(plate, srcPlate, 1.7453292519057202e-05))
 							{
-								double distance = GeomOperation.GetDistance(plate.Plane, srcPlate.Plane.PointOnPlane.ToIPoint());
+								double distance = GeomOperation.GetDistance(plate.Plane, srcPlate.Plane.PointOnPlane.ToIPoint3D());
 								// Plates beside the web are welded only when they are parallel to
 								// the source plate and in contact with it. Contact means the plane
 								// distance equals the sum of the half-thicknesses within 0.005.

@@ -163,9 +163,9 @@ namespace SyneLin.Connections.Commands
                             // projects onto the weld line.
                             var plane = new Plane3D(
                                 segmentOfProfile.StartPoint.AsPoint3D(), stlw1.Direction);
-                            var p1 = plane.IntersectionPoint(ref stlw2);
-                            plane.Origin = segmentOfProfile.EndPoint.AsPoint3D();
-                            var p2 = plane.IntersectionPoint(ref stlw2);
+                            var p1 = plane.Intersection(ref stlw2);
+                            plane.PointOnPlane = segmentOfProfile.EndPoint.AsPoint3D();
+                            var p2 = plane.Intersection(ref stlw2);
 
                             var weldStart = segment1.StartPoint.AsPoint3D();
                             var weldEnd = segment1.EndPoint.AsPoint3D();
@@ -189,11 +189,11 @@ namespace SyneLin.Connections.Commands
                             // The plane is moved to each clamped weld point and intersected with
                             // the profile edge, giving the matching points on the other plate's
                             // edge.
-                            plane.Origin = weldP1;
-                            var edgeP1 = plane.IntersectionPoint(ref stlw1);
+                            plane.PointOnPlane = weldP1;
+                            var edgeP1 = plane.Intersection(ref stlw1);
 
-                            plane.Origin = weldP2;
-                            var edgeP2 = plane.IntersectionPoint(ref stlw1);
+                            plane.PointOnPlane = weldP2;
+                            var edgeP2 = plane.Intersection(ref stlw1);
 
                             w = model.Welds.CreateWeld(context, plateWeldBetweenPlates, plateWeldAlongLine, generalWeldParam.weldCode);
                             var weldGeometry = new WeldGeometry();
@@ -251,9 +251,9 @@ namespace SyneLin.Connections.Commands
             {
                 // id is from the openings of the plate
                 id -= plate.Region.Outline.Count;
-                for (int i = 0; i < plate.Region.OpeningsCount; ++i)
+                for (int i = 0; i < plate.Region.Openings.Count; ++i)
                 {
-                    IPolyLine3D polyline3D = plate.Region.GetOpening(i);
+                    IPolyLine3D polyline3D = plate.Region.Openings[i];
                     if (id < polyline3D.Count)
                     {
                         s = polyline3D[id] as ILineSegment3D;

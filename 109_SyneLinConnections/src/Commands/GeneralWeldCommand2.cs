@@ -128,8 +128,8 @@ namespace SyneLin.Connections.Commands
 						if (parameters.RefPartNumber < 1 || parameters.RefPartNumber > secondLineSegments.Count())
 							throw new ArgumentException(Properties.Resources.Error_InternalError);
 						ILineSegment3D refLine = (ILineSegment3D)secondLineSegments[parameters.RefPartNumber - 1];
-						StraightLine refLineAsStray = refLine.ToLine();
-						StraightLine weldLineAsStray = weldLine.ToLine();
+						StraightLine refLineAsStray = refLine.AsStraightLine();
+						StraightLine weldLineAsStray = weldLine.AsStraightLine();
 						// Edge-to-edge needs the reference line and the weld line to be parallel
 						// or at an angle. If their directions are perpendicular (dot product near
 						// zero), the plane normal to the reference line never crosses the weld
@@ -212,7 +212,7 @@ namespace SyneLin.Connections.Commands
 
 					#region geometry/angle filter
 					StraightLine mainBeamLine = mainBeamA.ReferenceLine;
-					Vector3D vectorForAngle = lineSegment.ToVector();
+					Vector3D vectorForAngle = lineSegment.GetDirection().ToMediaVector();
 					double angle = Math.Abs(Vector3D.DotProduct(mainBeamLine.Direction, vectorForAngle));
 					if (mainBeamA != null)
 					{
@@ -278,7 +278,7 @@ namespace SyneLin.Connections.Commands
 				// Shrinking the outline by 0.0005 keeps segments that only touch the stiffener's
 				// boundary from counting as crossing it.
 				double offset = -0.0005;
-				var offsetOutline = offsetController.OffsetPolyLine2D(outline2D, offset, ClipperLib.JoinType.jtMiter, ClipperLib.EndType.etClosedPolygon, 0, false, 5.0);
+				var offsetOutline = offsetController.OffsetPolyLine(outline2D, offset, ClipperLib.JoinType.jtMiter, ClipperLib.EndType.etClosedPolygon, 0, false, 5.0);
 				foreach (var group in otherPGrupped)
 				{
 					Tuple<IPlate, ISegment3D> tuple = null;
@@ -390,7 +390,7 @@ namespace SyneLin.Connections.Commands
 				// full weld line is kept.
 				Plane3D plane1 = new Plane3D { PointOnPlane = intersectionsList[0], NormalVector = GeometryTools.VectorToMedia3D(a1) };
 				Plane3D plane2 = new Plane3D { PointOnPlane = intersectionsList[1], NormalVector = GeometryTools.VectorToMedia3D(a1) };
-				LineSegment3D line = new LineSegment3D { Start = p1, End = p2 };
+				LineSegment3D line = new LineSegment3D { StartPoint = p1, End = p2 };
 				PolyLine3D g1 = new PolyLine3D(new ISegment3D[] { line });
 				Point3D intersection1 = GeometryTools.GetIntersection(plane1, weldLine);
 				Point3D intersection2 = GeometryTools.GetIntersection(plane2, weldLine);
@@ -402,7 +402,7 @@ namespace SyneLin.Connections.Commands
 				}
 				else
 				{
-					LineSegment3D line2 = new LineSegment3D { Start = GeometryTools.ToIPoint3D(intersection1), End = GeometryTools.ToIPoint3D(intersection2) };
+					LineSegment3D line2 = new LineSegment3D { StartPoint = GeometryTools.ToIPoint3D(intersection1), End = GeometryTools.ToIPoint3D(intersection2) };
 					g2 = new PolyLine3D(new ISegment3D[] { line2 });
 				}
 
@@ -436,7 +436,7 @@ namespace SyneLin.Connections.Commands
 			Point3D point, point2;
 			if (flag)
 			{
-				Vector3D directionVector = weldLine.ToVector();
+				Vector3D directionVector = weldLine.GetDirection().ToMediaVector();
 				// For coplanar plates, the reference line lies on the welded plate's nearest
 				// outline edge that is parallel to the weld, trimmed by planes through the weld
 				// ends. If no such edge exists, the command throws.

@@ -125,7 +125,7 @@ namespace SyneLin.Connections.Commands
 				var bbStartPoint = plate.CSys.TransformToGCS(bbBottomPoint).ToWindowsPoint();
 				var bbEndPoint = plate.CSys.TransformToGCS(boundingBox.MaxPoint).ToWindowsPoint();
 
-				IPoint3D intersectionPoint = Point3D.GetPoint3D(ModelUtils.GetMidPoint(ref bbStartPoint, ref bbEndPoint));
+				IPoint3D intersectionPoint = (Point3D)(ModelUtils.GetMidPoint(ref bbStartPoint, ref bbEndPoint));
 				{
 					// transform to global
 					var M = new Matrix44(plate.CSys);

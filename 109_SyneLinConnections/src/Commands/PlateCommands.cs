@@ -208,7 +208,7 @@ namespace SyneLin.Connections.Commands
 			// The base side is the one parallel to the local X axis with the largest start Y;
 			// without one nothing changes.
 			var segmentIndex = outlineLcs.Segments
-				.Select((ISegment3D s, int i) => new { i = i, IsCollinear = GeomOperation.IsCollinear(GeomOperation.Subtract(s.EndPoint, s.StartPoint), lcs.AxisX, 1E-10), }).Where(i => i.IsCollinear)
+				.Select((ISegment3D s, int i) => new { i = i, IsCollinear = GeomOperation.IsParallel(GeomOperation.Subtract(s.EndPoint, s.StartPoint), lcs.AxisX, 1E-10), }).Where(i => i.IsCollinear)
 				.DefaultIfEmpty(new { i = -1, IsCollinear = false }).MaxByOrDefault(i => outlineLcs[i.i].StartPoint.Y);
 
 			if (segmentIndex.i < 0)

@@ -36,7 +36,7 @@ namespace SyneLin.Connections.Commands
             {
                 if (segment is ILineSegment3D)
                 {
-                    var cs = segment.ToSegment2D(plateTo.LCS);
+                    var cs = GeomOperation.ConvertTo2D((ILineSegment3D)segment, plateTo.LCS);
 
                     var shift = new PolyLine2D();
                     shift.StartPoint = centroid;
@@ -57,7 +57,7 @@ namespace SyneLin.Connections.Commands
 
                         var point1 = result.First().GetPoint(0).To3D().ToPoint3D();
                         var point2 = result.First().GetPoint(1).To3D().ToPoint3D();
-                        var segW = point1.GetMidPoint(point2, 0.5);
+                        var segW = point1.GetFromPointAndParam(point2, 0.5);
                         connSeg.Add(plateTo.LCS.TransformToGCS(segW));
                     }
 

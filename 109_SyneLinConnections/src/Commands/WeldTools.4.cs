@@ -59,13 +59,13 @@ namespace SyneLin.Connections.Commands
 
 			foreach (var otherWeldLine in primaryWeldLines)
 			{
-				Vector3D otherLineVector = otherWeldLine.GetVector();
+				Vector3D otherLineVector = otherWeldLine.GetDirection().ToMediaVector();
 				// Only lines parallel or anti-parallel to the primary weld are taken, so that
 				// their projections can be given as coefficients along it.
 				if (Math.Abs(Vector3D.DotProduct(onWeldVector, otherLineVector)).EqualsTo(1, 1e-6))
 				{
-					var otherLineStartPoint = otherWeldLine.GetStartPoint().ToPoint3D();
-					var otherLineEndPoint = otherWeldLine.GetEndPoint().ToPoint3D();
+					var otherLineStartPoint = otherWeldLine.StartPoint.ToPoint3D();
+					var otherLineEndPoint = otherWeldLine.EndPoint.ToPoint3D();
 					// The coefficients place the other line's ends along p3d1 to p3d2, where 0 is
 					// p3d1 and 1 is p3d2.
 					double onWeldVectorCoeff1 = p3d1.GetCoeff(ref p3d2, ref otherLineStartPoint);
@@ -158,9 +158,9 @@ namespace SyneLin.Connections.Commands
 				EndType.etClosedPolygon,
 				0, false, 5);
 
-			LineSegment3D lineSegment = new LineSegment3D(startPoint.FromPoint3D(),
-				endPoint.FromPoint3D());
-			ISegment2D lineOnPlane = lineSegment.GetISegment2D(plane:firstPlate.GetCoordSystem());
+			LineSegment3D lineSegment = new LineSegment3D(startPoint.ToIndoPoint3D(),
+				endPoint.ToIndoPoint3D());
+			ISegment2D lineOnPlane = GeomOperation.ConvertTo2D(lineSegment, firstPlate.GetCoordSystem());
 			var startPointOnPlane = firstPlate.GetCoordSystem().FromGlobal(lineSegment.StartPoint);
 			System.Windows.Point onBorderStartPoint = new System.Windows.Point(startPointOnPlane.X, startPointOnPlane.Y);
 			PolyLine2D onBorderStartPointCreator = new PolyLine2D();

@@ -19,7 +19,7 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		static private CI.Geometry3D.Vector3D ComputePlateOffset(ISegment3D axis, IPlate plate)
 		{
-			System.Windows.Media.Media3D.Point3D pointOnAxis = DataConverter.ConvertPoint(axis.FirstPoint);
+			System.Windows.Media.Media3D.Point3D pointOnAxis = DataConverter.ConvertPoint(axis.StartPoint);
 			return DataConverter.ConvertVector((pointOnAxis + (System.Windows.Media.Media3D.Vector3D.DotProduct(DataConverter.ConvertVector(plate.Normal), DataConverter.ConvertPoint(plate.AnchorPoint) - pointOnAxis) * DataConverter.ConvertVector(plate.Normal))) - pointOnAxis);
 		}
 

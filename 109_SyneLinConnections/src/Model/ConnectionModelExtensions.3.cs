@@ -76,7 +76,7 @@ namespace SyneLin.Connections.Model
 
 		public static IPoint3D GetConnectionPoint(this IConnectionModel model)
 		{
-			IPoint3D connectionPoint = Point3D.Origin;
+			IPoint3D connectionPoint = new Point3D();
 			// Models that are not in a substructure always return the origin.
 			if (model is IConnInSubstructModel connInSubstructModel)
 			{

@@ -55,7 +55,7 @@ namespace SyneLin.Connections.Model
                             // The parent outline is projected into the self plate's LCS and
                             // brought back to global coordinates. This way both plates' segments
                             // lie in one plane before they are compared point by point.
-                            IRegion3D parentRegion = parentPlate.Region.ToRegion2D(selfWeldPlate.LCS).ToRegion3D();
+                            IRegion3D parentRegion = new Region3D(parentPlate.Region.ToRegion2D(selfWeldPlate.LCS));
                             GeomOperation.TransformToGCS(selfWeldPlate.LCS, parentRegion);
                             var selfSegments = selfWeldPlate.Region.Segments().Where(DelegateCache.Callbacks.FilterOwnSegment);
                             segmentGroup.Segments = parentRegion.Segments().Where(DelegateCache.Callbacks.FilterProjectedSegment);

@@ -1140,7 +1140,7 @@ namespace PrideZa.Connections.Report.Sections
                     lcsShapeOnPlate.Outline = GeomOperation.ConvertTo2D(matrix44, shapeOnPlateGCS.Outline);
                     foreach (IPolyLine3D hole in shapeOnPlateGCS.Openings)
                     {
-                        lcsShapeOnPlate.AddOpening(GeomOperation.ConvertTo2D(matrix44, hole));
+                        lcsShapeOnPlate.Openings.Add(GeomOperation.ConvertTo2D(matrix44, hole));
                     }
 
                     scene.AddRegion(ConvertorGeometry2DToPath2D.Convert(lcsShapeOnPlate), penContactedPlateSiluette, null);

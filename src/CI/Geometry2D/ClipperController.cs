@@ -25,6 +25,8 @@ namespace CI.Geometry2D
 
 		private readonly C2.Paths64 openSubjects = new C2.Paths64();
 
+		private object sync;
+
 		/// <param name="arcStep">Largest angle (degrees) an arc is followed by one chord.</param>
 		/// <param name="scale">Factor the coordinates are multiplied by before they are rounded to integers.</param>
 		/// <param name="strictlySimple">Whether the results must be strictly simple polygons.</param>
@@ -43,7 +45,7 @@ namespace CI.Geometry2D
 		/// <summary>Whether the results must be strictly simple (Clipper2 returns simple polygons always).</summary>
 		public bool StrictlySimple { get; set; }
 
-		public void AddPath(IPolyLine2D polyline, PolyType polyType) => Add(ToPath(polyline), polyType);
+		public void AddPath(IPolyLine2D polyline, PolyType polyType) => AddPolyLine(polyline, polyType);
 
 		public void AddPath(IPolygon2D polygon, PolyType polyType) => Add(ToPath(polygon), polyType);
 
@@ -57,7 +59,11 @@ namespace CI.Geometry2D
 			Point end = polyline.Segments.Count > 0 ? polyline.Segments[polyline.Segments.Count - 1].EndPoint : polyline.StartPoint;
 			if (polyType == PolyType.ptSubject && end != polyline.StartPoint && path.Count >= 2)
 			{
-				openSubjects.Add(path);
+				lock (sync ?? new object())
+				{
+					openSubjects.Add(path);
+				}
+
 				return;
 			}
 
@@ -76,6 +82,17 @@ namespace CI.Geometry2D
 				Add(C2.Clipper.IsPositive(hole) ? Reversed(hole) : hole, polyType);
 			}
 		}
+
+		public void AddPaths(IEnumerable<IPolyLine2D> polylines, PolyType polyType)
+		{
+			foreach (IPolyLine2D polyline in polylines)
+			{
+				AddPath(polyline, polyType);
+			}
+		}
+
+		/// <summary>Whether adding, clearing and executing lock this controller, so that threads may share it (not by default).</summary>
+		public void SetThreadSafe(bool threadSafe) => sync = threadSafe ? new object() : null;
 
 		public void AddPolygons(IEnumerable<IPolygon2D> polygons, PolyType polyType)
 		{
@@ -96,9 +113,12 @@ namespace CI.Geometry2D
 		/// <summary>Removes every subject and clip.</summary>
 		public void Clear()
 		{
-			subjects.Clear();
-			clips.Clear();
-			openSubjects.Clear();
+			lock (sync ?? new object())
+			{
+				subjects.Clear();
+				clips.Clear();
+				openSubjects.Clear();
+			}
 		}
 
 		public void Add(IEnumerable<IRegion2D> regions, PolyType polyType) => AddRegions(regions, polyType);
@@ -114,16 +134,39 @@ namespace CI.Geometry2D
 		/// <summary>The regions left of the subjects once the clips are cut away from them.</summary>
 		public IEnumerable<IRegion2D> GetRegions() => Difference();
 
+		/// <summary>The intersection of the subjects and clips, each outline and opening of it (or each open piece) as a polygon.</summary>
+		public IEnumerable<IPolygon2D> GetIntersectionAsPolygon2D() =>
+			Intersection().SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
+
+		/// <summary><paramref name="polygon"/> offset by <paramref name="delta"/> (see <see cref="OffsetController.BuildOffset"/>).</summary>
+		public IEnumerable<IPolyLine2D> Offset(IPolygon2D polygon, double delta, JoinType joinType, EndType endType, double miterLimit, double arcTolerance) =>
+			new OffsetController(arcStep, scale, StrictlySimple).BuildOffset(new[] { polygon }, delta, joinType, endType, miterLimit, arcTolerance);
+
+		/// <summary>
+		/// <paramref name="region"/> made of simple polygons (its self-intersections resolved by a union under <see cref="SubjectFillType"/>),
+		/// the coordinates rounded to <paramref name="precision"/> decimal places; one region for each outer boundary.
+		/// </summary>
+		public IEnumerable<IRegion2D> Simplify(IRegion2D region, int precision)
+		{
+			var clipper = new ClipperController(arcStep, System.Math.Pow(10, precision), StrictlySimple) { SubjectFillType = SubjectFillType };
+			clipper.AddRegion(region, PolyType.ptSubject);
+			return clipper.Union();
+		}
+
 		/// <summary>Runs <paramref name="clipType"/> on the subjects and clips added.</summary>
 		public IEnumerable<IRegion2D> Execute(ClipType clipType)
 		{
 			var clipper = new C2.Clipper64();
-			clipper.AddSubject(subjects);
-			clipper.AddOpenSubject(openSubjects);
-			clipper.AddClip(clips);
 			var tree = new C2.PolyTree64();
 			var openPieces = new C2.Paths64();
-			clipper.Execute(ToClipType(clipType), ToFillRule(SubjectFillType), tree, openPieces);
+			lock (sync ?? new object())
+			{
+				clipper.AddSubject(subjects);
+				clipper.AddOpenSubject(openSubjects);
+				clipper.AddClip(clips);
+				clipper.Execute(ToClipType(clipType), ToFillRule(SubjectFillType), tree, openPieces);
+			}
+
 			var regions = new List<IRegion2D>();
 			Collect(tree, regions);
 			foreach (C2.Path64 piece in openPieces.Where(p => p.Count >= 2))
@@ -165,7 +208,10 @@ namespace CI.Geometry2D
 				return;
 			}
 
-			(polyType == PolyType.ptClip ? clips : subjects).Add(path);
+			lock (sync ?? new object())
+			{
+				(polyType == PolyType.ptClip ? clips : subjects).Add(path);
+			}
 		}
 
 		private C2.Path64 ToPath(IEnumerable<Point> points)

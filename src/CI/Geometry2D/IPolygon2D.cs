@@ -11,5 +11,8 @@ namespace CI.Geometry2D
 
 		/// <summary>The box holding the vertices (as <see cref="GetBBox"/>).</summary>
 		Rect BoundingBox { get; }
+
+		/// <summary>The area enclosed by the vertices, positive when they run anticlockwise.</summary>
+		double Area();
 	}
 }

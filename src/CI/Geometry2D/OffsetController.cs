@@ -50,6 +50,26 @@ namespace CI.Geometry2D
 			return regions.OrderByDescending(r => System.Math.Abs(r.Outline.Area)).FirstOrDefault();
 		}
 
+		/// <summary>
+		/// The outlines of <paramref name="polygons"/> grown by <paramref name="delta"/> (shrunk when negative), overlaps merged.
+		/// A <paramref name="miterLimit"/> of 0 or less is the default 2; <paramref name="arcTolerance"/> is Clipper's, in scaled units.
+		/// </summary>
+		public IList<IPolyLine2D> BuildOffset(IEnumerable<IPolygon2D> polygons, double delta, JoinType joinType, EndType endType, double miterLimit, double arcTolerance) =>
+			Offset(polygons.Select(p => ToPath(p)), delta, joinType, endType, miterLimit, false, arcTolerance);
+
+		/// <summary><paramref name="polyline"/> offset by <paramref name="delta"/>: the outlines of the result, as <see cref="BuildOffset"/>.</summary>
+		public IList<IPolyLine2D> OffsetPolyLine(IPolyLine2D polyline, double delta, JoinType joinType, EndType endType, double miterLimit, bool preserveCollinear, double arcTolerance) =>
+			Offset(new[] { ToPath(polyline) }, delta, joinType, endType, miterLimit, preserveCollinear, arcTolerance);
+
+		private IList<IPolyLine2D> Offset(IEnumerable<C2.Path64> paths, double delta, JoinType joinType, EndType endType, double miterLimit, bool preserveCollinear, double arcTolerance)
+		{
+			var offset = new C2.ClipperOffset(miterLimit > 0 ? miterLimit : 2.0, arcTolerance, preserveCollinear);
+			offset.AddPaths(new C2.Paths64(paths.Where(p => p.Count >= 2).Select(p => Oriented(p, true))), ToJoinType(joinType), ToEndType(endType));
+			var result = new C2.Paths64();
+			offset.Execute(delta * scale, result);
+			return result.Select(ToPolyLine).ToList();
+		}
+
 		private void Collect(C2.PolyPath64 node, List<IRegion2D> regions)
 		{
 			for (int i = 0; i < node.Count; i++)
@@ -97,6 +117,11 @@ namespace CI.Geometry2D
 				start = segment.EndPoint;
 			}
 
+			return ToPath(points);
+		}
+
+		private C2.Path64 ToPath(IEnumerable<Point> points)
+		{
 			var path = new C2.Path64();
 			foreach (Point p in points)
 			{

@@ -46,6 +46,24 @@ namespace CI.Geometry2D
 			return twiceArea < 0;
 		}
 
+		public double Area()
+		{
+			double twiceArea = 0;
+			for (int i = 0; i < Count; i++)
+			{
+				Point a = this[i], b = this[(i + 1) % Count];
+				twiceArea += a.X * b.Y - b.X * a.Y;
+			}
+
+			return twiceArea / 2;
+		}
+
+		/// <summary>Sets <paramref name="characteristics"/> to the area and centroid of the polygon.</summary>
+		public void GetCharacteristics(ref CI.Geometry2D.Characteristics.Characteristics characteristics)
+		{
+			characteristics = new Region2DCharacteristics().GetCharacteristics(new Region2D(new PolyLine2D(this)));
+		}
+
 		public Rect BoundingBox => GetBBox();
 
 		/// <summary>The box holding the vertices.</summary>

@@ -6,5 +6,6 @@ namespace CI.Geometry2D
 		XY,
 		XZ,
 		YZ,
+		ZY,
 	}
 }

@@ -17,5 +17,17 @@ namespace CI.Geometry3D
 		}
 
 		public IPoint3D IntermedPoint { get; set; }
+
+		/// <summary>A copy of the arc; with <paramref name="copyPoints"/> its three points are copies too, otherwise it shares them.</summary>
+		public override ISegment3D CloneSegment(bool copyPoints = true)
+		{
+			var clone = (ArcSegment3D)base.CloneSegment(copyPoints);
+			if (copyPoints)
+			{
+				clone.IntermedPoint = new Point3D(IntermedPoint);
+			}
+
+			return clone;
+		}
 	}
 }

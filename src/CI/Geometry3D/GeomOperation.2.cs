@@ -141,5 +141,80 @@ namespace CI.Geometry3D
 
 			return normal.Magnitude == 0 ? null : new Matrix44(points[0], normal, true);
 		}
+
+		/// <summary>Distance along <paramref name="polyline"/> from its start to <paramref name="point"/>; NaN when the point is off it by more than <paramref name="tolerance"/>.</summary>
+		public static double GetPositionOnPolyLine(IPolyLine2D polyline, Point point, double tolerance)
+		{
+			Point start = polyline.StartPoint;
+			double run = 0;
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				double length = segment.GetLength(ref start);
+				if (IsPointOnSegment(segment, ref start, ref point, tolerance, out double relativePosition))
+				{
+					return run + System.Math.Max(0, System.Math.Min(1, relativePosition)) * length;
+				}
+
+				run += length;
+				start = segment.EndPoint;
+			}
+
+			return double.NaN;
+		}
+
+		/// <summary>The points where the segment from <paramref name="start"/> to <paramref name="start"/> + <paramref name="direction"/> crosses the segments of <paramref name="polyline"/>, in the order of the segments.</summary>
+		public static List<Point> GetIntersections(Point start, Vector direction, IPolyLine2D polyline)
+		{
+			var result = new List<Point>();
+			Point segmentStart = polyline.StartPoint;
+			foreach (ISegment2D segment in polyline.Segments)
+			{
+				if (segment is CircularArcSegment2D arc && arc.GetArc(segmentStart, out Point centre, out double radius, out _, out _))
+				{
+					// start + t * direction on the circle: a t^2 + 2 b t + c = 0
+					Vector w = start - centre;
+					double a = direction.LengthSquared, b = w * direction, c = w.LengthSquared - radius * radius, discriminant = b * b - a * c;
+					if (a > 0 && discriminant >= 0)
+					{
+						foreach (double t in new[] { (-b - System.Math.Sqrt(discriminant)) / a, (-b + System.Math.Sqrt(discriminant)) / a }.Distinct())
+						{
+							Point q = start + direction * t;
+							if (t >= -1e-9 && t <= 1 + 1e-9 && IsPointOnSegment(segment, ref segmentStart, ref q, 1e-9, out _))
+							{
+								result.Add(q);
+							}
+						}
+					}
+				}
+				else if (GeomTools2D.LineIntersection(start, direction, segmentStart, segment.EndPoint - segmentStart, out Point intersection) == IntersectionInfo.TwoLinesIntersectOnPoints)
+				{
+					result.Add(intersection);
+				}
+
+				segmentStart = segment.EndPoint;
+			}
+
+			return result;
+		}
+
+		/// <summary>
+		/// The middle point of the arc from <paramref name="start"/> to <paramref name="end"/> given by its SVG values (radius, large-arc
+		/// flag, sweep flag; sweep flag 1 turns with increasing angle); a radius too small to span the chord is raised to half the chord.
+		/// </summary>
+		public static Point GetArcMidPoint(Point start, Point end, double radius, double largeArcFlag, double sweepFlag)
+		{
+			Vector chord = end - start;
+			double halfDist = chord.Length / 2;
+			if (halfDist < 1e-10)
+			{
+				return start;
+			}
+
+			radius = System.Math.Max(System.Math.Abs(radius), halfDist);
+			double sagitta = System.Math.Sqrt(System.Math.Max(0.0, radius * radius - halfDist * halfDist));
+			double height = largeArcFlag != 0 ? radius + sagitta : radius - sagitta;
+			Vector left = new Vector(-chord.Y, chord.X) / chord.Length;
+			return start + chord / 2 + left * (sweepFlag != 0 ? -height : height);
+		}
 	}
 }

@@ -116,6 +116,16 @@ namespace CI.Geometry3D
 
 		public static bool IsNaN(this WM.Point3D point) => double.IsNaN(point.X) || double.IsNaN(point.Y) || double.IsNaN(point.Z);
 
+		/// <summary>True when <paramref name="point"/> is the zero point: each coordinate within <paramref name="tolerance"/> of 0.</summary>
+		public static bool IsNull(this WM.Point3D point, double tolerance = 1e-10) => IsZero(point.X, tolerance) && IsZero(point.Y, tolerance) && IsZero(point.Z, tolerance);
+
+		/// <summary>Where the foot of <paramref name="point"/> lies on the line from <paramref name="start"/> to <paramref name="end"/>: 0 at start, 1 at end.</summary>
+		public static double GetCoeff(this WM.Point3D start, ref WM.Point3D end, ref WM.Point3D point)
+		{
+			WM.Vector3D d = end - start;
+			return WM.Vector3D.DotProduct(point - start, d) / d.LengthSquared;
+		}
+
 		public static bool IsParallel(Vector3D a, Vector3D b, double tolerance) => (a.Normalize * b.Normalize).Magnitude <= tolerance;
 
 		public static bool IsParallel(WM.Vector3D a, WM.Vector3D b, double tolerance = 1e-6) => IsParallel(ToIndoVector3D(a), ToIndoVector3D(b), tolerance);
@@ -889,5 +899,184 @@ namespace CI.Geometry3D
 		}
 
 		public static bool IsEqual(this WM.Point3D a, WM.Point3D b, double tolerance) => (a - b).Length <= tolerance;
+
+		/// <summary>The infinite line through <paramref name="segment"/>: its start point and the direction to its end.</summary>
+		public static StraightLine GetStraightLine(ISegment3D segment)
+		{
+			WM.Point3D point = segment.StartPoint.ToMediaPoint();
+			WM.Vector3D direction = segment.EndPoint.ToMediaPoint() - point;
+			return new StraightLine(ref point, ref direction);
+		}
+
+		/// <summary>The plane through <paramref name="point"/> normal to <paramref name="normal"/>.</summary>
+		public static Plane3D GetPlane(WM.Point3D point, Vector3D normal) => new Plane3D(point, normal.ToMediaVector());
+
+		/// <summary>The X and Y coordinates of <paramref name="point"/> in <paramref name="lcs"/> (local Z dropped).</summary>
+		public static WPoint TransformToLocal2D(IPoint3D point, IMatrix44 lcs)
+		{
+			IPoint3D local = lcs.TransformToLCS(point);
+			return new WPoint(local.X, local.Y);
+		}
+
+		/// <summary>A segment of the same kind through the same points: copies of them when <paramref name="clonePoints"/>, else the same point objects.</summary>
+		public static ISegment3D CloneSegment(ISegment3D segment, bool clonePoints = true)
+		{
+			IPoint3D Copy(IPoint3D p) => clonePoints ? new Point3D(p) : p;
+			if (segment is IArcSegment3D arc)
+			{
+				return new ArcSegment3D(Copy(arc.StartPoint), Copy(arc.IntermedPoint), Copy(arc.EndPoint));
+			}
+
+			return new LineSegment3D(Copy(segment.StartPoint), Copy(segment.EndPoint));
+		}
+
+		/// <summary>The part of <paramref name="segment"/> between the relative positions <paramref name="from"/> and <paramref name="to"/> (0 start, 1 end), as a new segment of the same kind.</summary>
+		private static ISegment3D GetSegmentPart(ISegment3D segment, double from, double to)
+		{
+			if (segment is IArcSegment3D)
+			{
+				return new ArcSegment3D(GetPointOnSegment(segment, from), GetPointOnSegment(segment, (from + to) / 2), GetPointOnSegment(segment, to));
+			}
+
+			return new LineSegment3D(GetPointOnSegment(segment, from), GetPointOnSegment(segment, to));
+		}
+
+		/// <summary>The part of <paramref name="polyline"/> between the relative positions <paramref name="from"/> and <paramref name="to"/> (shares of its length, 0 start, 1 end), as new segments.</summary>
+		public static IPolyLine3D GetPart(IPolyLine3D polyline, double from, double to)
+		{
+			var result = new PolyLine3D();
+			double total = GetLength(polyline), start = from * total, end = to * total, run = 0;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				double a = System.Math.Max(start, run), b = System.Math.Min(end, run + length);
+				if (b - a > 1e-9)
+				{
+					result.Add(GetSegmentPart(segment, (a - run) / length, (b - run) / length));
+				}
+
+				run += length;
+			}
+
+			return result;
+		}
+
+		/// <summary>The segments of <paramref name="polyline"/> cut at the <paramref name="stations"/> (shares of its length, 0 start, 1 end) that fall inside them, as new segments in order.</summary>
+		public static IList<ISegment3D> DivideAtStations(IPolyLine3D polyline, IEnumerable<double> stations)
+		{
+			var result = new List<ISegment3D>();
+			double total = GetLength(polyline), run = 0;
+			foreach (ISegment3D segment in polyline.Segments)
+			{
+				double length = GetLength(segment);
+				double previous = 0;
+				if (length > 0)
+				{
+					foreach (double cut in stations.Select(s => (s * total - run) / length).Where(c => c * length > 1e-9 && (1 - c) * length > 1e-9).OrderBy(c => c))
+					{
+						result.Add(GetSegmentPart(segment, previous, cut));
+						previous = cut;
+					}
+				}
+
+				result.Add(GetSegmentPart(segment, previous, 1));
+				run += length;
+			}
+
+			return result;
+		}
+
+		/// <summary>Index of the first segment of <paramref name="polyline"/> on which <paramref name="point"/> lies (<see cref="GetRelativePosition(ISegment3D, IPoint3D, out double, double, double, bool)"/>); -1 when none.</summary>
+		public static int GetSegmentInxByPoint(IPolyLine3D polyline, IPoint3D point, double distanceTolerance, double lengthTolerance)
+		{
+			List<int> found = GetSegmentsListInxByPoint(polyline, point, distanceTolerance, lengthTolerance);
+			return found.Count > 0 ? found[0] : -1;
+		}
+
+		/// <summary>Indexes of all the segments of <paramref name="polyline"/> on which <paramref name="point"/> lies (<see cref="GetRelativePosition(ISegment3D, IPoint3D, out double, double, double, bool)"/>).</summary>
+		public static List<int> GetSegmentsListInxByPoint(IPolyLine3D polyline, IPoint3D point, double distanceTolerance, double lengthTolerance)
+		{
+			var result = new List<int>();
+			for (int i = 0; i < polyline.Count; i++)
+			{
+				if (GetRelativePosition(polyline[i], point, out _, lengthTolerance, distanceTolerance, false))
+				{
+					result.Add(i);
+				}
+			}
+
+			return result;
+		}
+
+		/// <summary>Index of the first segment whose end points both lie in <paramref name="plane"/> (within 1e-6); -1 when none.</summary>
+		public static int FindSegmentInPlane(IList<ISegment3D> segments, Plane3D plane)
+		{
+			for (int i = 0; i < segments.Count; i++)
+			{
+				if (System.Math.Abs(plane.GetSignedDistance(segments[i].StartPoint)) <= 1e-6 && System.Math.Abs(plane.GetSignedDistance(segments[i].EndPoint)) <= 1e-6)
+				{
+					return i;
+				}
+			}
+
+			return -1;
+		}
+
+		/// <summary>The first segment whose end points lie on different sides of <paramref name="plane"/>, or one of them on it (within 1e-9); null when none.</summary>
+		public static ISegment3D FindIntersectedSegment(IEnumerable<ISegment3D> segments, Plane3D plane)
+		{
+			int Side(IPoint3D p)
+			{
+				double d = plane.GetSignedDistance(p);
+				return System.Math.Abs(d) <= 1e-9 ? 0 : System.Math.Sign(d);
+			}
+
+			return segments.FirstOrDefault(s => Side(s.StartPoint) != Side(s.EndPoint));
+		}
+
+		/// <summary>Index of the segment before <paramref name="index"/> in the closed <paramref name="polyline"/> (the last one before the first).</summary>
+		public static int PreviousSegmentIndex(IPolyLine3D polyline, int index) => (index + polyline.Count - 1) % polyline.Count;
+
+		/// <summary>Index of the segment after <paramref name="index"/> in the closed <paramref name="polyline"/> (the first one after the last).</summary>
+		public static int NextSegmentIndex(IPolyLine3D polyline, int index) => (index + 1) % polyline.Count;
+
+		/// <summary>
+		/// Whether the line where planes <paramref name="a"/> and <paramref name="b"/> meet passes through <paramref name="box"/>
+		/// (within 1e-9); <paramref name="line"/> is that line. Parallel planes do not meet.
+		/// </summary>
+		public static bool IntersectsInBox(BoundingBox3D box, Plane3D a, Plane3D b, out StraightLine line)
+		{
+			line = default(StraightLine);
+			WM.Vector3D n1 = a.NormalVector, n2 = b.NormalVector, d = WM.Vector3D.CrossProduct(n1, n2);
+			if (d.Length < 1e-9 * n1.Length * n2.Length)
+			{
+				return false;
+			}
+
+			double h1 = WM.Vector3D.DotProduct(n1, (WM.Vector3D)a.PointOnPlane), h2 = WM.Vector3D.DotProduct(n2, (WM.Vector3D)b.PointOnPlane);
+			WM.Point3D p = (WM.Point3D)(WM.Vector3D.CrossProduct(h1 * n2 - h2 * n1, d) / d.LengthSquared);
+			line = new StraightLine(ref p, ref d);
+			double[] origin = { p.X, p.Y, p.Z }, direction = { d.X, d.Y, d.Z };
+			double[] min = { box.MinimumValue.X, box.MinimumValue.Y, box.MinimumValue.Z }, max = { box.MaximumValue.X, box.MaximumValue.Y, box.MaximumValue.Z };
+			double tMin = double.NegativeInfinity, tMax = double.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				if (System.Math.Abs(direction[i]) < 1e-15)
+				{
+					if (origin[i] < min[i] - 1e-9 || origin[i] > max[i] + 1e-9)
+					{
+						return false;
+					}
+
+					continue;
+				}
+
+				double t1 = (min[i] - origin[i]) / direction[i], t2 = (max[i] - origin[i]) / direction[i];
+				tMin = System.Math.Max(tMin, System.Math.Min(t1, t2));
+				tMax = System.Math.Min(tMax, System.Math.Max(t1, t2));
+			}
+
+			return tMin <= tMax + 1e-9;
+		}
 	}
 }

@@ -31,5 +31,11 @@ namespace CI.Geometry3D
 
 		/// <summary>Maps a local point to global coordinates.</summary>
 		IPoint3D Multiply(IPoint3D point);
+
+		/// <summary>True when the axes are the global ones and, with <paramref name="withTranslation"/>, the origin is the global origin.</summary>
+		bool IsIdentity(bool withTranslation);
+
+		/// <summary>Column <paramref name="index"/> of the 4x4 matrix: the axes X, Y, Z (0 to 2) and the origin (3).</summary>
+		Vector3D GetColumn(int index);
 	}
 }

@@ -16,5 +16,8 @@ namespace CI.Geometry3D
 		}
 
 		public IPoint3D End { get => EndPoint; set => EndPoint = value; }
+
+		/// <summary>The infinite line through the start point towards the end point.</summary>
+		public StraightLine AsStraightLine() => new Line3D(StartPoint.ToMediaPoint(), EndPoint.ToMediaPoint()).ToStraightLine();
 	}
 }

@@ -72,6 +72,13 @@ namespace CI.Geometry3D
 		/// <summary>The system at <paramref name="origin"/> with the given axes.</summary>
 		public static Matrix44 CreateFromPt3VectorAxes(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ) => new Matrix44(origin, axisX, axisY, axisZ);
 
+		/// <summary>The transformation from the global system into the system at <paramref name="origin"/> with the given (orthonormal) axes: <c>m * p</c> gives the local coordinates of the global point p.</summary>
+		public static Matrix44 CreateTransformationMatrix(IPoint3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
+		{
+			var lcs = new Matrix44(origin, axisX, axisY, axisZ);
+			return new Matrix44(lcs.TransformToLCS(new Point3D()), lcs.TransformToLCS(new Vector3D(1, 0, 0)), lcs.TransformToLCS(new Vector3D(0, 1, 0)), lcs.TransformToLCS(new Vector3D(0, 0, 1)));
+		}
+
 		public IPoint3D Origin { get; set; }
 
 		private Vector3D axisX, axisY, axisZ;
@@ -117,6 +124,33 @@ namespace CI.Geometry3D
 		public Vector3D Transform(Vector3D vector) => TransformToGCS(vector);
 
 		public IPoint3D Multiply(IPoint3D point) => TransformToGCS(point);
+
+		public bool IsIdentity(bool withTranslation)
+		{
+			return (AxisX - new Vector3D(1, 0, 0)).Magnitude.IsZero() && (AxisY - new Vector3D(0, 1, 0)).Magnitude.IsZero() && (AxisZ - new Vector3D(0, 0, 1)).Magnitude.IsZero()
+				&& (!withTranslation || GeomOperation.Distance(Origin, new Point3D()).IsZero());
+		}
+
+		public Vector3D GetColumn(int index)
+		{
+			switch (index)
+			{
+				case 0: return AxisX;
+				case 1: return AxisY;
+				case 2: return AxisZ;
+				case 3: return new Vector3D(Origin.X, Origin.Y, Origin.Z);
+				default: throw new ArgumentOutOfRangeException(nameof(index));
+			}
+		}
+
+		/// <summary>Resets the system to the global one: origin at zero, unit axes.</summary>
+		public void SetToIdentity()
+		{
+			Origin = new Point3D();
+			AxisX = new Vector3D(1, 0, 0);
+			AxisY = new Vector3D(0, 1, 0);
+			AxisZ = new Vector3D(0, 0, 1);
+		}
 
 		/// <summary>Maps a local point to global coordinates.</summary>
 		public IPoint3D TransformPoint(IPoint3D point) => TransformToGCS(point);

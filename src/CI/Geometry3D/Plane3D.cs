@@ -38,6 +38,14 @@ namespace CI.Geometry3D
 
 		public void SetNormal(WM.Vector3D normal) => NormalVector = normal;
 
+		/// <summary>The parallel plane moved by <paramref name="offset"/> along the normal.</summary>
+		public Plane3D GetOffsetPlane(double offset)
+		{
+			var n = NormalVector;
+			n.Normalize();
+			return new Plane3D(PointOnPlane + offset * n, NormalVector);
+		}
+
 		/// <summary>Distance of <paramref name="point"/> from the plane, positive on the side the normal points to.</summary>
 		public double GetSignedDistance(IPoint3D point)
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace CI.Geometry3D
 {
@@ -19,5 +20,43 @@ namespace CI.Geometry3D
 		public IPoint3D StartPoint { get; set; }
 
 		public IPoint3D EndPoint { get; set; }
+
+		/// <summary>A copy of the segment of the same kind; with <paramref name="copyPoints"/> its points are copies too, otherwise it shares them.</summary>
+		public virtual ISegment3D CloneSegment(bool copyPoints = true)
+		{
+			var clone = (Segment3D)MemberwiseClone();
+			if (copyPoints)
+			{
+				clone.StartPoint = new Point3D(StartPoint);
+				clone.EndPoint = new Point3D(EndPoint);
+			}
+
+			return clone;
+		}
+
+		/// <summary>Sets <paramref name="point"/> to the point at <paramref name="relativePosition"/> (0 start, 1 end); false, leaving it, when the position is off the segment.</summary>
+		public bool GetPointOnSegment(double relativePosition, ref IPoint3D point)
+		{
+			if (relativePosition < -1e-9 || relativePosition > 1 + 1e-9)
+			{
+				return false;
+			}
+
+			point = GeomOperation.GetPointOnSegment(this, relativePosition);
+			return true;
+		}
+
+		/// <summary>Adds where the plane through <paramref name="pointOnPlane"/> with <paramref name="normal"/> crosses the segment to <paramref name="intersections"/>; false when it does not within <paramref name="tolerance"/>.</summary>
+		public bool GetPlaneIntersection(Vector3D normal, IPoint3D pointOnPlane, ref List<PlaneIntersectionOperation.PlaneIntersection> intersections, double tolerance)
+		{
+			var intersection = new PlaneIntersectionOperation.PlaneIntersection();
+			if (!new PlaneIntersectionOperation(new PolyLine3D(new ISegment3D[] { this })).Intersect(normal, pointOnPlane, ref intersection, tolerance))
+			{
+				return false;
+			}
+
+			intersections.Add(intersection);
+			return true;
+		}
 	}
 }

@@ -81,7 +81,7 @@ namespace DRDModeler.DRDPlugIn.Services
                                     {
                                         var seg = poly.Item1.Segments[i];
                                         Segment newSeg = null;
-                                        switch (seg.SegmentType)
+                                        switch (seg.Type)
                                         {
                                             // Only the segment types rebuilt here get a fresh
                                             // instance from their vertices. A rectangular arc and

@@ -158,7 +158,7 @@ internal class BeamExporter: IExporter
       var origin = start.ToPoint3D();
       // Length is the straight distance from the start point of the first element to the end point
       // of the last, whatever lies in between.
-      var length = CI.Geometry3D.GeomOperation.Magnitude(end.ToPoint3D() - origin);
+      var length = (end.ToPoint3D() - origin).Magnitude;
       var direction = new CI.Geometry3D.Vector3D(attCs.AxisX);
 
       // The member's X axis is expressed in its own frame and normalised, so the far point lies
@@ -168,7 +168,7 @@ internal class BeamExporter: IExporter
       direction = localDirection.Normalize();
 
       var startPoint = new CI.Geometry3D.Point3D(0, 0, 0);
-      startPoint.Translate(direction * length);
+      CI.Geometry3D.GeomOperation.Translate(startPoint, direction * length);
 
       var orig = new Point(0, 0, 0);
       var target = startPoint.ToTeklaPoint();
@@ -224,7 +224,7 @@ internal class BeamExporter: IExporter
         list.Add(p);
       }
 
-      CI.Geometry2D.Polygon2D polygon = CI.Geometry2D.Polygon2D.Create(list);
+      CI.Geometry2D.Polygon2D polygon = new CI.Geometry2D.Polygon2D(list);
       // The outline is closed before its area properties are taken.
       polygon.Close();
 

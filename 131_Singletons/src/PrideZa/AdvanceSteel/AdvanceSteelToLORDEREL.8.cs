@@ -41,8 +41,8 @@ namespace PrideZa.AdvanceSteel
 
 				// Find returns null when a cut refers to a beam outside this connection's Beams
 				// list; such cuts are skipped.
-				if (beamData != null && beamData.Code == mainBeam.Code && beamData2 != null
-					&& beamData2.Code == secondaryBeam.Code)
+				if (beamData != null && beamData.Id == mainBeam.Id && beamData2 != null
+					&& beamData2.Id == secondaryBeam.Id)
 				{
 					if (cbb.IsWeld == isWeld)
 					{

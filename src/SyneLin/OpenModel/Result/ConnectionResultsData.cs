@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace SyneLin.OpenModel.Result
 {
 	/// <summary>
@@ -5,5 +7,7 @@ namespace SyneLin.OpenModel.Result
 	/// </summary>
 	public class ConnectionResultsData
 	{
+		/// <summary>The check results, one for each connection calculated.</summary>
+		public List<ConnectionCheckRes> ConnectionCheckRes { get; set; } = new List<ConnectionCheckRes>();
 	}
 }

@@ -159,7 +159,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         var segment2D = wall.Region.Outline.Segments[i];
                         // The tolerance 0.0001 decides whether a vertex counts as lying on the
                         // segment.
-                        if (GeomOperation.IsVertex(lineSegment.Segment, ref p1, ref start, 0.0001, ref distance))
+                        if (GeomOperation.IsPointOnSegment(lineSegment.Segment, ref p1, ref start, 0.0001, out distance))
                         {
                             var connectionLineSegment =
                                 BuildConnectionSegment(lineSegment, p1dir, length, p2dir.Length, start,
@@ -184,7 +184,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         for (int i = 0; i < polyLine2D.Segments.Count; i++)
                         {
                             var segment2D = polyLine2D.Segments[i];
-                            if (GeomOperation.IsVertex(lineSegment.Segment, ref p1, ref start, 0.0001, ref distance))
+                            if (GeomOperation.IsPointOnSegment(lineSegment.Segment, ref p1, ref start, 0.0001, out distance))
                             {
                                 var connectionLineSegment =
                                     BuildConnectionSegment(lineSegment, p1dir, length, p2dir.Length, start, segment2D);

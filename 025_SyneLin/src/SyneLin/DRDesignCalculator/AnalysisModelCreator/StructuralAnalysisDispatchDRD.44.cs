@@ -82,7 +82,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 // Start point of that edge. For index 0 it is the outline start point.
                 Point pointOnSegment = idx == 0 ? axis.StartPoint : axis.Segments[idx - 1].EndPoint;
                 double length = GeomOperation.GetLength(axis.Segments[idx], ref pointOnSegment);
-                Vector dist = new Point(origin.X, origin.Y) - pointOnSegment;
+                Vector dist = origin.Location - pointOnSegment;
                 double distLen = dist.Length;
                 ConnectionLineSegment conElem = new ConnectionLineSegment();
                 conElem.Segment = prevSeg;
@@ -106,7 +106,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         if (i2 < 0) i2 = axis.Segments.Count - 1;
                         Point pointOnSegment2 = i2 == 0 ? axis.StartPoint : axis.Segments[i2 - 1].EndPoint;
                         double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment);
-                        dist = new Point(origin.X, origin.Y) - pointOnSegment;
+                        dist = origin.Location - pointOnSegment;
                         ConnectionLineSegment segmentBefore = new ConnectionLineSegment();
                         segmentBefore.Segment = axis.Segments[i2 == 0 ? axis.Segments.Count - 1 : i2 - 1];
                         segmentBefore.StartPoint = pointOnSegment2;
@@ -148,7 +148,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         if (i2 >= axis.Segments.Count) i2 = 0;
                         Point pointOnSegment2 = i2 == 0 ? axis.StartPoint : axis.Segments[i2 - 1].EndPoint;
                         double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment);
-                        dist = new Point(origin.X, origin.Y) - pointOnSegment;
+                        dist = origin.Location - pointOnSegment;
                         double distLen2 = dist.Length;
                         ConnectionLineSegment segmentAfter = new ConnectionLineSegment();
                         segmentAfter.Segment = axis.Segments[i2 == 0 ? axis.Segments.Count - 1 : i2 - 1];

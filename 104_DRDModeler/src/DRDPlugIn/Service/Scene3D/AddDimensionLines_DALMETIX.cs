@@ -1483,7 +1483,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 
 		var vecX = memberLCS.AxisX;
 		var vecZ = memberLCS.AxisZ;
-		var outerPoints = CI.Geometry3D.GeomOperation.GetPolylinePoints(polyline);
+		var outerPoints = CI.Geometry3D.GeomOperation.GetPoints(polyline);
 		var outerPointsLCS = new List<IPoint3D>();
 		foreach (var item in outerPoints)
 		{

@@ -16,6 +16,9 @@ namespace CI.Geometry2D.Shapes.Steel
 
 		public double OuterRadius { get; set; }
 
+		/// <summary>Inner corner radius: <see cref="OuterRadius"/> less the wall thickness, never below zero.</summary>
+		public double R1 => System.Math.Max(0, OuterRadius - Thickness);
+
 		public override IPolyLine2D Outline => OutlineBuilder.RoundedRectangle(Width, Depth, OuterRadius);
 
 		public override IList<IPolyLine2D> Openings => new List<IPolyLine2D> { OutlineBuilder.RoundedRectangle(Width - 2 * Thickness, Depth - 2 * Thickness, OuterRadius - Thickness) };

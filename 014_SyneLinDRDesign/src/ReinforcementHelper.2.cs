@@ -249,11 +249,11 @@ namespace SyneLin.DRDesign
       // Type1 diagrams rise by the material exponent after yielding; any other type stays flat at
       // the yield stress (factor 1.0). The material is dereferenced here without a null check, so
       // the earlier fallbacks only cover the lines above.
-      double num5 = matReinforcementecen.GetDiagramType() == ReinfDiagramType.Type1 ? matReinforcementecen.GetExponent() : 1.0;
+      double num5 = matReinforcementecen.DiagramType == ReinfDiagramType.Type1 ? matReinforcementecen.GetExponent() : 1.0;
       // The strain limit is symmetric: Type1 uses the ultimate strain on both sides, other types
       // extend the plateau to 0.1.
-      double num6 = matReinforcementecen.GetDiagramType() == ReinfDiagramType.Type1 ? num3 : 0.1;
-      double num7 = matReinforcementecen.GetDiagramType() == ReinfDiagramType.Type1 ? num3 : 0.1;
+      double num6 = matReinforcementecen.DiagramType == ReinfDiagramType.Type1 ? num3 : 0.1;
+      double num7 = matReinforcementecen.DiagramType == ReinfDiagramType.Type1 ? num3 : 0.1;
       List<System.Windows.Point> pointList = new List<System.Windows.Point>();
       // Points run from compression to tension, so the order must stay ascending in strain:
       // ultimate, yield, origin, yield, ultimate.

@@ -261,7 +261,7 @@ namespace PrideZa.OpenModelLink
                     //triviální vypočet strany (c) trojůhleníka podle pythagorovi věty se stranami a,b = rádius
                     double sizeC = Math.Sqrt(radius * radius - distanceFromStred * distanceFromStred);
                     //vektor kolmočy od bendline (ve dvou směrech = normalizace + roznásobení)
-                    System.Windows.Vector perpend = CI.WindowsExtension.Perpendicular(bodb1 - bod1);
+                    System.Windows.Vector perpend = CI.Math.Vectors.Perpendicular(bodb1 - bod1);
                     perpend.Normalize();
 
                     // Scales the unit perpendicular to radius - sizeC, so point1R and point2R are

@@ -92,7 +92,7 @@ namespace PrideZa.OpenModelLink
 					// The allowed excess is the edge plate thickness plus twice the weld
 					// thickness, e.g. a 10 mm plate with a 4 mm weld allows 18 mm.
 					IdeaConProjFactory.WeldInRegion weldRgn = IsWeldInRegion(weldPart, wd, conPoint, excessOver);
-					if (weldRgn == WeldInRegion.AllInFit || weldRgn == WeldInRegion.AllEndsInLenNotFitWeldOnMiddle)
+					if (weldRgn == WeldInRegion.AllEndsInLenFit || weldRgn == WeldInRegion.AllEndsInLenNotFitWeldOnMiddle)
 					{
 						// Welds fully inside the region, or with ends inside and the weld on the
 						// middle, are placed directly.
@@ -121,7 +121,7 @@ namespace PrideZa.OpenModelLink
 							 && maded.Item2.SecondObjAsId == wd.SecondObjAsId
 							 && maded.Item2.SecondObjOperationId == wd.SecondObjOperationId)
 							{
-								if (IsWeldInRegion(weldPart, maded.Item2, conPoint, excessOver) == WeldInRegion.AllInFit)
+								if (IsWeldInRegion(weldPart, maded.Item2, conPoint, excessOver) == WeldInRegion.AllEndsInLenFit)
 								{
 									//second weld to combine
 									weldId = CreateWeld(weldId, weldPart, wd, conDescriptor, connectionData, contextProvider);

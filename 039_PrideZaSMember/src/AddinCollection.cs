@@ -127,7 +127,7 @@ namespace PrideZa.SMember
 									// Span Start and End are used as fractions of the member
 									// length; for example, a span from 0.25 to 0.5 on a member 8
 									// units long is labelled from 2 to 4.
-									double spanBegin = selectedSpan.Start * memberWrapper.Length;
+									double spanBegin = selectedSpan.Begin * memberWrapper.Length;
 									double spanEnd = selectedSpan.End * memberWrapper.Length;
 									beginText = Convert.ToString(lengthConverter.Convert(spanBegin, typeof(string), null, Thread.CurrentThread.CurrentCulture));
 									endText = Convert.ToString(lengthConverter.Convert(spanEnd, typeof(string), null, Thread.CurrentThread.CurrentCulture));

@@ -56,14 +56,14 @@ namespace PrideZa.SMember
             // the result file and the load results.
             int load = source.ResultsDrawingSetup.LoadExtreme == ResultsDrawingSetup.LoadExtremeType.None ? setup.DrawingSetup.LoadCaseId : source.ExtremeLoadCaseId;
             results = source.Results?.CheckResults?.NlaResults;
-            source.Results.AnalysisData.ResultFiles.TryGetValue(load, out connectionId);
+            source.Results.FemResults.SolverFiles.TryGetValue(load, out connectionId);
 
             // GMNIA overrides the NLA results and file chosen just above. If no file exists for
             // the load, connectionId is left null.
             if (source.ResultsDrawingSetup.AnalysisType.SolverType == SolverAnalysisType.Gmnia)
             {
                 results = source.Results?.CheckResults?.GmniaResults;
-                source.Results.AnalysisData.GmniaResultFiles.TryGetValue(load, out connectionId);
+                source.Results.FemResults.GmniaSolverFiles.TryGetValue(load, out connectionId);
             }
 
             if (results == null)
@@ -99,7 +99,7 @@ namespace PrideZa.SMember
             }
 
             var showDeformedMesh = setup.DrawingSetup.ShowDeformed;
-            var model = source.Results.AnalysisData.AnalysisModel;
+            var model = source.Results.FemResults.AnalysisModel;
             if (model == null)
             {
                 return;

@@ -31,7 +31,7 @@ namespace PrideZa.SMember
 			}
 
 			ISubStructure currentSc;
-			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out currentSc);
+			source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out currentSc);
 			ISteelStructureModel connectionModelJointJoints = source.Model as ISteelStructureModel;
 			if (connectionModelJointJoints.SubstructureModel == null)
 			{
@@ -148,7 +148,7 @@ namespace PrideZa.SMember
 			ResultsDrawingSetup.LoadExtremeType ext = drSetup.LoadExtreme;
 			if (ext != ResultsDrawingSetup.LoadExtremeType.None)
 			{
-				loadCase = ResultsDrawingSetup.FindLoadExtremeId(appStructure.ActiveSubStructure, ext, fWrapRes.LoadCaseResults);
+				loadCase = ResultsDrawingSetup.FindLoadExtremeId(appStructure.SubStructure, ext, fWrapRes.LoadCaseResults);
 			}
 			else
 			{
@@ -182,7 +182,7 @@ namespace PrideZa.SMember
 				ISubStructureGeometry subGeom = connection.SubStructure.Geometry;
 				if (subGeom.ConcreteMembers.Contains(dms))
 				{
-					foreach (IMember1D member in dms.GetStructureMember().Members.OfType<IMember1D>())
+					foreach (IMember1D member in dms.DesignMember.Members.OfType<IMember1D>())
 					{
 						MemberSurfaceMesh elSurf;
 						if (!fWrapRes.MeshResults.TryGetValue(member.GetID(), out elSurf))

@@ -31,7 +31,7 @@ namespace PrideZa.SMember
 
 		public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
-			var subStructure = source.GetSubStructure();
+			var subStructure = source.SubStructure;
 			if (subStructure == null)
 			{
 				return;
@@ -43,7 +43,7 @@ namespace PrideZa.SMember
 				return;
 			}
 
-			var model_type = source.GetAppSetting();
+			var model_type = source.ModelType;
 			switch (model_type)
 			{
 				case StructureModelType.AnalysisModel:
@@ -69,14 +69,14 @@ namespace PrideZa.SMember
 		private void ProcessAnalysisModel(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
 			ISteelStructureModel structure = source.Model as ISteelStructureModel;
-			AnalysisModel.IAnalysisModel femModel = source.Results.FEM.GetAnalysisModel();
+			AnalysisModel.IAnalysisModel femModel = source.Results.FemResults.AnalysisModel;
 			if (structure == null || femModel == null)
 			{
 				return;
 			}
 
 			// enables to filter the loadCase
-			Model.FemResults results = source.Results.FEM;
+			Model.FemResults results = source.Results.FemResults;
 			// Single extreme mode takes the load case from the analysis setup, and every other
 			// mode asks the source for the results load case. A result of -1 means none was found,
 			// and the setup's load case is used instead.
@@ -121,7 +121,7 @@ namespace PrideZa.SMember
 							continue;
 						}
 
-						foreach (IModelItem obj in memberQC.GetMember().Items)
+						foreach (IModelItem obj in memberQC.DesignMember.Items)
 						{
 							var member = (IMember1D)obj;
 							double memberLength = member.Geometry.Length;
@@ -276,7 +276,7 @@ namespace PrideZa.SMember
 			AnalysisModel.IAnalysisModel analysisModel;
 			if (setup.DrawingSetup.ShowInternalForces || setup.DrawingSetup.ShowDeformations)
 			{
-				analysisModel = source.Results.FEM.GetLinearAnalysisModel();
+				analysisModel = source.Results.FemResults.LinearAnalysisModel;
 				// Non-default views of MNA, LBA and GMNIA use the nonlinear model, and every other
 				// case uses the linear one. The same choice of results file is made again in
 				// ProcessDeformations.
@@ -286,13 +286,13 @@ namespace PrideZa.SMember
 						|| setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
 						|| setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
 					{
-						analysisModel = source.Results.FEM.GetNonlinearAnalysisModel();
+						analysisModel = source.Results.FemResults.NonlinearAnalysisModel;
 					}
 				}
 
 				if (setup.DrawingSetup.ShowInternalForces)
 				{
-					Services.Scene3D.AddInternalForces.AddToScene(source, setup, target, cache, analysisModel);
+					Services.Scene3D.AddInternalForces.AddLoadCaseInternalForces(source, setup, target, cache, analysisModel);
 				}
 
 				if (setup.DrawingSetup.ShowDeformations)
@@ -304,7 +304,7 @@ namespace PrideZa.SMember
 			// Buckling shapes are drawn only for LBA with transparent connections, independently
 			// of the force and deformation toggles.
 			if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.LBA
-				&& setup.DrawingSetup.Transparency == eConnectionTransparency.Transparent)
+				&& setup.DrawingSetup.Transparency == eConnectionTransparency.AllTransparent)
 			{
 				ProcessBucklingShape(source, setup, target, cache);
 			}
@@ -313,7 +313,7 @@ namespace PrideZa.SMember
 		private void ProcessDeformations(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache, AnalysisModel.IAnalysisModel analysisModel)
 		{
 			ISubStructure subStructure;
-			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+			source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out subStructure);
 			if (subStructure?.GetSubStructureGeometry() == null)
 			{
 				return;
@@ -324,7 +324,7 @@ namespace PrideZa.SMember
 				return;
 			}
 
-			Model.FemResults results = source.Results.FEM;
+			Model.FemResults results = source.Results.FemResults;
 			ISteelStructureModel structure = source.Model as ISteelStructureModel;
 			// The ternary is the reverse of the one in ProcessAnalysisModel but gives the same
 			// choice, and here a -1 id is not replaced, so the method simply finds no load case.
@@ -348,15 +348,15 @@ namespace PrideZa.SMember
 			// The default view always reads linear results, whatever the solver type.
 			if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.Linear || source.SelectedView == SelectedViewEnum.Default)
 			{
-				resultsFound = results.LinearResults.TryGetResultsFile(loadCase.Id, out resultsFile);
+				resultsFound = results.SolverFiles.TryGetValue(loadCase.Id, out resultsFile);
 			}
 			else if (setup.DrawingSetup.AnalysisType.SolverType == AnalysisModel.SolverAnalysisType.GMNIA)
 			{
-				resultsFound = results.ImperfectionResults.TryGetResultsFile(loadCase.Id, out resultsFile);
+				resultsFound = results.GmniaSolverFiles.TryGetValue(loadCase.Id, out resultsFile);
 			}
 			else
 			{
-				resultsFound = results.NonlinearResults.TryGetResultsFile(loadCase.Id, out resultsFile);
+				resultsFound = results.MnaSolverFiles.TryGetValue(loadCase.Id, out resultsFile);
 			}
 
 			if (resultsFound)
@@ -370,9 +370,9 @@ namespace PrideZa.SMember
 					results3DCache.LoadResults(analysisModel);
 
 					var subStructureGeometry = subStructure.GetSubStructureGeometry();
-					foreach (IDesignMemberInSubStructure designMember in subStructureGeometry.GetDesignMemberInSubStructures().Concat(subStructureGeometry.GetMemberInSubstructureModels()))
+					foreach (IDesignMemberInSubStructure designMember in subStructureGeometry.DesignMembers.Concat(subStructureGeometry.ConnectedMembers))
 					{
-						foreach (IModelItem obj in designMember.GetMember().Items)
+						foreach (IModelItem obj in designMember.DesignMember.Items)
 						{
 							var member = (IMember1D)obj;
 							double memberLength = member.Geometry.Length;
@@ -488,19 +488,19 @@ namespace PrideZa.SMember
 		private void ProcessBucklingShape(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache)
 		{
 			ISubStructure subStructure;
-			source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+			source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out subStructure);
 			if (subStructure?.GetSubStructureGeometry() == null)
 			{
 				return;
 			}
 
-			AnalysisModel.IAnalysisModel femModel = source.Results.FEM.GetAnalysisModel();
+			AnalysisModel.IAnalysisModel femModel = source.Results.FemResults.AnalysisModel;
 			if (femModel == null)
 			{
 				return;
 			}
 
-			Model.FemResults results = source.Results.FEM;
+			Model.FemResults results = source.Results.FemResults;
 			Model.StabilityAnalysisResults stabilityResults = source.Results.GetCheckResults().GetStabilityAnalysis();
 			ISteelStructureModel structure = source.Model as ISteelStructureModel;
 			ILoadCase loadCase = structure.Loading.LoadCases.Find(lc => lc.Id == setup.DrawingSetup.LoadCaseId);
@@ -553,15 +553,15 @@ namespace PrideZa.SMember
 			scale *= new Vector3D(box.GetXLength(), box.GetYLength(), box.GetZLength()).Magnitude / maxNum;
 
 			var subStructureGeometry = subStructure.GetSubStructureGeometry();
-			foreach (IDesignMemberInSubStructure currentMemb in subStructureGeometry.GetDesignMemberInSubStructures().Concat(subStructureGeometry.GetMemberInSubstructureModels()))
+			foreach (IDesignMemberInSubStructure currentMemb in subStructureGeometry.DesignMembers.Concat(subStructureGeometry.ConnectedMembers))
 			{
-				var memberItems = currentMemb.GetMember().Items;
+				var memberItems = currentMemb.DesignMember.Items;
 				IList<IPolyLine3D> memberCrossSections = new List<IPolyLine3D>(memberItems.Count);
 				IList<DeformedMemberVM.Section> sections = new List<DeformedMemberVM.Section>();
 				IList<ResultsOnSurfaceMeshVM> toResults = new List<ResultsOnSurfaceMeshVM>();
 				// Only members that appear among the member-in-substructure models get coloured
 				// surfaces, while design members get the deformed line only.
-				bool hasResults = subStructureGeometry.GetMemberInSubstructureModels().Contains(currentMemb);
+				bool hasResults = subStructureGeometry.ConnectedMembers.Contains(currentMemb);
 				foreach (IModelItem obj in memberItems)
 				{
 					IMember1D currentMember = (IMember1D)obj;
@@ -608,7 +608,7 @@ namespace PrideZa.SMember
 
 				if (memberCrossSections.Count > 0)
 				{
-					DeformedMemberVM resMemb = new DeformedMemberVM(currentMemb.GetMember(), memberCrossSections, sections, new List<ISurfaceMesh>());
+					DeformedMemberVM resMemb = new DeformedMemberVM(currentMemb.DesignMember, memberCrossSections, sections, new List<ISurfaceMesh>());
 					target.Add(resMemb);
 					cache.Add(resMemb);
 					foreach (ResultsOnSurfaceMeshVM currentRes in toResults)
@@ -862,7 +862,7 @@ namespace PrideZa.SMember
 
 			// -1 is returned when the solver type has no cross-section results or the results are
 			// missing.
-			return crResults == null ? -1 : source.GetSubStructure().GetActiveCrossSectionId(source.ResultsDrawingSetup.LoadExtreme, crResults);
+			return crResults == null ? -1 : source.SubStructure.GetActiveCrossSectionId(source.ResultsDrawingSetup.LoadExtreme, crResults);
 		}
 	}
 }

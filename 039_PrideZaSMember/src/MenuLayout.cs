@@ -21,7 +21,7 @@ namespace PrideZa.SMember {
         public void ExecuteTask(IPresentationData source, SMemberSceneBuilderSetup setup, IDataModel target, List<IModelItem> cache) {
 
                 ISubStructure subStructure = null;
-                bool subStructureFound = source.Model.GetContainer<ISubStructure>().TryGetItem(source.SubStructureId, out subStructure);
+                bool subStructureFound = source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out subStructure);
                 if (subStructure?.MembersData == null)
                 {
                     return;
@@ -68,7 +68,7 @@ namespace PrideZa.SMember {
                             {
                                 var iMember1D = (IMember1D)modelItem;
 
-                                double memberLength = iMember1D.ElementRepresentation.Length;
+                                double memberLength = iMember1D.Geometry.Length;
 
                                 // Create BeamDrawData for 3D paint
                                 ResultsBeamDrawData3D beam = new ResultsBeamDrawData3D(iMember1D, analysisModel, femResults.ResultsData, resultsProperty, false);
@@ -84,13 +84,13 @@ namespace PrideZa.SMember {
                                 copyBeamToLevelDrawData.ProvideShellStressType(Sys.CalcPointResults.Instance);
                                 copyBeamToLevelDrawData.AddMemberBeamDrawData(double.MaxValue);
 
-                                foreach (IElement1D element in iMember1D.GetElements1D())
+                                foreach (IElement1D element in iMember1D.Elements1D)
                                 {
                                     double relativeStart = 0;
-                                    bool bLeft = GeomOperation.GetRelativePosition(iMember1D.ElementRepresentation, element.Segment.StartPoint, out relativeStart, 0.0001);
+                                    bool bLeft = GeomOperation.GetRelativePosition(iMember1D.Geometry, element.Segment.StartPoint, out relativeStart, 0.0001);
 
                                     double relativeEnd = 0;
-                                    bool bRight = GeomOperation.GetRelativePosition(iMember1D.ElementRepresentation, element.Segment.EndPoint, out relativeEnd, 0.0001);
+                                    bool bRight = GeomOperation.GetRelativePosition(iMember1D.Geometry, element.Segment.EndPoint, out relativeEnd, 0.0001);
 
                                     // Distance along the member where this element starts, from
                                     // its relative position on the member polyline; e.g.

@@ -73,7 +73,7 @@ namespace PrideZa.SMember
                             // the plate is a 2D member.
                             if (!setup.DrawingSetup.HideMesh && plate.Value is IMember2D member2d)
                             {
-                                foreach (IElement2D element2D in member2d.Elements)
+                                foreach (IElement2D element2D in member2d.Elements2D)
                                 {
                                     connectionGroup.Items.Add(element2D);
                                 }
@@ -93,7 +93,7 @@ namespace PrideZa.SMember
                         // member would fail this loop.
                         if (partItem is IPlate && !setup.DrawingSetup.HideMesh)
                         {
-                            foreach (IElement2D element2D in (partItem as IMember2D).Elements)
+                            foreach (IElement2D element2D in (partItem as IMember2D).Elements2D)
                             {
                                 connectionGroup.Items.Add(element2D);
                             }
@@ -126,7 +126,7 @@ namespace PrideZa.SMember
 
                             if (!setup.DrawingSetup.HideMesh && plate.Value is IMember2D member2d)
                             {
-                                foreach (IElement2D element2D in member2d.Elements)
+                                foreach (IElement2D element2D in member2d.Elements2D)
                                 {
                                     // Mesh elements are cached one by one so the next run can
                                     // remove them.
@@ -149,7 +149,7 @@ namespace PrideZa.SMember
 
                         if (partItem is IPlate && !setup.DrawingSetup.HideMesh)
                         {
-                            foreach (IElement2D element2D in (partItem as IMember2D).Elements)
+                            foreach (IElement2D element2D in (partItem as IMember2D).Elements2D)
                             {
                                 target.Add(element2D);
                                 cache.Add(element2D);

@@ -69,7 +69,7 @@ namespace PrideZa.SMember
 			foreach (IMemberInSubstructureModel item2 in model2.Substructure.Members)
 			{
 				IList<IPointSupportNode> availabilityInfo;
-				if ((availabilityInfo = SupportHelper.GetPointSupports(item2, model2.Substructure.PointSupports)) == null)
+				if ((availabilityInfo = SupportHelper.GetPointSupports(item2, model2.Substructure.Geometry.PointSupports)) == null)
 				{
 					continue;
 				}

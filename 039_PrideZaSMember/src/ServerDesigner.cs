@@ -90,12 +90,12 @@ namespace PrideZa.SMember
 				logger.LogError("Support is null", null);
 				return Resources.SMemberModel.Fixed;
 			}
-			string uxString = support.Ux == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
-			string uyString = support.Uy == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
-			string uzString = support.Uz == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
+			string uxString = support.SupportTypeX == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
+			string uyString = support.SupportTypeY == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
+			string uzString = support.SupportTypeZ == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
 			string rxString = support.Rx == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
-			string ryString = support.Ry == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
-			string rzString = support.Rz == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
+			string ryString = support.SupportTypeRY == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
+			string rzString = support.SupportTypeRZ == SupportTypeInDirrection.Free ? Resources.SMemberModel.Free : Resources.SMemberModel.Fixed;
 
 			return $"{uxString}, {Resources.SMemberModel.LowerUx}; {uyString}, {Resources.SMemberModel.LowerUy}; {uzString}, {Resources.SMemberModel.LowerUz}; {rxString}, {Resources.SMemberModel.LowerRx}; {ryString}, {Resources.SMemberModel.LowerRy}; {rzString}, {Resources.SMemberModel.LowerRz}";
 		}
@@ -112,11 +112,11 @@ namespace PrideZa.SMember
 
 			foreach (var mem in members)
 			{
-				var captureNodes = mem.Axis.Segments.SelectMany(s => new IPoint3D[] { s.StartPoint, s.EndPoint });
+				var captureNodes = mem.Geometry.Segments.SelectMany(s => new IPoint3D[] { s.StartPoint, s.EndPoint });
 
 				foreach (var pnt in captureNodes)
 				{
-					var resultNode = allPointNodes.FirstOrDefault(n => n.GetSupportPoint() == pnt);
+					var resultNode = allPointNodes.FirstOrDefault(n => n.Node == pnt);
 
 					if (resultNode != null)
 					{
@@ -135,7 +135,7 @@ namespace PrideZa.SMember
 		/// </summary>
 		private static IReadOnlyCollection<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> GetCrossSections(IPresentationData presentation)
 		{
-			presentation.Model.GetContainer<ISubStructure>().TryGetItem(presentation.SubStructureId, out ISubStructure structure);
+			presentation.Model.GetContainer<ISubStructure>().TryGetValue(presentation.SubStructureId, out ISubStructure structure);
 
 			SortedSet<GALVENO.StructModel.Libraries.CrossSection.ICrossSection> sortedCrossSections = new SortedSet<GALVENO.StructModel.Libraries.CrossSection.ICrossSection>(new CrossSectionIdComparer());
 
@@ -271,7 +271,7 @@ namespace PrideZa.SMember
 			IPoint3D startPoint = startElement.Segment.StartPoint;
 			IPoint3D endPoint = endElement.Segment.EndPoint;
 			GALVENO.StructModel.Libraries.CrossSection.ICrossSection crossSection = startElement.CrossSectionBegin;
-			double totalLength = member.DesignMember.Members.OfType<IMember1D>().Sum(m => m.Axis.Length);
+			double totalLength = member.DesignMember.Members.OfType<IMember1D>().Sum(m => m.Geometry.Length);
 
 			Table table = new Table();
 			table.Columns.Add(new TableColumn { Header = GetText("Parameter", null) });
@@ -343,7 +343,7 @@ namespace PrideZa.SMember
 					// The support is matched to the first rigid connection point overall, not to
 					// the point that matched this member's start. With several rigid members, the
 					// start and end rows can therefore show the same node.
-					IPointSupportNode startSupport = supportNodes.FirstOrDefault(node => node.GetSupportPoint() == rigidMembersConnPoints.FirstOrDefault());
+					IPointSupportNode startSupport = supportNodes.FirstOrDefault(node => node.Node == rigidMembersConnPoints.FirstOrDefault());
 					table.Rows.Add(new TableRow(new[]
 					{
 						new TableCell(0) { Content = string.Concat(supportLabel, " ", GetText("Start", Resources.ConnectionMenu.ResourceManager)) },
@@ -353,7 +353,7 @@ namespace PrideZa.SMember
 
 				if (endConnected)
 				{
-					IPointSupportNode endSupport = supportNodes.FirstOrDefault(node => node.GetSupportPoint() == rigidMembersConnPoints.LastOrDefault());
+					IPointSupportNode endSupport = supportNodes.FirstOrDefault(node => node.Node == rigidMembersConnPoints.LastOrDefault());
 					table.Rows.Add(new TableRow(new[]
 					{
 						new TableCell(0) { Content = string.Concat(supportLabel, " ", GetText("End", Resources.ConnectionMenu.ResourceManager)) },
@@ -440,7 +440,7 @@ namespace PrideZa.SMember
 			{
 				builder.AddChapterHeader(new ChapterHeader { Title = Resources.SMemberModel.ConcreteMembers, Level = 2 });
 
-				presentation.Model.GetContainer<ISubStructure>().TryGetItem(presentation.SubStructureId, out structure);
+				presentation.Model.GetContainer<ISubStructure>().TryGetValue(presentation.SubStructureId, out structure);
 
 				List<IMemberData> memberDataList = new List<IMemberData>();
 				foreach (var member in structure.Geometry.DesignMembers)
@@ -468,7 +468,7 @@ namespace PrideZa.SMember
 			var image = new ImageBox
 			{
 				SizeMode = ImageBox.ImageSizeMode.Stretch,
-				Path = ReportImageCreator.CreateModelImage(outputDirectory, presentation, ViewType.Isometric, null)
+				Path = ReportImageCreator.CreateModelImage(outputDirectory, presentation, CI.GraphicModel.ViewType.Isometric, null)
 			};
 
 			builder.AddImage(image);
@@ -657,7 +657,7 @@ namespace PrideZa.SMember
 
 			builder.AddChapterHeader(new ChapterHeader { Title = Resources.SMemberModel.Loads, Level = 2 });
 
-			presentation.Model.GetContainer<ISubStructure>().TryGetItem(presentation.SubStructureId, out ISubStructure structure);
+			presentation.Model.GetContainer<ISubStructure>().TryGetValue(presentation.SubStructureId, out ISubStructure structure);
 			IDesignMemberInSubStructure[] designMembers = structure.Geometry.DesignMembers.Concat(structure.Geometry.ConnectedMembers).ToArray();
 
 			foreach (IStructureLoadCase loadCase in structure.Loading.LoadCases)
@@ -666,9 +666,9 @@ namespace PrideZa.SMember
 				{
 					var lineLoadRows = new List<Tuple<ILoadOnLine, double, double, string?, int, Tuple<double, double, double, string>>>();
 
-					foreach (ILoadOnLine lineLoad in loadCase.LineLoads)
+					foreach (ILoadOnLine lineLoad in loadCase.LoadsOnLine)
 					{
-						double axisLength = lineLoad.Axis.Length;
+						double axisLength = lineLoad.Geometry.Length;
 						// Load positions are stored as fractions of the axis and are scaled to
 						// lengths here. For example, 0.25 on a 4 m axis gives 1 m.
 						double startPosition = lineLoad.StartPosition * axisLength;
@@ -677,8 +677,8 @@ namespace PrideZa.SMember
 						// When a design member has no axis of its own, the load is matched against
 						// the axes of its member parts. An unmatched load gets a null member name.
 						IDesignMemberInSubStructure? loadedMember = designMembers.FirstOrDefault(m => m.Axis == null
-							? m.DesignMember.Members.OfType<IMember1D>().Any(member1D => member1D.Axis == lineLoad.Axis)
-							: m.Axis == lineLoad.Axis);
+							? m.DesignMember.Members.OfType<IMember1D>().Any(member1D => member1D.Geometry == lineLoad.Geometry)
+							: m.Axis == lineLoad.Geometry);
 						IDesignMember? designMember = loadedMember?.DesignMember;
 						string? memberName = designMember != null ? designMember.Name : null;
 
@@ -720,7 +720,7 @@ namespace PrideZa.SMember
 					foreach (IPointLoadOnLine pointLoad in loadCase.PointLoads)
 					{
 						IDesignMemberInSubStructure? loadedMember = designMembers.FirstOrDefault(m => m.Axis == null
-							? m.DesignMember.Members.OfType<IMember1D>().Any(member1D => member1D.Axis == pointLoad.Axis)
+							? m.DesignMember.Members.OfType<IMember1D>().Any(member1D => member1D.Geometry == pointLoad.Axis)
 							: m.Axis == pointLoad.Axis);
 						IDesignMember? designMember = loadedMember?.DesignMember;
 						string? memberName = designMember?.Name;
@@ -807,9 +807,9 @@ namespace PrideZa.SMember
 
 			var fireCurveNames = new Dictionary<FireCurveType, string>
 			{
-				{ FireCurveType.Standard, Resources.SMemberModel.StandardFireCurve },
-				{ FireCurveType.External, Resources.SMemberModel.ExternalFireCurve },
-				{ FireCurveType.Hydrocarbon, Resources.SMemberModel.HydrocarbonFireCurve },
+				{ FireCurveType.CurveEuropeanStandard, Resources.SMemberModel.StandardFireCurve },
+				{ FireCurveType.CurveEuropeanExternal, Resources.SMemberModel.ExternalFireCurve },
+				{ FireCurveType.CurveEuropeanHydrocarbon, Resources.SMemberModel.HydrocarbonFireCurve },
 				{ FireCurveType.Smouldering, Resources.SMemberModel.SmoulderingFireCurve },
 			};
 
@@ -956,7 +956,7 @@ namespace PrideZa.SMember
 		{
 			builder.AddChapterHeader(new ChapterHeader { Title = Resources.SMemberModel.Members, Level = 2 });
 
-			presentation.Model.GetContainer<ISubStructure>().TryGetItem(presentation.SubStructureId, out ISubStructure structure);
+			presentation.Model.GetContainer<ISubStructure>().TryGetValue(presentation.SubStructureId, out ISubStructure structure);
 
 			// Rigid connected members are not listed themselves. They only decide which supports
 			// design members report at their ends.

@@ -36,24 +36,24 @@ namespace PrideZa.SMember
             // Reruns whenever a cached setting differs from the current one. It also always reruns
             // for nonlinear analysis, when the project has no loads, or when nothing has been
             // loaded yet.
-            if (reason != drawSetup.ActualTogglePresentation() ||
-              elements != drawSetup.GetResultNodesElements() || item != drawSetup.GetCurCutIndex() ||
+            if (reason != drawSetup.SelectedPresentation ||
+              elements != drawSetup.ResultNodesElements || item != drawSetup.GetCurCutIndex() ||
               results != source.Model.Project.ConnectionData.ResultsSetup.ActiveResult ||
-              drawSetup.GetSetupAnalysisType().SolverType == SolverAnalysisType.Nonlinear || !resultLoaded ||
-              this.type != drawSetup.GetSetupAnalysisType().SolverType ||
+              drawSetup.AnalysisType.SolverType == SolverAnalysisType.Nonlinear || !resultLoaded ||
+              this.type != drawSetup.AnalysisType.SolverType ||
               source.Model.Project.ConnectionData.Loads.Count == 0
               )
             {
-                reason = drawSetup.ActualTogglePresentation();
+                reason = drawSetup.SelectedPresentation;
                 resultLoaded = true;
-                this.type = drawSetup.GetSetupAnalysisType().SolverType;
-                elements = drawSetup.GetResultNodesElements();
+                this.type = drawSetup.AnalysisType.SolverType;
+                elements = drawSetup.ResultNodesElements;
                 item = drawSetup.GetCurCutIndex();
 
                 var args = new ResultsCommandArg();
                 args.IsSolverInput = SourceService.IsSolverResult(source.Model.Project);
                 args.IsSolverResult = SourceService.IsSolverResult(source.Model.Project);
-                args.DisplaySetup = drawSetup;
+                args.DrawSetup = drawSetup;
                 args.CheckSetup = checkSetup;
                 args.ConnectionAnalysisSetup = connectionAnalysisSetup;
                 args.ConnectionData = source.Model.Project.ConnectionData;

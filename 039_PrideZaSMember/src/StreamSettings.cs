@@ -109,7 +109,7 @@ namespace PrideZa.SMember
 					var group = member.RebarGroups.FirstOrDefault(item => item.Key == rebar.Id);
 					if (group.Value != null)
 					{
-						Logger.Debug(string.Format("", group.Value.Name, member.Member.Name, group.Value.IsActive ? "" : ""));
+						Logger.Debug(string.Format("", group.Value.GroupName, member.Member.Name, group.Value.IsActive ? "" : ""));
 						return group.Value;
 					}
 				}
@@ -121,7 +121,7 @@ namespace PrideZa.SMember
 					var stirrup = member.StirrupGroups.FirstOrDefault(item => item.Key == rebar.Id);
 					if (stirrup.Value != null)
 					{
-						Logger.Debug(string.Format("", stirrup.Value.Name, member.Member.Name, stirrup.Value.IsActive ? "" : ""));
+						Logger.Debug(string.Format("", stirrup.Value.GroupName, member.Member.Name, stirrup.Value.IsActive ? "" : ""));
 						return stirrup.Value;
 					}
 				}

@@ -34,18 +34,18 @@ namespace PrideZa.AnalysisModelCreatorStructure
 				while (enumerator.MoveNext())
 				{
 					ILoadCase current = enumerator.Current;
-					IEnumerator<ILoadOnLine> enumerator2 = current.GetLoadOnLine().GetEnumerator();
+					IEnumerator<ILoadOnLine> enumerator2 = current.LoadsOnLine.GetEnumerator();
 					try
 					{
 						while (enumerator2.MoveNext())
 						{
 							ILoadOnLine current2 = enumerator2.Current;
-							IPolyLine3D val = current2.GetLine3D() as IPolyLine3D;
+							IPolyLine3D val = current2.Geometry as IPolyLine3D;
 							if (val == null)
 							{
 								// A load line that is not a polyline is read as a single segment,
 								// so the segment loop below always has something to walk.
-								val = current2.GetLine3D<ISegment3D>();
+								val = current2.Geometry;
 							}
 							using (IEnumerator<ISegment3D> enumerator3 = val.Segments.GetEnumerator())
 							{
@@ -55,9 +55,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 									if (GetElem1Ds(current3).Contains(structElem))
 									{
 										double num = structElem.Segment.GetLength();
-										IMatrix44 transformation = structElem.GetTransformation(0.0);
-										IPoint3D beginPoint = current2.GetLine3D<ISegment3D>().GetPointOnLine(current2.GetDistanceBegin());
-										IPoint3D endPoint = current2.GetLine3D<ISegment3D>().GetPointOnLine(current2.GetDistanceEnd());
+										IMatrix44 transformation = structElem.GetCentroidalLcsOnPosition(0.0);
+										IPoint3D beginPoint = current2.Geometry.GetPointOnLine(current2.StartPosition);
+										IPoint3D endPoint = current2.Geometry.GetPointOnLine(current2.EndPosition);
 										IPoint3D localBegin = transformation.TransformToLCS(beginPoint);
 										IPoint3D localEnd = transformation.TransformToLCS(endPoint);
 										// Relative position is the local X divided by the element
@@ -89,7 +89,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								if (GetElem1Ds(current4).Contains(structElem))
 								{
 									double num4 = structElem.Segment.GetLength();
-									IMatrix44 transformation2 = structElem.GetTransformation(0.0);
+									IMatrix44 transformation2 = structElem.GetCentroidalLcsOnPosition(0.0);
 									IPoint3D val2 = item.GetSegment3D().GetPointOnLine(item.GetPosition());
 									double num5 = transformation2.TransformToLCS(val2).X / num4;
 									AddPosition(list, num5, tolerance);
@@ -131,18 +131,18 @@ namespace PrideZa.AnalysisModelCreatorStructure
 		{
 			foreach (ILoadOnLine item in loadsOnLine)
 			{
-				IPolyLine3D val = item.GetLine3D() as IPolyLine3D;
+				IPolyLine3D val = item.Geometry as IPolyLine3D;
 				if (val == null)
 				{
-					val = item.GetLine3D<ISegment3D>();
+					val = item.Geometry;
 				}
-				IPolyLine3D val2 = item.GetLine3D<ISegment3D>() ?? (IPolyLine3D)item.GetLine3D();
+				IPolyLine3D val2 = item.Geometry ?? (IPolyLine3D)item.Geometry;
 				double length = val2.GetLength();
 				foreach (ISegment3D item2 in val.Segments)
 				{
 					foreach (IElement1D item3 in GetElem1Ds(item2))
 					{
-						Matrix44 val3 = item3.GetTransformation(0.0) as Matrix44;
+						Matrix44 val3 = item3.GetCentroidalLcsOnPosition(0.0) as Matrix44;
 						if (analysisModel.MapElement1D.TryGetValue(item3.Id, out var beams))
 						{
 							foreach (AnalysisModel.IFemElement1D item4 in beams)
@@ -155,13 +155,13 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								double pos = 0.0;
 								double pos2 = 0.0;
 								// The absolute tolerance is divided by the load line length
-								// because IsInside and the distances work in relative positions; a
+								// because the distances work in relative positions; a
 								// 0.001 m tolerance on a 10 m line becomes 0.0001.
 								if (val2.IsOnTheLine(val7, ref pos, absTolerance))
 								{
 									if (val2.IsOnTheLine(val8, ref pos2, absTolerance))
 									{
-										if (item.GetDistanceBegin() - absTolerance / length <= pos && pos2 <= item.GetDistanceEnd() + absTolerance / length)
+										if (item.StartPosition - absTolerance / length <= pos && pos2 <= item.EndPosition + absTolerance / length)
 										{
 											bool num = ConvertLoadOnLineBeamToAnalysisModel(generator, item, val2, val6, out LoadImpulse loadOnLineForce, out LoadImpulse loadOnLineMoment);
 											Vector3D val9 = default(Vector3D);
@@ -187,11 +187,11 @@ namespace PrideZa.AnalysisModelCreatorStructure
 											}
 											// Uniform moment loads take the moment components 3 to
 											// 5 instead of the force components 0 to 2.
-											int num2 = ((item.GetLoadType() == LoadType.UniformMoment) ? 3 : 0);
+											int num2 = ((item.LoadType == LoadType.UniformMoment) ? 3 : 0);
 											for (int i = 0; i < 3; i++)
 											{
-												double value = loadOnLineForce.GetValue(i);
-												double value2 = loadOnLineMoment.GetValue(i);
+												double value = loadOnLineForce[i];
+												double value2 = loadOnLineMoment[i];
 												// A component is skipped only when both of its
 												// values are zero, so a load that is zero at one end
 												// still goes in.
@@ -253,7 +253,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 					{
 						while (enumerator2.MoveNext())
 						{
-							using IEnumerator<IElement1D> enumerator3 = ((IMember1D)enumerator2.Current).GetSubElements1D<IElement1D>().GetEnumerator();
+							using IEnumerator<IElement1D> enumerator3 = ((IMember1D)enumerator2.Current).Elements1D.GetEnumerator();
 							while (enumerator3.MoveNext())
 							{
 								IElement1D current = enumerator3.Current;

@@ -32,7 +32,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
                     {
                         // The match uses reference equality on the geometry object, so an equal
                         // but separate segment is not found and the method returns null.
-                        if (elem.Geometry == sg)
+                        if (elem.Segment == sg)
                         {
                             return elem;
                         }
@@ -46,7 +46,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
         {
             foreach (var pressureLoad in loadCaseLoadsOnSurface)
             {
-                IPlate plate = this.GetConnModelPlate(pressureLoad.GetSurface());
+                IPlate plate = this.GetConnModelPlate(pressureLoad.ReferencedGeometry);
                 if (plate != null)
                 {
                     IList<IFemElement2D> elementsList;
@@ -165,7 +165,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
                 IPolyLine3D loadPolyLine = loadLine.GetRealLine();
                 if (loadPolyLine == null)
                 {
-                    loadPolyLine = loadLine.GetLine();
+                    loadPolyLine = loadLine.Geometry;
                 }
                 IConnectedBeam beam = this.GetConnModelBeam(loadPolyLine);
                 if (beam != null)
@@ -279,8 +279,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
             }
 
             // total force of the load over its length
-            IPoint3D relPoint25 = MathFunctions.GetRelPoint3D(loadLine.GetLine(), loadLine.GetRelBegin());
-            IPoint3D relPoint26 = MathFunctions.GetRelPoint3D(loadLine.GetLine(), loadLine.GetRelEnd());
+            IPoint3D relPoint25 = MathFunctions.GetRelPoint3D(loadLine.Geometry, loadLine.StartPosition);
+            IPoint3D relPoint26 = MathFunctions.GetRelPoint3D(loadLine.Geometry, loadLine.EndPosition);
             // The length comes from the actual points at relBegin and relEnd, so the segment built
             // in GetPositions brings back the original point force.
             double length = MathFunctions.Get3DDistance(relPoint25, relPoint26);

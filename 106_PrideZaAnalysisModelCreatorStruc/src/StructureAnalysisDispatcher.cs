@@ -84,7 +84,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				foreach (IElement1D item2 in item.Elements1D)
 				{
-					if (item2.Geometry.Contains(loadPt, out var _, 0.0001, 0.0001))
+					if (item2.Segment.Contains(loadPt, out var _, 0.0001, 0.0001))
 					{
 						return item2;
 					}
@@ -111,7 +111,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			}
 			foreach (KeyValuePair<int, IPlate> item in beam.Plates)
 			{
-				if (item.Value.PartType.Equals(topFlange) && analysisModel.TryGetFem2dElements(BimBB.convert(item.Value), out var elements))
+				if (item.Value.PartType.Equals(topFlange) && analysisModel.PlateElements.TryGetValue(item.Value.Id, out var elements))
 				{
 					femElemsAll.AddRange(elements);
 				}
@@ -124,8 +124,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				return;
 			}
-			IPoint3D iPoint3D = loadLine.Geometry.GetPoint(loadLine.RelativePosition1);
-			IPoint3D iPoint3D2 = loadLine.Geometry.GetPoint(loadLine.RelativePosition2);
+			IPoint3D iPoint3D = loadLine.Geometry.GetPoint(loadLine.StartPosition);
+			IPoint3D iPoint3D2 = loadLine.Geometry.GetPoint(loadLine.EndPosition);
 			IPoint3D iPoint3D3 = beam.Model.Geometry.TransformToLocal(iPoint3D);
 			IPoint3D iPoint3D4 = beam.Model.Geometry.TransformToLocal(iPoint3D2);
 			// Swapping makes iPoint3D3 the lower Z bound, because the range test below assumes
@@ -148,7 +148,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			Dictionary<int, IPoint3D> dictionary = analysisModel.Nodes.ToDictionary((IPoint3D b) => (b as Node).Id, (IPoint3D b) => b);
 			foreach (KeyValuePair<int, IPlate> item in beam.Plates)
 			{
-				if (!analysisModel.TryGetFem2dElements(BimBB.convert(item.Value), out var elements))
+				if (!analysisModel.PlateElements.TryGetValue(item.Value.Id, out var elements))
 				{
 					continue;
 				}

@@ -246,13 +246,13 @@ namespace PrideZa.Connections.Report
             }
             else if (connectionInProject.HasPlasticResults())
             {
-                return await connectionServiceCBFEM.GetPlasticAnalysisResultsAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken);
+                return connectionServiceCBFEM.GetPlasticAnalysisResults(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken);
             }
             else
             {
-                // This branch runs the analysis with default CheckSetupData and keeps only the
-                // results part of the returned tuple.
-                return (await connectionServiceCBFEM.PlasticAnalysisAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken)).results;
+                // This branch runs the analysis with default CheckSetupData and returns its
+                // results.
+                return (await connectionServiceCBFEM.PlasticAnalysisAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken));
             }
         }
     }

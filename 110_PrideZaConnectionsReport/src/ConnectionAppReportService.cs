@@ -462,11 +462,11 @@ namespace PrideZa.Connections.Report
             }
             else if (connectionInProject.HasPlasticResults())
             {
-                return await connectionServiceCBFEM.GetPlasticAnalysisResultsAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken);
+                return connectionServiceCBFEM.GetPlasticAnalysisResults(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken);
             }
             else
             {
-                return (await connectionServiceCBFEM.PlasticAnalysisAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken)).results;
+                return (await connectionServiceCBFEM.PlasticAnalysisAsync(connectionInProject, new ConModeler.ConnectionPlugIn.CheckSetupData(), cancellationToken));
             }
         }
 

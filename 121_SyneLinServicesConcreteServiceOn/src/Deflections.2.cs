@@ -54,19 +54,19 @@ namespace SyneLin.Services.Concrete.ServiceOne
       // current directory. Each call adds a block that ends with a blank line.
       using (StreamWriter streamWriter = File.AppendText("SyneLin.Services.Concrete.log"))
       {
-        streamWriter.WriteLine("Loads from " + loadCase.GetName());
+        streamWriter.WriteLine("Loads from " + loadCase.Name);
         foreach (ILoadInPoint loadInPoint in loadCaseWithLoad.GetLoadsInPoint())
           streamWriter.WriteLine("LoadInPoint: " + (object) loadInPoint.Point.X + "\t" + (object) loadInPoint.Fx + "\t" + (object) loadInPoint.Fy + "\t" + (object) loadInPoint.Fz + "\t" + (object) loadInPoint.Mx + "\t" + (object) loadInPoint.My + "\t" + (object) loadInPoint.Mz);
         // X is multiplied by the line length here, so X is read as a fraction of the line; X =
         // 0.25 on a line of length 8 logs a position of 2.
         foreach (IPointLoadOnLine pointLoadOnLine in loadCaseWithLoad.GetPointLoadsOnLine())
           streamWriter.WriteLine("PointLoadOnLine: " + (object) (pointLoadOnLine.X * pointLoadOnLine.Line.Length) + "\t" + (object) pointLoadOnLine.Fx + "\t" + (object) pointLoadOnLine.Fy + "\t" + (object) pointLoadOnLine.Fz + "\t" + (object) pointLoadOnLine.Mx + "\t" + (object) pointLoadOnLine.My + "\t" + (object) pointLoadOnLine.Mz);
-        foreach (ILoadOnLine loadOnLine in loadCaseWithLoad.GetLoadsOnLine())
+        foreach (ILoadOnLine loadOnLine in loadCaseWithLoad.LoadsOnLine)
         {
           LoadImpulse importedValue = loadOnLine.ImportedValue;
           // Q and R are multiplied by the line length, so the log shows a total per line, not a
           // per-length value; for example Q = 2.5 on a line of length 4 gives 10.
-          streamWriter.WriteLine("TransferedLoad: " + (object) (loadOnLine.Q * loadOnLine.Line.Length) + "\t" + (object) (loadOnLine.R * loadOnLine.Line.Length) + "\t" + loadOnLine.DistanceTransferedLoadsA.ToString() + "\tImportedLoad: " + (object) importedValue.X + "\t" + (object) importedValue.Y + "\t" + (object) importedValue.Z);
+          streamWriter.WriteLine("TransferedLoad: " + (object) (loadOnLine.Q * loadOnLine.Geometry.Length) + "\t" + (object) (loadOnLine.R * loadOnLine.Geometry.Length) + "\t" + loadOnLine.DistanceTransferedLoadsA.ToString() + "\tImportedLoad: " + (object) importedValue.X + "\t" + (object) importedValue.Y + "\t" + (object) importedValue.Z);
         }
         streamWriter.WriteLine("");
       }

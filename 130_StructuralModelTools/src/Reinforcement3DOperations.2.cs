@@ -306,7 +306,7 @@ namespace StructuralModelTools
         {
             sortedMembers = null;
 
-            var designMemmber = rebarParentElementDesignMember.GetDesignMember();
+            var designMemmber = rebarParentElementDesignMember.DesignMember;
             if (designMemmber == null)
             {
                 return -4;
@@ -392,12 +392,12 @@ namespace StructuralModelTools
 
             if (rebarParentElement is IRebarParentElementPolyline3D)
             {
-                return Reinforcement3DOperations.GetRelativePositionAlongPath(rebarParentElement.GetParentElement() as IPolyLine3D, itemIndex, relativePositionOnItem, out relativePositionAlongPath);
+                return Reinforcement3DOperations.GetRelativePositionAlongPath(rebarParentElement.GetParentObject() as IPolyLine3D, itemIndex, relativePositionOnItem, out relativePositionAlongPath);
             }
 
             if (rebarParentElement is IRebarParentElementMember1D)
             {
-                return Reinforcement3DOperations.GetRelativePositionAlongPath(rebarParentElement.GetParentElement() as IMember1D, itemIndex, relativePositionOnItem, out relativePositionAlongPath);
+                return Reinforcement3DOperations.GetRelativePositionAlongPath(rebarParentElement.GetParentObject() as IMember1D, itemIndex, relativePositionOnItem, out relativePositionAlongPath);
             }
 
             if (rebarParentElement is IRebarParentElementDesignMember)

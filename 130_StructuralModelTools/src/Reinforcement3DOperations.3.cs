@@ -13,7 +13,7 @@ namespace StructuralModelTools
         {
             // Builds the member's spine polyline and measures along its segments.
             return Reinforcement3DOperations.GetRelativePositionAlongPath(
-                Reinforcement3DOperations.CalculateMember1DSpine(path), itemIndex, relativePositionOnItem,
+                path.Geometry, itemIndex, relativePositionOnItem,
                 out relativePositionAlongPath);
         }
 
@@ -314,12 +314,12 @@ namespace StructuralModelTools
                 {
                     foreach (GALVENO.StructModel.Structure.IElement1D element in member.Elements1D)
                     {
-                        double length = element.GetElement3D().GetLength();
+                        double length = element.Segment.GetLength();
 
                         // The value is overwritten by GetPerpendigularAt and used only when that
                         // call returns true.
                         double relPosition = -1;
-                        if (element.GetElement3D().GetPerpendigularAt(point, ref relPosition))
+                        if (element.Segment.GetPerpendigularAt(point, ref relPosition))
                         {
                             double elePosition = relPosition * length;
 
@@ -448,8 +448,8 @@ namespace StructuralModelTools
             // The position gets the full point transformation. The hooks take only a direction
             // from the matrix.
             Reinforcement3DOperations.TransformRebarPointToLCS(rebarshape.GetRebarPointPosition(), lcs);
-            Reinforcement3DOperations.TransformRebarHooksToLCS(rebarshape.GetRebarHook1(), lcs);
-            Reinforcement3DOperations.TransformRebarHooksToLCS(rebarshape.GetRebarHook2(), lcs);
+            Reinforcement3DOperations.TransformRebarHooksToLCS(rebarshape.StartBend, lcs);
+            Reinforcement3DOperations.TransformRebarHooksToLCS(rebarshape.EndBend, lcs);
         }
 
         // csharpier-ignore

@@ -33,7 +33,7 @@ namespace StructuralModelTools
             double totalLengthSoFarPrev = 0;
             for (int i = 0; i < elements1D.Count; i++)
             {
-                var segment = elements1D[i].GetLocationGeometryFromNodes();
+                var segment = elements1D[i].Segment;
                 double segmentLength = segment.GetLength();
                 totalLengthSoFarPrev = totalLengthSoFar;
                 totalLengthSoFar += segmentLength;
@@ -150,7 +150,7 @@ namespace StructuralModelTools
         public static void GetSegmentAtPosition(this IMember1D member1D, double relativePositionAlongMember1D, out ISegment3D current, out double relativePositionOnCurrent, out int inxOfCurrent, out ISegment3D next, out double relativePositionOnNext, out int inxOfNext)
         {
             // The relative position applies along the member's centre line, not along its spans.
-            member1D.GetCenterLine().GetSegmentAtPosition(relativePositionAlongMember1D, out current, out relativePositionOnCurrent, out inxOfCurrent, out next, out relativePositionOnNext, out inxOfNext);
+            member1D.Geometry.GetSegmentAtPosition(relativePositionAlongMember1D, out current, out relativePositionOnCurrent, out inxOfCurrent, out next, out relativePositionOnNext, out inxOfNext);
         }
 
         public static void GetMember1DAtPosition(this IRebarParentElementDesignMember rebarParentElementDesignMember, double relativePositionAlongPath, out IMember1D current, out double relativePositionOnCurrent, out int inxOfCurrent, out IMember1D next, out double relativePositionOnNext, out int inxOfNext)

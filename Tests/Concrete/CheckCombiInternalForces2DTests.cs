@@ -17,6 +17,8 @@ namespace Tests.Concrete
             public LoadCaseType LoadType => default;
             public bool IsPermanentRheoligical => false;
             public IList<ILoadOnSurface> LoadsOnSurface => null;
+            public IList<ILoadOnLine> LoadsOnLine => null;
+            public SyneLin.OpenModel.Loading.LoadCaseSubType SubType => default;
             public void Modify() { }
             public void NotifyAllChanges() { }
         }

@@ -50,6 +50,8 @@ namespace Tests.Detail
             public LoadCaseType LoadType => default;
             public bool IsPermanentRheoligical => false;
             public IList<ILoadOnSurface> LoadsOnSurface { get; } = new List<ILoadOnSurface>();
+            public IList<ILoadOnLine> LoadsOnLine => null;
+            public SyneLin.OpenModel.Loading.LoadCaseSubType SubType => default;
             public Guid ContainerID => Guid.Empty;
             public void Modify() { }
             public void NotifyAllChanges() { }

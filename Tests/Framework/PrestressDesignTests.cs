@@ -19,6 +19,8 @@ namespace Tests.Framework
             public LoadCaseType LoadType { get; set; }
             public bool IsPermanentRheoligical => false;
             public IList<ILoadOnSurface> LoadsOnSurface => null;
+            public IList<ILoadOnLine> LoadsOnLine => null;
+            public SyneLin.OpenModel.Loading.LoadCaseSubType SubType => default;
         }
 
         private class DesignMember : ElementBase, IDesignMember

@@ -23,6 +23,7 @@ namespace Tests.Framework
 
         private class Data : IPresentationData
         {
+            public SyneLin.IIdeaProject Project => null;
             public IContainerStorage Model { get; set; }
             public int SubStructureId => 1;
             public SyneLin.WsLibCssService.MaterialType MaterialType => default;
@@ -31,6 +32,7 @@ namespace Tests.Framework
             public int ExtremeLoadCaseId => 0;
             public PrideZa.Structure.Results.Results Results => null;
             public StructureModelType ModelType => default;
+            public GALVENO.StructModel.Structure.ISubStructure SubStructure => null;
         }
 
         private class Scene : IDataModel

@@ -17,6 +17,7 @@ namespace Tests.Misc
         {
             public string GrpcControlPort { get; set; }
             public string AutomationClientId { get; set; }
+            public string ProjectDirectory { get; set; }
         }
 
         private class Recorder : IContainerProvider, IGrpcCommunicator, IGrpcCommunicationCommonInterface, IEventAggregatorWrapper

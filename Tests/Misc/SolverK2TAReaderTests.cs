@@ -20,6 +20,7 @@ namespace Tests.Misc
             public TypeResults TypeResults { get; set; }
             public IResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
             public SelectionItemList SelectionItemList { get; } = new SelectionItemList();
+            public int Stage { get; set; }
         }
 
         private class Storage : IResultsStorage

@@ -74,6 +74,7 @@ namespace Tests.Programs
 			public double EccentricityEndZ => 0;
 			public CardinalPoints CardinalPoints { get; set; }
 			public void SetEccentricityReference(EccentricityReference eccentricityReference) { }
+			public void SetCrossSection(ICrossSection crossSection) { }
 			public void Modify() { }
 			public void NotifyAllChanges() { }
 		}
@@ -103,6 +104,8 @@ namespace Tests.Programs
 			public LoadCaseType LoadType => default;
 			public bool IsPermanentRheoligical => false;
 			public IList<ILoadOnSurface> LoadsOnSurface => null;
+			public IList<ILoadOnLine> LoadsOnLine => null;
+			public SyneLin.OpenModel.Loading.LoadCaseSubType SubType => default;
 			public void Modify() { }
 			public void NotifyAllChanges() { }
 		}
@@ -133,6 +136,7 @@ namespace Tests.Programs
 		{
 			public IStructuralModel StructuralModel { get; } = new Model();
 			public CI.ProjectData.IProjectData ProjectData { get; set; }
+			public string ModelName { get; set; }
 		}
 
 		// a result member is found by id among the members, a result element through the member

@@ -36,6 +36,7 @@ namespace Tests.SMember
             public string Name => null;
             public IDictionary<int, IRebarBaseGroup> RebarGroups => null;
             public IDictionary<int, IRebarStirrupGroup> StirrupGroups => null;
+            public IDesignMember Member => null;
             public void RemoveRebarGroup(int groupId) { }
             public void RemoveStirrupGroup(int groupId) { }
             public object CreateShallowCopy() => MemberwiseClone();
@@ -81,6 +82,7 @@ namespace Tests.SMember
             public double EccentricityEndZ => 0;
             public CardinalPoints CardinalPoints { get; set; }
             public void SetEccentricityReference(EccentricityReference eccentricityReference) { }
+            public void SetCrossSection(ICrossSection crossSection) { }
             public void Modify() { }
             public void NotifyAllChanges() { }
         }

@@ -27,6 +27,7 @@ namespace Tests.StructuralModel
             public double EccentricityEndZ => 0;
             public CardinalPoints CardinalPoints { get; set; }
             public void SetEccentricityReference(EccentricityReference eccentricityReference) { }
+            public void SetCrossSection(ICrossSection crossSection) { }
             public void Modify() { }
             public void NotifyAllChanges() { }
         }

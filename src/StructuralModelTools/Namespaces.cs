@@ -90,6 +90,7 @@ namespace StructuralModelTools.Creator.Manager { }
 namespace StructuralModelTools.Creator.Reinf { }
 namespace StructuralModelTools.Creator.StructuralMembers.Load { }
 namespace StructuralModelTools.Creator.StructuralMembers.ReinforcementGroup { }
+namespace StructuralModelTools.Creator.Validators { }
 namespace StructuralModelTools.Creator.XsParameters { }
 namespace StructuralModelTools.DataModel { }
 namespace StructuralModelTools.DesignReport { }

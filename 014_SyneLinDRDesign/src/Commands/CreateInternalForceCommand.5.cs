@@ -72,9 +72,9 @@ namespace SyneLin.DRDesign.Commands
                     if (beginFrame == null || DoubleEx.IsZero(beginFrame.Position))
                     {
                         var ifSPoint = new InternalForce();
-                        ifSPoint.S1_2D = -firstPointForces.S1_2D;
+                        ifSPoint.Vy = -firstPointForces.Vy;
                         ifSPoint.N = firstPointForces.N;
-                        ifSPoint.S3_2D = -firstPointForces.S3_2D;
+                        ifSPoint.Mz = -firstPointForces.Mz;
                         var firstInternalForce = ifSPoint;
                         CreatePointImpulseLoads(scriptExecutionContext, inputData, drModel, calcCase, firstInternalForce, member1DAttribute.Member1D, firstPosition, actualRegion, group);
 
@@ -82,9 +82,9 @@ namespace SyneLin.DRDesign.Commands
                     else if (DoubleEx.IsGreaterOrEqual(firstPosition, beginFrame.Position, 1e-10))
                     {
                         var ifSPoint = new InternalForce();
-                        ifSPoint.S1_2D = -firstPointForces.S1_2D;
+                        ifSPoint.Vy = -firstPointForces.Vy;
                         ifSPoint.N = firstPointForces.N;
-                        ifSPoint.S3_2D = -firstPointForces.S3_2D;
+                        ifSPoint.Mz = -firstPointForces.Mz;
                         var lineForceInitial = ifSPoint;
                         CreateLineImpulseLoads(scriptExecutionContext, drModel, calcCase, -1, lineForceInitial, member1DAttribute.Member1D, firstPosition, group, beginFrame.SolverData);
                     }
@@ -92,8 +92,8 @@ namespace SyneLin.DRDesign.Commands
                     {
 
                         var startForce = InternalForce.Create(firstPosition, posXForces[1].Position, beginFrame.Position, firstPointForces, posXForces[1].InternalForce);
-                        startForce.S1_2D = startForce.S1_2D * -1;
-                        startForce.S3_2D = startForce.S3_2D * -1;
+                        startForce.Vy = startForce.Vy * -1;
+                        startForce.Mz = startForce.Mz * -1;
                         CreateLineImpulseLoads(scriptExecutionContext, drModel, calcCase, -1, startForce, member1DAttribute.Member1D, beginFrame.Position, group, beginFrame.SolverData);
                     }
 
@@ -145,9 +145,9 @@ namespace SyneLin.DRDesign.Commands
                     if (endFrame == null || DoubleEx.IsZero(endFrame.Position))
                     {
                         var ifSPoint = new InternalForce();
-                        ifSPoint.S1_2D = firstPointForces.S1_2D;
+                        ifSPoint.Vy = firstPointForces.Vy;
                         ifSPoint.N = -firstPointForces.N;
-                        ifSPoint.S3_2D = firstPointForces.S3_2D;
+                        ifSPoint.Mz = firstPointForces.Mz;
                         var interalForce = ifSPoint;
                         CreatePointImpulseLoads(scriptExecutionContext, inputData, drModel, calcCase, interalForce, member1DAttribute.Member1D, firstPosition, actualRegion, group);
                     }
@@ -155,9 +155,9 @@ namespace SyneLin.DRDesign.Commands
                     else if (DoubleEx.IsLessOrEqual(firstPosition, endFrame.Position, 1e-10))
                     {
                         var ifSPoint = new InternalForce();
-                        ifSPoint.S1_2D = firstPointForces.S1_2D;
+                        ifSPoint.Vy = firstPointForces.Vy;
                         ifSPoint.N = -firstPointForces.N;
-                        ifSPoint.S3_2D = firstPointForces.S3_2D;
+                        ifSPoint.Mz = firstPointForces.Mz;
                         var internalForce = ifSPoint;
                         CreateLineImpulseLoads(scriptExecutionContext, drModel, calcCase, -1, internalForce, member1DAttribute.Member1D, firstPosition, group, endFrame.SolverData);
                     }

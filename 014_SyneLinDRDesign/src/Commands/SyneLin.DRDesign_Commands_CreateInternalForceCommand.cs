@@ -141,7 +141,7 @@ namespace SyneLin.DRDesign.Commands
             ICrossSection crossSection = CrossSectionLibs.Instance.FindCrossSection(context.ProjectFile, attribute.CrossSectionLib1);
             if (crossSection != null)
             {
-              Rect bounds = crossSection.BoundingRect;
+              Rect bounds = crossSection.Bounds;
               double num = !nullable1.HasValue ? bounds.Width : Math.Min(bounds.Width, nullable1.Value);
               nullable1 = new double?(num);
             }
@@ -151,7 +151,7 @@ namespace SyneLin.DRDesign.Commands
             ICrossSection crossSection = CrossSectionLibs.Instance.FindCrossSection(context.ProjectFile, attribute.CrossSectionLib2);
             if (crossSection != null)
             {
-              Rect bounds = crossSection.BoundingRect;
+              Rect bounds = crossSection.Bounds;
               double num = !nullable1.HasValue ? bounds.Width : Math.Min(bounds.Width, nullable1.Value);
               nullable1 = new double?(num);
             }

@@ -42,7 +42,7 @@ namespace MemberStoreReducers
             ContainerStorageImmutable storage = context as ContainerStorageImmutable;
             var loadCaseContainer = storage.GetContainer<IStructureLoadCase>();
 
-            loadCaseContainer.TryGetLoadCase((action as LoadOnLineAction).POID, out var oldLoadCase);
+            loadCaseContainer.TryGetValue((action as LoadOnLineAction).POID, out var oldLoadCase);
 
             // Only the shallow copy is changed and put back, so the stored load case is replaced
             // rather than mutated in place.

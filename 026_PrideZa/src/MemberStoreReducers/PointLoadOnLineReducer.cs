@@ -42,7 +42,7 @@ namespace MemberStoreReducers
             ContainerStorageImmutable storage = context as ContainerStorageImmutable;
             var loadCaseContainer = storage.GetContainer<IStructureLoadCase>();
 
-            loadCaseContainer.TryGetLoadCase((action as PointLoadOnLineAction).POID, out var oldLoadCase);
+            loadCaseContainer.TryGetValue((action as PointLoadOnLineAction).LoadCaseId, out var oldLoadCase);
 
             var newLoadCase = ModelItemHelper.CreateShallowCopy(oldLoadCase);
             var loadsOnLine = newLoadCase.GetPointLoadsOnLine().ToList();

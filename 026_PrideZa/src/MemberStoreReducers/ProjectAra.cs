@@ -201,9 +201,9 @@ namespace MemberStoreReducers
             // A shallow copy is stored instead of the action's object, so later changes to the
             // object held by the action do not reach the model.
             var newObj = ModelItemHelper.CreateShallowCopy<IFireExposureInSubStructure>(updateAction.FireExposure);
-            container.Update(newObj, newObj.Uid, true);
+            container.Update(newObj, newObj.Id, true);
 
-            changelog.Add(() => ObjectDiff.Create(newObj.Uid, newObj.GetType(), PropertyChangeType.Updated));
+            changelog.Add(() => ObjectDiff.Create(newObj.Id, newObj.GetType(), PropertyChangeType.Updated));
         }
     }
 }

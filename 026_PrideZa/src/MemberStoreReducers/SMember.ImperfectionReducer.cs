@@ -54,7 +54,7 @@ namespace MemberStoreReducers
 
 				foreach (var eigenValueResults in lbaResults.EigenValueResults)
 				{
-					_ = loadCases.CopyLoaStrcuturesIfNeeded(eigenValueResults.Key, out IStructureLoadCase loaStructure);
+					_ = loadCases.TryGetValue(eigenValueResults.Key, out IStructureLoadCase loaStructure);
 					// Work only happens when there is no imperfection or the first one is short;
 					// the other imperfections are padded only when this condition triggers.
 					if (loaStructure.Imperfections.Count == 0 || loaStructure.Imperfections[0].ImperfectionValues.Count < eigenValueResults.Value.Count)
@@ -94,7 +94,7 @@ namespace MemberStoreReducers
 				return;
 			}
 
-			_ = loadCases.CopyLoaStrcuturesIfNeeded((action as ImperfectionAction).CaseId, out IStructureLoadCase lc);
+			_ = loadCases.TryGetValue((action as ImperfectionAction).LoadCaseId, out IStructureLoadCase lc);
 			lc = ModelItemHelper.CreateShallowCopy(lc);
 			var oldImperfections = lc.Imperfections.ToList();
 

@@ -220,7 +220,7 @@ namespace ValroTra
 			// Anonymous types compare by the values of their members. The GUI refresh runs only
 			// when one of these five values differs from the previous state. A null
 			// AppStateNotPersistent yields null for both drawing setups instead of throwing.
-			store.DistinctUntilChanged((State s) => new { s.Project, s.SelectedItem, s.ShowContainerById, DrawingSetup = s.AppStateNotPersistent?.DrawingSetup, ResultsDrawingSetup = s.AppStateNotPersistent?.ResultsDrawingSetup }).Subscribe(delegate(State state)
+			store.DistinctUntilChanged((State s) => new { s.Project, s.SelectedItems, s.ShowContainerById, DrawingSetup = s.AppStateNotPersistent?.DrawingSetup, ResultsDrawingSetup = s.AppStateNotPersistent?.ResultsDrawingSetup }).Subscribe(delegate(State state)
 			{
 				presentationService.GuiRefreshNeeded(state, skipStart: false);
 			});
@@ -236,7 +236,7 @@ namespace ValroTra
 			ISharedSettingsFactory sharedSettingsFactory = containerProvider.Resolve<ISharedSettingsFactory>();
 			// Automation is set up only when a gRPC port is configured. The port text must parse
 			// as an int or int.Parse throws.
-			if (!string.IsNullOrEmpty(instance.GrpcPort))
+			if (!string.IsNullOrEmpty(instance.GrpcControlPort))
 			{
 				PrideZa.Plugin.IBIMPluginClient<PrideZa.Plugin.IApplicationBIM> automationHosting = containerProvider.Resolve<PrideZa.Plugin.IBIMPluginClient<PrideZa.Plugin.IApplicationBIM>>();
 				automationHosting.OnAppUpdated += delegate(object sender, PrideZa.Plugin.ISEventArgs e)
@@ -255,11 +255,11 @@ namespace ValroTra
 						eventAggregator.GetEvent<GALVENO.UI.Common.Events.StatusMessageEvent>().Publish(new StatusMessagePayload(statusMessage, 5));
 					}, System.Windows.Threading.DispatcherPriority.Normal);
 				};
-				_logger.Debug("Automation port: " + instance.GrpcPort, (Action<IEventBuilder>)null);
+				_logger.Debug("Automation port: " + instance.GrpcControlPort, (Action<IEventBuilder>)null);
 				// The continuation reads t.Exception, so a failed connect is observed and logged
 				// here instead of being thrown. Connecting and hosting run independently; a
 				// failure in one does not stop the other.
-				Task grpcTask = containerProvider.Resolve<GrpcClient>().ConnectAsync(instance.ClientId, int.Parse(instance.GrpcPort)).ContinueWith(delegate(Task t)
+				Task grpcTask = containerProvider.Resolve<GrpcClient>().ConnectAsync(instance.AutomationClientId, int.Parse(instance.GrpcControlPort)).ContinueWith(delegate(Task t)
 				{
 					if (t.Exception != null)
 					{
@@ -268,7 +268,7 @@ namespace ValroTra
 					}
 					_logger.Debug("Automation client connected.", (Action<IEventBuilder>)null);
 				});
-				Task task2 = automationHosting.RunAsync(instance.ClientId).ContinueWith(delegate(Task t)
+				Task task2 = automationHosting.RunAsync(instance.AutomationClientId).ContinueWith(delegate(Task t)
 				{
 					if (t.Exception != null)
 					{

@@ -46,7 +46,7 @@ namespace ValroTra
 
 				Update(conn, contract, libEnti);
 
-				var name = conn.GetName() + ".xml";
+				var name = conn.Name + ".xml";
 				// A name with characters not allowed in file names falls back to the id, e.g.
 				// "A/B" with id 7 becomes "Connection_7.xml".
 				if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
@@ -84,16 +84,16 @@ namespace ValroTra
 				// New keys continue after the highest key of the first contract, so merged entries
 				// don't collide. For example, keys {1, 2} give i = 2, and the next connection's
 				// entries are added as 3, 4. Keys of later contracts are ignored.
-				int i = contract.ConnectionData.Keys.DefaultIfEmpty(0).Max();
+				int i = contract.Connections.Keys.DefaultIfEmpty(0).Max();
 				foreach (var conn in connections.Skip(1))
 				{
 					var (_, contractX) = ReadConDataDefinition(modelInfo, conn);
 
 					Update(conn, contractX, libEnti);
 
-					foreach (var item in contractX.ConnectionData.Values)
+					foreach (var item in contractX.Connections.Values)
 					{
-						contract.ConnectionData.Add(++i, item);
+						contract.Connections.Add(++i, item);
 					}
 				}
 
@@ -131,10 +131,10 @@ namespace ValroTra
 		{
 			// Only the first connection entry is renamed. A contract without entries or without a
 			// header keeps its name.
-			var connData = contract.ConnectionData?.Values.FirstOrDefault();
+			var connData = contract.Connections?.Values.FirstOrDefault();
 			if (connData?.Header != null)
 			{
-				connData.Header.Name = connPoint.GetName();
+				connData.Header.Name = connPoint.Name;
 			}
 
 			// The library goes in before the transforms, and identifiers are fixed right after
@@ -157,13 +157,13 @@ namespace ValroTra
 			// ID.
 			var beamData = GetMembers(contract).ToArray();
 
-			var members = beamData.Where(item => item.BeamID >= 32750)?.ToArray();
+			var members = beamData.Where(item => item.Id >= 32750)?.ToArray();
 			if (members?.Length > 0)
 			{
 				foreach (var member in members)
 				{
 					// The lowest positive ID still free among all members of the contract.
-					member.BeamID = MaxMemberKey(beamData);
+					member.Id = MaxMemberKey(beamData);
 				}
 			}
 		}
@@ -174,8 +174,8 @@ namespace ValroTra
 			if (libEntityRepository is SyneLin.WsLibCssService.LibraryEntities.WsLibEntityRepository cssService)
 			{
 				contract.SSLibraryData = cssService.SubLibraryData;
-				contract.CrossSectionData = cssService.CrossSectionLibraryData;
-				contract.MaterialsData = cssService.MaterialsLibraryData;
+				contract.CrossSection = cssService.CrossSectionLibraryData;
+				contract.Material = cssService.MaterialsLibraryData;
 			}
 		}
 
@@ -235,13 +235,13 @@ namespace ValroTra
 			}
 		}
 
-		private static IEnumerable<ConModeler.ConnectionPlugIn.BeamData> GetMembers(ConModeler.Data.ConDataContract contract) => contract.ConnectionData.Values.SelectMany(conn => conn.MembersData.Values);
+		private static IEnumerable<ConModeler.ConnectionPlugIn.BeamData> GetMembers(ConModeler.Data.ConDataContract contract) => contract.Connections.Values.SelectMany(conn => conn.MembersData.Values);
 
 		/// <summary>
 		/// Collects operations of one command kind, picked by its Guid, from every connection in
 		/// the contract.
 		/// </summary>
-		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetOperations(ConModeler.Data.ConDataContract contract, Guid operationGuid) => contract.ConnectionData.Values.SelectMany(conn => conn.OperationsData.Values.Where(op => op.Guid == operationGuid));
+		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetOperations(ConModeler.Data.ConDataContract contract, Guid operationGuid) => contract.Connections.Values.SelectMany(conn => conn.OperationsData.Values.Where(op => op.Guid == operationGuid));
 
 		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetAddedMembers(ConModeler.Data.ConDataContract contract) => GetOperations(contract, SyneLin.Connections.ConnectionCmdTypes.AddedMemberCommandGuid);
 
@@ -255,7 +255,7 @@ namespace ValroTra
 		internal static int MaxMemberKey(ICollection<ConModeler.ConnectionPlugIn.BeamData> members)
 		{
 			var i = 1;
-			while (members.Any(member => member.BeamID == i))
+			while (members.Any(member => member.Id == i))
 				i++;
 			return i;
 		}

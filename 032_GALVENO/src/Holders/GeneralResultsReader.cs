@@ -140,10 +140,10 @@ namespace Holders
         {
             using (var reader = new FileReaderWriter(analysisModel.ResultsPath + ResultsFileNames.TemperaturesAllSteps, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
             {
-                int count = ResultSettings.Selection.Items.Count;
+                int count = ResultSettings.SelectionItemList.List.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    IModelItem item = ResultSettings.Selection.Items[i];
+                    IModelItem item = ResultSettings.SelectionItemList.List[i];
                     float[] values = null;
                     // Null entries in the selection are skipped and get no stored results.
                     if (item == null)
@@ -175,7 +175,7 @@ namespace Holders
                     float[] allValues = new float[m_countSteps];
                     foreach (var selectItem in selectItems)
                     {
-                        info.ModelItem = item;
+                        info.ItemStruct = item;
                         info.TotalSteps = (int)m_countSteps;
                         int steps = GetCountSteps(ResultSettings.TypeResults, reader, members, selectItem);
                         info.Count = info.Count + steps;
@@ -188,11 +188,11 @@ namespace Holders
                         offset += info.CountValues;
                     }
 
-                    itemResults.SetResults(info, allValues, ids, null, false);
+                    itemResults.AddResults(info, allValues, ids);
                     // A null storage still lets the file be read; the results are simply not kept.
                     if (resultsStorage != null)
                     {
-                        resultsStorage.AddResults(item, itemResults);
+                        resultsStorage.AddItemResults(item, itemResults);
                     }
                 }
             }

@@ -3,7 +3,7 @@ using System.Windows.Controls.Primitives;
 
 namespace PrideZa.SMember.Services;
 
-public interface IPresentationService
+public partial interface IPresentationService
 {
     /// <summary>
     /// When zoomAll is true, the view is also fitted to the whole model after rendering. When it is

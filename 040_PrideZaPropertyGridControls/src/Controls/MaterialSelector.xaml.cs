@@ -72,7 +72,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 				select e).ToList();
 			// A feed update redraws from the store's current state, not from the state captured at
 			// initialization, so later parameter changes still apply.
-			OnStateChanged(base.Store.State);
+			OnStateChanged(base.State);
 		}, (Exception ex) => throw new InvalidOperationException("Failed to load materials", ex));
 		// The list is also filled once from the feed's current value, so the combobox has options
 		// before any update arrives.

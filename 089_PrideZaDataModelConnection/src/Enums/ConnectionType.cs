@@ -14,5 +14,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Bolted.
         /// </summary>
         Bolted,
+        Flush, Extended, IShape, UShape,
     }
 }

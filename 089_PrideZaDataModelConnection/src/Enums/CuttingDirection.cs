@@ -13,5 +13,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Direction is perpendicular with a chosen plate
         /// </summary>
         Perpendicular,
+        Above, Below, Horizontal, Vertical,
     }
 }

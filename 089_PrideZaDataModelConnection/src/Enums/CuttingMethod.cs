@@ -21,5 +21,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Bolts cutting a chain of plates in a defined plane surroundings are created
         /// </summary>
         MitreCut,
+        Cope, NotchedEndCope, Unknown, RectangularContouringCut, Radial, Plasma, Autogen, Mitre,
     }
 }

@@ -13,5 +13,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Bolts are cut from the farther side
         /// </summary>
         Farther,
+        PositiveSection, NegativeSection, Left, Right,
     }
 }

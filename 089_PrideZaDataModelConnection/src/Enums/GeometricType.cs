@@ -13,6 +13,7 @@ namespace PrideZa.DataModel.Connection.Enums
         /// <summary>
         /// T-stub do not have to be full.
         /// </summary>
-        Ended
+        Ended,
+        Line, Polyline, Datum
     }
 }

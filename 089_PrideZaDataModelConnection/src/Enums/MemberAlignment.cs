@@ -14,5 +14,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// To member plate - bolts will be aligned with member plate.
         /// </summary>
         ToMemberPlate,
+        CenterLine, Centered, Corner,
     }
 }

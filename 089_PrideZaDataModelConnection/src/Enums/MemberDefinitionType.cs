@@ -13,5 +13,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Vector 3D usually calculated for member´s local axis z.
         /// </summary>
         Vector3D,
+        FromPoint, PointAndAngle, AxesEnd,
     }
 }

@@ -34,5 +34,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Member dimensions are calculated from top of steel.
         /// </summary>
         TopOfSteel,
+        Absolute, BottomAndLeft, BottomAndRight, Center, FirstAndLastBoltsCentroids, LeftAndTop, LineBoltRows, MemberFaces, MemberProjections, PlateEdges, PlateGrid, TopAndRight,
     }
 }

@@ -24,5 +24,6 @@ namespace PrideZa.DataModel.Connection.Enums
         /// Center.
         /// </summary>
         Center,
+        Left, Right, LeftContinuous,
     }
 }

@@ -24,7 +24,7 @@ internal class LicenseConfigurationStorage : IConfigurationStorage
         _jsonStorage = jsonStorage;
     }
 
-    private static readonly IIdeaLogger _logger = IdeaLogger.Logger.ForContext<LicenseConfigurationStorage>();
+    private static readonly IIdeaLogger _logger = IdeaLoggerFactory.Create<LicenseConfigurationStorage>();
 
     /// <inheritdoc />
     public IConfigurationOptionsV2 LoadConfigurationOptions()
@@ -56,12 +56,12 @@ internal class LicenseConfigurationStorage : IConfigurationStorage
             _logger.Debug($"Options after change {optionsAfter}");
             SeatConfigurationV2 xmlOptions = new SeatConfigurationV2
             {
-                AutoCheckin = optionsAfter.KeepSeatReserved,
-                ComponentSettings = optionsAfter.ActiveFeatures.ToDictionary(x => x.Key.ToString(), x => x.Value)
+                KeepSeatReserved = optionsAfter.KeepSeatReserved,
+                ActiveFeatures = optionsAfter.ActiveFeatures.ToDictionary(x => x.Key.ToString(), x => x.Value)
             };
 
             // save local
-            _xmlStorage.SetOptions(xmlOptions);
+            _xmlStorage.StoreLicenseOptions(xmlOptions);
             _logger.Debug("Option storage is saved");
 
             // Runs only after the local save, so other processes that reload on this notice read
@@ -86,8 +86,8 @@ internal class LicenseConfigurationStorage : IConfigurationStorage
             {
                 var seatConfigurationV2 = new ConfigurationOptions
                 {
-                    KeepSeatReserved = seatRepo.AutoCheckin,
-                    ActiveFeatures = seatRepo.ComponentSettings.Select(x => new KeyValuePair<FeatureId?, bool>(ParseFeatureId(x.Key), x.Value)).Where(x => x.Key.HasValue).ToDictionary(x => x.Key.Value, x => x.Value)
+                    KeepSeatReserved = seatRepo.KeepSeatReserved,
+                    ActiveFeatures = seatRepo.ActiveFeatures.Select(x => new KeyValuePair<FeatureId?, bool>(ParseFeatureId(x.Key), x.Value)).Where(x => x.Key.HasValue).ToDictionary(x => x.Key.Value, x => x.Value)
                     };
                 _logger.Debug($"Load configuration {seatConfigurationV2}");
                 return seatConfigurationV2;

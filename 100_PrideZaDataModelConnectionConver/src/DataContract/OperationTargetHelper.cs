@@ -16,17 +16,17 @@ namespace PrideZa.DataModel.Connection.Converters.DataContract
         {
             return referenceEntity.PartType switch
             {
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_None when referenceEntity.ActualId == 0 => null,
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_Beam when referenceEntity.ActualId == 0 => null,
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_Beam => new Entities.MemberTarget()
+                ConModeler.ConnectionPlugIn.RequiredPartType.None when referenceEntity.ActualId == 0 => null,
+                ConModeler.ConnectionPlugIn.RequiredPartType.Beam when referenceEntity.ActualId == 0 => null,
+                ConModeler.ConnectionPlugIn.RequiredPartType.Beam => new Entities.MemberTarget()
                 {
                     Member = memberMap[referenceEntity.ActualId]
                 },
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_Plate => new Entities.PlateTarget()
+                ConModeler.ConnectionPlugIn.RequiredPartType.Plate => new Entities.PlateTarget()
                 {
                     PlateIndex = referenceEntity.ActualId
                 },
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_BeamAndItsPlate or ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_AnyBeam or ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_AnyPlate
+                ConModeler.ConnectionPlugIn.RequiredPartType.PlateOfBeam or ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_AnyBeam or ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_AnyPlate
                 => throw new System.NotSupportedException(),
                 _ => throw new System.Runtime.CompilerServices.SwitchExpressionException(nameof(referenceEntity.PartType))
             };
@@ -45,17 +45,17 @@ namespace PrideZa.DataModel.Connection.Converters.DataContract
             // than these throw.
             return referenceEntity.PartType switch
             {
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_None => null,
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_Beam => new Entities.MemberTarget()
+                ConModeler.ConnectionPlugIn.RequiredPartType.None => null,
+                ConModeler.ConnectionPlugIn.RequiredPartType.Beam => new Entities.MemberTarget()
                 {
                     Member = memberMap[beamId]
                 },
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_BeamAndItsPlate => new Entities.MemberPlateTarget()
+                ConModeler.ConnectionPlugIn.RequiredPartType.PlateOfBeam => new Entities.MemberPlateTarget()
                 {
                     Member = memberMap[beamId],
                     PlateIndex = plateId
                 },
-                ConModeler.ConnectionPlugIn.RequiredPartType.m_rpt_Plate => new Entities.PlateTarget()
+                ConModeler.ConnectionPlugIn.RequiredPartType.Plate => new Entities.PlateTarget()
                 {
                     PlateIndex = referenceEntity.ActualId
                 },

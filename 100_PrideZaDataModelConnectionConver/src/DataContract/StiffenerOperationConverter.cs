@@ -82,10 +82,10 @@ public class StiffenerOperationConverter : IOperationConverter
 				result = PlateSide.Right;
 				break;
 			case PlateSideCode.Up:
-				result = PlateSide.Up;
+				result = PlateSide.UpperSide;
 				break;
 			case PlateSideCode.Down:
-				result = PlateSide.Down;
+				result = PlateSide.LowerSide;
 				break;
 			default:
 				throw new System.Runtime.CompilerServices.SwitchExpressionException(nameof(plateSideCode));

@@ -35,12 +35,12 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
                 PlateTarget pt => new SelectOpCmdWithFilterSwitchProp 
                 { 
                     ActualId = pt.PlateIndex, 
-                    PartType = RequiredPartType.Connection 
+                    PartType = RequiredPartType.Plate 
                 },
                 null => new SelectOpCmdWithFilterSwitchProp 
                 { 
                     ActualId = operationTarget == null ? 0 : memberIdMap[operationTarget.Id], 
-                    PartType = RequiredPartType.Man 
+                    PartType = RequiredPartType.None 
                 }
             };
         }
@@ -64,7 +64,7 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
                 PlateTarget pt => new SelectOpCmdWithFilterSwitchProp 
                 { 
                     ActualId = pt.PlateIndex, 
-                    PartType = RequiredPartType.Connection 
+                    PartType = RequiredPartType.Plate 
                 },
                 null => new SelectOpCmdWithFilterSwitchProp { ActualId = 0 }
             };

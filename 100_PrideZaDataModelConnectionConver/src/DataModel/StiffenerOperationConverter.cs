@@ -65,7 +65,7 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
             {
                 PlateSide.Left => PlateSideCode.Left,
                 PlateSide.Right => PlateSideCode.Right,
-                PlateSide.Both => PlateSideCode.Both,
+                PlateSide.BothSides => PlateSideCode.Both,
                 PlateSide.LeftContinuous => PlateSideCode.LeftContinuous,
             };
         }

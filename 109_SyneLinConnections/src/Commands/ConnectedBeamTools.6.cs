@@ -203,7 +203,7 @@ namespace SyneLin.Connections.Commands
 		{
 			if(crossSection != null && context != null)
 			{
-				if(crossSection is CssSet || cssSeg.CrossSectionType == CrossSectionType.CssSteelCircularHollow || cssSeg.CrossSectionType == CrossSectionType.CssSteelCircularHollowWithLips)
+				if(crossSection is CssSet || cssSeg.CrossSectionType == CrossSectionType.CssSteelCircleHollow || cssSeg.CrossSectionType == CrossSectionType.CssSteelCircularHollowWithLips)
 				{
 					var minDivision = context.MinDivisionAround;
 					if(context.Angle > 0)

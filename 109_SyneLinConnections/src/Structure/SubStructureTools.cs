@@ -27,7 +27,7 @@ namespace SyneLin.Connections.Structure
 		public static int GetConnectionPointIndex(this IDesignMemberInSubStructure dm, IConnectionPoint cp)
 		{
 			int i = -1;
-			foreach (var iConnectionPoint in dm.Geometry.ConnectionPoints)
+			foreach (var iConnectionPoint in dm.ConnectionPoints)
 			{
 				i++;
 				if (iConnectionPoint.Id == cp.Id)

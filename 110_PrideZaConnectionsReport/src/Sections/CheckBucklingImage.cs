@@ -188,7 +188,7 @@ namespace PrideZa.Connections.Report.Sections
             {
                 ActualIdLoadCase = loadCaseIndex,
                 ActualItemBucklingTable = modeIndex,
-                SelectedTable = CheckSetupData.TypeTable.BucklingAnalysis
+                SelectedTable = CheckSetupData.TypeTable.Buckling
             };
         }
 
@@ -206,7 +206,7 @@ namespace PrideZa.Connections.Report.Sections
                 ActualIdLoadCase = loadCaseIndex,
                 DrawMesh = false,
                 ResultNodesElements = eResultNodesElements.Off,
-                SelectedPresentation = eSelectedPresentation.BucklingModeSymbol,
+                SelectedPresentation = eSelectedPresentation.ebucklingShape,
             };
         }
 

@@ -29,10 +29,10 @@ namespace Singletons
             string[] splitId = id.Split(';');
 
             // get the object for the first id, the second is the hole opening id
-            var obj = Client.GetObjectFromHandleString(splitId[0]);
+            var obj = Client.GetItemByHandler(splitId[0]);
             if (splitId.Length > 1)
             {
-                obj = Client.GetObjectFromHandleString(splitId[1]);
+                obj = Client.GetItemByHandler(splitId[1]);
             }
 
             // try to process the multicontour hole
@@ -44,7 +44,7 @@ namespace Singletons
                 // Height is the absolute gap between the two cut elevations, in meters, and later
                 // replaces the outline thickness.
                 double height = Units.ToMeters(Math.Abs(beamMultiContourNotch.EndCutElevation - startElevation));
-                plateFactory.WritePlateOutline(Client.GetNotchContour(splitId[0], splitId[1]), plateModel);
+                plateFactory.WritePlateOutline(Client.GetBeamMultiContourNotchPolygon(splitId[0], splitId[1]), plateModel);
                 var lcs = plateModel.LocalCoordinateSystem as OmGeo.CoordSystemByVector;
                 AcGeo.Vector3d normal = new AcGeo.Vector3d(lcs.VecZ.X, lcs.VecZ.Y, lcs.VecZ.Z);
                 AcGeo.Vector3d moveVec = normal.Normalize();
@@ -63,7 +63,7 @@ namespace Singletons
                 origin = origin + centerVec;
                 // Origin was converted back from meters so the offsets could be added in model
                 // units before creating the node.
-                plateModel.OriginNo = Client.CreateNode(origin);
+                plateModel.OriginNo = Client.GetPointId(origin);
                 plateModel.Thickness = height;
                 return plateModel;
             }
@@ -108,7 +108,7 @@ namespace Singletons
                     // matches the rotated notch.
                     matrix.Rotate(beamNotchEx.RotationAngle, matrix.AxisZ);
                     // This origin is replaced below once the local Z axis is known.
-                    plateModel.OriginNo = Client.CreateNode(p1);
+                    plateModel.OriginNo = Client.GetPointId(p1);
 
                     var lcs = new OmGeo.CoordSystemByVector();
                     CiGeo.Vector3D axis = matrix.AxisX;
@@ -123,8 +123,8 @@ namespace Singletons
                     // Depth may be negative, so its absolute value is halved to center the origin
                     // within the cut depth.
                     halfDepth = halfDepth * (Math.Abs(beamNotchEx.Depth) * 0.5);
-                    AcGeo.Vector3d center = new AcGeo.Vector3d(Client.GetConnectionOrigin(plateModel.Id)) + halfDepth;
-                    plateModel.OriginNo = Client.CreateNode(new AcGeo.Point3d(center.X, center.Y, center.Z));
+                    AcGeo.Vector3d center = new AcGeo.Vector3d(Client.GetPoint3D(plateModel.OriginNo)) + halfDepth;
+                    plateModel.OriginNo = Client.GetPointId(new AcGeo.Point3d(center.X, center.Y, center.Z));
                     plateModel.Thickness = Units.ToMeters(Math.Abs(beamNotchEx.Depth));
                     return plateModel;
                 }

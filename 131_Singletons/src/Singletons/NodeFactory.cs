@@ -22,7 +22,7 @@ namespace Singletons
         {
             IdeaNode node = new IdeaNode(id);
             node.Name = ApiObjectIdUtilities.GetNodeName(id);
-            node.Vector = ToIdeaVector3D(Client.GetConnectionOrigin(id));
+            node.Vector = ToIdeaVector3D(Client.GetPoint3D(id));
             return node;
         }
 

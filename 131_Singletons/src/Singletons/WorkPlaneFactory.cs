@@ -32,19 +32,19 @@ namespace Singletons
 
 			Point3d basePoint;
 			Vector3d xAxis, yAxis, zAxis;
-			var mObjectNo = ModelClient.GetObject(items[1]);
+			var mObjectNo = ModelClient.GetItemByHandler(items[1]);
 			if (!(mObjectNo is BeamShortening mBeam))
 				return null;
 
 			(basePoint, xAxis, yAxis, zAxis) =
-				ModelClient.GetCoordinateSystem(items[0], items[1]);
+				ModelClient.GetItemCoordinateSystem(items[0], items[1]);
 
 			// The normal is taken as x cross y rather than the returned z axis.
 			Vector3d vecZ = xAxis.CrossProduct(yAxis);
 			// At the beam end the normal is flipped so it faces the opposite way from the start.
 			if (mBeam.MbEnd == Beam.eEnd.kEnd)
 				vecZ.Inverse();
-			o.Name = ModelClient.GetItemDescription(basePoint);
+			o.Name = ModelClient.GetPointId(basePoint);
 			o.Normal = new IdeaVector3D(vecZ.X, vecZ.Y, vecZ.Z);
 			xAxis.Dispose();
 			yAxis.Dispose();

@@ -23,5 +23,7 @@ namespace CI.Common
 		/// The modeler's data file in <see cref="ModelerDataDirectory"/>.
 		/// </summary>
 		public const string ConnectionWsData = "data.wsdata";
+
+		public const string ConnectionFileExtension = ".ideaCon";
 	}
 }

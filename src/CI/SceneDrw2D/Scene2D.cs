@@ -35,6 +35,22 @@ namespace CI.SceneDrw2D
 
 		public enum TypeCoordinate { XRight_YUp, XRight_YDown }
 
+		/// <summary>Makers of the drawing items.</summary>
+		public static class GraphicLibrary
+		{
+			public static class Path2D
+			{
+				/// <summary>A polyline of line segments through the points; a closed one joins back to the first.</summary>
+				public static CI.GiCL2D.Path2D.Polyline CreatePolyline(IList<Point> points, bool closed)
+				{
+					var polyline = new CI.GiCL2D.Path2D.Polyline { Begin = points[0], IsClosed = closed };
+					foreach (Point point in points.Skip(1))
+						polyline.Segments.Add(new CI.GiCL2D.Path2D.LineSegment { End = point });
+					return polyline;
+				}
+			}
+		}
+
 		/// <summary>Line style: colour, width and dash pattern.</summary>
 		public class Pen
 		{

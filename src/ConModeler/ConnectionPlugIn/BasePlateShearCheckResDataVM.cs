@@ -10,5 +10,7 @@ namespace ConModeler.ConnectionPlugIn
 		public BasePlateShearCheckResDataVM(IUnityContainer container) : base(container)
 		{
 		}
+
+		public double BearingResistance => Wrapper.Data.BearingResistance;
 	}
 }

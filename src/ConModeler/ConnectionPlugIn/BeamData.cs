@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace ConModeler.ConnectionPlugIn
@@ -18,6 +19,24 @@ namespace ConModeler.ConnectionPlugIn
 		[DataMember]
 		public bool Deactive { get; set; }
 
+		/// <summary>
+		/// Id of the command that makes the member.
+		/// </summary>
+		[DataMember]
+		public Guid CommandId { get; set; }
+
+		/// <summary>
+		/// Parameters of the member, as the library command of <see cref="CommandId"/> stores them.
+		/// </summary>
+		[DataMember]
+		public SyneLin.WsLib.LibItemData Data { get; set; }
+
+		/// <summary>
+		/// Whether the member is the bearing member of the connection.
+		/// </summary>
+		[DataMember]
+		public bool IsBearing { get; set; }
+
 		/// <summary>The same flag as <see cref="Deactive"/>, inverted.</summary>
 		public bool IsActive { get => !Deactive; set => Deactive = !value; }
 
@@ -31,6 +50,9 @@ namespace ConModeler.ConnectionPlugIn
 			to.Id = from.Id;
 			to.Name = from.Name;
 			to.IsActive = from.IsActive;
+			to.CommandId = from.CommandId;
+			to.Data = from.Data?.Clone();
+			to.IsBearing = from.IsBearing;
 		}
 	}
 }

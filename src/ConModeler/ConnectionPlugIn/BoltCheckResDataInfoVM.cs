@@ -10,5 +10,9 @@ namespace ConModeler.ConnectionPlugIn
 		public BoltCheckResDataInfoVM(IUnityContainer container) : base(container)
 		{
 		}
+
+		public double BoltShearResistanceAnchor => Wrapper.Data.BoltShearResistanceAnchor;
+
+		public double BoltTensionResistance => Wrapper.Data.BoltTensionResistance;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Unity;
 
 namespace ConModeler.ConnectionPlugIn
@@ -10,5 +11,21 @@ namespace ConModeler.ConnectionPlugIn
 		public BoltCheckResDataVM(IUnityContainer container) : base(container)
 		{
 		}
+
+		public string BoltAssemblyName => Wrapper.Data.BoltAssemblyName;
+
+		public string BoltShearForceString => Wrapper.Data.BoltShearForce.ToString(CultureInfo.CurrentCulture);
+
+		public double BoltShearResistanceAnchor => Wrapper.Data.BoltShearResistanceAnchor;
+
+		public double BoltShearResistanceAnchorLeverArm => Wrapper.Data.BoltShearResistanceAnchorLeverArm;
+
+		public double ConeBreakoutResistance => Wrapper.Data.ConeBreakoutResistance;
+
+		public bool Detailing => Wrapper.Data.IsDetailingStatusOK;
+
+		public double InteractionTensionShear => Wrapper.Data.InteractionTensionShear;
+
+		public double UnityCheckShear => Wrapper.Data.UnityCheckShear;
 	}
 }

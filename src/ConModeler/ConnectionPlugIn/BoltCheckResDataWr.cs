@@ -1,3 +1,5 @@
+using ConModeler.DataProviderService;
+
 namespace ConModeler.ConnectionPlugIn
 {
 	/// <summary>
@@ -7,6 +9,13 @@ namespace ConModeler.ConnectionPlugIn
 	{
 		public BoltCheckResDataWr(int id, BoltCheckResData data) : base(id, data)
 		{
+		}
+
+		public BoltCheckResData CloneSource()
+		{
+			var clone = new BoltCheckResData();
+			clone.CopyPropertiesFrom(Data);
+			return clone;
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using SyneLin.Common.Parameters;
+using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 
 namespace ConModeler.ConnectionPlugIn
@@ -52,5 +54,17 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public Dictionary<int, TemperatureData> TemperatureComponents { get; set; } = new Dictionary<int, TemperatureData>();
+
+		[DataMember]
+		public Dictionary<int, ParameterData> Parameters { get; set; } = new Dictionary<int, ParameterData>();
+
+		[DataMember]
+		public Dictionary<int, ParameterModelLink> ParamModelLinks { get; set; } = new Dictionary<int, ParameterModelLink>();
+
+		/// <summary>
+		/// Design-code setups of the connection, each the library data of its setup type.
+		/// </summary>
+		[DataMember]
+		public Dictionary<int, WsLibData> CodeSetup { get; set; } = new Dictionary<int, WsLibData>();
 	}
 }

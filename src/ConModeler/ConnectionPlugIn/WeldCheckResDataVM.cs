@@ -10,5 +10,15 @@ namespace ConModeler.ConnectionPlugIn
 		public WeldCheckResDataVM(IUnityContainer container) : base(container)
 		{
 		}
+
+		public string MaterialName => Wrapper.Data.MaterialName;
+
+		public double LengthElem => Wrapper.Data.LengthElem;
+
+		public double PlasticStrain => Wrapper.Data.PlasticStrain;
+
+		public double PlasticCapacity => Wrapper.Data.PlasticCapacity;
+
+		public bool Detailing => Wrapper.Data.IsDetailingStatusOK;
 	}
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
+using SyneLin.WsLib;
 using SyneLin.WsLibCssService;
 
 namespace ConModeler.Data
@@ -42,5 +43,21 @@ namespace ConModeler.Data
 
 		[DataMember]
 		public CodeType DesignCode { get; set; }
+
+		/// <summary>
+		/// Design-code setup of the project: the library data of its setup type.
+		/// </summary>
+		[DataMember]
+		public WsLibData CodeSetup { get; set; }
+
+		/// <summary>
+		/// A new, empty project for the given design code.
+		/// </summary>
+		public static ConDataContract CreateDefault(CodeType designCode)
+		{
+			var contract = new ConDataContract { DesignCode = designCode };
+			contract.ProjectData.CountryCode = designCode;
+			return contract;
+		}
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using GALVENO.UI.Common.Controls.ItemsTree.TreeDescriptor;
 using SyneLin.DRDesign;
 using SyneLin.DRDesignCalculator.Check;
 using SyneLin.DRDesignPresenter;
@@ -172,5 +174,7 @@ namespace DRDModeler.DRDPlugIn
 		public int ActualIdOfLoadEffect { get; set; }
 
 		public double LoadReactionScale { get; set; } = 1d;
+
+		public TreeDescriptor<Guid> TreeDescriptor { get; set; }
 	}
 }

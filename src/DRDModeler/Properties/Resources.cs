@@ -43,6 +43,8 @@ namespace DRDModeler.Properties
 
 		public static string Reinforcement => ResourceManager.GetString(nameof(Reinforcement), Culture);
 
+		public static string SelfModificationFailed => ResourceManager.GetString(nameof(SelfModificationFailed), Culture);
+
 		public static string Tendons => ResourceManager.GetString(nameof(Tendons), Culture);
 
 		public static string UlsStrengthConcrete => ResourceManager.GetString(nameof(UlsStrengthConcrete), Culture);

@@ -5,5 +5,8 @@ namespace GALVENO.Results
 	/// </summary>
 	public class FEMIdent
 	{
+		public int Inx { get; set; }
+
+		public int Inx2 { get; set; }
 	}
 }

@@ -11,5 +11,11 @@ namespace GALVENO.Results
 		int FemElemId { get; set; }
 
 		float FemElemPosX { get; set; }
+
+		int Id { get; set; }
+
+		int Index { get; set; }
+
+		double Position { get; set; }
 	}
 }

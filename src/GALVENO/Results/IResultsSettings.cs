@@ -10,5 +10,7 @@ namespace GALVENO.Results
 		IResultsSettingsGlobal ResultsSettingsGlobal { get; set; }
 
 		SelectionItemList SelectionItemList { get; }
+
+		int Stage { get; }
 	}
 }

@@ -10,5 +10,11 @@ namespace GALVENO.Results
 		public int FemElemId { get; set; }
 
 		public float FemElemPosX { get; set; }
+
+		public int Id { get; set; }
+
+		public int Index { get; set; }
+
+		public double Position { get; set; }
 	}
 }

@@ -22,5 +22,15 @@ namespace GALVENO.Results
 		public int IdPhysicalType1D { get; set; }
 
 		public double LengthElem { get; set; }
+
+		public IModelItem MasterItem { get; set; }
+
+		public int ItemId { get; set; }
+
+		public int OwnerId { get; set; }
+
+		public int SectionIndex { get; set; }
+
+		public double Position { get; set; }
 	}
 }

@@ -14,5 +14,9 @@ namespace GALVENO.Results
 		public int NumCase;
 		public int NumDx;
 		public int Phase;
+		public int CountSteps;
+		public int TotalSteps;
+		public int StartStep;
+		public int Multiplier;
 	}
 }

@@ -10,5 +10,8 @@ namespace PrideZa.AppAutomation
 
 		/// <summary>The id of the automation client; empty when the application is not automated.</summary>
 		string AutomationClientId { get; }
+
+		/// <summary>The project folder the application was started with; empty when none is given.</summary>
+		string ProjectDirectory { get; }
 	}
 }

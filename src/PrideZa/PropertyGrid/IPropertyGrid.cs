@@ -1,3 +1,6 @@
+using System;
+using PrideZa.PropertyGrid.Events;
+
 namespace PrideZa.PropertyGrid
 {
 	/// <summary>
@@ -16,5 +19,11 @@ namespace PrideZa.PropertyGrid
 
 		/// <summary>The controller the grid's view is bound to.</summary>
 		IPropertyGridController Controller { get; }
+
+		/// <summary>Raised after an entered value was written to the objects.</summary>
+		event Action<DataChangedArgs> DataChanged;
+
+		/// <summary>Raised when an entered value breaks a validation rule of its property.</summary>
+		event Action<ValidationFailedArgs> ValidationFailed;
 	}
 }

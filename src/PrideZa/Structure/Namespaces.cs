@@ -2,3 +2,4 @@
 // an empty declaration makes each exist so those usings compile.
 namespace PrideZa.PublicAPI { }
 namespace PrideZa.Structure.Res { }
+namespace PrideZa.Structure.Converters { }

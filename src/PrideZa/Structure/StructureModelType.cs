@@ -11,5 +11,15 @@ namespace PrideZa.Structure
 
 		/// <summary>The connection's three-dimensional model.</summary>
 		ThreeDimensional = 2,
+
+		Model3D,
+		AnalysisModel,
+		DesignModel,
+		InternalForces,
+		Linear,
+		Solid,
+		Template,
+		Include,
+		IncludeOnly,
 	}
 }

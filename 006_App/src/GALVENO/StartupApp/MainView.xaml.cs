@@ -32,12 +32,12 @@ namespace GALVENO.StartupApp
                     IResultClass resultClass = null;
                     EventHandler handler = null;
                     BIMExchanger.GenerateConnectedByStiffnessModel(owner.mainViewVM, owner.mainViewVM.ServiceEntryPoint, wizard.AllItems.GetItems(wizard.Project.ItemType), wizard.User, wizard.Project, ref containerItem, resultClass, handler, false, true);
-                    DataModel.IContainer<ICombiInput> combiInputs = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<ICombiInput>();
-                    DataModel.IContainer<IConstructionStage> constructionStages = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<IConstructionStage>();
+                    CI.DataModel.IContainer<ICombiInput> combiInputs = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<ICombiInput>();
+                    CI.DataModel.IContainer<IConstructionStage> constructionStages = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<IConstructionStage>();
                     // Order matters: import first, then load results into the combination and
                     // stage containers, then add combinations from them.
                     bool loaded = BIMExchanger.LoadResultsFromDownloadedFileFor3d(owner.mainViewVM, owner.mainViewVM.ServiceEntryPoint, combiInputs, constructionStages, wizard.DownloadedFile, false, true);
-                    DataModel.IContainer<IResultClass> resultClasses = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<IResultClass>();
+                    CI.DataModel.IContainer<IResultClass> resultClasses = owner.mainViewVM.ServiceEntryPoint.Model.GetContainer<IResultClass>();
                     ResultClassProviderData resultClassProvider = owner.mainViewVM.ServiceEntryPoint.GetResultClassProvider();
                     bool added = owner.mainViewVM.ServiceEntryPoint.AddCombiInputs(wizard.DeleteUnusedCombinations, combiInputs, resultClasses, resultClassProvider, true);
                     // The callback gets the wizard only after all three steps have run.
@@ -65,7 +65,7 @@ namespace GALVENO.StartupApp
             internal void StartService()
             {
                 // Reads owner.projectFile when this runs, not when the launcher is built.
-                DataModel.IModel model = serviceEntryPoint.CreateModel(owner.projectFile, null, null, null);
+                CI.DataModel.IModel model = serviceEntryPoint.CreateModel(owner.projectFile, null, null, null);
             }
         }
 

@@ -30,12 +30,12 @@ namespace GALVENO.StartupApp
 		/// </summary>
 		private void HandleProjectLoaded(Task<HostedModelerResult> task)
 		{
-			if (task.GetResultOnNonUiThread().Outcome == HostedModelerResult.LoadOutcome.Cancelled)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Cancelled)
 			{
 				FinishLoading();
 				return;
 			}
-			if (task.GetResultOnNonUiThread().Outcome == HostedModelerResult.LoadOutcome.Completed2)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Completed2)
 			{
 				// BeginInvoke(...).Wait() blocks this worker thread until the UI thread has run
 				// the action, so FinishLoading always comes after the notification.
@@ -43,7 +43,7 @@ namespace GALVENO.StartupApp
 				FinishLoading();
 				return;
 			}
-			if (task.GetResultOnNonUiThread().Outcome == HostedModelerResult.LoadOutcome.Completed)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Completed)
 			{
 				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() => OnModelerCompleted(task))).Wait();
 				FinishLoading();
@@ -51,7 +51,7 @@ namespace GALVENO.StartupApp
 			}
 			// Only the remaining outcomes reach this point, and they carry the loaded input and
 			// structural model.
-			InputParam = task.GetResultOnNonUiThread().InputParam;
+			InputParam = task.GetResultOnNonUiThread().ServiceInputParam;
 			StructuralModel = InputParam.StructuralModel;
 			if (InputParam != null && InputParam.Setup != null)
 			{
@@ -73,15 +73,15 @@ namespace GALVENO.StartupApp
 			// A new subscriber is attached on every load, bound to the InputParam of that load.
 			ModelerEventSubscriber subscriber = new ModelerEventSubscriber(InputParam, _unityContainer);
 			eventAggregator.GetEvent<HostedModelerEventType>().Subscribe(subscriber);
-			nonConformityIssues = task.GetResultOnNonUiThread().NonConformityIssues;
+			nonConformityIssues = task.GetResultOnNonUiThread().NonConfEntities;
 			// The issue list is shown only when no launch parameter names a non-empty import path,
 			// and only for more than three issues. For example, four issues open the dialog and
 			// three do not.
 			if (!AppLaunchParameters.ImportNonConformitiesPath.Any((string x) => !string.IsNullOrEmpty(x)))
 			{
-				if (task.GetResultOnNonUiThread().NonConformityIssues != null && task.GetResultOnNonUiThread().NonConformityIssues.Count > 3)
+				if (task.GetResultOnNonUiThread().NonConfEntities != null && task.GetResultOnNonUiThread().NonConfEntities.Count > 3)
 				{
-					Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() => ShowImportNonConformities(task.GetResultOnNonUiThread().NonConformityIssues))).Wait();
+					Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() => ShowImportNonConformities(task.GetResultOnNonUiThread().NonConfEntities))).Wait();
 				}
 				StatusText = "";
 			}
@@ -142,15 +142,15 @@ namespace GALVENO.StartupApp
 
 		private void HandleProjectLoadedResult(Task<HostedModelerResult> task)
 		{
-			if (task.GetResultOnNonUiThread().Outcome == HostedModelerResult.LoadOutcome.Completed2)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Completed2)
 			{
 				FinishLoading();
 				return;
 			}
-			InputParam = task.GetResultOnNonUiThread().InputParam;
-			// Only a Ready outcome with input present starts the modeler. Every other outcome is
+			InputParam = task.GetResultOnNonUiThread().ServiceInputParam;
+			// Only a Success outcome with input present starts the modeler. Every other outcome is
 			// reported as a load failure on the UI thread.
-			if (task.GetResultOnNonUiThread().Outcome == HostedModelerResult.LoadOutcome.Ready && InputParam != null)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Success && InputParam != null)
 			{
 				if (InputParam.Setup != null && !string.IsNullOrEmpty(InputParam.ProjectPath) && ValidateInputParam(InputParam))
 				{
@@ -162,7 +162,7 @@ namespace GALVENO.StartupApp
 				CreateStructModelGenerator(InputParam);
 				StartHostedModeler();
 				// The result message is shown only after the hosted modeler has been started.
-				MessageBox.Show(task.GetResultOnNonUiThread().Message);
+				MessageBox.Show(task.GetResultOnNonUiThread().IssueDescription);
 			}
 			else
 			{
@@ -192,7 +192,7 @@ namespace GALVENO.StartupApp
 		private void OnSynchronizeCompleted(Task<GALVENO.StartupApp.Commands.SynchronizeProjectsResult> task)
 		{
 			// A cancelled synchronisation ends without any message.
-			if (task.GetResultOnNonUiThread().Status == GALVENO.StartupApp.Commands.SynchronizeProjectsResult.ActionState.Canceled)
+			if (task.GetResultOnNonUiThread().State == GALVENO.StartupApp.Commands.SynchronizeProjectsResult.ActionState.Canceled)
 			{
 				FinishLoading();
 				return;
@@ -203,7 +203,7 @@ namespace GALVENO.StartupApp
 			// application to save the model file.
 			if (task.GetResultOnNonUiThread().Action == GALVENO.StartupApp.Commands.SynchronizeProjectsResult.PerformedAction.Recalculation || task.GetResultOnNonUiThread().Action == GALVENO.StartupApp.Commands.SynchronizeProjectsResult.PerformedAction.UpdateIdeaProject)
 			{
-				if (task.GetResultOnNonUiThread().Status != GALVENO.StartupApp.Commands.SynchronizeProjectsResult.ActionState.Succeeded)
+				if (task.GetResultOnNonUiThread().State != GALVENO.StartupApp.Commands.SynchronizeProjectsResult.ActionState.Success)
 				{
 					if (!string.IsNullOrWhiteSpace(task.GetResultOnNonUiThread().Message))
 					{
@@ -218,7 +218,7 @@ namespace GALVENO.StartupApp
 				{
 					HostingAppEvent hostingAppEvent = AppActionMessaging.Instance(this).GetEvent<HostingAppEvent>();
 					HostingAppEventArg hostingAppEventArg = new HostingAppEventArg();
-					hostingAppEventArg.Action = HostingAppEventArg.HostingAppAction.SaveModelFile;
+					hostingAppEventArg.Action = HostingAppEventArg.HostingAppAction.Saving;
 					hostingAppEvent.Publish(hostingAppEventArg);
 				}
 			}

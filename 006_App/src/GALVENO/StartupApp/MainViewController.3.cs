@@ -89,7 +89,7 @@ namespace GALVENO.StartupApp
 			// Busy is set before the refresh is queued, so the refresh shows the busy state.
 			isBusy = true;
 			ScheduleUiRefresh();
-			CmdExecutionEventArg eventArg = new CmdExecutionEventArg(commandHandler, CmdExecutionEventArg.CommandStatus.Started);
+			CmdExecutionEventArg eventArg = new CmdExecutionEventArg(commandHandler, CmdExecutionEventArg.CommandStatus.Start);
 			// The command runs before the Started event is published to subscribers.
 			ExecuteCommand(eventArg);
 			eventAggregator.GetEvent<CmdExecutionEvent>().Publish(eventArg);
@@ -139,16 +139,16 @@ namespace GALVENO.StartupApp
 
 		private void HandleModelChanged(ModelerModelChangeEventArg obj)
 		{
-			switch (obj.TypeOfAction)
+			switch (obj.Action)
 			{
-				case ModelerModelChangeEventArg.ModelActionType.Analytical:
+				case ModelerModelChangeEventArg.ModelActionType.StructureModelCreated:
 					// The cast throws if Model is not of the type the action names; other action
 					// types only refresh the UI.
-					ServiceInputParam.StructuralModel = (IStructuralModel)obj.Model;
+					ServiceInputParam.StructuralModel = (IStructuralModel)obj.Parameter;
 					break;
 
-				case ModelerModelChangeEventArg.ModelActionType.Analysis:
-					ServiceInputParam.AnalysisModel = (IAnalysisModel)obj.Model;
+				case ModelerModelChangeEventArg.ModelActionType.AnalysisModelCreated:
+					ServiceInputParam.AnalysisModel = (IAnalysisModel)obj.Parameter;
 					break;
 
 				default:

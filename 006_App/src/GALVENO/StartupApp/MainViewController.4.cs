@@ -59,7 +59,7 @@ namespace GALVENO.StartupApp
 			// Only with a task id and a model code does the model code win and return early.
 			// Otherwise ConInfo is passed on if present. Any other status passes the last known
 			// info back again.
-			if (args.Status == CmdExecutionEventArg.CommandStatus.Success || args.Status == CmdExecutionEventArg.CommandStatus.Failed)
+			if (args.Status == CmdExecutionEventArg.CommandStatus.Finish)
 			{
 				if (args.HasTaskId)
 				{

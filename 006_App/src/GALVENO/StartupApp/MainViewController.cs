@@ -103,7 +103,7 @@ namespace GALVENO.StartupApp
             ThirdModelerCommand cmd = new ThirdModelerCommand(this, ServiceInputParam);
             SubscribeSynchronizeCommand(cmd);
 
-            Task<SynchronizeProjectsResult> task = cmd.GetSynchronizeProjectsTask();
+            Task<SynchronizeProjectsResult> task = cmd.ExecuteAsync();
 
             _ = task.ContinueWith(OnSynchronizeCompleted);
         }
@@ -140,7 +140,7 @@ namespace GALVENO.StartupApp
         private void OnHostedModelerTaskCompleted(Task<HostedModelerResult> t)
         {
             // Completed2 ends the work immediately, without retry or cleanup.
-            if (t.GetResultOnNonUiThread().State == HostedModelerResult.LoadOutcome.Completed2)
+            if (t.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Completed2)
             {
                 OnWorkWithCsModelFinished();
                 return;
@@ -148,7 +148,7 @@ namespace GALVENO.StartupApp
             bool isRetrySucc = false;
             // Any outcome other than Completed or Completed2 enters the retry path, which rebuilds
             // the project and starts the hosted modeller again.
-            if (t.GetResultOnNonUiThread().State != HostedModelerResult.LoadOutcome.Completed)
+            if (t.GetResultOnNonUiThread().OpenningResult != HostedModelerResult.LoadOutcome.Completed)
             {
                 try
                 {

@@ -42,7 +42,7 @@ namespace PrideZa.ViewModels
 				var conPoints = items.OfType<IConnectionPoint>().Where(cp => cp.ConnectionData != null);
 				foreach (IConnectionPoint cp in conPoints)
 				{
-					var itemData = moduleService.SyncConnectionData(state.project, cp, false) as ProjItemConnectionData;
+					var itemData = moduleService.SyncConnectionData(state.Project, cp, false) as ProjItemConnectionData;
 
 					// Deletes the previous results directory first, so an earlier result does not
 					// remain for this connection.
@@ -64,14 +64,14 @@ namespace PrideZa.ViewModels
 
 					// Syncs the connection data back with true after each calculation, whether or
 					// not it produced results.
-					moduleService.SyncConnectionData(state.project, cp, true);
+					moduleService.SyncConnectionData(state.Project, cp, true);
 				}
 
 				ImmutableList<SelectedItem> selList = null;
 
-				if (state.selectedItemList != null)
+				if (state.SelectedItems != null)
 				{
-					selList = state.selectedItemList?.Select(i => i).ToImmutableList();
+					selList = state.SelectedItems?.Select(i => i).ToImmutableList();
 				}
 				else
 					selList = ImmutableList<SelectedItem>.Empty;

@@ -269,10 +269,10 @@ namespace GALVENO.Results
         // When dx already holds sections from a previous element, the last one is pulled back by
         // 1E-06 and the new element's sections are shifted by the old end position plus 1E-06, so
         // the joint gets two distinct positions instead of a duplicate.
-        d1 = dx[dx.Count - 1].GetDx();
+        d1 = dx[dx.Count - 1].Position;
         d2 = d1;
         // Assumes a non-null dx has at least one entry; an empty list throws here.
-        dx[dx.Count - 1].SetDx(d1 - 1E-06);
+        dx[dx.Count - 1].Position = d1 - 1E-06;
         d1 += 1E-06;
       }
       for (int index1 = 0; index1 < this.m_NumSection; ++index1)
@@ -371,7 +371,7 @@ namespace GALVENO.Results
           // For Beam results in GCS each load case's two triples are rotated into global axes. The
           // member LCS is taken at the section's relative position dx / length, e.g. dx 1.5 on a
           // 6.0 member gives 0.25.
-          double length = GeomOperation.GetLength((rs.ModelItem as IElement1D).LineSegment);
+          double length = GeomOperation.GetLength((rs.ModelItem as IElement1D).Segment);
           for (int index5 = 0; index5 < this.m_NumLC; ++index5)
           {
             IPoint3D localPoint1 = (IPoint3D) new Point3D(pVal1[1 + index5 * 6], pVal1[2 + index5 * 6], pVal1[3 + index5 * 6]);
@@ -402,7 +402,7 @@ namespace GALVENO.Results
       IElement1D elem,
       double relPosX)
     {
-      IMatrix44 lcsOnPosition = elem.GetLcsOnPosition(relPosX);
+      IMatrix44 lcsOnPosition = elem.GetCentroidalLcsOnPosition(relPosX);
       // Zeroing the origin makes the matrix rotate only; the triples are vectors, not points, so
       // translating them by the member position would corrupt them.
       lcsOnPosition.Origin = (IPoint3D) new Point3D(0.0, 0.0, 0.0);

@@ -319,7 +319,7 @@ namespace GALVENO.Results {
 						}
 						IIdentSection DNLACalculation = new DxNLACalculation();
 						pDx.Add(DNLACalculation);
-						DNLACalculation.SetDx(startOfTheSectionPosition);
+						DNLACalculation.Position = startOfTheSectionPosition;
 						// Adds the centroid of each component of the composite physical type. The
 						// point count from the index file must not exceed Components.Count.
 						for (int j = 0; j < fileSeekerFemElem1DNLA.NumPoints; j++) {
@@ -1122,7 +1122,7 @@ namespace GALVENO.Results {
 						// Without a mapped constraint, the support's geometric point id is matched
 						// against constraint nodes directly. Here MasterItem and ElemId are left
 						// unset.
-						Point3D st = (itemSel as IPointSupportNode).GeoPoint as Point3D;
+						Point3D st = (itemSel as IPointSupportNode).Node as Point3D;
 						foreach (ISinglePointConstraint item in analysisModel.SinglePointsConstraint) {
 							if (st.Id == item.IdNode) {
 								ResObjectSelectItem rs2 = new ResObjectSelectItem((analysisModel.MapedNodes[item.IdNode] as Point3D) as IModelItem) {
@@ -1156,7 +1156,7 @@ namespace GALVENO.Results {
 						}
 					}
 				} else if (itemSel is PointOnLine) {
-					IPointSupportNode itemStruct1 = structuralModel.ContainerStorage.GetContainer<IPointSupportNode>().GetElements().Values.FirstOrDefault(it => (object)it.GeoPoint == (object)itemSel);
+					IPointSupportNode itemStruct1 = structuralModel.ContainerStorage.GetContainer<IPointSupportNode>().GetElements().Values.FirstOrDefault(it => (object)it.Node == (object)itemSel);
 					if (itemStruct1 != null) {
 						var pointsId = analysisModel.MapSinglePointConstraint.First();
 						pointsId.Value.TryGetValue((itemStruct1 as IModelItem).Id, out ISinglePointConstraint singlePC);

@@ -85,10 +85,10 @@ namespace PrideZa.SMember.Services.Scene3D
                 perfomanceValue = new ResultsProperty(builderContext.ResultsDrawingSetup.InternalForce);
             }
 
-            var beams = subStructure.Content.Members.Concat<IDesignMemberInSubStructure>(subStructure.Content.ConnectedMembers);
+            var beams = subStructure.Geometry.DesignMembers.Concat<IDesignMemberInSubStructure>(subStructure.Geometry.ConnectedMembers);
             foreach (IDesignMemberInSubStructure designMemberInSubStructure in beams)
             {
-                foreach (IModelItem memberItem in designMemberInSubStructure.Member.Members1D)
+                foreach (IModelItem memberItem in designMemberInSubStructure.DesignMember.Members)
                 {
                     IMember1D member1D = (IMember1D)memberItem;
                     double overalLength = member1D.Geometry.Length;
@@ -272,7 +272,7 @@ namespace PrideZa.SMember.Services.Scene3D
                 perfomanceValue = new ResultsProperty(builderContext.ResultsDrawingSetup.InternalForce);
             }
 
-            var beams = subStructure.Content.Members.Concat<IDesignMemberInSubStructure>(subStructure.Content.ConnectedMembers);
+            var beams = subStructure.Geometry.DesignMembers.Concat<IDesignMemberInSubStructure>(subStructure.Geometry.ConnectedMembers);
             foreach (IDesignMemberInSubStructure designMemberInSubStructure in beams)
             {
                 // These dictionaries are created per design member, so the extremes are compared
@@ -311,7 +311,7 @@ namespace PrideZa.SMember.Services.Scene3D
                     SolverK2Files analysisFiles = new SolverK2Files();
                     analysisFiles.Initialize(analysisModel);
 
-                    foreach (IModelItem memberItem in designMemberInSubStructure.Member.Members1D)
+                    foreach (IModelItem memberItem in designMemberInSubStructure.DesignMember.Members)
                     {
                         IMember1D member1D = (IMember1D)memberItem;
                         double overalLength = member1D.Geometry.Length;

@@ -90,11 +90,11 @@ internal class TeklaBimApplication : PrideZa.TeklaStructuresPlugin.BimApiApplica
                         // A connection point can map to several model objects through its
                         // persistence tokens; other persistent objects map to one identifier.
                         if (!(ip is ConnectionPoint cp)) {
-                            var identifier = new Tekla.Structures.Identifier(ip.PersistentId.ToString());
+                            var identifier = new Tekla.Structures.Identifier(ip.Token.ToString());
                             var model = new Tekla.Structures.Model.Model();
                             return new List<object>() { model.SelectModelObject(identifier) };
                         } else {
-                            return (cp.PersistenceTokens as List<PersistenceToken>).Select((PersistenceToken a) => new Tekla.Structures.Model.Model().SelectModelObject(new Tekla.Structures.Identifier(a.ToString())));
+                            return (cp.No as List<PersistenceToken>).Select((PersistenceToken a) => new Tekla.Structures.Model.Model().SelectModelObject(new Tekla.Structures.Identifier(a.ToString())));
                         }
                     } else {
                         return Enumerable.Empty<object>();

@@ -133,20 +133,20 @@ namespace PrideZa.TeklaStructuresPlugin
                 var dispatcher = container.Resolve<IImportDispatcher>();
 
                 // Register a custom importer.
-                dispatcher.RegisterImporter(typeof(IIdeaCrossSection), container.Resolve<CrossSectionImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaMaterial), container.Resolve<MaterialImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaMember1D), container.Resolve<MemberImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaNode), container.Resolve<NodeImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaPlate), container.Resolve<PlateImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaWeld), container.Resolve<WeldImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaWorkPlane), container.Resolve<WorkPlaneImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaCut), container.Resolve<CutImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaBoltAssembly), container.Resolve<BoltAssemblyImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaBoltGrid), container.Resolve<BoltGridImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaNegativePlate), container.Resolve<NegativePlateImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaFoldedPlate), container.Resolve<FoldedPlateImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaConnectionPoint), container.Resolve<ConnectionPointImporter>());
-                dispatcher.RegisterImporter(typeof(IIdeaConnectedMember), container.Resolve<ConnectedMemberImporter>());
+                dispatcher.AddImporter(typeof(IIdeaCrossSection), container.Resolve<CrossSectionImporter>());
+                dispatcher.AddImporter(typeof(IIdeaMaterial), container.Resolve<MaterialImporter>());
+                dispatcher.AddImporter(typeof(IIdeaMember1D), container.Resolve<MemberImporter>());
+                dispatcher.AddImporter(typeof(IIdeaNode), container.Resolve<NodeImporter>());
+                dispatcher.AddImporter(typeof(IIdeaPlate), container.Resolve<PlateImporter>());
+                dispatcher.AddImporter(typeof(IIdeaWeld), container.Resolve<WeldImporter>());
+                dispatcher.AddImporter(typeof(IIdeaWorkPlane), container.Resolve<WorkPlaneImporter>());
+                dispatcher.AddImporter(typeof(IIdeaCut), container.Resolve<CutImporter>());
+                dispatcher.AddImporter(typeof(IIdeaBoltAssembly), container.Resolve<BoltAssemblyImporter>());
+                dispatcher.AddImporter(typeof(IIdeaBoltGrid), container.Resolve<BoltGridImporter>());
+                dispatcher.AddImporter(typeof(IIdeaNegativePlate), container.Resolve<NegativePlateImporter>());
+                dispatcher.AddImporter(typeof(IIdeaFoldedPlate), container.Resolve<FoldedPlateImporter>());
+                dispatcher.AddImporter(typeof(IIdeaConnectionPoint), container.Resolve<ConnectionPointImporter>());
+                dispatcher.AddImporter(typeof(IIdeaConnectedMember), container.Resolve<ConnectedMemberImporter>());
 
                 //Exporters
                 var dispatcherExporters = container.Resolve<IExportDispatcher>();

@@ -78,7 +78,7 @@ namespace SyneLin.WsLibCssService.Lib.ColdFormed
 			}
 			else
 			{
-				string stdName = iCrossSection.StdName;
+				string stdName = iCrossSection.Name;
 				if (!string.Equals(sProfileName, stdName))
 				{
 					StringParam stringParam = new StringParam();
@@ -108,7 +108,7 @@ namespace SyneLin.WsLibCssService.Lib.ColdFormed
 			// The manufacturing type and the section type are both chosen by ID, so each group
 			// builds its own kind of section.
 			ret.ManufacturingType = ((!(ID == CssItem_GUID.CFRhs)) ? GALVENO.StructModel.Libraries.CrossSection.FabricationType.ColdFormed : GALVENO.StructModel.Libraries.CrossSection.FabricationType.HollowFormedCold);
-			crossSection.Type = ((ID == CssItem_GUID.CFRhs) ? GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RHSCF : GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RHSCFMaterialN);
+			crossSection.CrossSectionType = ((ID == CssItem_GUID.CFRhs) ? GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RHSCF : GALVENO.StructModel.Libraries.CrossSection.CrossSectionType.RHSCFMaterialN);
 			return crossSection;
 		}
 

@@ -128,7 +128,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 
             // Slot 11 is Param.Mater; the component's current material id is passed alongside the
             // requested one.
-            WriteMaterial(11, data, materialId, iCrossSection.Components.Items[0].MaterialId);
+            WriteMaterial(11, data, materialId, iCrossSection.Components.Items[0].Material.Id);
         }
 
         #region Geometry
@@ -154,7 +154,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             // item.
             css.TypeCrossSection = CrossSectionType.BeamShapeIHaunchChamfer;
 
-            SetCrossSectionMaterial(data, css, mat.ID);
+            SetCrossSectionMaterial(data, css, mat.Id);
 
             return css;
         }

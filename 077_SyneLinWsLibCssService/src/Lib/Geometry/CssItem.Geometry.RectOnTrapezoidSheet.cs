@@ -87,7 +87,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			{
 				// A title that differs from the generated name is stored in slot -1, and data.Name
 				// keeps the generated name.
-				string title = iCrossSection.Title;
+				string title = iCrossSection.Name;
 				if (name != title)
 				{
 					var stringParam = new StringParam();

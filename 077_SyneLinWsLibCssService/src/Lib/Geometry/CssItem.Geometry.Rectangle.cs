@@ -85,7 +85,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			{
 				// A custom title that differs from the generated name is kept in slot -1, and the
 				// generated name stays in data.Name.
-				string title = iCrossSection.Title;
+				string title = iCrossSection.Name;
 				if (name != title)
 				{
 					var stringParam = new StringParam();

@@ -142,7 +142,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
         {
             base.UpdateCrossSection(data, iCrossSection, materialId);
 
-            var shape = iCrossSection.Components.Part[0].Shape as ShapeIBase;
+            var shape = iCrossSection.Components.Items[0].Shape as ShapeIBase;
 
             data.Set((int)Param.Height, shape.Depth);
             data.Set((int)Param.TopFlangeWidth, shape.TopWidth);
@@ -162,7 +162,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             {
                 // If the generated name differs from the cross-section's Title, the Title is kept
                 // as a StringParam under key -1. Then data.Name is set back to the generated name.
-                var match = iCrossSection.Title;
+                var match = iCrossSection.Name;
                 if (string.CompareOrdinal(title, match) != 0)
                 {
                     var item = new StringParam();
@@ -173,7 +173,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             }
             // The steel is set up with the thickness of the first part, which can matter for
             // thickness-dependent steel properties.
-            InitSteel((int)Param.Mater, data, materialId, iCrossSection.Components.Part[0].Thickness);
+            InitSteel((int)Param.Mater, data, materialId, iCrossSection.Components.Items[0].Thickness);
         }
 
         /// <summary>

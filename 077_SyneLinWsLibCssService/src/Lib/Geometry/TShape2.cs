@@ -89,7 +89,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			}
 			else
 			{
-				string _name_ = iCrossSection.DefaultName;
+				string _name_ = iCrossSection.Name;
 				if (name != _name_)
 				{
 					StringParam st = StringParam.New();

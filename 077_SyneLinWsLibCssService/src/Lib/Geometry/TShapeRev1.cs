@@ -81,7 +81,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             // aspect-ratio text; the name code below replaces it.
             ValidateResult result = ((ICssItem)this).Validate(data);
 
-            string iCssName = iCrossSection.CrossSectionName;
+            string iCssName = iCrossSection.Name;
             string itemName = data.CssName;
             if (string.Equals(iCssName, itemName))
             {

@@ -77,7 +77,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             // name assignment below.
             ValidateResult result = ((ICssItem)this).Validate(data);
 
-            string iCssName = iCrossSection.CrossSectionName;
+            string iCssName = iCrossSection.Name;
             string itemName = data.CssName;
             if (string.Equals(iCssName, itemName))
             {

@@ -124,7 +124,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
 			// first leg, so both legs are assumed to share one angle type.
 			data.WriteObject(0, shape);
 			// Distance, 4
-			UpdateDoubleValue(data, 4, cSec2L.Distance);
+			UpdateDoubleValue(data, 4, cSec2L.DistaceBetweenProfiles);
 			// Short leg up, 5
 			UpdateBoolValue(data, 5, cSec2L.ShortLegUp);
 			// Mirror Y, 6
@@ -156,7 +156,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
                     cs = cssFactory.GetPair(material, (skt.Items.FirstOrDefault()?.Items.FirstOrDefault())
                         .AsDouble(1), (skt.Items.FirstOrDefault()?.Items.FirstOrDefault()).AsDouble(0), (skt.Items.FirstOrDefault()?.Items.FirstOrDefault()).AsDouble(2), (skt.Items.FirstOrDefault()?.Items.FirstOrDefault()).AsDouble(3),
                         (skt.Items.FirstOrDefault()?.Items.FirstOrDefault()).AsDouble(4), dist, mirrorY, shortLegUp, id);
-                    UpdateMaterialContainerConversionTable(data, cs, material.ID);
+                    UpdateMaterialContainerConversionTable(data, cs, material.Id);
                     // Extra plates stored on the shape are copied onto both legs, and only then is
                     // SetAdditionalPlates called, so each leg already carries its plate geometry.
                     if (iplate != null)
@@ -173,7 +173,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
             // A stored shape is resolved by its TypeID.
             cs = cssFactory.GetPair(material, skt, dist, mirrorY, 
                 shortLegUp, skt.TypeID, id);
-			UpdateMaterialContainerConversionTable(data, cs, material.ID);
+			UpdateMaterialContainerConversionTable(data, cs, material.Id);
 			// If the library lookup gives a section with no geometry components, it is rebuilt
 			// from the explicit dimensions when they exist; otherwise the empty section is
 			// returned.

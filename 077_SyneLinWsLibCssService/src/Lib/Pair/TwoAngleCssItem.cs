@@ -99,9 +99,9 @@ namespace SyneLin.WsLibCssService.Lib.Pair
 
             data.WriteObject(0, mprl);
 
-            data.WriteDouble((int)Param.Distance, pair.m_dDistance);
-            data.WriteBoolean((int)Param.ShortLegUp, pair.m_bShortLegUp);
-            data.WriteBoolean((int)Param.MirrorY, pair.m_bReverseYY);
+            data.WriteDouble((int)Param.Distance, pair.DistaceBetweenProfiles);
+            data.WriteBoolean((int)Param.ShortLegUp, pair.ShortLegUp);
+            data.WriteBoolean((int)Param.MirrorY, pair.MirrorY);
 
             AllMaterial.WriteMaterial(this, 1, data, materialId, pair.Material);
         }

@@ -167,7 +167,7 @@ namespace App.Singletons
                 // The current work plane is replaced with the grid's local plane, so the bolt
                 // positions and offsets below are read in that frame and not in global
                 // coordinates.
-                exportDispatcher.Model.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane(newCs));
+                exportDispatcher.TeklaModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane(newCs));
 
                 bolt = new BoltArray();
                 Tekla.Structures.Geometry3d.Point firstPosition = new Tekla.Structures.Geometry3d.Point(0, 0, 0);
@@ -298,13 +298,13 @@ namespace App.Singletons
         {
             OpenElementId res = null;
 
-            var plateData = exportDispatcher.ConnectionData.Plates;
+            var plateData = exportDispatcher.ActualConnectionData.Plates;
             // Plates are searched first, so a plate and a beam with the same name resolve to the
             // plate.
             res = plateData?.FirstOrDefault(p => p.Name == elementName);
             if (res == null)
             {
-                var beams = exportDispatcher.ConnectionData.Beams;
+                var beams = exportDispatcher.ActualConnectionData.Beams;
                 if (beams == null)
                     return null;
 

@@ -142,9 +142,9 @@ namespace App.Singletons
                     if(connectionPoint != null) {
 						// A connection point may map to several model objects, one per persistence
 						// token; if the id is not a token list, null is returned.
-						return (connectionPoint.GetPersistenceId() as List<PersistenceToken>)?.Select((PersistenceToken t) => new Model().SelectModelObject(new Identifier(t.Guid)));
+						return (connectionPoint.No as List<PersistenceToken>)?.Select((PersistenceToken t) => new Model().SelectModelObject(new Identifier(t.ToString())));
                     }
-					Identifier id = new Identifier(((PersistenceToken)ideaPersistentObject.Token).Guid);
+					Identifier id = new Identifier(((PersistenceToken)ideaPersistentObject.Token).ToString());
 					Model model = new Model();
 					List<object> objects = new List<object>();
 					objects.Add(model.SelectModelObject(id));

@@ -102,8 +102,8 @@ namespace SyneLin.TeklaLink
 			// the highlight follows the current model state.
 			SelectedItemsInTS sel = SelectedItemsInTS.FromPrimaryObject(TeklaSelectionInfo.FromString(conn.CreatedFrom).PrimaryObject, TeklaModel);
 
-			ArrayList col = new ArrayList(sel.ListParts.ToArray());
-			col.AddRange(sel.ListBeams.ToArray());
+			ArrayList col = new ArrayList(sel.Bolts.ToArray());
+			col.AddRange(sel.Beams.ToArray());
 			ConModelerNet.Instance.HilightPartsInTS(col);
 		}
 

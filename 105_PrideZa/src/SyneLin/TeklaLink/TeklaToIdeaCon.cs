@@ -113,9 +113,9 @@ namespace SyneLin.TeklaLink
 
             var openInp = new SelectedItemsInTS();
             openInp.DesignCode = designCode;
-            openInp.ConnectionOrigin = zeroPoint;
-            openInp.ConnctionBeams = beams;
-            openInp.OtherParts = otherParts;            
+            openInp.ConnectionPoint = zeroPoint;
+            openInp.Beams = beams;
+            openInp.Bolts = otherParts;            
 
             var projFileName = ProjectStorage.GetProjectPath(window, model, openInp);
 

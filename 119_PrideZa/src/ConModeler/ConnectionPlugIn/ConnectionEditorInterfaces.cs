@@ -25,7 +25,7 @@ namespace ConModeler.ConnectionPlugIn
 	/// <summary>
 	/// Persistent data of the connection item
 	/// </summary>
-	public interface IConnItemPersitence
+	public partial interface IConnItemPersitence
 	{
 		IConnEditorItemOwner Owner { get; }
 

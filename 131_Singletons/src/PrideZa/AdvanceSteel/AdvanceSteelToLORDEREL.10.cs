@@ -157,7 +157,7 @@ namespace PrideZa.AdvanceSteel
 			return Geometry2dExtension.ToSyneLinRegion(result);
 		}
 
-		public class CSStParameter
+		public partial class CSStParameter
 		{
 			private CrossSection crossSection;
 

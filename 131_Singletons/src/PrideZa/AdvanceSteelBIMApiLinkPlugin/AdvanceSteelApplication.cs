@@ -258,8 +258,8 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
                     cp.Welds.ForEach(weld => objectsToSelect.Add(weld));
                     cp.BoltGrids.ForEach(boltGrid => objectsToSelect.Add(boltGrid));
                     cp.AnchorGrids.ForEach(boltGrid => objectsToSelect.Add(boltGrid));
-                    cp.Members.ForEach(member => objectsToSelect.Add(member.Member));
-                    cp.AllCuts.ForEach(cut => objectsToSelect.Add(cut));
+                    cp.ConnectedMembers.ForEach(member => objectsToSelect.Add(member.Member1D));
+                    cp.Cuts.ForEach(cut => objectsToSelect.Add(cut));
                 }
                 else
                 {

@@ -59,14 +59,14 @@ namespace PrideZa.AdvanceSteelPlugin
         {
             public bool Equals(BIM.Common.Item x, BIM.Common.Item y)
             {
-				long x_nHandle = (x.Data as FilerObject).Handle;
-				long y_nHandle = (y.Data as FilerObject).Handle;
+				long x_nHandle = (x.Object as FilerObject).Handle;
+				long y_nHandle = (y.Object as FilerObject).Handle;
                 return x_nHandle == y_nHandle;
             }
 
             public int GetHashCode(BIM.Common.Item obj)
             {
-				long nHandle = (obj.Data as FilerObject).Handle;
+				long nHandle = (obj.Object as FilerObject).Handle;
 				return nHandle.GetHashCode();
             }
         }
@@ -477,10 +477,10 @@ namespace PrideZa.AdvanceSteelPlugin
                                 // object ids.
                                 BIM.Common.Member item = FilerObjectToIdeaDataAdapter.GetBeamData(
                                     new StraightBeam(cAnchor, new Point3d(), new Point3d(), new Vector3d()),
-                                    member.Transformation,
+                                    member.Lcs,
                                     new Point3D(beamStart.x, beamStart.y, beamStart.z),
                                     new Point3D(beamEnd.x, beamEnd.y, beamEnd.z),
-                                    member.ProfileBound
+                                    member.Bounding
                                 );
 
                                 memberList.Add(item);
@@ -547,23 +547,23 @@ namespace PrideZa.AdvanceSteelPlugin
             PrideZa.BIM.Common.ItemsSorter itemsSorter = new PrideZa.BIM.Common.ItemsSorter();
             BIM.Common.SorterSettings settings = new BIM.Common.SorterSettings();
 
-            BIM.Common.SorterResult sorterResult = itemsSorter.GetSortedItems(data, settings);
+            BIM.Common.SorterResult sorterResult = itemsSorter.Sort(data, settings);
             List<SelectionDescriptor> selections = new List<SelectionDescriptor>();
 
             // Beam ids go into ObjectIds and Beams. Plates, anchors, fastener grids and welds all
             // go into the Plates id list.
-            foreach (BIM.Common.Joint joint in sorterResult.GetAllJoints())
+            foreach (BIM.Common.Joint joint in sorterResult.Joints)
             {
                 SelectionDescriptor selection = new SelectionDescriptor();
                 selection.ObjectIds = new List<ObjectId>();
-                selection.JointPoint = new Point3d(joint.CenterPoint.X, joint.CenterPoint.Y, joint.CenterPoint.Z);
+                selection.JointPoint = new Point3d(joint.Centroid.X, joint.Centroid.Y, joint.Centroid.Z);
                 selection.AddBeams(new List<Beam>());
 
-                IEnumerator<BIM.Common.Member> memberEnumerator = joint.GetMemberItems().GetEnumerator();
+                IEnumerator<BIM.Common.Member> memberEnumerator = joint.Members.GetEnumerator();
                 while (memberEnumerator.MoveNext())
                 {
                     BIM.Common.Member tempItem = memberEnumerator.Current;
-                    var genericObject = tempItem.Data as FilerObject;
+                    var genericObject = tempItem.Object as FilerObject;
                     if (genericObject == null) { continue; }
 
                     if (genericObject is StraightBeam sb)
@@ -576,15 +576,15 @@ namespace PrideZa.AdvanceSteelPlugin
 
                     selection.ObjectIds.Add(genericObject.ObjectId);
                     // The cast relies on every non-anchor member's Data being a Beam.
-                    selection.Beams.Add((Beam)tempItem.Data);
+                    selection.Beams.Add((Beam)tempItem.Object);
 
                 }
                 selection.AddPlates(new List<ObjectId>());
-                IEnumerator<BIM.Common.Plate> plateEnumerator = joint.GetPlateItems().GetEnumerator();
+                IEnumerator<BIM.Common.Plate> plateEnumerator = joint.Plates.GetEnumerator();
                 while (plateEnumerator.MoveNext())
                 {
 
-                    var genericObject = plateEnumerator.Current.Data as FilerObject;
+                    var genericObject = plateEnumerator.Current.Object as FilerObject;
                     if (genericObject == null) { continue; }
                     selection.Plates.Add(genericObject.ObjectId);
                 }
@@ -593,25 +593,25 @@ namespace PrideZa.AdvanceSteelPlugin
 
                 while (anchorEnumerator.MoveNext())
                 {
-                    var genericObject = anchorEnumerator.Current.Data as FilerObject;
+                    var genericObject = anchorEnumerator.Current.Object as FilerObject;
                     if (genericObject == null) { continue; }
                     selection.Plates.Add(genericObject.ObjectId);
                 }
 
-                IEnumerator<BIM.Common.FastenerGrid> fastenerEnumerator = joint.GetFastenerGridItems().GetEnumerator();
+                IEnumerator<BIM.Common.FastenerGrid> fastenerEnumerator = joint.FastenerGrids.GetEnumerator();
                 while (fastenerEnumerator.MoveNext())
                 {
 
-                    var genericObject = fastenerEnumerator.Current.Data as FilerObject;
+                    var genericObject = fastenerEnumerator.Current.Object as FilerObject;
                     if (genericObject == null) { continue; }
                     selection.Plates.Add(genericObject.ObjectId);
                 }
 
-                IEnumerator<BIM.Common.Weld> weldEnumerator = joint.GetWeldItems().GetEnumerator();
+                IEnumerator<BIM.Common.Weld> weldEnumerator = joint.Welds.GetEnumerator();
                 while (weldEnumerator.MoveNext())
                 {
 
-                    var genericObject = weldEnumerator.Current.Data as FilerObject;
+                    var genericObject = weldEnumerator.Current.Object as FilerObject;
                     if (genericObject == null) { continue; }
                     selection.Plates.Add(genericObject.ObjectId);
                 }

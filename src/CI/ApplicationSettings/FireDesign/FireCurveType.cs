@@ -9,5 +9,6 @@ namespace CI.ApplicationSettings.FireDesign
 		CurveEuropeanExternal,
 		CurveEuropeanHydrocarbon,
 		CurveAmerican,
+		Smouldering,
 	}
 }

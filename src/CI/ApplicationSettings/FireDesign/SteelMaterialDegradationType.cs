@@ -8,5 +8,10 @@ namespace CI.ApplicationSettings.FireDesign
 		Eurocode,
 		Aisc,
 		Cisc,
+		IDEASteelMaterialDegradationCurve,
+		NonLinearMatDegradationCurve,
+		None,
+		Simplified,
+		Advanced,
 	}
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Media.Imaging;
 
 namespace CI.Common.Tools
 {
@@ -37,6 +38,19 @@ namespace CI.Common.Tools
 			right = System.Math.Min(image.Width - 1, right + margin);
 			bottom = System.Math.Min(image.Height - 1, bottom + margin);
 			return image.Clone(new Rectangle(left, top, right - left + 1, bottom - top + 1), image.PixelFormat);
+		}
+
+		/// <summary>
+		/// Renders the visual into a bitmap of the given pixel size and resolution and writes it as a
+		/// PNG picture into the stream.
+		/// </summary>
+		public static void WritePNG(System.Windows.Media.Visual visual, System.IO.Stream stream, double width, double height, double dpiX, double dpiY)
+		{
+			var bitmap = new RenderTargetBitmap((int)width, (int)height, dpiX, dpiY, System.Windows.Media.PixelFormats.Pbgra32);
+			bitmap.Render(visual);
+			var encoder = new PngBitmapEncoder();
+			encoder.Frames.Add(BitmapFrame.Create(bitmap));
+			encoder.Save(stream);
 		}
 	}
 }

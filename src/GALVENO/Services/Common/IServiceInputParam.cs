@@ -16,5 +16,10 @@ namespace GALVENO.Services.Common
 		/// The general data of the project.
 		/// </summary>
 		CI.ProjectData.IProjectData ProjectData { get; set; }
+
+		/// <summary>
+		/// Name of the model (null until one is given or derived).
+		/// </summary>
+		string ModelName { get; set; }
 	}
 }

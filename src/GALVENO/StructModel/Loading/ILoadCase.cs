@@ -29,5 +29,15 @@ namespace GALVENO.StructModel.Loading
 		/// The loads on surfaces of the load case.
 		/// </summary>
 		System.Collections.Generic.IList<ILoadOnSurface> LoadsOnSurface { get; }
+
+		/// <summary>
+		/// The loads along lines of the load case.
+		/// </summary>
+		System.Collections.Generic.IList<ILoadOnLine> LoadsOnLine { get; }
+
+		/// <summary>
+		/// Sub-kind of the load case (seismic ones are told apart by it).
+		/// </summary>
+		SyneLin.OpenModel.Loading.LoadCaseSubType SubType { get; }
 	}
 }

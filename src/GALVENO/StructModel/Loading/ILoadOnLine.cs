@@ -1,3 +1,6 @@
+using CI.Geometry3D;
+using GALVENO.StructModel.Loading.Types;
+
 namespace GALVENO.StructModel.Loading
 {
 	/// <summary>
@@ -37,5 +40,57 @@ namespace GALVENO.StructModel.Loading
 		double EndEccentricityY { get; set; }
 
 		double EndEccentricityZ { get; set; }
+
+		/// <summary>
+		/// The line the load lies on; positions along the load are taken on it.
+		/// </summary>
+		IPolyLine3D Geometry { get; }
+
+		/// <summary>
+		/// The load vector (components along X, Y and Z).
+		/// </summary>
+		LoadImpulse Impulse { get; }
+
+		/// <summary>
+		/// The load vector as it was imported.
+		/// </summary>
+		LoadImpulse ImportedValue { get; }
+
+		/// <summary>
+		/// The load vector per length at the start of the loaded part.
+		/// </summary>
+		LoadImpulse GetStart();
+
+		/// <summary>
+		/// The load vector per length at the end of the loaded part.
+		/// </summary>
+		LoadImpulse GetEnd();
+
+		/// <summary>
+		/// The edge of the loaded item the load is set against.
+		/// </summary>
+		Border Direction { get; }
+
+		/// <summary>
+		/// Transferred loads per length.
+		/// </summary>
+		double Q { get; }
+
+		double R { get; }
+
+		/// <summary>
+		/// Distance of the transferred loads from point A.
+		/// </summary>
+		double DistanceTransferedLoadsA { get; }
+
+		/// <summary>
+		/// The system the load components are given in (global or local).
+		/// </summary>
+		LoadDirection GetLoadDirection();
+
+		/// <summary>
+		/// How the load acts on the line: parallel or perpendicular to it.
+		/// </summary>
+		LoadDirection GetProjectionType();
 	}
 }

@@ -8,7 +8,10 @@ namespace GALVENO.StructModel.Loading
         /// <summary>False for a load case left out of the check.</summary>
         bool IsActive { get; }
 
-        /// <summary>The loads along the members.</summary>
-        IList<ILoadOnLine> LoadsOnLine { get; }
+        /// <summary>True when the load case holds any load.</summary>
+        bool HasLoads { get; }
+
+        /// <summary>The kind of load the load case stands for in the check.</summary>
+        Types.LoadCaseCheckType GetLoadCaseCheckType();
     }
 }

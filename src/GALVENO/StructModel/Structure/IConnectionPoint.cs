@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using CI.Common.CheckMember;
+using CI.Geometry3D;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -32,5 +34,15 @@ namespace GALVENO.StructModel.Structure
 		/// The members connected in the point.
 		/// </summary>
 		IList<IConnectedMember> ConnectedMembers { get; set; }
+
+		/// <summary>
+		/// The point where the members meet.
+		/// </summary>
+		IPoint3D Center { get; }
+
+		/// <summary>
+		/// How many of the connected members belong to the design member.
+		/// </summary>
+		int NumberOfConnectedMembers(IDesignMember designMember);
 	}
 }

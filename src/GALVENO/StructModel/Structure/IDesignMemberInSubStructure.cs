@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using CI.Common.CheckMember;
 using CI.Geometry3D;
+using CI.ProjectData;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -22,5 +24,35 @@ namespace GALVENO.StructModel.Structure
 		/// Axis of the member in the substructure; null where the member takes the axes of its parts.
 		/// </summary>
 		IPolyLine3D Axis { get; }
+
+		/// <summary>
+		/// True for a rigid member (one that is not checked, only carries the connection).
+		/// </summary>
+		bool IsRigid { get; }
+
+		/// <summary>
+		/// True for a virtual member, which is not drawn.
+		/// </summary>
+		bool IsVirtual { get; }
+
+		/// <summary>
+		/// True when the member is related to a connection of the substructure.
+		/// </summary>
+		bool IsRelatedToConnection { get; }
+
+		/// <summary>
+		/// The member data (design settings) of the member.
+		/// </summary>
+		IMemberData MemberData { get; }
+
+		/// <summary>
+		/// The connection points on the member, from its start to its end.
+		/// </summary>
+		IList<IConnectionPoint> ConnectionPoints { get; }
+
+		/// <summary>
+		/// How the member is connected in the substructure.
+		/// </summary>
+		ConnectedMemberType GetMemberType();
 	}
 }

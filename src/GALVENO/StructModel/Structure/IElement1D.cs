@@ -72,5 +72,10 @@ namespace GALVENO.StructModel.Structure
 		/// Sets what the eccentricities of the element are measured from.
 		/// </summary>
 		void SetEccentricityReference(EccentricityReference eccentricityReference);
+
+		/// <summary>
+		/// Sets the cross-section of the element at its begin and at its end.
+		/// </summary>
+		void SetCrossSection(ICrossSection crossSection);
 	}
 }

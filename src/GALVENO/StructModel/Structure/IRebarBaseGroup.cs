@@ -9,5 +9,11 @@ namespace GALVENO.StructModel.Structure
 		int PositionIndex { get; set; }
 
 		string GroupName { get; set; }
+
+		/// <summary>False for a group left out of the design.</summary>
+		bool IsActive { get; }
+
+		/// <summary>Id of the design member the group reinforces.</summary>
+		int DesignMemberId { get; }
 	}
 }

@@ -8,6 +8,21 @@ namespace GALVENO.StructModel.Structure
 	public interface IRebarParentElementDesignMember : IRebarParentElementBase
 	{
 		/// <summary>
+		/// The design member.
+		/// </summary>
+		IDesignMember DesignMember { get; }
+
+		/// <summary>
+		/// Number of the 1D members (items) the design member is made of.
+		/// </summary>
+		int GetItemCount();
+
+		/// <summary>
+		/// Length of the 1D member (item) at the index along its axis.
+		/// </summary>
+		double GetItemLength(int index);
+
+		/// <summary>
 		/// The members before and after a relative position along the design member, with the
 		/// relative position on each and the index of the segment it falls in.
 		/// </summary>

@@ -18,6 +18,9 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>The groups of stirrups, by their id.</summary>
 		IDictionary<int, IRebarStirrupGroup> StirrupGroups { get; }
 
+		/// <summary>The design member the reinforcement belongs to (the one with id ParentId).</summary>
+		CI.Common.CheckMember.IDesignMember Member { get; }
+
 		void RemoveRebarGroup(int groupId);
 
 		void RemoveStirrupGroup(int groupId);

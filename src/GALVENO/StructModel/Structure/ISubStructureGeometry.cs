@@ -11,6 +11,12 @@ namespace GALVENO.StructModel.Structure
         /// <summary>The members connected to the designed ones.</summary>
         IList<IDesignMemberInSubStructure> ConnectedMembers { get; }
 
+        /// <summary>The concrete members of the substructure.</summary>
+        IList<IDesignMemberInSubStructure> ConcreteMembers { get; }
+
+        /// <summary>The point supports of the substructure.</summary>
+        IList<IPointSupportNode> PointSupports { get; }
+
         /// <summary>A copy of the geometry that can be changed without changing this one.</summary>
         ISubStructureGeometry CreateCopy();
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using CI.Geometry3D;
+using GALVENO.StructModel.Libraries.CrossSection;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -19,6 +20,12 @@ namespace GALVENO.StructModel.Structure
 		public static IElement1D GetElement1DBySegment(this IMember1D member, ISegment3D segment)
 		{
 			return member.Elements1D?.FirstOrDefault(e => e.Segment == segment);
+		}
+
+		/// <summary>The cross-sections of the member: those its elements begin with, from its start to its end, each once.</summary>
+		public static IList<ICrossSection> CrossSections(this IMember1D member)
+		{
+			return (member.Elements1D ?? new List<IElement1D>()).Select(e => e.CrossSectionBegin).Distinct().ToList();
 		}
 
 		/// <summary>The elements of the member that lie in its spans, from its start to its end.</summary>

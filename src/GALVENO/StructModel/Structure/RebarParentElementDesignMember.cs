@@ -1,4 +1,6 @@
+using System.Linq;
 using CI.Common.CheckMember;
+using CI.Geometry3D;
 
 namespace GALVENO.StructModel.Structure
 {
@@ -13,6 +15,16 @@ namespace GALVENO.StructModel.Structure
 		}
 
 		public IDesignMember DesignMember { get; }
+
+		public int GetItemCount()
+		{
+			return DesignMember?.Members.OfType<IMember1D>().Count() ?? 0;
+		}
+
+		public double GetItemLength(int index)
+		{
+			return DesignMember.Members.OfType<IMember1D>().ElementAt(index).Geometry.GetLength();
+		}
 
 		public object GetParentObject()
 		{

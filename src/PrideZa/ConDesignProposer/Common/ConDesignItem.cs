@@ -1,3 +1,5 @@
+using System;
+
 namespace PrideZa.ConDesignProposer.Common
 {
 	/// <summary>
@@ -5,8 +7,15 @@ namespace PrideZa.ConDesignProposer.Common
 	/// </summary>
 	public class ConDesignItem : IConDesignItem
 	{
+		public Guid ConDesignItemId { get; set; }
+
 		public string Name { get; set; }
 
 		public string DesignCode { get; set; }
+
+		/// <summary>Id of the item's picture; Guid.Empty when it has none.</summary>
+		public Guid PictureId { get; set; }
+
+		public ConDesignData DesignData { get; set; }
 	}
 }

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace PrideZa.ConDesignProposer.Common
@@ -17,5 +19,8 @@ namespace PrideZa.ConDesignProposer.Common
 		IQueryable<ConDesignSet> ConDesignSets { get; }
 
 		Task InitializeIdeaSetAsync();
+
+		/// <summary>Pictures of the design items in one batch, by design item id; missing or failed items are omitted.</summary>
+		Task<IDictionary<Guid, byte[]>> GetPicturesByDesignItemsIdsAsync(IEnumerable<Guid> designItemIds, CancellationToken cancellationToken);
 	}
 }

@@ -16,5 +16,7 @@ namespace PrideZa.CssShapes.Models
 		public string UserName { get; set; }
 
 		public CssRefNamed Parent { get; set; }
+
+		public bool MaterialsVisible { get; set; } = true;
 	}
 }

@@ -17,5 +17,8 @@ namespace PrideZa.CssShapes.Models
 		string UserName { get; }
 
 		CssRefNamed Parent { get; }
+
+		/// <summary>Whether the editor shows the material slots.</summary>
+		bool MaterialsVisible { get; set; }
 	}
 }

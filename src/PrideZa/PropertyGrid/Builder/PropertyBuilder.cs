@@ -20,6 +20,9 @@ namespace PrideZa.PropertyGrid.Builder
 
 		public bool HasUnit { get; protected set; }
 
+		/// <summary>The control the row is shown with; null for the default control of the value type.</summary>
+		public object ControlId { get; protected set; }
+
 		public IReadOnlyDictionary<object, Func<object>> Parameters => this.parameters;
 
 		/// <summary>The path of the property whose change makes the grid ask <see cref="IsHidden"/> again; null when none is set.</summary>

@@ -104,6 +104,12 @@ namespace PrideZa.PropertyGrid.Builder
 			return this;
 		}
 
+		public PropertyBuilder<T, TProperty> WithControlId(object controlId)
+		{
+			this.ControlId = controlId;
+			return this;
+		}
+
 		public PropertyBuilder<T, TProperty> WithParameter(object key, Func<object> value)
 		{
 			this.SetParameter(key, value);

@@ -10,5 +10,8 @@ namespace PrideZa.SMemberStore.States
 	{
 		/// <summary>The storage of the structure model.</summary>
 		public ContainerStorageImmutable StructureStorage { get; set; }
+
+		/// <summary>The results of the structure model; null while it is not solved.</summary>
+		public PrideZa.Structure.Results.Results Results { get; set; }
 	}
 }

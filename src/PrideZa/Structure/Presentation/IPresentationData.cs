@@ -1,5 +1,7 @@
 using CI.DataModel;
+using GALVENO.StructModel.Structure;
 using PrideZa.SMemberStore.States;
+using SyneLin;
 using SyneLin.WsLibCssService;
 
 namespace PrideZa.Structure.Presentation
@@ -10,6 +12,9 @@ namespace PrideZa.Structure.Presentation
 	/// </summary>
 	public interface IPresentationData
 	{
+		/// <summary>The open project.</summary>
+		IIdeaProject Project { get; }
+
 		/// <summary>The model: its containers (substructures, members, points, ...).</summary>
 		IContainerStorage Model { get; }
 
@@ -33,5 +38,8 @@ namespace PrideZa.Structure.Presentation
 
 		/// <summary>Which model is shown: the member or the connection model.</summary>
 		StructureModelType ModelType { get; }
+
+		/// <summary>The substructure shown: the one of <see cref="SubStructureId"/> in the model.</summary>
+		ISubStructure SubStructure { get; }
 	}
 }

@@ -63,7 +63,7 @@ namespace SyneLin.ConnectionCalculator.FireDesign
             {
                 fireDesignSettings = fireDesignSettings ?? FireDesignSettings;
                 // Bolts follow SteelBoltsMaterialDegradation, not the plate setting.
-                if(fireDesignSettings.SteelBoltsMaterialDegradation == SteelMaterialDegradationType.Eurocode3)
+                if(fireDesignSettings.SteelBoltsMaterialDegradation == SteelMaterialDegradationType.Eurocode)
                 {
                     return new BoltStrategyEurocode();
                 }
@@ -91,7 +91,7 @@ namespace SyneLin.ConnectionCalculator.FireDesign
 
                 // Welds have only a Eurocode3 strategy; every other degradation type, including
                 // IDEA and non-linear curves, gives the no-fire weld strategy.
-                if (fireDesignSettings.SteelWeldsMaterialDegradation == SteelMaterialDegradationType.Eurocode3)
+                if (fireDesignSettings.SteelWeldsMaterialDegradation == SteelMaterialDegradationType.Eurocode)
                 {
                     return new WeldStrategyEurocode();
                 }
@@ -110,7 +110,7 @@ namespace SyneLin.ConnectionCalculator.FireDesign
 
                 // Plates follow the general SteelMaterialDegradation setting, separate from the
                 // bolt and weld settings.
-                if (fireDesignSettings.SteelMaterialDegradation == SteelMaterialDegradationType.Eurocode3)
+                if (fireDesignSettings.SteelMaterialDegradation == SteelMaterialDegradationType.Eurocode)
                 {
                     return new PlateStrategyEurocode();
                 }

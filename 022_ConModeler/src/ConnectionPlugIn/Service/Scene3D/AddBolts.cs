@@ -136,7 +136,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 					if (agrid.BasePlateContact != null && agrid.BasePlateContact.Type == BasePlateContactType.Mortar)
 					{
 						// create mortar layer
-						if (setup.DrawSetup.Transparency != eConnectionTransparency.Transparent)
+						if (setup.DrawSetup.Transparency != eConnectionTransparency.AllTransparent)
 						{
 							var block = CreateMortar(agrid.BasePlate, agrid.ConcreteBlock, agrid.BasePlateContact);
 							if (block != null)

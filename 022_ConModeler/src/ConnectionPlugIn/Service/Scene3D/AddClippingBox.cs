@@ -71,7 +71,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 
         public static IPlate GetPlateForClippingBox(SelectOpCmdWithFilterSwitchProp plateIdent, IConnectionModel connectionModel)
         {
-            if (plateIdent.PartType == RequiredPartType.IDEA_RP_PLATE)
+            if (plateIdent.PartType == RequiredPartType.Plate)
             {
                 var part = connectionModel.PartByOperationId(plateIdent.ActualId);
                 return part as IPlate;

@@ -334,7 +334,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					Action = WsDataRecordAction.Insert,
 					Id = boltAssembly.Key,
 					Value = boltAssembly.Value,
-					Type = TypeIdent.BoltAssembly.ToString()
+					Type = TypeIdent.cnBoltAssembly.ToString()
 				});
 			}
 
@@ -345,7 +345,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					Action = WsDataRecordAction.Update,
 					Id = boltAssembly.Key,
 					Value = boltAssembly.Value,
-					Type = TypeIdent.BoltAssembly.ToString()
+					Type = TypeIdent.cnBoltAssembly.ToString()
 				});
 			}
 
@@ -356,7 +356,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					Action = WsDataRecordAction.Update,
 					Id = opCmd.Key,
 					Value = opCmd.Value,
-					Type = TypeIdent.ConnectionOperation.ToString()
+					Type = TypeIdent.cnOpCommand.ToString()
 				});
 			}
 
@@ -367,7 +367,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					Action = WsDataRecordAction.Update,
 					Id = beam.Key,
 					Value = beam.Value,
-					Type = TypeIdent.beam.ToString()
+					Type = TypeIdent.cnBeam.ToString()
 				});
 			}
 
@@ -378,7 +378,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					Action = WsDataRecordAction.Update,
 					Id = css.Key,
 					Value = css.Value,
-					Type = TypeIdent.css.ToString()
+					Type = TypeIdent.cnCss.ToString()
 				});
 			}
 
@@ -527,7 +527,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 						Action = WsDataRecordAction.Update,
 						Id = opCmd.Key,
 						Value = opCmd.Value,
-						Type = TypeIdent.ConnectionOperation.ToString()
+						Type = TypeIdent.cnOpCommand.ToString()
 					});
 				}
 			}

@@ -40,7 +40,7 @@ namespace PrideZa.SMemberStore.Actions
             // The assembly is stored after the materials, so any material it refers to is already
             // present in this copy.
             newSMember.GetContainer<IBoltAssembly>().SetImmutable(boltAssembly, boltAssembly.IsCloned());
-            this.InternalSet(newSMember);
+            this.Storage = newSMember;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace PrideZa.SMemberStore.Actions
             // The substructure case is tested first, and only its SubItems design member is used.
             if (assignInto is IDesignMemberInSubStructure designMember)
             {
-                AssignCsToDesignMember(designMember.SubItems, crossSection, dicModifiedElements);
+                AssignCsToDesignMember(designMember.DesignMember, crossSection, dicModifiedElements);
             }
             else if (assignInto is IDesignMember designMemberDirect)
             {
@@ -77,7 +77,7 @@ namespace PrideZa.SMemberStore.Actions
 
         private static void AssignCsToMember(IMember1D member, ICrossSection crossSection, IDictionary<int, IElement1D> dicModifiedElements)
         {
-            foreach (var element in member.GetElements1D())
+            foreach (var element in member.Elements1D)
             {
                 AssignCsToElement(element, crossSection, ref dicModifiedElements);
             }

@@ -29,14 +29,14 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
         var designMemberContainer = this.Storage.GetContainer<IReinforcedDesignMember>();
 
         // get a copy that can be modified
-        IReinforcedDesignMember designMemberCloned = designMemberContainer.GetById(designMemberID).Clone() as IReinforcedDesignMember;
+        IReinforcedDesignMember designMemberCloned = designMemberContainer[designMemberID].Clone() as IReinforcedDesignMember;
 
-        designMemberCloned.RemoveRebarGeneralGroupById(deletedElement.ID);
-        this.ChangeLogger.Add(new ObjectDiff(designMemberCloned.ID, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
+        designMemberCloned.RemoveRebarGroup(deletedElement.ID);
+        this.ChangeLogger.Add(new ObjectDiff(designMemberCloned.Id, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
 
         // The result of Update is kept in a local but not checked; rebar removal runs whatever it
         // returns.
-        bool updated = designMemberContainer.Update(designMemberCloned, designMemberCloned.ID);
+        bool updated = designMemberContainer.Update(designMemberCloned, designMemberCloned.Id);
         var rebarContainer = this.Storage.GetContainer<IRebarSingle>();
         var rebarShapeContainer = this.Storage.GetContainer<IRebarShape>();
 
@@ -46,10 +46,10 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
         {
             // The shape is read before the rebar is removed from the container.
             IRebarShape shape = singl.Shape;
-            rebarContainer.Remove(singl.ID);
+            rebarContainer.Remove(singl.Id);
             if (shape != null)
             {
-                rebarShapeContainer.Remove(shape.ID);
+                rebarShapeContainer.Remove(shape.Id);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			// The result is not checked; a missing member leaves rdm null and the copy below
 			// fails.
-			var memberExists = container.TryGetEditableById(designMemberId, out IReinforcedDesignMember rdm);
+			var memberExists = container.TryGetValue(designMemberId, out IReinforcedDesignMember rdm);
 			IReinforcedDesignMember reinforcedMember = ModelItemHelper.CreateShallowCopy(rdm);
 			reinforcedMember.RemoveRebarGroup(rebarSingleGroup.Id);
 			ChangeLogger.Add(new ObjectDiff(reinforcedMember.Id,

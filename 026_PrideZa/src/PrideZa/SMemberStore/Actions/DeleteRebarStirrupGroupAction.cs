@@ -30,14 +30,14 @@ namespace PrideZa.SMemberStore.Actions
 			ChangeLogger = new ChangeLogger();
 
 			IContainer<IReinforcedDesignMember> ms = Storage.GetContainer<IReinforcedDesignMember>();
-			ms.FindValue(designMemberId, out IReinforcedDesignMember originalRDesignMember);
+			ms.TryGetValue(designMemberId, out IReinforcedDesignMember originalRDesignMember);
 			// The member is shallow-copied before changes so the original held by the previous
 			// storage stays as it was.
 			IReinforcedDesignMember rdesignMember = ModelItemHelper.CreateShallowCopy<IReinforcedDesignMember>(originalRDesignMember);
 
-			rdesignMember.RemoveRebarStirrupGroup(rebarStirrupGroup.Id);
+			rdesignMember.RemoveStirrupGroup(rebarStirrupGroup.Id);
 
-			ChangeLogger.Add(new ObjectDiff(rdesignMember.Oid, rdesignMember.Oid, (int)StructModelNotificationId.AddReinforcedSectionAction));
+			ChangeLogger.Add(new ObjectDiff(rdesignMember.Id, rdesignMember.Id, (int)StructModelNotificationId.AddReinforcedSectionAction));
 
 			// delete the group in reinforced profile
 			int stirruGroupId = rebarStirrupGroup.DesignMemberSection.ReinforcedSection.Oid;
@@ -81,7 +81,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			// The copy replaces the member under the same Oid, so later readers of this storage
 			// see the edited member.
-			ms.AddOrReplaceValue(rdesignMember, rdesignMember.Oid);
+			ms.SmartReplace(rdesignMember, rdesignMember.Id);
 		}
 	}
 }

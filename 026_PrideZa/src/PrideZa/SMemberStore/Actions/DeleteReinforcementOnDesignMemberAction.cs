@@ -23,7 +23,7 @@ namespace PrideZa.SMemberStore.Actions
             ChangeLogger = new ChangeLogger();
 
             var reinforcedDesignMemberContainer = Storage.GetContainer<IReinforcedDesignMember>();
-            if (reinforcedDesignMemberContainer.TryGetTypedValue(dm.Id, out var value))
+            if (reinforcedDesignMemberContainer.TryGetValue(dm.Id, out var value))
             {
                 var rDM = value.Clone() as IReinforcedDesignMember;
                 // The Id is kept so the copy goes back under the same key.
@@ -36,7 +36,7 @@ namespace PrideZa.SMemberStore.Actions
                     // Only single-bar groups are removed. Other group kinds stay on rDM.
                     if (rebarBaseGroup.Value is IRebarSingleGroup singleGroup)
                     {
-                        foreach (var item in singleGroup.RebarList)
+                        foreach (var item in singleGroup.Rebars)
                         {
                             rshapes.RemoveById(item.Shape.Id);
                             rsingles.RemoveById(item.Id);

@@ -42,7 +42,7 @@ namespace PrideZa.SMemberStore.Actions
 
 			// Iterates the original member while removing from the clone, so the collection being
 			// enumerated is never changed.
-			foreach (var rebarGroupCont in rdm.RebarGroupsBase)
+			foreach (var rebarGroupCont in rdm.RebarGroups)
 			{
 				// Assumes every base rebar group is a single-bar group; any other kind makes this
 				// null and throws below.
@@ -55,7 +55,7 @@ namespace PrideZa.SMemberStore.Actions
 					{
 						if (drs.SpanElementIndex == spanElementIndex)
 						{
-							foreach (var rs in rsGroup.RebarSingleItemsContainer)
+							foreach (var rs in rsGroup.Rebars)
 							{
 								// Each bar's shape is removed together with the bar so no orphan
 								// shape stays in storage.

@@ -31,16 +31,16 @@ namespace PrideZa.SMemberStore.Actions
 
 			// beam DesignMember
 			IContainer<IReinforcedDesignMember> designMemberContainer = Storage.GetContainer<IReinforcedDesignMember>();
-			designMemberContainer.FindValue(designMemberId, out IReinforcedDesignMember rdMember);
+			designMemberContainer.TryGetValue(designMemberId, out IReinforcedDesignMember rdMember);
 
 			IReinforcedDesignMember rdesignMember = null;
 			rdesignMember = rdMember.CreateShallowCopy() as IReinforcedDesignMember;
 
 			// An unknown group id leaves the member unchanged, but the copy is still written back
 			// below.
-			if (rdesignMember.RebarStirrupGroups.ContainsKey(rebarStirrupGroupId))
+			if (rdesignMember.StirrupGroups.ContainsKey(rebarStirrupGroupId))
 			{
-				var rebarStirrupGroup = rdesignMember.RebarStirrupGroups[rebarStirrupGroupId];
+				var rebarStirrupGroup = rdesignMember.StirrupGroups[rebarStirrupGroupId];
 
 				if (rebarStirrupGroup != null)
 				{
@@ -55,7 +55,7 @@ namespace PrideZa.SMemberStore.Actions
 			}
 
 			// The shallow copy is stored under its own Oid even when no group was found.
-			designMemberContainer.SmartReplace(rdesignMember, rdesignMember.Oid);
+			designMemberContainer.SmartReplace(rdesignMember, rdesignMember.Id);
 		}
 	}
 }

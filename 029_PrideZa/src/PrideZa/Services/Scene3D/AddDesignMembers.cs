@@ -67,7 +67,7 @@ namespace PrideZa.Services.Scene3D
 						if (dm.GetMembers().Count != 0)
 						{
 							// connection points of the design member ordered along the member
-							var memberCps = cpCont.Where(c => c.Connections.Any(cm => cm.Member == dm)).ToList();
+							var memberCps = cpCont.Where(c => c.ConnectedMembers.Any(cm => cm.Member == dm)).ToList();
 							// Zone shortening below compares each connection point only with its
 							// successor, so the list must be sorted along the member first.
 							memberCps.Sort(new RelativePositionComparer(dm));
@@ -141,13 +141,13 @@ namespace PrideZa.Services.Scene3D
 		private static ConnectionPointVM CreateConnectionPointVM(IConnectionPoint cp)
 		{
 			var zones = new List<DesignMemberDescriptor>();
-			foreach (var connectedMember in cp.Connections)
+			foreach (var connectedMember in cp.ConnectedMembers)
 			{
 				if (connectedMember.Member is IDesignMember dItem)
 				{
 					// All segments of all 1D members are joined into one polyline; the first
 					// segment gives the intersection direction.
-					var member = dItem.GetMembers()?.OfType<IMember1D>().SelectMany(m => m.Polyline.Segments).ToArray();
+					var member = dItem.GetMembers()?.OfType<IMember1D>().SelectMany(m => m.Geometry.Segments).ToArray();
 					StraightLine line = new StraightLine(member[0]);
 					Vector3D direction = line.Direction;
 

@@ -48,18 +48,18 @@ namespace PrideZa.TeklaLink.Tools
             }
             // Items are matched again by Identifier. Objects that can no longer be found, or that
             // are no longer a Beam/Part, keep their old instance.
-            for (int i = 0; i < selection.JointItems.Count; i++)
+            for (int i = 0; i < selection.Beams.Count; i++)
             {
-                if (model.SelectModelObject(selection.JointItems[i].Identifier) is Beam beam)
+                if (model.SelectModelObject(selection.Beams[i].Identifier) is Beam beam)
                 {
-                    selection.JointItems[i] = beam;
+                    selection.Beams[i] = beam;
                 }
             }
-            for (int i = 0; i < selection.SelectedParts.Count; i++)
+            for (int i = 0; i < selection.Bolts.Count; i++)
             {
-                if (model.SelectModelObject(selection.SelectedParts[i].Identifier) is Part part)
+                if (model.SelectModelObject(selection.Bolts[i].Identifier) is Part part)
                 {
-                    selection.SelectedParts[i] = part;
+                    selection.Bolts[i] = part;
                 }
             }
         }
@@ -345,18 +345,18 @@ namespace PrideZa.TeklaLink.Tools
             foreach (Joint joint in sorterResult.Joints)
             {
                 SelectedItemsInTS selectedItems = new SelectedItemsInTS();
-                selectedItems.Origin = new Point(joint.Centroid.X, joint.Centroid.Y, joint.Centroid.Z);
+                selectedItems.ConnectionPoint = new Point(joint.Centroid.X, joint.Centroid.Y, joint.Centroid.Z);
                 // The casts assume every member and plate Source is a Beam or Part as created
                 // above. Any other type throws.
-                selectedItems.AddJointItems(joint.Members.Select(m => (Beam)m.Object).ToList());
-                selectedItems.AddPlatesAndStiffeners(joint.Plates.Select(p => (Part)p.Object).ToList());
+                selectedItems.Beams.AddRange(joint.Members.Select(m => (Beam)m.Object).ToList());
+                selectedItems.Bolts.AddRange(joint.Plates.Select(p => (Part)p.Object).ToList());
 
                 SelectedItemsInTS selectedPartsInSelectedItems = selectedItems;
                 // Members attached to the joint are added as selected parts, next to the joint's
                 // own members.
                 foreach (Member member in joint.ConnectedMembers)
                 {
-                    selectedPartsInSelectedItems.SelectedParts.Add((Part)member.Object);
+                    selectedPartsInSelectedItems.Bolts.Add((Part)member.Object);
                 }
                 selectedItemsInTS.Add(selectedItems);
             }
@@ -539,9 +539,9 @@ namespace PrideZa.TeklaLink.Tools
                 platesSelected = PickParts(picker);
             }
             SelectedItemsInTS selectedItems = new SelectedItemsInTS();
-            selectedItems.Origin = origin;
-            selectedItems.AddJointItems(beams);
-            selectedItems.AddPlatesAndStiffeners(platesSelected);
+            selectedItems.ConnectionPoint = origin;
+            selectedItems.Beams.AddRange(beams);
+            selectedItems.Bolts.AddRange(platesSelected);
             Operation.DisplayPrompt(Messages.ItemsCreated);
             return selectedItems;
         }
@@ -597,9 +597,9 @@ namespace PrideZa.TeklaLink.Tools
                 platesSelected = PickParts(picker);
             }
             SelectedItemsInTS selectedItems = new SelectedItemsInTS();
-            selectedItems.Origin = origin;
-            selectedItems.AddJointItems(beams);
-            selectedItems.AddPlatesAndStiffeners(platesSelected);
+            selectedItems.ConnectionPoint = origin;
+            selectedItems.Beams.AddRange(beams);
+            selectedItems.Bolts.AddRange(platesSelected);
             Operation.DisplayPrompt(Messages.DataPreparedFromTeklaStructures);
             return selectedItems;
         }

@@ -24,11 +24,11 @@ namespace SyneLin.Connections.Tools
 			{
 				var designMember = b.GetMember() as IDesignMember;
 				var member1D = designMember.CurveMemberIds()[0] as IMember1D;
-				var memberBeg = member1D.GetMemberBeginMatrix(0d);
+				var memberBeg = member1D.GetTransformationMatrix(0d);
 				// The begin point comes from the first curve member and the end point from the
 				// last, so a member split into several curve members spans its whole length.
-				var beginPoint = (designMember.CurveMemberIds()[0] as IMember1D).GetPolyLine()[0].StartPoint;
-				var endOfMember = (designMember.CurveMemberIds()[designMember.CurveMemberIds().Count - 1] as IMember1D).GetPolyLine();
+				var beginPoint = (designMember.CurveMemberIds()[0] as IMember1D).Geometry[0].StartPoint;
+				var endOfMember = (designMember.CurveMemberIds()[designMember.CurveMemberIds().Count - 1] as IMember1D).Geometry;
 				var endPoint = endOfMember[endOfMember.Count - 1].EndPoint;
 				var memberSize = SyneLinConversions.ConvertPerstRectToWindowsRect(member1D.CrossSections()[0].GetCsRectBox());
 				
@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Tools
 			});
 
             int revitId = 0;
-			var centerPoint = new Point3D(connectionPoint.CenterPoint());
+			var centerPoint = new Point3D(connectionPoint.Center);
             var boundingBox = new BoundingBox3D();
 			// The node is built around the first candidate; with no connected members this is the
 			// default tuple and its member is null.
@@ -50,7 +50,7 @@ namespace SyneLin.Connections.Tools
 		
 			foreach (var cpMember in connectionPoint.ConnectedMembers())
             {
-				if(setBearing.member.DesignMember == cpMember)
+				if(setBearing.member.Object == cpMember)
 				{
 					cpMember.SetIsBearingMember(true);
 				}

@@ -126,7 +126,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     case CheckSetupData.TypeTable.Buckling:
                         myBucklingTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Fatigues:
+                    case CheckSetupData.TypeTable.FatigueWeldSection:
                         myFatigueTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.FatigueSections:
@@ -386,7 +386,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                 if (myVm.Fatigues != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Fatigues;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
                     myVm.ActualItemTable = myVm.Fatigues.ActualId;
                 }
             }

@@ -98,7 +98,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                     case CheckSetupData.TypeTable.BoltTimber:
                         myBoltTimberTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Fatigue:
+                    case CheckSetupData.TypeTable.FatigueWeldSection:
                         myFatigueTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.FatigueSections:
@@ -343,7 +343,7 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                 if (myVm.Fatigues != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Fatigue;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
                     myVm.ActualItemTable = myVm.Fatigues.ActualId;
                 }
             }

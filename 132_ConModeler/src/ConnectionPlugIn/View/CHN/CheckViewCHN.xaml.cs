@@ -98,7 +98,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                     case (CheckSetupData.TypeTable.Buckling):
                         this.myBucklingTab.IsSelected = true;
                         break;
-                    case (CheckSetupData.TypeTable.tbFatigues):
+                    case (CheckSetupData.TypeTable.FatigueWeldSection):
                         this.myFatigueTab.IsSelected = true;
                         break;
                     case (CheckSetupData.TypeTable.FatigueSections):
@@ -421,7 +421,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 if (this.myVm.Fatigues == null) return;
 
                 this.myVm.ActualItemTable = 0;
-                this.myVm.SelectedTable = CheckSetupData.TypeTable.tbFatigues;
+                this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
                 this.myVm.ActualItemTable = this.myVm.Fatigues.ActualId;
                 return;
             }

@@ -114,7 +114,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     case CheckSetupData.TypeTable.BoltTimber:
                         this.myBoltTimberTab.IsSelected = true;
                         break;
-                    case CheckSetupData.TypeTable.Fatigue:
+                    case CheckSetupData.TypeTable.FatigueWeldSection:
                         this.myFatigueTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.FatigueSections:
@@ -346,7 +346,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                 if (this.myVm.Fatigues != null)
                 {
                     this.myVm.ActualItemTable = 0;
-                    this.myVm.SelectedTable = CheckSetupData.TypeTable.Fatigue;
+                    this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
                     this.myVm.ActualItemTable = this.myVm.Fatigues.ActualId;
                 }
             }

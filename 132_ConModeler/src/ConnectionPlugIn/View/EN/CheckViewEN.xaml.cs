@@ -98,7 +98,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				case CheckSetupData.TypeTable.Buckling:
 					this.myBucklingTab.IsSelected = true;
 					break;
-				case CheckSetupData.TypeTable.Fatigue:
+				case CheckSetupData.TypeTable.FatigueWeldSection:
 					this.myFatigueTab.IsSelected = true;
 					break;
                 case CheckSetupData.TypeTable.FatigueSections:
@@ -276,7 +276,7 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 				if(myVm.Fatigues != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.Fatigue;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
 					myVm.ActualItemTable = myVm.Fatigues.ActualId;
 				}
 			}

@@ -100,7 +100,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                         myBucklingTab.IsSelected = true;
                         break;
 
-                    case CheckSetupData.TypeTable.Fatigue:
+                    case CheckSetupData.TypeTable.FatigueWeldSection:
                         myFatigueTab.IsSelected = true;
                         break;
                     case CheckSetupData.TypeTable.FatigueSections:
@@ -369,7 +369,7 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                 if (myVm.Fatigues != null)
                 {
                     myVm.ActualItemTable = 0;
-                    myVm.SelectedTable = CheckSetupData.TypeTable.Fatigue;
+                    myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
                     myVm.ActualItemTable = myVm.Fatigues.ActualId;
                 }
             }

@@ -101,7 +101,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 						this.myBucklingTab.IsSelected = true;
 						break;
 
-					case CheckSetupData.TypeTable.Fatigue:
+					case CheckSetupData.TypeTable.FatigueWeldSection:
 						this.myFatigueTab.IsSelected = true;
 						break;
 
@@ -350,7 +350,7 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 				if (this.myVm.Fatigues != null)
 				{
 					this.myVm.ActualItemTable = 0;
-					this.myVm.SelectedTable = CheckSetupData.TypeTable.Fatigue;
+					this.myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
 					this.myVm.ActualItemTable = myVm.Fatigues.ActualId;
 				}
 			}

@@ -37,5 +37,10 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		/// The layers of tendons of the section.
 		/// </summary>
 		IList<IReinfBarsGroupBase> TendonLayers { get; }
+
+		/// <summary>
+		/// A memberwise copy of the section.
+		/// </summary>
+		object CreateShallowCopy();
 	}
 }

@@ -27,5 +27,7 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		public ICrossSection CrossSection { get; set; }
 
 		public IList<IReinfBarsGroupBase> TendonLayers { get; } = new List<IReinfBarsGroupBase>();
+
+		public object CreateShallowCopy() => MemberwiseClone();
 	}
 }

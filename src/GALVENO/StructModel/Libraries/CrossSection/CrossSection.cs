@@ -34,6 +34,13 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 
 		public string Description { get; set; }
 
+		/// <summary>
+		/// Name of the library profile the section was made from.
+		/// </summary>
+		public string ProfileName { get; set; }
+
+		public FabricationType ManufacturingType { get; set; }
+
 		public CrossSectionType CrossSectionType { get; set; }
 
 		public CrossSectionType TypeOfCrossSection

@@ -204,5 +204,7 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		Clothoid,
 		RHSCF,
 		RHSCFMaterialN,
+		CssSteelCircularHollowWithLips,
+		BeamShapeIHaunchChamfer,
 	}
 }

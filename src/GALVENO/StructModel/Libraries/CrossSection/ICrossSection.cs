@@ -68,5 +68,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Id of the library (MPRL) table the section comes from (empty when it is not from a library).
 		/// </summary>
 		System.Guid MprlTableID { get; }
+
+		/// <summary>
+		/// How the section is made.
+		/// </summary>
+		FabricationType ManufacturingType { get; set; }
 	}
 }

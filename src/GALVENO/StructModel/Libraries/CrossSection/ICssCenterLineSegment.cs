@@ -21,5 +21,10 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// Thickness of the wall.
 		/// </summary>
 		double Thickness { get; set; }
+
+		/// <summary>
+		/// Material of the segment (null when it takes the material of the section).
+		/// </summary>
+		GALVENO.StructModel.Libraries.Material.IMaterial Material { get; set; }
 	}
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace GALVENO.StructModel.Libraries.CrossSection
 {
 	/// <summary>
@@ -7,5 +9,14 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 	{
 		/// <summary>Clear distance between the two profiles.</summary>
 		public double DistaceBetweenProfiles { get; set; }
+
+		/// <summary>The shorter legs point up (angles).</summary>
+		public bool ShortLegUp { get; set; }
+
+		/// <summary>The pair is mirrored about the y axis.</summary>
+		public bool MirrorY { get; set; }
+
+		/// <summary>Material of the profiles (that of the first component).</summary>
+		public GALVENO.StructModel.Libraries.Material.IMaterial Material => Components.Items.FirstOrDefault()?.Material;
 	}
 }

@@ -9,5 +9,8 @@ namespace PrideZa.ConnectionBasicTypes.Check.Formulas
 
         /// <summary>Clause of the steel temperature of unprotected internal steelwork (EN fire design), from the EN code references.</summary>
         public static string GetUnprotectedInternalSteelwork() => EN.UnprotectedInternalSteelwork;
+
+        /// <summary>Clause of the stiffness classification of a braced system, from the EN code references.</summary>
+        public static string GetBracedSystemStiffness() => EN.BracedSystemStiffness;
     }
 }

@@ -18,5 +18,20 @@ namespace GALVENO.StructModel.Libraries.Material.ECEN
 		ReinfDiagramType DiagramType { get; }
 
 		ReinfFireDiagramType FireDiagramType { get; }
+
+		/// <summary>
+		/// Design yield strength: the characteristic yield strength divided by the safety factor.
+		/// </summary>
+		double GetYieldingPoint(double gammaS);
+
+		/// <summary>
+		/// Characteristic strain at maximum force.
+		/// </summary>
+		double GetStrainAtMaximumForce();
+
+		/// <summary>
+		/// Exponent of the rising branch of the Type1 diagram.
+		/// </summary>
+		double GetExponent();
 	}
 }

@@ -1,0 +1,17 @@
+using System;
+using System.Text;
+
+namespace CI.Common
+{
+	/// <summary>
+	/// Helpers for strings.
+	/// </summary>
+	public static class StringHelper
+	{
+		/// <summary>The text whose UTF-8 bytes the Base64 string holds.</summary>
+		public static string Base64Decode(string base64)
+		{
+			return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using System.Globalization;
+using System.Resources;
+
+namespace ValroTra.Properties
+{
+	/// <summary>
+	/// Strongly typed access to the Resources resource strings: each property reads its key from the
+	/// resources for <see cref="Culture"/>.
+	/// </summary>
+	public class Resources
+	{
+		private static ResourceManager resourceManager;
+
+		public static ResourceManager ResourceManager => resourceManager ??= new ResourceManager("ValroTra.Properties.Resources", typeof(Resources).Assembly);
+
+		public static CultureInfo Culture { get; set; }
+
+		public static string ModuleCloseConfirmation => ResourceManager.GetString(nameof(ModuleCloseConfirmation), Culture);
+	}
+}

@@ -58,17 +58,17 @@ namespace SyneLin.DRDesign {
             IDRCalcCase3D calcCase = (document as IDRModelFactory3D).createLoadCaseModel3D(dictionaryContext, isInitial, physicalParameters.ToList(), model3DGroup);
             calcCase.setDocument(loadCaseData != null ? loadCaseData.Name : String.Empty);
             // A single load case is always tagged ULS, whatever its own settings.
-            calcCase.setCombinationType(CombinationType.ULS);
+            calcCase.CombinationType = CombinationType.ULS;
             // With no load case data the internal load input falls back to the case's own internal
             // name.
             calcCase.setInternalLoadInputType(loadCaseData != null ? loadCaseData.getId() : calcCase.getInternalName());
-            (calcCase as ModelBase).setId(loadCaseData != null ? loadCaseData.getId() : 0);
-            calcCase.setCalcCaseType(loadCaseData != null ? loadCaseData.getType() : CalcCaseType.LoadCase);
-            calcCase.setInputType(loadCaseData != null ? loadCaseData.getInputType() : LoadInputType.LoadCaseStandard);
+            (calcCase as ModelBase).Id = loadCaseData != null ? loadCaseData.getId() : 0;
+            calcCase.CalcCaseType = loadCaseData != null ? loadCaseData.getType() : CalcCaseType.LoadCase;
+            calcCase.InputType = loadCaseData != null ? loadCaseData.getInputType() : LoadInputType.LoadCaseStandard;
             // Rheologic load cases still get a calc case, but it carries the unsupported-load
             // issue.
             if (loadCaseData != null && loadCaseData.getLoadCaseType() == LoadCaseType.Rheologic) {
-                (calcCase as ModelBase).setIssue(document.GetIssues(), typeof(IssueLoadNotSupportedLoadCaseImport));
+                (calcCase as ModelBase).AddIssue(document.Issues, typeof(IssueLoadNotSupportedLoadCaseImport));
             }
             // Prestressing of every tendon is deactivated for a load case, each with the value 1;
             // the combination path does not do this.
@@ -106,12 +106,12 @@ namespace SyneLin.DRDesign {
             // load cases.
             IDRCalcCase3D calcCase = (document as IDRModelFactory3D).createLoadCaseModel3D(dictionaryContext, loadCaseData.isInitial(), physicalParameters.ToList(), model3DGroup);
             calcCase.setDocument(loadCaseData.getFullName());
-            calcCase.setCombinationType(combinationType);
+            calcCase.CombinationType = combinationType;
             // The combination id serves as both the internal load input and the model id.
             calcCase.setInternalLoadInputType(loadCaseData.getId());
-            (calcCase as ModelBase).setId(loadCaseData.getId());
-            calcCase.setCalcCaseType(CalcCaseType.Combination);
-            calcCase.setInputType(LoadInputType.LoadCaseStandard);
+            (calcCase as ModelBase).Id = loadCaseData.getId();
+            calcCase.CalcCaseType = CalcCaseType.Combination;
+            calcCase.InputType = LoadInputType.LoadCaseStandard;
             // Combination mode is set only on this path; load case calc cases leave it untouched.
             calcCase.setCombinationMode(loadCaseData.getCombinationMode());
             return calcCase;

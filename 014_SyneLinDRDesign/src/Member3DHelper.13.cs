@@ -185,7 +185,7 @@ namespace SyneLin.DRDesign
 
         public static System.Collections.Generic.Dictionary<CommonRefLineData, List<Model3DGroup>> GetSortedMembers(IDRModel3D model)
         {
-            var model1DCommonRefLines = Member1DCommonRefLines.GetMember1DCommonRefLines(model.Model, null);
+            var model1DCommonRefLines = Member1DCommonRefLines.GetMember1DCommonRefLines(model.Model3D, null);
 
             // Null, not an empty dictionary, is returned when no common reference lines exist.
             if (model1DCommonRefLines == null)
@@ -203,7 +203,7 @@ namespace SyneLin.DRDesign
                     // Member numbers with no matching 3D group are skipped, so a list can be
                     // shorter than its member numbers. The rest keep the order given by the
                     // reference line.
-                    var childMember = model.Model.Members3DGroup.FirstOrDefault(c => c.No == memberNo);
+                    var childMember = model.Model3D.Members3DGroup.FirstOrDefault(c => c.No == memberNo);
 
                     if (childMember != null)
                         memberList.Add(childMember);

@@ -24,7 +24,7 @@ namespace SyneLin.DRDesign
                 // This stays the identity when the member has no 1D attribute, so the centre-line
                 // point is then read without a member transform.
                 var memberMatrix = new System.Windows.Media.Matrix();
-                var member1DAttribute = model3D.Model.GetMember1DAttribute(memberPart.ID);
+                var member1DAttribute = model3D.Model3D.GetMember1DAttribute(memberPart.ID);
                 if (member1DAttribute != null)
                 {
                     //  部材の回転角
@@ -97,8 +97,8 @@ namespace SyneLin.DRDesign
         public static System.Windows.Media.Matrix GetMember1DCoordinateSystem(IDRModel3D model3D, int operationId)
         {
             //  部材が存在しない場合は、何もしない
-            var part = model3D.Model.MemberParts.FirstOrDefault(x => x.OperationID == operationId);
-            var member = part != null ? model3D.Model.Model3DGroups.FirstOrDefault(x => x.ItemID == part.ParentKey.ItemID) : null;
+            var part = model3D.Model3D.MemberParts.FirstOrDefault(x => x.OperationID == operationId);
+            var member = part != null ? model3D.Model3D.Model3DGroups.FirstOrDefault(x => x.ItemID == part.ParentKey.ItemID) : null;
             var member1DAttribute = member != null ? member.GetAttribute<Member1DAttribute>() : null;
             // Each missing link, whether the part, its parent group or the attribute, falls back
             // to the identity matrix.

@@ -61,9 +61,9 @@ namespace SyneLin.DRDesign
                 // then a newly created diagram. The matching step is skipped when typeAux is
                 // empty.
                 var reinfParam = (!string.IsNullOrEmpty(typeAux)
-                                    ? model.Materials.FirstOrDefault(p => p.Type == PhysicalParameterType.BeamReinfSteelLauULS && p.Name.EqualsIgnoreCase(typeAux))
+                                    ? model.getPhysicalParameters().FirstOrDefault(p => p.Type == PhysicalParameterType.BeamReinfSteelLauULS && p.Name.EqualsIgnoreCase(typeAux))
                                     : null) ??
-                                model.Materials.FirstOrDefault(p => p.Type == PhysicalParameterType.ColumnReinfSteelLauULS) ??
+                                model.getPhysicalParameters().FirstOrDefault(p => p.Type == PhysicalParameterType.ColumnReinfSteelLauULS) ??
                                 ReinforcementHelper.CreateSteelMaterialDiagram(ctx, model, typeAux);
 
                 // The reinforcement material is taken from the ULS diagram chosen above.
@@ -72,9 +72,9 @@ namespace SyneLin.DRDesign
                 // The mechanical ULS diagram is resolved in the same order so the model holds one,
                 // and may create it; its result is not assigned to the bar.
                 reinfParam = (!string.IsNullOrEmpty(typeAux)
-                                  ? model.Materials.FirstOrDefault(p => p.Type == PhysicalParameterType.BeamReinfSteelMechULS && p.Name.EqualsIgnoreCase(typeAux))
+                                  ? model.getPhysicalParameters().FirstOrDefault(p => p.Type == PhysicalParameterType.BeamReinfSteelMechULS && p.Name.EqualsIgnoreCase(typeAux))
                                   : null) ??
-                                  model.Materials.FirstOrDefault(p => p.Type == PhysicalParameterType.ColumnReinfSteelMechULS) ??
+                                  model.getPhysicalParameters().FirstOrDefault(p => p.Type == PhysicalParameterType.ColumnReinfSteelMechULS) ??
                                   ReinforcementHelper.CreateSteelMaterialDiagramAlt(ctx, model, typeAux);
             }
 
@@ -132,7 +132,7 @@ namespace SyneLin.DRDesign
                 {
                     // Default creation path: every setting is copied onto a new bar and the
                     // material resolved above is attached.
-                    var reinforcement = (model.Factory as IDRModelFactory3D).CreateReinforcement(ctx, reinfEntityGroup);
+                    var reinforcement = (model.DRModelFactory as IDRModelFactory3D).CreateReinforcement(ctx, reinfEntityGroup);
                     reinforcement.StartHookValue = startHookValue;
                     reinforcement.HeadCover = headCover;
                     reinforcement.Multiplier = 1d;
@@ -220,7 +220,7 @@ namespace SyneLin.DRDesign
 
         public static IRegion2D GetReinfOwnerMemberInputShape(IDRModel3D model, IReinforcement3D bar)
         {
-            var parts = bar.GetReinfOwnerMemberParts(model.Model);
+            var parts = bar.GetReinfOwnerMemberParts(model.Model3D);
 
             if (parts != null)
             {
@@ -233,7 +233,7 @@ namespace SyneLin.DRDesign
                         return null;
                     }
 
-                    return model.Model.GetMemberOwnerShape(part.Owner);
+                    return model.Model3D.GetMemberOwnerShape(part.Owner);
                 }
             }
 
@@ -248,7 +248,7 @@ namespace SyneLin.DRDesign
         /// </summary>
         public static Func<bool> GetReverseEndTypeNormalVectorFuncs(IDRModel3D model, int reinfOperationId)
         {
-            var entityGroup = model.Model.GetReinfOperationEntities().FirstOrDefault(p => p.Id == reinfOperationId);
+            var entityGroup = model.Model3D.GetReinfOperationEntities().FirstOrDefault(p => p.Id == reinfOperationId);
 
             if (entityGroup != null)
             {
@@ -289,7 +289,7 @@ namespace SyneLin.DRDesign
         /// </summary>
         internal static void ProcessReinforcementLayout(IDRModel3D model, IReinforcement3D bar, double startHook90degreeAngle, double endHook90degreeAngle)
         {
-            var parts = bar.GetReinfOwnerMemberParts(model.Model);
+            var parts = bar.GetReinfOwnerMemberParts(model.Model3D);
             if (parts == null || parts.Count == 0)
             {
                 return;
@@ -297,13 +297,13 @@ namespace SyneLin.DRDesign
 
             var part = parts.FirstOrDefault();
 
-            var region = part != null ? model.Model.GetMemberOwnerShape(part.Owner) : null;
+            var region = part != null ? model.Model3D.GetMemberOwnerShape(part.Owner) : null;
 
             IRegion2D customRegion = null;
 
             IList<int> item = null;
 
-            var refLineData = model.Model.GetMemberRefLineData(item);
+            var refLineData = model.Model3D.GetMemberRefLineData(item);
 
             Func<bool> reverseFunc = null;
             if (refLineData != null)
@@ -312,7 +312,7 @@ namespace SyneLin.DRDesign
 
                 var line = region != null ? ((IRegion2D)region).WallLine(): null;
 
-                customRegion = lineData != null ? model.Model.FindCentralLine(lineData.RefLines, line, FindPolyLineIndex) : null;
+                customRegion = lineData != null ? model.Model3D.FindCentralLine(lineData.RefLines, line, FindPolyLineIndex) : null;
             }
 
             reverseFunc = GetReverseEndTypeNormalVectorFuncs(model, bar.ReinoperationId);

@@ -100,7 +100,7 @@ namespace SyneLin.DRDesign
       List<MemberPart2D> selectedBars = new List<MemberPart2D>();
       foreach (Wall2D wall2D in member.NetPart.OfType<Wall2D>())
       {
-        if (ReinforcementHelper.RegionIntersects((CI.Geometry2D.IRegion2D) wall2D.RegionGeometry, currentPolyLine))
+        if (ReinforcementHelper.RegionIntersects((CI.Geometry2D.IRegion2D) wall2D.Region, currentPolyLine))
           selectedBars.Add((MemberPart2D) wall2D);
       }
       return selectedBars.Count <= 0 ? (IList<MemberPart2D>) null : (IList<MemberPart2D>) selectedBars;
@@ -116,7 +116,7 @@ namespace SyneLin.DRDesign
       List<SegmentInfo> selectedConnectionsNet = new List<SegmentInfo>();
       foreach (Wall2D wall2D in member.NetPart.OfType<Wall2D>())
       {
-        List<ConnectionLineSegment> intersectionNodes = ReinforcementHelper.GetLineIntersectionNodes(wall2D.RegionGeometry, (IList<ConnectionLineSegment>) null, currentPolyLine);
+        List<ConnectionLineSegment> intersectionNodes = ReinforcementHelper.GetLineIntersectionNodes(wall2D.Region, (IList<ConnectionLineSegment>) null, currentPolyLine);
         if (intersectionNodes != null)
         {
           foreach (ConnectionLineSegment connectionLineSegment in intersectionNodes)
@@ -135,7 +135,7 @@ namespace SyneLin.DRDesign
               if (Intersection2D.GetPointInLine(connectionLineSegment.ReinforcementWorkingLine, ref basePoint, ref point, 1E-06, ref d))
                 startExtend = d;
               // d is reused, so it is read only when the call returns true.
-              point = connectionLineSegment.EndPoint;
+              point = connectionLineSegment.End;
               if (Intersection2D.GetPointInLine(connectionLineSegment.ReinforcementWorkingLine, ref basePoint, ref point, 1E-06, ref d))
                 endExtend = d;
             }
@@ -144,7 +144,7 @@ namespace SyneLin.DRDesign
               DRMember = (DRMemberPart) wall2D,
               ReinforcementWorkingLine = connectionLineSegment.ReinforcementWorkingLine,
               StartPoint = connectionLineSegment.StartPoint,
-              EndPoint = connectionLineSegment.EndPoint,
+              EndPoint = connectionLineSegment.End,
               StartExtend = startExtend,
               EndExtend = endExtend
             });

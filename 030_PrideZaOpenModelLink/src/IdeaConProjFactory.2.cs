@@ -297,7 +297,7 @@ namespace PrideZa.OpenModelLink
                 Offset = cutData.Offset,
                 Orientation = cutData.Direction == CutOrientation.eCoordinateSystem
                   ? SyneLin.Connections.Data.CutOrientation.eCoordinateSystem
-                  : SyneLin.Connections.Data.CutOrientation.ePerpendicular
+                  : SyneLin.Connections.Data.CutOrientation.Perpendicular
                 
               };
 
@@ -500,7 +500,7 @@ namespace PrideZa.OpenModelLink
             // Whichever end lies farther from the intersection is kept, and the part toward the
             // nearer end is cut. For example, on a 2 m member hit 0.3 m from the end, dist is 1.7
             // and dist2 is 0.3, so the end part is removed.
-            var cutPartOnAdded1 = dist > dist2 ? CutPart.eBeginning : CutPart.eEnd;
+            var cutPartOnAdded1 = dist > dist2 ? CutPart.Begin : CutPart.End;
 
             var cutData2 = new CutBeamData
             {

@@ -51,11 +51,11 @@ namespace PrideZa.OpenModelLink
 						if (csDescriptor != null)
 						{
 							NegativeVolumeLibCmd cmd = null;
-							cmd = new ConModeler.ConnectionPlugIn.NegativeVolumeLibCmd(contextProvider, NvolType.AddedBeam);
+							cmd = new ConModeler.ConnectionPlugIn.NegativeVolumeLibCmd(contextProvider, NvolType.Member);
 
 							NegativeVolumeData p = new NegativeVolumeData
 							{
-								NvolType = NvolType.AddedBeam,
+								NvolType = NvolType.Member,
 							};
 
 							p.AddedMemberData = new AddedMemberData
@@ -88,7 +88,7 @@ namespace PrideZa.OpenModelLink
 									break;
 							}
 
-							p.AddedMemberData.PlacementDefinition = PlacementDefinitionType.LocalCoordSystem;
+							p.AddedMemberData.PlacementDefinition = PlacementDefinitionType.Lcs;
 
 							SetLCS(item, p.AddedMemberData);
                             // Resets the mirror flags that SetLCS may not touch. The flags must be
@@ -161,7 +161,7 @@ namespace PrideZa.OpenModelLink
                                     WorkPlaneCmd cmd23 = new WorkPlaneCmd(contextProvider);
 									WorkPlaneData wpd = new WorkPlaneData
 									{
-										Method = WorkPlaneInputMethod.Normal,
+										Method = WorkPlaneInputMethod.ByNormalVector,
 										Imported = true
                                     };
 
@@ -178,7 +178,7 @@ namespace PrideZa.OpenModelLink
 									wpd.Param3 = wpNormDir.Z;
 									wpd.OperationId = OperationId;
 
-                                    wpd.Method = WorkPlaneInputMethod.Normal;
+                                    wpd.Method = WorkPlaneInputMethod.ByNormalVector;
 									var raData23 = cmd23.GetDefaultLibData();
 									cmd23.FromCM(raData23, wpd, null);
 
@@ -263,9 +263,9 @@ namespace PrideZa.OpenModelLink
 						continue;
 					}
 
-					NegativeVolumeLibCmd cmdSolid = new NegativeVolumeLibCmd(contextProvider, NvolType.GeneralPlate);
+					NegativeVolumeLibCmd cmdSolid = new NegativeVolumeLibCmd(contextProvider, NvolType.Plate);
 					NegativeVolumeData p = new NegativeVolumeData();
-					p.NvolType = NvolType.GeneralPlate;
+					p.NvolType = NvolType.Plate;
 					p.GeneralPlateData = GetPlateData(conDescriptor, mprl, item);
 					p.Imported = true;
 
@@ -466,7 +466,7 @@ namespace PrideZa.OpenModelLink
 				// below are transformed into this frame.
 				Matrix44 newOrigM = new Matrix44(new CI.Geometry3D.Point3D(bold.Origin.X - point3D.X, bold.Origin.Y - point3D.Y, bold.Origin.Z - point3D.Z), GeomOperation.ToIndoVector3D(AxisX), GeomOperation.ToIndoVector3D(AxisY), GeomOperation.ToIndoVector3D(AxisZ));
 
-                data.DefinedBy = DefinedBy.CoordSystem;
+                data.DefinedBy = DefinedBy.CoordSys;
                 data.CoordSystem = (new List<double> {
                      newOrigM.Origin.X, newOrigM.Origin.Y, newOrigM.Origin.Z,
                      newOrigM.AxisX.DirectionX, newOrigM.AxisX.DirectionY, newOrigM.AxisX.DirectionZ,

@@ -325,7 +325,7 @@ namespace PrideZa.OpenModelLink
                     {
                         sb.AppendFormat("PartByOperationId({0})", (int)ConnectionModelTools.GetIdentifier((uint)contact.Plate1.OperationId, 1u));
                     }
-                    else if ((contact.Plate1.Assembly as ConnectedBeam)?.BeamType == BeamType.Beam)
+                    else if ((contact.Plate1.Assembly as ConnectedBeam)?.BeamType == BeamType.Structural)
                     {
                         // Plates on a plain beam are addressed by their operation id. Plates on
                         // other assemblies are addressed by their own Id.
@@ -342,7 +342,7 @@ namespace PrideZa.OpenModelLink
                     {
                         sb.AppendFormat("PartByOperationId({0})", (int)ConnectionModelTools.GetIdentifier((uint)contact.Plate2.OperationId, 1u));
                     }
-                    else if ((contact.Plate2.Assembly as ConnectedBeam)?.BeamType == BeamType.Beam)
+                    else if ((contact.Plate2.Assembly as ConnectedBeam)?.BeamType == BeamType.Structural)
                     {
                         sb.AppendFormat("BeamByOperationId({0}).GetPlate({1})", contact.Plate2.Assembly.OperationId, contact.Plate2.OperationId);
                     }

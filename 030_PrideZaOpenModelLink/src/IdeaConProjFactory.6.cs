@@ -135,7 +135,7 @@ namespace PrideZa.OpenModelLink
 
             var cutPlateData = new SyneLin.Connections.Data.CutPlateData2
             {
-                ModifiedObjectPath = modifiedObjectPath,
+                ModifiedObject = modifiedObjectPath,
                 Name = "Cut Plate by " + cutByName + " " + cutCounter,
                 CutMethod =
                     (SyneLin.Connections.Data.CutMethod) Enum.Parse(typeof(SyneLin.Connections.Data.CutMethod),
@@ -149,11 +149,11 @@ namespace PrideZa.OpenModelLink
             };
             if (cutBeamByBeam.CuttingObject.TypeName == "PlateData" && cutByName == "Plate")
             {
-                cutPlateData.CuttingObjectPath = cuttingObjectPath;
+                cutPlateData.CuttingObject = cuttingObjectPath;
             }
             else
             {
-                cutPlateData.CuttingObjectPath = cuttingObjectPath;
+                cutPlateData.CuttingObject = cuttingObjectPath;
             }
 
             // The weld size is set only together with a real weld type.
@@ -557,7 +557,7 @@ namespace PrideZa.OpenModelLink
                 PlateMaterialName = "#" + subCmMat.IdeaId,
                 Shape = SyneLin.Connections.Data.PlateShapeCode.CUSTOM,
                 Thickness = plateDescriptor.Plate.Thickness,
-                LocRelatedTo = SyneLin.Connections.Data.PlateRelatedTo.CustomCoordSystem,
+                LocRelatedTo = SyneLin.Connections.Data.PlateRelatedTo.CoordSys,
                 CoordSystem = AxisLCS,
                 Imported = true
             };

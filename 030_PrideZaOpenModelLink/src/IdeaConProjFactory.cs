@@ -129,7 +129,7 @@ namespace PrideZa.OpenModelLink
 					GeomOperation.ToIndoVector3D(axisYTmp),
 					GeomOperation.ToIndoVector3D(axisZTmp));
 
-				data.DefinedBy = SyneLin.Connections.Data.DefinedBy.CustomLcs;
+				data.DefinedBy = SyneLin.Connections.Data.DefinedBy.CoordSys;
 				data.CoordSystem = new List<double>()
 				{
 					lcs.Origin.X, lcs.Origin.Y, lcs.Origin.Z,
@@ -201,7 +201,7 @@ namespace PrideZa.OpenModelLink
 							List<IPlate> parallelPlates = null;
 							// Only beam plates whose planes are perpendicular to the grid Z axis,
 							// meaning parallel to the grid face, can be anchored.
-							if (ConnectionModelTools.GetPerpendicularPlatesToVector(((ICompoundConnectionPart)connectionModel.BeamByOperationId(beamOperationId)).Plates.Values, axisZ, ref parallelPlates, 1e-6) && parallelPlates.Count != 0)
+							if (ConnectionModelTools.GetPerpendicularPlatesToVector(((ICompoundConnectionPart)connectionModel.BeamByOperationId(beamOperationId)).Plates.Values, axisZ, out parallelPlates, 1e-6) && parallelPlates.Count != 0)
 							{
 								List<Tuple<double, IPlate>> faceParallelDistancesPlatess = new List<Tuple<double, IPlate>>();
 								foreach (IPlate pt in parallelPlates)
@@ -270,24 +270,24 @@ namespace PrideZa.OpenModelLink
 
 
 				//block size
-				data.BlockType = ItemType.NewItem;
+				data.BlockType = ItemType.New;
 
 				// If no plate was anchored, plateSideNormal stays zero, the dot product is 0 and
 				// the left side is chosen.
 				if (Vector3D.DotProduct(axisZ, plateSideNormal) > 0)
 				{
-					data.PlateSide = PlateSideCode.RightPlateSide;
+					data.PlateSide = PlateSideCode.Right;
 				}
 				else
 				{
-					data.PlateSide = PlateSideCode.LeftPlateSide;
+					data.PlateSide = PlateSideCode.Left;
 				}
 
 				//bolt concrete marterial
 				if (existingBlocks.TryGetValue(nonEmptyBlockPosition.ToString(), out int baseomId))
 				{
 					data.ExistingBlockPath = LibCmdTools.GetConcreteBlockPath(baseomId, connectionEditorContext);
-					data.BlockType = ItemType.FromBlock;
+					data.BlockType = ItemType.Existing;
 				}
 				else
 				{

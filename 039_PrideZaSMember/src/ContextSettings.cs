@@ -83,7 +83,7 @@ namespace PrideZa.SMember
             // images are added.
             if (modelResults.ConcreteResultsWrapper.TryGetConcreteResults(source.GetLocalName(), out concreteResults))
             {
-                foreach (var smember in storage_model.GetMembersInSubstructure())
+                foreach (var smember in storage_model.Geometry.MembersInSubstructure)
                 {
                     foreach (IMember1D member in smember.MemberDef.Members)
                     {

@@ -20,11 +20,11 @@ namespace PrideZa.SMember
             }
 
             ISteelStructureModel steelModel = source.Model as ISteelStructureModel;
-            if (steelModel.SubStructure != null)
+            if (steelModel.Geometry != null)
             {
-                foreach (IMemberInSubstructureModel memberInSubstructure in steelModel.SubStructure.Members)
+                foreach (IMemberInSubstructureModel memberInSubstructure in steelModel.Geometry.MembersInSubstructure)
                 {
-                    foreach (IConnectedBeam beam in memberInSubstructure.Member.ConnectedBeams)
+                    foreach (IConnectedBeam beam in memberInSubstructure.Beams.Values)
                     {
                         // Only beams with this flag bit set are added. The test is "> 0", so no
                         // other bit of Flags has any effect here.

@@ -42,7 +42,7 @@ namespace PrideZa.SMember
             // get the currently shown substructure
             ISteelStructureModel model = source.Model as ISteelStructureModel;
             // A null active substructure leaves the scene empty after the clear above.
-            var substructureToShow = model.ActiveSubStructure;
+            var substructureToShow = model.Geometry;
 
             // if some substructure is exist
             if (substructureToShow != null)
@@ -51,7 +51,7 @@ namespace PrideZa.SMember
                 foreach (IMemberInSubstructureModel memberInSubstructureModel in substructureToShow.GetItems())
                 {
                     // get the connection objects (plates) and show them
-                    foreach (IConnectionPart item in memberInSubstructureModel.ConnectionPartObjects.Values)
+                    foreach (IConnectionPart item in memberInSubstructureModel.Parts.Values)
                     {
                         // get the shown data
                         IPlate plate = item as IPlate;
@@ -66,7 +66,7 @@ namespace PrideZa.SMember
                         }
                     }
                     
-                    foreach (IConnectedBeam beam in memberInSubstructureModel.ConnectedBeam.Values)
+                    foreach (IConnectedBeam beam in memberInSubstructureModel.Beams.Values)
                     {
                         // Bitwise test: any beam with the flag bit set passes, whatever its other
                         // origin bits are.

@@ -140,7 +140,7 @@ namespace PrideZa.SMember
                 double maxValue = double.MinValue;
                 IList<ResultsOnSurfaceMeshVM> meshes = new List<ResultsOnSurfaceMeshVM>();
 
-                foreach (IDesignMemberInSubStructure designMember in structure.StructModel.SubStructure.DesignMembers)
+                foreach (IDesignMemberInSubStructure designMember in structure.Substructure.Geometry.DesignMembers)
                 {
                     foreach (IMember1D member1D in designMember.DesignMember.Members.OfType<IMember1D>())
                     {

@@ -33,13 +33,13 @@ namespace PrideZa.SMember
                     // operations; any one of these is enough to skip it.
                     if (connection.Beams.Count <= 0)
                     {
-                        if (connection.Plates.Count <= 0)
+                        if (connection.AllPlates.Count <= 0)
                         {
                             if (connection.Operations.Count <= 0)
                             {
                                 ConnectionCube connectionCube = new ConnectionCube
                                 {
-                                    Position = connection.Position,
+                                    Position = connection.ConnectionPoint.Center,
                                     IsVisible = true
                                 };
                                 target.AppendHierarchyChild(connectionCube);

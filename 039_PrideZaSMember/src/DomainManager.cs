@@ -33,7 +33,7 @@ namespace PrideZa.SMember
 			ISubStructure currentSc;
 			source.Model.GetContainer<ISubStructure>().TryGetValue(source.SubStructureId, out currentSc);
 			ISteelStructureModel connectionModelJointJoints = source.Model as ISteelStructureModel;
-			if (connectionModelJointJoints.SubstructureModel == null)
+			if (connectionModelJointJoints.Geometry == null)
 			{
 				return;
 			}
@@ -53,11 +53,11 @@ namespace PrideZa.SMember
 				return;
 			}
 
-			foreach (IMemberInSubstructureModel meberModel in connectionModelJointJoints.SubstructureModel.GetElementsInSubstructure())
+			foreach (IMemberInSubstructureModel meberModel in connectionModelJointJoints.Geometry.MembersInSubstructure)
 			{
 				// In a solid analysis, members that already belong to the current substructure
 				// geometry are skipped here.
-				if (source.ModelType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.GetStructureMember() == meberModel.GetDesignMember().GetStructureMember()))
+				if (source.ModelType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.GetStructureMember() == meberModel.DesignMember.GetStructureMember()))
 				{
 					continue;
 				}
@@ -76,7 +76,7 @@ namespace PrideZa.SMember
 
 				if (source.ModelType == StructureModelType.Solid)
 				{
-					IMaterial m = beam.Location.CrossSection.Components[0].Material;
+					IMaterial m = beam.CrossSection.Components[0].Material;
 					if (m is IMatConcrete)
 					{
 						if (drawImplicitMembers)
@@ -84,12 +84,12 @@ namespace PrideZa.SMember
 							// The mesh result overwrites the flag. Once a mesh cannot be built,
 							// the flag stays false, so this member and every later member get
 							// their line members instead.
-							drawImplicitMembers = AddConcreteMesh(source, setup, meberModel.GetDesignMember(), target, cache);
+							drawImplicitMembers = AddConcreteMesh(source, setup, meberModel.DesignMember, target, cache);
 						}
 
 						if (!drawImplicitMembers)
 						{
-							foreach (IMember1D mem1d in meberModel.GetDesignMember().GetStructureMember().Members)
+							foreach (IMember1D mem1d in meberModel.DesignMember.GetStructureMember().Members)
 							{
 								target.AddModelItemToDesigner(mem1d);
 								cache.Add(mem1d);
@@ -179,7 +179,7 @@ namespace PrideZa.SMember
 			ConcreteResults concreteRes;
 			if (fWrapRes.LoadCaseResults.TryGetValue(setup.DrawingSetup.LoadCaseId, out concreteRes))
 			{
-				ISubStructureGeometry subGeom = connection.SubStructure.Geometry;
+				ISubStructureGeometry subGeom = connection.Substructure.Geometry;
 				if (subGeom.ConcreteMembers.Contains(dms))
 				{
 					foreach (IMember1D member in dms.DesignMember.Members.OfType<IMember1D>())
@@ -276,7 +276,7 @@ namespace PrideZa.SMember
 							triangles.Add(anIndexTriangle);
 						}
 
-						IMemberInSubstructureModel memberModel = connection.SubstructureModel.GetElementsInSubstructure().FirstOrDefault(mism => mism.GetDesignMember().GetID() == dms.GetID());
+						IMemberInSubstructureModel memberModel = connection.Geometry.MembersInSubstructure.FirstOrDefault(mism => mism.DesignMember.GetID() == dms.GetID());
 						SurfaceMesh surface = new SurfaceMesh(0);
 						surface.IndexTriangles = triangles;
 						surface.Points = points;

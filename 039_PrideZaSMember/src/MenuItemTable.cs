@@ -112,9 +112,9 @@ namespace PrideZa.SMember
 						resultsBeamCoeficients = ResultsPropertyHelpers.GetResultsProperty(source.ResultsDrawingSetup.InternalForce);
 					}
 
-					foreach (IMemberInSubstructureModel memberInSubstructure in structure.MembersContainer.MembersInSubstructure)
+					foreach (IMemberInSubstructureModel memberInSubstructure in structure.Geometry.MembersInSubstructure)
 					{
-						IDesignMemberInSubStructure memberQC = memberInSubstructure.GetDesignMemberInSubstructure();
+						IDesignMemberInSubStructure memberQC = memberInSubstructure.DesignMember;
 						// Members whose connected type is None get no diagram.
 						if (memberQC.GetMemberType() == ConnectedMemberType.None)
 						{

@@ -34,7 +34,7 @@ namespace PrideZa.SMember {
                 }
                 // The model is cast to ISteelStructureModel; a model of another type makes the
                 // cast null and the property access throws.
-                ILoadCase loadCase = (source.Model as ISteelStructureModel).LoadingData.LoadCases.Find(a => a.Id == setup.DrawingSetup.LoadCaseId);
+                ILoadCase loadCase = (source.Model as ISteelStructureModel).Loading.LoadCases.Find(a => a.Id == setup.DrawingSetup.LoadCaseId);
                 if (loadCase == null)
                 {
                     return;

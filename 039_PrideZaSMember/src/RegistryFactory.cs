@@ -52,13 +52,13 @@ namespace PrideZa.SMember
             ISteelStructureModel model = source.Model as ISteelStructureModel;
 
             // group all parts of each connection to one element
-            foreach (IConnInSubstructModel connection in model.ActiveSubStructure.GetConnections())
+            foreach (IConnInSubstructModel connection in model.Geometry.Connections)
             {
                 // One group per connection, identified by the connection point id, so the whole
                 // connection is added and cached as a single element.
                 GroupElement connectionGroup = new GroupElement { Id = connection.ConnectionPoint.Id };
 
-                foreach (KeyValuePair<int, IConnectedBeam> beam in connection.ConnectedBeam)
+                foreach (KeyValuePair<int, IConnectedBeam> beam in connection.Beams)
                 {
                     // Beams that are members in the substructure are left out of the group; they
                     // are drawn by the member loop below. The null check runs after IsVisible has
@@ -82,7 +82,7 @@ namespace PrideZa.SMember
                     }
                 }
 
-                foreach (KeyValuePair<int, IConnectionPart> part in connection.ConnectionPartObjects)
+                foreach (KeyValuePair<int, IConnectionPart> part in connection.Parts)
                 {
                     if (part.Value.IsVisible)
                     {
@@ -108,9 +108,9 @@ namespace PrideZa.SMember
             }
 
             // get the members in the substructure and show them
-            foreach (IMemberInSubstructureModel memberInSubstructureModel in model.ActiveSubStructure.GetItems())
+            foreach (IMemberInSubstructureModel memberInSubstructureModel in model.Geometry.MembersInSubstructure)
             {
-                foreach (KeyValuePair<int, IConnectedBeam> beam in memberInSubstructureModel.ConnectedBeam)
+                foreach (KeyValuePair<int, IConnectedBeam> beam in memberInSubstructureModel.Beams)
                 {
                     // Visible member beams are drawn unless their type carries the hidden flag
                     // bit.
@@ -139,7 +139,7 @@ namespace PrideZa.SMember
                 }
 
                 // get the connection objects and show them
-                foreach (KeyValuePair<int, IConnectionPart> part in memberInSubstructureModel.ConnectionPartObjects)
+                foreach (KeyValuePair<int, IConnectionPart> part in memberInSubstructureModel.Parts)
                 {
                     if (part.Value.IsVisible)
                     {

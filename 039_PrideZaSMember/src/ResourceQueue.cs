@@ -77,13 +77,13 @@ namespace PrideZa.SMember
 				{
 					continue;
 				}
-				if (item2.Member.ConnectionType == (ConnectedMemberType)0)
+				if (item2.DesignMember.GetMemberType() == (ConnectedMemberType)0)
 				{
 					continue;
 				}
 				// A member with no connected beam ends the whole loop, not just this member, so
 				// later members get no struts.
-				IConnectedBeam connectedBeam = item2.MemberModels.OfType<IConnectedBeam>().FirstOrDefault();
+				IConnectedBeam connectedBeam = item2.Beams.Values.OfType<IConnectedBeam>().FirstOrDefault();
 				if (connectedBeam == null)
 				{
 					break;
@@ -95,21 +95,21 @@ namespace PrideZa.SMember
 					// concrete.
 					if (beam.CrossSection.Component.Components[0].Material is IMatConcrete)
 					{
-						foreach (ISolidBlock item3 in beam.SolidBlocks)
+						foreach (ISolidBlock item3 in beam.Solids)
 						{
 							target.Add(item3 as IModelItem);
 							cache.Add(item3 as IModelItem);
 						}
 					}
 				}
-				IPolyLine3D symbolPolyline = item2.Member.DesignMember.Polyline;
+				IPolyLine3D symbolPolyline = item2.DesignMember.Polyline;
 				if (source.ModelType != (StructureModelType)2)
 				{
 					double delta = 0.0;
 					double deltaA = 0.0;
 					double deltaB = 0.0;
-					IPoint3D beamStart = beam.Polyline.Segments.First().StartPoint;
-					IPoint3D beamEnd = beam.Polyline.Segments.Last().EndPoint;
+					IPoint3D beamStart = beam.ReferenceLine.Segments.First().StartPoint;
+					IPoint3D beamEnd = beam.ReferenceLine.Segments.Last().EndPoint;
 					// Two planes normal to the beam axis, one through each beam end, cut the
 					// member polyline; delta and deltaA are the relative positions of those cuts,
 					// 0 to 1 along the member.
@@ -127,11 +127,11 @@ namespace PrideZa.SMember
 					{
 						GeomOperation.GetRelativePosition(symbolPolyline, endPolylines.Item1.Segments.Last().EndPoint, out deltaA, 0.0001);
 					}
-					GeomOperation.GetRelativePosition(symbolPolyline, GeomOperation.GetPointOnPolyLine(beam.Polyline, beam.RelativePosition), out deltaB, 0.0001);
+					GeomOperation.GetRelativePosition(symbolPolyline, GeomOperation.GetPointOnPolyLine(beam.ReferenceLine, beam.PositionOnRefLine), out deltaB, 0.0001);
 					// A beam position strictly inside (1E-06, 0.999999) means the beam sits
 					// between its ends, so a strut is drawn on each side of it, e.g. delta 0.4 and
 					// deltaA 0.6 give parts 0 to 0.4 and 0.6 to 1.
-					if (beam.RelativePosition > 1E-06 && beam.RelativePosition < 0.999999)
+					if (beam.PositionOnRefLine > 1E-06 && beam.PositionOnRefLine < 0.999999)
 					{
 						// A continuous beam gets no struts at this point.
 						if (!beam.Properties.IsContinuous)

@@ -514,11 +514,11 @@ namespace PrideZa.SMember
 
 					foreach (var restraint in restraints)
 					{
-						foreach (IMemberInSubstructureModel memberModel in steelModel.SubStructure.Members)
+						foreach (IMemberInSubstructureModel memberModel in steelModel.Geometry.MembersInSubstructure)
 						{
-							if (restraint.MemberId == memberModel.Member.DesignMember.Id)
+							if (restraint.MemberId == memberModel.DesignMember.Id)
 							{
-								foreach (IConnectedBeam beam in memberModel.ConnectionModel.ConnectedBeams)
+								foreach (IConnectedBeam beam in memberModel.Beams.Values)
 								{
 									// The parse result is ignored, so when a reference does not
 									// parse, beamId and plateIndex keep whatever they held before.
@@ -617,7 +617,7 @@ namespace PrideZa.SMember
 				{
 					// The conversion is asked for a double but is then cast to string below, so
 					// this relies on the converter returning text.
-					torsional = stiffnessConverter.Convert(restraint.TorsionalStiffness, typeof(double), null, null);
+					torsional = stiffnessConverter.Convert(restraint.TorsionalRestraintStiffness, typeof(double), null, null);
 				}
 				else
 				{
@@ -627,7 +627,7 @@ namespace PrideZa.SMember
 				object lateral;
 				if (restraint.LateralRestraintType == SupportTypeInDirrection.Flexible)
 				{
-					lateral = forceConverter.Convert(restraint.LateralStiffness, typeof(double), null, null);
+					lateral = forceConverter.Convert(restraint.LateralRestraintStiffness, typeof(double), null, null);
 				}
 				else
 				{

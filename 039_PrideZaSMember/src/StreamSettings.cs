@@ -61,7 +61,7 @@ namespace PrideZa.SMember
 
             if (storage_model != null)
             {
-                foreach (var smember in storage_model.GetMembersInSubstructure())
+                foreach (var smember in storage_model.Geometry.MembersInSubstructure)
                 {
                     IConnectedBeam connectedBeam = smember.MemberRepresentations.FirstOrDefault();
                 

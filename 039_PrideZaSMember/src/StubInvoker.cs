@@ -22,13 +22,13 @@ namespace PrideZa.SMember
             ISteelStructureModel builder = source.Model as ISteelStructureModel;
             // When the reference model is not a steel structure model or has no substructure,
             // nothing is drawn after clearing.
-            if (builder?.SubStructure != null)
+            if (builder?.Geometry != null)
             {
-                foreach (IMemberInSubstructureModel model in builder.SubStructure.Members)
+                foreach (IMemberInSubstructureModel model in builder.Geometry.MembersInSubstructure)
                 {
                     // Adds every weld of every member, and caches each one so that the next run
                     // can remove it.
-                    foreach (IWeld weld in model.Connections.Welds)
+                    foreach (IWeld weld in model.Welds.Values)
                     {
                         target.AddItem(weld as IModelItem);
                         cache.Add(weld as IModelItem);

@@ -51,7 +51,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 		if (rdm != null)
 		{ 
 			//get beam from inside structure model
-			var connMemb = model.SubstructureModel.MemberModels.FirstOrDefault(m => m.Member.DesignMember.Id == rdm.DesignMember.Id);
+			var connMemb = model.Geometry.MembersInSubstructure.FirstOrDefault(m => m.DesignMember.Id == rdm.DesignMember.Id);
 			var connBeam = connMemb.InteractionMember.ConnectedBeams.FirstOrDefault();
 
 			foreach (var rebar in connBeam?.Rebars ?? new Dictionary<int, IRebar>())
@@ -86,7 +86,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 		// bars are drawn undeformed.
 		bool standAlone = setup.DrawingSetup.ShowDeformed;
 
-		if (model.SubstructureModel != null)
+		if (model.Geometry != null)
 		{
 			// Calculation to edit
 			FrameNLAAnalysisResults frcEditResults = source.ResultsDrawingSetup.AnalysisType.SolverType == SolverAnalysisType.ConstructionStages
@@ -172,7 +172,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 			if (tempDebugCheck)
 			{
 				var reinfMem = setup?.MemberResult as ReinforcedDesignMember;
-				var memberInter = model.SubstructureModel.MemberModels.FirstOrDefault(m => m.Member.DesignMember.Id == reinfMem.DesignMember.Id);
+				var memberInter = model.Geometry.MembersInSubstructure.FirstOrDefault(m => m.DesignMember.Id == reinfMem.DesignMember.Id);
 				var connBeam = memberInter.InteractionMember.ConnectedBeams.FirstOrDefault();
 
 				IDictionary<int, Tuple<IPoint3D, DeformationVector>> rebarNewStart = null;
@@ -201,7 +201,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 					var rbGroup = rb.Value as IRebarGroup;
 					if (rbGroup != null )
 					{
-						foreach (IRebarSingle indRebar in rbGroup.Bars)
+						foreach (IRebarSingle indRebar in rbGroup.Rebars)
 						{
 							IList<Tuple<IList<BarPosition>, int, IMatrix44>> bPath = null;
 							if (standAlone == true)
@@ -233,7 +233,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 			}
 			else
 			{
-				var memberInter = model.SubstructureModel.MemberModels;
+				var memberInter = model.Geometry.MembersInSubstructure;
 
 				foreach (var member in memberInter)
 				{
@@ -269,7 +269,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 						var rbGroup = rb.Value as IRebarGroup;
 						if (rbGroup != null)
 						{
-							foreach (IRebarSingle indRebar in rbGroup.Bars)
+							foreach (IRebarSingle indRebar in rbGroup.Rebars)
 							{
 								IList<Tuple<IList<BarPosition>, int, IMatrix44>> bPath = null;
 								if (standAlone == true)
@@ -341,7 +341,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 		numPartResults.ResultValueType = reinfBar.ResultValueType;
 
 		// Result sets must match the bar part by part. Otherwise nothing is drawn for this bar.
-		if (numPartResults.Positions.Count != lrs.LongitudinalReferenceValues.Count)
+		if (numPartResults.Geometry.Count != lrs.LongitudinalReferenceValues.Count)
 		{
 			return null;
 		}
@@ -350,12 +350,12 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 		var reinfVecZent2 = new Vector3D(0, 0, 1);
 
 		int barIndex = 0;
-		while (barIndex < reinfBar.Positions.Count)
+		while (barIndex < reinfBar.Geometry.Count)
 		{
 			List<ResultValue> valPos = new List<ResultValue>();
 			resultPartEnvelope.Add(valPos);
 
-			IRebarGeometry curVecToEdit = numPartResults.Positions[barIndex];
+			IRebarGeometry curVecToEdit = numPartResults.Geometry[barIndex];
 
 			List<KeyValuePair<double, ResultValue>> lrsV = lrs.LongitudinalReferenceValues[barIndex].StationValues.OrderBy(x => x.Key).ToList();
 
@@ -677,7 +677,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 
 		var planeRet = new RebarStirrup(rb);
 
-		foreach (var ig in planeRet.Positions)
+		foreach (var ig in planeRet.Geometry)
 		{
 			var st1 = ig.LCS.Origin;
 

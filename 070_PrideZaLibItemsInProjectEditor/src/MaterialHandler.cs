@@ -247,7 +247,7 @@ namespace PrideZa.LibItemsInProjectEditor
             {
                 Id = e.Id,
                 IdMprl = e.Material,
-                Data = e.Data.Data
+                LibData = e.Data.LibData
             }).ToDictionary(e => e.Id, e => e));
         }
     }

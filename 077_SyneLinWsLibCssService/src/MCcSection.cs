@@ -8,7 +8,7 @@ using SyneLin.MprlModel;
 namespace SyneLin.WsLibCssService
 {
     [DataContract]
-    public class CssAddData
+    public partial class CssAddData
     {
         public CssAddData() { }
 

@@ -244,7 +244,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 		private IList<IElement1D> GetElem1Ds(ISegment3D sg)
 		{
 			IList<IElement1D> list = new List<IElement1D>();
-			using (IEnumerator<IMemberInSubstructureModel> enumerator = structure.GetMemberInSubstructure().GetEnumerator())
+			using (IEnumerator<IMemberInSubstructureModel> enumerator = structure.MembersInSubstructure.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{

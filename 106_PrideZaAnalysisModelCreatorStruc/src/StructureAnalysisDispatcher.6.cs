@@ -24,7 +24,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
         /// </summary>
         private IElement1D GetElem1D(ISegment3D sg)
         {
-            foreach (IMemberInSubstructureModel member in this.structure.GetMembers())
+            foreach (IMemberInSubstructureModel member in this.structure.MembersInSubstructure)
             {
                 foreach (IMember1D memberGeometry in member.Member.GetMemberGeometry().Elements)
                 {

@@ -52,9 +52,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
 		private IPlate PlateSubstructure(IRegion3D geometry)
 		{
-			foreach (IMemberInSubstructureModel item in structure.Members)
+			foreach (IMemberInSubstructureModel item in structure.MembersInSubstructure)
 			{
-				foreach (KeyValuePair<int, IConnectedBeam> item2 in item.ConnectedBeams)
+				foreach (KeyValuePair<int, IConnectedBeam> item2 in item.Beams)
 				{
 					foreach (KeyValuePair<int, IPlate> item3 in item2.Value.Plates)
 					{
@@ -75,7 +75,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			IPoint3D loadPt = loadingGeometry.GetPointOnPolyLine(relativePosition);
 			// The beam match uses a 0.001 distance tolerance, while element containment uses a
 			// tighter 0.0001.
-			IMemberInSubstructureModel memberInSubstructureModel = structure.Members.FirstOrDefault((IMemberInSubstructureModel b) => b.ConnectedBeams.Any((KeyValuePair<int, IConnectedBeam> c) => c.Value.Model.Geometry.Distance(loadPt) < 0.001));
+			IMemberInSubstructureModel memberInSubstructureModel = structure.MembersInSubstructure.FirstOrDefault((IMemberInSubstructureModel b) => b.Beams.Any((KeyValuePair<int, IConnectedBeam> c) => c.Value.Model.Geometry.Distance(loadPt) < 0.001));
 			if (memberInSubstructureModel == null)
 			{
 				return null;
@@ -95,12 +95,12 @@ namespace PrideZa.AnalysisModelCreatorStructure
 
 		private IConnectedBeam MemberSubstructure(IPolyLine3D loadPolyLine)
 		{
-			IMemberInSubstructureModel memberInSubstructureModel = structure.Members.FirstOrDefault((IMemberInSubstructureModel b) => b.ConnectedBeams.Keys.Contains(loadPolyLine.Symmetrize8().LocalId));
+			IMemberInSubstructureModel memberInSubstructureModel = structure.MembersInSubstructure.FirstOrDefault((IMemberInSubstructureModel b) => b.Beams.Keys.Contains(loadPolyLine.Symmetrize8().LocalId));
 			if (memberInSubstructureModel == null)
 			{
 				return null;
 			}
-			return memberInSubstructureModel.ConnectedBeams.Values.FirstOrDefault();
+			return memberInSubstructureModel.Beams.Values.FirstOrDefault();
 		}
 
 		private void AddElems(IConnectedBeam beam, IList<IFemElement2D> femElemsAll, ConnectionPartType topFlange)
@@ -171,7 +171,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 		{
 			foreach (IConnInSubstructModel item in structure.Connections)
 			{
-				IEnumerable<IAnchorGrid> anchorGrids = item.Anchors;
+				IEnumerable<IAnchorGrid> anchorGrids = item.ConnectorGrids.Values.OfType<IAnchorGrid>();
 				// A null anchor collection counts as no anchors.
 				if (anchorGrids != null && anchorGrids.Any())
 				{

@@ -269,7 +269,7 @@ namespace SyneLin.Connections
     /// filled, so a reader has to pick one from the grid and position settings rather than merge
     /// them.
     /// </summary>
-    public interface IFastening
+    public partial interface IFastening
     {
         int OperationId { get; }
 

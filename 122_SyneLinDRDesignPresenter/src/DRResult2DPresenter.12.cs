@@ -30,7 +30,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 // Ordinal, case-sensitive name comparison, so separate part instances match when
                 // their names agree, and two null names also match.
-                return part.MemberPartName == TargetPart.MemberPartName;
+                return part.Name == TargetPart.Name;
             }
         }
 

@@ -44,6 +44,7 @@ namespace Tests.DRD
             public double EccentricityY => 0;
             public double Height => 0;
             public double Width => 0;
+            public string SupportMarkAssignment => null;
         }
 
         private static readonly double R3 = Math.Sqrt(3);

@@ -44,7 +44,7 @@ namespace SyneLin.DRDesign.Commands
 				int wallsCount = 0;
 				// The loop records the issue only after the last wall has been checked without a
 				// match, so an empty wall list records no issue and the device is still created.
-				foreach (Wall2D wall in model.Model.Objects.OfType<Wall2D>())
+				foreach (Wall2D wall in model.Member.Parts.OfType<Wall2D>())
 				{
 					wallsCount++;
 					// issuePt is passed by ref and may be changed by the check, so wallPoint stays
@@ -52,7 +52,7 @@ namespace SyneLin.DRDesign.Commands
 					if (Common.IsPointOnLine(wall.BaseLine, ref issuePt, true))
 						break;
 
-					if (wallsCount == model.Model.Objects.OfType<Wall2D>().Count())
+					if (wallsCount == model.Member.Parts.OfType<Wall2D>().Count())
 					{
 						Member2DHelper.CreateIssueOnModel(context, model, new FixingDevicePoint2D()
 						{

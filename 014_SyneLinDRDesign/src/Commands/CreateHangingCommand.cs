@@ -49,7 +49,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
             Correct(
             hangingReg,
             hangingPL,
-            hamgingReinf.Line,
+            hamgingReinf.PolyLine,
             hamgingReinf.SecondPoint, hangingParam.LongReinfEndType, hangingParam.Geometry == LiftingAnchorType.StraightAnchorSingleBar ? LongReinfEndType.None : hangingParam.LongReinfEndType, getPl2DRange
             );
 
@@ -57,7 +57,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         foreach (Hanging bar in resultReinfs.OfType<Hanging>())
         {
             ReinforcementHelper.ProcessReinforcementLayout(
-                hangingParam.MemberPart2D as MemberPart2D, bar, bar.Line, model2DTransform,
+                hangingParam.MemberPart2D as MemberPart2D, bar, bar.PolyLine, model2DTransform,
                 heightRatios, 0d, 0d, pl2DRange);
         }
     }
@@ -125,7 +125,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         if (resultReinfs.Count == 1)
         {
             var midPointBar1 = resultReinfs.OfType<Hanging>().
-                FirstOrDefault().Geometry.GetSegments().Last().GetStartPoint2D();
+                FirstOrDefault().PolyLine.GetSegments().Last().GetStartPoint2D();
             midPoint = new Point2D();
             midPoint.SetCoordinates(new Point(midPointBar1.X, midPointBar1.Y));
 
@@ -135,12 +135,12 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         else if (resultReinfs.Count == 2)
         {
             var midPointBar1 = resultReinfs.OfType<Hanging>().
-                FirstOrDefault().Geometry.GetSegments().Last().GetStartPoint2D();
+                FirstOrDefault().PolyLine.GetSegments().Last().GetStartPoint2D();
             midPoint = new Point2D();
             midPoint.SetCoordinates(new Point(midPointBar1.X, midPointBar1.Y));
 
             var midPointBar2 = resultReinfs.OfType<Hanging>().
-                LastOrDefault().Geometry.StartPoint;
+                LastOrDefault().PolyLine.StartPoint;
             Point2D midPoint2 = new Point2D();
             midPoint2.SetCoordinates(new Point(midPointBar2.X, midPointBar2.Y));
             anchorLink.GetPoints().Add(midPoint);
@@ -220,7 +220,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         double sectionHeight
         )
     {
-        Point3DLink anchorLink = (model.Factory as IDRModelFactory3D).CreateReinforcement3DLink(anchorContext) as Point3DLink;
+        Point3DLink anchorLink = (model.DRModelFactory as IDRModelFactory3D).CreateReinforcement3DLink(anchorContext) as Point3DLink;
         anchorLink.DiameterPattern = hangingParam.BarDiameter;
         IPolyLine3D hangingPL = GetHangingPolyLine(model, hangingParam, polygon);
         if (hangingPL == null)
@@ -245,8 +245,8 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
 
         if (hangingParam.IsDowelAnchorage)
         {
-            var modelGrp = (model.Factory as IDRModelFactory3D).DoModelMethodIfIs<Model3DGroup>(anchorContext, null);
-            var support = (model.Factory as IDRModelFactory3D).DoModelMethodIfIs<Support>(anchorContext, modelGrp);
+            var modelGrp = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Model3DGroup>(anchorContext, null);
+            var support = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Support>(anchorContext, modelGrp);
             (support as PointSupport3D).AnchorPoint = motScriptObjectFactory.CreatePoint3D(anchorLink.GetEndPoint().GetX(), anchorLink.GetEndPoint().GetX());
             (support as PointSupport3D).Y = anchorLink.GetEndPoint();
             (support as PointSupport3D).SupportMarkAssignment = hangingParam.SupportMarkAssignment;

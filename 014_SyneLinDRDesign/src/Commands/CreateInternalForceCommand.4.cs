@@ -16,13 +16,13 @@ namespace SyneLin.DRDesign.Commands
     {
         private static void ApplyPointLoadImpulses(IScriptExecutionContext exc, IDRModel2D model, IDRCalcCase2D calcCase, Model2DGroup modelGroup)
         {
-            var loads = calcCase.Loads.OfType<PointLoadImpulse2D>().ToList();
+            var loads = calcCase.Impulses.OfType<PointLoadImpulse2D>().ToList();
             // ToList never returns null, so only the Count check matters.
             if (loads != null)
             {
                 if (loads.Count > 0)
                 {
-                    IEnumerable<IRegion2D> mesh = model.ModelState.MemberSets.OfType<MemberPart2D>().Select(a => a.Region);
+                    IEnumerable<IRegion2D> mesh = model.Member.Parts.OfType<MemberPart2D>().Select(a => a.Region);
                     ClipperController clipper = new ClipperController(5.0, 1e7, true);
                     clipper.SubjectFillType = PolyFillType.pftNonZero;
                     clipper.ClipFillType = PolyFillType.pftNonZero;
@@ -43,12 +43,12 @@ namespace SyneLin.DRDesign.Commands
                         {
                             IPolyLine2D polyLine = null;
                             
-                            foreach (var group in model.ModelState.MemberSets) 
+                            foreach (var group in model.Member.Parts) 
                             {
                                 // A member set counts only when a group refers to it by
                                 // ReferenceID. The first reference line within 1e-5 of the point
                                 // decides the local axes.
-                                Model2DGroup m2D = model.ModelState.Groups.FirstOrDefault(a => a.ReferenceID == group.ID);
+                                Model2DGroup m2D = model.Member.Groups.FirstOrDefault(a => a.ReferenceID == group.ID);
                                 if (m2D != null)
                                 {
                                     var refAttr = m2D.GetAttribute<Member1DAttribute>();
@@ -157,7 +157,7 @@ namespace SyneLin.DRDesign.Commands
                                                         // An existing solver point at exactly this location
                                                         // is reused, so repeated loads at one boundary spot
                                                         // share a single node.
-                                                        SolverData solverPolyLine = model.ModelState.SolverData.FirstOrDefault(a => a is Point2D solverPoint && solverPoint.Location == intersecPoint);
+                                                        SolverData solverPolyLine = model.Points.FirstOrDefault(a => a is Point2D solverPoint && solverPoint.Location == intersecPoint);
                                                         if (solverPolyLine == null)
                                                         {
                                                             solverPolyLine = (model.Create as IDRModelFactory2D).ModelElement(exc) as SolverData;
@@ -209,7 +209,7 @@ namespace SyneLin.DRDesign.Commands
                     // the same-point lookups unchanged while new loads are created.
                     foreach (var load in listNew)
                     {
-                        calcCase.DeleteLoad(load);
+                        calcCase.Impulses.Remove(load);
                     }
                 }
             }

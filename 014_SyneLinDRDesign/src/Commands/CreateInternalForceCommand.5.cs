@@ -29,7 +29,7 @@ namespace SyneLin.DRDesign.Commands
             var filter = new ModelPlateFilter();
             filter.ModelId = calcCaseId;
             filter.Model = drModel;
-            filter.ModelGroup = drModel.Geometry.Groups.FirstOrDefault(filter.IsModelGroupMatch);
+            filter.ModelGroup = drModel.Member.Groups.FirstOrDefault(filter.IsModelGroupMatch);
             var member = filter.ModelGroup;
             // With no group matching the calc case, or no 1D member attribute on it, no loads are
             // created.
@@ -40,7 +40,7 @@ namespace SyneLin.DRDesign.Commands
                 return;
 
             var holes = member.Items.Select(ModelIdCache.SortKeySelectors.ToModelRegion).ToList();
-            var wires = drModel.Geometry.Items.OfType<MemberPart2D>()
+            var wires = drModel.Member.Items.OfType<MemberPart2D>()
                 .Where(filter.HasBearingPlateMember)
                 .Select(ModelIdCache.SortKeySelectors.ToPartRegion).ToList();
             var boardRegion = new List<IRegion2D>();

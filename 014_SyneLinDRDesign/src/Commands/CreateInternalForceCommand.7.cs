@@ -28,7 +28,7 @@ namespace SyneLin.DRDesign.Commands
             // A zero normal force within 1e-9 creates no loads.
             if (!force.N.IsZero(1e-09))
             {
-                var regions = model.Model.Elements.OfType<Wall2D>()
+                var regions = model.Member.Parts.OfType<Wall2D>()
                 .Select<Wall2D, IRegion2D>(wall => wall.Region).ToList();
                 ClipperController clipper = new ClipperController(5, 10000000.0, true);
                 clipper.SubjectFillType = PolyFillType.pftNonZero;
@@ -83,7 +83,7 @@ namespace SyneLin.DRDesign.Commands
                             {
                                 // An existing line matching the filter is reused; a new one is
                                 // created only when none matches.
-                                SolverData line = model.Model.Lines.FirstOrDefault<SolverData>(polylineFilter.IsLineOnPolyline);
+                                SolverData line = model.Member.Segments.FirstOrDefault<SolverData>(polylineFilter.IsLineOnPolyline);
                                 if (line == (SolverData)null)
                                 {
                                     line = (model.Factory as IDRModelFactory2D).CreateLine(context);

@@ -232,7 +232,7 @@ namespace SyneLin.DRDesign.Commands
                 endThickness = Math.Min(endThickness, memberPart.Thickness);
             }
 
-            var group = model.Geometry.Groups.FirstOrDefault(holder.MatchesGroup);
+            var group = model.Member.Groups.FirstOrDefault(holder.MatchesGroup);
             // With more than one wall, the walls set the thicknesses. Walls holding toe or heel
             // give the smallest near thickness, and walls holding either far corner give the far
             // one.

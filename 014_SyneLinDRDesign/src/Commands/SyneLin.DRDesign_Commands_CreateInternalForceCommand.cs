@@ -202,7 +202,7 @@ namespace SyneLin.DRDesign.Commands
           // uses the last segment's end with Basic orientation.
           IdaComPoint2D splitPoint = attribute.Member2D2.StartPoint;
           // This may be null when no solver data matches. It is passed on as is.
-          SolverData f = model.GetSolverData().FirstOrDefault<SolverData>(new Func<SolverData, bool>(filter.IsFirstGroupZeroSection));
+          SolverData f = model.Points.FirstOrDefault<SolverData>(new Func<SolverData, bool>(filter.IsFirstGroupZeroSection));
           ResolvedForceEntry designSection = CreateInternalForceCommand.BuildInternalForce(param, beams, filter.FirstGroup, OrientationType.Opposite, splitPoint, f);
           if (designSection != null)
             designSectionList.Add(designSection);
@@ -214,7 +214,7 @@ namespace SyneLin.DRDesign.Commands
         if (attribute != null && attribute.Member2D2 != null)
         {
           IdaComPoint2D splitPoint = attribute.Member2D2.Segments.Last<ISegment2D>().EndPoint;
-          SolverData f = model.GetSolverData().FirstOrDefault<SolverData>(new Func<SolverData, bool>(filter.IsSecondGroupNonZeroSection));
+          SolverData f = model.Points.FirstOrDefault<SolverData>(new Func<SolverData, bool>(filter.IsSecondGroupNonZeroSection));
           ResolvedForceEntry designSection = CreateInternalForceCommand.BuildInternalForce(param, beams, filter.SecondGroup, OrientationType.Basic, splitPoint, f);
           if (designSection != null)
             designSectionList.Add(designSection);

@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Commands
 		internal static IPlate FindNearestPlateOnLine(StraightLine line, IConnectedBeam connectedBeam)
 		{
 			// it has to find nearest plate not the nearest balk, line can interfere plate, but no balk
-			ICollection<IPlate> allPlate = connectedBeam.GetAllPlate().Values;
+			ICollection<IPlate> allPlate = connectedBeam.Plates.Values;
 
 			List<Tuple<double, IPlate>> result = new List<Tuple<double, IPlate>>();
 			foreach (IPlate plate in allPlate)
@@ -76,7 +76,7 @@ namespace SyneLin.Connections.Commands
 		internal static IPlate FindNearestPlateOnLine(IList<StraightLine> line, IConnectedBeam connectedBeam)
 		{
 			// it has to find nearest plate not the nearest balk, line can interfere plate, but no balk
-			ICollection<IPlate> allPlate = connectedBeam.GetAllPlate().Values;
+			ICollection<IPlate> allPlate = connectedBeam.Plates.Values;
 
 			List<Tuple<double, IPlate>> result = new List<Tuple<double, IPlate>>();
 			foreach (IPlate plate in allPlate)
@@ -140,13 +140,13 @@ namespace SyneLin.Connections.Commands
 		{
 			if (beam.MemberOnStart == null)
 			{
-				foreach (IPlate plate in beam.GetAllPlate().Values)
+				foreach (IPlate plate in beam.Plates.Values)
 				{
-					IList<IWeld> welds = plate.AllWeldsEnumerable;
+					IList<IWeld> welds = plate.MyWelds;
 					int i = 0;
 					while (i < welds.Count)
 					{
-						IPlate[] plates = welds[i].AllPlatesEnumerable;
+						var plates = welds[i].ConnectedParts;
 						// With no member on start, any weld whose second plate is this beam's own
 						// plate marks the beam as welded.
 						if (plates[1].Equals(plate))
@@ -165,14 +165,14 @@ namespace SyneLin.Connections.Commands
 
 			foreach (IPlate plate in allPlates.Values)
 			{
-				IList<IWeld> welds = plate.AllWeldsEnumerable;
+				IList<IWeld> welds = plate.MyWelds;
 				for (int i = 0; i < welds.Count; i++)
 				{
 					// Welds where both plates share a name are skipped, so only a weld joining two
 					// different plates counts.
-					if (welds[i].AllPlatesEnumerable[1].Equals(plate))
+					if (welds[i].ConnectedParts[1].Equals(plate))
 					{
-						if (welds[i].AllPlatesEnumerable[0].Name != plate.Name)
+						if (welds[i].ConnectedParts[0].Name != plate.Name)
 						{
 							return true;
 						}
@@ -311,16 +311,16 @@ namespace SyneLin.Connections.Commands
 			// on a 2000 long axis gives 500.
 			if (beam.MemberLength.IsEqual(1.0, 1e-10))
 			{
-				if (beam.Axis.GetSegment(0) is ILineSegment3D line)
+				if (beam.ReferenceLine.GetSegment(0) is ILineSegment3D line)
 				{
 					// The plane goes through the force point and is normal to the local X axis, so
 					// the hit on the first axis segment gives the force position projected onto
 					// the axis.
 					Point3D ray = GeomOperation.GetPlane(forcesIn, beam.CsOrigin.AxisX.ToVector3D()).PointOnPlane(line);
 					double p = 0;
-					if (GeomOperation.IsOnTheLine(beam.Axis, ray.ToIPoint3D(), ref p, 1e-4))
+					if (GeomOperation.IsOnTheLine(beam.ReferenceLine, ray.ToIPoint3D(), ref p, 1e-4))
 					{
-						double ml = GeomOperation.GetLength(beam.Axis);
+						double ml = GeomOperation.GetLength(beam.ReferenceLine);
 						point3D.X = p * ml;
 					}
 				}
@@ -339,9 +339,9 @@ namespace SyneLin.Connections.Commands
 		{
 			IDictionary<double, IPlate> distances = new SortedDictionary<double, IPlate>();
 
-			ICreateSegmentParam csp = beam.AsCreateSegmentParam();
+			ICreateSegmentParam csp = beam.GetParameters();
 
-			IConnectedBeam prevBeam = model.GetPrevBeam(csp.Id);
+			IConnectedBeam prevBeam = model.GetPrevBeam(csp.OperationId);
 
 			StraightLine line = beam.Line;
 			Point3D firstLinePoint = line.Point;
@@ -356,7 +356,7 @@ namespace SyneLin.Connections.Commands
 
 			foreach (IPlate plate in allPlate)
 			{
-				Point3D platePoint = plate.Plane.PointOnPlane((ILineSegment3D)beam.Axis.Segments.First());
+				Point3D platePoint = plate.Plane.PointOnPlane((ILineSegment3D)beam.ReferenceLine.Segments.First());
 				// A null point means the axis misses this plate's plane, for example when parallel
 				// to it.
 				if (platePoint.IsNull())
@@ -364,11 +364,11 @@ namespace SyneLin.Connections.Commands
 					continue;
 				}
 
-				System.Windows.Point localPoint = GeomOperation.TransformToLocal2D(platePoint.ToIPoint3D(), plate.Lcs);
+				System.Windows.Point localPoint = GeomOperation.TransformToLocal2D(platePoint.ToIPoint3D(), plate.LCS);
 
 				// The hit is tested in the plate's own 2D coordinates with a 0.0005 tolerance, so
 				// points on the outline edge still count.
-				if (IsPointInPolygon2d.IsInside(GeomOperation.ToRegion2D(plate.Region, plate.Lcs), ref localPoint, false, 0.0005))
+				if (IsPointInPolygon2d.IsInside(GeomOperation.ToRegion2D(plate.Region, plate.LCS), ref localPoint, false, 0.0005))
 				{
 					double magnitude = CalculateLineDistance.PointDistance(firstLinePoint.ToIPoint3D(), platePoint.ToIPoint3D());
 					// Two plates at exactly the same distance make Add throw, because the distance
@@ -384,7 +384,7 @@ namespace SyneLin.Connections.Commands
 
 			// The sorted dictionary keeps the smallest distance first, so the first key gives the
 			// closest plate hit by the axis.
-			return distances[distances.Keys.First()].PlaneThroughPoint(ref firstLinePoint).PointOnPlane((ILineSegment3D)beam.Axis.Segments.First());
+			return distances[distances.Keys.First()].PlaneThroughPoint(ref firstLinePoint).PointOnPlane((ILineSegment3D)beam.ReferenceLine.Segments.First());
 		}
 	}
 }

@@ -56,14 +56,14 @@ namespace SyneLin.Connections.Commands
                 outPlates.Add(polygon);
 
                 // Project first intersection
-                var orig = ocsPlane.GetIntersection(plate.Contour.Segments[id1] as LineSegment3D);
+                var orig = ocsPlane.GetIntersection(plate.Region.Outline.Segments[id1] as LineSegment3D);
                 // After transforming to beam-local coordinates only X and Y are kept, which drops
                 // the coordinate along the axis.
                 orig = matrix.Transform(orig);
                 polygon.Add(new System.Windows.Point(orig.X, orig.Y));
 
                 // Project second intersection
-                orig = ocsPlane.GetIntersection(plate.Contour.Segments[id2] as LineSegment3D);
+                orig = ocsPlane.GetIntersection(plate.Region.Outline.Segments[id2] as LineSegment3D);
                 orig = matrix.Transform(orig);
                 polygon.Add(new System.Windows.Point(orig.X, orig.Y));
 
@@ -98,13 +98,13 @@ namespace SyneLin.Connections.Commands
         internal static void FindAdjacentEdgeIndices(IConnectedBeam cb, IPlate pl, out int idx1, out int idx2)
         {
             idx1 = idx2 = -1;
-            int count = pl.Contour.Segments.Count;
+            int count = pl.Region.Outline.Segments.Count;
             if (cb.SupportedEdges != null)
             {
                 for (int i = 0; i < count; i++)
                 {
-                    var segment = pl.Contour.Segments[i];
-                    if (cb.SupportedEdges.Any(s => s.Segment == segment))
+                    var segment = pl.Region.Outline.Segments[i];
+                    if (cb.SupportedEdges.Any(s => s.LineSegment == segment))
                     {
                         idx1 = i - 1;
                         idx2 = i + 1;
@@ -122,7 +122,7 @@ namespace SyneLin.Connections.Commands
             // find intersection 1
             for (int i = 0; i < count; i++)
             {
-                var contour = pl.Contour.Segments[i];
+                var contour = pl.Region.Outline.Segments[i];
                 if (MathHelpers.DoubleEqual(dir, contour.GetEndPoint() - contour.GetStartPoint(), 1E-10))
                 {
                     idx1 = i;
@@ -133,7 +133,7 @@ namespace SyneLin.Connections.Commands
             // find intersection 2
             for (int i = count - 1; i >= 0; i--)
             {
-                var contour = pl.Contour.Segments[i];
+                var contour = pl.Region.Outline.Segments[i];
                 if (MathHelpers.DoubleEqual(dir, contour.GetEndPoint() - contour.GetStartPoint(), 1E-10))
                 {
                     idx2 = i;
@@ -175,7 +175,7 @@ namespace SyneLin.Connections.Commands
                 return cs.Materials.AssignedMaterials[0].Material;
             }
 
-            return MaterialProvider.GetMaterial(scriptExecutionContext, props.BeamMaterial, MaterialType.Steel);
+            return MaterialProvider.GetMaterial(scriptExecutionContext, props.MaterialName, MaterialType.Steel);
         }
 
         internal static void ValidateBeamsAreDistinct(params IConnectedBeam[] cbs)

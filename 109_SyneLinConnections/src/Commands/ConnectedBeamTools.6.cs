@@ -77,7 +77,7 @@ namespace SyneLin.Connections.Commands
 				}
 				// The running count is written back before use, so a plate's number is its
 				// position among plates of the same type.
-				plate.SetPlateNumber(found);
+				plate.PartTypeSequenceNum = found;
 			}
 		}
 

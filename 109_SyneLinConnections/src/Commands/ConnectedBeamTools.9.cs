@@ -18,12 +18,12 @@ namespace SyneLin.Connections.Commands
             if (angle.FuzzyEqual(0, 1e-10))
                 return;
 
-            IMatrix44 orig = beam.ConstructionAxesMatrix();
+            IMatrix44 orig = beam.LCS;
             Matrix44 rot = new Matrix44();
             rot.Rotate(angle, Axis.X);
 
             // Plates
-            foreach (IPlate plate in beam.Children.SelectPlates())
+            foreach (IPlate plate in beam.Plates.Values)
             {
                 // Plate geometry
                 GeomOperation.TransformToLCS(orig, plate.Region);
@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Commands
             }
 
             // Welds
-            foreach (IWeld weld in beam.Children.SelectWelds())
+            foreach (IWeld weld in beam.InternalWelds.Values)
             {
                 GeomOperation.TransformToLCS(orig, weld.Geometry.BaseLine);
                 GeomOperation.TransformToLCS(rot, weld.Geometry.BaseLine);
@@ -67,19 +67,19 @@ namespace SyneLin.Connections.Commands
             if (angle.FuzzyEqual(0, 1e-10))
                 return;
 
-            IMatrix44 orig = beam.ConstructionAxesMatrix();
+            IMatrix44 orig = beam.LCS;
             // The rotation matrix is built from the axis as transformed by the beam axes matrix.
             CI.Geometry3D.Vector3D dir = orig.Transform(axis);
             Matrix44 rot = new Matrix44();
             rot.Rotate(angle, dir);
 
             // Only this overload also turns the location line with the rotation.
-            GeomOperation.TransformToLCS(orig, beam.GetRelativeLocationBeam());
-            GeomOperation.TransformToLCS(rot, beam.GetRelativeLocationBeam());
-            GeomOperation.TransformToGCS(orig, beam.GetRelativeLocationBeam());
+            GeomOperation.TransformToLCS(orig, beam.ReferenceLine);
+            GeomOperation.TransformToLCS(rot, beam.ReferenceLine);
+            GeomOperation.TransformToGCS(orig, beam.ReferenceLine);
 
             // Plates
-            foreach (IPlate plate in beam.Children.SelectPlates())
+            foreach (IPlate plate in beam.Plates.Values)
             {
                 // Plate geometry
                 GeomOperation.TransformToLCS(orig, plate.Region);
@@ -97,7 +97,7 @@ namespace SyneLin.Connections.Commands
             }
 
             // Welds
-            foreach (IWeld weld in beam.Children.SelectWelds())
+            foreach (IWeld weld in beam.InternalWelds.Values)
             {
                 GeomOperation.TransformToLCS(orig, weld.Geometry.BaseLine);
                 GeomOperation.TransformToLCS(rot, weld.Geometry.BaseLine);
@@ -130,8 +130,8 @@ namespace SyneLin.Connections.Commands
             // The first location segment is cast to a line segment, so a curved first segment
             // throws here.
             ILineSegment3D relativeLocationBeamLine =
-                (ILineSegment3D)(member.GetRelativeLocationBeam().Segments[0]);
-            var allSegments = GetAllSegments(member.Children.SelectPlates());
+                (ILineSegment3D)(member.ReferenceLine.Segments[0]);
+            var allSegments = GetAllSegments(member.Plates.Values);
             // The location line direction is the plane normal, so every plane here is a
             // cross-section of the member.
             var perpendicularToLineDirection = relativeLocationBeamLine.GetDirection();
@@ -158,8 +158,8 @@ namespace SyneLin.Connections.Commands
         public static Plane3D GetPlaneAtFurthermostPoint(IConnectedBeam member, Point3D point)
         {
             ILineSegment3D relativeLocationBeamLine =
-                (ILineSegment3D)(member.GetRelativeLocationBeam().Segments[0]);
-            var allSegments = GetAllSegments(member.Children.SelectPlates());
+                (ILineSegment3D)(member.ReferenceLine.Segments[0]);
+            var allSegments = GetAllSegments(member.Plates.Values);
             var perpendicularToLineDirection = relativeLocationBeamLine.GetDirection();
 
             Plane3D planePerpendicularThroughPoint = new Plane3D(point, perpendicularToLineDirection.ToMediaVector());
@@ -189,7 +189,7 @@ namespace SyneLin.Connections.Commands
             // pointOnRay.
             var p = referencePlane.GetIntersection(pointOnRay, dir);
             List<(double dist, IPlate plate)> candidates = new List<(double dist, IPlate plate)>();
-            foreach (var seg in beam.Children.SelectPlates())
+            foreach (var seg in beam.Plates.Values)
             {
                 // Wrap-around plates never count as candidates.
                 if (seg.CutType == CutType.WrapAround)

@@ -32,7 +32,7 @@ public static partial class ConnectedBeamTools
 				// Only structural beams whose steel has a lower FYk than the current pick are
 				// taken, so the weakest steel wins. If the model is not a ConnectionModel or no
 				// such beam exists, the default MaterialSteel is used unchanged.
-				if (item.Value.Type == BeamType.Structural && item.Value is ConnectedBeam beam && beam.MaterialWrapper is GALVENO.StructModel.Libraries.Material.MaterialSteel materialSteel2 && materialSteel2.FYk < materialSteel.FYk)
+				if (item.Value.BeamType == BeamType.Structural && item.Value is ConnectedBeam beam && beam.MaterialWrapper is GALVENO.StructModel.Libraries.Material.MaterialSteel materialSteel2 && materialSteel2.FYk < materialSteel.FYk)
 				{
 					// Stresses are added with the lower FYk before the strength and strain values
 					// are copied, so all of them come from the same weaker beam.
@@ -53,7 +53,7 @@ public static partial class ConnectedBeamTools
 	internal static IConnectedBeam CreateFromCenterLine(IScriptExecutionContext context, IConnectionModel model, IBeamProperties beamProperties, IAddedMemberParam addedMemberParam, ICrossSection css)
 	{
 		CssCenterLine cssCenterLine = new CssCenterLine();
-		IPolyLine2D polyLine2D = ConvertToPolyLine2D(addedMemberParam.Region.Outline, 10.0, true);
+		IPolyLine2D polyLine2D = ConvertToPolyLine2D(addedMemberParam.CustomGeometry.Outline, 10.0, true);
 		IdaComPoint2D vertex = polyLine2D.StartPoint;
 		foreach (CI.Geometry2D.ISegment2D segment in polyLine2D.Segments)
 		{
@@ -83,7 +83,7 @@ public static partial class ConnectedBeamTools
 		connectedBeam.AssignBeamProperties(beamProperties);
 		IMaterial material = GetMaterialForSection(context, beamProperties, css);
 		IPlate plate = CreatePlate(context, addedMemberParam, model);
-		double[] array = addedMemberParam.LocalCoordinateSystem.ToArray();
+		double[] array = addedMemberParam.CoordSystem.ToArray();
 		// The coordinate-system array is read as origin, then three axis vectors, so it must hold
 		// at least 12 values.
 		Matrix44 matrix = new Matrix44(new Point3D(array[0], array[1], array[2]), new Vector3D(array[3], array[4], array[5]), new Vector3D(array[6], array[7], array[8]), new Vector3D(array[9], array[10], array[11]));
@@ -94,7 +94,7 @@ public static partial class ConnectedBeamTools
 		// only the member's LCS places it in space.
 		plate.LCS = new Matrix44(new Point3D(0.0, 0.0, 0.0), new Vector3D(1.0, 0.0, 0.0), new Vector3D(0.0, 1.0, 0.0), new Vector3D(0.0, 0.0, 1.0));
 		connectedBeam.LCS = matrix;
-		connectedBeam.Origin = matrix.Origin;
+		connectedBeam.LCS.Origin = matrix.Origin;
 		connectedBeam.Plates.Add(1, plate);
 		Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates> dictionary = new Dictionary<GALVENO.StructModel.Libraries.CrossSection.ICssCenterLineSegment, Plates>(centerLine.Segments.Count);
 		if (dictionary.TryGetValue(centerLine.Segments.First(), out var value))
@@ -112,9 +112,9 @@ public static partial class ConnectedBeamTools
 		BoundingBox3D boundingBox3D = new BoundingBox3D();
 		boundingBox3D.Inflate(plate.Geometry.Outline);
 		CircumscribedBox istruc = new CircumscribedBox(connectedBeam, 0.0, addedMemberParam.Length, dictionary, null);
-		connectedBeam.CircumscribedBox = istruc;
-		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.MinimumValue));
-		istruc.AddPoint(matrix.TransformToGCS(boundingBox3D.MaximumValue));
+		connectedBeam.BoundingBoxInLcs = istruc;
+		istruc.Add(matrix.TransformToGCS(boundingBox3D.MinimumValue));
+		istruc.Add(matrix.TransformToGCS(boundingBox3D.MaximumValue));
 		PolyLine3D polyLine3D = new PolyLine3D();
 		// The reference line runs along local x at y = z = 0 and spans the outline's x extent; for
 		// example, x from -50 to 250 gives a line from local (-50,0,0) to (250,0,0).
@@ -130,7 +130,7 @@ public static partial class ConnectedBeamTools
 		IPlate plate = ((!addToModel) ? new Plate() : new Plate(model.GetNextBeamId(), context));
 		IRegion3D spacePolygon = plate.Geometry;
 		IPolyLine3D spacePolygon2 = spacePolygon.Outline;
-		IPolyLine3D toAdd = ConvertToPolyLine3D(addedMemberParam.Region.Outline);
+		IPolyLine3D toAdd = ConvertToPolyLine3D(addedMemberParam.CustomGeometry.Outline);
 		if (toAdd != null)
 		{
 			if (lcs != null)
@@ -145,9 +145,9 @@ public static partial class ConnectedBeamTools
 			}
 			spacePolygon2.Close();
 		}
-		if (addedMemberParam.Region.Openings != null)
+		if (addedMemberParam.CustomGeometry.Openings != null)
 		{
-			foreach (SyneLin.GeometricItems.Polyline opening in addedMemberParam.Region.Openings)
+			foreach (SyneLin.GeometricItems.Polyline opening in addedMemberParam.CustomGeometry.Openings)
 			{
 				CI.Geometry3D.IPolyLine3D spacePolygon3 = ConvertToPolyLine3D(opening);
 				if (spacePolygon3 != null)

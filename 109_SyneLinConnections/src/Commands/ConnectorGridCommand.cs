@@ -65,7 +65,7 @@ namespace SyneLin.Connections.Commands
         (defByCoordSys.FastenerType == Fastener.Beam && plates.Length < 2))
         throw new Exception(ConnectionConst.NotExistBasePlate);
 
-      if (Array.Exists(plates, x => (x.Owner as IConnectedBeam)?.CrossSection.Type == UnsupportedCrossSectionType))
+      if (Array.Exists(plates, x => (x.Assembly as IConnectedBeam)?.CrossSection.Type == UnsupportedCrossSectionType))
         throw new Exception(ConnectionConst.NotSupportedCrossSection);
 			
 			var beamPlate = plates[0];
@@ -123,10 +123,10 @@ namespace SyneLin.Connections.Commands
 
         // Normals may point either way, so the absolute dot product is compared with 1 using a
         // 0.01 tolerance; opposite normals still count as parallel.
-        var firstDirection = beamPlate.CoordSystem.AxisZ;
+        var firstDirection = beamPlate.LCS.AxisZ;
         for (int i = 1; i < plates.Length; i++)
         {
-          if (!Math.Abs(Vector3D.DotProduct(firstDirection, plates[i].CoordSystem.AxisZ)).IsEqualTo(1, 0.01))
+          if (!Math.Abs(Vector3D.DotProduct(firstDirection, plates[i].LCS.AxisZ)).IsEqualTo(1, 0.01))
             throw new Exception(ConnectionConst.PlatesNotParallel);
         }
       }
@@ -139,10 +139,10 @@ namespace SyneLin.Connections.Commands
         var side = defByCoordSys.PlateSide;
         if (refPlate == null)
         {
-          var cb = defByCoordSys.Body as ConcreteBlock;
+          var cb = defByCoordSys.ExistingBlock as ConcreteBlock;
           if (cb != null)
           {
-            refPlate = GetNearestPlate(defByCoordSys.Body, plates, model);
+            refPlate = GetNearestPlate(defByCoordSys.ExistingBlock, plates, model);
             side = cb.GetPlateSideCode();
           }
         }
@@ -173,7 +173,7 @@ namespace SyneLin.Connections.Commands
       {
         // Coordinates holds at least twelve values: origin, then the X, Y and Z axes, three
         // components each.
-        var coordinates = defByCoordSys.Coordinates.ToArray();
+        var coordinates = defByCoordSys.CoordSystem.ToArray();
         var origin = new MediaPoint3D(coordinates[0], coordinates[1], coordinates[2]);
         var axisX = new Vector3D(coordinates[3], coordinates[4], coordinates[5]);
         var axisY = new Vector3D(coordinates[6], coordinates[7], coordinates[8]);
@@ -200,7 +200,7 @@ namespace SyneLin.Connections.Commands
           direction.Normalize();
         }
 
-        matrix = new Matrix44(beamPlate.CoordSystem.AxisX, beamPlate.CoordSystem.AxisY, direction.ToVector3D());
+        matrix = new Matrix44(beamPlate.LCS.AxisX, beamPlate.LCS.AxisY, direction.ToVector3D());
 
         MediaPoint3D origin;
         var referenceMember = defByCoordSys.ReferenceMember;
@@ -208,7 +208,7 @@ namespace SyneLin.Connections.Commands
         {
           if (referenceMember == null)
           {
-            origin = beamPlate.CoordSystem.Origin.ToMediaPoint();
+            origin = beamPlate.LCS.Origin.ToMediaPoint();
           }
           else
           {
@@ -227,14 +227,14 @@ namespace SyneLin.Connections.Commands
         }
         else if (referenceMember == null)
         {
-          origin = beamPlate.CoordSystem.Origin.ToMediaPoint();
+          origin = beamPlate.LCS.Origin.ToMediaPoint();
         }
         else
         {
           MediaPoint3D memberPoint;
           if (!referenceMember.IsNode() && referenceMember.IsBeamX())
           {
-            memberPoint = context.CoordSystem.Origin.ToMediaPoint();
+            memberPoint = context.ConnectionPointLCS.Origin.ToMediaPoint();
           }
           else
           {
@@ -263,7 +263,7 @@ namespace SyneLin.Connections.Commands
 			matrix = GeometryExtension.GetProjectionTransformOrForAnchorsUseOfCoord(
         defByCoordSys.Fastening, 
         defByCoordSys.FastenerType, 
-        gridParam.Plates.ToArray(), 
+        gridParam.ConnectedPlates.ToArray(), 
         beamPlate, 
         matrix) as Matrix44;
 
@@ -271,7 +271,7 @@ namespace SyneLin.Connections.Commands
 			{
 				var modelPlateBody = defByCoordSys.Plate ?? defByCoordSys.PlateBody;
 				var modelSideCode = defByCoordSys.PlateSide == PlateSideCode.LowerSide ? PlateSideCode.LowerSide : PlateSideCode.UpperSide;
-				var cb = defByCoordSys.BlockType == ItemType.New ? CreateConcreteBlock(context, defByCoordSys.NewConcreteBlock, modelPlateBody, modelSideCode, model) : defByCoordSys.Body;
+				var cb = defByCoordSys.BlockType == ItemType.New ? CreateConcreteBlock(context, defByCoordSys.NewConcreteBlock, modelPlateBody, modelSideCode, model) : defByCoordSys.ExistingBlock;
 				if (cb == null)
 					throw new Exception(ConnectionConst.RefPlateNotExist);
 				// The grid Z axis is set opposite to the concrete block's Z axis.
@@ -282,22 +282,22 @@ namespace SyneLin.Connections.Commands
 				if (listPlate.Count > 1)
 					matrix.Origin = GetGridOrigin(listPlate, cb.CoordSystem.AxisZ, matrix.Origin);
 
-				var tmpAnchorGroup = model.Factory.CreateFastener(context, gridParam, matrix, Fastener.Anchor) as IAnchorGrid;
+				var tmpAnchorGroup = model.Factory.CreateFastenersGrid(context, gridParam, matrix, Fastener.Anchor, default) as IAnchorGrid;
         tmpAnchorGroup.ConcreteBlock = cb;
         // When no plate was given, the plate that already carries an anchor grid on this block
         // becomes the parent.
         var firstPlateOnGroup = modelPlateBody;
         if (modelPlateBody == null)
         {
-          firstPlateOnGroup = GetNearestPlate(cb, gridParam.Plates, model);
+          firstPlateOnGroup = GetNearestPlate(cb, gridParam.ConnectedPlates, model);
         }
 
-        tmpAnchorGroup.Parent = firstPlateOnGroup; 
+        tmpAnchorGroup.BasePlate = firstPlateOnGroup; 
         ConfigureShearIron(tmpAnchorGroup, defByCoordSys.NewConcreteBlock, defByCoordSys.BlockType, context, model);
 
-        if (tmpAnchorGroup.ShearForce == ShearForceTransferMethods.Shearcheck)
+        if (tmpAnchorGroup.ShearForceTransfer == ShearForceTransferMethods.Shearcheck)
         {
-          if (!string.IsNullOrEmpty(defByCoordSys.NewConcreteBlock.ShearIron))
+          if (!string.IsNullOrEmpty(defByCoordSys.NewConcreteBlock.ShearIronCssName))
           {
             AddShearIronBeam(context, model, firstPlateOnGroup, cb, defByCoordSys.WeldTopPlate, defByCoordSys.WeldEndPlate, defByCoordSys.NewConcreteBlock);
           }
@@ -306,7 +306,7 @@ namespace SyneLin.Connections.Commands
 			// contact or beam
 			else
 			{
-				model.Factory.CreateFastener(context, gridParam, matrix, defByCoordSys.FastenerType);
+				model.Factory.CreateFastenersGrid(context, gridParam, matrix, defByCoordSys.FastenerType, default);
 			}
 
       // The return value is always null; the created fasteners are reached through the model.
@@ -350,7 +350,7 @@ namespace SyneLin.Connections.Commands
 		private static IPlate GetNearestPlate(IConcreteBlock cb, IEnumerable<IPlate> plates, IConnectionModel model)
 		{
 
-			var anchorGrid = model.Content.AllItems.OfType<IAnchorGrid>().FirstOrDefault(x => x.ConcreteBlock == cb);
+			var anchorGrid = model.Parts.Values.OfType<IAnchorGrid>().FirstOrDefault(x => x.ConcreteBlock == cb);
 			var webCreator = anchorGrid?.Parent;
 
 			if (webCreator != null)
@@ -373,12 +373,12 @@ namespace SyneLin.Connections.Commands
 					{
 						var point = x.Plane.PointOnPlane;
 						int plateSide = Math.Sign(plane.GetPointDistance(ref point));
-						if (x.TopPlane.DistanceTo(ref origin).IsZero(tolerance))
+						if (x.UpperPlane.DistanceTo(ref origin).IsZero(tolerance))
 						{
 							return plateSide != side;
 						}
 
-						return x.BottomPlane.DistanceTo(ref origin).IsZero(tolerance) && plateSide != side;
+						return x.LowerPlane.DistanceTo(ref origin).IsZero(tolerance) && plateSide != side;
 					});
 				}
 			}
@@ -395,20 +395,20 @@ namespace SyneLin.Connections.Commands
       (cb as ConcreteBlock).SetPlateSide(plateSide);
       cb.Set(concreteBlock.ConcreteMaterial);
 
-      Offset offset = concreteBlock.PlateOffset.GetOffset();
+      Offset offset = concreteBlock.FoundationBlockOffset.GetOffset();
       cb.SetPlateOffset(offset);
 
-			if (!string.IsNullOrEmpty(concreteBlock.Concrete))
+			if (!string.IsNullOrEmpty(concreteBlock.MatConcreteName))
       {
-        var cC = context.GetMaterial(concreteBlock.Concrete, MaterialType.Concrete) as GALVENO.StructModel.Libraries.Material.IMatConcrete;
+        var cC = context.GetMaterialByName(concreteBlock.MatConcreteName, MaterialType.Concrete) as GALVENO.StructModel.Libraries.Material.IMatConcrete;
         cb.Material = cC;
       }
 
-      Rect rect = GeomOperation.ConvertTo2D(plate.Region.Outline, plate.CoordSystem).BoundingRect;
+      Rect rect = GeomOperation.ConvertTo2D(plate.Region.Outline, plate.LCS).BoundingRect;
       IConnectedBeam connectedBeam = plate.Assembly as IConnectedBeam;
       if (connectedBeam != null && !connectedBeam.IsNode())
       {
-        if (connectedBeam.Definition is ICreateSegmentParam segment)
+        if (connectedBeam.Parameters is ICreateSegmentParam segment)
         {
           // For a beam-type member the plate rectangle is replaced by one as long as the segment,
           // with its left edge at (Right - Length) / 2. For example, Right 0.2 with Length 0.6
@@ -435,30 +435,30 @@ namespace SyneLin.Connections.Commands
       polygon.Add(rect.TopLeft);
       polygon.Add(rect.TopRight);
       polygon.Add(rect.BottomRight);
-      IPolyLine3D polyLine = GeometryTools.ToPolyLine3D(polygon, plate.CoordSystem);
+      IPolyLine3D polyLine = GeometryTools.ToPolyLine3D(polygon, plate.LCS);
       
       // locate prism
       int sign = plateSide == PlateSideCode.UpperSide ? 1 : -1;
       // The block sits half a plate thickness from the mid-plane on the chosen side, plus the base
       // plate height when a contact type is set.
-      MediaVector3D v = plate.Plane.NormalVector * sign * (plate.Thickness / 2d + (concreteBlock.ContactType != BasePlateContactType.None ? concreteBlock.BasePlateHeight : 0));
+      MediaVector3D v = plate.Plane.NormalVector * sign * (plate.Thickness / 2d + (concreteBlock.BasePlateContact != BasePlateContactType.None ? concreteBlock.BasePlateContactThickness : 0));
       polyLine.Translate(v);
 
       // set polygon to cb
       Region3D region = new Region3D();
       region.Outline = polyLine;
-      cb.Region = region;
+      cb.Geometry = region;
 
-      cb.CoordSystem = new Matrix44(plate.CoordSystem);
+      cb.LCS = new Matrix44(plate.LCS);
 
       if (plateSide == PlateSideCode.UpperSide)
       {
         // For the upper side the system is turned by pi about X, so the block's Z axis points back
         // toward the plate.
-        cb.CoordSystem.Rotate(Math.PI, cb.CoordSystem.AxisX);
+        cb.LCS.Rotate(Math.PI, cb.LCS.AxisX);
       }
 
-      cb.CoordSystem.Origin = GeomOperation.Add(cb.CoordSystem.Origin, v.ToVector3D());
+      cb.LCS.Origin = GeomOperation.Add(cb.LCS.Origin, v.ToVector3D());
 
       return cb;
     }
@@ -482,16 +482,16 @@ namespace SyneLin.Connections.Commands
 
       // The member's X axis follows the block's Z axis, and Y and Z are the plate's negated X and
       // Y axes.
-      var axes = new Matrix44(cb.CoordSystem.AxisZ, -plate.CoordSystem.AxisX, -plate.CoordSystem.AxisY);
+      var axes = new Matrix44(cb.LCS.AxisZ, -plate.LCS.AxisX, -plate.LCS.AxisY);
 
-      fastener.Profile = concreteBlock.ShearIron;
+      fastener.Profile = concreteBlock.ShearIronCssName;
       fastener.Position = PositionCode.Custom;
       // The offset is taken from the context origin to the plate's face on the block side, plus
       // the shear iron position turned into plate axes; setting the origin to zero keeps only the
       // rotation.
-      var offset = (plate.CoordSystem.Origin.ToMediaPoint() - context.CoordSystem.Origin.ToMediaPoint()) + 0.5 * plate.Thickness * axes.AxisX.ToMediaVector();
+      var offset = (plate.LCS.Origin.ToMediaPoint() - context.ConnectionPointLCS.Origin.ToMediaPoint()) + 0.5 * plate.Thickness * axes.AxisX.ToMediaVector();
       var point = concreteBlock.ShearIronPosition.ToMediaPoint();
-      var transform = new Matrix44(plate.CoordSystem);
+      var transform = new Matrix44(plate.LCS);
       transform.SetOrigin(default(MediaPoint3D));
 
       var globalPoint = transform.TransformToGCS(point);
@@ -516,7 +516,7 @@ namespace SyneLin.Connections.Commands
 
       IConnectedBeam tmpBeam = connectedBeam;
       // This adds the ShearIron flag and keeps any beam type already set.
-      tmpBeam.Type |= BeamType.ShearIron;
+      tmpBeam.BeamType |= BeamType.ShearIron;
 
       foreach (var startPlate in connectedBeam.Children.Items)
       {
@@ -566,24 +566,24 @@ namespace SyneLin.Connections.Commands
       // plate are copied.
       if (itemType == ItemType.New)
       {
-        if (concreteBlock.ContactType != BasePlateContactType.None)
+        if (concreteBlock.BasePlateContact != BasePlateContactType.None)
         {
-          anchorGrid.ContactPlate = new BasePlateContact
+          anchorGrid.BasePlateContact = new BasePlateContact
           {
-            Height = concreteBlock.BasePlateHeight,
-            ContactType = concreteBlock.ContactType,
+            Height = concreteBlock.BasePlateContactThickness,
+            ContactType = concreteBlock.BasePlateContact,
           };
         }
 
-        anchorGrid.ShearForce = concreteBlock.ShearForce;
+        anchorGrid.ShearForceTransfer = concreteBlock.ShearForceTransfer;
 
-        if (concreteBlock.ShearForce == ShearForceTransferMethods.Shearcheck)
+        if (concreteBlock.ShearForceTransfer == ShearForceTransferMethods.Shearcheck)
         {
-          if (!string.IsNullOrEmpty(concreteBlock.ShearIron))
+          if (!string.IsNullOrEmpty(concreteBlock.ShearIronCssName))
           {
             anchorGrid.ShearIron = new ShearIron
             {
-              Lcs = context.GetMinLcsFromDb(concreteBlock.ShearIron, string.Empty),
+              Lcs = context.GetMinLcsFromDb(concreteBlock.ShearIronCssName, string.Empty),
               Length = concreteBlock.ShearIronLength,
               Position = concreteBlock.ShearIronPosition,
               Offset = concreteBlock.ShearIronOffset
@@ -596,15 +596,15 @@ namespace SyneLin.Connections.Commands
       }
       else
       {
-        var tmpAnchorGrid = model.Content.AllItems
+        var tmpAnchorGrid = model.Parts.Values
           .OfType<IAnchorGrid>().FirstOrDefault(x => x.ConcreteBlock == anchorGrid.ConcreteBlock);
 
         if (tmpAnchorGrid != null)
         {
-          anchorGrid.ShearForce = tmpAnchorGrid.ShearForce;
-          if (tmpAnchorGrid.ContactPlate != null)
+          anchorGrid.ShearForceTransfer = tmpAnchorGrid.ShearForceTransfer;
+          if (tmpAnchorGrid.BasePlateContact != null)
           {
-            anchorGrid.ContactPlate = tmpAnchorGrid.ContactPlate;
+            anchorGrid.BasePlateContact = tmpAnchorGrid.BasePlateContact;
           }
         }
       }

@@ -44,21 +44,21 @@ namespace SyneLin.Connections.Commands
 				throw new ArgumentException(Messages.ArgumentMustBeOfType + typeof(ICutBeamByBeamParam).FullName);
 			}
 
-			if (cutBeamByBeamParam.CutPlane == null || cutBeamByBeamParam.ModifiedMember == null)
+			if (cutBeamByBeamParam.CuttingObject == null || cutBeamByBeamParam.ModifiedObject == null)
 			{
 				throw new ArgumentException(Messages.CutBeamByBeamNotAllParametersWereSetted);
 			}
 
-			IConnectedBeam checkedMember = cutBeamByBeamParam.ModifiedMember;
+			IConnectedBeam checkedMember = cutBeamByBeamParam.ModifiedObject;
 			bool missingOverlap = checkedMember != null && checkedMember.IsMissingOverlap();
-			bool isSelectedSurface = cutBeamByBeamParam.ParameterCutMethod == CutMethod.Surface || cutBeamByBeamParam.ParameterCutMethod == CutMethod.SurfaceAll;
+			bool isSelectedSurface = cutBeamByBeamParam.Method == CutMethod.Surface || cutBeamByBeamParam.Method == CutMethod.SurfaceAll;
 
-			if (cutBeamByBeamParam.ModifiedMember.IsTensionMember() && !isSelectedSurface)
+			if (cutBeamByBeamParam.ModifiedObject.IsTensionMember() && !isSelectedSurface)
 			{
 				throw new ArgumentException(Messages.CannotCutATensionWithATensionMemberInsecondIterationOfFrameAnalysis);
 			}
 
-			IConnectedBeam cuttedBeam = cutBeamByBeamParam.ModifiedMember;
+			IConnectedBeam cuttedBeam = cutBeamByBeamParam.ModifiedObject;
 			IWeldDataParam frontWeldParam = null;
 			if (cutBeamByBeamParam.WeldFrontWeldParam != null)
 			{
@@ -77,7 +77,7 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
-			IConnectedBeam cut = cutBeamByBeamParam.CutPlane as IConnectedBeam;
+			IConnectedBeam cut = cutBeamByBeamParam.CuttingObject as IConnectedBeam;
 			StraightLine cuttedBeamCenterline = cuttedBeam.GetCenterlineAfter();
 			Plane3D cuttingPlane = null;
 
@@ -91,27 +91,27 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
-			IPlate plate = cutBeamByBeamParam.CutPlane as IPlate;
+			IPlate plate = cutBeamByBeamParam.CuttingObject as IPlate;
 
 			IWorkPlane wp = null;
 
 			ICollection<IPlate> closestPlates = null;
-			bool closest = cutBeamByBeamParam.ParameterDistanceComparison == DistanceComparison.Closer;
+			bool closest = cutBeamByBeamParam.PlaneOnCuttingObject == DistanceComparison.Closer;
 
 			if (cut == null)
 			{
 				// Convert a solid plate to a temporary beam
-				IConnectedBeam beamCutting = plate != null ? plate.GetBeam() as IConnectedBeam : null;
+				IConnectedBeam beamCutting = plate != null ? plate.Assembly as IConnectedBeam : null;
 				// A plate that belongs to a solid beam is wrapped in a temporary connected beam,
 				// so the beam-by-beam path below can cut with it.
-				if (beamCutting != null && beamCutting.GetBeamType() == BeamType.Solid)
+				if (beamCutting != null && beamCutting.BeamType == BeamType.Solid)
 				{
 					ConnectedBeam conBeam = new ConnectedBeam(null);
 					Plate pln = new Plate(plate);
 					conBeam.GetPlatesCache().Add(1, pln);
-					conBeam.SetAxis(beamCutting.GetAxis());
+					conBeam.SetAxis(beamCutting.ReferenceLine);
 					conBeam.SetCrossSectionType(BeamType.Solid);
-					conBeam.SetLCS(beamCutting.GetLCS());
+					conBeam.SetLCS(beamCutting.LCS);
 					conBeam.SetLabel(Messages.AutomaticGenerated);
 					cut = conBeam;
 				}
@@ -119,8 +119,8 @@ namespace SyneLin.Connections.Commands
 			// cut beam by beam
 			if (cut != null)
 			{
-				IEnumerable<ISolidBlock> cutSolidBlock = cut.SolidGeometry();
-				IEnumerable<ISolidBlock> cutBeamSolidBlock = cuttedBeam.SolidGeometry();
+				IEnumerable<ISolidBlock> cutSolidBlock = cut.Solids;
+				IEnumerable<ISolidBlock> cutBeamSolidBlock = cuttedBeam.Solids;
 
 				if (cutSolidBlock.Any() || cutBeamSolidBlock.Any())
 				{
@@ -133,7 +133,7 @@ namespace SyneLin.Connections.Commands
 					CutCommand.Execute(model, context, cutBeamByBeamParam, cuttedBeam, cut);
 					return true;
 				}
-				if (cutBeamByBeamParam.ParameterCutMethod == CutMethod.Mitre && !missingOverlap)
+				if (cutBeamByBeamParam.Method == CutMethod.Mitre && !missingOverlap)
 				{
 					if (Precision.IsLess(cutBeamByBeamParam.ParamAngle, 0, 1e-10))
 					{
@@ -141,11 +141,11 @@ namespace SyneLin.Connections.Commands
 					}
 					Matrix44 matrix = cuttedBeam.GetTransformationMatrix(cut);
 					Plane3D mitrePlane = new Plane3D(matrix.Origin.GetPoint(), matrix.AxisZ.ToMediaVector());
-					IWorkPlane workPlane = model.GetPartFactory().CreateWorkPlane(context);
-					workPlane.SetPlane(mitrePlane);
-					workPlane.SetInputMethod(WorkPlaneInputMethod.ByNormalVector);
-					workPlane.SetName("");
-					cuttingPlane = workPlane.GetCuttingPlane();
+					IWorkPlane workPlane = model.Factory.CreateWorkPlane(context);
+					workPlane.Plane = mitrePlane;
+					workPlane.Method = WorkPlaneInputMethod.ByNormalVector;
+					workPlane.Name = "";
+					cuttingPlane = workPlane.Plane;
 					// check whether the beams are connected so proper weld set can be applied
 					bool connectedBeams = cut != null && cut.IsConnectedBeam() || (cuttedBeam != null && cuttedBeam.IsConnectedBeam());
 					// Members that are already connected get no welds on the cut, so any weld
@@ -165,7 +165,7 @@ namespace SyneLin.Connections.Commands
 					// tilts the plane away from that member; the crossing member below gets the
 					// opposite sign, so the two cut faces stay parallel at the joint.
 					double direction = MediaVector3D.DotProduct(mitrePlane.GetNormal(), cuttedBeamCenterline.Direction) > 0 ? -1 : 1;
-					CutCommand.CutBeamByBeam(context, model, cuttingPlane, cuttedBeam, cutBeamByBeamParam.ParamAngle * direction, frontWeldParam, backWeldParam, CutOrientation.Parallel, null, 0);
+					CutCommand.ApplyCut(context, model, cuttingPlane, cuttedBeam, cutBeamByBeamParam.ParamAngle * direction, frontWeldParam, backWeldParam, CutOrientation.Parallel, null, 0);
 					cuttedBeam.IsSelected = true;
 
 					// cut the crossing beam as well
@@ -179,7 +179,7 @@ namespace SyneLin.Connections.Commands
 					}
 					else
 					{
-						CutCommand.CutBeamByBeam(context, model, cuttingPlane, cut, cutBeamByBeamParam.ParamAngle * direction, frontWeldParam, backWeldParam, CutOrientation.Parallel, null, 0);
+						CutCommand.ApplyCut(context, model, cuttingPlane, cut, cutBeamByBeamParam.ParamAngle * direction, frontWeldParam, backWeldParam, CutOrientation.Parallel, null, 0);
 					}
 
 					cut.IsSelected = true;
@@ -198,7 +198,7 @@ namespace SyneLin.Connections.Commands
 				}
 				else if (isSelectedSurface && !missingOverlap)
 				{
-					CutCommand.CutBeamByBeamSurface(model, context, cutBeamByBeamParam, cuttedBeam, cut);
+					CutCommand.CutSurfaces(model, context, cutBeamByBeamParam, cuttedBeam, cut);
 					cuttedBeam.IsSelected = true;
 					return true;
 				}
@@ -232,7 +232,7 @@ namespace SyneLin.Connections.Commands
 			{
 				if (isSelectedSurface)
 				{
-					CutCommand.CutBeamByPlateNormal(model, context, cutBeamByBeamParam, cuttedBeam, plate, 1e-06, !plate.IsBeamPlate());
+					CutCommand.CutBeamByPlateNormal(model, context, cutBeamByBeamParam, cuttedBeam, plate, 1e-06, !plate.IsPlateOfMember());
 					cuttedBeam.IsSelected = true;
 					return true;
 				}
@@ -243,10 +243,10 @@ namespace SyneLin.Connections.Commands
 			}
 			else
 			{
-				wp = cutBeamByBeamParam.CutPlane as IWorkPlane;
+				wp = cutBeamByBeamParam.CuttingObject as IWorkPlane;
 				if (wp != null)
 				{
-					cuttingPlane = wp.GetCuttingPlane();
+					cuttingPlane = wp.Plane;
 					frontWeldParam = null;
 					backWeldParam = null;
 				}
@@ -256,7 +256,7 @@ namespace SyneLin.Connections.Commands
 			// refused before any geometry is changed.
 			if (Precision.IsZero(MediaVector3D.DotProduct(cuttedBeamCenterline.Direction, cuttingPlane.GetNormal()), 1e-09))
 			{
-				throw new ArgumentException(string.Format(Messages.CuttingPlaneIsParallelWithTheMember, cuttedBeam.GetLabel()));
+				throw new ArgumentException(string.Format(Messages.CuttingPlaneIsParallelWithTheMember, cuttedBeam.Name));
 			}
 
 			// A member without overlap is extended, not trimmed: the plane is shifted by
@@ -264,10 +264,10 @@ namespace SyneLin.Connections.Commands
 			// meets the centerline.
 			if (missingOverlap)
 			{
-				ISegment3D firstSegment = cuttedBeam.GetAxis().GetSegmentAt(0);
+				ISegment3D firstSegment = cuttedBeam.ReferenceLine.GetSegmentAt(0);
 				cuttingPlane = cuttingPlane.Move(cutBeamByBeamParam.ParamAngle);
 				cuttingPlane.Intersection(ref cuttedBeamCenterline).CopyTo(firstSegment.StartPoint);
-				IList<ICut> overlapCuts = cuttedBeam.GetCuts();
+				IList<ICut> overlapCuts = cuttedBeam.Cuts;
 				Cut overlapCut = new Cut();
 				overlapCut.CutLine = cuttingPlane;
 				overlapCuts.Add(overlapCut);
@@ -275,13 +275,13 @@ namespace SyneLin.Connections.Commands
 			}
 			else if (IsStandaloneRectangularBeam(cuttedBeam, model))
 			{
-				CutCommand.CutBeamByBeam(context, model, cuttingPlane, cuttedBeam, cutBeamByBeamParam.ParamAngle, frontWeldParam, backWeldParam, cutBeamByBeamParam.ParameterOrientation, closestPlates, 0);
+				CutCommand.ApplyCut(context, model, cuttingPlane, cuttedBeam, cutBeamByBeamParam.ParamAngle, frontWeldParam, backWeldParam, cutBeamByBeamParam.Orientation, closestPlates, 0);
 				return true;
 			}
 
 			// A perpendicular cut replaces the plane with one normal to the member through its
 			// nearest plate corner, so no part of any plate stays beyond the cut.
-			if (cutBeamByBeamParam.ParameterOrientation == CutOrientation.Perpendicular)
+			if (cutBeamByBeamParam.Orientation == CutOrientation.Perpendicular)
 			{
 				cuttingPlane = FindClosestSurfaceReverseRotation(cuttedBeam, cuttingPlane);
 			}
@@ -302,7 +302,7 @@ namespace SyneLin.Connections.Commands
 			}
 			cuttedBeam.IsSelected = true;
 			// The cut is recorded on the member after the geometry has changed.
-			IList<ICut> cuts = cuttedBeam.GetCuts();
+			IList<ICut> cuts = cuttedBeam.Cuts;
 			Cut cut2 = new Cut();
 			cut2.CutLine = cuttingPlane;
 			cuts.Add(cut2);
@@ -322,7 +322,7 @@ namespace SyneLin.Connections.Commands
 			Point3D point = line.Point;
 			Plane3D intersection = null;
 			double distminus = double.MaxValue;
-			IEnumerable<IPlate> surfaces = cuttingMaster.GetPlatesCache().Values;
+			IEnumerable<IPlate> surfaces = cuttingMaster.Plates.Values;
 			List<IPoint3D> points = surfaces.SelectMany(surface => surface.Region.Outline.Segments).SelectMany(segment => new[] { segment.StartPoint, segment.EndPoint }).ToList();
 
 			for (int i = 0; i < points.Count; i++)
@@ -379,7 +379,7 @@ namespace SyneLin.Connections.Commands
 			// A point moved 0.1 along the member's local x axis and projected back onto the plane
 			// gives an in-plane x direction for the plate's coordinate system.
 			IPoint3D centerlinePoint = cuttingPlane.GetPoint().ToIPoint3D();
-			vectorWithOffset.Set(modifiedMember.GetLCS().GetAxisX());
+			vectorWithOffset.Set(modifiedMember.LCS.GetAxisX());
 			vectorWithOffset = vectorWithOffset * 0.1;
 			centerlinePoint.Translate(vectorWithOffset);
 			StraightLine sl = new StraightLine { Point = centerlinePoint.GetPoint(), Direction = cuttingPlane.GetNormal() };
@@ -422,7 +422,7 @@ namespace SyneLin.Connections.Commands
 			mitrePlate.SetThickness(weldGap);
 			mitrePlate.SetConnectionPartType(ConnectionPartType.CutPlate);
 			Plate plate = mitrePlate;
-			IDictionary<int, IPlate> collection = modifiedMember.GetPlatesCache();
+			IDictionary<int, IPlate> collection = modifiedMember.Plates;
 			// The plate takes the material of the member's first plate, or none if the member has
 			// no plates.
 			mitrePlate.SetMaterial(collection != null ? collection.Values.FirstOrDefault()?.GetMaterial() : null);
@@ -442,29 +442,29 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		private static bool IsStandaloneRectangularBeam(IConnectedBeam beam, IConnectionModel model)
 		{
-			IEnumerable<IPlate> beamPlates = beam.GetPlatesCache().Values;
+			IEnumerable<IPlate> beamPlates = beam.Plates.Values;
 			bool cuttingMasterResult = false;
 			bool modifiedMemberResult = false;
 			bool surfaceResult = false;
 			// The member counts as used if any cut-beam-by-beam, cut-beam or cut-plate command
 			// names it or one of its plates.
-			IEnumerable<ICutBeamByBeamParam> cutBeamByBeamParams = model.GetCommands().Parameters.Where(c => c is ICutBeamByBeamParam).Select(c => c as ICutBeamByBeamParam);
-			IEnumerable<ICutBeamParam> cutBeamParams = model.GetCommands().Parameters.Where(c => c is ICutBeamParam).Select(c => c as ICutBeamParam);
-			IEnumerable<ICutPlateParam> cutPlateParams = model.GetCommands().Parameters.Where(c => c is ICutPlateParam).Select(c => c as ICutPlateParam);
-			IEnumerable<ICutPlateParam2> cutPlate2 = model.GetCommands().Parameters.Where(c => c is ICutPlateParam2).Select(c => c as ICutPlateParam2);
+			IEnumerable<ICutBeamByBeamParam> cutBeamByBeamParams = model.Parameters.Values.Where(c => c is ICutBeamByBeamParam).Select(c => c as ICutBeamByBeamParam);
+			IEnumerable<ICutBeamParam> cutBeamParams = model.Parameters.Values.Where(c => c is ICutBeamParam).Select(c => c as ICutBeamParam);
+			IEnumerable<ICutPlateParam> cutPlateParams = model.Parameters.Values.Where(c => c is ICutPlateParam).Select(c => c as ICutPlateParam);
+			IEnumerable<ICutPlateParam2> cutPlate2 = model.Parameters.Values.Where(c => c is ICutPlateParam2).Select(c => c as ICutPlateParam2);
 			if (cutBeamByBeamParams.Any())
 			{
-				IEnumerable<IConnectedBeam> cuttingMasters = cutBeamByBeamParams.Select(c => c.ModifiedMember).Where(c => c != null);
+				IEnumerable<IConnectedBeam> cuttingMasters = cutBeamByBeamParams.Select(c => c.ModifiedObject).Where(c => c != null);
 				cuttingMasterResult |= cuttingMasters.Contains(beam);
 			}
 			if (cutBeamParams.Any())
 			{
-				IEnumerable<IConnectedBeam> cuttingMasters2 = cutBeamParams.Select(c => c.CuttingMaster).Where(c => c != null);
+				IEnumerable<IConnectedBeam> cuttingMasters2 = cutBeamParams.Select(c => c.ModifiedObject).Where(c => c != null);
 				cuttingMasterResult |= cuttingMasters2.Contains(beam);
 			}
 			if (cutPlateParams.Any())
 			{
-				IEnumerable<IConnectedBeam> cuttingMasters3 = cutPlateParams.Select(c => c.CuttingMaster).Where(c => c != null);
+				IEnumerable<IConnectedBeam> cuttingMasters3 = cutPlateParams.Select(c => c.ModifiedMember).Where(c => c != null);
 				IEnumerable<IPlate> modifiedMembers = cutPlateParams.Select(c => c.ModifiedMember).Where(c => c != null);
 				if (cuttingMasters3.Any())
 				{
@@ -477,7 +477,7 @@ namespace SyneLin.Connections.Commands
 			}
 			if (cutPlate2.Any())
 			{
-				IEnumerable<IConnectionPart> part = cutPlate2.Select(c => c.Part).Where(c => c != null);
+				IEnumerable<IConnectionPart> part = cutPlate2.Select(c => c.ModifiedObject).Where(c => c != null);
 				if (part.Any())
 				{
 					modifiedMemberResult |= part.Contains(beam);
@@ -496,8 +496,8 @@ namespace SyneLin.Connections.Commands
 			List<Tuple<IPlate, ISegment3D, Point, Point>> firstProjection = ProjectStellMemberBeamToPlane(cuttingPlane, matrix, firstBeam);
 			List<Tuple<IPlate, ISegment3D, Point, Point>> secondProjection = ProjectStellMemberBeamToPlane(cuttingPlane, matrix, secondBeam);
 			WeldDataParam weldData = new WeldDataParam();
-			weldData.Thickness = weldParam.Thickness;
-			weldData.Material = weldParam.Material;
+			weldData.Size = weldParam.Size;
+			weldData.WeldMaterialName = weldParam.WeldMaterialName;
 			weldData.WeldType = WeldTypeCode.WeldTypeButt;
 			foreach (Tuple<IPlate, ISegment3D, Point, Point> first in firstProjection)
 			{
@@ -517,8 +517,8 @@ namespace SyneLin.Connections.Commands
 						// A matched plate of the second member is removed, so it is welded to only
 						// one plate of the first member.
 						secondProjection.RemoveAt(i);
-						IWeld weld = model.GetPartFactory().CreateWeld(context, firstPlate, secondPlate, weldData);
-						weld.LinePlacement = WeldLinePlacemet.Center;
+						IWeld weld = model.Factory.CreateWeld(context, firstPlate, secondPlate, weldData);
+						weld.Placement = WeldLinePlacemet.Center;
 						WeldGeometry geometry = new WeldGeometry();
 						PolyLine3D firstLine = new PolyLine3D(new ISegment3D[] { ((ILineSegment3D)firstSegment).CloneSegment() });
 						PolyLine3D secondLine = null;
@@ -547,8 +547,8 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		public static List<Tuple<IPlate, ISegment3D, Point, Point>> ProjectStellMemberBeamToPlane(Plane3D cuttingPlane, Matrix44 mitrePlaneMatrix, IConnectedBeam beam)
 		{
-			List<Tuple<IPlate, ISegment3D, Point, Point>> list = new List<Tuple<IPlate, ISegment3D, Point, Point>>(beam.GetPlatesCache().Count);
-			foreach (IPlate v in beam.GetPlatesCache().Values)
+			List<Tuple<IPlate, ISegment3D, Point, Point>> list = new List<Tuple<IPlate, ISegment3D, Point, Point>>(beam.Plates.Count);
+			foreach (IPlate v in beam.Plates.Values)
 			{
 				IPolyLine3D polyPlane = v.Region.Outline;
 				int intersectionSegmentIndex = polyPlane.Segments.GetSegmentIndexAt(cuttingPlane);

@@ -33,11 +33,11 @@ namespace SyneLin.Connections.Commands
             // the plane runs parallel to the beam and never crosses it.
             if (Math.Abs(System.Windows.Media.Media3D.Vector3D.DotProduct(cutPlane.Normal, v)) < 1e-9)
             {
-                throw new Exception(String.Format(Resource.errCutIsParallelWithBeam, cutBeam.GetId()));
+                throw new Exception(String.Format(Resource.errCutIsParallelWithBeam, cutBeam.Id));
             }
 
             IPlate cutPlate = null;
-            if (cutPlane is PlateSurface cutSurface) cutPlate = cutSurface.GetPlate();
+            if (cutPlane is PlateSurface cutSurface) cutPlate = cutSurface.Plate;
             // Offsets below 1e-10 use cutPlane as is. Otherwise regions are clipped on the shifted
             // plane, while the recorded cut still holds cutPlane.
             var plane = Math.Abs(extendingFromPlane) < 1e-10 ? cutPlane : new Plane3D(cutPlane, extendingFromPlane);
@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Commands
             Vector3D dir = new Vector3D();
             if (cutPlate != null)
             {
-                PlateSurface plateSurface = cutPlate.GetTopSurface();
+                PlateSurface plateSurface = cutPlate.UpperPlane;
                 var originPlane = plane.Origin;
                 zDistanceToPlate = plateSurface.ProjectPoint(ref originPlane);
                 // dir is the plate normal scaled by the returned distance and negated, and the
@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
                 Tuple<List<Tuple<Region3D, List<LineSegment3D>>>,
                     List<Tuple<Region3D, List<LineSegment3D>>>,
                     List<Tuple<LineSegment3D, LineSegment3D, LineSegment3D>>> clipInfo = null;
-                var region = surface.Value.GetModelRegion();
+                var region = surface.Value.Region;
 
                 bool isInside = false;
                 try
@@ -124,7 +124,7 @@ namespace SyneLin.Connections.Commands
                         throw new Exception(Resource.errCutRegionIsNotClosed);
                     }
 
-                    surface.Value.SetModelRegion(newGeometry);
+                    surface.Value.Region = newGeometry;
                 }
                 else
                 {
@@ -138,14 +138,14 @@ namespace SyneLin.Connections.Commands
                     IWeld weld;
                     // FakePlate is masked off so fake web, flange and end plates also get
                     // weldToBeamDataParam.
-                    var partType = surface.Value.GetConnectionPartType() & ~ConnectionPartType.FakePlate;
+                    var partType = surface.Value.PartType & ~ConnectionPartType.FakePlate;
                     if (partType == ConnectionPartType.WebPlate || partType == ConnectionPartType.FlangePlate || partType == ConnectionPartType.EndPlate)
                     {
-                        weld = connectionModel.GetOwnerConnection().CreateWeld(scriptExecutionContext, cutPlate, surface.Value, weldToBeamDataParam);
+                        weld = connectionModel.Factory.CreateWeld(scriptExecutionContext, cutPlate, surface.Value, weldToBeamDataParam);
                     }
                     else
                     {
-                        weld = connectionModel.GetOwnerConnection().CreateWeld(scriptExecutionContext, cutPlate, surface.Value, weldDataParam);
+                        weld = connectionModel.Factory.CreateWeld(scriptExecutionContext, cutPlate, surface.Value, weldDataParam);
                     }
 
                     WeldGeometry weldGeometry = new WeldGeometry();
@@ -162,12 +162,12 @@ namespace SyneLin.Connections.Commands
                     // the unmoved one.
                     weldGeometry.SetInteractionAreaPolyline(welder);
                     weldGeometry.SetShiftingVectorPolyline(shifter);
-                    weld.SetGeometry(weldGeometry);
+                    weld.Geometry = weldGeometry;
                     weld.SetOwnerPlate(cutBeam);
                 }
             }
 
-            IList<ICut> cutsCanBeInfluenced = cutBeam.GetCuts();
+            IList<ICut> cutsCanBeInfluenced = cutBeam.Cuts;
             var newCut = new SyneLin.Connections.Model.Cut();
             newCut.SetPlate(cutPlane);
             cutsCanBeInfluenced.Add(newCut);

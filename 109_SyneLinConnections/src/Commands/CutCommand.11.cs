@@ -51,7 +51,7 @@ namespace SyneLin.Connections.Commands
             // cannot cut across it.
             if (WpfVector3D.DotProduct(section.Normal, axisVec).IsZero(1e-9))
             {
-                throw new ArgumentException($"Section: section is perpendicular to the member {unit.Label}");
+                throw new ArgumentException($"Section: section is perpendicular to the member {unit.Name}");
             }
             // Create a plane based on the axis of the bar
             var axis1Line = unit.Axis();
@@ -86,7 +86,7 @@ namespace SyneLin.Connections.Commands
             }
             else
             {
-                PlateSurface cutPlate = plate.Surface;
+                PlateSurface cutPlate = plate.CenterPlane;
                 var cutOrigin = cPlane.Origin;
                 double distance = cutPlate.DistanceFromPoint(ref cutOrigin);
                 // Shift from the cut origin onto the cutting plate face. For example, a normal
@@ -160,7 +160,7 @@ namespace SyneLin.Connections.Commands
                     hasResults = true;
                 }
 
-                IWeldDataParam plateWeldData = oldPlate.Value.IsCrossSectionPart() ? globalWeldData : weldData;
+                IWeldDataParam plateWeldData = oldPlate.Value.IsPlateOfMember() ? globalWeldData : weldData;
                 // Welds are added only for a real weld type, a non-solid member and a given
                 // cutting plate.
                 if (plateWeldData != null && plateWeldData.WeldType != WeldTypeCode.None && unit.BeamType != BeamType.Solid && plate != null)
@@ -202,7 +202,7 @@ namespace SyneLin.Connections.Commands
             {
                 joint.DetachPart(m);
                 unit.Plates.Remove(m.Index);
-                joint.Plates.Remove(m.Id);
+                joint.AllPlates.Remove(m.Id);
                 unit.DetachPlate(m, false);
             }
         }

@@ -9,7 +9,7 @@ namespace SyneLin.Connections.Commands
     {
         private static bool CrossesPlane(SyneLin.Connections.Model.IConnectedBeam beam, Plane3D basePlane)
         {
-            var plates = beam.ConnectingPlate.GetAll();
+            var plates = beam.Plates.Values;
 
             List<ISegment3D> curves = plates.SelectMany(plate => plate.Contour).ToList();
 

@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Commands
                 }
             }
 
-            ISegment3D centerline = beam.Axis.Segments[0];
+            ISegment3D centerline = beam.ReferenceLine.Segments[0];
 
             Vector3D centerlineDirection = new Vector3D(
                 centerline.EndPoint.X - centerline.StartPoint.X,
@@ -80,7 +80,7 @@ namespace SyneLin.Connections.Commands
             Vector3 weldOffset = default(Vector3);
             if (affectedPlate != null)
             {
-                PlateSurface plateSurface = affectedPlate.WrappedSurface;
+                PlateSurface plateSurface = affectedPlate.CenterPlane;
 
                 Point3D origin = planeOrientationFroPlate.PointOnPlane;
                 toleranceMm = plateSurface.GetDistance(ref origin);
@@ -115,21 +115,21 @@ namespace SyneLin.Connections.Commands
                     endPlane = beam.GetEndPlane(beam.ConnectionPoint.ToPoint3D());
 
                 // Without a local model, only IsCutAtEnd is set, whichever side cutAtEnd chose.
-                beam.IsCutAtEnd = true;
+                beam.IsAnyCutEnd = true;
             }
             else
             {
                 Vector3D toStart = intersection - centerline.StartPoint.ToPoint3D();
                 Vector3D toEnd = intersection - centerline.EndPoint.ToPoint3D();
 
-                CircumscribedBox box = beam.BoundingBox;
-                Plane3D beginPlane = box.BeginPlane;
-                Plane3D localPlane = beam.LocalCoordinateSystem.ToLocal(plane);
+                CircumscribedBox box = (CircumscribedBox)beam.BoundingBoxInLcs;
+                Plane3D beginPlane = box.FrontSurface.GetPlane();
+                Plane3D localPlane = beam.LCS.ToLocal(plane);
                 // A plane meeting both the begin and end planes of the bounding box would cut away
                 // both ends and is rejected.
                 if (GeomOperation.IntersectsInBox(box, beginPlane, localPlane, out _))
                 {
-                    Plane3D boxEndPlane = box.EndPlane;
+                    Plane3D boxEndPlane = box.BackSurface.GetPlane();
                     if (GeomOperation.IntersectsInBox(box, boxEndPlane, localPlane, out _))
                         throw new Exception(ConnectionsResources.ErrCutPlaneCrossesBothBeamEnds);
                 }
@@ -155,24 +155,24 @@ namespace SyneLin.Connections.Commands
                     endPlane = new Plane3D(centerline.EndPoint.ToPoint3D(), normalizedCenterline.Direction);
                     // An end that is already cut goes to the general overload with the end plane
                     // instead. This path then neither sets the flag again nor records a cut.
-                    if (beam.IsCutAtEnd)
+                    if (beam.IsAnyCutEnd)
                     {
                         ApplyCut(context, model, plane, beam, rotationAngleDeg, weldWebFlangeDataParam, weldStiffenerDataParam, endPlane);
                         return;
                     }
 
-                    beam.IsCutAtEnd = true;
+                    beam.IsAnyCutEnd = true;
                 }
                 else
                 {
                     endPlane = new Plane3D(centerline.StartPoint.ToPoint3D(), normalizedCenterline.Direction);
-                    if (beam.IsCutAtBegin)
+                    if (beam.IsAnyCutBegin)
                     {
                         ApplyCut(context, model, plane, beam, rotationAngleDeg, weldWebFlangeDataParam, weldStiffenerDataParam, endPlane);
                         return;
                     }
 
-                    beam.IsCutAtBegin = true;
+                    beam.IsAnyCutBegin = true;
                 }
             }
 
@@ -240,7 +240,7 @@ namespace SyneLin.Connections.Commands
                 IWeldDataParam weldDataParam = weldWebFlangeDataParam;
                 // The shading flag is masked off so that shaded stiffening plates still get the
                 // stiffener weld.
-                ConnectionPartType existingPartType = plate.ConnectionPartType &
+                ConnectionPartType existingPartType = plate.PartType &
                     ~ConnectionPartType.Shading;
 
                 if (existingPartType == ConnectionPartType.Stiffener ||
@@ -255,11 +255,11 @@ namespace SyneLin.Connections.Commands
                 if (!beam.IsAuxiliary() &&
                     weldDataParam != null &&
                     orientation != CutOrientation.Perpendicular && affectedPlates != null &&
-                    WeldTypeCode.None != weldDataParam.GetWeldTypeCode())
+                    WeldTypeCode.None != weldDataParam.WeldType)
                 {
                     foreach (IPlate affected in affectedPlates)
                     {
-                        IWeld weld = model.Structure.CreateWeld(context, affected, plate, weldDataParam);
+                        IWeld weld = model.Factory.CreateWeld(context, affected, plate, weldDataParam);
                         WeldGeometry geometry = new WeldGeometry();
 
                         PolyLine3D line = new PolyLine3D();
@@ -272,7 +272,7 @@ namespace SyneLin.Connections.Commands
                         GeomOperation.Move(offsetLine, weldOffset);
 
                         geometry.ReferenceLine = offsetLine;
-                        geometry.Line = line;
+                        geometry.WeldLine = line;
                         weld.Geometry = geometry;
                         weld.AttachTo(beam);
                     }
@@ -329,7 +329,7 @@ namespace SyneLin.Connections.Commands
                 }
             }
 
-            IDictionary<int, IWeld> welds = beam.Welds;
+            IDictionary<int, IWeld> welds = beam.InternalWelds;
 
             // Flipping here only affects which weld ends and axis end move below; the
             // IsCutAtEnd/IsCutAtBegin flags were already set from the unflipped value.
@@ -343,7 +343,7 @@ namespace SyneLin.Connections.Commands
             foreach (KeyValuePair<int, IWeld> weldPair in welds)
             {
                 // Only the first segment of each weld line and reference line is moved.
-                ISegment3D lineSegment = weldPair.Value.Geometry.Line.Segments[0];
+                ISegment3D lineSegment = weldPair.Value.Geometry.WeldLine.Segments[0];
                 Vector3D lineDirection = GeomOperation.Subtract(lineSegment.EndPoint, lineSegment.StartPoint).ToMediaVector();
                 lineDirection.Normalize();
                 Point3D lineIntersection = GeomOperation.Intersect(planeOrientationFroPlate, lineSegment.StartPoint.ToPoint3D(), lineDirection);

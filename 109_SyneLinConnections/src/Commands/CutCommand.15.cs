@@ -34,7 +34,7 @@ namespace SyneLin.Connections.Commands
 					return;
 				}
 			}
-			var sl = beam.GetWorkingPolyLine().Segments[0];
+			var sl = beam.ReferenceLine.Segments[0];
 			Vector3D vect = new Vector3D(sl.EndPoint.X - sl.StartPoint.X, sl.EndPoint.Y - sl.StartPoint.Y,
 				sl.EndPoint.Z - sl.StartPoint.Z);
 			vect.Normalize();
@@ -43,7 +43,7 @@ namespace SyneLin.Connections.Commands
 			// the beam.
 			if (Vector3D.DotProduct(planeZX.Normal, vect).IsZero(1e-9))
 			{
-				throw new ScriptingFatalException(string.Format(ErrorTexts.PlaneXZIsParallelToBeam, beam.GetConnectedPartId()));
+				throw new ScriptingFatalException(string.Format(ErrorTexts.PlaneXZIsParallelToBeam, beam.Id));
 			}
 			Plane3D plane = offset.IsAlmostEqualTo(0, 1e-10) ? planeZX : planeZX.GetOffsetPlane(offset);
 			// The reference point comes from the unshifted plane, while the plates and welds are
@@ -63,14 +63,14 @@ namespace SyneLin.Connections.Commands
 			{
 				Vector3D toStart = intersectPlanePoint - sl.StartPoint.ToMediaPoint();
 				Vector3D toEnd = intersectPlanePoint - sl.EndPoint.ToMediaPoint();
-				var box = (CircumscribedBox)beam.BoundingBox;
-				var topPlane = (Plane3D)beam.BoundingBox.TopPlane;
-				var localPlane = beam.GetCoordinateSystem().ToLocal(planeZX);
+				var box = (CircumscribedBox)beam.BoundingBoxInLcs;
+				var topPlane = (Plane3D)beam.BoundingBoxInLcs.TopPlane;
+				var localPlane = beam.LCS.ToLocal(planeZX);
 				// The cut cannot be computed when the plane is parallel to both the top and bottom
 				// bounding planes.
 				if (box.IsParallel(topPlane, localPlane, out _))
 				{
-					var bottomPlane = (Plane3D)beam.BoundingBox.BottomPlane;
+					var bottomPlane = (Plane3D)beam.BoundingBoxInLcs.BottomPlane;
 					if (box.IsParallel(bottomPlane, localPlane, out _))
 					{
 						throw new ScriptingFatalException(ErrorTexts.UncomputableCut);

@@ -19,7 +19,7 @@ namespace SyneLin.Connections.Commands
         /// </summary>
         internal static void Execute(IConnectionModel connectionModel, IScriptExecutionContext context, ICutBeamByBeamParam cutBeamByBeamParam, IConnectedBeam parentBeam, IConnectedBeam childBeam)
         {
-            CutMethod cutMethod = cutBeamByBeamParam.CutMethod;
+            CutMethod cutMethod = cutBeamByBeamParam.Method;
 
             switch (cutMethod)
             {
@@ -42,12 +42,12 @@ namespace SyneLin.Connections.Commands
         internal static void CutSurfaces(IConnectionModel connectionModel, IScriptExecutionContext context, ICutBeamByBeamParam cutBeamByBeamParam, IConnectedBeam parentBeam, IConnectedBeam childBeam)
         {
 
-            foreach (ISolidBlock solidBlock in parentBeam.SolidBlocks)
+            foreach (ISolidBlock solidBlock in parentBeam.Solids)
             {
                 CI.GraphicModel.GraphicEntities.IMesh solidBlockMesh = new CI.GraphicModel.GraphicEntities.Mesh();
                 DxfCutHelper.Meshify(solidBlockMesh, solidBlock.Mesh);
                 var center = new Point3D(parentBeam.StartPoint);
-                foreach (ISolidBlock solidBlockToCutDefinition in childBeam.SolidBlocks)
+                foreach (ISolidBlock solidBlockToCutDefinition in childBeam.Solids)
                 {
                     CI.GraphicModel.GraphicEntities.IMesh solidBlockToCut = new CI.GraphicModel.GraphicEntities.Mesh();
                     DxfCutHelper.Meshify(solidBlockToCut, solidBlockToCutDefinition.Mesh);
@@ -86,7 +86,7 @@ namespace SyneLin.Connections.Commands
                 }
                 // Cut planes from the child's blocks are added once per parent block, so a parent
                 // with several blocks records the same planes more than once.
-                parentBeam.CutPlanes.AddRange(DxfCutHelper.GetPlanesFromSolidBlocks(childBeam.SolidBlocks.Select(sb => sb.Mesh).ToList(), '-', cutBeamByBeamParam.CutPlaneVisible, false));
+                parentBeam.CutPlanes.AddRange(DxfCutHelper.GetPlanesFromSolidBlocks(childBeam.Solids.Select(sb => sb.Mesh).ToList(), '-', cutBeamByBeamParam.CutPlaneVisible, false));
                 DxfCutHelper.SetMesh(solidBlock, DxfCutHelper.MeshToMesh4(solidBlockMesh));
             }
 
@@ -94,7 +94,7 @@ namespace SyneLin.Connections.Commands
 
         internal static void CutByPlane(IConnectionModel connectionModel, IScriptExecutionContext context, ICutBeamByBeamParam cutBeamByBeamParam, IConnectedBeam parentBeam, IConnectedBeam childBeam)
         {
-            bool closer = cutBeamByBeamParam.DistanceComparison == DistanceComparison.Closer;
+            bool closer = cutBeamByBeamParam.PlaneOnCuttingObject == DistanceComparison.Closer;
             Plane3D planeChildRotated = null;
             ICollection<IPlate> plates=null;
             var exist = CmdUtilsChildBeam.GetCutterPlaneFacingCrossSection(childBeam, parentBeam, closer, true, out planeChildRotated, out plates);
@@ -103,7 +103,7 @@ namespace SyneLin.Connections.Commands
             // are recorded.
             if (planeChildRotated == null) return;
 
-            var transformation = parentBeam.LocalCoordinateSystemMatrix;
+            var transformation = parentBeam.LCS;
 
             var closestPoint = parentBeam.StartPoint;
 
@@ -119,7 +119,7 @@ namespace SyneLin.Connections.Commands
             direction.Z + origin.Z)).X)*5;
 
 
-            foreach (ISolidBlock solidBlock in parentBeam.SolidBlocks)
+            foreach (ISolidBlock solidBlock in parentBeam.Solids)
             {
 
                 CI.GraphicModel.GraphicEntities.IMesh mesh = new CI.GraphicModel.GraphicEntities.Mesh();
@@ -145,7 +145,7 @@ namespace SyneLin.Connections.Commands
                 var plane = new CI.GraphicModel.GraphicEntities.Plane(CmdUtilsChildBeam.ConvertPoint(planeChildRotated.PointOnPlane), cutDirection);
                 mesh = CmdUtilsChildBeam.AddMeshOtherBlock(mesh, plane);
 
-                parentBeam.CutPlanes.AddRange(DxfCutHelper.GetPlanesFromSolidBlocks(childBeam.SolidBlocks.Select(sb => sb.Mesh).ToList(), '-', cutBeamByBeamParam.CutPlaneVisible, false));
+                parentBeam.CutPlanes.AddRange(DxfCutHelper.GetPlanesFromSolidBlocks(childBeam.Solids.Select(sb => sb.Mesh).ToList(), '-', cutBeamByBeamParam.CutPlaneVisible, false));
 
                 // apply mesh
                 DxfCutHelper.SetMesh(solidBlock, DxfCutHelper.MeshToMesh4(mesh));

@@ -36,7 +36,7 @@ namespace SyneLin.Connections.Commands
             Plane3D cutPlane = Plane3D.CreateByPointAndNormal(new Point3D(), curve.Direction);
 
 
-            ISegment3D[] edgeArray = beam.GetSupportedBy().Select(x => x.Segment).ToArray();
+            ISegment3D[] edgeArray = beam.SupportedEdges.Select(x => x.LineSegment).ToArray();
 
             for (int i = 0; i < count; i++)
             {
@@ -57,8 +57,8 @@ namespace SyneLin.Connections.Commands
 
                 // The local X and Y of the projected points give the 2D outline in the beam
                 // cross-section.
-                startPoint = beam.GetLcs().GlobalToLocal(startPoint);
-                endPoint = beam.GetLcs().GlobalToLocal(endPoint);
+                startPoint = beam.LCS.GlobalToLocal(startPoint);
+                endPoint = beam.LCS.GlobalToLocal(endPoint);
 
                 // The outline is closed and holds one start point and one segment to the end
                 // point, so it is a single cutting edge.
@@ -87,7 +87,7 @@ namespace SyneLin.Connections.Commands
             var commands = new CutItem[count];
 
             Plane3D cutPlane = Plane3D.CreateByPointAndNormal(beam.GetSegment().PointFromRelativePosition(position).ToMediaPoint(),
-                beam.GetLcs().AxisX.ToMediaVector());
+                beam.LCS.AxisX.ToMediaVector());
 
             for (int i = 0; i < count; i++)
             {
@@ -128,8 +128,8 @@ namespace SyneLin.Connections.Commands
                     var point1 = newPoints[0];
                     var point2 = newPoints[1];
 
-                    point1 = beam.GetLcs().GlobalToLocal(point1);
-                    point2 = beam.GetLcs().GlobalToLocal(point2);
+                    point1 = beam.LCS.GlobalToLocal(point1);
+                    point2 = beam.LCS.GlobalToLocal(point2);
 
                     LineSegment2D line = new Point(point2.X, point2.Y).ToLineSegment();
 
@@ -176,13 +176,13 @@ namespace SyneLin.Connections.Commands
                 {
                     // The cut position is where the single plate's plane meets the beam line,
                     // measured as a signed distance from the plane at the line point.
-                    edgePoint = plates[0].GetPlane().Intersection(ref line);
+                    edgePoint = plates[0].Plane.Intersection(ref line);
 
                     pointDistance = plane.GetPointDistance(ref edgePoint);
                 }
                 else
                 {
-                    var polyline = beam0.CircumscribedBox();
+                    var polyline = beam0.GetCircumscribedBox();
                     var line1 = beam1.StraightLine();
                     var vsArray = polyline?.VirtualSurface(line1);
                     if (vsArray == null || vsArray.Length == 0)

@@ -27,7 +27,7 @@ namespace SyneLin.Connections.Commands
 		{
 			var connectedEdges = connectedBeam.Plates.ToArray();
 
-			var convertedPlateEdge = plate.Edge.ToPolygon3D();
+			var convertedPlateEdge = plate.Region.Outline.ToPolygon3D();
 
 			for (int j = 0; j < connectedEdges.Length; j++)
 			{
@@ -140,16 +140,16 @@ namespace SyneLin.Connections.Commands
 		private static bool TryFindBoundaryInterference(IConnectedBeam connectedBeam, IPlate plate, double distanceOverlapp, out Polygon3D polygon) // overlapp to the closest face
 		{
 			var connectedPlates = connectedBeam.Plates.ToArray();
-			var plateEdge = plate.Edge.ToPolygon3D();
+			var plateEdge = plate.Region.Outline.ToPolygon3D();
 
 			// These are the faces of the checked plate: upper at +t/2 and lower at -t/2 along
-			// local X, e.g. +10 and -10 for t = 20.
-			var plateDirection = Vector3D.Divide(Vector3D.Multiply(plate.LocalSystem3D.AxisX, plate.Thickness), 2);
+			// its normal, e.g. +10 and -10 for t = 20.
+			var plateDirection = Vector3D.Divide(Vector3D.Multiply(plate.Plane.Normal, plate.Thickness), 2);
 
 			var upperFace = new Polygon3D(plateEdge);
 			upperFace.Translate(plateDirection);
 
-			plateDirection = Vector3D.Multiply(plate.LocalSystem3D.AxisX, -plate.Thickness);
+			plateDirection = Vector3D.Multiply(plate.Plane.Normal, -plate.Thickness);
 
 			var lowerFace = new Polygon3D(upperFace);
 			lowerFace.Translate(plateDirection);
@@ -209,7 +209,7 @@ namespace SyneLin.Connections.Commands
 				foreach (IPlate plate in beam.Plates)
 				{
 					// Plates whose outline has no segments are removed together with their weld.
-					if (!plate.Edge.Segments.Any())
+					if (!plate.Region.Outline.Segments.Any())
 					{
 						cutPlates.Add(plate);
 					}
@@ -220,7 +220,7 @@ namespace SyneLin.Connections.Commands
 				foreach (IPlate plate in cutPlates)
 				{
 					model.RemovePlate(plate);
-					beam.Plates.Remove(plate.Key);
+					beam.Plates.Remove(plate.Id);
 					model.Welds.Remove(plate.WeldKey);
 					beam.Cut(plate, false);
 				}
@@ -246,9 +246,9 @@ namespace SyneLin.Connections.Commands
 
 						if (polygon != null)
 						{
-							if (connectedEdge.Edge != polygon)
+							if (connectedEdge.LineSegment != polygon)
 							{
-								connectedEdge.Edge = polygon;
+								connectedEdge.LineSegment = polygon;
 							}
 							if (connectedEdge.Plate != connectedPlate)
 							{

@@ -154,7 +154,7 @@ namespace SyneLin.Connections.Commands
 
             // An edge supported by the beam that lies on the plate outline means the cut is a
             // constraint chamfer, so no weld is required.
-            var isConstraintChamfer = beam?.SupportedEdges?.Any(e => plateSegments.Contains(e.Segment)) == true;
+            var isConstraintChamfer = beam?.SupportedEdges?.Any(e => plateSegments.Contains(e.LineSegment)) == true;
 
             bool needWeld = !isConstraintChamfer && !additionalCut;
             if (!additionalCut)
@@ -250,7 +250,7 @@ namespace SyneLin.Connections.Commands
                         if (!RegionIsInsideNvolPlate(newRegion, nvol))
                         {
                             IPlate newPlate2;
-                            if (beam != null && (beam.BeamType & BeamType.SegmentStub) != 0)
+                            if (beam != null && (beam.BeamType & BeamType.Stub) != 0)
                             {
                                 var stub = beam as BeamSegmentStub;
                                 // For stubs the new plate gets the index after the highest index
@@ -287,8 +287,8 @@ namespace SyneLin.Connections.Commands
                                 for (int i = 0; i < platesFiltered?.Count; i++)
                                 {
                                     IWeld weldOfNVOL = platesFiltered[i];
-                                    IPlate plateB = (IPlate)weldOfNVOL.Items[1];
-                                    IPlate plateA = (IPlate)weldOfNVOL.Items[0];
+                                    IPlate plateB = (IPlate)weldOfNVOL.ConnectedParts[1];
+                                    IPlate plateA = (IPlate)weldOfNVOL.ConnectedParts[0];
 
                                     IWeld newWeld = plate == plateB ? ownerBeam.Connection.AddWeld(plateA, newPlate2) : ownerBeam.Connection.AddWeld(newPlate2, plateB);
 
@@ -629,7 +629,7 @@ namespace SyneLin.Connections.Commands
             // The angle 1.7453292519057202e-05 rad equals 0.001°. Parallel plates that lie within
             // half their combined thickness plus the offset are cut by the other plate's outline
             // directly, with no strips.
-            if (plate.IsParallelTo(otherPlate, 1.7453292519057202e-05))
+            if (PlateExtensions.AreParallel(plate, otherPlate, 1.7453292519057202e-05))
             {
                 IPoint3D firstPoint = plate.Region.Outline.Segments[0].StartPoint;
 

@@ -81,7 +81,7 @@ namespace SyneLin.Connections.Commands
 			ISegment3D memberSupport = null;
 			IPlate plate;
 
-			material = PlateTools.GetMaterial(context, genPlateParam.Material, model);
+			material = PlateTools.GetMaterial(context, genPlateParam.PlateMaterialName, model);
 			switch (genPlateType)
 			{
 				case PlateRelatedTo.Joint:
@@ -89,19 +89,19 @@ namespace SyneLin.Connections.Commands
 					{
 						plate = CreateBasePlate(context, genPlateParam, model, false);
 						plate.PartType = ConnectionPartType.GeneralPlate;
-						plate.Height = genPlateParam.Thickness;
-						plate.SetMaterial(material);
+						plate.Thickness = genPlateParam.Thickness;
+						plate.Material = material;
 
 						IPoint3D genPlateCoord = genPlateParam.LocJointPoint.ToIPoint3D();
 
 						IPoint3D genPlateLocation = genPlateCoord;
-						genPlateLocation.X += context.Lcs.Origin.X;
+						genPlateLocation.X += context.ConnectionPointLCS.Origin.X;
 
 						IPoint3D genPlateOrigin = genPlateCoord;
-						genPlateOrigin.Y += context.Lcs.Origin.Y;
+						genPlateOrigin.Y += context.ConnectionPointLCS.Origin.Y;
 
 						IPoint3D genPlateReference = genPlateCoord;
-						genPlateReference.Z += context.Lcs.Origin.Z;
+						genPlateReference.Z += context.ConnectionPointLCS.Origin.Z;
 
 						Matrix44 genPlateGeometry = new Matrix44(genPlateCoord);
 
@@ -133,12 +133,12 @@ namespace SyneLin.Connections.Commands
 					// stiffener rotation
 					var srcPlate = genPlateParam.LocPlate as IPlate;
 					double stiffRotationX = Math.PI / 2d;
-					double orientation = genPlateParam.Orientation;
-					double inclination = genPlateParam.Inclination;
+					double orientation = genPlateParam.LocRotation;
+					double inclination = genPlateParam.LocPitch;
 					switch (genPlateParam.LocType)
 					{
 						case ConnectionPartType.GeneralPlateWithWeb:
-							var stiffWidth = srcPlate.Height / 2;
+							var stiffWidth = srcPlate.Thickness / 2;
 							// Longitudinal stiffeners put the mirrored orientation and inclination
 							// on the mirror plate. Other plates put them on the main plate, so the
 							// sign convention differs between the two branches.
@@ -213,13 +213,13 @@ namespace SyneLin.Connections.Commands
 								IEnumerable<ISegment3D> segments = contour.Segments;
 								StraightLine memberLine = connectedBeam.GetStraightLine();
 								Plane3D beginPlane = new Plane3D(memberLine.Point, memberLine.Direction);
-								Plane3D endPlane = new Plane3D(model.GetJointOrigin().ToMediaPoint(), -memberLine.Direction);
+								Plane3D endPlane = new Plane3D(model.GetConnectionPoint().ToMediaPoint(), -memberLine.Direction);
 								if (ConnectedBeamTools.IsCurved(connectedBeam))
 								{
-									ISegment3D firstAxisSegment = connectedBeam.Axis[0];
+									ISegment3D firstAxisSegment = connectedBeam.ReferenceLine[0];
 									WM.Vector3D axisDir = firstAxisSegment.EndPoint.ToMediaPoint() - firstAxisSegment.StartPoint.ToMediaPoint();
 									beginPlane = new Plane3D(memberLine.Point, axisDir);
-									endPlane = new Plane3D(model.GetJointOrigin().ToMediaPoint(), -axisDir);
+									endPlane = new Plane3D(model.GetConnectionPoint().ToMediaPoint(), -axisDir);
 								}
 
 								ISegment3D centerSegment = GeomOperation.FindIntersectedSegment(segments, beginPlane);
@@ -227,7 +227,7 @@ namespace SyneLin.Connections.Commands
 								ISegment3D endSegment = GeomOperation.FindIntersectedSegment(segments, endPlane);
 								int endIndex = contour.Segments.IndexOf(endSegment);
 
-								Plane3D sidePlane = new Plane3D(connectedBeam.Origin.ToMediaPoint(), srcPlate.LCS.AxisY.ToMediaVector());
+								Plane3D sidePlane = new Plane3D(connectedBeam.LCS.Origin.ToMediaPoint(), srcPlate.LCS.AxisY.ToMediaVector());
 								firstSegment = GeomOperation.FindIntersectedSegment(segments, sidePlane);
 								sidePlane.NormalVector = -sidePlane.NormalVector;
 								secondSegment = GeomOperation.FindIntersectedSegment(segments, sidePlane);
@@ -274,9 +274,9 @@ namespace SyneLin.Connections.Commands
 									gmm.AxisY = gmm.AxisY * -1d;
 								}
 
-								if (!genPlateParam.Inclination.IsZero(1e-9))
+								if (!genPlateParam.LocPitch.IsZero(1e-9))
 								{
-									double angle = genPlateParam.Inclination;
+									double angle = genPlateParam.LocPitch;
 									if (genPlateParam.LocLocation == PositionCode.RightSide)
 									{
 										gm.Rotate(-1d * angle, gm.AxisX);
@@ -300,7 +300,7 @@ namespace SyneLin.Connections.Commands
 								// Without a member, StaticPosition picks a contour segment
 								// directly. Out-of-range values are clamped to the first or last
 								// segment, so this path never throws on the index.
-								int positionIndex = genPlateParam.StaticPosition;
+								int positionIndex = genPlateParam.PlateEdgeInx;
 								if (positionIndex < 0)
 								{
 									positionIndex = 0;
@@ -315,10 +315,10 @@ namespace SyneLin.Connections.Commands
 
 								Vector3D pdir = GeomOperation.Subtract(support.EndPoint, support.StartPoint);
 								Vector3D supportDir = pdir.Normalize;
-								gm.Origin = GeomOperation.Add(gm.Origin, supportDir * genPlateParam.OffsetX);
-								if (!genPlateParam.Inclination.IsZero(1e-9))
+								gm.Origin = GeomOperation.Add(gm.Origin, supportDir * genPlateParam.LocXposition);
+								if (!genPlateParam.LocPitch.IsZero(1e-9))
 								{
-									gm.Rotate(genPlateParam.Inclination, supportDir);
+									gm.Rotate(genPlateParam.LocPitch, supportDir);
 								}
 							}
 
@@ -333,7 +333,7 @@ namespace SyneLin.Connections.Commands
 							// The plate sits face to face with the source plate, so the offset is
 							// half of each thickness. For example, a 20 mm source plate and a 10
 							// mm plate give an offset of 15 mm along AxisZ.
-							double pos = (srcPlate.Height + plate.Height) / 2d;
+							double pos = (srcPlate.Thickness + plate.Thickness) / 2d;
 
 							if (genPlateParam.LocLocation == PositionCode.BothSides)
 							{
@@ -343,10 +343,10 @@ namespace SyneLin.Connections.Commands
 								pos *= -1;
 								gmm.Origin = GeomOperation.Add(gmm.Origin, gmm.AxisZ.Normalize * pos);
 
-								if (!genPlateParam.Orientation.IsZero(1e-9))
+								if (!genPlateParam.LocRotation.IsZero(1e-9))
 								{
-									gm.Rotate(genPlateParam.Orientation, gm.AxisZ);
-									gmm.Rotate(genPlateParam.Orientation, gmm.AxisZ);
+									gm.Rotate(genPlateParam.LocRotation, gm.AxisZ);
+									gmm.Rotate(genPlateParam.LocRotation, gmm.AxisZ);
 								}
 
 								plate.LCS = gm;
@@ -360,9 +360,9 @@ namespace SyneLin.Connections.Commands
 								}
 
 								gm.Origin = GeomOperation.Add(gm.Origin, gm.AxisZ.Normalize * pos);
-								if (!genPlateParam.Orientation.IsZero(1e-9))
+								if (!genPlateParam.LocRotation.IsZero(1e-9))
 								{
-									gm.Rotate(genPlateParam.Orientation, gm.AxisZ);
+									gm.Rotate(genPlateParam.LocRotation, gm.AxisZ);
 								}
 
 								plate.LCS = gm;
@@ -422,8 +422,8 @@ namespace SyneLin.Connections.Commands
 
 						Matrix44 ncsPlane = new Matrix44(new WM.Point3D(ncs[0], ncs[1], ncs[2]), new Vector3D(ncs[3], ncs[4], ncs[5]), new Vector3D(ncs[6], ncs[7], ncs[8]), new Vector3D(ncs[9], ncs[10], ncs[11]));
 						plate.PartType = ConnectionPartType.GeneralPlate;
-						plate.Height = genPlateParam.Thickness;
-						plate.SetMaterial(material);
+						plate.Thickness = genPlateParam.Thickness;
+						plate.Material = material;
 						plate.LCS = ncsPlane;
 						break;
 					}
@@ -494,8 +494,8 @@ namespace SyneLin.Connections.Commands
 				}
 
 				// A zero thickness means the plate inherits the thickness of the source plate.
-				item.Height = genPlateParam.Thickness.IsZero(1e-9) ? srcPlate.Height : genPlateParam.Thickness;
-				item.SetMaterial(PlateTools.GetMaterial(context, genPlateParam.Material, model));
+				item.Thickness = genPlateParam.Thickness.IsZero(1e-9) ? srcPlate.Thickness : genPlateParam.Thickness;
+				item.Material = PlateTools.GetMaterial(context, genPlateParam.PlateMaterialName, model);
 			}
 
 			IPoint3D gl;
@@ -512,11 +512,11 @@ namespace SyneLin.Connections.Commands
 				{
 					// For ending members the axis is reversed before the relative position is
 					// applied, so the position is measured from the joint side.
-					gl = GeomOperation.GetPointOnPolyLine(GeomOperation.Reverse(member.Axis), member.RelativePosition);
+					gl = GeomOperation.GetPointOnPolyLine(GeomOperation.Reverse(member.ReferenceLine), member.PositionOnRefLine);
 				}
 				else
 				{
-					gl = GeomOperation.GetPointOnPolyLine(member.Axis, member.RelativePosition);
+					gl = GeomOperation.GetPointOnPolyLine(member.ReferenceLine, member.PositionOnRefLine);
 				}
 
 				// The point is projected onto the source plate's mid-plane: it is moved to local
@@ -552,14 +552,14 @@ namespace SyneLin.Connections.Commands
 				axisZ = srcPlate.LCS.AxisZ;
 			}
 
-			if (genPlateParam.OffsetX != 0d)
+			if (genPlateParam.LocXposition != 0d)
 			{
-				gl = GeomOperation.Add(gl, axisX * genPlateParam.OffsetX);
+				gl = GeomOperation.Add(gl, axisX * genPlateParam.LocXposition);
 			}
 
-			if (genPlateParam.OffsetY != 0d)
+			if (genPlateParam.LocYposition != 0d)
 			{
-				gl = GeomOperation.Add(gl, axisY * genPlateParam.OffsetY);
+				gl = GeomOperation.Add(gl, axisY * genPlateParam.LocYposition);
 			}
 
 			gm = new Matrix44(gl, axisX, axisY, axisZ);
@@ -630,7 +630,7 @@ namespace SyneLin.Connections.Commands
 					break;
 
 				case PlateShapeCode.Polygon:
-					var gpc = GetPolylineGraphycsFromPolyline(genPlateParam.Polygon.Outline);
+					var gpc = GetPolylineGraphycsFromPolyline(genPlateParam.CustomGeometry.Outline);
 					if (gpc != null)
 					{
 						foreach (var f in gpc.Segments)
@@ -642,9 +642,9 @@ namespace SyneLin.Connections.Commands
 						plateContour.Close();
 					}
 
-					if (genPlateParam.Polygon.Openings != null)
+					if (genPlateParam.CustomGeometry.Openings != null)
 					{
-						foreach (var item in genPlateParam.Polygon.Openings)
+						foreach (var item in genPlateParam.CustomGeometry.Openings)
 						{
 							var it = GetPolylineGraphycsFromPolyline(item);
 							if (it != null)
@@ -666,11 +666,11 @@ namespace SyneLin.Connections.Commands
 					throw new ArgumentOutOfRangeException();
 			}
 
-			plate.CreationParam = genPlateParam;
+			plate.Parameters = genPlateParam;
 			plate.LCS = new Matrix44();
 			// The plate is registered with the model and starts at the identity frame. Callers set
 			// the LCS afterwards.
-			plate = model.Creator.AddPlate(context, plate);
+			plate = model.Factory.CreatePlate(context, plate);
 
 			return plate;
 		}
@@ -723,7 +723,7 @@ namespace SyneLin.Connections.Commands
 				// At the centre position the cutting plane contains the member axis. At the sides
 				// the cutting plane is perpendicular to the member axis and passes through the
 				// current origin.
-				iPlane = new Plane3D(connectedBeam.Origin.ToMediaPoint(), (connectedBeam.LCS.AxisX * gm.AxisZ).ToMediaVector());
+				iPlane = new Plane3D(connectedBeam.LCS.Origin.ToMediaPoint(), (connectedBeam.LCS.AxisX * gm.AxisZ).ToMediaVector());
 			}
 			else
 			{
@@ -822,14 +822,14 @@ namespace SyneLin.Connections.Commands
 									}
 								}
 
-								IWeld weld1 = model.Creator.AddWeld(context, srcPlate, plate, genPlateParam.Weld);
-								weld1.WeldLinePlacemet = WeldLinePlacemet.Custom;
+								IWeld weld1 = model.Factory.CreateWeld(context, srcPlate, plate, genPlateParam.Weld);
+								weld1.Placement = WeldLinePlacemet.Custom;
 								WeldGeometry wg1 = new WeldGeometry();
 								PolyLine3D supportLine = new PolyLine3D(new ISegment3D[] { support });
 								PolyLine3D edgeLine = new PolyLine3D(new ISegment3D[] { symetryAx });
 								wg1.FirstLine = supportLine;
 								wg1.SecondLine = edgeLine;
-								weld1.AddWeldGeometry(wg1);
+								weld1.Geometry = wg1;
 							}
 							else
 							{
@@ -846,7 +846,7 @@ namespace SyneLin.Connections.Commands
 								// Plates beside the web are welded only when they are parallel to
 								// the source plate and in contact with it. Contact means the plane
 								// distance equals the sum of the half-thicknesses within 0.005.
-								if (Math.Abs(distance).IsEqual(srcPlate.Height * 0.5 + plate.Height * 0.5, 0.005))
+								if (Math.Abs(distance).IsEqual(srcPlate.Thickness * 0.5 + plate.Thickness * 0.5, 0.005))
 								{
 									IPolyLine3D plateOutline = plate.Geometry.Outline;
 									IPolyLine3D srcOutline = srcPlate.Geometry.Outline;
@@ -865,9 +865,9 @@ namespace SyneLin.Connections.Commands
 											PolyLine3D projectedEdge = new PolyLine3D(edge);
 											GeomOperation.Move(projectedEdge, shift);
 
-											IWeld weld = model.Creator.AddWeld(context, srcPlate, plate, genPlateParam.Weld);
+											IWeld weld = model.Factory.CreateWeld(context, srcPlate, plate, genPlateParam.Weld);
 											WeldGeometry weldGeometry = new WeldGeometry();
-											weld.AddWeldGeometry(weldGeometry);
+											weld.Geometry = weldGeometry;
 											weldGeometry.FirstLine = projectedEdge;
 											weldGeometry.SecondLine = edge;
 										}
@@ -894,9 +894,9 @@ namespace SyneLin.Connections.Commands
 												PolyLine3D projectedEdge = new PolyLine3D(srcEdge);
 												GeomOperation.Move(projectedEdge, shift * -1d);
 
-												IWeld weld = model.Creator.AddWeld(context, plate, srcPlate, genPlateParam.Weld);
+												IWeld weld = model.Factory.CreateWeld(context, plate, srcPlate, genPlateParam.Weld);
 												WeldGeometry weldGeometry = new WeldGeometry();
-												weld.AddWeldGeometry(weldGeometry);
+												weld.Geometry = weldGeometry;
 												weldGeometry.FirstLine = projectedEdge;
 												weldGeometry.SecondLine = srcEdge;
 											}

@@ -37,15 +37,15 @@ namespace SyneLin.Connections.Commands
 
             // A weld code of type NONE means no weld is wanted, so nothing is created and null is
             // returned rather than an empty list.
-            if (generalWeldParam.weldCode != null && generalWeldParam.weldCode.Type == WeldTypeCode.NONE)
+            if (generalWeldParam.Weld != null && generalWeldParam.Weld.Type == WeldTypeCode.NONE)
             {
                 return null;
             }
 
-            IPlate plateWeldAlongLine = generalWeldParam.plateId2;
-            IPlate plateWeldBetweenPlates = generalWeldParam.plateId1;
-            IConnectedBeam bmemberId2 = generalWeldParam.bmemberId2;
-            IConnectedBeam bmemberId1 = generalWeldParam.bmemberId1;
+            IPlate plateWeldAlongLine = generalWeldParam.WeldedPlateEdge;
+            IPlate plateWeldBetweenPlates = generalWeldParam.WeldedPlateSurface;
+            IConnectedBeam bmemberId2 = generalWeldParam.WeldedMemberEdge;
+            IConnectedBeam bmemberId1 = generalWeldParam.WeldedMemberSurface;
 
             ConnectedBeamTools.CheckMembersToSubmember(bmemberId2, bmemberId1);
 
@@ -75,19 +75,19 @@ namespace SyneLin.Connections.Commands
                 IList<IWeld> welds = null;
                 // Segment numbers in the parameter are 1-based; they are shifted to 0-based
                 // indices for GetSegment, so an input of 0 becomes -1.
-                var ids = generalWeldParam.connectSegments.Select(c => c - 1).ToArray();
+                var ids = generalWeldParam.WeldedEdgeIndexes.Select(c => c - 1).ToArray();
 
 
                 // A single segment number of 0 (index -1) selects the whole plate rather than one
                 // edge. Welds are then made along the first beam's cross-section plates only when
                 // there is no second beam; otherwise null is returned.
-                if (generalWeldParam.connectSegments.Count() == 1)
+                if (generalWeldParam.WeldedEdgeIndexes.Count() == 1)
                 {
                     if (ids[0] == -1)
                     {
                         if (bmemberId2 == null && bmemberId1 != null)
                         {
-                            welds = GeneralWeldCommand2.CreateWeldsAlongPlates(context, model, generalWeldParam.weldCode, bmemberId1.CrossSectionCalcData.Plates, plateWeldAlongLine);
+                            welds = GeneralWeldCommand2.CreateWeldsAlongPlates(context, model, generalWeldParam.Weld, bmemberId1.CrossSectionCalcData.Plates, plateWeldAlongLine);
                         }
                         return welds;
                     }
@@ -111,7 +111,7 @@ namespace SyneLin.Connections.Commands
                     IWeld w;
                     if (plateWeldBetweenPlates == null && bmemberId1 != null && bmemberId1.CanBeConnected())
                     {
-                        var weld1 = GeneralWeldCommand2.CreateSplitWeld(context, model, bmemberId1, plateWeldAlongLine, segment1, generalWeldParam.weldCode);
+                        var weld1 = GeneralWeldCommand2.CreateSplitWeld(context, model, bmemberId1, plateWeldAlongLine, segment1, generalWeldParam.Weld);
                         welds.Add(weld1);
                     }
                     else
@@ -136,17 +136,17 @@ namespace SyneLin.Connections.Commands
                             }
                         }
 
-                        var platformIsSelected = generalWeldParam.PlacementOption == GeneralWeldPlacement.EdgeToEdge;
+                        var platformIsSelected = generalWeldParam.WeldPlacement == GeneralWeldPlacement.EdgeToEdge;
                         if (platformIsSelected)
                         {
                             var segmentOfProfileIsOutside =
-                                !PlateTools.GetSegments(plateWeldBetweenPlates).Any(s => s.Item1 == generalWeldParam.transversalSegment);
+                                !PlateTools.GetSegments(plateWeldBetweenPlates).Any(s => s.Item1 == generalWeldParam.SurfaceEdgeInx);
                             if (segmentOfProfileIsOutside)
                             {
                                 throw new ArgumentException(StringResources.SegmentsOfPlateNotFound);
                             }
 
-                            var transversalSegmentPosition = generalWeldParam.transversalSegment - 1;
+                            var transversalSegmentPosition = generalWeldParam.SurfaceEdgeInx - 1;
                             var segmentOfProfile = GetSegment(plateWeldBetweenPlates, transversalSegmentPosition);
                             var stlw1 = segmentOfProfile.AsStraightLine();
                             var stlw2 = segment1.AsStraightLine();
@@ -195,7 +195,7 @@ namespace SyneLin.Connections.Commands
                             plane.PointOnPlane = weldP2;
                             var edgeP2 = plane.Intersection(ref stlw1);
 
-                            w = model.Welds.CreateWeld(context, plateWeldBetweenPlates, plateWeldAlongLine, generalWeldParam.weldCode);
+                            w = model.Welds.CreateWeld(context, plateWeldBetweenPlates, plateWeldAlongLine, generalWeldParam.Weld);
                             var weldGeometry = new WeldGeometry();
                             var polyline1 = new PolyLine3D();
                             polyline1.Add(new LineSegment3D(weldP1.AsPoint(), weldP2.AsPoint()));
@@ -206,7 +206,7 @@ namespace SyneLin.Connections.Commands
                             weldGeometry.Volume = polyline2;
                             weldGeometry.Throat = polyline1;
                             w.Geometry = weldGeometry;
-                            w.PlacementChanged(WeldLinePlacemet.InterruptedAndAlternate);
+                            w.Placement = WeldLinePlacemet.InterruptedAndAlternate;
                         }
                         else
                         {

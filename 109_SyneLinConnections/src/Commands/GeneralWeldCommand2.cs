@@ -28,22 +28,22 @@ namespace SyneLin.Connections.Commands
 			if (!(param is IGeneralWeldParam parameters))
 				throw new ArgumentException(Properties.Resources.Error_InvalidParameter);
 			// A weld type of Undefined means that no weld is wanted, so the command returns null.
-			if (parameters.WeldData != null && parameters.WeldData.WeldType == WeldTypeCode.Undefined)
+			if (parameters.Weld != null && parameters.Weld.WeldType == WeldTypeCode.Undefined)
 				return null;
 
-			IConnectedBeam mainBeamA = parameters.Beam1;
-			IConnectedBeam mainBeamB = parameters.Beam2;
-			IPlate stiffener = parameters.Plate;
-			IPlate otherPlate = parameters.OtherPlate;
+			IConnectedBeam mainBeamA = parameters.WeldedMemberEdge;
+			IConnectedBeam mainBeamB = parameters.WeldedMemberSurface;
+			IPlate stiffener = parameters.WeldedPlateEdge;
+			IPlate otherPlate = parameters.WeldedPlateSurface;
 
 			// Weld Lines
-			var lineSegments = CommandHelpers.GetWeldSegments(otherPlate, stiffener, parameters.Placement);
+			var lineSegments = CommandHelpers.GetWeldSegments(otherPlate, stiffener, parameters.WeldPlacement);
 			// The missing-part error applies only when a stiffener is given. With no stiffener,
 			// the edges come from Beam1's cross-section further on.
 			if (lineSegments.Count == 0 && stiffener != null)
 				throw new ArgumentException(Properties.Resources.Error_NoAttachedPartFound);
 
-			ConnectedBeamTools.ValidateConnectedBeams(new IConnectedBeam[] { mainBeamA, mainBeamB });
+			ConnectedBeamTools.ValidateBeamsAreDistinct(new IConnectedBeam[] { mainBeamA, mainBeamB });
 			// An other plate may be left out only when Beam2 is I-framed, because then the welds
 			// go to Beam2's cross-section plates.
 			if (otherPlate == null)
@@ -60,14 +60,14 @@ namespace SyneLin.Connections.Commands
 			{
 				System.Collections.Generic.IList<IWeld> weldCommandResult = null;
 
-				var indexes = parameters.PartNumber.Select(n => n - 1).ToArray();
+				var indexes = parameters.WeldedEdgeIndexes.Select(n => n - 1).ToArray();
 				// A single part number of 0 means "all edges". This path only builds welds when
 				// Beam2 is given without Beam1, and otherwise it returns null rather than an empty
 				// list.
-				if (parameters.PartNumber.Count == 1 && indexes[0] == -1)
+				if (parameters.WeldedEdgeIndexes.Count == 1 && indexes[0] == -1)
 				{
 					if (mainBeamA == null && mainBeamB != null)
-						weldCommandResult = CreateWeldsAlongPlates(context, model, parameters.WeldData, mainBeamB.CrossSection.Plates, stiffener);
+						weldCommandResult = CreateWeldsAlongPlates(context, model, parameters.Weld, mainBeamB.CrossSection.Plates, stiffener);
 					return weldCommandResult;
 				}
 				weldCommandResult = new System.Collections.Generic.List<IWeld>(indexes.Count());
@@ -89,7 +89,7 @@ namespace SyneLin.Connections.Commands
 							Description = Properties.Resources.Error_InternalError,
 							WeldType = parameters.AttachmentType
 						};
-						context.WarningsContainer.Add(warning);
+						context.NonConformityIssues.AddNonConformityIssue(warning);
 						return null;
 					}
 
@@ -102,7 +102,7 @@ namespace SyneLin.Connections.Commands
 						{
 							// An I-framed Beam2 without an other plate gets a weld split onto
 							// whichever cross-section plate the edge sits on.
-							IWeld weldResult = CreateSplitWeld(context, model, mainBeamB, stiffener, weldLine, parameters.WeldData);
+							IWeld weldResult = CreateSplitWeld(context, model, mainBeamB, stiffener, weldLine, parameters.Weld);
 							weldCommandResult.Add(weldResult);
 							continue;
 						}
@@ -113,7 +113,7 @@ namespace SyneLin.Connections.Commands
 					{
 						int restAngleInDegree = 1;
 						CI.Geometry3D.Vector3D weldLineVector = (CI.Geometry3D.Point3D)weldLine.EndPoint - (CI.Geometry3D.Point3D)weldLine.StartPoint;
-						double angle = Math.Abs(GeometryTools.GetAngle(weldLineVector, GeometryTools.VectorFromMedia3D(otherPlate.Surface.NormalVector)));
+						double angle = Math.Abs(GeometryTools.GetAngle(weldLineVector, GeometryTools.VectorFromMedia3D(otherPlate.CenterPlane.NormalVector)));
 						// The weld line has to lie in the other plate's plane, within 1 degree.
 						// That means it is at 90 degrees to the plate normal.
 						if (!GeometryTools.IsEqual(angle, Math.PI / 2, restAngleInDegree * Math.PI / 180))
@@ -122,12 +122,12 @@ namespace SyneLin.Connections.Commands
 
 					// E2E weld
 					IWeld weld = null;
-					if (parameters.Placement == GeneralWeldPlacement.EdgeToEdge)
+					if (parameters.WeldPlacement == GeneralWeldPlacement.EdgeToEdge)
 					{
-						System.Collections.Generic.IList<ISegment3D> secondLineSegments = CommandHelpers.GetWeldSegments(stiffener, otherPlate, parameters.Placement);
-						if (parameters.RefPartNumber < 1 || parameters.RefPartNumber > secondLineSegments.Count())
+						System.Collections.Generic.IList<ISegment3D> secondLineSegments = CommandHelpers.GetWeldSegments(stiffener, otherPlate, parameters.WeldPlacement);
+						if (parameters.SurfaceEdgeInx < 1 || parameters.SurfaceEdgeInx > secondLineSegments.Count())
 							throw new ArgumentException(Properties.Resources.Error_InternalError);
-						ILineSegment3D refLine = (ILineSegment3D)secondLineSegments[parameters.RefPartNumber - 1];
+						ILineSegment3D refLine = (ILineSegment3D)secondLineSegments[parameters.SurfaceEdgeInx - 1];
 						StraightLine refLineAsStray = refLine.AsStraightLine();
 						StraightLine weldLineAsStray = weldLine.AsStraightLine();
 						// Edge-to-edge needs the reference line and the weld line to be parallel
@@ -164,13 +164,13 @@ namespace SyneLin.Connections.Commands
 						Point3D cutPoint1 = GeometryTools.GetIntersection(weldPlane, ref refLineAsStray);
 						weldPlane.PointOnPlane = crossPoint2;
 						Point3D cutPoint2 = GeometryTools.GetIntersection(weldPlane, ref refLineAsStray);
-						weld = model.WeldFactory.AssembleWeld(context, otherPlate, stiffener, parameters.WeldData);
+						weld = model.Factory.CreateWeld(context, otherPlate, stiffener, parameters.Weld);
 						var weldGeometry = new WeldGeometry();
 						var targetWeldLineIn = new PolyLine3D();
 						targetWeldLineIn.Add(new LineSegment3D(GeometryTools.Media3DToPoint(crossPoint1), GeometryTools.Media3DToPoint(crossPoint2)));
 						var targetRefLineIn = new PolyLine3D();
 						targetRefLineIn.Add(new LineSegment3D(GeometryTools.Media3DToPoint(cutPoint1), GeometryTools.Media3DToPoint(cutPoint2)));
-						weldGeometry.RefLine = targetRefLineIn;
+						weldGeometry.ReferenceLine = targetRefLineIn;
 						weldGeometry.WeldLine = targetWeldLineIn;
 						weld.Geometry = weldGeometry;
 						weld.Placement = WeldLinePlacemet.Eccentric;
@@ -203,7 +203,7 @@ namespace SyneLin.Connections.Commands
 			var otherP = new System.Collections.Generic.List<Tuple<IPlate, ISegment3D>>();
 			foreach (IPlate plate in mainBeamA.CrossSection.Plates)
 			{
-				var segments = CommandHelpers.GetWeldSegments(stiffener, plate, parameters.Placement);
+				var segments = CommandHelpers.GetWeldSegments(stiffener, plate, parameters.WeldPlacement);
 				foreach (ISegment3D segment in segments)
 				{
 					var lineSegment = segment as ILineSegment3D;
@@ -238,7 +238,7 @@ namespace SyneLin.Connections.Commands
 
 			if (otherP.Count > 0)
 			{
-				PlateSurface plateSurface = stiffener.Surface;
+				PlateSurface plateSurface = stiffener.CenterPlane;
 				StraightLine mainBeamALine = mainBeamA.ReferenceLine;
 				// The press plane holds the beam axis and is normal to the stiffener normal
 				// crossed with that axis. It splits the cross-section into two halves across the
@@ -343,10 +343,10 @@ namespace SyneLin.Connections.Commands
 				IPlate plate = plates[index];
 				// Both weld ends are projected along the plate normal onto the plate surface. A
 				// NaN result means the line does not meet the surface, and that plate is skipped.
-				StraightLine firstLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.StartPoint), Direction = plate.Surface.NormalVector };
-				StraightLine secondLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.EndPoint), Direction = plate.Surface.NormalVector };
-				IPoint3D firstPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.Surface, ref firstLine));
-				IPoint3D secondPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.Surface, ref secondLine));
+				StraightLine firstLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.StartPoint), Direction = plate.CenterPlane.NormalVector };
+				StraightLine secondLine = new StraightLine { Point = GeometryTools.PointToMedia3D(weldLine.EndPoint), Direction = plate.CenterPlane.NormalVector };
+				IPoint3D firstPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.CenterPlane, ref firstLine));
+				IPoint3D secondPoint = GeometryTools.ToIPoint3D(GeometryTools.GetIntersection(plate.CenterPlane, ref secondLine));
 				if (GeometryTools.IsNaN(firstPoint) || GeometryTools.IsNaN(secondPoint))
 					continue;
 				if (!CutCommand.IsSegmentOnPlate(plate, weldLine, firstPoint, secondPoint, 0d))
@@ -406,9 +406,9 @@ namespace SyneLin.Connections.Commands
 					g2 = new PolyLine3D(new ISegment3D[] { line2 });
 				}
 
-				IWeld weld = model.WeldFactory.AssembleWeld(context, p0, weldedStiffener, weldData);
+				IWeld weld = model.Factory.CreateWeld(context, p0, weldedStiffener, weldData);
 				WeldGeometry geometry = new WeldGeometry();
-				geometry.RefLine = g1;
+				geometry.ReferenceLine = g1;
 				geometry.WeldLine = g2;
 				weld.Geometry = geometry;
 				return weld;
@@ -461,7 +461,7 @@ namespace SyneLin.Connections.Commands
 				point2 = GeometryTools.ProjectPointToPlane(even, GeometryTools.PointToMedia3D(weldLine.EndPoint), dir);
 			}
 
-			IWeld weld = model.WeldFactory.AssembleWeld(context, weldedStiffener, stiffener, ifwparam.WeldData);
+			IWeld weld = model.Factory.CreateWeld(context, weldedStiffener, stiffener, ifwparam.Weld);
 			WeldGeometry geometry = new WeldGeometry();
 			PolyLine3D refLine = new PolyLine3D();
 			refLine.Add(weldLine);
@@ -469,7 +469,7 @@ namespace SyneLin.Connections.Commands
 			weldLineLocal.Add(new LineSegment3D(GeometryTools.Media3DToPoint(point), GeometryTools.Media3DToPoint(point2)));
 			// Here RefLine takes the computed line and WeldLine takes the given edge, the opposite
 			// of what the local names suggest.
-			geometry.RefLine = weldLineLocal;
+			geometry.ReferenceLine = weldLineLocal;
 			geometry.WeldLine = refLine;
 			weld.Geometry = geometry;
 			if (flag)
@@ -491,7 +491,7 @@ namespace SyneLin.Connections.Commands
 			{
 				Vector3D normal = GeometryTools.VectorToMedia3D(plate.LCS.AxisZ);
 				Plane3D platePlane = GeometryTools.CreatePlaneFromPointVector(GeometryTools.PointToMedia3D(plate.LCS.Origin), normal);
-				var segments = GeometryTools.GetSegmentsInPlane(stiffener.Region.Outline.Segments, plate.Surface, 1e-6);
+				var segments = GeometryTools.GetSegmentsInPlane(stiffener.Region.Outline.Segments, plate.CenterPlane, 1e-6);
 				if (segments.Count == 0)
 					continue;
 
@@ -499,7 +499,7 @@ namespace SyneLin.Connections.Commands
 				if (segment == null)
 					continue;
 
-				double distance = Math.Abs(GeometryTools.GetDistance(plate.Surface, segment.StartPoint));
+				double distance = Math.Abs(GeometryTools.GetDistance(plate.CenterPlane, segment.StartPoint));
 				// Edges more than 0.6 of the plate thickness from the surface are skipped, as are
 				// edges lying exactly on the surface.
 				if (GeometryTools.IsGreater(distance, 0.6 * plate.Thickness, 1e-10) || GeometryTools.IsZero(distance, 1e-6))
@@ -509,13 +509,13 @@ namespace SyneLin.Connections.Commands
 				// mid-plane.
 				Point3D start = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.StartPoint), normal);
 				Point3D end = GeometryTools.ProjectPointToPlane(platePlane, GeometryTools.PointToMedia3D(segment.EndPoint), normal);
-				IWeld weld = model.WeldFactory.AssembleWeld(context, plate, stiffener, weldData);
+				IWeld weld = model.Factory.CreateWeld(context, plate, stiffener, weldData);
 				WeldGeometry geometry = new WeldGeometry();
 				PolyLine3D weldLine = new PolyLine3D();
 				weldLine.Add(segment);
 				PolyLine3D refLine = new PolyLine3D();
 				refLine.Add(new LineSegment3D(GeometryTools.Media3DToPoint(start), GeometryTools.Media3DToPoint(end)));
-				geometry.RefLine = refLine;
+				geometry.ReferenceLine = refLine;
 				geometry.WeldLine = weldLine;
 				weld.Geometry = geometry;
 				if (GeometryTools.IsZero(distance, 1e-6))

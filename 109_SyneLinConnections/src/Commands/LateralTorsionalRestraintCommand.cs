@@ -62,7 +62,7 @@ namespace SyneLin.Connections.Commands
 			}
 			Logger.LogInformation("Executes lateral torsional restraint command, beam guid = " + p?.BeamGuid);
 
-			IPlate plate = p.Beam;
+			IPlate plate = p.SupportedPlate;
 			if (plate == null)
 			{
 				throw new Exception(ErrorCodeHelper.OBJECT_DOESNT_EXIST);
@@ -70,7 +70,7 @@ namespace SyneLin.Connections.Commands
 
 			// The restraint is only valid on a plate whose parent is a connected beam, so plates
 			// owned by other entities are rejected here.
-			var beam = plate.Parent as IConnectedBeam;
+			var beam = plate.Assembly as IConnectedBeam;
 			if (beam == null)
 			{
 				throw new Exception(ErrorCodeHelper.END_ATT_MUST_BE_BEAM);
@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
 
 			// A distance of 0.01 (within 1e-10) is refused for a discrete restraint only; other
 			// restraint types pass at this distance.
-			if (MathUtils.AreEqual(p.DistanceFromStart, 0.01, 1e-10))
+			if (MathUtils.AreEqual(p.RestraintXposition, 0.01, 1e-10))
 			{
 				if (p.RestraintType == RestraintType.Discrete)
 				{
@@ -98,11 +98,11 @@ namespace SyneLin.Connections.Commands
 
 			// The restraint is added to the model before the geometry is checked, so a later throw
 			// leaves this new entry in the collection.
-			var area = model.LateralTorsionalRestraints.New();
+			var area = model.Factory.CreateLateralTorsionalRestraintArea();
 			area.UpdateRest(p);
 			area.AttachItem(plate);
 			area.Type = p.RestraintType;
-			area.Distance = p.DistanceFromStart;
+			area.Distance = p.RestraintXposition;
 			area.StartNode = startPoint;
 			area.EndNode = endPoint;
 
@@ -111,7 +111,7 @@ namespace SyneLin.Connections.Commands
 			var maxHeight = p.Height;
 			bool forceByCoordinateSystem = p.ForceByCoordinateSystem;
 
-			var boundingBox = plate.BoundingBox3D;
+			var boundingBox = plate.GetBoundingBox();
 			var bbBottomPoint = boundingBox.BottomPoint;
 			var bbWidth = boundingBox.Width;
 			var bbDepth = boundingBox.Depth;
@@ -122,13 +122,13 @@ namespace SyneLin.Connections.Commands
 			// midpoint of the bounding-box diagonal, taken in global coordinates.
 			if (beam.IsStraight() && !beam.HasFixedEnds())
 			{
-				var bbStartPoint = plate.CSys.TransformToGCS(bbBottomPoint).ToWindowsPoint();
-				var bbEndPoint = plate.CSys.TransformToGCS(boundingBox.MaxPoint).ToWindowsPoint();
+				var bbStartPoint = plate.LCS.TransformToGCS(bbBottomPoint).ToWindowsPoint();
+				var bbEndPoint = plate.LCS.TransformToGCS(boundingBox.MaxPoint).ToWindowsPoint();
 
 				IPoint3D intersectionPoint = (Point3D)(ModelUtils.GetMidPoint(ref bbStartPoint, ref bbEndPoint));
 				{
 					// transform to global
-					var M = new Matrix44(plate.CSys);
+					var M = new Matrix44(plate.LCS);
 					M.Translate(intersectionPoint);
 
 					// The two points lie half the box depth either side of the centre along local
@@ -147,10 +147,10 @@ namespace SyneLin.Connections.Commands
 			{
 				// The centre is the bottom corner of the bounding box moved by half the depth
 				// along AxisX and half the width along AxisY.
-				var polyPoint1 = new Point3D(plate.CSys.TransformToGCS(bbBottomPoint));
+				var polyPoint1 = new Point3D(plate.LCS.TransformToGCS(bbBottomPoint));
 
-				var boundingBoxVector = new Vector3D(plate.CSys.AxisX) * bbDepth * 0.5;
-				var heightVector = new Vector3D(plate.CSys.AxisY);
+				var boundingBoxVector = new Vector3D(plate.LCS.AxisX) * bbDepth * 0.5;
+				var heightVector = new Vector3D(plate.LCS.AxisY);
 				heightVector = heightVector * bbWidth * 0.5;
 				GeomOperation.Add(polyPoint1, boundingBoxVector + heightVector);
 				var polypointCenter = polyPoint1;
@@ -160,7 +160,7 @@ namespace SyneLin.Connections.Commands
 				var plateRestraintPoint2 = new Point3D(bbDepth * 0.5, 0, 0);
 
 				// transform to global
-				var M = new Matrix44(plate.CSys);
+				var M = new Matrix44(plate.LCS);
 				M.Translate(polypointCenter);
 				polypointRestraintAxis1 = M.TransformToGCS(plateRestraintPoint1);
 				polypointRestraintAxis2 = M.TransformToGCS(plateRestraintPoint2);
@@ -211,8 +211,8 @@ namespace SyneLin.Connections.Commands
 
 			// The final segment ends are brought back to plate-local coordinates, and only X and Y
 			// are kept, so the test runs in the plate plane.
-			polypointRestraintAxis1 = plate.CSys.TransformToLCS(boundingPolyLine.Segments[0].StartPoint);
-			polypointRestraintAxis2 = plate.CSys.TransformToLCS(boundingPolyLine.Segments[0].EndPoint);
+			polypointRestraintAxis1 = plate.LCS.TransformToLCS(boundingPolyLine.Segments[0].StartPoint);
+			polypointRestraintAxis2 = plate.LCS.TransformToLCS(boundingPolyLine.Segments[0].EndPoint);
 
 			var polyPoints = new System.Windows.Point[]
 			{
@@ -221,7 +221,7 @@ namespace SyneLin.Connections.Commands
 			};
 
 			var polygonClipperPlate = new Polygon2D(polyPoints);
-			var plateOutline = ((ConnectedEntityGP)plate).Outline.Polyline.GetOutline(plate.CSys);
+			var plateOutline = ((ConnectedEntityGP)plate).Outline.Polyline.GetOutline(plate.LCS);
 
 			//problem with large Polygon2D => created invalid Polygon2D (sefltOverlappingPolygon)=> to big constant must be set
 			ClipperController control = new ClipperController(5, 100000000);

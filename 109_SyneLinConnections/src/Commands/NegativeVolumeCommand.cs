@@ -77,7 +77,7 @@ namespace SyneLin.Connections.Commands
 				switch (p.NvolType)
 				{
 					case NvolType.Member:
-						var mp = p.NvolFreemember;
+						var mp = p.AddedMemberData;
 						var newParam = new AddedMemberParamWrp(scriptEngine, mp);
 
 						newParam.ThickI = p.ThickI;
@@ -87,7 +87,7 @@ namespace SyneLin.Connections.Commands
 						resultData = CommandUtils.GetAdddedMemberParam(scriptEngine.Context, newParam, model);
 						break;
 					case NvolType.Plate:
-						var pp = p.NvolPlate;
+						var pp = p.GeneralPlateData;
 						GeneralPlateParamWrp newPlateParam = new GeneralPlateParamWrp(scriptEngine, pp);
 						newPlateParam.ThickI = p.ThickI;
 						newPlateParam.ThickJ = p.ThickJ;

@@ -68,7 +68,7 @@ namespace SyneLin.Connections.Commands
 			}
 
 			// substract the outlines of plates closer to the master beam from the frontend plate outline
-			IList<IPolygon2D> member = ConnectedBeamTools.GetMemberPlatesProjection(masterBeam, connectedPlates, true);
+			IList<IPolygon2D> member = ConnectedBeamTools.GetPlatePolygons(masterBeam, connectedPlates, true);
 			// Member plates are grown by offset so the clipped outline keeps that gap from them.
 			IEnumerable<IPolyLine2D> polygonsByBeam = 
 				new OffsetController(5, 1E+08, false).BuildOffset(member, offset, JoinType.jtMiter, EndType.etClosedPolygon, 0, 5);

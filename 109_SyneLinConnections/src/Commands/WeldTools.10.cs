@@ -16,7 +16,7 @@ namespace SyneLin.Connections.Commands
         {
             // Gap between the plate planes minus half of each plate's thickness, rounded to 5
             // places; plates whose clear gap exceeds maxInters get no weld segments.
-            if (Math.Round(Math.Abs(plateTo.Plane.DistanceTo(plateFrom.Plane.PointOnPlane.ToPoint3D())) - (plateFrom.Width + plateTo.Width) / 2d, 5) > maxInters)
+            if (Math.Round(Math.Abs(plateTo.Plane.DistanceTo(plateFrom.Plane.PointOnPlane.ToPoint3D())) - (plateFrom.Thickness + plateTo.Thickness) / 2d, 5) > maxInters)
             {
                 return;
             }
@@ -28,7 +28,7 @@ namespace SyneLin.Connections.Commands
 
             // Grow the target outline by half the source width plus 0.5 mm (assuming metres), e.g.
             // a 20 mm plate gives 0.0105, so edges touching either face still fall inside.
-            var inter = 0.5 / 1000d + plateFrom.Width / 2;
+            var inter = 0.5 / 1000d + plateFrom.Thickness / 2;
             var plateToPolyOffset = offsetController.Offset(plateToPoly, inter, JoinType.jtMiter, EndType.etClosedPolygon, 0d);
             var seg2 = plateFrom.Region.Outline.Segments.ToList();
             plateFrom.Region.Openings.ForEach(opening => seg2.AddRange(opening.Segments));

@@ -147,9 +147,9 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		private static IEnumerable<IPolygon2D> BuildClipPolygons(Point3D startPoint, Point3D endPoint, IPlate firstPlate, IPlate secondPlate)
 		{
-			IPolyLine2D firstPlateBorder = firstPlate.GetCoordSystem().GetPolyLineRepresentation(firstPlate.GetBorder().Outline);
+			IPolyLine2D firstPlateBorder = firstPlate.LCS.GetPolyLineRepresentation(firstPlate.Geometry.Outline);
 			var co = new OffsetController(5, 100000000, false);
-			double angle = (firstPlate.ThickenedDirection.Angle(secondPlate.ThickenedDirection));
+			double angle = (firstPlate.LCS.AxisZ.Angle(secondPlate.LCS.AxisZ));
 			double x = 0.0005+ secondPlate.Thickness / 2 * Math.Sin(angle);
 			var offsettedCABorder = co.OffsetPolyLine
 			(firstPlateBorder,
@@ -160,8 +160,8 @@ namespace SyneLin.Connections.Commands
 
 			LineSegment3D lineSegment = new LineSegment3D(startPoint.ToIndoPoint3D(),
 				endPoint.ToIndoPoint3D());
-			ISegment2D lineOnPlane = GeomOperation.ConvertTo2D(lineSegment, firstPlate.GetCoordSystem());
-			var startPointOnPlane = firstPlate.GetCoordSystem().FromGlobal(lineSegment.StartPoint);
+			ISegment2D lineOnPlane = GeomOperation.ConvertTo2D(lineSegment, firstPlate.LCS);
+			var startPointOnPlane = firstPlate.LCS.FromGlobal(lineSegment.StartPoint);
 			System.Windows.Point onBorderStartPoint = new System.Windows.Point(startPointOnPlane.X, startPointOnPlane.Y);
 			PolyLine2D onBorderStartPointCreator = new PolyLine2D();
 			// The segment becomes an open polyline starting at the local start point, so Clipper
@@ -189,9 +189,9 @@ namespace SyneLin.Connections.Commands
 			// builds it with the same method, material name and type.
 			if (weld.GetMaterial() == null)
 			{
-				otherWeldWeld = beam.CreateWeld(surfacePlate, edgePlate);
-				otherWeldWeld.SetWeldType(weld.GetWeldType());
-				otherWeldWeld.SetPosition(weld.Position);
+				otherWeldWeld = beam.Factory.CreateWeld(surfacePlate, edgePlate);
+				otherWeldWeld.WeldType = weld.WeldType;
+				otherWeldWeld.Placement = weld.Placement;
 			}
 			else
 			{
@@ -209,11 +209,11 @@ namespace SyneLin.Connections.Commands
 					weldWeldMaterialName = weldWeldMaterial.Name;
 				}
 
-				weldParamsWeldParam.SetNameMaterialId(weldWeldMaterialName);
-				weldParams.SetWeldType(weld.GetWeldType());
+				weldParamsWeldParam.WeldMaterialName = weldWeldMaterialName;
+				weldParams.SetWeldType(weld.WeldType);
 
-				otherWeldWeld = model.GetWeldService().Create(context, surfacePlate, edgePlate, weldParams);
-				otherWeldWeld.SetPosition(weld.Position);
+				otherWeldWeld = model.Factory.CreateWeld(context, surfacePlate, edgePlate, weldParams);
+				otherWeldWeld.Placement = weld.Placement;
 			}
 
 			return otherWeldWeld;
@@ -224,15 +224,15 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		internal static IWeld CreateWeldCopy(IScriptExecutionContext context, IConnectionModel model, IWeld sourceWeld)
 		{
-			var weld = model.GetWeldService().Create(context,
+			var weld = model.Factory.CreateWeld(context,
 				sourceWeld.GetConnectedParts()[0],
 				sourceWeld.GetConnectedParts()[1],
 				CreateWeldDataParam(sourceWeld));
 			// The lines are copied after creation, so the copy gets the source's geometry instead
 			// of the service's default lines.
 			weld.SetLines(sourceWeld.GetLines(), sourceWeld.GetLinesCount());
-			weld.SetWeldType(sourceWeld.GetWeldType());
-			weld.Position = sourceWeld.Position;
+			weld.SetWeldType(sourceWeld.WeldType);
+			weld.Placement = sourceWeld.Placement;
 
 			return weld;
 		}

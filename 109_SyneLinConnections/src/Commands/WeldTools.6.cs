@@ -20,7 +20,7 @@ namespace SyneLin.Connections.Commands
 		static private CI.Geometry3D.Vector3D ComputePlateOffset(ISegment3D axis, IPlate plate)
 		{
 			System.Windows.Media.Media3D.Point3D pointOnAxis = DataConverter.ConvertPoint(axis.StartPoint);
-			return DataConverter.ConvertVector((pointOnAxis + (System.Windows.Media.Media3D.Vector3D.DotProduct(DataConverter.ConvertVector(plate.Normal), DataConverter.ConvertPoint(plate.AnchorPoint) - pointOnAxis) * DataConverter.ConvertVector(plate.Normal))) - pointOnAxis);
+			return DataConverter.ConvertVector((pointOnAxis + (System.Windows.Media.Media3D.Vector3D.DotProduct(DataConverter.ConvertVector(plate.LCS.AxisZ), DataConverter.ConvertPoint(plate.LCS.Origin) - pointOnAxis) * DataConverter.ConvertVector(plate.LCS.AxisZ))) - pointOnAxis);
 		}
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace SyneLin.Connections.Commands
         {
 			// Intermittent welds report one segment's length, others the full axis length; Abs
 			// keeps the result non-negative.
-			return Math.Abs(DataConverter.ConvertLength((weld.SegmentationType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldLength : weld.Axis.Length));
+			return Math.Abs(DataConverter.ConvertLength((weld.WeldType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldLength : weld.Axis.Length));
 		}
 	}
 }

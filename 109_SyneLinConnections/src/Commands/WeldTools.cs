@@ -57,11 +57,11 @@ namespace SyneLin.Connections.Commands
 				// beam.
 				affectedParts.Add(new Tuple<ICompoundConnectionPart, IWeld>(null, weld));
 
-				IPlate plate1 = weld.LocalizedLine[0] as IPlate;
-				IPlate plate2 = weld.LocalizedLine[1] as IPlate;
+				IPlate plate1 = weld.ConnectedParts[0] as IPlate;
+				IPlate plate2 = weld.ConnectedParts[1] as IPlate;
 
 				// Only welds that are not external and join two plates get a virtual-plate group.
-				if (weld.WeldLinePlacemet != WeldLinePlacemet.External && plate2 != null && plate1 != null)
+				if (weld.Placement != WeldLinePlacemet.External && plate2 != null && plate1 != null)
 				{
 					ICompoundConnectionPart directionPart = plate1;
 					ICompoundConnectionPart transferToPart = plate2;
@@ -77,12 +77,12 @@ namespace SyneLin.Connections.Commands
 								if (!tmpData.ContainsKey(plate1.Id))
 								{
 									var firstStart = directionPart.Plates.First();
-									int firstPlateNumber = firstStart.Value.Number();
+									int firstPlateNumber = firstStart.Value.Id;
 
 									var lastStart = directionPart.Plates.Last();
-									int lastPlateNumber = lastStart.Value.Number();
+									int lastPlateNumber = lastStart.Value.Id;
 
-									int firstNumber = plate1.Number();
+									int firstNumber = plate1.Id;
 
 									int nextNumber;
 									// When plate1 has the highest number on the beam, the forward
@@ -116,7 +116,7 @@ namespace SyneLin.Connections.Commands
 										}
 									}
 
-									nextNumber = plate1.Number();
+									nextNumber = plate1.Id;
 									// This mirrors the forward case. When plate1 is the first
 									// plate, the backward scan starts at the last plate, so plates
 									// 1..5 with plate1 = 1 start at 5.
@@ -156,7 +156,7 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
-			foreach (var connection in model.ConnectedBeams)
+			foreach (var connection in model.Beams)
 			{
 				// With excludeMembers set, only beams for which IsMember is true are collected.
 				if (excludeMembers && !WeldTools.IsMember(connection.Value))
@@ -181,7 +181,7 @@ namespace SyneLin.Connections.Commands
 			{
 				if (tuple.Item1 == null)
 				{
-					model.RemoveWeld(tuple.Item2);
+					model.RemovePlateWeld(tuple.Item2);
 				}
 				else
 				{
@@ -194,11 +194,11 @@ namespace SyneLin.Connections.Commands
 			{
 				if (pair.Item1 == null)
 				{
-					IWeld created = model.CreateWeld(context, pair.Item2);
+					IWeld created = model.Factory.CreateAdaptedWeld(context, pair.Item2);
 				}
 				else
 				{
-					IWeld created = pair.Item1.CreateWeld(pair.Item2);
+					IWeld created = pair.Item1.Factory.CreateAdaptedWeld(pair.Item2);
 				}
 			}
 		}

@@ -13,6 +13,7 @@ namespace SyneLin.Connections.Data
         /// <summary>
         /// Whole Section 
         /// </summary>
-        SolidMember = 1
+        SolidMember = 1,
+        DiagonalBrace = 2, eLine = 3
     }
 }

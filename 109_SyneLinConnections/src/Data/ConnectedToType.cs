@@ -9,6 +9,6 @@ namespace SyneLin.Connections.Data
         ExistingPlate = 1,
         Flange = 2,
         NewPlate2x = 3,
-        OtherPlates = 5, Beams = 6, ConnectedMember = 7, Plates = 8
+        OtherPlates = 5, Beams = 6, ConnectedMember = 7, Plates = 8, NoEndPlate = 9
     }
 }

@@ -14,6 +14,6 @@ namespace SyneLin.Connections.Data
         Parallel = 1,
 
         Perpendicular = 2,
-        in_beam_direction = 3, against_beam_direction = 4, m_cm_Horizontal = 5, m_cm_Vertical = 6,
+        in_beam_direction = 3, against_beam_direction = 4, m_cm_Horizontal = 5, m_cm_Vertical = 6, Beam = 7, RefBeam = 8, eCoordinateSystem = 9,
     }
 }

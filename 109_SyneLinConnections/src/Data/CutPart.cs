@@ -16,6 +16,6 @@ namespace SyneLin.Connections.Data
         /// cut at end node
         /// </summary>
         End = 1,
-        Front = 2, Back = 3
+        Front = 2, Back = 3, Keep = 4, Cut = 5
     }
 }

@@ -7,6 +7,7 @@ namespace SyneLin.Connections.Data
     {
         Member = 0,
 
-        SinglePlate = 1
+        SinglePlate = 1,
+        Coordinates = 2
     }
 }

@@ -16,6 +16,6 @@ namespace SyneLin.Connections.Data
         Anchor = 1,
 
         Contact = 2,
-        Beam = 3, Weld = 4, HexBolt = 5,
+        Beam = 3, Weld = 4, HexBolt = 5, AnchorPlateHeadedAnchor = 6,
     }
 }

@@ -11,5 +11,6 @@ namespace SyneLin.Connections.Data
         EdgeToSurface = 0,
         EdgeToEdge = 1,
         ToConnectionPlt = 2,
+        Edge = 3, Interior = 4, Bottom = 5, Secondary = 6,
     }
 }

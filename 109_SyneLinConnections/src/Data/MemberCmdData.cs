@@ -49,7 +49,7 @@ namespace SyneLin.Connections.Data
     }
 
     [DataContract]
-    public class MemberGeneralWeldData : GeneralWeldData, IMemberCmdData
+    public partial class MemberGeneralWeldData : GeneralWeldData, IMemberCmdData
     {
         public MemberGeneralWeldData()
         {

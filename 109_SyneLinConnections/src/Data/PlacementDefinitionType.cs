@@ -12,6 +12,6 @@ namespace SyneLin.Connections.Data
         RotationsOfX = 2,
 
         Lcs = 3,
-        Rotation = 4, Rotations = 5, Local = 6, Fixed = 7, Points = 8, m_pdt_FromPointAndAngle = 9, m_pdt_AxesEnd = 10, FromFree = 11, Aligned = 12
+        Rotation = 4, Rotations = 5, Local = 6, Fixed = 7, Points = 8, m_pdt_FromPointAndAngle = 9, m_pdt_AxesEnd = 10, FromFree = 11, Aligned = 12, eWorkPoint = 13, Modeler = 14, Flat = 15
     }
 }

@@ -18,6 +18,7 @@ namespace SyneLin.Connections.Data
         Plate = 2,
 
         // Global CSs - 0,0,0
-        CoordSys = 3
+        CoordSys = 3,
+        Local = 4
     }
 }

@@ -33,6 +33,6 @@ namespace SyneLin.Connections.Data
 
         // it is a special code used by plate editor
         OwnerShape = 64,
-        Tube = 128, CircularWithReturn = 256, Area_RoundBar = 512, Area_OvalBar = 1024, Area_Ellipse = 2048
+        Tube = 128, CircularWithReturn = 256, Area_RoundBar = 512, Area_OvalBar = 1024, Area_Ellipse = 2048, CUSTOM = 4096, rGenPlt = 8192
     }
 }

@@ -7,6 +7,7 @@ namespace SyneLin.Connections.Data
     {
         Rotations = 0,
 
-        ByNormalVector = 1
+        ByNormalVector = 1,
+        ePlane3Points = 2
     }
 }

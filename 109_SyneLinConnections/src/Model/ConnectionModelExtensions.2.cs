@@ -37,13 +37,13 @@ namespace SyneLin.Connections.Model
 				weldWrapper.Line = line;
 			}
 			// move beams
-			foreach (var beam in model.ConnectedBeams)
+			foreach (var beam in model.Beams)
 			{
 				var b = beam.Value;
 				b.TransformByMatrix(vector);
 			}
 			// move fastener grids
-			foreach (var grid in model.FasteningGrids)
+			foreach (var grid in model.ConnectorGrids)
 			{
 				var gridWrapper = grid.Value;
 				Point3D origin = gridWrapper.LocalCoordinateSystem.Origin.ToPoint3D();
@@ -53,7 +53,7 @@ namespace SyneLin.Connections.Model
 				((Matrix44)gridWrapper.LocalCoordinateSystem).SetOrigin(origin);
 			}
 			// move plates
-			foreach (var conPart in model.ConnectionParts.Values)
+			foreach (var conPart in model.Parts.Values)
 			{
 				// Exact type test, so subclasses of Plate are not moved.
 				if (conPart.GetType() == typeof(Plate))
@@ -69,7 +69,7 @@ namespace SyneLin.Connections.Model
 				}
 			}
 			// move concrete blocks
-			foreach (var blockWrapper in model.ConcreteBlock)
+			foreach (var blockWrapper in model.ConcreteBlocks)
 			{
 				var block = blockWrapper.Value;
 				Point3D center = block.LocalCoordinateSystem.Origin.ToPoint3D();
@@ -89,12 +89,12 @@ namespace SyneLin.Connections.Model
 		{
 			var connectorGrids = new List<IFastenerGrid>();
 
-			foreach (var grid in model.FasteningGrids.Values)
+			foreach (var grid in model.ConnectorGrids.Values)
 			{
 				// For gusset, connecting and fin plates any part of the grid may be owned by the
 				// plate. Otherwise only the first part counts, so a grid whose first part belongs
 				// to another plate is skipped even if a later part belongs to this one.
-				if (plate.Owner is TimberGussetPlateWrp || plate.Owner is TimberConnectingPlateWrp || plate.Owner is FinPlateParamWrp)
+				if (plate.Assembly is TimberGussetPlateWrp || plate.Assembly is TimberConnectingPlateWrp || plate.Assembly is FinPlateParamWrp)
 				{
 					if (grid.Parts.Any(p => Object.ReferenceEquals(p.Owner, plate)))
 					{
@@ -118,7 +118,7 @@ namespace SyneLin.Connections.Model
 		{
 			var connectorGrids = new List<IFastenerGrid>();
 
-			foreach (var grid in model.FasteningGrids.Values)
+			foreach (var grid in model.ConnectorGrids.Values)
 			{
 				foreach (var connector in grid.Parts)
 				{
@@ -149,7 +149,7 @@ namespace SyneLin.Connections.Model
 			var grids = new List<IFastenerGrid>();
 			// beam can be a part of substructure
 			IConnectedBeam parent = ((beam as MemberInSubstructure) != null) ? (beam as MemberInSubstructure).OriginalMember : null;
-			foreach (var grid in model.FasteningGrids.Values)
+			foreach (var grid in model.ConnectorGrids.Values)
 			{
 				foreach (var gridPart in grid.Parts)
 				{
@@ -178,7 +178,7 @@ namespace SyneLin.Connections.Model
 		public static IDictionary<int, System.Collections.Generic.IList<IPlate>> GetFastenerPlates(this IConnectionModel model)
 		{
 			var gridPlatesDict = new Dictionary<int, System.Collections.Generic.IList<IPlate>>();
-			foreach (var grid in model.FasteningGrids.Values)
+			foreach (var grid in model.ConnectorGrids.Values)
 			{
 				var plates = new List<IPlate>();
 				foreach (var gridPart in grid.Parts)
@@ -217,22 +217,22 @@ namespace SyneLin.Connections.Model
 				{
 					foreach (var plate in connectedPlates)
 					{
-						foreach (var connectionPart in tempComponent.ConnectionParts)
+						foreach (var connectionPart in tempComponent.TemperatureParts)
 						{
 							if (connectionPart is IConnectedBeam beam)
 							{
 								// A member component matches when its original construction owns
 								// the plate. A plate component matches only when it is that same
 								// plate instance.
-								if (beam.ConstructionOriginal.Plates.Contains(plate) && tempComponent.TemperatureInCelsius > temp)
-									temp = tempComponent.TemperatureInCelsius;
+								if (beam.ConstructionOriginal.Plates.Contains(plate) && tempComponent.Temperature > temp)
+									temp = tempComponent.Temperature;
 							}
 							else if (connectionPart is IPlate plateComp)
 							{
 								if (plateComp == plate)
 								{
-									if (tempComponent.TemperatureInCelsius > temp)
-										temp = tempComponent.TemperatureInCelsius;
+									if (tempComponent.Temperature > temp)
+										temp = tempComponent.Temperature;
 								}
 							}
 						}

@@ -27,7 +27,7 @@ namespace SyneLin.Connections.Model
 			var beamOnlyConnectedBeamsMap = model.GetConnectedBeams().Where(cb => cb.Value.Level == BeamConnectionLevel.BeamOnly);
 			var beamPlateMainIds = beamOnlyConnectedBeamsMap.SelectMany(cb => cb.Value.Component.Plates).ToList();
 
-			var beamPlatesInMultipleConnectionMap = model.Plates.All.Where(p => p.ConnectionLevel == PlateConnectionLevel.MultipleOnBeam);
+			var beamPlatesInMultipleConnectionMap = model.AllPlates.Values.Where(p => p.ConnectionLevel == PlateConnectionLevel.MultipleOnBeam);
 			// Beams left after removing the BeamOnly entries, that is, beams in a multiple
 			// connection.
 			var beamPlateMainIdsInBeamInMultipleConnectionIds = model.GetConnectedBeams()
@@ -36,7 +36,7 @@ namespace SyneLin.Connections.Model
 			// Except has set semantics, so this list also has no duplicate plates. It holds only
 			// plates that belong to no connected beam and are not MultipleOnBeam.
 			var connectedPlatesWithoutBeamPlate =
-				model.Plates.All
+				model.AllPlates.Values
 					.Except(beamPlateMainIdsInBeamInMultipleConnectionIds)
 					.Except(beamPlateMainIds)
 					.Except(beamPlatesInMultipleConnectionMap)
@@ -66,7 +66,7 @@ namespace SyneLin.Connections.Model
 				.SelectMany(x => beamPlateMainIdsInBeamInMultipleConnectionIds, (x, p) => (x, p));
 
 			ICollection<IWeld> allWelds = model.Welds.All;
-			ICollection<IFastenerGrid> allBGrids = model.BoltGrids.All;
+			ICollection<IFastenerGrid> allBGrids = model.ConnectorGrids.Values;
 
 			var missingWeldInMultipleConnection = GetMissingWelds(platesPairsToCheckWeldInMultipleConnection, ref allWelds, ref allBGrids, plateDistanceTolerance, plateParallelTolerance);
 			var missingWeldToCompareWeld = GetMissingWelds(platesCombinationToCompareWeld, ref allWelds, ref allBGrids, plateDistanceTolerance, plateParallelTolerance);
@@ -80,7 +80,7 @@ namespace SyneLin.Connections.Model
 			// Models that are not in a substructure always return the origin.
 			if (model is IConnInSubstructModel connInSubstructModel)
 			{
-				connectionPoint = connInSubstructModel.GetBoundingBox().Center();
+				connectionPoint = connInSubstructModel.GetAllPartsBoundingBox().Center();
 			}
 			return connectionPoint;
 		}

@@ -31,7 +31,7 @@ namespace SyneLin.Connections.Model
 
             // The tolerance is 0.001 degree in radians (0.001 × π / 180 ≈ 1.745e-5), so only
             // near-exact parallelism takes this branch.
-            if (selfWeldPlate.IsParallelTo(parentPlate, 1.7453292519057202e-05))
+            if (PlateExtensions.AreParallel(selfWeldPlate, parentPlate, 1.7453292519057202e-05))
             {
                 var existingWelds = addedWelds?.Where(context.IsValidPlateWeld);
                 var existingWeldInfos = weldInfos.Where(context.MatchesPlatePair);
@@ -195,12 +195,12 @@ namespace SyneLin.Connections.Model
                 var beamContext = new ConnectedBeamContext();
                 beamContext.PlatePair = context;
 
-                var selfConnectedBeam = selfWeldPlate.AppliedConnection as IConnectedBeam;
+                var selfConnectedBeam = selfWeldPlate.Assembly as IConnectedBeam;
                 // Columns and continuous beams count as the base beam. Their opening edges are
                 // weld candidates only when weldBaseBeam is set, or when neither plate is a base
                 // beam.
                 bool isSelfWeldPlateIsBaseBeam = selfConnectedBeam != null && (selfConnectedBeam.IsColumn() || selfConnectedBeam.IsContinuous());
-                var parentConnectedBeam = parentPlate.AppliedConnection as IConnectedBeam;
+                var parentConnectedBeam = parentPlate.Assembly as IConnectedBeam;
                 bool isHeaderPlateIsBaseBeam = parentConnectedBeam != null && (parentConnectedBeam.IsColumn() || parentConnectedBeam.IsContinuous());
 
                 var indexedSegments = new List<(ISegment3D segment, int order)>();
@@ -347,7 +347,7 @@ namespace SyneLin.Connections.Model
                             // StartPlateOrder 0, instead of taking a parent edge order.
                             if (isSelfWeldPlateIsBaseBeam && !weldBaseBeam)
                             {
-                                missingWeldChildPlates.Add((selfWeldPlate.AppliedConnection, parentPlate));
+                                missingWeldChildPlates.Add((selfWeldPlate.Assembly, parentPlate));
                             }
                             else
                             {

@@ -12,12 +12,12 @@ namespace SyneLin.Connections.Model
     {
         public static void RemovePlateWelds(this IConnectionModel model, IPlate modifPlate)
         {
-            var welds = modifPlate.Welds;
+            var welds = modifPlate.MyWelds;
             // Iterates backwards because model.RemoveWeld may shrink this same list; a forward
             // loop would skip the weld that slides into each freed index.
             for (int i = welds.Count - 1; i >= 0; i--)
             {
-                model.RemoveWeld(welds[i]);
+                model.RemovePlateWeld(welds[i]);
             }
         }
 
@@ -29,8 +29,8 @@ namespace SyneLin.Connections.Model
             {
                 // Unlinks the weld from both joined parts before dropping it from the model, so
                 // neither part keeps a reference to a weld the model no longer has.
-                w.Intersection[0].Welds.Remove(w);
-                w.Intersection[1].Welds.Remove(w);
+                w.ConnectedParts[0].MyWelds.Remove(w);
+                w.ConnectedParts[1].MyWelds.Remove(w);
 
                 model.Welds.Remove(w.Id);
             }
@@ -46,23 +46,23 @@ namespace SyneLin.Connections.Model
             // The plate's own welds go first, while the plate is still in the model.
             model.RemovePlateWelds(plate);
 
-            if (plate.ReinforcementPlate != null)
+            if (plate.Assembly != null)
             {
                 // ToArray snapshots the dictionary, since RemoveWeld changes
                 // ReinforcementPlate.Welds while the loop runs.
-                foreach (var item in plate.ReinforcementPlate.Welds.ToArray())
+                foreach (var item in plate.Assembly.InternalWelds.ToArray())
                 {
                     // Only welds that join this plate are dropped; other welds on the
                     // reinforcement plate stay.
-                    if (item.Value.Intersection.Contains(plate))
+                    if (item.Value.ConnectedParts.Contains(plate))
                     {
-                        plate.ReinforcementPlate.RemoveWeld(item.Value);
+                        plate.Assembly.RemoveWeld(item.Value);
                     }
                 }
 
-                plate.ReinforcementPlate.Plates.Remove(plate.Id);
+                plate.Assembly.Plates.Remove(plate.Id);
 
-                var cb = plate.ReinforcementPlate as IConnectedBeam;
+                var cb = plate.Assembly as IConnectedBeam;
                 if (cb != null)
                 {
                     cb.SetModelForInterecting(plate, false);
@@ -71,7 +71,7 @@ namespace SyneLin.Connections.Model
 
             // The plate leaves the model last, after every reference to it from welds and the
             // reinforcement plate has been cleared.
-            model.Plates.Remove(plate.Id);
+            model.AllPlates.Remove(plate.Id);
         }
 
         public static bool IsTube(this IConnectedBeam member)

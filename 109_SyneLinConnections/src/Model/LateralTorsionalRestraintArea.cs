@@ -10,7 +10,7 @@ namespace SyneLin.Connections.Model
 	/// class LateralTorsionalRestraintArea.
 	/// </summary>
 	[DebuggerDisplay("{DebuggerDisplay, nq}")]
-	public class LateralTorsionalRestraintArea : ConnectionPartBase, ILateralTorsionalRestraintArea
+	public partial class LateralTorsionalRestraintArea : ConnectionPartBase, ILateralTorsionalRestraintArea
 	{
 		/// <summary>
 		/// Constructor

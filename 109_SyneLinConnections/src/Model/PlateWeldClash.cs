@@ -7,7 +7,7 @@ using System.Windows.Media.Media3D;
 namespace SyneLin.Connections.Model
 {
     [System.Diagnostics.DebuggerDisplay("{DebuggerDisplay, nq}")]
-    public class PlateWeldClash : ConnectionPartBase, IPlateWeldClash
+    public partial class PlateWeldClash : ConnectionPartBase, IPlateWeldClash
     {
         #region Constructor
 
@@ -81,8 +81,8 @@ namespace SyneLin.Connections.Model
         private string GetPlateNameDebug(IPlate plate)
         {
             return string.Concat(
-                string.IsNullOrEmpty(plate.Label) ? null : plate.Label + Messages.PlateWeldClash_PlateWeld_PlateLabelSuffix,
-                plate.Assembly == null ? null : plate.Assembly.Label + Messages.PlateWeldClash_PlateWeld_AssemblyLabelSuffix,
+                string.IsNullOrEmpty(plate.Name) ? null : plate.Name + Messages.PlateWeldClash_PlateWeld_PlateLabelSuffix,
+                plate.Assembly == null ? null : plate.Assembly.Name + Messages.PlateWeldClash_PlateWeld_AssemblyLabelSuffix,
                 plate.GetDebugInfo());
         }
 

@@ -57,7 +57,7 @@ namespace SyneLin.Connections.Structure
 			// The LCS is copied once from the plate's geometry transformation, origin taken from
 			// Column4; later geometry changes do not update it. A plate without geometry throws
 			// here.
-			lcs = new Matrix44(wrappedPlate.GetGeometry().Transformation, wrappedPlate.GetGeometry().Transformation.Column4, wrappedPlate.GetGeometry().Transformation);
+			lcs = new Matrix44(wrappedPlate.Geometry.Transformation, wrappedPlate.Geometry.Transformation.Column4, wrappedPlate.Geometry.Transformation);
 		}
 		public IPlate GetWrappedPlate()
 		{
@@ -66,9 +66,9 @@ namespace SyneLin.Connections.Structure
 
 		public ICompoundConnectionPart Assembly => wrappedPlate.Assembly;
 
-		public IRegion3D Geometry => wrappedPlate.GetGeometry();
+		public IRegion3D Geometry => wrappedPlate.Geometry;
 
-		public IRegion3D OriginalGeometry => wrappedPlate.GetPureGeometry();
+		public IRegion3D OriginalGeometry => wrappedPlate.OriginalGeometry;
 		public IRegion3D Region { get => wrappedPlate.Region; set => wrappedPlate.Region = value; }
 		public Plane3D Plane => wrappedPlate.Plane;
 

@@ -13,7 +13,7 @@ namespace SyneLin.Connections.Structure
 			// Seeds the plate counter from the highest existing OriginalId so new plates never
 			// reuse a key already in the model; an empty model starts at 0, making the first new
 			// plate 1.
-			lastPlateId = Model.Plates.Count > 0 ? Model.Plates.Values.Max((IPlate p) => p.OriginalId) : 0;
+			lastPlateId = Model.AllPlates.Count > 0 ? Model.AllPlates.Values.Max((IPlate p) => p.Id) : 0;
 		}
 		public override IConnectedBeam CreateConnectedBeam(IScriptExecutionContext context)
 		{
@@ -33,7 +33,7 @@ namespace SyneLin.Connections.Structure
 			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId);
 			plate.Material = base.Model.GetDefaultMaterial(context);
 			plate.SetModel(base.Model);
-			this.Model.Plates.Add(attachedValueId, plate);
+			this.Model.AllPlates.Add(attachedValueId, plate);
 			return plate;
 		}
 		public override IPlate CreatePlate(IScriptExecutionContext context, IPlate source)
@@ -44,7 +44,7 @@ namespace SyneLin.Connections.Structure
 			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId, source);
 			plate.Material = base.Model.GetDefaultMaterial(context);
 			plate.SetModel(base.Model);
-			this.Model.Plates.Add(attachedValueId, plate);
+			this.Model.AllPlates.Add(attachedValueId, plate);
 			return plate;
 		}
 		int lastPlateId=0;

@@ -25,8 +25,8 @@ namespace SyneLin.Connections.Topology
 
         public ConModelToTopologyData(IConnectionModel model)
         {
-            List<IConnectedBeam> all = new List<IConnectedBeam>(model.AllBeams);
-            foreach(IConnectedBeam beam in model.AllBeams.Where(o => (o.MemberRole.MemberRoleType.GetHashCode() & 0x70000000) <= 0))
+            List<IConnectedBeam> all = new List<IConnectedBeam>(model.Beams.Values);
+            foreach(IConnectedBeam beam in model.Beams.Values.Where(o => (o.MemberRole.MemberRoleType.GetHashCode() & 0x70000000) <= 0))
             {
                 all.Add(beam);
             }
@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Topology
             positions = new List<IConnectedBeamPosition>(all.Select(c => new ConnectedBeamPosition(c)));
             // The main beam is wrapped even when the model has none; GetMainBeamPosition then
             // reports null.
-            mainBeamPosition = new ConnectedBeamPosition(model.MainBeam);
+            mainBeamPosition = new ConnectedBeamPosition(model.GetMainBeamSegment());
         }
 
         /// <summary>

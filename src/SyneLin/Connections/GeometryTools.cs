@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using WM = System.Windows.Media.Media3D;
@@ -86,6 +88,8 @@ namespace SyneLin.Connections
 
 		public static IPolyLine2D ConvertTo2D(IPolyLine3D polyline, IMatrix44 lcs) => GeomOperation.ConvertTo2D(polyline, lcs);
 
+		public static IPolyLine3D ConvertTo3D(IPolyLine2D polyline, IMatrix44 lcs) => GeomOperation.ConvertTo3D(polyline, lcs);
+
 		/// <summary>The region (outline and openings) in the 2D frame of <paramref name="lcs"/>.</summary>
 		public static IRegion2D ConvertTo2D(IRegion3D region, IMatrix44 lcs) => new Region2D(ConvertTo2D(region.Outline, lcs), System.Linq.Enumerable.Select(region.Openings, o => ConvertTo2D(o, lcs)));
 
@@ -101,5 +105,39 @@ namespace SyneLin.Connections
 
 			return result;
 		}
+
+		/// <summary>The polygon's points mapped by <paramref name="toLocal"/> into the frame of <paramref name="lcs"/>, joined in order, in global coordinates.</summary>
+		public static IPolyLine3D ConvertTo3D(IPolygon2D polygon, Func<double, double, IPoint3D> toLocal, IMatrix44 lcs)
+		{
+			var result = new PolyLine3D();
+			for (int i = 1; i < polygon.Count; i++)
+				result.Add(new LineSegment3D(lcs.TransformToGCS(toLocal(polygon[i - 1].X, polygon[i - 1].Y)), lcs.TransformToGCS(toLocal(polygon[i].X, polygon[i].Y))));
+
+			return result;
+		}
+
+		/// <summary>The polygon lying in the XY plane of <paramref name="lcs"/>, in global coordinates.</summary>
+		public static IPolyLine3D ToPolyLine3D(IPolygon2D polygon, IMatrix44 lcs) => ConvertTo3D(polygon, (x, y) => new Point3D(x, y, 0), lcs);
+
+		/// <summary>The line segments parallel to <paramref name="direction"/>.</summary>
+		public static IList<ILineSegment3D> GetParallelSegments(IEnumerable<ISegment3D> segments, WM.Vector3D direction)
+			=> segments.OfType<ILineSegment3D>().Where(s => GeomOperation.IsParallel(Subtract(s.EndPoint, s.StartPoint), VectorFromMedia3D(direction), 1e-6)).ToList();
+
+		/// <summary>The segment nearest to <paramref name="point"/> (distance to the segment, ends included).</summary>
+		public static ILineSegment3D GetNearestSegment(IEnumerable<ILineSegment3D> segments, WM.Point3D point)
+			=> segments.OrderBy(s =>
+			{
+				WM.Point3D begin = PointToMedia3D(s.StartPoint), end = PointToMedia3D(s.EndPoint);
+				double t = Math.Max(0, Math.Min(1, GetRelativePosition(ref begin, ref end, ref point)));
+				return (begin + t * (end - begin) - point).Length;
+			}).FirstOrDefault();
+
+		/// <summary>The segments whose both ends lie within <paramref name="tolerance"/> of the plane.</summary>
+		public static IList<ISegment3D> GetSegmentsInPlane(IEnumerable<ISegment3D> segments, Plane3D plane, double tolerance)
+			=> segments.Where(s => IsZero(GetDistance(plane, s.StartPoint), tolerance) && IsZero(GetDistance(plane, s.EndPoint), tolerance)).ToList();
+
+		/// <summary>The segment whose mid point is nearest to the plane.</summary>
+		public static ISegment3D GetSegmentClosestToPlane(IEnumerable<ISegment3D> segments, Plane3D plane)
+			=> segments.OrderBy(s => Math.Abs(GetDistance(plane, new Point3D((s.StartPoint.X + s.EndPoint.X) / 2, (s.StartPoint.Y + s.EndPoint.Y) / 2, (s.StartPoint.Z + s.EndPoint.Z) / 2)))).FirstOrDefault();
 	}
 }

@@ -4,6 +4,7 @@
 namespace SyneLin.Connections.Algorithms.EvaluateAlgorithms { }
 namespace SyneLin.Connections.Algorithms.PlatesExtraction.GeometryConversion { }
 namespace SyneLin.Connections.BIM.GeometryServices { }
+namespace SyneLin.Connections.Behaviors { }
 namespace SyneLin.Connections.Base.Unity { }
 namespace SyneLin.Connections.Builders { }
 namespace SyneLin.Connections.BusinessLogics { }
@@ -36,7 +37,9 @@ namespace SyneLin.Connections.Presenter.CrossSections { }
 namespace SyneLin.Connections.Presenter.Interface { }
 namespace SyneLin.Connections.Processors { }
 namespace SyneLin.Connections.Rest { }
+namespace SyneLin.Connections.Sections { }
 namespace SyneLin.Connections.Services.CutAssist { }
+namespace SyneLin.Connections.Shared { }
 namespace SyneLin.Connections.Utils { }
 namespace SyneLin.Connections.Utils2D { }
 namespace SyneLin.Connections.VelsaDexGraphics { }

@@ -1,3 +1,5 @@
+using System.Windows;
+
 namespace SyneLin.DRDesign
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace SyneLin.DRDesign
     /// </summary>
     public class BearingPlate2D : MemberPart2D
     {
+        /// <summary>Direction the plate transfers its load in, in the model plane.</summary>
+        public Vector Direction { get; set; }
     }
 }

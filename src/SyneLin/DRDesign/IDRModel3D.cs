@@ -19,5 +19,8 @@ namespace SyneLin.DRDesign
 
         /// <summary>The model's physical parameters (material diagrams, ...).</summary>
         IList<PhysicalParameter> getPhysicalParameters();
+
+        /// <summary>The nonconformities found in the model.</summary>
+        Nonconformity.DRModelNonConformities Issues { get; }
     }
 }

@@ -35,5 +35,9 @@ namespace SyneLin.DRDesign
         ModelBase CreateHangingReference(IScriptExecutionContext context, Model2DGroup group);
 
         Reinforcement2D CreateReinforcement2D(IScriptExecutionContext context, Model2DGroup group);
+
+        FixingDevicePoint2D NewFixingDevice(IScriptExecutionContext context, Model2DGroup group);
+
+        Support NewSupport(IScriptExecutionContext context, Model2DGroup group);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SyneLin.DRDesignDRModel2DClearSript;
 
 namespace SyneLin.DRDesign
@@ -10,5 +11,11 @@ namespace SyneLin.DRDesign
         ModelBase CreateSweptSolidInstance(IScriptExecutionContext context, Model3DGroup group);
 
         ModelBase CreateWallInstance(IScriptExecutionContext context, Model3DGroup group);
+
+        /// <summary>A new group holding the given physical parameters.</summary>
+        Model3DGroup createModel3DGroup(IScriptExecutionContext context, IEnumerable<PhysicalParameter> physicalParameters);
+
+        /// <summary>A new calc case of the group's loads, with the given physical parameters.</summary>
+        IDRCalcCase3D createLoadCaseModel3D(IScriptExecutionContext context, bool isInitial, IList<PhysicalParameter> physicalParameters, Model3DGroup group);
     }
 }

@@ -66,5 +66,7 @@ namespace SyneLin.DRDesign
         double Height { get; }
 
         double Width { get; }
+
+        string SupportMarkAssignment { get; }
     }
 }

@@ -65,5 +65,8 @@ namespace SyneLin.DRDesign
         string ReinforcementMaterial { get; }
 
         string ReinforcementArea { get; }
+
+        /// <summary>Width of the bearing [m].</summary>
+        double BearingWidth { get; }
     }
 }

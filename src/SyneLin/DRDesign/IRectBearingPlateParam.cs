@@ -25,5 +25,21 @@ namespace SyneLin.DRDesign
         double Height { get; }
 
         double Depth { get; }
+
+        int OperationId { get; }
+
+        /// <summary>The member part the plate is placed on.</summary>
+        ModelBase MasterComponent { get; }
+
+        /// <summary>Height of the plate in the model [m].</summary>
+        double GeometricPositionZ { get; }
+
+        /// <summary>Position of the plate along the edge [m].</summary>
+        double PositionOnEdge { get; }
+
+        /// <summary>The plate is placed at a node (of index <see cref="NodeIndex"/>).</summary>
+        bool Node { get; }
+
+        int NodeIndex { get; }
     }
 }

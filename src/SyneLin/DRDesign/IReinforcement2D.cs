@@ -26,5 +26,7 @@ namespace SyneLin.DRDesign
         Vector Direction { get; }
 
         double Force { get; }
+
+        int OperationId { get; }
     }
 }

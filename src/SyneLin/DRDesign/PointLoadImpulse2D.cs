@@ -19,5 +19,8 @@ namespace SyneLin.DRDesign
         public LoadImpulse Impulse { get; set; }
 
         public LoadImpulse LoadImpulse { get => Impulse; set => Impulse = value; }
+
+        /// <summary>Rotation of the load's components [rad].</summary>
+        public double Coefficient { get; set; }
     }
 }

@@ -33,5 +33,13 @@ namespace SyneLin.DRDesign
 
         /// <summary>Number of the bar line the bar belongs to.</summary>
         public int LineNumber { get; set; }
+
+        /// <summary>Object (role of the bar, ...) the caller tags the bar with.</summary>
+        public object TagObject { get; private set; }
+
+        public void SetTagObject(object tagObject)
+        {
+            TagObject = tagObject;
+        }
     }
 }

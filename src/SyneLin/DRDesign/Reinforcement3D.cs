@@ -8,5 +8,13 @@ namespace SyneLin.DRDesign
         public double Diameter { get; set; }
 
         public DRMaterial Material { get; set; }
+
+        /// <summary>Object (role of the bar, ...) the caller tags the bar with.</summary>
+        public object TagObject { get; private set; }
+
+        public void SetTagObject(object tagObject)
+        {
+            TagObject = tagObject;
+        }
     }
 }

@@ -19,5 +19,16 @@ namespace SyneLin.WsLib
                 return key;
             }
         }
+
+        public static string CrossSection => SafeGetValue(nameof(CrossSection));
+        public static string GeneralItem => SafeGetValue(nameof(GeneralItem));
+        public static string Height => SafeGetValue(nameof(Height));
+        public static string UpperFlWidth => SafeGetValue(nameof(UpperFlWidth));
+        public static string BottomFlWidth => SafeGetValue(nameof(BottomFlWidth));
+        public static string UpperFlThickness => SafeGetValue(nameof(UpperFlThickness));
+        public static string BottomFlThickness => SafeGetValue(nameof(BottomFlThickness));
+        public static string WebThickness => SafeGetValue(nameof(WebThickness));
+        public static string Material => SafeGetValue(nameof(Material));
+        public static string MaterialItem => SafeGetValue(nameof(MaterialItem));
     }
 }

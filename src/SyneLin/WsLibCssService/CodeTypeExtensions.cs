@@ -44,6 +44,40 @@ namespace SyneLin.WsLibCssService
             }
         }
 
+        /// <summary>The country of the design code in the form of CI.CountryCode; SIA goes with GBR, as the material converter pairs them.</summary>
+        public static CI.CountryCode ToCountryCode(this CodeType codeType)
+        {
+            switch (codeType.GetCountryCode())
+            {
+                case CountryCode.American:
+                    return CI.CountryCode.USA;
+                case CountryCode.Canada:
+                    return CI.CountryCode.CAN;
+                case CountryCode.Australia:
+                    return CI.CountryCode.AUS;
+                case CountryCode.RUS:
+                    return CI.CountryCode.RUS;
+                case CountryCode.CHN:
+                    return CI.CountryCode.CHN;
+                case CountryCode.India:
+                    return CI.CountryCode.IND;
+                case CountryCode.HKG:
+                    return CI.CountryCode.HKG;
+                case CountryCode.SIA:
+                    return CI.CountryCode.GBR;
+                case CountryCode.None:
+                    return CI.CountryCode.Unknown;
+                default:
+                    return CI.CountryCode.EUR;
+            }
+        }
+
+        /// <summary>Whether the code gives the size of a fillet weld by its throat thickness (a) rather than its leg: the Eurocode family and SIA 263.</summary>
+        public static bool UsesThroatThicknessOfFilletWeld(this CodeType codeType)
+        {
+            return codeType.UsesAutomaticWeld() || codeType.GetCountryCode() == CountryCode.SIA;
+        }
+
         /// <summary>
         /// Whether the code takes the weld material from the welded parts (the Eurocode family, where the weld
         /// strength follows the weaker base metal), so a weld may be left on the automatic material.

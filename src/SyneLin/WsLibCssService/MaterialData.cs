@@ -27,6 +27,8 @@ namespace SyneLin.WsLibCssService
             return IdMprl?.Name;
         }
 
+        public void WriteData(LibItemData data) => LibData = data;
+
         /// <summary>Deep clone: the library data and the library entry are copied too (callers cast Clone() to MaterialData).</summary>
         public new MaterialData Clone() => new MaterialData
         {

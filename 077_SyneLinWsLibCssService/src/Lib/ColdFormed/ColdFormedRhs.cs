@@ -82,7 +82,7 @@ namespace SyneLin.WsLibCssService.Lib.ColdFormed
 				if (!string.Equals(sProfileName, stdName))
 				{
 					StringParam stringParam = new StringParam();
-					stringParam.value = stdName;
+					stringParam.Value = stdName;
 					StringParam p = stringParam;
 					// The standard name goes into slot -1 only when it differs from the profile
 					// name, so it is kept alongside the shown name.

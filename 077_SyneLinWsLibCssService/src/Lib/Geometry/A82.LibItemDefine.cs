@@ -119,7 +119,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
                 if (newName != oldName)
                 {
                     StringParam objsp = new StringParam();
-                    objsp.value = oldName;
+                    objsp.Value = oldName;
                     data.WriteObject<StringParam>(-1, objsp);
                 }
 

@@ -39,7 +39,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             // steel here.
             result.AddObject<MarkDefine>(9, PrideZa.Resources.Library.TabBooksIO.ThumbnailColumn.Id<string>(), "");
             MaterialMprlData materialData = new MaterialMprlData();
-            materialData.MaterialType = SyneLin.Common.MaterialType.Steel;
+            materialData.MaterialType = SyneLin.WsLibCssService.MaterialType.Steel;
             result.AddObject<MaterialMprlData>(10, PrideZa.Resources.Library.TabBooksIO.ColMaterial.Id<string>(), "", materialData);
             return result;
         }

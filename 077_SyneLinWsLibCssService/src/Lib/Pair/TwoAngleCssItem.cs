@@ -6,7 +6,7 @@ using System;
 using System.Windows;
 using CrossSection2Lt = GALVENO.StructModel.Libraries.CrossSection.CrossSection2Lt;
 using IMaterial = GALVENO.StructModel.Libraries.Material.IMaterial;
-using MaterialType = SyneLin.Common.MaterialType;
+using MaterialType = SyneLin.WsLibCssService.MaterialType;
 using PairCrossSection = GALVENO.StructModel.Libraries.CrossSection.PairCrossSection;
 using TypeUnit = SyneLin.Common.TypeUnit;
 
@@ -87,7 +87,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
                 if (!string.Equals(nameLt2, pairName))
                 {
                     var nameParam = new StringParam();
-                    nameParam.SetValue(pairName);
+                    nameParam.Set(pairName);
                     data.WriteObject(-1, nameParam);
                 }
                 data.Description = nameLt2;

@@ -150,7 +150,7 @@ PluginContainer.RegisterType<IPiloEditorDAL, PiloEditorDAL>();
 		protected override TypeChanged OnChangedDataFilter(object sender, DataChangedEventArg arg)
 		{
 			// Empty change lists leave the calculation untouched.
-			TypeChanged change = TypeChanged.NOTHING;
+			TypeChanged change = TypeChanged.Any;
 
 			// calculation model can not change, except of MODIFIER_GUID setter
 			foreach (var rec in arg.Changes)
@@ -159,7 +159,7 @@ PluginContainer.RegisterType<IPiloEditorDAL, PiloEditorDAL>();
 				// so the loop stops there.
 				if (rec.Key != DataType.MODIFIER_GUID.ToString())
 				{
-					change |= TypeChanged.CLEAR_CALCULATION;
+					change |= TypeChanged.Recalculate;
 					break;
 				}
 			}

@@ -26,5 +26,29 @@ namespace SyneLin.Connections.Commands
 
 			return max - min;
 		}
+
+		/// <summary>
+		/// Whether the planes of two plates are parallel: their normals (the Z axes of their LCS) make an angle
+		/// within <paramref name="angleTolerance"/> (radians, small) of 0 or pi.
+		/// </summary>
+		public static bool ArePlatesParallel(IPlate plate1, IPlate plate2, double angleTolerance)
+		{
+			return GeomOperation.IsParallel(plate1.Geometry.LCS.AxisZ, plate2.Geometry.LCS.AxisZ, angleTolerance);
+		}
+
+		/// <summary>
+		/// Whether a point (global) lies on the plate: inside its outline or on its edge (within 1 mm), and no
+		/// farther from its plane than the plate's thickness.
+		/// </summary>
+		public static bool IsPointInsidePlate(System.Windows.Media.Media3D.Point3D point, IPlate plate)
+		{
+			if (plate == null)
+			{
+				return false;
+			}
+
+			IntersectionResults position = GeomOperation.GetPointPosition(plate.Geometry.Outline, point.ToIPoint3D(), 1e-3, plate.Thickness, false);
+			return position == IntersectionResults.Inside || position == IntersectionResults.OnEdge;
+		}
 	}
 }

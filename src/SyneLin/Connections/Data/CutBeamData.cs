@@ -37,6 +37,12 @@ namespace SyneLin.Connections.Data
         public CutPart CutPartOnMem1 { get; set; }
 
         [DataMember]
+        public CutMethod Method { get; set; }
+
+        [DataMember]
+        public DistanceComparison PlaneOnCuttingObject { get; set; }
+
+        [DataMember]
         [AggregatedPropWrpAttribute("IWeldDataParam, WeldDataWrp, WeldDataParam")]
         public WeldData Weld { get; set; }
 

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
+using CI.Geometry3D;
+
 namespace SyneLin.Connections.Model
 {
 	/// <summary>
@@ -14,6 +18,16 @@ namespace SyneLin.Connections.Model
 		public static int MaskNodeId(int id)
 		{
 			return id & ~IdFlagBit;
+		}
+
+		/// <summary>
+		/// The plates whose plane is perpendicular to the vector (plate normal parallel to it within
+		/// tolerance); true when at least one is found.
+		/// </summary>
+		public static bool GetPerpendicularPlatesToVector(IEnumerable<IPlate> plates, System.Windows.Media.Media3D.Vector3D vector, out List<IPlate> perpendicularPlates, double tolerance)
+		{
+			perpendicularPlates = plates.Where(p => GeomOperation.IsParallel(p.Plane.NormalVector, vector, tolerance)).ToList();
+			return perpendicularPlates.Count > 0;
 		}
 	}
 }

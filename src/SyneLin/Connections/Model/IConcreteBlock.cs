@@ -9,10 +9,10 @@ namespace SyneLin.Connections.Model
         IMaterial Material { get; }
 
         /// <summary>Outline of the block in global coordinates.</summary>
-        IRegion3D Geometry { get; }
+        IRegion3D Geometry { get; set; }
 
         /// <summary>Local coordinate system of the block.</summary>
-        IMatrix44 LCS { get; }
+        IMatrix44 LCS { get; set; }
 
         /// <summary>Depth of the block, perpendicular to its outline.</summary>
         double Depth { get; }

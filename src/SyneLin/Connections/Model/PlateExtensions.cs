@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using CI.GiCL2D;
 
 namespace SyneLin.Connections.Model
@@ -32,6 +34,10 @@ namespace SyneLin.Connections.Model
 		/// <summary>The outline and openings of the plate in its LCS, as a drawing path.</summary>
 		public static Path2D GetShape(this IPlate plate) =>
 			CI.Geometry2D.ConvertorGeometry2DToPath2D.Convert(CI.Geometry3D.GeomOperation.ConvertTo2D(plate.LCS, plate.Geometry));
+
+		/// <summary>True when a weld of the plate joins it to one of the parts.</summary>
+		public static bool IsConnectedToPart(this IPlate plate, IEnumerable<IPlate> parts) =>
+			plate.MyWelds.Any(w => w.ConnectedParts.Any(p => p != plate && p is IPlate q && parts.Contains(q)));
 
 		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
 		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);

@@ -87,6 +87,8 @@ namespace SyneLin.Connections.Param
 
         public UniqueType UniqueType { get; set; }
 
+        public bool IsAnchorOnMember { get; set; }
+
         /// <summary>Properties of the connector named by the parameters, as resolved from the library by whoever set them.</summary>
         public IConnectorProperties ConnectorProperties { get; set; }
 

@@ -14,7 +14,7 @@ using SyneLin.OpenModel.Connection;
 using SyneLin.Presentation.Scene3D;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
-using SyneLin.Connections.Serialization;
+using SyneLin.Connections;
 using SyneLin.ConnectionPresenter;
 using SyneLin.ConnectionPresenter.Connection;
 using SyneLin.Public.Serialization;

@@ -1019,7 +1019,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 						// The section is matched first by its text or its data name, and then by
 						// numeric id. Choosing the section already referenced is reported as not
 						// found, not as the same value.
-						var crossSection = parameter.Data.CrossSections.FirstOrDefault(m => m.Value.ToString() == value.ToString() || m.Value.ReadDataName() == value.ToString()).Value;
+						var crossSection = parameter.Data.CrossSections.FirstOrDefault(m => m.Value.ToString() == value.ToString() || m.Value.ReadFullName() == value.ToString()).Value;
 						int newCssId;
 						if (crossSection == null && int.TryParse(value.ToString(), out newCssId))
 						{
@@ -1374,7 +1374,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 				else
 				{
 					if (newMatData != null)
-						matName = newMatData.ReadMprlName();
+						matName = newMatData.ReadName();
 				}
 
 				CrossSectionData newCss = css;
@@ -1472,7 +1472,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 				operationLibItemData.WriteEnum(408, anchorParam.RowsGridType);
 				operationLibItemData.WriteEnum(413, anchorParam.ColsGridType);
 				operationLibItemData.WriteBool(422, anchorParam.ShearInThread);
-				operationLibItemData.WriteEnum(423, ConvertEnum<SyneLin.OpenModel.Parameters.BoltShearType, SyneLin.Connections.Data.BoltShearType>(anchorParam.BoltInteraction));
+				operationLibItemData.WriteEnum(423, ConvertEnum<SyneLin.OpenModel.Parameters.BoltShearType, SyneLin.OpenModel.Parameters.BoltShearType>(anchorParam.BoltInteraction));
 				operationLibItemData.WriteDouble(419, anchorParam.Length);
 				operationLibItemData.WriteEnum(420, ConvertEnum<SyneLin.OpenModel.Parameters.AnchorType, SyneLin.Connections.Data.AnchorType>(anchorParam.AnchorTypeData));
 				operationLibItemData.WriteDouble(421, anchorParam.AnchorTypeSize);

@@ -107,7 +107,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 					IWallParam wallParam = model.Member.GetWallParamByOperationId(masterComponent.OperationId);
 					if (wallParam != null)
 					{
-						var attributes = masterComponent.MyAttributes as IList<object>;
+						var attributes = masterComponent.GetAttributesOfType<object>().ToList();
 						if (attributes.Count > 0)
 						{
 							var wall = attributes.FirstOrDefault() as DRDRegion3D;
@@ -292,7 +292,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 						IWallParam wallParam = model.Member.GetWallParamByOperationId(masterComponent.OperationId);
 						if (wallParam != null)
 						{
-							var attributes = masterComponent.MyAttributes as IList<object>;
+							var attributes = masterComponent.GetAttributesOfType<object>().ToList();
 							if (attributes.Count > 0)
 							{
 								var wall = attributes.FirstOrDefault() as DRDRegion3D;
@@ -613,7 +613,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 				IWallParam wallParam = model.Member.GetWallParamByOperationId(masterComponent.OperationId);
 				if (wallParam != null)
 				{
-					var attributes = masterComponent.MyAttributes as IList<object>;
+					var attributes = masterComponent.GetAttributesOfType<object>().ToList();
 					if (attributes.Count > 0)
 					{
 						var region = attributes.FirstOrDefault() as DRDRegion3D;
@@ -701,7 +701,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 				IWallParam wallParam = model.Member.GetWallParamByOperationId(masterComponent.OperationId);
 				if (wallParam != null)
 				{
-					var attributes = masterComponent.MyAttributes as IList<object>;
+					var attributes = masterComponent.GetAttributesOfType<object>().ToList();
 					if (attributes.Count > 0)
 					{
 						var region = attributes.FirstOrDefault() as DRDRegion3D;

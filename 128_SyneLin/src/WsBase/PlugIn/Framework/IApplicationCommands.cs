@@ -5,7 +5,7 @@ namespace SyneLin.WsBase.PlugIn.Framework;
 /// <summary>
 /// Composite commands that plug-ins register into so that one shell action reaches all of them.
 /// </summary>
-public interface IApplicationCommands
+public partial interface IApplicationCommands
 {
     /// <summary>
     /// Gets the command for displaying the user guide.

@@ -14,6 +14,9 @@ namespace SyneLin.Connections.Data.PlateEditor
 
 		public Flags MyFlags { get; set; }
 
+		/// <summary>Bolt positions the user placed by hand.</summary>
+		public System.Collections.Generic.List<BoltData> UserBolts { get; set; }
+
 		/// <summary>A new editor data with no flag set.</summary>
 		public static BoltGridEditorData Default => new BoltGridEditorData();
 	}

@@ -1,0 +1,7 @@
+namespace SyneLin.Connections
+{
+	public partial interface IFastening
+	{
+		bool IsAnchorOnMember { get; }
+	}
+}

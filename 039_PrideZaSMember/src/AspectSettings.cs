@@ -67,7 +67,7 @@ namespace PrideZa.SMember
             int desMemberId = memberId;
             IIdeaProject project = source.Project;
             source.StructureData.GetModel();
-            IMaterialFactory materialLibrary = new MaterialFactoryProvider(project.ProjectData.Materials, null, MaterialFactoryProvider.CreateDefaultSettings()).Factory;
+            IMaterialFactory materialLibrary = new MaterialFactoryProvider(project.ServiceInputParam.ProjectData.Materials, null, MaterialFactoryProvider.CreateDefaultSettings()).Factory;
             StructModelContext context = new StructModelContext(source.StructuralModel, materialLibrary)
             {
                 AnalysisModels = source.Settings.Design.AnalysisModels,

@@ -784,7 +784,7 @@ namespace PrideZa.SMember
 
 		private void AddConcreteFireExposures(IPresentationData presentation, string outputDirectory, IReportBuilder builder)
 		{
-			IProjectData projectData = presentation.Project.Content.ProjectData;
+			IProjectData projectData = presentation.Project.ServiceInputParam.ProjectData;
 			if (projectData == null || !projectData.IsFireDesign)
 			{
 				return;
@@ -911,7 +911,7 @@ namespace PrideZa.SMember
 
 		private void AddSteelFireSettings(IPresentationData presentation, string outputDirectory, IReportBuilder builder)
 		{
-			IProjectData projectData = presentation.Project.Content.ProjectData;
+			IProjectData projectData = presentation.Project.ServiceInputParam.ProjectData;
 			if (projectData == null || !projectData.IsFireDesign)
 			{
 				return;

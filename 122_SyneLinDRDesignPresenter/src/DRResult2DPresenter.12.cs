@@ -171,7 +171,7 @@ namespace SyneLin.DRDesignPresenter
             {
                 // Elements are matched by sub-element number, not by instance, so another element
                 // with the same number counts as the target.
-                return element.SubElement.Number == TargetElement.SubElement.Number;
+                return element.Element.ElementNumber == TargetElement.Element.ElementNumber;
             }
         }
 

@@ -35,6 +35,8 @@ namespace Tests.DRD
         private sealed class Context : IScriptExecutionContext
         {
             public DRModelNonConformities CollectedIssues { get; } = new DRModelNonConformities();
+            public int Index => 0;
+            public int ReinoperationId => 0;
         }
 
         private static Polygon2D Square() => new Polygon2D { new Point(0, 0), new Point(1, 0), new Point(1, 1), new Point(0, 1) };

@@ -6,7 +6,7 @@ using PrideZa;
 namespace SyneLin
 {
 	/// <summary>An open project of the application: its files and data.</summary>
-	public interface IIdeaProject
+	public interface IIdeaProject : IDisposable
 	{
 		/// <summary>The data of the project handed to the services.</summary>
 		IServiceInputParam ServiceInputParam { get; }

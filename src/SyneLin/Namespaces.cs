@@ -21,3 +21,17 @@ namespace SyneLin.Common.Tasks { }
 namespace SyneLin.Common.UI.USC { }
 namespace SyneLin.StructModel.Libraries.Analysis.LimitationCheck { }
 namespace SyneLin.Common.Common { }
+namespace SyneLin.ConResultsServices.NonConformity { }
+namespace SyneLin.ConnectionService.SessionViewer { }
+namespace SyneLin.CsReportControl.Data { }
+namespace SyneLin.Grcs.Commands { }
+namespace SyneLin.IdeaProject.BridgeFace.Calculation { }
+namespace SyneLin.ResultsConnectionPresenter { }
+namespace SyneLin.Services.MprlBuilder { }
+namespace SyneLin.StucturalModelFromOpenModel { }
+namespace SyneLin.WebCom.Common { }
+namespace SyneLin.WsMaterialSolutionClientLibrary { }
+namespace SyneLin.WsResources { }
+namespace SyneLin.ConModel { }
+namespace SyneLin.ConnectionPresenter.Base { }
+namespace SyneLin.ConnectionPresenter.Structure { }

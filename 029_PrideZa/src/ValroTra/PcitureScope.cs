@@ -39,7 +39,7 @@ namespace ValroTra
 
 			using var libEnti = GetLibEntityRepository(storage, project.CountryCode);
 
-			var modelInfo = project.GetProjectLocationInfo();
+			var modelInfo = project.ProjectLocation;
 			foreach (var conn in connections)
 			{
 				var (filePath, contract) = ReadConDataDefinition(modelInfo, conn);
@@ -75,7 +75,7 @@ namespace ValroTra
 			{
 				using var libEnti = GetLibEntityRepository(storage, project.CountryCode);
 
-				var modelInfo = project.GetProjectLocationInfo();
+				var modelInfo = project.ProjectLocation;
 				var connFirst = connections.First();
 				var (filePath, contract) = ReadConDataDefinition(modelInfo, connFirst);
 

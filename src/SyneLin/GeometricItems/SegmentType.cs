@@ -6,5 +6,8 @@ namespace SyneLin.GeometricItems
         StartPoint = 0,
         Line,
         Arc,
+        RetangularArc,
+        ArcWithFixedCenter,
+        QuarterEllipse,
     }
 }

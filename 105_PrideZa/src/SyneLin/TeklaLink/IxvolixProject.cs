@@ -21,7 +21,7 @@ namespace SyneLin.TeklaLink
     /// SelectionProject.
     /// </summary>
     [Serializable]
-    public class TeklaProjectSelection : SelectionProject
+    public partial class TeklaProjectSelection : SelectionProject
     {
         public TeklaProjectSelection() : base()
         {

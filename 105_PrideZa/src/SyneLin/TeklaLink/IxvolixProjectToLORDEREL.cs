@@ -40,7 +40,7 @@ namespace SyneLin.TeklaLink
 			if (!System.IO.File.Exists(this.projectFileName))
 				return false;
 
-			IxvolixProject ixvolixProject = IxvolixProject.Load(this.projectFileName);
+			IxvolixProject ixvolixProject = IxvolixProjectFactory.ReadProjectFromFile(this.projectFileName);
 
 			Tekla.Structures.Model.Model model = TeklaBasic.Instance.TeklaModel;
 			// Checked before any model path is compared, because GetInfo and ModelHandler need a
@@ -51,7 +51,7 @@ namespace SyneLin.TeklaLink
 			}
 
 			string projFileName = System.IO.Path.GetDirectoryName(this.projectFileName);
-			projFileName = System.IO.Path.Combine(projFileName, ixvolixProject.ProjectTekla);
+			projFileName = System.IO.Path.Combine(projFileName, ixvolixProject.TeklaProjectFileName);
 			Tekla.Structures.Model.ModelInfo modelInfo = model.GetInfo();
 			// The model path is taken relative to the Ixvolix file's folder, so a plain string
 			// compare decides whether another model must be opened; a path differing only in case

@@ -364,7 +364,7 @@ namespace SyneLin.TeklaLink
 			project.ProjectDir = (Path.GetFileNameWithoutExtension(teklaProject));
 			project.NameCompleteModel = teklaProject;
 			project.DesignCode = designCode;
-			project.ObjectsOfSelection = selectionDesc;
+			project.SelectionDescriptor = selectionDesc;
 
 			return project;
 		}

@@ -117,7 +117,7 @@ namespace SyneLin.TeklaLink
             openInp.Beams = beams;
             openInp.Bolts = otherParts;            
 
-            var projFileName = ProjectStorage.GetProjectPath(window, model, openInp);
+            var projFileName = ProjectStorage.WriteProject(window, model, openInp);
 
             // A null or empty path from the storage counts as a cancel, so the application is not
             // started and ProjectPath stays unchanged.

@@ -33,6 +33,8 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		public int ElementVertexId { get => Id; set => Id = value; }
 
+		public bool IsNode { get; set; }
+
 		public float GetStress(int index)
 		{
 			return this[index];
@@ -50,7 +52,7 @@ namespace SyneLin.DRDesignCalculator.Result
 
 		public ResultElement2DNode Clone()
 		{
-			var copy = new ResultElement2DNode(Id);
+			var copy = new ResultElement2DNode(Id) { IsNode = IsNode };
 			copy.values.AddRange(values);
 			return copy;
 		}

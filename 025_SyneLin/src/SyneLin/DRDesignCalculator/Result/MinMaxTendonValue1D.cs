@@ -9,7 +9,7 @@ using System;
 namespace SyneLin.DRDesignCalculator.Result
 {
     [Serializable]
-    public class MinMaxTendonValue1D : MinMaxValue1DBase
+    public partial class MinMaxTendonValue1D : MinMaxValue1DBase
     {
         #region Fields
 

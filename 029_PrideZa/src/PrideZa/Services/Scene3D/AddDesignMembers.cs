@@ -126,7 +126,7 @@ namespace PrideZa.Services.Scene3D
 					{
 						Id = pointItem.Id,
 						Point = point,
-						LCS = lcs,
+						Transformation = lcs,
 						Name = name
 					};
 					target.AddItem(nodeVM);

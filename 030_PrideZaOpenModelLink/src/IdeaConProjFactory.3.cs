@@ -9,6 +9,7 @@ using SyneLin.Connections.Model;
 using SyneLin.MPRL;
 using SyneLin.OpenModel.Connection;
 using BeamData = SyneLin.OpenModel.Connection.BeamData;
+using BoltShearType = SyneLin.OpenModel.Parameters.BoltShearType;
 using SyneLin.WsLibCssService;
 using PrideZa.Diagnostics;
 using System;

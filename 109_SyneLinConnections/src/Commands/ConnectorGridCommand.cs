@@ -395,7 +395,7 @@ namespace SyneLin.Connections.Commands
       (cb as ConcreteBlock).SetPlateSide(plateSide);
       cb.Set(concreteBlock.ConcreteMaterial);
 
-      Offset offset = concreteBlock.FoundationBlockOffset.GetOffset();
+      Offset offset = concreteBlock.PlateOffset.GetOffset();
       cb.SetPlateOffset(offset);
 
 			if (!string.IsNullOrEmpty(concreteBlock.MatConcreteName))

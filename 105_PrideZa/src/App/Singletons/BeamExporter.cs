@@ -36,7 +36,7 @@ internal class BeamExporter: IExporter
 
     if (no is ConnectedMember connectedMember)
     {
-      var member = _exportContext.OpenModel.GetById(connectedMember.ObjectId.Id) as Member1D;
+      var member = _exportContext.Source.GetById(connectedMember.ObjectId.Id) as Member1D;
       return _exportContext.GetTeklaStructureObject<Beam>(member);
     }
 
@@ -46,7 +46,7 @@ internal class BeamExporter: IExporter
     {
       if (beamData.IsCompressionBar)
       {
-        var member = _exportContext.OpenModel.GetById(beamData.ConnectedMemberId.Id) as Member1D;
+        var member = _exportContext.Source.GetById(beamData.ConnectedMemberId.Id) as Member1D;
         return _exportContext.GetTeklaStructureObject<Beam>(member);
       }
 
@@ -65,12 +65,12 @@ internal class BeamExporter: IExporter
       Point? end = null;
       if (beam.SectionAssignment != null)
       {
-        var sec = _exportContext.OpenModel.GetById(beam.SectionAssignment.Id);
+        var sec = _exportContext.Source.GetById(beam.SectionAssignment.Id);
         _profileItem = _exportContext.GetTeklaStructureObject<LibraryProfileItem>(sec);
         _profileMaterial = _exportContext.GetTeklaStructureObject<MaterialItem>(sec);
       }
 
-      var be = _exportContext.OpenModel.GetById(beam.ReferenceElements.First().Id) as Element1D;
+      var be = _exportContext.Source.GetById(beam.ReferenceElements.First().Id) as Element1D;
       if (be is not null)
       {
         // A section assignment on the member takes priority; only without it is the profile taken
@@ -78,15 +78,15 @@ internal class BeamExporter: IExporter
         // the last.
         if (_profileItem is null)
         {
-          var dataClassifier = _exportContext.OpenModel.GetById(be.CrossSectionBegin.Id);
+          var dataClassifier = _exportContext.Source.GetById(be.CrossSectionBegin.Id);
           _profileItem = _exportContext.GetTeklaStructureObject<LibraryProfileItem>(dataClassifier);
           _profileMaterial = _exportContext.GetTeklaStructureObject<MaterialItem>(dataClassifier);
         }
 
-        var ad = _exportContext.OpenModel.GetById(be.CoordSystem.Id) as LineSegment3D;
+        var ad = _exportContext.Source.GetById(be.CoordSystem.Id) as LineSegment3D;
         if (ad is not null)
         {
-          var sp = _exportContext.OpenModel.GetById(ad.StartPoint.Id) as Point3D;
+          var sp = _exportContext.Source.GetById(ad.StartPoint.Id) as Point3D;
           if (sp is not null)
           {
             start = _exportContext.GetTeklaStructureObject<Point>(sp);
@@ -109,21 +109,21 @@ internal class BeamExporter: IExporter
         _localOffsetY = UnitExtensions.ToMillimetres(be.EccentricityEz);
       }
 
-      var bb = _exportContext.OpenModel.GetById(beam.ReferenceElements.Last().Id) as Element1D;
+      var bb = _exportContext.Source.GetById(beam.ReferenceElements.Last().Id) as Element1D;
       if (bb is not null)
       {
         if (_profileItem is null)
         {
-          var dataClassifier = _exportContext.OpenModel.GetById(bb.CrossSectionEnd.Id);
+          var dataClassifier = _exportContext.Source.GetById(bb.CrossSectionEnd.Id);
           _profileItem = _exportContext.GetTeklaStructureObject<LibraryProfileItem>(dataClassifier);
           _profileMaterial = _exportContext.GetTeklaStructureObject<MaterialItem>(dataClassifier);
         }
 
 
-        var ae = _exportContext.OpenModel.GetById(bb.CoordSystem.Id) as LineSegment3D;
+        var ae = _exportContext.Source.GetById(bb.CoordSystem.Id) as LineSegment3D;
         if (ae is not null)
         {
-          var ep = _exportContext.OpenModel.GetById(ae.EndPoint.Id) as Point3D;
+          var ep = _exportContext.Source.GetById(ae.EndPoint.Id) as Point3D;
           if (ep is not null)
           {
             end = _exportContext.GetTeklaStructureObject<Point>(ep);

@@ -18,5 +18,7 @@ namespace SyneLin.OpenModel.Parameters
         PlacedIn_Loaded,
         FixedThread,
         SomeBoltsHaveThreadsInShearPlane,
+        TensionOnly,
+        TensionShear,
     }
 }

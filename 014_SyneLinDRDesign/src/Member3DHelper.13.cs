@@ -143,9 +143,9 @@ namespace SyneLin.DRDesign
                             // A piece from the second pass is added only if neither piece contains
                             // the other's start point within 1e-6, so the same edge is not listed
                             // twice.
-                            if (!ortaKisim.Any(c => cur.PointOnPolyLine(c.StartPoint, 1e-6)))
+                            if (!ortaKisim.Any(c => cur.IsCurveOverlap(c.StartPoint, out _, 1e-6)))
                             {
-                                if (!ortaKisim.Any(c => c.PointOnPolyLine(cur.StartPoint, 1e-6)))
+                                if (!ortaKisim.Any(c => c.IsCurveOverlap(cur.StartPoint, out _, 1e-6)))
                                 {
                                     ortaKisim.Add(cur);
                                 }

@@ -123,7 +123,7 @@ namespace SyneLin.Connections.Commands
             for (int i = 0; i < count; i++)
             {
                 var contour = pl.Region.Outline.Segments[i];
-                if (MathHelpers.DoubleEqual(dir, contour.GetEndPoint() - contour.GetStartPoint(), 1E-10))
+                if (MathHelpers.DoubleEqual(dir, contour.EndPoint.Subtract(contour.StartPoint), 1E-10))
                 {
                     idx1 = i;
                     break;
@@ -134,7 +134,7 @@ namespace SyneLin.Connections.Commands
             for (int i = count - 1; i >= 0; i--)
             {
                 var contour = pl.Region.Outline.Segments[i];
-                if (MathHelpers.DoubleEqual(dir, contour.GetEndPoint() - contour.GetStartPoint(), 1E-10))
+                if (MathHelpers.DoubleEqual(dir, contour.EndPoint.Subtract(contour.StartPoint), 1E-10))
                 {
                     idx2 = i;
                     return;

@@ -404,7 +404,7 @@ namespace SyneLin.Connections.Commands
         cb.Material = cC;
       }
 
-      Rect rect = GeomOperation.ConvertTo2D(plate.Region.Outline, plate.LCS).BoundingRect;
+      Rect rect = GeomOperation.ConvertTo2D(plate.Region.Outline, plate.LCS).Bounds;
       IConnectedBeam connectedBeam = plate.Assembly as IConnectedBeam;
       if (connectedBeam != null && !connectedBeam.IsNode())
       {

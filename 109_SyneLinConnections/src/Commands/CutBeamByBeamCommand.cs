@@ -379,7 +379,7 @@ namespace SyneLin.Connections.Commands
 			// A point moved 0.1 along the member's local x axis and projected back onto the plane
 			// gives an in-plane x direction for the plate's coordinate system.
 			IPoint3D centerlinePoint = cuttingPlane.GetPoint().ToIPoint3D();
-			vectorWithOffset.Set(modifiedMember.LCS.GetAxisX());
+			vectorWithOffset.Set(modifiedMember.LCS.AxisX);
 			vectorWithOffset = vectorWithOffset * 0.1;
 			centerlinePoint.Translate(vectorWithOffset);
 			StraightLine sl = new StraightLine { Point = centerlinePoint.GetPoint(), Direction = cuttingPlane.GetNormal() };

@@ -110,7 +110,7 @@ namespace SyneLin.Connections.Commands
 
                     Region3D newGeometry = isOutsideRegion ? clipInfo.Item1[0].Item1 : clipInfo.Item2[0].Item1;
 
-                    if (region.OpeningsCount > 0)
+                    if (region.Openings.Count > 0)
                     {
                         foreach (var hole in region.Openings)
                         {

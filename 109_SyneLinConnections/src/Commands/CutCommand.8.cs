@@ -57,8 +57,8 @@ namespace SyneLin.Connections.Commands
 
                 // The local X and Y of the projected points give the 2D outline in the beam
                 // cross-section.
-                startPoint = beam.LCS.GlobalToLocal(startPoint);
-                endPoint = beam.LCS.GlobalToLocal(endPoint);
+                startPoint = beam.LCS.TransformToLCS(startPoint);
+                endPoint = beam.LCS.TransformToLCS(endPoint);
 
                 // The outline is closed and holds one start point and one segment to the end
                 // point, so it is a single cutting edge.
@@ -128,8 +128,8 @@ namespace SyneLin.Connections.Commands
                     var point1 = newPoints[0];
                     var point2 = newPoints[1];
 
-                    point1 = beam.LCS.GlobalToLocal(point1);
-                    point2 = beam.LCS.GlobalToLocal(point2);
+                    point1 = beam.LCS.TransformToLCS(point1);
+                    point2 = beam.LCS.TransformToLCS(point2);
 
                     LineSegment2D line = new Point(point2.X, point2.Y).ToLineSegment();
 

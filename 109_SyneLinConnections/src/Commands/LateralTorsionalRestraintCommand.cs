@@ -112,9 +112,9 @@ namespace SyneLin.Connections.Commands
 			bool forceByCoordinateSystem = p.ForceByCoordinateSystem;
 
 			var boundingBox = plate.GetBoundingBox();
-			var bbBottomPoint = boundingBox.BottomPoint;
+			var bbBottomPoint = boundingBox.LowerPoint;
 			var bbWidth = boundingBox.Width;
-			var bbDepth = boundingBox.Depth;
+			var bbDepth = boundingBox.Length;
 
 			IPolyLine3D boundingPolyLine;
 			IPoint3D polypointStart, polypointRestraintAxis1, polypointRestraintAxis2;
@@ -123,7 +123,7 @@ namespace SyneLin.Connections.Commands
 			if (beam.IsStraight() && !beam.HasFixedEnds())
 			{
 				var bbStartPoint = plate.LCS.TransformToGCS(bbBottomPoint).ToWindowsPoint();
-				var bbEndPoint = plate.LCS.TransformToGCS(boundingBox.MaxPoint).ToWindowsPoint();
+				var bbEndPoint = plate.LCS.TransformToGCS(boundingBox.UpperPoint).ToWindowsPoint();
 
 				IPoint3D intersectionPoint = (Point3D)(ModelUtils.GetMidPoint(ref bbStartPoint, ref bbEndPoint));
 				{

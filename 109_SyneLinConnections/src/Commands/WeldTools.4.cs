@@ -147,9 +147,9 @@ namespace SyneLin.Connections.Commands
 		/// </summary>
 		private static IEnumerable<IPolygon2D> BuildClipPolygons(Point3D startPoint, Point3D endPoint, IPlate firstPlate, IPlate secondPlate)
 		{
-			IPolyLine2D firstPlateBorder = firstPlate.LCS.GetPolyLineRepresentation(firstPlate.Geometry.Outline);
+			IPolyLine2D firstPlateBorder = GeomOperation.ConvertTo2D(firstPlate.Geometry.Outline, firstPlate.LCS);
 			var co = new OffsetController(5, 100000000, false);
-			double angle = (firstPlate.LCS.AxisZ.Angle(secondPlate.LCS.AxisZ));
+			double angle = (GeomOperation.GetAngle(firstPlate.LCS.AxisZ, secondPlate.LCS.AxisZ));
 			double x = 0.0005+ secondPlate.Thickness / 2 * Math.Sin(angle);
 			var offsettedCABorder = co.OffsetPolyLine
 			(firstPlateBorder,
@@ -161,7 +161,7 @@ namespace SyneLin.Connections.Commands
 			LineSegment3D lineSegment = new LineSegment3D(startPoint.ToIndoPoint3D(),
 				endPoint.ToIndoPoint3D());
 			ISegment2D lineOnPlane = GeomOperation.ConvertTo2D(lineSegment, firstPlate.LCS);
-			var startPointOnPlane = firstPlate.LCS.FromGlobal(lineSegment.StartPoint);
+			var startPointOnPlane = firstPlate.LCS.TransformToLCS(lineSegment.StartPoint);
 			System.Windows.Point onBorderStartPoint = new System.Windows.Point(startPointOnPlane.X, startPointOnPlane.Y);
 			PolyLine2D onBorderStartPointCreator = new PolyLine2D();
 			// The segment becomes an open polyline starting at the local start point, so Clipper

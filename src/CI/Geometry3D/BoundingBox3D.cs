@@ -100,6 +100,9 @@ namespace CI.Geometry3D
 		/// <summary>The corner with the least coordinates (<see cref="MinimumValue"/>).</summary>
 		public Point3D LowerPoint => MinimumValue;
 
+		/// <summary>The middle of the box.</summary>
+		public Point3D Center() => new Point3D((MinimumValue.X + MaximumValue.X) / 2, (MinimumValue.Y + MaximumValue.Y) / 2, (MinimumValue.Z + MaximumValue.Z) / 2);
+
 		/// <summary>Grows the box to hold the points of <paramref name="polyline"/> (arcs by their start, middle and end).</summary>
 		public void Inflate(IPolyLine3D polyline)
 		{

@@ -365,6 +365,19 @@ namespace CI.Geometry3D
 			}
 		}
 
+		/// <summary>Maps the outline and openings of a region given in <paramref name="lcs"/> to global coordinates, in place.</summary>
+		public static void UpdateRegion(IMatrix44 lcs, IRegion3D region)
+		{
+			TransformToGCS(lcs, region.Outline);
+			foreach (IPolyLine3D opening in region.Openings)
+			{
+				TransformToGCS(lcs, opening);
+			}
+		}
+
+		/// <summary>A global <paramref name="plane"/> expressed in <paramref name="lcs"/>.</summary>
+		public static Plane3D ToLocal(this IMatrix44 lcs, Plane3D plane) => new Plane3D(lcs.TransformToLCS(plane.PointOnPlane), lcs.TransformToLCS(plane.NormalVector));
+
 		/// <summary>The polyline in the XY plane of <paramref name="lcs"/> (local Z dropped).</summary>
 		public static IPolyLine2D ConvertTo2D(IPolyLine3D polyline, IMatrix44 lcs)
 		{

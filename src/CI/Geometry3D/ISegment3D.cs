@@ -17,5 +17,8 @@ namespace CI.Geometry3D
 
 		/// <summary>Adds where the plane through <paramref name="pointOnPlane"/> with <paramref name="normal"/> crosses the segment to <paramref name="intersections"/>; false when it does not within <paramref name="tolerance"/>.</summary>
 		bool GetPlaneIntersection(Vector3D normal, IPoint3D pointOnPlane, ref List<PlaneIntersectionOperation.PlaneIntersection> intersections, double tolerance);
+
+		/// <summary>Sets <paramref name="relativePosition"/> to where the perpendicular from <paramref name="point"/> meets the segment (0 start, 1 end, outside 0..1 beyond its ends).</summary>
+		bool GetPerpendigularAt(IPoint3D point, ref double relativePosition);
 	}
 }

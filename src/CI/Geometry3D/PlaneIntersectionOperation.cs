@@ -21,6 +21,9 @@ namespace CI.Geometry3D
 			public double Parameter { get; private set; }
 
 			public void SetParameter(double parameter) => Parameter = parameter;
+
+			/// <summary>The crossing point; null when the plane misses the polyline.</summary>
+			public IPoint3D Intersection { get; set; }
 		}
 
 		/// <summary>
@@ -45,6 +48,7 @@ namespace CI.Geometry3D
 				if (System.Math.Abs(ds) <= tolerance)
 				{
 					intersection.SetParameter(run / total);
+					intersection.Intersection = segment.StartPoint;
 					return true;
 				}
 
@@ -66,6 +70,7 @@ namespace CI.Geometry3D
 					}
 
 					intersection.SetParameter((run + length * (lo + hi) / 2) / total);
+					intersection.Intersection = GeomOperation.GetPointOnSegment(segment, (lo + hi) / 2);
 					return true;
 				}
 

@@ -58,5 +58,8 @@ namespace CI.Geometry3D
 			intersections.Add(intersection);
 			return true;
 		}
+
+		/// <summary>Sets <paramref name="relativePosition"/> to where the perpendicular from <paramref name="point"/> meets the segment (0 start, 1 end, outside 0..1 beyond its ends).</summary>
+		public bool GetPerpendigularAt(IPoint3D point, ref double relativePosition) => GeomOperation.GetRelativePosition(this, point, out relativePosition, 0, double.MaxValue, true);
 	}
 }

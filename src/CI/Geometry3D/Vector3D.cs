@@ -74,6 +74,8 @@ namespace CI.Geometry3D
 			DirectionZ = z;
 		}
 
+		public void Set(Vector3D source) => Set(source.DirectionX, source.DirectionY, source.DirectionZ);
+
 		public static double DotProduct(Vector3D a, Vector3D b) => a | b;
 
 		public static double Dot(Vector3D a, Vector3D b) => a | b;

@@ -88,11 +88,11 @@ namespace SyneLin.DRDesign {
         internal static CI.Geometry2D.IPolyLine2D CreateCenteredPolyLine2D(double light, bool isCenter, double arcRadial = 5d, bool isCorrect = false) {
             // A size within 0.001 of zero yields null rather than a degenerate polygon, so callers
             // must handle null.
-            if (light.IsNotEqual(0d, 0.001)) {
+            if (!light.IsEqual(0d, 0.001)) {
                 double correct = isCenter ? light / 2 : 0d;
                 // light is passed halved, e.g. 10 becomes 5. With isCenter the result is then
                 // shifted by light/2 on both axes, 5 and 5 for light 10.
-                CI.Geometry2D.IPolyLine2D poly = CreateRegularPolygon(light.DivideBy2(), arcRadial).ToPolyLine2D();
+                CI.Geometry2D.IPolyLine2D poly = CreateRegularPolygon(light / 2, arcRadial).ToPolyLine2D();
                 if (isCorrect) {
                     Matrix matrix = new Matrix();
                     // With isCorrect, the polygon is turned by half of arcRadial in degrees, 2.5

@@ -1,3 +1,4 @@
+using CI;
 using CI.Common;
 using CI.VelsadexAdapter;
 
@@ -93,11 +94,11 @@ namespace SyneLin.DRDesign
                 // When a bar pokes out of the member at either end, the offset is capped at 0.1 so
                 // the bar end is not pushed far outside the member, e.g. an offset of 0.3 becomes
                 // 0.1, while 0.05 stays 0.05.
-                double itemOffset = !reinfOffset.IsNaN() && (startsOutOfMember || endsOutOfMember) ? Math.Min(0.1, reinfOffset) : reinfOffset;
+                double itemOffset = !double.IsNaN(reinfOffset) && (startsOutOfMember || endsOutOfMember) ? Math.Min(0.1, reinfOffset) : reinfOffset;
 
                 // Only a near-zero offset (within 0.001) can produce the zero-length case tested
                 // below.
-                if (!itemOffset.IsNaN() && itemOffset.AlmostEqual(0, 0.001))
+                if (!double.IsNaN(itemOffset) && itemOffset.IsEqual(0, 0.001))
                 {
                     // A line as long as the near-zero offset has no usable length, so instead of a
                     // bar an issue is recorded for it.

@@ -492,7 +492,7 @@ namespace PrideZa.OpenModelLink
             // The plane is intersected with the member's axis line, from the end point along the
             // end-to-start direction. The plane here uses the absolute plane point, not the one
             // shifted by the connection point used for the work plane.
-            Point3D intersection = Plane3DExtensions.GetIntersection(plane, lineEnd.ToMediaPoint(), (lineStart - lineEnd).ToMediaVector());
+            Point3D intersection = plane.GetIntersection(lineEnd.ToMediaPoint(), (lineStart - lineEnd).ToMediaVector());
 
             var dist = ((GeomOperation.ToIndoPoint3D(intersection) as CI.Geometry3D.Point3D) - lineStart).ToMediaVector().Length;
             var dist2 = ((GeomOperation.ToIndoPoint3D(intersection) as CI.Geometry3D.Point3D) - lineEnd).ToMediaVector().Length;

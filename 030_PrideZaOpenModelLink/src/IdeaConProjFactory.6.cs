@@ -438,7 +438,7 @@ namespace PrideZa.OpenModelLink
             System.Windows.Media.Media3D.Point3D PointB)
         {
             CI.Geometry3D.Matrix44 matrix = new CI.Geometry3D.Matrix44(CI.Geometry3D.GeomOperation.ToMediaPoint(
-                new CI.Geometry3D.Point3D(relPlate.Plate.Origin.X, relPlate.Plate.Origin.Y, relPlate.Plate.Origin.Z) - (CI.Geometry3D.Point3D)CI.Geometry3D.GeomOperation.ToIndoPoint3D(MainConnectionPoint)), 
+                new CI.Geometry3D.Point3D(relPlate.Plate.Origin.X, relPlate.Plate.Origin.Y, relPlate.Plate.Origin.Z) - new CI.Geometry3D.Vector3D(CI.Geometry3D.GeomOperation.ToIndoPoint3D(MainConnectionPoint))), 
                     new CI.Geometry3D.Vector3D(relPlate.Plate.AxisX.X, relPlate.Plate.AxisX.Y, relPlate.Plate.AxisX.Z),
                     new CI.Geometry3D.Vector3D(relPlate.Plate.AxisY.X, relPlate.Plate.AxisY.Y, relPlate.Plate.AxisY.Z),
                     new CI.Geometry3D.Vector3D(relPlate.Plate.AxisZ.X, relPlate.Plate.AxisZ.Y, relPlate.Plate.AxisZ.Z)

@@ -222,7 +222,7 @@ namespace PrideZa.OpenModelLink
             // segments is kept.
             if (!region.Outline.Segments.TrueForAll(s => s.Type == SegmentType.Arc || s.Type == SegmentType.Line))
             {
-                CI.Geometry2D.ClipperController clipperController = new CI.Geometry2D.ClipperController(5);
+                CI.Geometry2D.ClipperController clipperController = new CI.Geometry2D.ClipperController(5, 1e+08);
 
                 var geometryRegion = Geometry2DConvertor.Convert(region);
                 var simplifyRegion = clipperController.Simplify(geometryRegion, 5);

@@ -109,7 +109,7 @@ namespace PrideZa.SMember
             // stands at the selected connection.
             builderParam.UsedPriorities = usedIds;
             SteelStructureModel model = setup.ModelBuilder.Build(project, source.StructureData, source.StructureData.GetModel(), source.StructureData.Settings, builderParam) as SteelStructureModel;
-            IMemberInSubstructureModel thisMemberInModel = model.Geometry.MembersInSubstructure.FirstOrDefault(a => a.DesignMember.GetId() == desMemberId);
+            IMemberInSubstructureModel thisMemberInModel = model.Geometry.MembersInSubstructure.FirstOrDefault(a => a.DesignMember.Id == desMemberId);
             ConnectionScriptEngine connectionScriptEngine = new ConnectionScriptEngine(context, thisMemberInModel);
             try
             {

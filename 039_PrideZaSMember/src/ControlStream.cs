@@ -48,7 +48,7 @@ namespace PrideZa.SMember
             if (substructureToShow != null)
             {
                 // get the members in the substructure and show them
-                foreach (IMemberInSubstructureModel memberInSubstructureModel in substructureToShow.GetItems())
+                foreach (IMemberInSubstructureModel memberInSubstructureModel in substructureToShow.MembersInSubstructure)
                 {
                     // get the connection objects (plates) and show them
                     foreach (IConnectionPart item in memberInSubstructureModel.Parts.Values)

@@ -27,7 +27,7 @@ namespace PrideZa.SMember
 
             if (source.Model is ISteelStructureModel steelModel)
             {
-                foreach (IConnInSubstructModel connection in steelModel.Substructure.ConnectionsInSubstructure)
+                foreach (IConnInSubstructModel connection in steelModel.Geometry.Connections)
                 {
                     // A box is added only when a connection has no beams, no plates and no
                     // operations; any one of these is enough to skip it.

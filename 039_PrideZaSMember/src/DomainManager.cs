@@ -57,7 +57,7 @@ namespace PrideZa.SMember
 			{
 				// In a solid analysis, members that already belong to the current substructure
 				// geometry are skipped here.
-				if (source.ModelType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.GetStructureMember() == meberModel.DesignMember.GetStructureMember()))
+				if (source.ModelType == StructureModelType.Solid && currentSc.Geometry.GeometricMembers.Any(dms => dms.DesignMember == meberModel.DesignMember.DesignMember))
 				{
 					continue;
 				}
@@ -89,7 +89,7 @@ namespace PrideZa.SMember
 
 						if (!drawImplicitMembers)
 						{
-							foreach (IMember1D mem1d in meberModel.DesignMember.GetStructureMember().Members)
+							foreach (IMember1D mem1d in meberModel.DesignMember.DesignMember.Members)
 							{
 								target.AddModelItemToDesigner(mem1d);
 								cache.Add(mem1d);
@@ -276,7 +276,7 @@ namespace PrideZa.SMember
 							triangles.Add(anIndexTriangle);
 						}
 
-						IMemberInSubstructureModel memberModel = connection.Geometry.MembersInSubstructure.FirstOrDefault(mism => mism.DesignMember.GetID() == dms.GetID());
+						IMemberInSubstructureModel memberModel = connection.Geometry.MembersInSubstructure.FirstOrDefault(mism => mism.DesignMember.Id == dms.Id);
 						SurfaceMesh surface = new SurfaceMesh(0);
 						surface.IndexTriangles = triangles;
 						surface.Points = points;

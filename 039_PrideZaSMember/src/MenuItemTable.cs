@@ -121,7 +121,7 @@ namespace PrideZa.SMember
 							continue;
 						}
 
-						foreach (IModelItem obj in memberQC.DesignMember.Items)
+						foreach (IModelItem obj in memberQC.DesignMember.Members)
 						{
 							var member = (IMember1D)obj;
 							double memberLength = member.Geometry.Length;
@@ -372,7 +372,7 @@ namespace PrideZa.SMember
 					var subStructureGeometry = subStructure.GetSubStructureGeometry();
 					foreach (IDesignMemberInSubStructure designMember in subStructureGeometry.DesignMembers.Concat(subStructureGeometry.ConnectedMembers))
 					{
-						foreach (IModelItem obj in designMember.DesignMember.Items)
+						foreach (IModelItem obj in designMember.DesignMember.Members)
 						{
 							var member = (IMember1D)obj;
 							double memberLength = member.Geometry.Length;
@@ -555,7 +555,7 @@ namespace PrideZa.SMember
 			var subStructureGeometry = subStructure.GetSubStructureGeometry();
 			foreach (IDesignMemberInSubStructure currentMemb in subStructureGeometry.DesignMembers.Concat(subStructureGeometry.ConnectedMembers))
 			{
-				var memberItems = currentMemb.DesignMember.Items;
+				var memberItems = currentMemb.DesignMember.Members;
 				IList<IPolyLine3D> memberCrossSections = new List<IPolyLine3D>(memberItems.Count);
 				IList<DeformedMemberVM.Section> sections = new List<DeformedMemberVM.Section>();
 				IList<ResultsOnSurfaceMeshVM> toResults = new List<ResultsOnSurfaceMeshVM>();

@@ -66,7 +66,7 @@ namespace PrideZa.SMember
 			{
 				return;
 			}
-			foreach (IMemberInSubstructureModel item2 in model2.Substructure.Members)
+			foreach (IMemberInSubstructureModel item2 in model2.Geometry.MembersInSubstructure)
 			{
 				IList<IPointSupportNode> availabilityInfo;
 				if ((availabilityInfo = SupportHelper.GetPointSupports(item2, model2.Substructure.Geometry.PointSupports)) == null)
@@ -93,7 +93,7 @@ namespace PrideZa.SMember
 				{
 					// Solid blocks are drawn only when the first component of the beam section is
 					// concrete.
-					if (beam.CrossSection.Component.Components[0].Material is IMatConcrete)
+					if (beam.CrossSection.Components.Items[0].Material is IMatConcrete)
 					{
 						foreach (ISolidBlock item3 in beam.Solids)
 						{
@@ -102,7 +102,7 @@ namespace PrideZa.SMember
 						}
 					}
 				}
-				IPolyLine3D symbolPolyline = item2.DesignMember.Polyline;
+				IPolyLine3D symbolPolyline = item2.DesignMember.Axis;
 				if (source.ModelType != (StructureModelType)2)
 				{
 					double delta = 0.0;

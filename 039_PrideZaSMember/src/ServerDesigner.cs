@@ -331,12 +331,12 @@ namespace PrideZa.SMember
 			// support rows.
 			if ((rigidMembers != null && rigidMembers.Any()) && cancelHandle)
 			{
-				IEnumerable<IPoint3D> rigidMembersConnPoints = rigidMembers.Select(m => m.ConnectionPoints).Collect(points => points.Select(p => p.Point));
+				IEnumerable<IPoint3D> rigidMembersConnPoints = rigidMembers.Select(m => m.ConnectionPoints).Collect(points => points.Select(p => p.Center));
 
 				// When a member has no connection points, null is searched for, which finds
 				// nothing, so no start row is added.
-				bool startConnected = rigidMembersConnPoints.Contains(member.ConnectionPoints?.First().Point);
-				bool endConnected = rigidMembersConnPoints.Contains(member.ConnectionPoints?.Last().Point);
+				bool startConnected = rigidMembersConnPoints.Contains(member.ConnectionPoints?.First().Center);
+				bool endConnected = rigidMembersConnPoints.Contains(member.ConnectionPoints?.Last().Center);
 
 				if (startConnected)
 				{

@@ -119,7 +119,7 @@ namespace PrideZa.SMember
                                         continue;
                                     }
 
-                                    foreach (IRebarStirrupPattern pattern in rebarStirrupGroup.StirrupLayout.Distribution.Patterns)
+                                    foreach (IRebarStirrupPattern pattern in rebarStirrupGroup.Stirrups.Patterns)
                                     {
                                         // The found flags are not checked, so a position off the
                                         // segment still adds the points as they were first
@@ -148,7 +148,7 @@ namespace PrideZa.SMember
                             // Elements of every earlier member without span sectioning are still
                             // in this line, so the length and parameters cover all of them so far.
                             double stirrupLength = stirrupLine.Length;
-                            foreach (IRebarStirrupPattern pattern in rebarStirrupGroup.StirrupLayout.Distribution.Patterns)
+                            foreach (IRebarStirrupPattern pattern in rebarStirrupGroup.Stirrups.Patterns)
                             {
                                 IPoint3D point0 = stirrupLine.GetPointOnPolyLine(pattern.IsRelative ? pattern.Start : pattern.Start / stirrupLength);
                                 IPoint3D point1 = stirrupLine.GetPointOnPolyLine(pattern.IsRelative ? pattern.End : pattern.End / stirrupLength);

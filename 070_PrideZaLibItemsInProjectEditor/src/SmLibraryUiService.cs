@@ -63,7 +63,7 @@ public class SmLibraryUiService : ILibraryUiService
 		// Works on a copy of the injected creator, so the property grids built here never share
 		// state with the caller's creator.
 		_creator = creator.Copy();
-		_getMprlElement = new MprlManager();
+		_getMprlElement = MprlManager.CreateInstance();
 		_cssPresentationService = new CssPresentationService(_getMprlElement);
 		_cssInfoFactory2 = new CssInfoFactory2(_getMprlElement);
 		_cssModelFactory = new CssModelFactory(new CssRefResolver(_getMprlElement, userMprlDatabaseService));

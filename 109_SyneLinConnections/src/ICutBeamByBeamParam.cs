@@ -7,7 +7,7 @@ namespace SyneLin.Connections
 	/// Cuts a beam by another part; it carries the same members as ICutBeamParam except the CutPart
 	/// pair.
 	/// </summary>
-	public interface ICutBeamByBeamParam
+	public partial interface ICutBeamByBeamParam
 	{
 		int OperationId { get; }
 

@@ -174,7 +174,7 @@ namespace StructuralModelTools
         // csharpier-ignore
         public static double AngleBetweenTwoVectors(Vector3D u, Vector3D v)
         {
-            double dp = u.DotProduct(v);
+            double dp = u.Dot(v);
             // Rounding can push the dot product of unit vectors just past ±1, and Acos would then
             // return NaN. The result lies in [0, π] and is an angle only when u and v are unit
             // length.
@@ -244,7 +244,7 @@ namespace StructuralModelTools
 
             // The test scales with the normal's length, so the zero tolerance is exact only for a
             // unit normal.
-            if (ModelPointCoordinates.IsZero(pointVector.DotProduct(planeNormal)))
+            if (ModelPointCoordinates.IsZero(pointVector.Dot(planeNormal)))
             {
                 pointLiesOnPlane = true;
             }
@@ -285,11 +285,11 @@ namespace StructuralModelTools
                         // The tangent is the segment's local X axis at the span position of the
                         // hit.
                         Vector3D cornerTangent = lcs.AxisX;
-                        intersectionTangent.SetX(cornerTangent.GetX());
+                        intersectionTangent.DirectionX = cornerTangent.DirectionX;
                         cornerTangent = lcs.AxisX;
-                        intersectionTangent.SetY(cornerTangent.GetY());
+                        intersectionTangent.DirectionY = cornerTangent.DirectionY;
                         cornerTangent = lcs.AxisX;
-                        intersectionTangent.SetZ(cornerTangent.GetZ());
+                        intersectionTangent.DirectionZ = cornerTangent.DirectionZ;
                     }
                 }
             }
@@ -428,9 +428,9 @@ namespace StructuralModelTools
                 return;
             }
 
-            rebarPoint.SetX(rebarPoint.GetX() + translation.GetX());
-            rebarPoint.SetY(rebarPoint.GetY() + translation.GetY());
-            rebarPoint.SetZ(rebarPoint.GetZ() + translation.GetZ());
+            rebarPoint.SetX(rebarPoint.GetX() + translation.DirectionX);
+            rebarPoint.SetY(rebarPoint.GetY() + translation.DirectionY);
+            rebarPoint.SetZ(rebarPoint.GetZ() + translation.DirectionZ);
         }
 
         public static void TransformRebarShapeToLCS(GALVENO.StructModel.Structure.IRebarShape rebarshape, IMatrix44 lcs)

@@ -71,6 +71,31 @@ namespace Tests.ConModeler
             Assert.Throws<ArgumentNullException>(() => ToModel.BoltGridDataConverter.ConvertFromLibData(null, library));
         }
 
+        private sealed class Assemblies : IDataContractBoltAssemblyProvider
+        {
+            public BoltAssemblyOpCmdProp GetBoltAssembly(PrideZa.DataModel.Connection.Fasteners.BoltAssembly boltAssembly) => new BoltAssemblyOpCmdProp { Id = boltAssembly.OriginalId };
+        }
+
+        // a grid written to a command reads back the same: the writer stores each shear transfer as the reader maps it
+        [Fact]
+        public void BoltGridRoundTripsThroughTheCommandData()
+        {
+            var library = new LibraryDataMock();
+            foreach (BoltShearType shear in new[] { BoltShearType.InBasicMaterial, BoltShearType.InBolts })
+            {
+                BoltGridData grid = ToModel.BoltGridDataConverter.ConvertFromLibData(BoltGridLib(shear), library);
+                var lib = new LibItemData();
+
+                ToLib.BoltGridDataConverter.ConvertToLibData(grid, lib, new Assemblies(), PrideZa.DataModel.Connection.Enums.OriginDimensions.Center);
+                BoltGridData back = ToModel.BoltGridDataConverter.ConvertFromLibData(lib, library);
+
+                Assert.Equal(shear.ToString(), lib.ReadEnum(423));
+                Assert.Equal(grid.ShearForceTransfer, back.ShearForceTransfer);
+                Assert.Equal(7, back.BoltAssembly.OriginalId);
+                Assert.Equal(new[] { 0.04, 0.08 }, back.TopLayers.Values[1].Select(v => v.Value));
+            }
+        }
+
         // a plate written to a command (material 150, thickness 151) reads back as the same grade and thickness
         [Fact]
         public void PlateRoundTripsThroughTheCommandData()

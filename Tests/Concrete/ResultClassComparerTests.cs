@@ -93,6 +93,7 @@ namespace Tests.Concrete
 
         private sealed class Member : IMember1D
         {
+            public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSection => null;
             public Guid ContainerID => Guid.Empty;
             public int Id { get; set; }
             public string Name { get; set; }

@@ -12,6 +12,10 @@ namespace Tests.Connections
     {
         private class Material : IMaterial
         {
+            public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+            public double RotationMassDensity => 0;
+            public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public void SetMaterialName(string name) { }
             public int Id => 1;
             public string Name { get; set; }
             public double E => 210e9;

@@ -21,6 +21,10 @@ namespace Tests.GapReview
 	{
 		private sealed class Mat : ElementBase, IMaterial
 		{
+			public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+			public double RotationMassDensity => 0;
+			public void SetIsCustomMaterial(bool isCustomMaterial) { }
+			public void SetMaterialName(string name) { }
 			public double E => 210e9;
 			public double Poisson => 0.3;
 		}

@@ -59,6 +59,8 @@ namespace Tests.Programs
 
 		private sealed class Element : IElement1D
 		{
+			public double RotationY => 0;
+			public double RotationZ => 0;
 			public Guid ContainerID => Guid.Empty;
 			public int Id { get; set; }
 			public string Name { get; set; }
@@ -81,6 +83,7 @@ namespace Tests.Programs
 
 		private sealed class Member : IMember1D
 		{
+			public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSection => null;
 			public Guid ContainerID => Guid.Empty;
 			public int Id { get; set; }
 			public string Name { get; set; }

@@ -19,6 +19,10 @@ namespace Tests.Report
     {
         private sealed class Steel : IMaterial
         {
+            public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+            public double RotationMassDensity => 0;
+            public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public void SetMaterialName(string name) { }
             public int Id => 1;
             public string Name => "S355";
             public double E => 210e9;

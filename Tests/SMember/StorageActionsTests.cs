@@ -22,6 +22,10 @@ namespace Tests.SMember
     {
         private sealed class Steel : IMaterial
         {
+            public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+            public double RotationMassDensity => 0;
+            public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public void SetMaterialName(string name) { }
             public int Id { get; set; }
             public string Name => "S" + Id;
             public double E => 210e9;
@@ -67,6 +71,8 @@ namespace Tests.SMember
 
         private sealed class Element : IElement1D
         {
+            public double RotationY => 0;
+            public double RotationZ => 0;
             public Guid ContainerID => Guid.Empty;
             public int Id { get; set; }
             public string Name { get; set; }

@@ -12,6 +12,10 @@ namespace Tests.SteelChecks
     {
         private sealed class Steel : IMatSteelECEN
         {
+            public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+            public double RotationMassDensity => 0;
+            public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public void SetMaterialName(string name) { }
             public int Id => 1;
             public string Name => "S235";
             public double E => 210e9;

@@ -19,6 +19,10 @@ namespace Tests.StructuralModel
     {
         private sealed class Mat : IMaterial, IModelItem
         {
+            public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
+            public double RotationMassDensity => 0;
+            public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public void SetMaterialName(string name) { }
             public System.Guid ContainerID => System.Guid.Empty;
             public int Id { get; set; }
             public string Name { get; set; }

@@ -12,6 +12,8 @@ namespace Tests.StructuralModel
     {
         private sealed class Element : IElement1D
         {
+            public double RotationY => 0;
+            public double RotationZ => 0;
             public Guid ContainerID => Guid.Empty;
             public int Id { get; set; }
             public string Name { get; set; }
@@ -34,6 +36,7 @@ namespace Tests.StructuralModel
 
         private sealed class Member : IMember1D
         {
+            public GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSection => null;
             public Guid ContainerID => Guid.Empty;
             public int Id { get; set; }
             public string Name { get; set; }

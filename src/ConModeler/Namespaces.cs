@@ -8,3 +8,10 @@ namespace ConModeler.ConnectionPlugIn.ViewModel { }
 namespace ConModeler.ConnectionPlugIn.View.Details.Results { }
 namespace ConModeler.ConnectionPlugIn.Details.AUS.Results { }
 namespace ConModeler.CheckerPart.RS { }
+namespace ConModeler.Com { }
+namespace ConModeler.ConnectionPlugIn.Export { }
+namespace ConModeler.ConnectionPlugIn.Services { }
+namespace ConModeler.ConnectionPlugIn.Services.Contracts { }
+namespace ConModeler.DataProviderService.RelatedToCHN { }
+namespace ConModeler.OperationView.CommandCompensateProgressPlugIn { }
+namespace ConModeler.OperationView.Common { }

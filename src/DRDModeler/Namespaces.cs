@@ -14,3 +14,5 @@ namespace DRDModeler.SLSDesign { }
 namespace DRDModeler.SignalService { }
 namespace DRDModeler.SolutionSetting { }
 namespace DRDModeler.ToolboxImplementation { }
+namespace DRDModeler.DRDPlugIn.Design.Loads.Wrapper { }
+namespace DRDModeler.DRDPlugIn.Design.Wrapper.Geometry { }

@@ -61,3 +61,4 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResults { }
 namespace GALVENO.UI.Services.Nonconformities { }
 namespace GALVENO.UI.Setups { }
 namespace GALVENO.UI.Controls { }
+namespace GALVENO.UI.Windows { }

@@ -103,3 +103,6 @@ namespace StructuralModelTools.Utils { }
 namespace StructuralTools.Common { }
 namespace SyneLin.MprlService { }
 namespace Fastest2Draw { }
+namespace StructuralModelTools.API { }
+namespace StructuralModelTools.Creator.ResultsToSMCreator { }
+namespace StructuralModelTools.Managers { }

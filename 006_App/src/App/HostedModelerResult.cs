@@ -32,6 +32,9 @@ namespace App
             /// </summary>
             Failed = 4,
             Empty = 5,
+            Cancelled = 6,
+            Completed = 7,
+            Completed2 = 8,
         }
     }
 }

@@ -73,7 +73,7 @@ namespace SyneLin.DRDesign.Commands
                                 double u = polyLine.GetParameterByDistanceNormalized(item.Point.Location, 1e-5);
 
 
-                                if (polyLine.GetPositionAtParameter(u, out System.Windows.Vector T))
+                                if (polyLine.TangentAtLength(u * polyLine.Length, out System.Windows.Vector T))
                                 {
                                     double angle = Vector.AngleBetween(new System.Windows.Vector(1.0,0.0), T);
 

@@ -119,7 +119,7 @@ namespace SyneLin.DRDesign.Commands
             Point point = default;
             Vector tangent = default;
             bool flag;
-            if (!polyline.GetPointOnPolyLine(position, ref point) || !polyline.TangentAtLength(position, out tangent))
+            if (!polyline.GetConnectionPoint(position, ref point) || !polyline.TangentAtLength(position, out tangent))
             {
                 intersectionPoint = default(Point);
                 flag = false;

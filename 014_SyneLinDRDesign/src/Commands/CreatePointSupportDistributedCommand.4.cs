@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using CI.Math;
@@ -180,8 +181,8 @@ namespace SyneLin.DRDesign.Commands
                 {
                     foreach (var point in polygon)
                     {
-                        if (point.AlmostEquals(extendedHull[0], 1e-05)) top = true;
-                        if (point.AlmostEquals(extendedHull[1], 1e-05)) bottom = true;
+                        if (point.IsEqual(extendedHull[0], 1e-05)) top = true;
+                        if (point.IsEqual(extendedHull[1], 1e-05)) bottom = true;
 
                         // As with depth, the nearest non-zero vertex offset beyond the far edge
                         // caps halfWidth.

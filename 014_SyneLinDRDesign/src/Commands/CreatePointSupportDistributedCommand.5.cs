@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using ClipperLib;
@@ -228,7 +229,7 @@ namespace SyneLin.DRDesign.Commands
             for (var i = 0; i < 100; i++)
             {
                 var step = inward * (firstStep + spacing * i);
-                if (!step.Length.IsLessOrEqual(totalDepth - dimension, 1e-05))
+                if (!step.Length.IsLesserOrEqual(totalDepth - dimension, 1e-05))
                 {
                     break;
                 }
@@ -245,7 +246,7 @@ namespace SyneLin.DRDesign.Commands
             var endWidth = solid.Depth;
             // The width only grows towards the far end when the start is narrower than the solid.
             // It is capped at three times Width, at depth + startWidth and at the solid depth.
-            if (startWidth.IsLess(endWidth, 0.0001))
+            if (startWidth.IsLesser(endWidth, 0.0001))
             {
                 endWidth = Math.Min(parameters.Width * 3d, depth + startWidth);
                 endWidth = Math.Min(endWidth, solid.Depth);
@@ -342,7 +343,7 @@ namespace SyneLin.DRDesign.Commands
                 startWidth = Math.Min(parameters.Width, nearDepth);
                 scaledWidth = unit * startWidth;
                 endWidth = farDepth;
-                if (startWidth.IsLess(endWidth, 0.0001))
+                if (startWidth.IsLesser(endWidth, 0.0001))
                 {
                     endWidth = Math.Min(parameters.Width * 3d, depth + startWidth);
                     endWidth = Math.Min(endWidth, farDepth);

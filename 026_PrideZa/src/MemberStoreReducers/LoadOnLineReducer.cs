@@ -47,7 +47,7 @@ namespace MemberStoreReducers
             // Only the shallow copy is changed and put back, so the stored load case is replaced
             // rather than mutated in place.
             var newLoadCase = ModelItemHelper.CreateShallowCopy(oldLoadCase);
-            var loadsOnLine = newLoadCase.GetLoadsOnLine().ToList();
+            var loadsOnLine = newLoadCase.LoadsOnLine.ToList();
 
             switch (action)
             {

@@ -235,13 +235,13 @@ namespace ValroTra
 			}
 		}
 
-		private static IEnumerable<ConModeler.ConnectionPlugIn.BeamData> GetMembers(ConModeler.Data.ConDataContract contract) => contract.Connections.Values.SelectMany(conn => conn.MembersData.Values);
+		private static IEnumerable<ConModeler.ConnectionPlugIn.BeamData> GetMembers(ConModeler.Data.ConDataContract contract) => contract.Connections.Values.SelectMany(conn => conn.Beams.Values);
 
 		/// <summary>
 		/// Collects operations of one command kind, picked by its Guid, from every connection in
 		/// the contract.
 		/// </summary>
-		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetOperations(ConModeler.Data.ConDataContract contract, Guid operationGuid) => contract.Connections.Values.SelectMany(conn => conn.OperationsData.Values.Where(op => op.Guid == operationGuid));
+		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetOperations(ConModeler.Data.ConDataContract contract, Guid operationGuid) => contract.Connections.Values.SelectMany(conn => conn.OpCommands.Values.Where(op => op.CommandId == operationGuid));
 
 		private static IEnumerable<ConModeler.ConnectionPlugIn.OpCommandData> GetAddedMembers(ConModeler.Data.ConDataContract contract) => GetOperations(contract, SyneLin.Connections.ConnectionCmdTypes.AddedMemberCommandGuid);
 

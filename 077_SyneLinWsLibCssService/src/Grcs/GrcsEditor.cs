@@ -43,7 +43,7 @@ namespace SyneLin.WsLibCssService.Grcs
                         reinfSectionData = new GALVENO.Services.MemberData.Concrete.SIA.ReinfSectionDataSIA();
                         // Only the SIA branch stores newly created data on the section; the ISO
                         // branch uses its new object for this call only.
-                        reinfSection.SetAttribute(reinfSectionData); // new data
+                        reinfSection.AddAttribute(reinfSectionData); // new data
                     }
                     alternativeShearCss = (reinfSectionData as GALVENO.Services.MemberData.Concrete.SIA.IReinfSectionDataSIA).GetAlternativeData().Clone() as GALVENO.Services.MemberData.Concrete.IAlternativeShearCss;
                     alternativeTorsionCss = (reinfSectionData as GALVENO.Services.MemberData.Concrete.SIA.IReinfSectionDataSIA).GetAlternativeTorsionData().Clone() as GALVENO.Services.MemberData.Concrete.IAlternativeTorsionCss;

@@ -55,7 +55,7 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
 
             //Shear - Shear plane passes through the thread
             libData.WriteBool(422, boltGridData.ShearPlaneInThread);
-            // Any shear transfer other than Direct or Reverse throws before this value is written.
+            // A shear transfer outside the two values the reader maps (Friction, TensionShearInteraction) throws before this value is written.
             libData.WriteEnum(423, ConvertShearTransfer(boltGridData.ShearForceTransfer));
         }
 
@@ -96,8 +96,8 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
         {
             return shearTransfer switch
             {
-                BoltShearTransfer.Direct => BoltShearType.Direct,
-                BoltShearTransfer.Reverse => BoltShearType.Reverse,
+                BoltShearTransfer.Friction => BoltShearType.InBasicMaterial,
+                BoltShearTransfer.TensionShearInteraction => BoltShearType.InBolts,
                 _ => throw new ArgumentOutOfRangeException(nameof(shearTransfer), shearTransfer, null),
             };
         }

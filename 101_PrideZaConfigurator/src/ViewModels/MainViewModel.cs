@@ -231,7 +231,7 @@ namespace PrideZa.Configurator.ViewModels
                 // against the new storage.
                 ImmutableList<SelectedItem> itemList = state.SelectedItems.Select(i =>
                 {
-                    return new SelectedItem(i);
+                    return new SelectedItem(i.Id, i.Type, i.Name);
                 })
                 .ToImmutableList();
 

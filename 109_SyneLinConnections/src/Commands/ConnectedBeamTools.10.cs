@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Commands
 			List<Tuple<double, IPlate>> result = new List<Tuple<double, IPlate>>();
 			foreach (IPlate plate in allPlate)
 			{
-				Point3D plateStartPoint = plate.Plane.PointOnPlane(ref line);
+				Point3D plateStartPoint = plate.Plane.Intersection(ref line);
 
 				IntersectionResults intersection = IsPointInPolygon3d.IsInLine(plate.Region.Outline, plateStartPoint.ToIPoint3D(), 0.0001d, 0.0001d, false);
 				// A line parallel to the plate gives no single hit point, so such plates are
@@ -86,7 +86,7 @@ namespace SyneLin.Connections.Commands
 				for (int i = line.Count - 1; i >= 0; i--)
 				{
 					StraightLine lineItem = line[i];
-					Point3D plateEndPoint = plate.Plane.PointOnPlane(ref lineItem);
+					Point3D plateEndPoint = plate.Plane.Intersection(ref lineItem);
 
 					IntersectionResults intersectionEnd = IsPointInPolygon3d.IsInLine(plate.Region.Outline, plateEndPoint.ToIPoint3D(), 0.0001, 0.0001, false);
 
@@ -210,9 +210,9 @@ namespace SyneLin.Connections.Commands
 			// vector gives NaN parts and falls into the last branch.
 			dirVect.Normalize();
 
-			bool xEq0 = dirVect.X.IsNearlyZero(1e-6);
-			bool yEq0 = dirVect.Y.IsNearlyZero(1e-6);
-			bool zEq0 = dirVect.Z.IsNearlyZero(1e-6);
+			bool xEq0 = dirVect.X.IsZero(1e-6);
+			bool yEq0 = dirVect.Y.IsZero(1e-6);
+			bool zEq0 = dirVect.Z.IsZero(1e-6);
 
 			// Axis-aligned directions get exact angles instead of Atan2 results, e.g. (0, 0, -1)
 			// gives alpha 0 and beta -PI/2.
@@ -258,7 +258,7 @@ namespace SyneLin.Connections.Commands
 			else
 			{
 				alpha = Math.Atan2(dirVect.Y, dirVect.X);
-				if (dirVect.Y.IsNearlyZero(1e-9))
+				if (dirVect.Y.IsZero(1e-9))
 				{
 					// With Y below 1e-9 but over the first check's 1e-6 tolerance impossible here,
 					// alpha is snapped to 0 or PI and beta measured against |X|.

@@ -152,7 +152,7 @@ namespace SyneLin.Connections.Commands
             // default line.
             if (Plane3D.GetIntersection(pln1, pln2, out crossPoint, out crossPointDir))
             {
-                var extendedBox = bb.Clone();
+                var extendedBox = new CircumscribedBox(bb);
                 // The box is enlarged by 5 before the ray test, so a line just grazing the box
                 // still counts as crossing it.
                 extendedBox.Extend(5);
@@ -172,7 +172,7 @@ namespace SyneLin.Connections.Commands
             // is used only when no section is given.
             if (cs != null)
             {
-                return cs.Materials.AssignedMaterials[0].Material;
+                return cs.Components.Items[0].Material;
             }
 
             return MaterialProvider.GetMaterial(scriptExecutionContext, props.MaterialName, MaterialType.Steel);
@@ -258,10 +258,10 @@ namespace SyneLin.Connections.Commands
 
         public static ICreateSegmentParam GetParameters(this IConnectedBeam m)
         {
-            // A segment stub reports its segment's parameters; the result is null when they are
+            // A segment stub reports its parent beam's parameters; the result is null when they are
             // not ICreateSegmentParam.
             return (m is IBeamSegmentStub ss
-                ? ss.GetSegment().Parameters
+                ? ss.ParentBeam.Parameters
                 : m.Parameters) as ICreateSegmentParam;
         }
     }

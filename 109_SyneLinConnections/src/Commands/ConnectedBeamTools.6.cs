@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Commands
 				return plates[0];
 			// Position 1 is handled here because floor(1 / div) would give Count, one past the
 			// last index.
-			if(position.IsEqualTo(1))
+			if(position.IsEqual(1))
 				return plates.Last();
 			// Each plate covers an equal share 1/Count of the relative position range, e.g. 3
 			// plates and position 0.5 gives floor(0.5 / 0.333) = index 1.

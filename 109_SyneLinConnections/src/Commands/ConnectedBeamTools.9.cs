@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Media3D;
+using CI;
 using CI.Geometry3D;
 using SyneLin.Connections.Extensions;
 using SyneLin.Connections.Model;
@@ -15,7 +16,7 @@ namespace SyneLin.Connections.Commands
         public static void Rotate(IConnectedBeam beam, double angle)
         {
             // Angles within 1e-10 of zero leave the beam and its children untouched.
-            if (angle.FuzzyEqual(0, 1e-10))
+            if (angle.IsEqual(0, 1e-10))
                 return;
 
             IMatrix44 orig = beam.LCS;
@@ -64,7 +65,7 @@ namespace SyneLin.Connections.Commands
 
         public static void Rotate(IConnectedBeam beam, double angle, CI.Geometry3D.Vector3D axis)
         {
-            if (angle.FuzzyEqual(0, 1e-10))
+            if (angle.IsEqual(0, 1e-10))
                 return;
 
             IMatrix44 orig = beam.LCS;

@@ -65,7 +65,7 @@ namespace SyneLin.Connections.Commands
         (defByCoordSys.FastenerType == Fastener.Beam && plates.Length < 2))
         throw new Exception(ConnectionConst.NotExistBasePlate);
 
-      if (Array.Exists(plates, x => (x.Assembly as IConnectedBeam)?.CrossSection.Type == UnsupportedCrossSectionType))
+      if (Array.Exists(plates, x => (x.Assembly as IConnectedBeam)?.CrossSection.CrossSectionType == UnsupportedCrossSectionType))
         throw new Exception(ConnectionConst.NotSupportedCrossSection);
 			
 			var beamPlate = plates[0];
@@ -126,7 +126,7 @@ namespace SyneLin.Connections.Commands
         var firstDirection = beamPlate.LCS.AxisZ;
         for (int i = 1; i < plates.Length; i++)
         {
-          if (!Math.Abs(Vector3D.DotProduct(firstDirection, plates[i].LCS.AxisZ)).IsEqualTo(1, 0.01))
+          if (!Math.Abs(Vector3D.DotProduct(firstDirection, plates[i].LCS.AxisZ)).IsEqual(1, 0.01))
             throw new Exception(ConnectionConst.PlatesNotParallel);
         }
       }
@@ -361,7 +361,7 @@ namespace SyneLin.Connections.Commands
 				}
 				else
 				{
-					var startPoint = anchorGrid.ConcreteBlock.Region.Outline.GetSegment(0).StartPoint;
+					var startPoint = anchorGrid.ConcreteBlock.Geometry.Outline.GetSegment(0).StartPoint;
 					// The sign of the block outline's first vertex tells which face of the parent
 					// plate looks at the block.
 					var side = Math.Sign(GeomOperation.GetDistance(webCreator.Plane, startPoint));
@@ -393,7 +393,7 @@ namespace SyneLin.Connections.Commands
       // create concrete block
       IConcreteBlock cb = model.Factory.CreateConcreteBlock(context);
       (cb as ConcreteBlock).SetPlateSide(plateSide);
-      cb.Set(concreteBlock.ConcreteMaterial);
+      cb.Set(concreteBlock.MatConcreteName);
 
       Offset offset = concreteBlock.PlateOffset.GetOffset();
       cb.SetPlateOffset(offset);

@@ -140,7 +140,7 @@ namespace SyneLin.Connections.Commands
 						throw new ArgumentException(Messages.CuttingAngleIsZero);
 					}
 					Matrix44 matrix = cuttedBeam.GetTransformationMatrix(cut);
-					Plane3D mitrePlane = new Plane3D(matrix.Origin.GetPoint(), matrix.AxisZ.ToMediaVector());
+					Plane3D mitrePlane = new Plane3D(matrix.Origin.ToMediaPoint(), matrix.AxisZ.ToMediaVector());
 					IWorkPlane workPlane = model.Factory.CreateWorkPlane(context);
 					workPlane.Plane = mitrePlane;
 					workPlane.Method = WorkPlaneInputMethod.ByNormalVector;
@@ -328,7 +328,7 @@ namespace SyneLin.Connections.Commands
 			for (int i = 0; i < points.Count; i++)
 			{
 				IPoint3D p = points[i];
-				StraightLine line2 = new StraightLine { Point = p.GetPoint(), Direction = direction };
+				StraightLine line2 = new StraightLine { Point = p.ToMediaPoint(), Direction = direction };
 				Point3D intersectionPoint = cuttingPlane.Intersection(ref line2);
 				Plane3D plane = new Plane3D();
 				plane.SetPoint(intersectionPoint);
@@ -373,7 +373,7 @@ namespace SyneLin.Connections.Commands
 			vectorWithOffset = vectorWithOffset * (weldGap * 0.5 * direction);
 			IPoint3D cutPlaneModPoint = cutPlane.GetPoint().ToIPoint3D();
 			cutPlaneModPoint.Translate(vectorWithOffset);
-			cutPlane.SetPoint(cutPlaneModPoint.GetPoint());
+			cutPlane.SetPoint(cutPlaneModPoint.ToMediaPoint());
 			cuttingPlane = cutPlane;
 
 			// A point moved 0.1 along the member's local x axis and projected back onto the plane
@@ -382,7 +382,7 @@ namespace SyneLin.Connections.Commands
 			vectorWithOffset.Set(modifiedMember.LCS.AxisX);
 			vectorWithOffset = vectorWithOffset * 0.1;
 			centerlinePoint.Translate(vectorWithOffset);
-			StraightLine sl = new StraightLine { Point = centerlinePoint.GetPoint(), Direction = cuttingPlane.GetNormal() };
+			StraightLine sl = new StraightLine { Point = centerlinePoint.ToMediaPoint(), Direction = cuttingPlane.GetNormal() };
 
 			Vector3D toIntersection = cuttingPlane.Intersection(ref sl).ToIndoPoint3D().Subtract(cuttingPlane.GetPoint().ToIndoPoint3D());
 			MediaVector3D dir = toIntersection.Normalize.ToMediaVector();

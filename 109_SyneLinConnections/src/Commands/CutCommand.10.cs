@@ -40,7 +40,7 @@ namespace SyneLin.Connections.Commands
             if (cutPlane is PlateSurface cutSurface) cutPlate = cutSurface.Plate;
             // Offsets below 1e-10 use cutPlane as is. Otherwise regions are clipped on the shifted
             // plane, while the recorded cut still holds cutPlane.
-            var plane = Math.Abs(extendingFromPlane) < 1e-10 ? cutPlane : new Plane3D(cutPlane, extendingFromPlane);
+            var plane = Math.Abs(extendingFromPlane) < 1e-10 ? cutPlane : cutPlane.GetOffsetPlane(extendingFromPlane);
             double zDistanceToPlate = 0;
             Vector3D dir = new Vector3D();
             if (cutPlate != null)
@@ -153,7 +153,7 @@ namespace SyneLin.Connections.Commands
                     PolyLine3D shifter = new PolyLine3D();
 
                     // Only the first cut segment of the selected part becomes the weld.
-                    var weldSegment = new LineSegment3D(isOutsideRegion ? clipInfo.Item1[0].Item2[0] : clipInfo.Item2[0].Item2[0]);
+                    var weldSegment = (LineSegment3D)(isOutsideRegion ? clipInfo.Item1[0].Item2[0] : clipInfo.Item2[0].Item2[0]).CloneSegment();
                     shifter.Add(weldSegment);
                     var welder = new PolyLine3D(shifter);
                     GeomOperation.Move(welder, dir);

@@ -103,8 +103,8 @@ namespace SyneLin.Connections.Commands
 
             if (!beam.HasLocalModel())
             {
-                double distanceToStart = GeomOperation.Subtract(normalizedCenterline.Point, centerline.StartPoint).Magnitude;
-                double distanceToEnd = GeomOperation.Subtract(normalizedCenterline.Point, centerline.EndPoint).Magnitude;
+                double distanceToStart = GeomOperation.Subtract(normalizedCenterline.Point.ToIndoPoint3D(), centerline.StartPoint).Magnitude;
+                double distanceToEnd = GeomOperation.Subtract(normalizedCenterline.Point.ToIndoPoint3D(), centerline.EndPoint).Magnitude;
                 // Equal distances count as the end here, while the local-model branch below counts
                 // them as the begin.
                 cutAtEnd = MathUtils.IsGreaterOrEqual(distanceToStart, distanceToEnd, 1e-10);
@@ -145,14 +145,14 @@ namespace SyneLin.Connections.Commands
                 }
                 else
                 {
-                    double distanceToStart = GeomOperation.Subtract(intersection, centerline.StartPoint).Magnitude;
-                    double distanceToEnd = GeomOperation.Subtract(intersection, centerline.EndPoint).Magnitude;
+                    double distanceToStart = GeomOperation.Subtract(intersection.ToIndoPoint3D(), centerline.StartPoint).Magnitude;
+                    double distanceToEnd = GeomOperation.Subtract(intersection.ToIndoPoint3D(), centerline.EndPoint).Magnitude;
                     cutAtEnd = MathUtils.IsGreater(distanceToStart, distanceToEnd, 1e-10);
                 }
 
                 if (cutAtEnd)
                 {
-                    endPlane = new Plane3D(centerline.EndPoint.ToPoint3D(), normalizedCenterline.Direction);
+                    endPlane = new Plane3D(centerline.EndPoint.ToMediaPoint(), normalizedCenterline.Direction);
                     // An end that is already cut goes to the general overload with the end plane
                     // instead. This path then neither sets the flag again nor records a cut.
                     if (beam.IsAnyCutEnd)
@@ -165,7 +165,7 @@ namespace SyneLin.Connections.Commands
                 }
                 else
                 {
-                    endPlane = new Plane3D(centerline.StartPoint.ToPoint3D(), normalizedCenterline.Direction);
+                    endPlane = new Plane3D(centerline.StartPoint.ToMediaPoint(), normalizedCenterline.Direction);
                     if (beam.IsAnyCutBegin)
                     {
                         ApplyCut(context, model, plane, beam, rotationAngleDeg, weldWebFlangeDataParam, weldStiffenerDataParam, endPlane);
@@ -313,7 +313,7 @@ namespace SyneLin.Connections.Commands
                 // for the welds.
                 if (nearestPoint != null)
                 {
-                    Plane3D perpendicularPlane = new Plane3D(nearestPoint.ToPoint3D(), normalizedCenterline.Direction);
+                    Plane3D perpendicularPlane = new Plane3D(nearestPoint.ToMediaPoint(), normalizedCenterline.Direction);
 
                     //align all edge points to the nearest one
                     foreach (Tuple<double, IPoint3D> edgePoint in edgePoints)

@@ -18,7 +18,7 @@ namespace SyneLin.Connections.Commands
 			// A beam that uses plates can only be cut here if it is curved.
 			if (beam.UsePlates())
 			{
-				if (!beam.IsCurved())
+				if (!ConnectedBeamTools.IsCurved(beam))
 				{
 					throw new ScriptingFatalException(ErrorTexts.PlatesAreNotPresent);
 				}
@@ -45,18 +45,18 @@ namespace SyneLin.Connections.Commands
 			{
 				throw new ScriptingFatalException(string.Format(ErrorTexts.PlaneXZIsParallelToBeam, beam.Id));
 			}
-			Plane3D plane = offset.IsAlmostEqualTo(0, 1e-10) ? planeZX : planeZX.GetOffsetPlane(offset);
+			Plane3D plane = offset.IsEqual(0, 1e-10) ? planeZX : planeZX.GetOffsetPlane(offset);
 			// The reference point comes from the unshifted plane, while the plates and welds are
 			// trimmed to the offset plane.
 			Point3D intersectPlanePoint = planeZX.Intersection(ref referenceLine);
 			Plane3D cutPlane = null;
 			bool cutFirst;
 
-			if (!beam.IsCurved())
+			if (!ConnectedBeamTools.IsCurved(beam))
 			{
 				double fromStart = GeomOperation.Subtract(referenceLine.Point, sl.StartPoint).Magnitude;
 				double fromEnd = GeomOperation.Subtract(referenceLine.Point, sl.EndPoint).Magnitude;
-				cutFirst = fromStart.IsAlmostEqualTo(fromEnd, 1e-10);
+				cutFirst = fromStart.IsEqual(fromEnd, 1e-10);
 				cutPlane = Plane3D.CreateByPointAndNormal(referenceLine.Point, referenceLine.Direction);
 			}
 			else
@@ -64,13 +64,13 @@ namespace SyneLin.Connections.Commands
 				Vector3D toStart = intersectPlanePoint - sl.StartPoint.ToMediaPoint();
 				Vector3D toEnd = intersectPlanePoint - sl.EndPoint.ToMediaPoint();
 				var box = (CircumscribedBox)beam.BoundingBoxInLcs;
-				var topPlane = (Plane3D)beam.BoundingBoxInLcs.TopPlane;
+				var topPlane = (Plane3D)beam.BoundingBoxInLcs.TopSurface.GetPlane();
 				var localPlane = beam.LCS.ToLocal(planeZX);
 				// The cut cannot be computed when the plane is parallel to both the top and bottom
 				// bounding planes.
 				if (box.IsParallel(topPlane, localPlane, out _))
 				{
-					var bottomPlane = (Plane3D)beam.BoundingBoxInLcs.BottomPlane;
+					var bottomPlane = (Plane3D)beam.BoundingBoxInLcs.BottomSurface.GetPlane();
 					if (box.IsParallel(bottomPlane, localPlane, out _))
 					{
 						throw new ScriptingFatalException(ErrorTexts.UncomputableCut);
@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
 				}
 				// When the intersection point sees start and end at a right angle, distance cannot
 				// choose the end, so the requested part does.
-				if (Vector3D.DotProduct(toStart, toEnd).IsAlmostEqualTo(0, 1e-10))
+				if (Vector3D.DotProduct(toStart, toEnd).IsEqual(0, 1e-10))
 				{
 					if (partTocut != CutPart.End)
 					{
@@ -91,9 +91,9 @@ namespace SyneLin.Connections.Commands
 				}
 				else
 				{
-					double distanceToStart = GeomOperation.Subtract(intersectPlanePoint, sl.StartPoint).Magnitude;
-					double distanceToEnd = GeomOperation.Subtract(intersectPlanePoint, sl.EndPoint).Magnitude;
-					cutFirst = distanceToStart.IsAlmostEqualTo(distanceToEnd, 1e-10);
+					double distanceToStart = GeomOperation.Subtract(intersectPlanePoint.ToIndoPoint3D(), sl.StartPoint).Magnitude;
+					double distanceToEnd = GeomOperation.Subtract(intersectPlanePoint.ToIndoPoint3D(), sl.EndPoint).Magnitude;
+					cutFirst = distanceToStart.IsEqual(distanceToEnd, 1e-10);
 				}
 				if (cutFirst)
 				{
@@ -209,7 +209,7 @@ namespace SyneLin.Connections.Commands
 
 			// For effective curved beams, the working line end is moved onto the cut, and the part
 			// is rebuilt from it.
-			if (beam.IsCurved() && !beam.IsNonEffective())
+			if (ConnectedBeamTools.IsCurved(beam) && !beam.IsNonEffective())
 			{
 				Point3D pointOnBeam = beam.GetPlaneAt(cutPlane.PointOnPlane).IntersectPlaneByLine(ref referenceLine);
 				if (cutFirst)

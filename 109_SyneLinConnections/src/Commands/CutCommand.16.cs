@@ -141,7 +141,7 @@ namespace SyneLin.Connections.Commands
 
                 // For Closer the plane normal is reversed, so the kept side of the cut flips
                 // relative to the child member's facing plane.
-                var cutDirection = closer ? CmdUtilsChildBeam.GetOppositeDirection(new CI.Geometry3D.Vector3D(planeChildRotated.Normal)) : new CI.Geometry3D.Vector3D(planeChildRotated.Normal);
+                var cutDirection = closer ? CmdUtilsChildBeam.GetOppositeDirection(planeChildRotated.Normal.ToVector3D()) : planeChildRotated.Normal.ToVector3D();
                 var plane = new CI.GraphicModel.GraphicEntities.Plane(CmdUtilsChildBeam.ConvertPoint(planeChildRotated.PointOnPlane), cutDirection);
                 mesh = CmdUtilsChildBeam.AddMeshOtherBlock(mesh, plane);
 

@@ -25,7 +25,7 @@ namespace SyneLin.Connections.Commands
         /// <returns>An array of cut items.</returns>
         private static IList<CutItem> CutPlates(IConnectedBeam beam)
         {
-            var plates = beam.GetPlates().ToArray();
+            var plates = beam.GetPlates().Values.ToArray();
             int count = plates.Length;
 
             var commands = new CutItem[count];
@@ -81,7 +81,7 @@ namespace SyneLin.Connections.Commands
         /// <returns>An array of cut items.</returns>
         private static IList<CutItem> CutPlatesAtOffset(IConnectedBeam beam, double position)
         {
-            var plates = beam.GetPlates().ToArray();
+            var plates = beam.GetPlates().Values.ToArray();
             int count = plates.Length;
 
             var commands = new CutItem[count];

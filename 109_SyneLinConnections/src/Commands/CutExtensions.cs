@@ -110,7 +110,7 @@ namespace SyneLin.Connections.Commands
                 foreach (IRegion2D region2 in noStdBeamCut)
                 {
                     // Degenerate pieces of near-zero length are skipped, so they cannot be chosen.
-                    if (!region2.Outline.GetLength().IsNearlyZero(1e-7))
+                    if (!region2.Outline.Length.IsZero(1e-7))
                     {
                         double sideDotDirection = region2.Outline.Segments.Min(s => direction * (s.EndPoint - origin));
 
@@ -118,7 +118,7 @@ namespace SyneLin.Connections.Commands
                         {
                             distanceOnLine = sideDotDirection;
                             region = region2;
-                            if (distanceOnLine.IsNearlyZero(1e-9))
+                            if (distanceOnLine.IsZero(1e-9))
                             {
                                 break;
                             }
@@ -206,9 +206,9 @@ namespace SyneLin.Connections.Commands
 
                     // Pieces with near-zero length or area are dropped before they can become
                     // plates.
-                    if (!clippedRegion.Outline.GetLength().IsNearlyZero(1e-6))
+                    if (!clippedRegion.Outline.Length.IsZero(1e-6))
                     {
-                        if (!currentPolygonArea.IsNearlyZero(1e-9))
+                        if (!currentPolygonArea.IsZero(1e-9))
                         {
                             clippedRegion = TrimRegionAlongLines(clippedRegion, tolerance);
                             var clippedRegion3D = new Region3D(clippedRegion);
@@ -390,7 +390,7 @@ namespace SyneLin.Connections.Commands
                 {
                     var angle = Math.Abs(WM.Vector3D.DotProduct(plane3D.Normal, iPlate.Plane.Normal));
                     var distance = Math.Abs(plane3D.GetDistance(iPlate.Plane.PointOnPlane.ToIPoint3D()));
-                    if (angle.IsNearlyEqual(1, 1e-10) && distance.IsNearlyZero(1e-6))
+                    if (angle.IsEqual(1, 1e-10) && distance.IsZero(1e-6))
                     {
                         platesToMove.Add(iPlate);
                     }
@@ -471,7 +471,7 @@ namespace SyneLin.Connections.Commands
 
                         if (FindIntersectingSegment(center, region.Outline, tolerance) >= 0 && holeSide.Length > tolerance)
                         {
-                            Vector normal = holeSide.GetPerpendicular();
+                            Vector normal = holeSide.Perpendicular();
                             int outlineSegmentIndex = onHolesSide[0].SegmentIndex;
                             Point outlineStart = GetPreviousVertex(outlineSegmentIndex, region.Outline);
                             Vector outlineDirection = GetVertex(outlineSegmentIndex, region.Outline) - outlineStart;
@@ -555,7 +555,7 @@ namespace SyneLin.Connections.Commands
                 Vector vector = segment2D.EndPoint - start;
                 if (start.GetDistanceToLine(vector, point).IsLesserOrEqual(tolerance, 1e-10))
                 {
-                    Vector normal = vector.GetPerpendicular();
+                    Vector normal = vector.Perpendicular();
                     IntersectionInfo info = start.GetIntersection(vector, point, normal, ref intersection, 1e-12);
                     if (info == IntersectionInfo.Intersect || info == IntersectionInfo.StartInStart)
                     {
@@ -633,11 +633,11 @@ namespace SyneLin.Connections.Commands
             {
                 IPoint3D firstPoint = plate.Region.Outline.Segments[0].StartPoint;
 
-                if (Math.Abs(otherPlate.Plane.GetDistance(firstPoint)).IsLessOrEqual((plate.Thickness + otherPlate.Thickness) * 0.5 + offset, 1e-10))
+                if (Math.Abs(otherPlate.Plane.GetDistance(firstPoint)).IsLesserOrEqual((plate.Thickness + otherPlate.Thickness) * 0.5 + offset, 1e-10))
                 {
                     IPolygon2D polygon = otherPlate.Region.Outline.ToPolygon2D(plate.LCS, 10);
 
-                    if (!offset.IsNearlyZero(1e-9))
+                    if (!offset.IsZero(1e-9))
                     {
                         IPolyLine2D polyLine2D = new ClipperController(5, 1e8, false).Offset(polygon, offset, JoinType.jtMiter, EndType.etClosedPolygon, 0, 5).FirstOrDefault();
 
@@ -654,7 +654,7 @@ namespace SyneLin.Connections.Commands
             }
 
             Polygon3D polygon3D = null;
-            if (!offset.IsNearlyZero(1e-9))
+            if (!offset.IsZero(1e-9))
             {
                 IPolygon2D polygon = otherPlate.Region.Outline.ToPolygon2D(otherPlate.LCS, 10);
                 IPolyLine2D polyLine2D2 = new ClipperController(5, 1e8, false).Offset(polygon, offset, JoinType.jtMiter, EndType.etClosedPolygon, 0, 5).FirstOrDefault();
@@ -706,7 +706,7 @@ namespace SyneLin.Connections.Commands
                 var pointOrthogonalTestResult = false;
                 // A face line that lies on the plate outline (within 3e-6) is pushed out by shift
                 // when shiftLines is set and the opposite line has an end inside the region.
-                if (distance.IsNearlyZero(LineDistanceTolerance))
+                if (distance.IsZero(LineDistanceTolerance))
                 {
                     pointOrthogonalTestResult = true;
 
@@ -728,7 +728,7 @@ namespace SyneLin.Connections.Commands
                 }
 
                 var pointOrthogonalTestResult2 = false;
-                if (distance2.IsNearlyZero(LineDistanceTolerance))
+                if (distance2.IsZero(LineDistanceTolerance))
                 {
                     pointOrthogonalTestResult2 = true;
 
@@ -791,15 +791,15 @@ namespace SyneLin.Connections.Commands
             y = y.RoundWithTolerance(tolerance, upDown);
             z = z.RoundWithTolerance(tolerance, upDown);
 
-            if (x.IsNearlyZero(1e-9))
+            if (x.IsZero(1e-9))
             {
                 x = 0;
             }
-            if (y.IsNearlyZero(1e-9))
+            if (y.IsZero(1e-9))
             {
                 y = 0;
             }
-            if (z.IsNearlyZero(1e-9))
+            if (z.IsZero(1e-9))
             {
                 z = 0;
             }

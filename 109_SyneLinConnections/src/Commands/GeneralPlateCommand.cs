@@ -81,7 +81,7 @@ namespace SyneLin.Connections.Commands
 			ISegment3D memberSupport = null;
 			IPlate plate;
 
-			material = PlateTools.GetMaterial(context, genPlateParam.PlateMaterialName, model);
+			material = context.GetMaterialByName(genPlateParam.PlateMaterialName);
 			switch (genPlateType)
 			{
 				case PlateRelatedTo.Joint:
@@ -103,7 +103,7 @@ namespace SyneLin.Connections.Commands
 						IPoint3D genPlateReference = genPlateCoord;
 						genPlateReference.Z += context.ConnectionPointLCS.Origin.Z;
 
-						Matrix44 genPlateGeometry = new Matrix44(genPlateCoord);
+						Matrix44 genPlateGeometry = new Matrix44 { Origin = new Point3D(genPlateCoord) };
 
 						// Rotations are applied in the order Z, Y, X. Changing the order changes
 						// the resulting frame.
@@ -495,7 +495,7 @@ namespace SyneLin.Connections.Commands
 
 				// A zero thickness means the plate inherits the thickness of the source plate.
 				item.Thickness = genPlateParam.Thickness.IsZero(1e-9) ? srcPlate.Thickness : genPlateParam.Thickness;
-				item.Material = PlateTools.GetMaterial(context, genPlateParam.PlateMaterialName, model);
+				item.Material = context.GetMaterialByName(genPlateParam.PlateMaterialName);
 			}
 
 			IPoint3D gl;

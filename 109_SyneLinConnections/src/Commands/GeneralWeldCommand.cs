@@ -37,7 +37,7 @@ namespace SyneLin.Connections.Commands
 
             // A weld code of type NONE means no weld is wanted, so nothing is created and null is
             // returned rather than an empty list.
-            if (generalWeldParam.Weld != null && generalWeldParam.Weld.Type == WeldTypeCode.NONE)
+            if (generalWeldParam.Weld != null && generalWeldParam.Weld.WeldType == WeldTypeCode.NONE)
             {
                 return null;
             }
@@ -162,7 +162,7 @@ namespace SyneLin.Connections.Commands
                             // Intersecting it with the weld line gives where that edge end
                             // projects onto the weld line.
                             var plane = new Plane3D(
-                                segmentOfProfile.StartPoint.AsPoint3D(), stlw1.Direction);
+                                segmentOfProfile.StartPoint.ToMediaPoint(), stlw1.Direction);
                             var p1 = plane.Intersection(ref stlw2);
                             plane.PointOnPlane = segmentOfProfile.EndPoint.AsPoint3D();
                             var p2 = plane.Intersection(ref stlw2);

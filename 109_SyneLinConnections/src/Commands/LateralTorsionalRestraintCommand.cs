@@ -101,7 +101,7 @@ namespace SyneLin.Connections.Commands
 			var area = model.Factory.CreateLateralTorsionalRestraintArea();
 			area.UpdateRest(p);
 			area.AttachItem(plate);
-			area.Type = p.RestraintType;
+			area.RestraintType = p.RestraintType;
 			area.Distance = p.RestraintXposition;
 			area.StartNode = startPoint;
 			area.EndNode = endPoint;
@@ -129,7 +129,7 @@ namespace SyneLin.Connections.Commands
 				{
 					// transform to global
 					var M = new Matrix44(plate.LCS);
-					M.Translate(intersectionPoint);
+					M.SetTranslation(intersectionPoint);
 
 					// The two points lie half the box depth either side of the centre along local
 					// X, so the line is as long as the plate is deep; a depth of 0.2 gives points
@@ -161,7 +161,7 @@ namespace SyneLin.Connections.Commands
 
 				// transform to global
 				var M = new Matrix44(plate.LCS);
-				M.Translate(polypointCenter);
+				M.SetTranslation(polypointCenter);
 				polypointRestraintAxis1 = M.TransformToGCS(plateRestraintPoint1);
 				polypointRestraintAxis2 = M.TransformToGCS(plateRestraintPoint2);
 

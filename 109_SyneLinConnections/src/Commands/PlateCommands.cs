@@ -34,7 +34,7 @@ namespace SyneLin.Connections.Commands
 			var masterPlateCenterPlane = (Plane3D)masterPlate.CenterPlane;
 
 			// project a point on the frontend plate and translate it on the master plate by half thickness of both plates
-			var points = Plane3DExtensions.GetIntersection(masterPlateCenterPlane, frontendPlate.CenterPlane.PointOnPlane, frontendPlate.CenterPlane.NormalVector)
+			var points = masterPlateCenterPlane.GetIntersection(frontendPlate.CenterPlane.PointOnPlane, frontendPlate.CenterPlane.NormalVector)
 				- frontendPlate.CenterPlane.PointOnPlane;
 			points.Normalize();
 			// Shift distance is half of both plate thicknesses plus the full master thickness,
@@ -180,7 +180,7 @@ namespace SyneLin.Connections.Commands
 				newPlate = CreatePlate(context, model, frontendPlate, thickness);
 				newPlate.LCS = new Matrix44(newLcs) { Origin = sp };
 				newPlate.Geometry.Outline = outline;
-				Point3D p3D = Plane3DExtensions.GetIntersection((Plane3D)newPlate.CenterPlane, frontendPlate.LCS.Origin.ToMediaPoint(), frontendPlate.LCS.AxisZ.ToMediaVector());
+				Point3D p3D = ((Plane3D)newPlate.CenterPlane).GetIntersection(frontendPlate.LCS.Origin.ToMediaPoint(), frontendPlate.LCS.AxisZ.ToMediaVector());
 				// The final frame keeps the frontend plate's axes, with its origin moved to where
 				// the frontend Z axis meets the new plate.
 				newPlate.LCS = new Matrix44(frontendPlate.LCS) { Origin = p3D.ToIndoPoint3D() };

@@ -16,7 +16,7 @@ namespace SyneLin.Connections.Commands
         {
             // Gap between the plate planes minus half of each plate's thickness, rounded to 5
             // places; plates whose clear gap exceeds maxInters get no weld segments.
-            if (Math.Round(Math.Abs(plateTo.Plane.DistanceTo(plateFrom.Plane.PointOnPlane.ToPoint3D())) - (plateFrom.Thickness + plateTo.Thickness) / 2d, 5) > maxInters)
+            if (Math.Round(Math.Abs(plateTo.Plane.GetDistance(plateFrom.Plane.PointOnPlane.ToIndoPoint3D())) - (plateFrom.Thickness + plateTo.Thickness) / 2d, 5) > maxInters)
             {
                 return;
             }
@@ -47,7 +47,7 @@ namespace SyneLin.Connections.Commands
                     clipper.AddPolygon(plateToPolyOffset, PolyType.ptClip);
                     clipper.AddPolygon(shift, PolyType.ptSubject);
 
-                    var result = clipper.Intersect().ToArray();
+                    var result = clipper.Intersection().ToArray();
 
                     if (result.Length != 0)
                     {

@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Linq;
+using CI;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Libraries.Material;
@@ -62,7 +63,7 @@ namespace SyneLin.Connections.Commands
 				Vector3D otherLineVector = otherWeldLine.GetDirection().ToMediaVector();
 				// Only lines parallel or anti-parallel to the primary weld are taken, so that
 				// their projections can be given as coefficients along it.
-				if (Math.Abs(Vector3D.DotProduct(onWeldVector, otherLineVector)).EqualsTo(1, 1e-6))
+				if (Math.Abs(Vector3D.DotProduct(onWeldVector, otherLineVector)).IsEqual(1, 1e-6))
 				{
 					var otherLineStartPoint = otherWeldLine.StartPoint.ToPoint3D();
 					var otherLineEndPoint = otherWeldLine.EndPoint.ToPoint3D();
@@ -72,12 +73,12 @@ namespace SyneLin.Connections.Commands
 					double onWeldVectorCoeff2 = p3d1.GetCoeff(ref p3d2, ref otherLineEndPoint);
 					// Lines whose ends both project onto p3d1 (both 0) or both onto p3d2 (both 1)
 					// are skipped.
-					if (!onWeldVectorCoeff1.EqualsTo(0, 1e-6) || !onWeldVectorCoeff2.EqualsTo(0, 1e-6))
+					if (!onWeldVectorCoeff1.IsEqual(0, 1e-6) || !onWeldVectorCoeff2.IsEqual(0, 1e-6))
 					{
-						if (!onWeldVectorCoeff1.EqualsTo(1, 1e-6) || !onWeldVectorCoeff2.EqualsTo(1, 1e-6))
+						if (!onWeldVectorCoeff1.IsEqual(1, 1e-6) || !onWeldVectorCoeff2.IsEqual(1, 1e-6))
 						{
-							StraightLine otherLshLine = new StraightLine(ref otherLineStartPoint, ref otherLineEndPoint);
-							if (!otherLshLine.GetDistance(ref p3d1).EqualsTo(weldMaxWidth, 1e-10))
+							StraightLine otherLshLine = StraightLine.CreateStraightLineFromPoints(otherLineStartPoint, otherLineEndPoint);
+							if (!otherLshLine.GetDistance(ref p3d1).IsEqual(weldMaxWidth, 1e-10))
 							{
 								if (BuildClipPolygons(p3d1, p3d2, surfacePlate, edgePlate).Any())
 								{
@@ -112,10 +113,10 @@ namespace SyneLin.Connections.Commands
 										if (otherWeldTmpUpdate != null)
 										{
 											var v11 = weldTmpUpdate.EndWeldPoint1235 - otherWeldTmpUpdate.Item2.EndWeldPoint1235;
-											if (v11.Length.EqualsTo(0, GapTolerance))
+											if (v11.Length.IsEqual(0, GapTolerance))
 											{
 												v11 = weldTmpUpdate.EndWeldPoint18910 - otherWeldTmpUpdate.Item2.EndWeldPoint18910;
-												if (v11.Length.EqualsTo(0, GapTolerance))
+												if (v11.Length.IsEqual(0, GapTolerance))
 												{
 													continue;
 												}
@@ -231,7 +232,7 @@ namespace SyneLin.Connections.Commands
 			// The lines are copied after creation, so the copy gets the source's geometry instead
 			// of the service's default lines.
 			weld.SetLines(sourceWeld.GetLines(), sourceWeld.GetLinesCount());
-			weld.SetWeldType(sourceWeld.WeldType);
+			weld.WeldType = sourceWeld.WeldType;
 			weld.Placement = sourceWeld.Placement;
 
 			return weld;

@@ -164,7 +164,7 @@ namespace SyneLin.Connections.Commands
 					continue;
 				}
 
-				foreach (var pair in connection.Value.Welds)
+				foreach (var pair in connection.Value.InternalWelds)
 				{
 					affectedParts.Add(new Tuple<ICompoundConnectionPart, IWeld>(connection.Value, pair.Value));
 				}

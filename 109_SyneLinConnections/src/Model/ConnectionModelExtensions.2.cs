@@ -46,11 +46,11 @@ namespace SyneLin.Connections.Model
 			foreach (var grid in model.ConnectorGrids)
 			{
 				var gridWrapper = grid.Value;
-				Point3D origin = gridWrapper.LocalCoordinateSystem.Origin.ToPoint3D();
+				Point3D origin = gridWrapper.LCS.Origin.ToMediaPoint();
 				// Only the grid's origin moves; its axes are kept, so the move is a pure
 				// translation.
 				origin = Point3D.Add(origin, vector);
-				((Matrix44)gridWrapper.LocalCoordinateSystem).SetOrigin(origin);
+				((Matrix44)gridWrapper.LCS).SetOrigin(origin);
 			}
 			// move plates
 			foreach (var conPart in model.Parts.Values)
@@ -72,10 +72,10 @@ namespace SyneLin.Connections.Model
 			foreach (var blockWrapper in model.ConcreteBlocks)
 			{
 				var block = blockWrapper.Value;
-				Point3D center = block.LocalCoordinateSystem.Origin.ToPoint3D();
+				Point3D center = block.LCS.Origin.ToMediaPoint();
 				block.Origin.Add(move);
 				center = Point3D.Add(center, vector);
-				((Matrix44)block.LocalCoordinateSystem).SetOrigin(center);
+				((Matrix44)block.LCS).SetOrigin(center);
 			}
 		}
 
@@ -96,12 +96,12 @@ namespace SyneLin.Connections.Model
 				// to another plate is skipped even if a later part belongs to this one.
 				if (plate.Assembly is TimberGussetPlateWrp || plate.Assembly is TimberConnectingPlateWrp || plate.Assembly is FinPlateParamWrp)
 				{
-					if (grid.Parts.Any(p => Object.ReferenceEquals(p.Owner, plate)))
+					if (grid.ConnectedParts.Any(p => Object.ReferenceEquals(p.Plate, plate)))
 					{
 						connectorGrids.Add(grid);
 					}
 				}
-				else if (Object.ReferenceEquals(grid.Parts[0].Owner, plate))
+				else if (Object.ReferenceEquals(grid.ConnectedParts[0].Plate, plate))
 				{
 					connectorGrids.Add(grid);
 				}
@@ -120,9 +120,9 @@ namespace SyneLin.Connections.Model
 
 			foreach (var grid in model.ConnectorGrids.Values)
 			{
-				foreach (var connector in grid.Parts)
+				foreach (var connector in grid.ConnectedParts)
 				{
-					if (ReferenceEquals(connector.Owner, plate))
+					if (ReferenceEquals(connector.Plate, plate))
 					{
 						connectorGrids.Add(grid);
 						break;
@@ -151,11 +151,11 @@ namespace SyneLin.Connections.Model
 			IConnectedBeam parent = ((beam as MemberInSubstructure) != null) ? (beam as MemberInSubstructure).OriginalMember : null;
 			foreach (var grid in model.ConnectorGrids.Values)
 			{
-				foreach (var gridPart in grid.Parts)
+				foreach (var gridPart in grid.ConnectedParts)
 				{
 					// The grid part is owned by a plate, and that plate's owner is the member
 					// being compared.
-					var owner = gridPart.Owner?.Owner;
+					var owner = gridPart.Plate?.Assembly;
 					if (owner != null)
 					{
 						if (ReferenceEquals(owner, beam) || ReferenceEquals(owner, parent))
@@ -181,9 +181,9 @@ namespace SyneLin.Connections.Model
 			foreach (var grid in model.ConnectorGrids.Values)
 			{
 				var plates = new List<IPlate>();
-				foreach (var gridPart in grid.Parts)
+				foreach (var gridPart in grid.ConnectedParts)
 				{
-					plates.Add(gridPart.Owner);
+					plates.Add(gridPart.Plate);
 				}
 
 				foreach (var conn in grid.Connectors)

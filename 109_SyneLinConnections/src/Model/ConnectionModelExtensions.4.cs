@@ -49,7 +49,7 @@ namespace SyneLin.Connections.Model
                         // apart. For example, 10 mm and 20 mm plates touch at 0.005 + 0.010 =
                         // 0.015.
                         double touchDistance = selfWeldPlate.Thickness * 0.5 + parentPlate.Thickness * 0.5;
-                        if (distance.IsClose(touchDistance, 1e-10))
+                        if (distance.IsEqual(touchDistance, 1e-10))
                         {
                             var segmentGroup = new SegmentGroup();
                             // The parent outline is projected into the self plate's LCS and
@@ -131,7 +131,7 @@ namespace SyneLin.Connections.Model
                                     check.SecondSegment = segmentGroup.Segments.FirstOrDefault(check.IsNearEndpointsAlt);
                                     if (check.FirstSegment != null && check.SecondSegment != null)
                                     {
-                                        var line = new StraightLine(check.SecondSegment);
+                                        var line = StraightLine.CreateStraightLineFromPoints(check.SecondSegment.StartPoint, check.SecondSegment.EndPoint);
                                         double linePosition = 0d;
                                         // The matched segment belongs to the projected copy. It is
                                         // swapped for the parent outline segment on the same line,
@@ -176,7 +176,7 @@ namespace SyneLin.Connections.Model
                             // Edge-to-surface welds are created only when the two outlines overlap
                             // in plan. Welds are made both ways, from each plate's edges onto the
                             // other.
-                            if (clipper.Intersect().ToArray().Length != 0)
+                            if (clipper.Intersection().ToArray().Length != 0)
                             {
                                 IList<ISegment3D> parentEdges = parentPlate.GetWeldSegments(selfWeldPlate, GeneralWeldPlacement.EdgeToSurface);
                                 List<MissingWeldInfo> selfWelds = CreateEdgeToSurfaceWelds(selfWeldPlate, parentPlate, parentEdges, clipper);
@@ -300,7 +300,7 @@ namespace SyneLin.Connections.Model
                                     {
                                         var cross = new CrossContext();
                                         int startOrder = parentPlate.GetWeldSegments(selfWeldPlate, GeneralWeldPlacement.EdgeToEdge).FirstIndexOf(projection.MatchesItemSegment) + 1;
-                                        var line = new StraightLine(projection.IndexedSegment.Item1);
+                                        var line = StraightLine.CreateStraightLineFromPoints(projection.IndexedSegment.Item1.StartPoint, projection.IndexedSegment.Item1.EndPoint);
                                         double linePosition = 0d;
                                         cross.TargetSegment = parentPlate.Region.Outline.Segments.FindSegment(line, ref linePosition, 1e-06);
                                         if (cross.TargetSegment != null)
@@ -337,7 +337,7 @@ namespace SyneLin.Connections.Model
                             clipper.AddPolyLine(segmentLine, PolyType.ptSubject);
                             // An edge that falls wholly outside the parent region ends the whole
                             // search for this plate pair, not just this interval.
-                            if (clipper.Intersect().ToArray().Length == 0)
+                            if (clipper.Intersection().ToArray().Length == 0)
                             {
                                 return;
                             }

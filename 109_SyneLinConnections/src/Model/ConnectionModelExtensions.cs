@@ -96,9 +96,9 @@ namespace SyneLin.Connections.Model
             // component and that component's solid is a circular hollow shape.
             if (css.TypeOfCrossSection == CrossSectionType.Uniform)
             {
-                if (css.Material.Components.Count == 1)
+                if (css.Components.Items.Count == 1)
                 {
-                    res |= css.Material.Components[0].Solid is CssSteelCircularHollow;
+                    res |= css.Components.Items[0].Geometry is CssSteelCircularHollow;
                 }
             }
 
@@ -178,10 +178,10 @@ namespace SyneLin.Connections.Model
                 case CrossSectionType.Uniform:
                     // A multi-component uniform section is never treated as hollow, even if one
                     // part is a hollow shape.
-                    if (css.Material.Components.Count == 1) //solid uniform cross-section
+                    if (css.Components.Items.Count == 1) //solid uniform cross-section
                     {
-                        return css.Material.Components[0].Solid is CssSteelCircularHollow ||
-                               css.Material.Components[0].Solid is CssSteelRectangularHollow;
+                        return css.Components.Items[0].Geometry is CssSteelCircularHollow ||
+                               css.Components.Items[0].Geometry is CssSteelRectangularHollow;
                     }
                     else
                     {
@@ -215,8 +215,8 @@ namespace SyneLin.Connections.Model
             // without a count check.
             return member.CrossSection != null &&
                        member.CrossSection.TypeOfCrossSection == CrossSectionType.OneComponentCss &&
-                       member.CrossSection.Material.Components[0].Solid is ShapeO && //for reference members
-                       member.CrossSection.Material.Components[0].CssMaterial is IMatSteel;
+                       member.CrossSection.Components.Items[0].Geometry is ShapeO && //for reference members
+                       member.CrossSection.Components.Items[0].Material is IMatSteel;
         }
 
         public static bool IsWingel(this IConnectedBeam member)

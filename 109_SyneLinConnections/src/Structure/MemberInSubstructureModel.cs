@@ -57,7 +57,7 @@ namespace SyneLin.Connections.Structure
 			// The LCS is copied once from the plate's geometry transformation, origin taken from
 			// Column4; later geometry changes do not update it. A plate without geometry throws
 			// here.
-			lcs = new Matrix44(wrappedPlate.Geometry.LCS, wrappedPlate.Geometry.LCS.Column4, wrappedPlate.Geometry.LCS);
+			lcs = new Matrix44(wrappedPlate.Geometry.LCS);
 		}
 		public IPlate GetWrappedPlate()
 		{

@@ -18,6 +18,42 @@ namespace CI.Geometry2D
 		/// <summary>Whether <paramref name="a"/> and <paramref name="b"/> are within <paramref name="tolerance"/> of each other.</summary>
 		public static bool IsEqual(this Point a, Point b, double tolerance) => (a - b).Length <= tolerance;
 
+		/// <summary>
+		/// Whether <paramref name="a"/> and <paramref name="b"/> have the same outline and openings, in the same order: the same
+		/// start points and segments of the same kind whose points are within <paramref name="tolerance"/> of each other.
+		/// </summary>
+		public static bool IsEqual(this IRegion2D a, IRegion2D b, double tolerance)
+		{
+			if (a == null || b == null)
+				return a == b;
+			if (!IsEqual(a.Outline, b.Outline, tolerance) || a.Openings.Count != b.Openings.Count)
+				return false;
+			for (int i = 0; i < a.Openings.Count; i++)
+			{
+				if (!IsEqual(a.Openings[i], b.Openings[i], tolerance))
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>Whether <paramref name="a"/> and <paramref name="b"/> have the same start point and segments of the same kind whose points are within <paramref name="tolerance"/> of each other.</summary>
+		private static bool IsEqual(IPolyLine2D a, IPolyLine2D b, double tolerance)
+		{
+			if (a == null || b == null)
+				return a == b;
+			if (!a.StartPoint.IsEqual(b.StartPoint, tolerance) || a.Segments.Count != b.Segments.Count)
+				return false;
+			for (int i = 0; i < a.Segments.Count; i++)
+			{
+				ISegment2D sa = a.Segments[i], sb = b.Segments[i];
+				if (sa.GetType() != sb.GetType() || !sa.EndPoint.IsEqual(sb.EndPoint, tolerance))
+					return false;
+				if (sa is CircularArcSegment2D arcA && !arcA.Point.IsEqual(((CircularArcSegment2D)sb).Point, tolerance))
+					return false;
+			}
+			return true;
+		}
+
 		/// <summary>The point at <paramref name="ratio"/> of the way from <paramref name="a"/> to <paramref name="b"/>.</summary>
 		public static Point Pos(this Point a, ref Point b, double ratio) => a + (b - a) * ratio;
 

@@ -15,6 +15,12 @@ namespace CI.Geometry3D
 			return IsZero(value, tolerance);
 		}
 
+		/// <summary>True when the two points lie within the tolerance of each other.</summary>
+		public static bool AreAlmostEqual(CI.GiCL2D.Point2D a, CI.GiCL2D.Point2D b, double tolerance)
+		{
+			return System.Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y)) <= tolerance;
+		}
+
 		/// <summary>True when a exceeds b by more than the tolerance.</summary>
 		public static bool IsGreater(double a, double b, double tolerance)
 		{

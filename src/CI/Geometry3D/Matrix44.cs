@@ -53,6 +53,12 @@ namespace CI.Geometry3D
 			AxisZ = AxisX * AxisY;
 		}
 
+		/// <summary>Creates the system at the global origin with the given axes.</summary>
+		public Matrix44(Vector3D axisX, Vector3D axisY, Vector3D axisZ)
+			: this(new Point3D(), axisX, axisY, axisZ)
+		{
+		}
+
 		public Matrix44(WM.Point3D origin, Vector3D axisX, Vector3D axisY, Vector3D axisZ)
 			: this(GeomOperation.ToIndoPoint3D(origin), axisX, axisY, axisZ)
 		{

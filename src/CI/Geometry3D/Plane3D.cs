@@ -22,6 +22,12 @@ namespace CI.Geometry3D
 		{
 		}
 
+		/// <summary>The plane through three points (not in line): through <paramref name="first"/>, its normal (second - first) x (third - first).</summary>
+		public Plane3D(WM.Point3D first, WM.Point3D second, WM.Point3D third)
+			: this(first, WM.Vector3D.CrossProduct(second - first, third - first))
+		{
+		}
+
 		public WM.Point3D PointOnPlane { get; set; }
 
 		public WM.Vector3D NormalVector { get; set; }
@@ -94,5 +100,26 @@ namespace CI.Geometry3D
 			double t = WM.Vector3D.DotProduct(plane.NormalVector, plane.PointOnPlane - line.Point) / denominator;
 			return line.Point + t * line.Direction;
 		}
+
+		/// <summary>
+		/// The line where planes <paramref name="first"/> and <paramref name="second"/> meet: <paramref name="point"/> on it
+		/// and its <paramref name="direction"/> (first normal x second normal); false when the planes are parallel.
+		/// </summary>
+		public static bool GetIntersection(Plane3D first, Plane3D second, out WM.Point3D point, out WM.Vector3D direction)
+		{
+			WM.Vector3D n1 = first.NormalVector, n2 = second.NormalVector;
+			direction = WM.Vector3D.CrossProduct(n1, n2);
+			if (direction.Length < 1e-9 * n1.Length * n2.Length)
+			{
+				point = default(WM.Point3D);
+				return false;
+			}
+
+			double h1 = WM.Vector3D.DotProduct(n1, (WM.Vector3D)first.PointOnPlane), h2 = WM.Vector3D.DotProduct(n2, (WM.Vector3D)second.PointOnPlane);
+			point = (WM.Point3D)(WM.Vector3D.CrossProduct(h1 * n2 - h2 * n1, direction) / direction.LengthSquared);
+			return true;
+		}
+
+		public Plane3D Clone() => new Plane3D(PointOnPlane, NormalVector);
 	}
 }

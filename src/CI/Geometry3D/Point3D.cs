@@ -24,6 +24,21 @@ namespace CI.Geometry3D
 			Z = source.Z;
 		}
 
+		/// <summary>
+		/// The point of the plane <paramref name="projection"/> names at the 2D <paramref name="point"/>,
+		/// <paramref name="offset"/> along the third axis (as <see cref="CI.Geometry2D.IPolyLine2D.To3D"/> lays its vertices).
+		/// </summary>
+		public Point3D(System.Windows.Point point, CI.Geometry2D.Projection2D projection, double offset)
+		{
+			switch (projection)
+			{
+				case CI.Geometry2D.Projection2D.XZ: X = point.X; Y = offset; Z = point.Y; break;
+				case CI.Geometry2D.Projection2D.YZ: X = offset; Y = point.X; Z = point.Y; break;
+				case CI.Geometry2D.Projection2D.ZY: X = offset; Y = point.Y; Z = point.X; break;
+				default: X = point.X; Y = point.Y; Z = offset; break;
+			}
+		}
+
 		public double X { get; set; }
 
 		public double Y { get; set; }

@@ -12,6 +12,9 @@ namespace CI.Geometry3D
 	{
 		private readonly List<ISegment3D> segments = new List<ISegment3D>();
 
+		/// <summary>The start point given to <see cref="AddSegmentLinePL"/> before the first segment.</summary>
+		private IPoint3D firstPoint;
+
 		public PolyLine3D()
 		{
 		}
@@ -32,10 +35,29 @@ namespace CI.Geometry3D
 			segments.Add(segment);
 		}
 
+		/// <summary>
+		/// Adds a straight segment from the end of the last segment to <paramref name="point"/>; on a polyline with no segment,
+		/// the first point given is where it starts and the second ends the first segment.
+		/// </summary>
+		public void AddSegmentLinePL(IPoint3D point)
+		{
+			if (segments.Count == 0 && firstPoint == null)
+			{
+				firstPoint = point;
+				return;
+			}
+
+			segments.Add(new LineSegment3D(segments.Count > 0 ? segments[segments.Count - 1].EndPoint : firstPoint, point));
+		}
+
 		/// <summary>True when the polyline ends where it starts.</summary>
 		public bool IsClosed => segments.Count > 0 && segments[0].StartPoint.IsEqual(segments[segments.Count - 1].EndPoint, 1e-9);
 
-		public void Clear() => segments.Clear();
+		public void Clear()
+		{
+			segments.Clear();
+			firstPoint = null;
+		}
 
 		/// <summary>Adds a straight segment from the end of the last segment to the start of the first unless the polyline is closed.</summary>
 		public void Close()

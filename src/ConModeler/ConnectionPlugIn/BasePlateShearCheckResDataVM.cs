@@ -12,5 +12,13 @@ namespace ConModeler.ConnectionPlugIn
 		}
 
 		public double BearingResistance => Wrapper.Data.BearingResistance;
+
+		public double Vr => Wrapper.Data.Vr;
+
+		public double Pbr => Wrapper.Data.Pbr;
+
+		public double Vcb => Wrapper.Data.Vcb;
+
+		public double UnityCheck => Wrapper.Data.UnityCheck;
 	}
 }

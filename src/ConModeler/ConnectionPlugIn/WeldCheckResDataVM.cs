@@ -19,6 +19,8 @@ namespace ConModeler.ConnectionPlugIn
 
 		public double PlasticCapacity => Wrapper.Data.PlasticCapacity;
 
+		public double LegSize => Wrapper.Data.LegSize;
+
 		public bool Detailing => Wrapper.Data.IsDetailingStatusOK;
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.AdvanceSteel.CADLink.Database;
 using Autodesk.AdvanceSteel.Geometry;
 using Autodesk.AdvanceSteel.Modelling;
@@ -19,6 +20,9 @@ namespace PrideZa.CADCommon
 		public List<ObjectId> Plates { get; private set; }
 
 		public Point3d JointPoint { get; set; }
+
+		/// <summary>Ids of every picked object: the beams' ids, then the plates and other parts.</summary>
+		public IEnumerable<ObjectId> AllCadObjectIds => (this.ObjectIds ?? new List<ObjectId>()).Concat(this.Plates ?? new List<ObjectId>());
 
 		/// <summary>Adds the beams; the first call starts the list.</summary>
 		public void AddBeams(List<Beam> beams)

@@ -68,5 +68,8 @@ namespace SyneLin.DRDesign
 
         /// <summary>Width of the bearing [m].</summary>
         double BearingWidth { get; }
+
+        /// <summary>Factor the input's lengths are scaled by to the model's length unit.</summary>
+        double UnitFactor { get; }
     }
 }

@@ -9,5 +9,8 @@ namespace SyneLin.DRDesign
         double Diameter { get; }
 
         double TotalArea { get; }
+
+        /// <summary>Guid of the group (<see cref="Model2DGroup.Guid"/>) the tendon belongs to.</summary>
+        System.Guid ParentGroup { get; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace SyneLin.DRDesign
@@ -18,6 +19,12 @@ namespace SyneLin.DRDesign
 
         /// <summary>Id of the beam model the group was made from; null for other groups.</summary>
         public int? BeamModelId { get; set; }
+
+        /// <summary>Guid of the group; a tendon names its group by it.</summary>
+        public Guid Guid { get; set; }
+
+        /// <summary>Id of the member part the group refers to.</summary>
+        public int ReferenceID { get; set; }
 
         public void AddElement(ModelBase element)
         {

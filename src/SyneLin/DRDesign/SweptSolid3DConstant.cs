@@ -18,6 +18,9 @@ namespace SyneLin.DRDesign
         /// <summary>Depth of the solid: the constant thickness it is swept by.</summary>
         public double Depth { get => Thickness; set => Thickness = value; }
 
+        /// <summary>Offset of the solid along the model's z axis [m]; a bearing plate's faces are placed from it.</summary>
+        public double GeometricOffsetZ { get; set; }
+
         /// <summary>The member the part belongs to.</summary>
         public ModelBase Member { get; set; }
 

@@ -39,12 +39,12 @@ namespace GALVENO.StartupApp
             {
                 case SynchronizeProjectsResult.ActionState.Canceled:
                     if (t.GetResultOnNonUiThread().Exception != null)
-                        logger.Warn(t.GetResultOnNonUiThread().Exception);
+                        logger.Warn(string.Empty, t.GetResultOnNonUiThread().Exception);
                     break;
 
                 case SynchronizeProjectsResult.ActionState.Failed:
                     if (t.GetResultOnNonUiThread().Exception != null)
-                        logger.Error(t.GetResultOnNonUiThread().Exception);
+                        logger.Error(string.Empty, t.GetResultOnNonUiThread().Exception);
                     else
                     {
                         var res = MessageBox.Show(Strings.msgTitle_Warning);

@@ -345,7 +345,7 @@ namespace GALVENO.Results {
 				foreach (CombiCoefficient item in combiDescription.CombiRule) {
 					LoadCaseCoefficient loadCaseCoeff = new LoadCaseCoefficient();
 					loadCaseCoeff.IndexLoadCase = item.LcInx;
-					loadCaseCoeff.Coefficient = item.LcCoeff;
+					loadCaseCoeff.Coefficient = (float)item.LcCoeff;
 					lccoeffs.Add(loadCaseCoeff);
 				}
 

@@ -143,7 +143,7 @@ namespace PrideZa.SMember.Services.Scene3D
                                 lineToIntersect.Add(el1D.Segment);
 
                                 Tuple<IPolyLine3D, IPolyLine3D> startParts = GeomOperation.SplitByPlane(lineToIntersect, plane);
-                                plane.PointOnPlane = new Vector3D(endPoint);
+                                plane.PointOnPlane = endPoint.ToMediaPoint();
                                 Tuple<IPolyLine3D, IPolyLine3D> endParts = GeomOperation.SplitByPlane(lineToIntersect, plane);
 
                                 dist = 0;
@@ -356,7 +356,7 @@ namespace PrideZa.SMember.Services.Scene3D
                                     lineToIntersect.Add(el1D.Segment);
 
                                     Tuple<IPolyLine3D, IPolyLine3D> startParts = GeomOperation.SplitByPlane(lineToIntersect, plane);
-                                    plane.PointOnPlane = new Vector3D(endPoint);
+                                    plane.PointOnPlane = endPoint.ToMediaPoint();
                                     Tuple<IPolyLine3D, IPolyLine3D> endParts = GeomOperation.SplitByPlane(lineToIntersect, plane);
 
                                     dist = 0;

@@ -67,7 +67,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 
 			// The geometry of the first object is expected to be the trapezoid-sheet shape whose
 			// six dimensions are copied back below.
-			var shape = iCrossSection.UnderlyingInterface.OctObjectList[0].Geometry as CI.Geometry2D.RectOnTrapezoidSheet;
+			var shape = iCrossSection.Components.Items[0].Geometry as CI.Geometry2D.RectOnTrapezoidSheet;
 			data.WriteObject((int)Param.bw, shape.bw);
 			data.WriteObject((int)Param.h, shape.h);
 			data.WriteObject((int)Param.sh, shape.sh);
@@ -97,7 +97,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 				data.Name = name;
 			}
 
-			this.UpdateMaterialParam((int)Param.Mater, data, materialId, iCrossSection.UnderlyingInterface.OctObjectList[0].Material);
+			this.UpdateMaterialParam((int)Param.Mater, data, materialId, iCrossSection.Components.Items[0].Material);
         }
 
 		public override GALVENO.StructModel.Libraries.CrossSection.ICrossSection GetCrossSection(LibItemData data, 

@@ -67,7 +67,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			this.UpdateCrossSectionCommon(data, iCrossSection, materialId);
 
 			// The rectangle section keeps its geometry as the first object of the list.
-			var shape = iCrossSection.UnderlyingInterface.OctObjectList[0].Geometry as IRectangularShape;
+			var shape = iCrossSection.Components.Items[0].Geometry as IRectangularShape;
 			data.WriteObject((int)Param.W, shape.Width);
 			data.WriteObject((int)Param.H, shape.Height);
 
@@ -94,7 +94,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 				}
 				data.Name = name;
 			}
-			this.UpdateMaterialParam((int)Param.Mater, data, materialId, iCrossSection.UnderlyingInterface.OctObjectList[0].Material);
+			this.UpdateMaterialParam((int)Param.Mater, data, materialId, iCrossSection.Components.Items[0].Material);
         }
 
 		public override GALVENO.StructModel.Libraries.CrossSection.ICrossSection GetCrossSection(LibItemData data,

@@ -64,7 +64,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             base.UpdateCrossSection(data, iCrossSection, materialId);
             // The cast gives null when component 0 is not a ShapeTChamfer2, and the reads that
             // follow then throw.
-            ShapeTChamfer2 shape = iCrossSection.MainShape.Components.GetShape(0).Geometry as ShapeTChamfer2;
+            ShapeTChamfer2 shape = iCrossSection.Components.Items[0].Geometry as ShapeTChamfer2;
 
             data.WriteReal((int)Param.H, shape.H);
             data.WriteReal((int)Param.W, shape.W);
@@ -96,7 +96,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 
             // The literal 9 must stay equal to (int)Param.Mater. Inserting an enum member before
             // Mater would point this at the wrong parameter.
-            base.SetMaterialFromSectionMaterial(9, data, materialId, iCrossSection.MainShape.Components.GetShape(0).Material);
+            base.SetMaterialFromSectionMaterial(9, data, materialId, iCrossSection.Components.Items[0].Material);
         }
 
         /// <summary>

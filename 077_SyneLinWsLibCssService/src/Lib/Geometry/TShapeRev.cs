@@ -61,7 +61,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             base.UpdateCrossSection(data, iCrossSection, materialId);
             // The cast gives null when component 0 is not a ShapeTrev, and the reads that follow
             // then throw.
-            ShapeTrev shape = iCrossSection.MainShape.Components.GetShape(0).Geometry as ShapeTrev;
+            ShapeTrev shape = iCrossSection.Components.Items[0].Geometry as ShapeTrev;
 
             data.WriteReal((int)Param.H, shape.H);
             data.WriteReal((int)Param.W, shape.W);
@@ -91,7 +91,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 
             // The literal 6 must stay equal to (int)Param.Mater, so reordering the enum would
             // break the material lookup.
-            base.SetMaterialFromSectionMaterial(6, data, materialId, iCrossSection.MainShape.Components.GetShape(0).Material);
+            base.SetMaterialFromSectionMaterial(6, data, materialId, iCrossSection.Components.Items[0].Material);
         }
 
         /// <summary>

@@ -165,7 +165,7 @@ internal class BeamExporter: IExporter
       // along the local axis at the member's length. For example, with a 6 m member it sits 6
       // units along local X.
       var localDirection = attCs.TransformToLCS(direction);
-      direction = localDirection.Normalize();
+      direction = localDirection.Normalize;
 
       var startPoint = new CI.Geometry3D.Point3D(0, 0, 0);
       CI.Geometry3D.GeomOperation.Translate(startPoint, direction * length);

@@ -6,5 +6,6 @@ namespace SyneLin.PlugIn.Framework;
 public enum TypeLayout
 {
     Horizontal,
-    Vertical
+    Vertical,
+    Left
 }

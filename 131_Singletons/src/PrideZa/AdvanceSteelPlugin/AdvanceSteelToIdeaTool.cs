@@ -717,9 +717,9 @@ namespace PrideZa.AdvanceSteelPlugin
 
             CI.Geometry3D.Vector3D cX = new CI.Geometry3D.Vector3D(x.X, x.Y, x.Z);
             // The axes are normalized because the transform expects unit vectors.
-            cX = CI.Geometry3D.Vector3D.Normalize(ref cX);
+            cX = cX.Normalize;
             CI.Geometry3D.Vector3D cY = new CI.Geometry3D.Vector3D(y.X, y.Y, y.Z);
-            cY = CI.Geometry3D.Vector3D.Normalize(ref cY);
+            cY = cY.Normalize;
             return new CI.Geometry3D.Matrix44(cOrigin, cX, cY);
         }
 
@@ -734,10 +734,10 @@ namespace PrideZa.AdvanceSteelPlugin
             CI.Geometry3D.Point3D origin = new CI.Geometry3D.Point3D(o.x, o.y, o.z);
 
             CI.Geometry3D.Vector3D x = new CI.Geometry3D.Vector3D(ax.x, ax.y, ax.z);
-            x = CI.Geometry3D.Vector3D.Normalize(ref x);
+            x = x.Normalize;
 
             CI.Geometry3D.Vector3D y = new CI.Geometry3D.Vector3D(n.x, n.y, n.z);
-            y = CI.Geometry3D.Vector3D.Normalize(ref y);
+            y = y.Normalize;
 
             return new CI.Geometry3D.Matrix44(origin, x, y);
         }
@@ -753,14 +753,14 @@ namespace PrideZa.AdvanceSteelPlugin
             CI.Geometry3D.Point3D origin = new CI.Geometry3D.Point3D(o.x, o.y, o.z);
 
             CI.Geometry3D.Vector3D x = new CI.Geometry3D.Vector3D(ax.x, ax.y, ax.z);
-            x = CI.Geometry3D.Vector3D.Normalize(ref x);
+            x = x.Normalize;
 
             CI.Geometry3D.Vector3D y = new CI.Geometry3D.Vector3D(p.x, p.y, p.z);
-            y = CI.Geometry3D.Vector3D.Normalize(ref y);
+            y = y.Normalize;
 
 
             CI.Geometry3D.Vector3D z = CI.Geometry3D.Vector3D.CrossProduct(x, y);
-            z = CI.Geometry3D.Vector3D.Normalize(ref z);
+            z = z.Normalize;
 
             return new CI.Geometry3D.Matrix44(origin, x, z, y);
         }

@@ -7,5 +7,8 @@ namespace GALVENO.Services.Common
 	{
 		/// <summary>How the project came to be: made by hand or loaded from another application's file.</summary>
 		public OriginType Origin { get; set; }
+
+		/// <summary>Country (design code) of the project.</summary>
+		public CI.CountryCode CountryCode { get; set; }
 	}
 }

@@ -92,5 +92,10 @@ namespace GALVENO.StructModel.Loading
 		/// How the load acts on the line: parallel or perpendicular to it.
 		/// </summary>
 		LoadDirection GetProjectionType();
+
+		/// <summary>
+		/// The line the load really acts on (null when only the nominal <see cref="Geometry"/> is known).
+		/// </summary>
+		IPolyLine3D GetRealLine();
 	}
 }

@@ -13,5 +13,8 @@ namespace GALVENO.StructModel.Loading
 
         /// <summary>The kind of load the load case stands for in the check.</summary>
         Types.LoadCaseCheckType GetLoadCaseCheckType();
+
+        /// <summary>Replaces the loads on line of the load case with the given list.</summary>
+        void SetLoadsOnLine(IList<ILoadOnLine> loadsOnLine);
     }
 }

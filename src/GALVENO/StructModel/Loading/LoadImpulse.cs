@@ -9,6 +9,11 @@ namespace GALVENO.StructModel.Loading
 	[Serializable]
 	public class LoadImpulse
 	{
+		public LoadImpulse()
+			: this(0.0, 0.0, 0.0)
+		{
+		}
+
 		public LoadImpulse(double x, double y, double z)
 		{
 			X = x;

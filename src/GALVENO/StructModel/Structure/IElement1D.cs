@@ -34,6 +34,16 @@ namespace GALVENO.StructModel.Structure
 		double RotationRx { get; }
 
 		/// <summary>
+		/// Rotation of the element about its local y axis.
+		/// </summary>
+		double RotationY { get; }
+
+		/// <summary>
+		/// Rotation of the element about its local z axis.
+		/// </summary>
+		double RotationZ { get; }
+
+		/// <summary>
 		/// Eccentricity of the element at its start, along the local x axis.
 		/// </summary>
 		double EccentricityBeginX { get; }

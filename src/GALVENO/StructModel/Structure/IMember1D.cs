@@ -39,6 +39,11 @@ namespace GALVENO.StructModel.Structure
 		bool HasSpans { get; }
 
 		/// <summary>
+		/// Cross-section of the member.
+		/// </summary>
+		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSection { get; }
+
+		/// <summary>
 		/// The segment of the axis at the given position on the member; gives the position on that
 		/// segment and the index of the segment in the axis.
 		/// </summary>

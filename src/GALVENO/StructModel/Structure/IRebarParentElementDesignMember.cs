@@ -23,6 +23,11 @@ namespace GALVENO.StructModel.Structure
 		double GetItemLength(int index);
 
 		/// <summary>
+		/// Length of the whole path: the lengths of all its 1D members (items) summed.
+		/// </summary>
+		double GetLength();
+
+		/// <summary>
 		/// The members before and after a relative position along the design member, with the
 		/// relative position on each and the index of the segment it falls in.
 		/// </summary>

@@ -26,6 +26,18 @@ namespace GALVENO.StructModel.Structure
 			return DesignMember.Members.OfType<IMember1D>().ElementAt(index).Geometry.GetLength();
 		}
 
+		public double GetLength()
+		{
+			double length = 0.0;
+			int count = GetItemCount();
+			for (int i = 0; i < count; i++)
+			{
+				length += GetItemLength(i);
+			}
+
+			return length;
+		}
+
 		public object GetParentObject()
 		{
 			return DesignMember;

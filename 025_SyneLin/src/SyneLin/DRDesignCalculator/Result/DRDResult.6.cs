@@ -255,13 +255,13 @@ namespace SyneLin.DRDesignCalculator.Result
             {
                 foreach (IFemElement2D rfFemElem in femElems2D)
                 {
-                    memberpartNodes.Add(rfFemElem.Node1.ID);
-                    memberpartNodes.Add(rfFemElem.Node2.ID);
-                    memberpartNodes.Add(rfFemElem.Node3.ID);
+                    memberpartNodes.Add(rfFemElem.Node1Id);
+                    memberpartNodes.Add(rfFemElem.Node2Id);
+                    memberpartNodes.Add(rfFemElem.Node3Id);
                     // Triangles have three nodes, and quads add a fourth.
                     if (rfFemElem.IsQuad4)
                     {
-                        memberpartNodes.Add(rfFemElem.Node4.ID);
+                        memberpartNodes.Add(rfFemElem.Node4Id);
                     }
                 }
             }

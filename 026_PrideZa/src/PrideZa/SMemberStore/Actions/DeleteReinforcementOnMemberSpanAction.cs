@@ -59,7 +59,7 @@ namespace PrideZa.SMemberStore.Actions
 							{
 								// Each bar's shape is removed together with the bar so no orphan
 								// shape stays in storage.
-								containerShape.Remove(rs.RebarShapeLink.Id);
+								containerShape.Remove(rs.Shape.Id);
 								containerS.Remove(rs.Id);
 							}
 

@@ -67,7 +67,7 @@ namespace PrideZa.Services.Scene3D
 						if (dm.GetMembers().Count != 0)
 						{
 							// connection points of the design member ordered along the member
-							var memberCps = cpCont.Where(c => c.ConnectedMembers.Any(cm => cm.Member == dm)).ToList();
+							var memberCps = cpCont.Where(c => c.ConnectedMembers.Any(cm => cm.DesignMember == dm)).ToList();
 							// Zone shortening below compares each connection point only with its
 							// successor, so the list must be sorted along the member first.
 							memberCps.Sort(new RelativePositionComparer(dm));
@@ -81,7 +81,7 @@ namespace PrideZa.Services.Scene3D
 								var current = ipDict[memberCps[i]].DesignMembers.Find(d => d.DesignMember == dm);
 								if (i < cpCount - 1)
 								{
-									Vector3D cpDistance = memberCps[i + 1].Center - memberCps[i].Center;
+									Vector3D cpDistance = memberCps[i + 1].Center.Subtract(memberCps[i].Center);
 									double distance = cpDistance.Magnitude;
 									var next = ipDict[memberCps[i + 1]].DesignMembers.Find(d => d.DesignMember == dm);
 
@@ -143,13 +143,13 @@ namespace PrideZa.Services.Scene3D
 			var zones = new List<DesignMemberDescriptor>();
 			foreach (var connectedMember in cp.ConnectedMembers)
 			{
-				if (connectedMember.Member is IDesignMember dItem)
+				if (connectedMember.DesignMember is IDesignMember dItem)
 				{
 					// All segments of all 1D members are joined into one polyline; the first
 					// segment gives the intersection direction.
 					var member = dItem.GetMembers()?.OfType<IMember1D>().SelectMany(m => m.Geometry.Segments).ToArray();
-					StraightLine line = new StraightLine(member[0]);
-					Vector3D direction = line.Direction;
+					StraightLine line = StraightLine.CreateStraightLineFromPoints(member[0].StartPoint, member[0].EndPoint);
+					Vector3D direction = line.Direction.ToVector3D();
 
 					PlaneIntersectionOperation pi = new PlaneIntersectionOperation(new PolyLine3D(member));
 					var ipInter = new PlaneIntersectionOperation.PlaneIntersection();

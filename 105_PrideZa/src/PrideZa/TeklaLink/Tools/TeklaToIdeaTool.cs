@@ -396,9 +396,9 @@ namespace PrideZa.TeklaLink.Tools
             CoordinateSystem coordinateSystem = modelObject.GetCoordinateSystem();
             Point3D localOrigin = new Point3D(coordinateSystem.Origin.X, coordinateSystem.Origin.Y, coordinateSystem.Origin.Z);
             Vector3D axisX = new Vector3D(coordinateSystem.AxisX.X, coordinateSystem.AxisX.Y, coordinateSystem.AxisX.Z);
-            axisX.Normalize();
+            axisX = axisX.Normalize;
             Vector3D axisY = new Vector3D(coordinateSystem.AxisY.X, coordinateSystem.AxisY.Y, coordinateSystem.AxisY.Z);
-            axisY.Normalize();
+            axisY = axisY.Normalize;
             return new Matrix44(localOrigin, axisX, axisY);
         }
 
@@ -407,11 +407,11 @@ namespace PrideZa.TeklaLink.Tools
             CoordinateSystem coordinateSystem = modelObject.GetCoordinateSystem();
             Point3D localOrigin = new Point3D(coordinateSystem.Origin.X, coordinateSystem.Origin.Y, coordinateSystem.Origin.Z);
             Vector3D axisX = new Vector3D(coordinateSystem.AxisX.X, coordinateSystem.AxisX.Y, coordinateSystem.AxisX.Z);
-            axisX.Normalize();
+            axisX = axisX.Normalize;
             Vector3D axisY = new Vector3D(coordinateSystem.AxisY.X, coordinateSystem.AxisY.Y, coordinateSystem.AxisY.Z);
-            axisY.Normalize();
+            axisY = axisY.Normalize;
             Vector3D axisZ = Vector3D.CrossProduct(axisX, axisY);
-            axisZ.Normalize();
+            axisZ = axisZ.Normalize;
             // Axes go in as X, Z, Y, swapped compared with GetCoordinateSystem. Z is built as X
             // cross Y and normalised.
             return new Matrix44(localOrigin, axisX, axisZ, axisY);

@@ -29,5 +29,25 @@ namespace GALVENO.StructModel.Libraries.Material
 		/// Marks the material as changed, so that the model stores the change.
 		/// </summary>
 		void Modify();
+
+		/// <summary>
+		/// Mass density used for the weight of sections made of the material.
+		/// </summary>
+		double RotationMassDensity { get; }
+
+		/// <summary>
+		/// Kind of the material (steel, concrete ...).
+		/// </summary>
+		SyneLin.WsLibCssService.MaterialType GetMaterialType();
+
+		/// <summary>
+		/// Sets the name of the material.
+		/// </summary>
+		void SetMaterialName(string name);
+
+		/// <summary>
+		/// Marks the material as a custom (user-defined) one or as a library one.
+		/// </summary>
+		void SetIsCustomMaterial(bool isCustomMaterial);
 	}
 }

@@ -8,5 +8,8 @@ namespace GALVENO.UI.Common.Controls.ItemsTree.TreeDescriptor
 	[DataContract]
 	public class TreeDescriptor<T>
 	{
+		/// <summary>Key of the group of tree items the selection belongs to.</summary>
+		[DataMember]
+		public T GroupIdentifier { get; set; }
 	}
 }

@@ -213,7 +213,7 @@ namespace PrideZa.OpenModelLink
                         default:
                             {
                                 var miwSegment = GetSegment3D(miw.EdgePlate.Geometry, miw.EdgeIndex);
-                                var directionEdgePlateCross = Vector3D.CrossProduct(weldVector, GeomOperation.GetDirection(miwSegment));
+                                var directionEdgePlateCross = Vector3D.CrossProduct(weldVector, GeomOperation.GetDirection(miwSegment).ToMediaVector());
                                 if (directionEdgePlateCross.Length.IsEqual(0, 0.14))
                                 {
                                     potencionalPair = pair;  ////weld is plate in plate
@@ -300,7 +300,7 @@ namespace PrideZa.OpenModelLink
                     {
                         var direction =
                             GeomOperation.GetDirection(item.Plate.Geometry.Outline[segIndex]);
-                        var result = Math.Abs(Vector3D.CrossProduct(directionSurfacePlate, direction).Length);
+                        var result = Math.Abs(Vector3D.CrossProduct(directionSurfacePlate, direction.ToMediaVector()).Length);
                         // IsEqual here is called with its default tolerance. The cross product of
                         // the normal and the edge direction has a length of 1 only when the two
                         // are perpendicular.

@@ -33,7 +33,7 @@ namespace PrideZa.SMember
 		/// The logger
 		/// </summary>
 		private static readonly IIdeaLogger Logger = LogManager
-.CreateLogger(typeof(StreamSettings));
+.GetLogger(typeof(StreamSettings));
 		#endregion Private Fields
 
 		#region Public Methods

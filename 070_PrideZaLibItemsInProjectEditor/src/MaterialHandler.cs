@@ -66,7 +66,7 @@ namespace PrideZa.LibItemsInProjectEditor
                 if (_codeType.UsesAutomaticWeld())
                 {
                     //-1 and -2 are reserved for automatic welds - see AutomaticWeldMin and AutomaticWeldMax in MaterialMprlData
-                    MaterialMprlData m = new MaterialMprlData { CountryCode = _codeType, Name = Resources.EnumValue_Automatic, Type = MaterialType.Welding, Id = -1 };
+                    MaterialMprlData m = new MaterialMprlData { CountryCode = _codeType, Name = PrideZa.Translation.Resources.EnumValue_Automatic, Type = MaterialType.Welding, Id = -1 };
                     AddMaterial(m, -1);
                 }
                 else

@@ -5,6 +5,7 @@ using System.Linq;
 using CI.Geometry2D;
 using CI.Geometry3D;
 using GALVENO.StructModel.Structure;
+using CommonUtils = SyneLin.Connections.MathUtils;
 
 
 namespace StructuralModelTools
@@ -55,7 +56,7 @@ namespace StructuralModelTools
                         var spanElement = elements1D[i + 1];
                         // The ?. only guards the element. A null element still fails on GetLength
                         // just below.
-                        segment = spanElement?.GetLocationGeometryFromNodes();
+                        segment = spanElement?.Segment;
                         // totalLengthSoFar is not read after this point because the loop breaks
                         // next.
                         totalLengthSoFar += segment.GetLength();
@@ -155,7 +156,7 @@ namespace StructuralModelTools
 
         public static void GetMember1DAtPosition(this IRebarParentElementDesignMember rebarParentElementDesignMember, double relativePositionAlongPath, out IMember1D current, out double relativePositionOnCurrent, out int inxOfCurrent, out IMember1D next, out double relativePositionOnNext, out int inxOfNext)
         {
-            rebarParentElementDesignMember.SectionParts.GetMember1DAtPosition(relativePositionAlongPath, out current, out relativePositionOnCurrent, out inxOfCurrent, out next, out relativePositionOnNext, out inxOfNext);
+            rebarParentElementDesignMember.GetRelativePosInSegment(relativePositionAlongPath, out current, out relativePositionOnCurrent, out inxOfCurrent, out next, out relativePositionOnNext, out inxOfNext);
         }
 
         #region Section cut

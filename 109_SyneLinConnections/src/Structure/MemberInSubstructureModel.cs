@@ -49,7 +49,7 @@ namespace SyneLin.Connections.Structure
 	/// Wraps a plate so it can hold its own local coordinate system; every other member passes
 	/// straight through to the wrapped plate.
 	/// </summary>
-	public class PlateWrapper : IPlate, IWeldable, IConnectionPart
+	public partial class PlateWrapper : IPlate, IWeldable, IConnectionPart
 	{
 		public PlateWrapper(IPlate wrappedPlate)
 		{

@@ -28,7 +28,7 @@ namespace Singletons
 			if (items == null || items.Length < 2)
 				return null;
 
-			WorkPlaneData o = new WorkPlaneData(id);
+			IdeaWorkPlane o = new IdeaWorkPlane(id);
 
 			Point3d basePoint;
 			Vector3d xAxis, yAxis, zAxis;

@@ -160,6 +160,9 @@ namespace CI.Geometry3D
 
 		public static Point3D GetMidPoint(IPoint3D a, IPoint3D b) => new Point3D((a.X + b.X) / 2, (a.Y + b.Y) / 2, (a.Z + b.Z) / 2);
 
+		/// <summary>The point halfway between <paramref name="a"/> and <paramref name="b"/>.</summary>
+		public static WM.Point3D GetMidPoint(ref WM.Point3D a, ref WM.Point3D b) => new WM.Point3D((a.X + b.X) / 2, (a.Y + b.Y) / 2, (a.Z + b.Z) / 2);
+
 		/// <summary>The points of a polyline: the start of each segment, the middle point of each arc and the end of the last one.</summary>
 		public static IEnumerable<IPoint3D> GetPoints(IPolyLine3D polyline)
 		{

@@ -66,7 +66,7 @@ namespace SyneLin.TeklaLink
             var picker = new Picker();
 
             ideaLogger.LogDebug("Select Sagging picking Connection Point.");
-            Point zeroPoint = picker.PickPoint("Pick connection point");
+            Tekla.Structures.Geometry3d.Point zeroPoint = picker.PickPoint("Pick connection point");
             if (zeroPoint == null)
             {
                 throw new UserInfoException("Let's try another location");

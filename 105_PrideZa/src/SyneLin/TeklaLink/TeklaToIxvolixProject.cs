@@ -43,7 +43,7 @@ namespace SyneLin.TeklaLink
             var picker = new Picker();
             
             ideaLogger.LogDebug("Select Sagging picking Connection Point.");
-            Point zeroPoint = picker.PickPoint("Pick connection point");
+            Tekla.Structures.Geometry3d.Point zeroPoint = picker.PickPoint("Pick connection point");
             // A null point means no point was picked; the export stops here.
             if (zeroPoint == null)
             {

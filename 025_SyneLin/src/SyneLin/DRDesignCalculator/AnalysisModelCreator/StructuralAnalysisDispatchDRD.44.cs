@@ -19,7 +19,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
         /// direction. It also records connection positions of the given width around origin along
         /// the outline.
         /// </summary>
-        private void DispatchStructuralSegments(IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMember, DRDesign.Point2D origin, double width, Vector direction, ref DispatchState state)
+        private void DispatchStructuralSegments(IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMember, DRDesign.Point2D origin, double width, Vector direction, IRegion2D region, IDictionary<ISegment2D, IList<AddPosition>> addPositionsBySegment)
         {
             IList<ConnectionLineSegment> connectionSegments = new List<ConnectionLineSegment>();
             IList<ISegment2D> dispatched = new List<ISegment2D>();
@@ -32,7 +32,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // Segments store only their end point, so the start of each edge is tracked
             // separately. It begins at the outline start and then follows the previous edge's end.
-            IPolyLine2D axis = state.region.Outline;
+            IPolyLine2D axis = region.Outline;
             Point lastPointOfN = axis.StartPoint;
             ISegment2D prevSeg = null;
 
@@ -171,7 +171,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // Openings are matched the same way but produce no connection positions. Matching
             // stops once the shared pool is empty.
-            foreach (IPolyLine2D pol in state.region.Openings)
+            foreach (IPolyLine2D pol in region.Openings)
             {
                 axis = pol;
                 lastPointOfN = pol.StartPoint;
@@ -222,7 +222,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
             // Half the connection width is used as the minimum size of each position.
             double d = width / 2.0;
-            AssignAbsolutePositions(finalsegments, state.addPositionsBySegment, d);
+            AssignAbsolutePositions(finalsegments, addPositionsBySegment, d);
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace SyneLin.Connections.Tools
         public void SetBearingMemberInConnection(IConnectionPoint connectionPoint)
         {
 			//members which are beam/column slices
-			IEnumerable<(Member member, bool setAsBearing)> beamMembers = connectionPoint.ConnectedMembers().Select(b =>
+			IEnumerable<(Member member, bool setAsBearing)> beamMembers = connectionPoint.ConnectedMembers.Select(b =>
 			{
 				var designMember = b.GetMember() as IDesignMember;
 				var member1D = designMember.CurveMemberIds()[0] as IMember1D;
@@ -48,7 +48,7 @@ namespace SyneLin.Connections.Tools
 			// the result of FindBearingMember; every other member is cleared.
 			var setBearing = beamMembers.FindBearingMember(beamNode);
 		
-			foreach (var cpMember in connectionPoint.ConnectedMembers())
+			foreach (var cpMember in connectionPoint.ConnectedMembers)
             {
 				if(setBearing.member.Object == cpMember)
 				{
@@ -61,7 +61,7 @@ namespace SyneLin.Connections.Tools
 
 		public void SetMemberTypeInConnection(IConnectionPoint connectionPoint)
 		{
-			foreach (var connectedMember in connectionPoint.ConnectedMembers())
+			foreach (var connectedMember in connectionPoint.ConnectedMembers)
 			{
 				connectedMember.SetIsMemberContinous(IsMemberContinuous(connectionPoint, (IDesignMember) connectedMember.GetMember()));
 			}

@@ -5,6 +5,7 @@ using CI.Geometry3D;
 using CI.ServicesCommon;
 using GALVENO.StructModel;
 using GALVENO.StructModel.ApplicationClasses;
+using GALVENO.StructModel.CodeEditions;
 using GALVENO.StructModel.Connections;
 using GALVENO.StructModel.Display.Automation;
 using GALVENO.StructModel.Drawing;

@@ -7,6 +7,7 @@ using ConModeler.ConnectionPlugIn;
 using SyneLin.Connections.Commands;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
+using ConPartType = SyneLin.Connections.Model.ConnectionPartType;
 
 namespace PrideZa.OpenModelLink
 {

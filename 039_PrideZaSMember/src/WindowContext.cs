@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SyneLin.Connections.Model;
 using IRebarSingle = SyneLin.Connections.Model.IRebarSingle;
+using MathHelper = SyneLin.DRDesign.MathHelper;
 using SyneLin.Connections.Structure;
 using SyneLin.Presentation.Scene3D;
 using SyneLin.ResultsConnectionPresenter;

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Libraries.Material;
+using GALVENO.StructModel.Sync;
 using SyneLin.GcssModeler;
 using SyneLin.MprlClient;
 using SyneLin.Common;

@@ -137,7 +137,7 @@ public static partial class ConnectedBeamTools
 			{
 				// The transform changes the outline in place before its segments are copied into
 				// the plate.
-				Matrix44Math.TransformToGCS(lcs, toAdd);
+				GeomOperation.TransformToGCS(lcs, toAdd);
 			}
 			foreach (CI.Geometry3D.ISegment3D item in toAdd.Segments)
 			{
@@ -154,7 +154,7 @@ public static partial class ConnectedBeamTools
 				{
 					if (lcs != null)
 					{
-						Matrix44Math.TransformToGCS(lcs, spacePolygon3);
+						GeomOperation.TransformToGCS(lcs, spacePolygon3);
 					}
 					// Clockwise openings are reversed, so every stored opening ends up
 					// non-clockwise whatever winding the input had.

@@ -15,6 +15,8 @@ using System.Runtime.InteropServices;
 using MediaVector3D = System.Windows.Media.Media3D.Vector3D;
 using Point = System.Windows.Point;
 using Point3D = System.Windows.Media.Media3D.Point3D;
+using Point_3D = CI.Geometry3D.Point3D;
+using Precision = CI.Geometry3D.MathTolerance;
 
 namespace SyneLin.Connections.Commands
 {

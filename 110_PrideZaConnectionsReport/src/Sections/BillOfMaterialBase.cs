@@ -42,6 +42,7 @@ using PrideZa.SteelCommon.PresentationLogic.Services;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.ConnectionCalculator;
 using CI.ApplicationSettings.PreDesign;
+using GALVENO.UI.Presentation2D;
 namespace PrideZa.Connections.Report.Sections
 {
     internal abstract class BillOfMaterialBase

@@ -3,6 +3,7 @@
 // exist so those usings compile. A type written later for one of them goes in its own file.
 namespace AnalysisModelMesher { }
 namespace AnalysisTools.Utils { }
+namespace General.CommonUI { }
 namespace ModelModification { }
 namespace ObjModel { }
 namespace ObjectModelCpp { }

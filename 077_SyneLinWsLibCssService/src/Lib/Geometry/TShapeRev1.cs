@@ -5,6 +5,7 @@ using SyneLin.WsLibCssService.Lib.General;
 using CI.Geometry2D;
 using GALVENO.StructModel.Sync;
 using CI.ApplicationSettings.PreDesign;
+using SyneLin.Common;
 
 namespace SyneLin.WsLibCssService.Lib.Geometry
 {

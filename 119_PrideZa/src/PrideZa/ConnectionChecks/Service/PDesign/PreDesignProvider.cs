@@ -34,7 +34,7 @@ public class PreDesignProvider : IPreDesignProvider
 	public ConModeler.Data.ConDataContract PreDesignWeldsToFullStrength(ConnectionPlugIn.Service.IConnectionProject connectionProject, int connnectionId)
 	{
 		PreDesignType preDesignType = PreDesignType.PredesignWeldsToFullStrength;
-		API.ConnectionParam.Category category = API.ConnectionParam.Category.MockUp;
+		Category category = Category.MockUp;
 
 		return PreDesignAllOperations(connectionProject, connnectionId, preDesignType, category);
 	}
@@ -43,7 +43,7 @@ public class PreDesignProvider : IPreDesignProvider
 		ConnectionPlugIn.Service.IConnectionProject connectionProject,
 		int connnectionId,
 		PreDesignType preDesignType, 
-		API.ConnectionParam.Category category)
+		Category category)
     {
 		ConnectionPlugIn.Service.IConnectionInProject connection = connectionProject.GetConnection(connnectionId);
 		ConModeler.ConnectionPlugIn.IConnItemPersitence persistentData = connection.GetPersitentData();

@@ -1,6 +1,7 @@
 using CI;
 using CI.ApplicationSettings.LoadExtremes;
 using CI.Common.UnitConverters;
+using CI.Units;
 using GALVENO.StructModel.Libraries.CrossSection;
 using GALVENO.StructModel.Sync;
 using CI.StructuralFormats;

@@ -1,0 +1,9 @@
+namespace ValroTra
+{
+	/// <summary>Page the backstage opens on.</summary>
+	public enum BackstagePage
+	{
+		New,
+		Open
+	}
+}

@@ -271,7 +271,7 @@ namespace StructuralModelTools
             }
             else
             {
-                intersectionLocation = Point3DFactory.CreateFromIPoint3D(plin.Result.GetOne());
+                intersectionLocation = Point3DFactory.CreateFromIPoint3D(plin.Result.Intersection);
                 relativePositionAlongPolyLine3D = plin.RelativePositionOnPolyLine3D;
 
                 ISegment3D arc = plin.Result.GetSegment() as ISegment3D;

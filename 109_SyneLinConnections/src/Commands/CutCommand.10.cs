@@ -46,7 +46,7 @@ namespace SyneLin.Connections.Commands
             if (cutPlate != null)
             {
                 PlateSurface plateSurface = cutPlate.UpperPlane;
-                var originPlane = plane.Origin;
+                var originPlane = plane.PointOnPlane;
                 zDistanceToPlate = plateSurface.ProjectPoint(ref originPlane);
                 // dir is the plate normal scaled by the returned distance and negated, and the
                 // weld line is moved by it. It stays zero without a cutting plate, but no weld is

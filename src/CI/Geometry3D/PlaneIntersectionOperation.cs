@@ -24,6 +24,21 @@ namespace CI.Geometry3D
 
 			/// <summary>The crossing point; null when the plane misses the polyline.</summary>
 			public IPoint3D Intersection { get; set; }
+
+			private ISegment3D segment;
+			private double spanPosition;
+
+			/// <summary>The segment of the polyline that the plane crosses; null when it misses.</summary>
+			public ISegment3D GetSegment() => segment;
+
+			/// <summary>Relative position of the crossing on <see cref="GetSegment"/> (0 its start, 1 its end).</summary>
+			public double GetSpanPos() => spanPosition;
+
+			public void SetSegment(ISegment3D crossed, double position)
+			{
+				segment = crossed;
+				spanPosition = position;
+			}
 		}
 
 		/// <summary>
@@ -49,6 +64,7 @@ namespace CI.Geometry3D
 				{
 					intersection.SetParameter(run / total);
 					intersection.Intersection = segment.StartPoint;
+					intersection.SetSegment(segment, 0);
 					return true;
 				}
 
@@ -71,6 +87,7 @@ namespace CI.Geometry3D
 
 					intersection.SetParameter((run + length * (lo + hi) / 2) / total);
 					intersection.Intersection = GeomOperation.GetPointOnSegment(segment, (lo + hi) / 2);
+					intersection.SetSegment(segment, (lo + hi) / 2);
 					return true;
 				}
 

@@ -140,6 +140,61 @@ namespace CI
 			return MaxBy(items, key);
 		}
 
+		/// <summary>The first item with the smallest key; default for an empty sequence.</summary>
+		public static T MinBy<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) where TKey : IComparable<TKey>
+		{
+			T best = default(T);
+			TKey bestKey = default(TKey);
+			bool first = true;
+			foreach (T item in items)
+			{
+				TKey k = key(item);
+				if (first || k.CompareTo(bestKey) < 0)
+				{
+					best = item;
+					bestKey = k;
+					first = false;
+				}
+			}
+			return best;
+		}
+
+		/// <summary>The first item with the smallest key; default for an empty sequence (the same as MinBy).</summary>
+		public static T MinByOrDefault<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key) where TKey : IComparable<TKey>
+		{
+			return MinBy(items, key);
+		}
+
+		/// <summary>
+		/// The first item with the smallest key, where a key less than <paramref name="tolerance"/> below the smallest so far
+		/// counts as equal to it (the earlier item stays); default for an empty sequence.
+		/// </summary>
+		public static T MinByOrDefault<T>(this IEnumerable<T> items, Func<T, double> key, double tolerance)
+		{
+			T best = default(T);
+			double bestKey = 0;
+			bool first = true;
+			foreach (T item in items)
+			{
+				double k = key(item);
+				if (first || k < bestKey - tolerance)
+				{
+					best = item;
+					bestKey = k;
+					first = false;
+				}
+			}
+			return best;
+		}
+
+		/// <summary>The first items with the smallest and with the greatest key; defaults for an empty sequence.</summary>
+		public static void MinMaxByOrDefault<T, TKey>(this IEnumerable<T> items, Func<T, TKey> key, out T min, out T max) where TKey : IComparable<TKey>
+		{
+			List<T> list = new List<T>(items);
+			min = MinBy(list, key);
+			max = MaxBy(list, key);
+		}
+
 		/// <summary>The items, each kept only when no earlier kept item equals it.</summary>
 		public static IEnumerable<T> Distinct<T>(this IEnumerable<T> items, Func<T, T, bool> equals)
 		{

@@ -420,7 +420,7 @@ namespace PrideZa.OpenModelLink
                 return false;
             }
 
-            IPoint3D ptGcs = new CI.Geometry3D.Point3D(ref pt);
+            IPoint3D ptGcs = pt.ToIndoPoint3D();
             var ptLcs = plt.LCS.TransformToLCS(ptGcs);
             if (!isClosed && (Math.Abs(ptLcs.Z).IsGreater(((IWeldable)plt).Thickness)))
             {
@@ -457,7 +457,7 @@ namespace PrideZa.OpenModelLink
                     return false;
                 }
 
-                IPoint3D ptGcs = new CI.Geometry3D.Point3D(ref pt);
+                IPoint3D ptGcs = pt.ToIndoPoint3D();
                 var ptLcs = plt.LCS.TransformToLCS(ptGcs);
                 if (!isClosed && (Math.Abs(ptLcs.Z).IsGreater(((IWeldable)plt).Thickness)))
                 {

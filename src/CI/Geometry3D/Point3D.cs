@@ -17,13 +17,6 @@ namespace CI.Geometry3D
 			Z = z;
 		}
 
-		public Point3D(ref System.Windows.Media.Media3D.Point3D source)
-		{
-			X = source.X;
-			Y = source.Y;
-			Z = source.Z;
-		}
-
 		public Point3D(IPoint3D source)
 		{
 			X = source.X;

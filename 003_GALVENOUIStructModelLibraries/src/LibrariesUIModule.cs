@@ -6,6 +6,8 @@ using GALVENO.UI.StructModel.Controls;
 
 namespace GALVENO.UI.StructModel.Libraries
 {
+	using Windows = System.Windows;
+
 	/// <summary>
 	/// Module for rolled cross-sections
 	/// </summary>

@@ -27,8 +27,8 @@ namespace PrideZa.SMember
                     foreach (IConnectedBeam beam in memberInSubstructure.Beams.Values)
                     {
                         // Only beams with this flag bit set are added. The test is "> 0", so no
-                        // other bit of Flags has any effect here.
-                        if ((beam.Flags & 0x40000000) > 0)
+                        // other bit of OperationId has any effect here.
+                        if ((beam.OperationId & 0x40000000) > 0)
                         {
                             // Beams without a linked member are skipped and never enter the cache.
                             if (beam.Member != null)

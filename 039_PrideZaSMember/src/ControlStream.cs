@@ -15,7 +15,7 @@ namespace PrideZa.SMember
     internal class ControlStream : ISceneBuilderTask<IPresentationData, SMemberSceneBuilderSetup>
     {
         /// <summary>
-        /// Bit flag tested against the beam origin; a beam whose origin has this bit set gets its
+        /// Bit flag tested against the beam operation id; a beam whose operation id has this bit set gets its
         /// plates added here, all other beams are skipped.
         /// </summary>
         private const int NotVisualizedOrigin = 0x40000000;
@@ -69,8 +69,8 @@ namespace PrideZa.SMember
                     foreach (IConnectedBeam beam in memberInSubstructureModel.Beams.Values)
                     {
                         // Bitwise test: any beam with the flag bit set passes, whatever its other
-                        // origin bits are.
-                        if (((int)beam.Origin & NotVisualizedOrigin) > 0)
+                        // operation id bits are.
+                        if ((beam.OperationId & NotVisualizedOrigin) > 0)
                         {
                             // get the connection objects (plates) and show them
                             foreach (KeyValuePair<int, IPlate> plate in beam.Plates)

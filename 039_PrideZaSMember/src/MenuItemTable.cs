@@ -124,7 +124,7 @@ namespace PrideZa.SMember
 						foreach (IModelItem obj in memberQC.DesignMember.Members)
 						{
 							var member = (IMember1D)obj;
-							double memberLength = member.Geometry.Length;
+							double memberLength = member.Geometry.GetLength();
 							ResultsBeamDrawData3D resultsBeam3D = new ResultsBeamDrawData3D(member, femModel, results.UnitsSetup, resultsBeamCoeficients, false)
 							{
 								ForceDirection = InternalForceDirection.Local,
@@ -146,7 +146,7 @@ namespace PrideZa.SMember
 								GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.EndPoint, out lastLength, 1E-4);
 
 								double startingPoint = currentLength * memberLength;
-								double segmentLength = element1D.Segment.Length;
+								double segmentLength = element1D.Segment.GetLength();
 
 								IList<AnalysisModel.IFemElement1D> femElement1Ds;
 								// Design elements without FEM elements mapped to them add no
@@ -375,7 +375,7 @@ namespace PrideZa.SMember
 						foreach (IModelItem obj in designMember.DesignMember.Members)
 						{
 							var member = (IMember1D)obj;
-							double memberLength = member.Geometry.Length;
+							double memberLength = member.Geometry.GetLength();
 							ResultsBeamDrawData3D resultsBeam3D = new ResultsBeamDrawData3D(member, analysisModel, results.UnitsSetup, deformationProperty, false)
 							{
 								ForceDirection = InternalForceDirection.Local,
@@ -395,7 +395,7 @@ namespace PrideZa.SMember
 								GeomOperation.GetRelativePosition(member.Geometry, element1D.Segment.EndPoint, out lastLength, 1E-4);
 
 								double startingPoint = currentLength * memberLength;
-								double segmentLength = element1D.Segment.Length;
+								double segmentLength = element1D.Segment.GetLength();
 
 								// The indexer throws when a design element has no FEM mapping,
 								// unlike the TryGetValue used for internal forces.

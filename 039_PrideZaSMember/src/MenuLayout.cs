@@ -68,7 +68,7 @@ namespace PrideZa.SMember {
                             {
                                 var iMember1D = (IMember1D)modelItem;
 
-                                double memberLength = iMember1D.Geometry.Length;
+                                double memberLength = iMember1D.Geometry.GetLength();
 
                                 // Create BeamDrawData for 3D paint
                                 ResultsBeamDrawData3D beam = new ResultsBeamDrawData3D(iMember1D, analysisModel, femResults.ResultsData, resultsProperty, false);
@@ -96,7 +96,7 @@ namespace PrideZa.SMember {
                                     // its relative position on the member polyline; e.g.
                                     // relativeStart 0.25 on a 8 m member gives 2 m.
                                     double length = relativeStart * memberLength;
-                                    double elementLength = element.Segment.Length;
+                                    double elementLength = element.Segment.GetLength();
                                     IList<AnalysisModel.IFemElement1D> allFEdivided = analysisModel.Mesh.GetFEs1DInModelElement(element.Id);
                                     bool isFirstFe = true;
                                     double lengthRatio = 1;
@@ -126,11 +126,11 @@ namespace PrideZa.SMember {
                                             double elementCuttEnd = 1;
                                             if (elementCutStart != null)
                                             {
-                                                bool bStart = GeomOperation.IsPointOnSegment(element.Segment, elementCutStart.Item1.Segments.Last().EndPoint, out relativeStart, 0.0001, 0.0001, false);
+                                                bool bStart = GeomOperation.GetRelativePosition(element.Segment, elementCutStart.Item1.Segments.Last().EndPoint, out relativeStart, 0.0001, 0.0001, false);
                                             }
                                             if (elementCutEnd != null)
                                             {
-                                                bool bEnd = GeomOperation.IsPointOnSegment(element.Segment, elementCutEnd.Item1.Segments.Last().EndPoint, out elementCuttEnd, 0.0001, 0.0001, false);
+                                                bool bEnd = GeomOperation.GetRelativePosition(element.Segment, elementCutEnd.Item1.Segments.Last().EndPoint, out elementCuttEnd, 0.0001, 0.0001, false);
                                             }
                                             // Fraction of the element covered by the first finite
                                             // element, used to scale every finite element length;

@@ -271,7 +271,7 @@ namespace PrideZa.SMember
 			IPoint3D startPoint = startElement.Segment.StartPoint;
 			IPoint3D endPoint = endElement.Segment.EndPoint;
 			GALVENO.StructModel.Libraries.CrossSection.ICrossSection crossSection = startElement.CrossSectionBegin;
-			double totalLength = member.DesignMember.Members.OfType<IMember1D>().Sum(m => m.Geometry.Length);
+			double totalLength = member.DesignMember.Members.OfType<IMember1D>().Sum(m => m.Geometry.GetLength());
 
 			Table table = new Table();
 			table.Columns.Add(new TableColumn { Header = GetText("Parameter", null) });
@@ -668,7 +668,7 @@ namespace PrideZa.SMember
 
 					foreach (ILoadOnLine lineLoad in loadCase.LoadsOnLine)
 					{
-						double axisLength = lineLoad.Geometry.Length;
+						double axisLength = lineLoad.Geometry.GetLength();
 						// Load positions are stored as fractions of the axis and are scaled to
 						// lengths here. For example, 0.25 on a 4 m axis gives 1 m.
 						double startPosition = lineLoad.StartPosition * axisLength;

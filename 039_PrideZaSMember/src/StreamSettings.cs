@@ -95,7 +95,7 @@ namespace PrideZa.SMember
             }
         }
 
-		private IReinforcementGroup FindReinMember(IReinforcedDesignMember member, IRebar rebar)
+		private IRebarBaseGroup FindReinMember(IReinforcedDesignMember member, IRebar rebar)
 		{
 			Logger.Trace("");
 

@@ -36,7 +36,7 @@ namespace PrideZa.SMember
 
             // Only reinforcement groups get a dimension line; for any other design model, the
             // cache is left empty after the clearing above.
-            if (source.DesignModel is IReinforcementGroup)
+            if (source.DesignModel is IRebarBaseGroup)
             {
                 // A single point list shared by all three group kinds, given to the dimension line
                 // as its only chain; every pattern adds a start and end pair in turn.
@@ -60,7 +60,7 @@ namespace PrideZa.SMember
                             }
                         }
 
-                        double rebarLength = rebarLine.Length;
+                        double rebarLength = rebarLine.GetLength();
                         if (rebarSingleGroup.SpanPatterns != null && rebarSingleGroup.SpanPatterns.Count > 0)
                         {
                             foreach (ISpanPattern spanPattern in rebarSingleGroup.SpanPatterns)
@@ -124,7 +124,7 @@ namespace PrideZa.SMember
                                         // The found flags are not checked, so a position off the
                                         // segment still adds the points as they were first
                                         // created.
-                                        double spanLength = span.Segment.Length;
+                                        double spanLength = span.Segment.GetLength();
                                         IPoint3D startPoint = new Point3D();
                                         IPoint3D endPoint = new Point3D();
                                         bool startFound = span.Segment.GetPointOnSegment(pattern.IsRelative ? pattern.Start : pattern.Start / spanLength, ref startPoint);
@@ -147,7 +147,7 @@ namespace PrideZa.SMember
 
                             // Elements of every earlier member without span sectioning are still
                             // in this line, so the length and parameters cover all of them so far.
-                            double stirrupLength = stirrupLine.Length;
+                            double stirrupLength = stirrupLine.GetLength();
                             foreach (IRebarStirrupPattern pattern in rebarStirrupGroup.Stirrups.Patterns)
                             {
                                 IPoint3D point0 = stirrupLine.GetPointOnPolyLine(pattern.IsRelative ? pattern.Start : pattern.Start / stirrupLength);

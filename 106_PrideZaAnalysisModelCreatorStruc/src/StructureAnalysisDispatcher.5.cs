@@ -56,8 +56,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
 									{
 										double num = structElem.Segment.GetLength();
 										IMatrix44 transformation = structElem.GetCentroidalLcsOnPosition(0.0);
-										IPoint3D beginPoint = current2.Geometry.GetPointOnLine(current2.StartPosition);
-										IPoint3D endPoint = current2.Geometry.GetPointOnLine(current2.EndPosition);
+										IPoint3D beginPoint = current2.Geometry.GetPointOnPolyLine(current2.StartPosition);
+										IPoint3D endPoint = current2.Geometry.GetPointOnPolyLine(current2.EndPosition);
 										IPoint3D localBegin = transformation.TransformToLCS(beginPoint);
 										IPoint3D localEnd = transformation.TransformToLCS(endPoint);
 										// Relative position is the local X divided by the element

@@ -233,7 +233,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             this.DistributeMember(beam, elementsList, loadLine);
 
             Vector3D vec = new Vector3D(pointLoad.X, pointLoad.Y, pointLoad.Z);
-            IMatrix44 geomMatrix = new Matrix44(beam.GetGeomMatrix());
+            IMatrix44 geomMatrix = new Matrix44(beam.LCS);
 
             double eccZ, moment;
             Vector3D axMoment, globalMoment;
@@ -270,7 +270,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             IList<IFemElement2D> elementsList = new List<IFemElement2D>();
             this.DistributeMember(beam, elementsList, loadLine);
 
-            IMatrix44 matrix = beam.GetGeomMatrix();
+            IMatrix44 matrix = beam.LCS;
             if (loadLine.GetLoadDirection() == LoadDirection.FromGlobal)
             {
                 // For a global direction an identity matrix is used, so the resultant passes

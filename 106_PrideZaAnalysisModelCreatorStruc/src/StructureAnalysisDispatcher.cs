@@ -84,7 +84,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				foreach (IElement1D item2 in item.Elements1D)
 				{
-					if (item2.Segment.Contains(loadPt, out var _, 0.0001, 0.0001))
+					if (GeomOperation.GetRelativePosition(item2.Segment, loadPt, out var _, 0.0001, 0.0001, false))
 					{
 						return item2;
 					}
@@ -124,8 +124,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				return;
 			}
-			IPoint3D iPoint3D = loadLine.Geometry.GetPoint(loadLine.StartPosition);
-			IPoint3D iPoint3D2 = loadLine.Geometry.GetPoint(loadLine.EndPosition);
+			IPoint3D iPoint3D = loadLine.Geometry.GetPointOnPolyLine(loadLine.StartPosition);
+			IPoint3D iPoint3D2 = loadLine.Geometry.GetPointOnPolyLine(loadLine.EndPosition);
 			IPoint3D iPoint3D3 = beam.Model.Geometry.TransformToLocal(iPoint3D);
 			IPoint3D iPoint3D4 = beam.Model.Geometry.TransformToLocal(iPoint3D2);
 			// Swapping makes iPoint3D3 the lower Z bound, because the range test below assumes

@@ -75,7 +75,7 @@ namespace SyneLin.DRDesignPresenter
             else if (palettetype == PaletteType.CaseGlobal)
             {
                 // Passes the last load case index, count minus one. Example: 3 load cases give 2.
-                IEnumerable<MinMaxValue2D> minmax = GetEnvelopeMinMax2D(drresult, element, valueType, memberLst, drresult.Model.LoadCaseCount - 1);
+                IEnumerable<MinMaxValue2D> minmax = GetEnvelopeMinMax2D(drresult, element, valueType, memberLst, drresult.Model.Cases.Count - 1);
                 if (minmax.Any(xx => xx.MinValue != double.PositiveInfinity))
                 {
                     min = minmax.First(xx => xx.MinValue != double.PositiveInfinity).MinValue;

@@ -41,6 +41,10 @@ namespace Tests.SMember
             public int Id { get; set; }
             public IDesignMember DesignMember => null;
             public string Label { get; set; }
+            public bool IsBearingMember { get; private set; }
+            public void SetIsBearingMember(bool isBearing) => IsBearingMember = isBearing;
+            public bool IsMemberContinous { get; private set; }
+            public void SetIsMemberContinous(bool isContinuous) => IsMemberContinous = isContinuous;
         }
 
         // add stores the item under its id, update replaces it; each logs a copy of the item

@@ -102,9 +102,14 @@ namespace AnalysisModel
 			get { return nodeCount == 4; }
 		}
 
+		/// <summary>
+		/// True for a four-node element. Setting false makes it a triangle (a fourth node is dropped);
+		/// setting true makes it a quadrilateral over the fourth node slot.
+		/// </summary>
 		public bool IsQuad
 		{
 			get { return HasNode4; }
+			set { nodeCount = value ? 4 : Math.Min(nodeCount, 3); }
 		}
 
 		public bool IsQuad4

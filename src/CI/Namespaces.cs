@@ -150,3 +150,5 @@ namespace CI.ReinfSectPresenter.Theme { }
 namespace CI.Resources { }
 namespace CI.Setup { }
 namespace CI.Utilities { }
+// Ci (so spelt) is another root that a using names: 022 ApplyParametersCommand.
+namespace Ci.Drawing { }

@@ -15,3 +15,5 @@ namespace ConModeler.ConnectionPlugIn.Services.Contracts { }
 namespace ConModeler.DataProviderService.RelatedToCHN { }
 namespace ConModeler.OperationView.CommandCompensateProgressPlugIn { }
 namespace ConModeler.OperationView.Common { }
+namespace ConModeler.ConnectionPlugIn._04_Check { }
+namespace ConModeler.ConnectionPlugIn._04_Check.Model { }

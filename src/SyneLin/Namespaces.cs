@@ -66,3 +66,15 @@ namespace SyneLin.WsLibCssService.Mat { }
 namespace SyneLin.WsLibCssService.Model { }
 namespace SyneLin.WsLibCssService.Model.Data.RcsIS { }
 namespace SyneLin.WsLibCssService.UIModel { }
+namespace SyneLin.ConnectionsRevit.Service { }
+namespace SyneLin.Common.Data { }
+namespace SyneLin.Common.Data.ManualData { }
+namespace SyneLin.GcssModeler.Res { }
+namespace SyneLin.Services.ProjectService { }
+namespace SyneLin.Services.ProjectService.MemberUI { }
+namespace SyneLin.WsBase.Controls.CommonVM { }
+namespace SyneLin.WsLib.PresenterAttributes { }
+namespace SyneLin.WsLibCssService.Resources { }
+namespace SyneLin.Wizard { }
+namespace SyneLin.WsLibCssService.LibraryEntities { }
+namespace SyneLin.DRDesign.Common { }

@@ -13,6 +13,7 @@ using SyneLin.DRDesign.Data;
 using SyneLin.DRDesign.InputModel;
 using SyneLin.DRDesign.Core.WPF;
 using CI.Geometry2D.Segments;
+using CI;
 using CI.Common;
 using CI.Computes.Common;
 using CI.Math.Standard;
@@ -40,7 +41,7 @@ namespace SyneLin.DRDesign.Commands
       // Without a member attribute or cross section, no entry is built and null is returned.
       Member1DAttribute member1DAttribute = group.GetAttribute<Member1DAttribute>();
       if (member1DAttribute == null) return null;
-      ICrossSectionMember crossSection = member1DAttribute.CrossSection;
+      IPolyLine2D crossSection = member1DAttribute.CrossSection;
       if (crossSection == null) return null;
       double h = member1DAttribute.CrossSection.GetHeight(point.Convert(), 1e-05);
       Model2DGroup loadGroup = null;
@@ -89,18 +90,18 @@ namespace SyneLin.DRDesign.Commands
           {
             Member1DAttribute member1DAttribute = group.GetAttribute<Member1DAttribute>();
             if (member1DAttribute != null &&
-              member1DAttribute.CrossSection.GetTangentOnLocation(force.ConnectionPoint, out Point tangent))
+              member1DAttribute.CrossSection.GetTangentOnLocation(force.X, out Point tangent))
             {
               Vector r = tangent - position;
               double distance = r.Length;
 
-              if (distance.IsLowerInEpsilon(minDistance, 1e-10))
+              if (distance.IsLesser(minDistance, 1e-10))
               {
                 minDistance = distance;
                 loadGroup = group;
                 // This stores the connection location on the member, not the distance, and
                 // BuildInternalForce passes it on as ImpulseDistance.
-                minDist = force.ConnectionPoint;
+                minDist = force.X;
               }
             }
           }
@@ -121,7 +122,7 @@ namespace SyneLin.DRDesign.Commands
             Vector tangent = position - firstPoint.Convert();
             double distance = tangent.Length;
 
-            if (distance.IsLowerInEpsilon(minDistance, 1e-10))
+            if (distance.IsLesser(minDistance, 1e-10))
             {
               minDistance = distance;
               nearestGroup = group;
@@ -134,7 +135,7 @@ namespace SyneLin.DRDesign.Commands
             tangent = position - lastPoint.Convert();
             distance = tangent.Length;
 
-            if (distance.IsLowerInEpsilon(minDistance, 1e-10))
+            if (distance.IsLesser(minDistance, 1e-10))
             {
               minDistance = distance;
               nearestGroup = group;

@@ -125,7 +125,7 @@ namespace SyneLin.DRDesign.Commands
                                             // ray cast from the load point against the merged
                                             // outline.
                                             Vector r = mtrx_inv.Transform(new Vector(0.0, vect.X));
-                                            var col = new GeometryUtils().GetClipperIntersection(mergedMeshResult, ref point, ref r);
+                                            var col = new Geometry2DExtension().IntersectionWithRegions(mergedMeshResult, ref point, ref r);
                                             // If the ray finds no intersection, the new load keeps
                                             // the original point.
                                             if (col != null)
@@ -143,13 +143,13 @@ namespace SyneLin.DRDesign.Commands
 
                                                     foreach (var item1 in col)
                                                     {
-                                                        Point pointLocalProj = matrixInter.Transform(item1.FirstPoint);
+                                                        Point pointLocalProj = matrixInter.Transform(item1.Point);
                                                         var dist = pointLocalProj.Y;
                                                         
                                                         if (!minDist.HasValue || IsEqual(dist, minDist.Value, 1e-10))
                                                         {
                                                             minDist = dist;
-                                                            intersecPoint = item1.FirstPoint;
+                                                            intersecPoint = item1.Point;
                                                         }
                                                     }
                                                     if (minDist.HasValue)

@@ -181,7 +181,7 @@ namespace SyneLin.DRDesign.Commands
             var forces = forcesMap.Where<MemberInternalForce>(filter.IsModelIdMatch).OrderBy(force => force.Position).ToList();
             if (filter.StartSelector != null)
             {
-                if (!double.IsNaN(filter.StartSelector.Value))
+                if (!double.IsNaN(filter.StartSelector.Position))
                 {
                     MemberInternalForce startForce = forces.Find(filter.MatchesStartValue);
                     // Removing from the highest index down keeps the lower indices valid. One
@@ -196,7 +196,7 @@ namespace SyneLin.DRDesign.Commands
 
             if (filter.EndSelector != null)
             {
-                if (!double.IsNaN(filter.EndSelector.Value))
+                if (!double.IsNaN(filter.EndSelector.Position))
                 {
                     MemberInternalForce endForce = forces.LastOrDefault(filter.MatchesEndValue);
                     // One entry past the matched end stays: a match at index 5 in ten entries

@@ -12,6 +12,7 @@ using SyneLin.DRDesign.GraphicModel;
 using SyneLin.DRDesign.GraphicModel.Nonconformity;
 using SyneLin.DRDesign.Nonconformity.Issues;
 using SyneLin.DRDesignDRModel2DClearSript;
+using HelperMethods;
 
 namespace SyneLin.DRDesign.Commands
 {
@@ -67,9 +68,9 @@ namespace SyneLin.DRDesign.Commands
                             // Each component is compared with a precision argument of 1000 rather
                             // than a tight tolerance, so only a larger mismatch counts as missing
                             // equilibrium.
-                            if (!internalForce.Moment.EqualsWithPrecision(findForce.InternalForce.Moment, 1000d)
-                                || !internalForce.Shear.EqualsWithPrecision(findForce.InternalForce.Shear, 1000d)
-                                || !internalForce.Normal.EqualsWithPrecision(findForce.InternalForce.Normal, 1000d))
+                            if (!internalForce.Moment.EqualWithDelta(findForce.InternalForce.Moment, 1000d)
+                                || !internalForce.Shear.EqualWithDelta(findForce.InternalForce.Shear, 1000d)
+                                || !internalForce.Normal.EqualWithDelta(findForce.InternalForce.Normal, 1000d))
                             {
                                 // The stored entry gets a fresh InternalForce holding the computed
                                 // moment, shear and normal, so the stored force is overwritten
@@ -171,7 +172,7 @@ namespace SyneLin.DRDesign.Commands
                         {
                             // The edge position must match the stored X within 1e-10, so an entry
                             // at any other position gets no load.
-                            if (block.X.EqualsWithPrecision(findOldForce.X, 1e-10))
+                            if (block.X.EqualWithDelta(findOldForce.X, 1e-10))
                             {
                                 // The first end force is negated and then its shear is negated
                                 // again, so moment and normal flip sign while shear keeps its
@@ -186,7 +187,7 @@ namespace SyneLin.DRDesign.Commands
                         findOldForce = lAllForcesModify.Last();
                         if (block.Group.Models.Any(m => m.Id == findOldForce.MemberId))
                         {
-                            if (block.X.EqualsWithPrecision(findOldForce.X, 1e-10))
+                            if (block.X.EqualWithDelta(findOldForce.X, 1e-10))
                             {
                                 // Multiplying by 1 copies the last end force as it is; only its
                                 // shear is negated, the opposite of the first end.

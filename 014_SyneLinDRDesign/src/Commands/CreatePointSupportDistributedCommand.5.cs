@@ -67,7 +67,7 @@ namespace SyneLin.DRDesign.Commands
             // The probe lies 10 units from the origin along the candidate direction. If the region
             // does not contain it, the opposite perpendicular is used.
             var testPoint = origin.ToPoint() + inward * unit * 10d;
-            if (!region.Contains(ref testPoint, false, 1e-06))
+            if (!region.IsPointInside(ref testPoint, false, 1e-06))
             {
                 inward = edgeDir.Perpendicular();
             }
@@ -300,9 +300,9 @@ namespace SyneLin.DRDesign.Commands
                     {
                         for (var i = 0; i < intersections.Count; i++)
                         {
-                            var matcher = new LeftCandidateMatcher();
+                            var matcher = new LowerEdgePointFilter();
                             matcher.Candidate = intersections[i];
-                            var existing = leftContacts.Find(matcher.IsMatch);
+                            var existing = leftContacts.Find(matcher.Matches);
                             if (existing != null)
                             {
                                 var index = leftContacts.IndexOf(existing);
@@ -320,9 +320,9 @@ namespace SyneLin.DRDesign.Commands
                     {
                         for (var i = 0; i < intersections.Count; i++)
                         {
-                            var matcher = new RightCandidateMatcher();
+                            var matcher = new UpperEdgePointFilter();
                             matcher.Candidate = intersections[i];
-                            var existing = rightContacts.Find(matcher.IsMatch);
+                            var existing = rightContacts.Find(matcher.Matches);
                             if (existing != null)
                             {
                                 var index = rightContacts.IndexOf(existing);
@@ -429,7 +429,7 @@ namespace SyneLin.DRDesign.Commands
             endPoints.Add(new Point3D(polygon[2].X, endWidth / 2d, polygon[2].Y));
             endPoints.Add(new Point3D(polygon[3].X, endWidth / 2d, polygon[3].Y));
 
-            pointSupport.Shape = new DistributedSupportShape(scaledWidth, scaledDepth, endLength, startPoints, endPoints);
+            pointSupport.Shape = new DistributedSupportGeometry(scaledWidth, scaledDepth, endLength, startPoints, endPoints);
             // The caller receives the far-end width as the bottom height.
             bottomHeight = endWidth;
             return polygon;

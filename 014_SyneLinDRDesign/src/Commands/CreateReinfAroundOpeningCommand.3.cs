@@ -176,7 +176,7 @@ namespace SyneLin.DRDesign.Commands
             // The part with the smallest BezierInfo.Length is the one used for all bar rows.
             var closestMemberPartOpening = memberPart2DCollection.MinBy(m => m.BezierInfo.Length);
             var searchRegion = CrossSection2DHelper.GetCommonRegionOrDefault(member.CrossSection,
-                closestMemberPartOpening.GetKind());
+                closestMemberPartOpening.Kind);
 
             Func<bool> isInsideWallFunc = null;
             foreach (var kvpDick in reinforcementRowsDictionary)
@@ -187,7 +187,7 @@ namespace SyneLin.DRDesign.Commands
                     // every bar in every row.
                     if (isInsideWallFunc == null)
                     {
-                        isInsideWallFunc = Member2DHelper.GetIsInsideWallFunc(member, reinf2d.GetKind());
+                        isInsideWallFunc = Member2DHelper.GetIsInsideWallFunc(member, reinf2d.Kind);
                     }
                     var horizontalInnerLinesDictionary =
                         CreateReinforcementNetWholeWallCommand.GetInnerLineDictionary(

@@ -231,7 +231,7 @@ namespace ValroTra
 			IProgressCallback progressCallback = containerProvider.Resolve<IProgressCallback>();
 			// The service host connection and the MPRL initialization share one cancellation
 			// token, so cancelling it stops both.
-			Task task = containerProvider.Resolve<IIdeaServiceHost<IProgressCallback>>().OpenConnection(string.Empty, cancellationTokenSource.Token, progressCallback);
+			Task task = containerProvider.Resolve<IIdeaServiceHost<IProgressCallback>>().RunAsync(string.Empty, cancellationTokenSource.Token, progressCallback);
 			InitializeMprl(containerProvider, cancellationTokenSource.Token);
 			ISharedSettingsFactory sharedSettingsFactory = containerProvider.Resolve<ISharedSettingsFactory>();
 			// Automation is set up only when a gRPC port is configured. The port text must parse

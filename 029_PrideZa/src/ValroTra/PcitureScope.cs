@@ -37,7 +37,7 @@ namespace ValroTra
 
 			log.Info("Exporting to output directory");
 
-			using var libEnti = GetLibEntityRepository(storage, project.CountryCode);
+			using var libEnti = GetLibEntityRepository(storage, project.ProjectInfo.CountryCode);
 
 			var modelInfo = project.ProjectLocation;
 			foreach (var conn in connections)
@@ -73,7 +73,7 @@ namespace ValroTra
 
 			if (connections.Any())
 			{
-				using var libEnti = GetLibEntityRepository(storage, project.CountryCode);
+				using var libEnti = GetLibEntityRepository(storage, project.ProjectInfo.CountryCode);
 
 				var modelInfo = project.ProjectLocation;
 				var connFirst = connections.First();

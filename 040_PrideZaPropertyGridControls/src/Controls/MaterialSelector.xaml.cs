@@ -99,7 +99,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 			select new ComboboxPropertyOption<IMaterial, string>(m, m.Name)).ToList();
 		// The property value is mapped to the option holding the same material by reference; a
 		// value not in the filtered list gives a null selected option.
-		InnerControl.OnStateChanged(state.WithPropertyValue(state.PropertyValue.Select((IMaterial f, int i) => new ComboboxPropertyValue<IMaterial, string>(options.FirstOrDefault((ComboboxPropertyOption<IMaterial, string> e) => e.Value == f), options))));
+		InnerControl.ApplyState(state.WithPropertyValue(state.PropertyValue.Select((IMaterial f, int i) => new ComboboxPropertyValue<IMaterial, string>(options.FirstOrDefault((ComboboxPropertyOption<IMaterial, string> e) => e.Value == f), options))));
 		AddCommand.RaiseCanExecuteChanged();
 		EditCommand.RaiseCanExecuteChanged();
 	}
@@ -110,7 +110,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 		// created material can match this list.
 		InvokeCommand(PGIdentifiers.AddSMMaterial, new PGIdentifiers.AddSMMaterialPayload(_materialFilter, delegate(IMaterial material)
 		{
-			SetValue(material, forceAnnounce: false, commitValue: false);
+			SetValue(material, forceAnnounce: false, updateValue: false);
 		}));
 	}
 
@@ -121,7 +121,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 			// A null result is ignored, so the current selection is kept.
 			if (material != null)
 			{
-				SetValue(material, forceAnnounce: false, commitValue: false);
+				SetValue(material, forceAnnounce: false, updateValue: false);
 			}
 		});
 	}

@@ -78,7 +78,7 @@ namespace SyneLin.WsLibCssService.Grcs
                         if (elementHeader != null)
                         {
                             bool found = false;
-                            bool inSS = (matData.MaterialType == BasicTypes.MaterialType.Steel_PreStress) ? (materialPrestressSMUnigueIds.Any(kv => kv.Value == elementHeader.G)) : (materialSMUnigueIds.Any(kv => kv.Value == elementHeader.G));
+                            bool inSS = (matData.MaterialType == MaterialType.Steel_PreStress) ? (materialPrestressSMUnigueIds.Any(kv => kv.Value == elementHeader.G)) : (materialSMUnigueIds.Any(kv => kv.Value == elementHeader.G));
                             // If the library material is not yet mapped to a model id, the record
                             // is added to the conversion table by its ID, and the check is then
                             // repeated.
@@ -86,13 +86,13 @@ namespace SyneLin.WsLibCssService.Grcs
                             {
                                 //search by id
                                 this.AddNewMaterialToConvTable(matData.MaterialType, matData.ID, false);
-                                inSS = (matData.MaterialType == BasicTypes.MaterialType.Steel_PreStress) ? (materialPrestressSMUnigueIds.Any(kv => kv.Value == elementHeader.G)) : (materialSMUnigueIds.Any(kv => kv.Value == elementHeader.G));
+                                inSS = (matData.MaterialType == MaterialType.Steel_PreStress) ? (materialPrestressSMUnigueIds.Any(kv => kv.Value == elementHeader.G)) : (materialSMUnigueIds.Any(kv => kv.Value == elementHeader.G));
                             }
                             if (inSS)
                             {
                                 // The first mapping whose value equals the header G gives the
                                 // model material id.
-                                int matSmId = (matData.MaterialType == BasicTypes.MaterialType.Steel_PreStress) ?
+                                int matSmId = (matData.MaterialType == MaterialType.Steel_PreStress) ?
                                 materialPrestressSMUnigueIds.FirstOrDefault(kv => kv.Value == elementHeader.G).Key :
                                 materialSMUnigueIds.FirstOrDefault(kv => kv.Value == elementHeader.G).Key;
 
@@ -149,7 +149,7 @@ namespace SyneLin.WsLibCssService.Grcs
                                 }
                                 // Only prestressing steel is inserted here, keyed by the record ID
                                 // and an empty Guid, and it keeps the record's unique id string.
-                                if (matData.MaterialType == BasicTypes.MaterialType.Steel_PreStress)
+                                if (matData.MaterialType == MaterialType.Steel_PreStress)
                                 {
                                     this.myMaterialTable.Insert(new ConversionTable(matData.ID, Guid.Empty), elementHeader.G, matSt);
                                     matSt.SetAdditionalString(matData.UniqueIDString);

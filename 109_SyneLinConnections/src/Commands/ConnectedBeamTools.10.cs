@@ -343,7 +343,7 @@ namespace SyneLin.Connections.Commands
 
 			IConnectedBeam prevBeam = model.GetPrevBeam(csp.OperationId);
 
-			StraightLine line = beam.Line;
+			StraightLine line = beam.GetStraightLine();
 			Point3D firstLinePoint = line.Point;
 
 			ICollection<IPlate> allPlate = prevBeam?.GetAllPlate()?.Values;

@@ -31,7 +31,7 @@ namespace SyneLin.Connections.Commands
 
             if (cb.IsNotInCurrentConnectionModel())
             {
-                throw new CommandException(string.Format(Texts.SRc.CommandTextBeamIsNotInModelFormat, id));
+                throw new ConnectionCmdException(string.Format(Texts.SRc.CommandTextBeamIsNotInModelFormat, id));
             }
         }
 
@@ -183,7 +183,7 @@ namespace SyneLin.Connections.Commands
             // A null array passes; a single free end anywhere in the list is rejected.
             if (cbs != null && cbs.Any(it => it is BeamFreeEnd))
             {
-                throw new CommandException(Texts.SRc.CommandTextCantMixFreeEndWithOthers);
+                throw new ConnectionCmdException(Texts.SRc.CommandTextCantMixFreeEndWithOthers);
             }
         }
 

@@ -267,7 +267,7 @@ namespace SyneLin.Connections.Commands
 			if (missingOverlap)
 			{
 				ISegment3D firstSegment = cuttedBeam.ReferenceLine.GetSegmentAt(0);
-				cuttingPlane = cuttingPlane.Move(cutBeamByBeamParam.ParamAngle);
+				cuttingPlane = cuttingPlane.GetOffsetPlane(cutBeamByBeamParam.ParamAngle);
 				cuttingPlane.Intersection(ref cuttedBeamCenterline).CopyTo(firstSegment.StartPoint);
 				IList<ICut> overlapCuts = cuttedBeam.Cuts;
 				Cut overlapCut = new Cut();

@@ -22,7 +22,7 @@ namespace SyneLin.Connections.Commands
             Plane3D cutPlane, IConnectedBeam cutBeam, double extendingFromPlane,
             IWeldDataParam weldDataParam, IWeldDataParam weldToBeamDataParam, Plane3D extendedCutPlane = null)
         {
-            var beamSegment = cutBeam.GetSegments()[0];
+            var beamSegment = cutBeam.ReferenceLine.GetSegments()[0];
             System.Windows.Media.Media3D.Vector3D v = new System.Windows.Media.Media3D.Vector3D(
                     (beamSegment.EndPoint.X - beamSegment.StartPoint.X),
                     (beamSegment.EndPoint.Y - beamSegment.StartPoint.Y),
@@ -47,7 +47,7 @@ namespace SyneLin.Connections.Commands
             {
                 PlateSurface plateSurface = cutPlate.UpperPlane;
                 var originPlane = plane.PointOnPlane;
-                zDistanceToPlate = plateSurface.ProjectPoint(ref originPlane);
+                zDistanceToPlate = plateSurface.GetPointDistance(ref originPlane);
                 // dir is the plate normal scaled by the returned distance and negated, and the
                 // weld line is moved by it. It stays zero without a cutting plate, but no weld is
                 // made then.
@@ -56,7 +56,7 @@ namespace SyneLin.Connections.Commands
                 dir.DirectionY = -1d * projectedVector.Y;
                 dir.DirectionZ = -1d * projectedVector.Z;
             }
-            var beamAxis = cutBeam.GetCenterLine();
+            var beamAxis = cutBeam.GetStraightLine();
             if (extendedCutPlane == null)
             {
                 extendedCutPlane = Plane3D.CreateByPointAndNormal(beamAxis.Point, beamAxis.Direction);
@@ -158,10 +158,10 @@ namespace SyneLin.Connections.Commands
                     var welder = new PolyLine3D(shifter);
                     GeomOperation.Move(welder, dir);
 
-                    // The interaction area uses the moved polyline, and the shifting vector uses
+                    // The weld line is the moved polyline, and the original curve is
                     // the unmoved one.
-                    weldGeometry.SetInteractionAreaPolyline(welder);
-                    weldGeometry.SetShiftingVectorPolyline(shifter);
+                    weldGeometry.WeldLine = welder;
+                    weldGeometry.OriginalCurve = shifter;
                     weld.Geometry = weldGeometry;
                     weld.SetOwnerPlate(cutBeam);
                 }

@@ -54,7 +54,7 @@ namespace SyneLin.Connections.Commands
                 throw new ArgumentException($"Section: section is perpendicular to the member {unit.Name}");
             }
             // Create a plane based on the axis of the bar
-            var axis1Line = unit.Axis();
+            var axis1Line = unit.GetStraightLine();
 
             if (seam == null)
             {
@@ -88,7 +88,7 @@ namespace SyneLin.Connections.Commands
             {
                 PlateSurface cutPlate = plate.CenterPlane;
                 var cutOrigin = cPlane.Origin;
-                double distance = cutPlate.DistanceFromPoint(ref cutOrigin);
+                double distance = cutPlate.GetPointDistance(ref cutOrigin);
                 // Shift from the cut origin onto the cutting plate face. For example, a normal
                 // (0,0,1) and a distance of 5 give (0,0,-5).
                 WpfVector3D dataTr = cutPlate.Normal * distance;
@@ -177,11 +177,11 @@ namespace SyneLin.Connections.Commands
                         var weldLine = new PolyLine3D();
                         var edge = hasResults ? intersection.Item1[0].Item2[0] : intersection.Item2[0].Item2[0];
                         weldLine.Add(edge.CloneSegment());
-                        // OriginalCurve keeps the edge on the cut plane, while Curve is moved by
+                        // OriginalCurve keeps the edge on the cut plane, while WeldLine is moved by
                         // translVector onto the plate.
                         var movedLine = new PolyLine3D(weldLine);
                         GeomOperation.Move(movedLine, translVector);
-                        weldGeometry.Curve = movedLine;
+                        weldGeometry.WeldLine = movedLine;
                         weldGeometry.OriginalCurve = weldLine;
                         weld.Geometry = weldGeometry;
                         weld.AssignToMember(unit);

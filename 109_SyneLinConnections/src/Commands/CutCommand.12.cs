@@ -11,7 +11,7 @@ namespace SyneLin.Connections.Commands
         {
             var plates = beam.Plates.Values;
 
-            List<ISegment3D> curves = plates.SelectMany(plate => plate.Contour).ToList();
+            List<ISegment3D> curves = plates.SelectMany(plate => plate.Region.Outline).ToList();
 
             bool differentSide = false;
 

@@ -55,7 +55,7 @@ namespace SyneLin.Connections.Commands
             // them. Near zero means the plane is parallel to the axis and has no intersection.
             centerlineDirection.Normalize();
 
-            StraightLine normalizedCenterline = beam.GetCenterline();
+            StraightLine normalizedCenterline = beam.GetStraightLine();
 
             var cosDirErr = Vector3D.DotProduct(plane.Normal, centerlineDirection);
 
@@ -278,7 +278,7 @@ namespace SyneLin.Connections.Commands
                     }
                 }
 
-                plate.Geometry = region;
+                plate.SetModifiedGeometry(region);
             }
 
             if (orientation == CutOrientation.Perpendicular)

@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Commands
 			Vector3D vect = new Vector3D(sl.EndPoint.X - sl.StartPoint.X, sl.EndPoint.Y - sl.StartPoint.Y,
 				sl.EndPoint.Z - sl.StartPoint.Z);
 			vect.Normalize();
-			var referenceLine = beam.GetReferenceLine();
+			var referenceLine = beam.GetStraightLine();
 			// A zero dot product means the plane contains the beam direction, so it never crosses
 			// the beam.
 			if (Vector3D.DotProduct(planeZX.Normal, vect).IsZero(1e-9))
@@ -184,7 +184,7 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
-			foreach (var pair in beam.GetWelds())
+			foreach (var pair in beam.InternalWelds)
 			{
 				var firstSegment = pair.Value.Geometry.FirstLine.Segments[0];
 				Vector3D firstDirection = firstSegment.EndPoint.VectorFrom(firstSegment.StartPoint);

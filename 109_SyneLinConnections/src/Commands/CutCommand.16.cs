@@ -46,7 +46,7 @@ namespace SyneLin.Connections.Commands
             {
                 CI.GraphicModel.GraphicEntities.IMesh solidBlockMesh = new CI.GraphicModel.GraphicEntities.Mesh();
                 DxfCutHelper.Meshify(solidBlockMesh, solidBlock.Mesh);
-                var center = new Point3D(parentBeam.StartPoint);
+                var center = new Point3D(parentBeam.ReferenceLine[0].StartPoint);
                 foreach (ISolidBlock solidBlockToCutDefinition in childBeam.Solids)
                 {
                     CI.GraphicModel.GraphicEntities.IMesh solidBlockToCut = new CI.GraphicModel.GraphicEntities.Mesh();
@@ -105,11 +105,11 @@ namespace SyneLin.Connections.Commands
 
             var transformation = parentBeam.LCS;
 
-            var closestPoint = parentBeam.StartPoint;
+            var closestPoint = parentBeam.ReferenceLine[0].StartPoint;
 
             closestPoint = transformation.Multiply(closestPoint);
 
-            var direction = parentBeam.LineFromCenterLine.Direction;
+            var direction = parentBeam.GetStraightLine().Direction;
 
             var origin = transformation.Origin;
             // Length is five times the local X component of the centre-line direction, found by

@@ -30,7 +30,7 @@ namespace SyneLin.Connections.Commands
 
             var commands = new CutItem[count];
 
-            StraightLine curve = beam.StraightLine();
+            StraightLine curve = beam.GetStraightLine();
             // The plane passes through the origin normal to the beam axis, so supporting-edge
             // points are projected along the axis onto one common cross-section plane.
             Plane3D cutPlane = Plane3D.CreateByPointAndNormal(new Point3D(), curve.Direction);
@@ -166,7 +166,7 @@ namespace SyneLin.Connections.Commands
 
             try
             {
-                var line = beam0.StraightLine();
+                var line = beam0.GetStraightLine();
                 Plane3D plane = Plane3D.CreateByPointAndNormal(line.Point, line.Direction);
 
                 Point3D edgePoint;
@@ -183,7 +183,7 @@ namespace SyneLin.Connections.Commands
                 else
                 {
                     var polyline = beam0.GetCircumscribedBox();
-                    var line1 = beam1.StraightLine();
+                    var line1 = beam1.GetStraightLine();
                     var vsArray = polyline?.VirtualSurface(line1);
                     if (vsArray == null || vsArray.Length == 0)
                     {

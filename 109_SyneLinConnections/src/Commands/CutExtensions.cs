@@ -100,7 +100,7 @@ namespace SyneLin.Connections.Commands
                 // With several pieces, the one that keeps the smallest projection onto the beam
                 // axis is kept, measured from the axis point in plate coordinates. The search
                 // stops early once a piece reaches the axis point (distance 0).
-                StraightLine beamAxis = beam.Axis;
+                StraightLine beamAxis = beam.GetStraightLine();
                 WM.Point3D point = plate.LCS.TransformToLCS(beamAxis.Point);
                 var origin = new Point(point.X, point.Y);
                 WM.Vector3D direction3D = plate.LCS.TransformToLCS(beamAxis.Direction);

@@ -600,7 +600,7 @@ namespace SyneLin.Connections.Commands
 							// give Y from -20 to 50 before the swap and from -50 to 20 after it.
 							// Plates without web on both sides keep their widths, because their
 							// mirror frame is already flipped by negating AxisY.
-							Tools.Swap(ref minusWidthHalf, ref widthFromCenter);
+							(minusWidthHalf, widthFromCenter) = (widthFromCenter, minusWidthHalf);
 						}
 					}
 

@@ -47,7 +47,7 @@ namespace SyneLin.Connections.Commands
 			// An other plate may be left out only when Beam2 is I-framed, because then the welds
 			// go to Beam2's cross-section plates.
 			if (otherPlate == null)
-				if (!(mainBeamB != null && mainBeamB.IsIFramed()))
+				if (!(mainBeamB != null && mainBeamB.CrossSection.IsISection()))
 					throw new ArgumentException(Properties.Resources.Error_NoAdditionalPartFound);
 			if (stiffener == null && mainBeamA == null)
 				throw new ArgumentException(Properties.Resources.Error_NoAdditionalPartFound);
@@ -87,7 +87,7 @@ namespace SyneLin.Connections.Commands
 						OperationWarning warning = new OperationWarning(Properties.Resources.Warning_PartNumberConfusion)
 						{
 							Description = Properties.Resources.Error_InternalError,
-							WeldType = parameters.AttachmentType
+							WeldType = parameters.Weld.WeldType
 						};
 						context.NonConformityIssues.AddNonConformityIssue(warning);
 						return null;
@@ -98,7 +98,7 @@ namespace SyneLin.Connections.Commands
 
 					// Attachment to the stiffener
 					if (otherPlate == null && mainBeamB != null)
-						if (mainBeamB.IsIFramed())
+						if (mainBeamB.CrossSection.IsISection())
 						{
 							// An I-framed Beam2 without an other plate gets a weld split onto
 							// whichever cross-section plate the edge sits on.
@@ -211,12 +211,12 @@ namespace SyneLin.Connections.Commands
 						continue;
 
 					#region geometry/angle filter
-					StraightLine mainBeamLine = mainBeamA.ReferenceLine;
+					StraightLine mainBeamLine = mainBeamA.GetStraightLine();
 					Vector3D vectorForAngle = lineSegment.GetDirection().ToMediaVector();
 					double angle = Math.Abs(Vector3D.DotProduct(mainBeamLine.Direction, vectorForAngle));
 					if (mainBeamA != null)
 					{
-						if (mainBeamA.IsIFramed())
+						if (mainBeamA.CrossSection.IsISection())
 						{
 							// Only segments exactly parallel to the beam axis (|cos| within 1e-10
 							// of 1) on an I-framed beam are held back for grouping. All others
@@ -239,7 +239,7 @@ namespace SyneLin.Connections.Commands
 			if (otherP.Count > 0)
 			{
 				PlateSurface plateSurface = stiffener.CenterPlane;
-				StraightLine mainBeamALine = mainBeamA.ReferenceLine;
+				StraightLine mainBeamALine = mainBeamA.GetStraightLine();
 				// The press plane holds the beam axis and is normal to the stiffener normal
 				// crossed with that axis. It splits the cross-section into two halves across the
 				// stiffener.

@@ -120,10 +120,10 @@ namespace SyneLin.Connections.Commands
 			IPoint3D polypointStart, polypointRestraintAxis1, polypointRestraintAxis2;
 			// For a straight beam without fixed ends, the restraint line is centred on the
 			// midpoint of the bounding-box diagonal, taken in global coordinates.
-			if (beam.IsStraight() && !beam.HasFixedEnds())
+			if (!ConnectedBeamTools.IsCurved(beam) && !beam.HasFixedEnds())
 			{
-				var bbStartPoint = plate.LCS.TransformToGCS(bbBottomPoint).ToWindowsPoint();
-				var bbEndPoint = plate.LCS.TransformToGCS(boundingBox.UpperPoint).ToWindowsPoint();
+				var bbStartPoint = plate.LCS.TransformToGCS(bbBottomPoint).ToMediaPoint();
+				var bbEndPoint = plate.LCS.TransformToGCS(boundingBox.UpperPoint).ToMediaPoint();
 
 				IPoint3D intersectionPoint = (Point3D)(ModelUtils.GetMidPoint(ref bbStartPoint, ref bbEndPoint));
 				{
@@ -173,7 +173,7 @@ namespace SyneLin.Connections.Commands
 				boundingPolyLine = ModelUtils.CreatePolylineWithThickness(polyLineForRestraint);
 
 				// examine if the bounding box polyline is in the beam axis direction
-				var axis = beam.StraightLine;
+				var axis = beam.GetStraightLine();
 				var axisDirection = ModelUtils.GetDirection(boundingPolyLine.Segments[0]);
 
 				// When the line points the same way as the beam axis (angle within 1e-10 of zero),

@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
             {
                 if (inputSegmentsW.Count() > 0)
                 {
-                    var halfPointOfConnBeam = connBeam.CenterLine.GetMidPoint(0.5);
+                    var halfPointOfConnBeam = connBeam.ReferenceLine.GetPointOnPolyLine(0.5);
                     var firstPlane = new Plane3D(halfPointOfConnBeam.ToMediaPoint(), newConnectedPlate.LCS.AxisX.ToMediaVector());
                     var secondPlane = new Plane3D(halfPointOfConnBeam.ToMediaPoint(), newConnectedPlate.LCS.AxisY.ToMediaVector());
                     // check that Weld Segment Should be moved

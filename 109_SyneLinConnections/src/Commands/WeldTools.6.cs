@@ -30,9 +30,9 @@ namespace SyneLin.Connections.Commands
         /// <returns>The lenght of a weld.</returns>
         public static double WeldLength(IWeld weld)
         {
-			// Intermittent welds report one segment's length, others the full axis length; Abs
+			// Intermittent welds report one segment's length, others the full length of their weld line (Line1); Abs
 			// keeps the result non-negative.
-			return Math.Abs(DataConverter.ConvertLength((weld.WeldType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldLength : weld.Axis.Length));
+			return Math.Abs(DataConverter.ConvertLength((weld.WeldType == WeldTypeCode.Intermittent) ? (weld as IIntermittentWeld).WeldLength : weld.Geometry.Line1.GetLength()));
 		}
 	}
 }

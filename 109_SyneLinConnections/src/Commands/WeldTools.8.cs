@@ -77,16 +77,16 @@ namespace SyneLin.Connections.Commands
 			Plate temporaryPlate = new Plate();
 			var region = new Region3D();
 			var path = new PolyLine3D();
-			foreach (var segment in weld.Geometry.FirstEdge.Segments)
+			foreach (var segment in weld.Geometry.FirstLine.Segments)
 			{
 				path.Add(segment);
 			}
 
 			// Bridge the end of the first edge to the start of the second so the outline stays
 			// continuous.
-			path.Add(new LineSegment3D(path.Segments.Last().EndPoint, weld.Geometry.SecondEdge.Segments.First().StartPoint));
+			path.Add(new LineSegment3D(path.Segments.Last().EndPoint, weld.Geometry.SecondLine.Segments.First().StartPoint));
 
-			foreach (var segment in weld.Geometry.SecondEdge.Segments)
+			foreach (var segment in weld.Geometry.SecondLine.Segments)
 			{
 				path.Add(segment);
 			}
@@ -105,7 +105,7 @@ namespace SyneLin.Connections.Commands
 
 		private static void GetWeldEndPoints(IWeld connectedWeld, bool changeEnd, out IList<IPoint3D> pointsF, out IList<IPoint3D> pointsT)
 		{
-			ISegment3D axisOfFirstPlate = connectedWeld.Geometry.FirstEdge.Segments.First();
+			ISegment3D axisOfFirstPlate = connectedWeld.Geometry.FirstLine.Segments.First();
 			IPlate connectedPlate0 = connectedWeld.GetConnectedParts()[0] as IPlate;
 			IPlate connectedPlate1 = connectedWeld.GetConnectedParts()[1] as IPlate;
 			// A beam side has no plate, so a temporary plate built from the weld edges replaces
@@ -123,7 +123,7 @@ namespace SyneLin.Connections.Commands
 				{
 					// When the second part is the beam, the second edge gives the axis and the
 					// first part is the real plate.
-					axisOfFirstPlate = connectedWeld.Geometry.SecondEdge.Segments.First();
+					axisOfFirstPlate = connectedWeld.Geometry.SecondLine.Segments.First();
 					connectedPlate1 = connectedWeld.GetConnectedParts()[0] as IPlate;
 					connectedPlate0 = BuildBeamSidePlate(connectedWeld.GetConnectedParts()[1] as IConnectedBeam, connectedWeld, connectedPlate1);
 				}

@@ -68,7 +68,7 @@ namespace SyneLin.Connections.Commands
 
 					if (directionPart is IConnectedBeam memDir)
 					{
-						if (memDir.IsPolyline)
+						if (memDir.ReferenceLine.Count > 1)
 						{
 							if (!memDir.IsCollection)
 							{

@@ -186,7 +186,7 @@ namespace SyneLin.Connections.Model
 					plates.Add(gridPart.Plate);
 				}
 
-				foreach (var conn in grid.Connectors)
+				foreach (var conn in grid.Fasteners)
 				{
 					// Throws if two grids list the same connector PartId. Every connector of one
 					// grid shares a single plate list instance, so changing the list for one

@@ -148,9 +148,9 @@ namespace SyneLin.Connections.Structure
 		public RebarWrapper(IRebar wrappedRebar)
 		{
 			this.wrappedRebar = wrappedRebar;
-			// A rebar may have no geometry yet; LCS then stays null until it is set.
-			if (wrappedRebar.GetGeometry() != null)
-				lcs = new Matrix44(wrappedRebar.GetGeometry().Transformation, wrappedRebar.GetGeometry().Transformation.Column4, wrappedRebar.GetGeometry().Transformation);
+			// A rebar may have no LCS yet; the copy then stays null until it is set.
+			if (wrappedRebar.LCS != null)
+				lcs = new Matrix44(wrappedRebar.LCS);
 		}
 		public IRebar GetWrappedRebar()
 		{

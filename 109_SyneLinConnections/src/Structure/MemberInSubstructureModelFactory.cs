@@ -30,8 +30,8 @@ namespace SyneLin.Connections.Structure
 			// Pre-increments so the key is claimed before the plate is built and added; Add on a
 			// duplicate key would throw.
 			int attachedValueId = ++this.lastPlateId;
-			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId);
-			plate.Material = base.Model.GetDefaultMaterial(context);
+			Plate plate = (Plate)base.Repository.CreatePlate(attachedValueId);
+			plate.Material = context.GetMaterialByType(SyneLin.WsLibCssService.MaterialType.Steel);
 			plate.SetModel(base.Model);
 			this.Model.AllPlates.Add(attachedValueId, plate);
 			return plate;
@@ -39,10 +39,10 @@ namespace SyneLin.Connections.Structure
 		public override IPlate CreatePlate(IScriptExecutionContext context, IPlate source)
 		{
 			int attachedValueId = ++this.lastPlateId;
-			// Builds the new plate from source, then replaces its material with the model default
+			// Builds the new plate from source, then replaces its material with the default steel
 			// and binds it to this model.
-			Plate plate = (Plate)base.Model.Plates.Create(attachedValueId, source);
-			plate.Material = base.Model.GetDefaultMaterial(context);
+			Plate plate = (Plate)base.Repository.CreatePlate(attachedValueId, source);
+			plate.Material = context.GetMaterialByType(SyneLin.WsLibCssService.MaterialType.Steel);
 			plate.SetModel(base.Model);
 			this.Model.AllPlates.Add(attachedValueId, plate);
 			return plate;

@@ -26,7 +26,7 @@ namespace SyneLin.Connections.Topology
         public ConModelToTopologyData(IConnectionModel model)
         {
             List<IConnectedBeam> all = new List<IConnectedBeam>(model.Beams.Values);
-            foreach(IConnectedBeam beam in model.Beams.Values.Where(o => (o.MemberRole.MemberRoleType.GetHashCode() & 0x70000000) <= 0))
+            foreach(IConnectedBeam beam in model.Beams.Values.Where(o => (o.OperationId & 0x70000000) <= 0))
             {
                 all.Add(beam);
             }
@@ -106,26 +106,26 @@ namespace SyneLin.Connections.Topology
             {
                 get
                 {
-                    return Beam.MemberRole.MemberRoleType.GetHashCode();
+                    return Beam.OperationId;
                 }
             }
 
             public CI.Geometry3D.IPoint3D ConnectionPoint
             {
-                get { return Beam.Centerline.StartPoint; }
+                get { return Beam.ReferenceLine[0].StartPoint; }
             }
 
             public double PositionOnRefLine
             {
-                // This is the full centerline length, measured from the start point used as
+                // This is the full reference line length, measured from the start point used as
                 // ConnectionPoint.
-                get { return Beam.Centerline.GetLength(); }
+                get { return CI.Geometry3D.GeomOperation.GetLength(Beam.ReferenceLine); }
             }
 
             public CI.Geometry3D.StraightLine GetToConnectionDir()
             {
-                var endPoint = Beam.Centerline.EndPoint;
-                var startPoint = Beam.Centerline.StartPoint;
+                var endPoint = Beam.ReferenceLine[Beam.ReferenceLine.Count - 1].EndPoint;
+                var startPoint = Beam.ReferenceLine[0].StartPoint;
                 // The line runs from end to start, so it points toward ConnectionPoint.
                 return CI.Geometry3D.StraightLine.CreateStraightLineFromPoints(endPoint, startPoint);
             }

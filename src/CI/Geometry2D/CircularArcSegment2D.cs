@@ -69,6 +69,9 @@ namespace CI.Geometry2D
 		/// <summary>The angle (degrees, 0 to 360) the arc starting at <paramref name="startPoint"/> sweeps.</summary>
 		public double GetAngle(ref Point startPoint) => GetArc(startPoint, out _, out _, out _, out double sweep) ? System.Math.Abs(sweep) * 180 / System.Math.PI : 0;
 
+		/// <summary>The angle parameter (radians, about the centre, from the X axis) of the arc starting at <paramref name="startPoint"/> at that point; NaN when its points are in line.</summary>
+		public double ParamAtPoint(ref Point startPoint) => GetArc(startPoint, out _, out _, out double startAngle, out _) ? startAngle : double.NaN;
+
 		/// <summary>Centre and radius of the circle through the start, <see cref="Point"/> and the end; the start angle and the signed sweep (positive anticlockwise).</summary>
 		internal bool GetArc(Point startPoint, out Point centre, out double radius, out double startAngle, out double sweep)
 		{

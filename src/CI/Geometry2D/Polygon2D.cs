@@ -24,6 +24,9 @@ namespace CI.Geometry2D
 
 		public void SetVertex(int index, Point point) => this[index] = point;
 
+		/// <summary>The vertex at <paramref name="index"/> transformed by <paramref name="transform"/>.</summary>
+		public Point GetPoint(int index, System.Windows.Media.Matrix transform) => transform.Transform(this[index]);
+
 		/// <summary>Repeats the first vertex at the end unless the polygon already ends there.</summary>
 		public void Close()
 		{
@@ -62,6 +65,63 @@ namespace CI.Geometry2D
 		public void GetCharacteristics(ref CI.Geometry2D.Characteristics.Characteristics characteristics)
 		{
 			characteristics = new Region2DCharacteristics().GetCharacteristics(new Region2D(new PolyLine2D(this)));
+		}
+
+		/// <summary>
+		/// The closed polyline through the vertices, with each run of at least three equal chords (lengths within 0.1 %) that
+		/// turn by equal non-zero angles (within 0.001 rad, at most 45 degrees each) taken as one circular arc through the
+		/// run's middle vertex (an arc stops short of coming back to where it starts); the other edges stay straight.
+		/// </summary>
+		public void ConvertToPolyLineWithArc(out IPolyLine2D polyline)
+		{
+			var points = new List<Point>(this);
+			if (points.Count > 1 && points[points.Count - 1] == points[0])
+			{
+				points.RemoveAt(points.Count - 1);
+			}
+
+			var result = new PolyLine2D();
+			polyline = result;
+			if (points.Count == 0)
+			{
+				return;
+			}
+
+			points.Add(points[0]);
+			result.StartPoint = points[0];
+			int start = 0;
+			while (start < points.Count - 1)
+			{
+				int end = start + 1;
+				double chord = (points[end] - points[start]).Length;
+				double turn = double.NaN;
+				while (end + 1 < points.Count && chord > 0 && points[end + 1] != points[start])
+				{
+					double nextChord = (points[end + 1] - points[end]).Length;
+					Vector a = points[end] - points[end - 1], b = points[end + 1] - points[end];
+					double angle = System.Math.Atan2(Vector.CrossProduct(a, b), a * b);
+					bool sameChord = System.Math.Abs(nextChord - chord) <= 1e-3 * chord;
+					bool sameTurn = System.Math.Abs(angle) > 1e-6 && System.Math.Abs(angle) <= System.Math.PI / 4 && (double.IsNaN(turn) || System.Math.Abs(angle - turn) <= 1e-3);
+					if (!sameChord || !sameTurn)
+					{
+						break;
+					}
+
+					turn = angle;
+					end++;
+				}
+
+				if (end - start >= 3)
+				{
+					result.Segments.Add(new CircularArcSegment2D(points[end], points[(start + end) / 2]));
+					start = end;
+				}
+				else
+				{
+					result.Segments.Add(new LineSegment2D(points[start + 1]));
+					start++;
+				}
+			}
 		}
 
 		public Rect BoundingBox => GetBBox();

@@ -32,7 +32,7 @@ namespace CI.Geometry3D
 
 		public WM.Vector3D NormalVector { get; set; }
 
-		public WM.Vector3D Normal => NormalVector;
+		public WM.Vector3D Normal { get => NormalVector; set => NormalVector = value; }
 
 		public static Plane3D CreateByPointAndNormal(WM.Point3D point, WM.Vector3D normal) => new Plane3D(point, normal);
 

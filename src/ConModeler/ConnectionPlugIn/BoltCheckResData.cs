@@ -245,6 +245,10 @@ namespace ConModeler.ConnectionPlugIn
 		[DataMember]
 		public double BoltShearResistanceAnchorLeverArm { get; set; }
 
+		/// <summary>Shear resistance of a stand-off anchor (anchor with a grout gap under the base plate).</summary>
+		[DataMember]
+		public double BoltShearResistanceStandOffAnchor { get; set; }
+
 		[DataMember]
 		public double BoltShearResistance_EnF1vbRd { get; set; }
 
@@ -256,6 +260,10 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public double BoltTensionResistance { get; set; }
+
+		/// <summary>Tension resistance of a stand-off anchor.</summary>
+		[DataMember]
+		public double BoltTensionResistanceStandOffAnchor { get; set; }
 
 		[DataMember]
 		public double BoreHoleDiameter { get; set; }
@@ -670,6 +678,10 @@ namespace ConModeler.ConnectionPlugIn
 
 		[DataMember]
 		public double InteractionTensionShear { get; set; }
+
+		/// <summary>Utilisation of the anchor in tension and shear together.</summary>
+		[DataMember]
+		public double InteractionTensionShearAnchor { get; set; }
 
 		[DataMember]
 		public double InteractionTensionShearConcrete { get; set; }

@@ -14,5 +14,9 @@ namespace ConModeler.ConnectionPlugIn
 		public double BoltShearResistanceAnchor => Wrapper.Data.BoltShearResistanceAnchor;
 
 		public double BoltTensionResistance => Wrapper.Data.BoltTensionResistance;
+
+		public double BoltShearResistanceStandOffAnchor => Wrapper.Data.BoltShearResistanceStandOffAnchor;
+
+		public double BoltTensionResistanceStandOffAnchor => Wrapper.Data.BoltTensionResistanceStandOffAnchor;
 	}
 }

@@ -26,6 +26,8 @@ namespace ConModeler.ConnectionPlugIn
 
 		public double InteractionTensionShear => Wrapper.Data.InteractionTensionShear;
 
+		public double InteractionTensionShearAnchor => Wrapper.Data.InteractionTensionShearAnchor;
+
 		public double UnityCheckShear => Wrapper.Data.UnityCheckShear;
 	}
 }

@@ -27,6 +27,15 @@ namespace ConModeler.ConnectionPlugIn
 			eHorizontalTying,
 			Stability,
 			Reference,
+			// Kinds the buckling chapter tells apart: the normative and analytical checks of the
+			// connection and of its frame, design data only and ductility.
+			AllNormative,
+			FrameAnalytical,
+			CompleteAnalytical,
+			DesignDataOnly,
+			Ductility,
+			FrameNormativeAll,
+			FrameNormativePlates,
 
 			// Capacity design is the max capacity analysis (the report passes Resistance as its
 			// isCapacityDesign, read as IsMaxCapacity).
@@ -98,6 +107,36 @@ namespace ConModeler.ConnectionPlugIn
 		public void CreateCodeDependentDataDefault(CodeEditionData codeEditionData)
 		{
 			CodeEditionData = codeEditionData;
+		}
+
+		/// <summary>
+		/// The AISC part of the header: the subcode of the steel edition the connection is checked by,
+		/// read from the edition's name ("AISC 360-16 LRFD") and its design method.
+		/// </summary>
+		public ConnectionHeaderDataAISC GetAISCData()
+		{
+			SteelCodeEdition edition = CodeEditionData?.SteelEdition;
+			string name = edition?.Name ?? string.Empty;
+			bool asd = edition != null && edition.IsASD();
+			AmericanSubcode subcode;
+			if (name.Contains("360-10"))
+			{
+				subcode = asd ? AmericanSubcode.Aisc10360AsdAisc3122 : AmericanSubcode.Aisc10360LrfdAisc3132;
+			}
+			else if (name.Contains("360-16"))
+			{
+				subcode = asd ? AmericanSubcode.Aisc16360AsdAisc3142 : AmericanSubcode.Aisc16360LrfdAisc3142;
+			}
+			else if (name.Contains("360-22"))
+			{
+				subcode = asd ? AmericanSubcode.Aisc22360AsdAisc36022 : AmericanSubcode.Aisc22360LrfdAisc36022;
+			}
+			else
+			{
+				throw new InvalidOperationException("The connection's steel edition names no AISC 360 edition: '" + name + "'.");
+			}
+
+			return new ConnectionHeaderDataAISC(subcode);
 		}
 
 		[DataMemberAttribute()]

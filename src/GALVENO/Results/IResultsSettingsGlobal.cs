@@ -37,5 +37,14 @@ namespace GALVENO.Results
 		bool DrawMesh { get; }
 
 		double DeformationIncrease { get; }
+
+		/// <summary>How the internal forces of members are read.</summary>
+		InternalForcesSettings InternalForcesSettings { get; }
+
+		/// <summary>The coordinate system the deformations are read in.</summary>
+		DeformationDirection DeformationDirection { get; }
+
+		/// <summary>Which internal force values are read for each section.</summary>
+		TypeForces TypeForces { get; }
 	}
 }

@@ -37,5 +37,11 @@ namespace GALVENO.Results
 		public bool DrawMesh { get; set; }
 
 		public double DeformationIncrease { get; set; }
+
+		public InternalForcesSettings InternalForcesSettings { get; set; } = new InternalForcesSettings();
+
+		public DeformationDirection DeformationDirection { get; set; }
+
+		public TypeForces TypeForces { get; set; }
 	}
 }

@@ -22,5 +22,8 @@ namespace SyneLin.Connections
 		/// Weld on the back face of the cut, also laid between the two beams of a mitre; null or WeldTypeNone when there is none.
 		/// </summary>
 		IWeldDataParam WeldBackWeldParam { get; }
+
+		/// <summary>Whether the cut planes taken from the cutting member's solids are shown.</summary>
+		bool CutPlaneVisible { get; }
 	}
 }

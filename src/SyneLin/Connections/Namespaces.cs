@@ -45,3 +45,5 @@ namespace SyneLin.Connections.Utils2D { }
 namespace SyneLin.Connections.VelsaDexGraphics { }
 namespace SyneLin.Connections.Welds { }
 namespace SyneLin.Connections.Topology.Utils { }
+namespace SyneLin.Connections.Data.Shell.Referenced { }
+namespace SyneLin.Connections.ViewLoadAdapters { }

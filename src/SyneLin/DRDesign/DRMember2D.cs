@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SyneLin.DRDesign
 {
@@ -29,5 +30,16 @@ namespace SyneLin.DRDesign
         public IEnumerable<IReinforcement2D> AllReinforcements => Reinforcements;
 
         public IEnumerable<ITendon2D> AllTendons => Tendons;
+
+        /// <summary>
+        /// The rectangular bearing plate input of the group that holds the item with the operation id;
+        /// null when no such group has one.
+        /// </summary>
+        public IRectBearingPlateParam GetRectBearingPlateByOperationId(int operationId)
+        {
+            return Groups.Where(g => g.Members.Any(m => m.OperationId == operationId))
+                .Select(g => g.GetAttribute<IRectBearingPlateParam>())
+                .FirstOrDefault(p => p != null);
+        }
     }
 }

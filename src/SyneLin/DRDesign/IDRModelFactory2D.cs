@@ -39,5 +39,11 @@ namespace SyneLin.DRDesign
         FixingDevicePoint2D NewFixingDevice(IScriptExecutionContext context, Model2DGroup group);
 
         Support NewSupport(IScriptExecutionContext context, Model2DGroup group);
+
+        /// <summary>Creates the anchor link (a point-to-point link solved by its points) of a reinforcement.</summary>
+        ModelBase CreateReinforcement2DLink3(IScriptExecutionContext context);
+
+        /// <summary>Creates a new model item of type <typeparamref name="T"/> (a group, a support, ...) in the owner group; a null owner puts it in the model.</summary>
+        T DoModelMethodIfIs<T>(IScriptExecutionContext context, ModelBase owner) where T : ModelBase;
     }
 }

@@ -17,5 +17,11 @@ namespace SyneLin.DRDesign
 
         /// <summary>A new calc case of the group's loads, with the given physical parameters.</summary>
         IDRCalcCase3D createLoadCaseModel3D(IScriptExecutionContext context, bool isInitial, IList<PhysicalParameter> physicalParameters, Model3DGroup group);
+
+        /// <summary>Creates the anchor link (a point-to-point link solved by its points) of a reinforcement.</summary>
+        ModelBase CreateReinforcement3DLink(IScriptExecutionContext context);
+
+        /// <summary>Creates a new model item of type <typeparamref name="T"/> (a group, a support, ...) in the owner group; a null owner puts it in the model.</summary>
+        T DoModelMethodIfIs<T>(IScriptExecutionContext context, ModelBase owner) where T : ModelBase;
     }
 }

@@ -36,5 +36,8 @@ namespace SyneLin.DRDesign
         public double ConcreteSlsStress { get; set; }
 
         public double ConcreteSlsStressYoungsModulus { get; set; }
+
+        /// <summary>The analysis sub-element (of a member part) the diagram applies to.</summary>
+        public object SubElement { get; set; }
     }
 }

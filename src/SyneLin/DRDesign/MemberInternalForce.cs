@@ -51,5 +51,13 @@ namespace SyneLin.DRDesign
         public InternalForce InternalForce { get; set; }
 
         public InternalForce Force { get => InternalForce; set => InternalForce = value; }
+
+        /// <summary>Message about the force (e.g. why the stored values were replaced) shown with it.</summary>
+        public string Message { get; private set; }
+
+        public void SetMessage(string message)
+        {
+            Message = message;
+        }
     }
 }

@@ -20,6 +20,9 @@ namespace SyneLin.DRDesign
 
         public double Height { get; set; }
 
+        /// <summary>The 3D group (member) the part belongs to.</summary>
+        public Model3DGroup ParentKey { get; set; }
+
         /// <summary>Name of the 3D group the part was made from.</summary>
         public string Model3DGroupName { get; set; }
 

@@ -13,6 +13,9 @@ namespace SyneLin.DRDesign
 
         public DRMember2D Member { get; set; }
 
+        /// <summary>The analysis sub-element the part is calculated as; the part's ULS concrete diagram refers to the same instance.</summary>
+        public object SubElement { get; set; }
+
         /// <summary>The part is a bearing plate.</summary>
         public bool IsBearing => this is BearingPlate2D;
 

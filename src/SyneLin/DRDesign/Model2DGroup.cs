@@ -9,7 +9,9 @@ namespace SyneLin.DRDesign
 
         public int Kind { get; set; }
 
-        public IList<ModelBase> Elements { get; } = new List<ModelBase>();
+        private readonly List<ModelBase> elements = new List<ModelBase>();
+
+        public IList<ModelBase> Elements => elements;
 
         public IList<ModelBase> Members => Elements;
 
@@ -31,9 +33,10 @@ namespace SyneLin.DRDesign
             Elements.Add(element);
         }
 
+        /// <summary>The group's own element list (clearing it empties the group).</summary>
         public List<ModelBase> GetElementAsArrayList()
         {
-            return new List<ModelBase>(Elements);
+            return elements;
         }
     }
 }

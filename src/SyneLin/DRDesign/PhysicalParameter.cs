@@ -6,5 +6,8 @@ namespace SyneLin.DRDesign
     public abstract class PhysicalParameter
     {
         public string Name { get; set; }
+
+        /// <summary>Kind of the parameter.</summary>
+        public PhysicalParameterType Type { get; set; }
     }
 }

@@ -31,6 +31,9 @@ namespace SyneLin.DRDesign
 
         public int OperationIndex { get; set; }
 
+        /// <summary>Kind (order number) of the member part the bar lies in.</summary>
+        public int Kind { get; set; }
+
         /// <summary>Number of the bar line the bar belongs to.</summary>
         public int LineNumber { get; set; }
 

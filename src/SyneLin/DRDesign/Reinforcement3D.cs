@@ -1,3 +1,5 @@
+using CI.Geometry3D;
+
 namespace SyneLin.DRDesign
 {
     /// <summary>
@@ -8,6 +10,15 @@ namespace SyneLin.DRDesign
         public double Diameter { get; set; }
 
         public DRMaterial Material { get; set; }
+
+        /// <summary>Id of the reinforcement operation (the input entity group) that made the bar.</summary>
+        public int ReinoperationId { get; set; }
+
+        /// <summary>Axis of the bar.</summary>
+        public IPolyLine3D Line { get; set; }
+
+        /// <summary>Local coordinate system of the bar as it was created, before hooks are laid out.</summary>
+        public IMatrix44 InitialLocalAxisSystem { get; set; }
 
         /// <summary>Object (role of the bar, ...) the caller tags the bar with.</summary>
         public object TagObject { get; private set; }

@@ -118,6 +118,35 @@ namespace SyneLin.WsLibCssService
             }
         }
 
+        /// <summary>
+        /// Name of the code's standard as the project data shows it (the caption of its code family);
+        /// a code without a caption is named by its own name.
+        /// </summary>
+        public static string GetCodeName(this CodeType codeType)
+        {
+            switch (codeType.GetCountryCode())
+            {
+                case CountryCode.ECEN:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeECEN;
+                case CountryCode.American:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeAmerican;
+                case CountryCode.Canada:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeCanadian;
+                case CountryCode.Australia:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeAUS;
+                case CountryCode.RUS:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeRUS;
+                case CountryCode.CHN:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeCHN;
+                case CountryCode.India:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeIND;
+                case CountryCode.HKG:
+                    return SyneLin.WsBase.Properties.Resources.ProjectData_CountryCodeHKG;
+                default:
+                    return codeType.ToString();
+            }
+        }
+
         /// <summary>Whether prequalified connections (ANSI/AISC 358) are checked under the code.</summary>
         public static bool IsPrequalifiedConnectionEnabled(this CodeType codeType)
         {

@@ -30,9 +30,9 @@ namespace GALVENO.StartupApp
 		private void OnProjectsSynchronized(Task<SynchronizeProjectsResult> resultTask)
 		{
 			SynchronizeProjectsResult result = resultTask.GetResultOnNonUiThread();
-			// Any result other than None shows the error. The box is modal, so synchronization
+			// Only a failed synchronization shows the error. The box is modal, so synchronization
 			// ends only after it is closed.
-			if (result != SynchronizeProjectsResult.None)
+			if (result.State == SynchronizeProjectsResult.ActionState.Failed)
 			{
 				MessageBoxResult res = MessageBox.Show(Dict.UnableToAccessUserFolder, Dict.Error, MessageBoxButton.OK);
 			}

@@ -91,7 +91,7 @@ namespace PrideZa.SMember.Services.Scene3D
                 foreach (IModelItem memberItem in designMemberInSubStructure.DesignMember.Members)
                 {
                     IMember1D member1D = (IMember1D)memberItem;
-                    double overalLength = member1D.Geometry.Length;
+                    double overalLength = member1D.Geometry.GetLength();
 
                     ResultsBeamDrawData3D fem2StickResults = new ResultsBeamDrawData3D(member1D, analysisModel, femResults.ResultsSettings, perfomanceValue, false)
                     {
@@ -115,7 +115,7 @@ namespace PrideZa.SMember.Services.Scene3D
                         double dist2 = 0;
                         bool res2 = GeomOperation.GetRelativePosition(member1D.Geometry, el1D.Segment.EndPoint, out dist2, 0.0001);
                         double startDiv = dist * overalLength;
-                        double lenghtDiv = el1D.Segment.Length;
+                        double lenghtDiv = el1D.Segment.GetLength();
 
                         var elements = analysisModel.Mapping.GetFemElements(el1D.Id);
 
@@ -314,7 +314,7 @@ namespace PrideZa.SMember.Services.Scene3D
                     foreach (IModelItem memberItem in designMemberInSubStructure.DesignMember.Members)
                     {
                         IMember1D member1D = (IMember1D)memberItem;
-                        double overalLength = member1D.Geometry.Length;
+                        double overalLength = member1D.Geometry.GetLength();
 
                         ResultsBeamDrawData3D fem2StickResults = new ResultsBeamDrawData3D(member1D, analysisModel, femResults.ResultsSettings, perfomanceValue, false)
                         {
@@ -336,7 +336,7 @@ namespace PrideZa.SMember.Services.Scene3D
                             double dist2 = 0;
                             bool res2 = GeomOperation.GetRelativePosition(member1D.Geometry, el1D.Segment.EndPoint, out dist2, 0.0001);
                             double startDiv = dist * overalLength;
-                            double lenghtDiv = el1D.Segment.Length;
+                            double lenghtDiv = el1D.Segment.GetLength();
 
                             var elements = analysisModel.Mapping.GetFemElements(el1D.Id);
 

@@ -153,6 +153,10 @@ namespace ConModeler.ConnectionPlugIn
         Undefined = eDefault,
         None = eDefault,
         Temperature = eTemperature,
+        /// <summary>
+        /// The selected part alone, its assembly not filtered in (the clipping box caps the cut).
+        /// </summary>
+        SELECTED_PART_NO_ASSEMBLY_FILTER,
 	}
 
 	/// <summary>
@@ -167,7 +171,19 @@ namespace ConModeler.ConnectionPlugIn
 		/// <summary>
 		/// Elements
 		/// </summary>
-		eElements
+		eElements,
+		/// <summary>
+		/// No node or element results drawn
+		/// </summary>
+		Off,
+		/// <summary>
+		/// Results drawn on the beam (member) elements
+		/// </summary>
+		Beam,
+		/// <summary>
+		/// Results drawn on the plate surfaces
+		/// </summary>
+		Surface
 	}
 
 	/// <summary>
@@ -222,7 +238,15 @@ namespace ConModeler.ConnectionPlugIn
 		/// Results model visible
 		/// </summary>
 		AllResutsModel,
-		WireFrame
+		WireFrame,
+		/// <summary>
+		/// Highly transparent model
+		/// </summary>
+		High,
+		/// <summary>
+		/// Transparent parts hidden
+		/// </summary>
+		IDEA_TRANSPARENT_PART_HIDDEN
 	}
 	#endregion
 }

@@ -23,7 +23,7 @@ using Nito.Disposables.Internals;
 
 namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
 {
-	public class ModelClient
+	public partial class ModelClient
 	{
 		private Dispatcher _dispatcher;
 

@@ -10,5 +10,8 @@ namespace GALVENO.Services.Common
 
 		/// <summary>Country (design code) of the project.</summary>
 		public CI.CountryCode CountryCode { get; set; }
+
+		/// <summary>Name of the application the project is linked to (reported with the project's events).</summary>
+		public string Application { get; set; }
 	}
 }

@@ -11,6 +11,25 @@ namespace PrideZa.PropertyGrid.DataFeeds
 			return new SelectDataFeed<T, TResult>(source, selector);
 		}
 
+		/// <summary>
+		/// Calls <paramref name="onNext"/> with the value each time it changes; an exception raised
+		/// while a value is delivered goes to <paramref name="onError"/>. Disposing the result stops it.
+		/// </summary>
+		public static IDisposable Subscribe<T>(this IDataFeed<T> source, Action<T> onNext, Action<Exception> onError)
+		{
+			return source.Subscribe(v =>
+			{
+				try
+				{
+					onNext(v);
+				}
+				catch (Exception ex)
+				{
+					onError(ex);
+				}
+			});
+		}
+
 		private sealed class SelectDataFeed<T, TResult> : IDataFeed<TResult>
 		{
 			private readonly IDataFeed<T> source;

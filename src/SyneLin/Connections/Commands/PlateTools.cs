@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using CI.Geometry3D;
 using SyneLin.Connections.Model;
 
@@ -49,6 +51,19 @@ namespace SyneLin.Connections.Commands
 
 			IntersectionResults position = GeomOperation.GetPointPosition(plate.Geometry.Outline, point.ToIPoint3D(), 1e-3, plate.Thickness, false);
 			return position == IntersectionResults.Inside || position == IntersectionResults.OnEdge;
+		}
+
+		/// <summary>
+		/// The edges of the plate's outline with their edge numbers, counted from 1 in the order of
+		/// the outline (the numbering the weld parameters use, e.g. SurfaceEdgeInx).
+		/// </summary>
+		public static IEnumerable<Tuple<int, ISegment3D>> GetSegments(IPlate plate)
+		{
+			int edgeNumber = 0;
+			foreach (ISegment3D segment in plate.Geometry.Outline.Segments)
+			{
+				yield return new Tuple<int, ISegment3D>(++edgeNumber, segment);
+			}
 		}
 	}
 }

@@ -39,6 +39,17 @@ namespace SyneLin.Connections.Model
 		public static bool IsConnectedToPart(this IPlate plate, IEnumerable<IPlate> parts) =>
 			plate.MyWelds.Any(w => w.ConnectedParts.Any(p => p != plate && p is IPlate q && parts.Contains(q)));
 
+		/// <summary>The plane parallel to the plate's plane through the given point.</summary>
+		public static CI.Geometry3D.Plane3D PlaneThroughPoint(this IPlate plate, ref System.Windows.Media.Media3D.Point3D point) =>
+			new CI.Geometry3D.Plane3D(point, plate.Plane.Normal);
+
+		/// <summary>
+		/// Identifying details of the plate for debugging texts (name and assembly are given
+		/// separately): its id, unique id and the operation that made it.
+		/// </summary>
+		public static string GetDebugInfo(this IPlate plate) =>
+			string.Format(System.Globalization.CultureInfo.InvariantCulture, "Id={0}, UniqueId={1}, OperationId={2}", plate.Id, plate.UniqueId, plate.OperationId);
+
 		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
 		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);
 	}

@@ -22,6 +22,18 @@ namespace SyneLin.Connections.Model
 
 		public IPolyLine3D WeldLine { get; set; }
 
+		/// <summary>
+		/// The weld line where it was found (e.g. the edge on the cut plane), before it was moved
+		/// onto the plate as WeldLine.
+		/// </summary>
+		public IPolyLine3D OriginalCurve { get; set; }
+
+		/// <summary>Polyline through the weld-line points of a weld along a profile edge.</summary>
+		public IPolyLine3D Throat { get; set; }
+
+		/// <summary>Polyline through the matching points on the profile edge of the other plate.</summary>
+		public IPolyLine3D Volume { get; set; }
+
 		/// <summary>Line of the weld on the first welded part.</summary>
 		public IPolyLine3D FirstLine { get; set; }
 

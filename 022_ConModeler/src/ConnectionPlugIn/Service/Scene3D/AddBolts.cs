@@ -216,7 +216,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 			matrix.Rotate(shearIron.Rotation, (IVector3D)matrix.AxisX);
 
 			GALVENO.StructModel.Structure.IMember1D member1D = AnalysisModelCreatorOperations.CreateMember(end, origin, matrix);
-			member1D.Elements1D[0].CrossSectionBegin = shearIron.CrossSection;
+			member1D.Elements1D[0].SetCrossSection(shearIron.CrossSection);
 
 			return member1D;
 		}

@@ -39,7 +39,7 @@ namespace SyneLin.DRDesignCalculator.Result
             IFemElement2D element = null;
             if (reinfElem != null && analysisModel.ReinforcementElements2D.TryGetValue(objNo, out element))
             {
-                IDRModel2D drdModel = (((ISyneLinModel)this).Model as IDRModel2D);
+                IDRModel2D drdModel = (((IDRDResult)this).Model as IDRModel2D);
                 if (drdModel != null)
                 {
                     var trackingCutting = analysisModel.TrackingCuttings.FirstOrDefault(s => s.Key == reinfElem.No).Value;

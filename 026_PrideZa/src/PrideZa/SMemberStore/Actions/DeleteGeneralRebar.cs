@@ -1,4 +1,5 @@
 using CI.Common.Store.Actions;
+using CI.DataModel;
 using GALVENO.StructModel.Structure;
 using PrideZa.SMemberModel;
 using PrideZa.SMemberStore.States;
@@ -21,7 +22,7 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
     {
         ChangeLogger actionLog = new ChangeLogger();
         // The deleted group is logged through InsertUpdated, the same call used for updates.
-        actionLog.Add(new Tools.ObjectDiff(deletedElement.ID, deletedElement, string.Empty));
+        actionLog.Add(new Tools.ObjectDiff(deletedElement.Id, deletedElement, string.Empty));
         this.ChangeLogger = actionLog;
         this.Storage = new ContainerStorageImmutable(state.StructureStorage);
 
@@ -31,7 +32,7 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
         // get a copy that can be modified
         IReinforcedDesignMember designMemberCloned = designMemberContainer[designMemberID].Clone() as IReinforcedDesignMember;
 
-        designMemberCloned.RemoveRebarGroup(deletedElement.ID);
+        designMemberCloned.RemoveRebarGroup(deletedElement.Id);
         this.ChangeLogger.Add(new ObjectDiff(designMemberCloned.Id, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));
 
         // The result of Update is kept in a local but not checked; rebar removal runs whatever it
@@ -42,7 +43,7 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
 
         // Each rebar in the group is removed together with its own shape; a rebar without a shape
         // removes only the rebar.
-        foreach (IRebarSingle singl in deletedElement.RebarItems)
+        foreach (IRebarSingle singl in deletedElement.Rebars)
         {
             // The shape is read before the rebar is removed from the container.
             IRebarShape shape = singl.Shape;

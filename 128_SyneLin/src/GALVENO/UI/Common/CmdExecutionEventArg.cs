@@ -14,7 +14,7 @@ public interface ICommandHandler
 /// <summary>
 /// Payload published on CmdExecutionEvent to report a command's lifecycle and progress.
 /// </summary>
-public class CmdExecutionEventArg
+public partial class CmdExecutionEventArg
 {
 	public enum CommandStatus
 	{

@@ -22,7 +22,7 @@ namespace SyneLin.Connections.Tools
 			//members which are beam/column slices
 			IEnumerable<(Member member, bool setAsBearing)> beamMembers = connectionPoint.ConnectedMembers.Select(b =>
 			{
-				var designMember = b.GetMember() as IDesignMember;
+				var designMember = b.DesignMember;
 				var member1D = designMember.CurveMemberIds()[0] as IMember1D;
 				var memberBeg = member1D.GetTransformationMatrix(0d);
 				// The begin point comes from the first curve member and the end point from the
@@ -30,7 +30,7 @@ namespace SyneLin.Connections.Tools
 				var beginPoint = (designMember.CurveMemberIds()[0] as IMember1D).Geometry[0].StartPoint;
 				var endOfMember = (designMember.CurveMemberIds()[designMember.CurveMemberIds().Count - 1] as IMember1D).Geometry;
 				var endPoint = endOfMember[endOfMember.Count - 1].EndPoint;
-				var memberSize = SyneLinConversions.ConvertPerstRectToWindowsRect(member1D.CrossSections()[0].GetCsRectBox());
+				var memberSize = member1D.CrossSections()[0].Bounds;
 				
 				// Non-column members are offered as bearing candidates, so beams take precedence
 				// over columns when the bearing member is chosen.
@@ -63,7 +63,7 @@ namespace SyneLin.Connections.Tools
 		{
 			foreach (var connectedMember in connectionPoint.ConnectedMembers)
 			{
-				connectedMember.SetIsMemberContinous(IsMemberContinuous(connectionPoint, (IDesignMember) connectedMember.GetMember()));
+				connectedMember.SetIsMemberContinous(IsMemberContinuous(connectionPoint, connectedMember.DesignMember));
 			}
 		}
 

@@ -89,10 +89,10 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					case CheckSetupData.TypeTable.Buckling:
 						myBucklingTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueWeld:
+					case CheckSetupData.TypeTable.FatigueWeldSection:
 						myFatigueTab.IsSelected = true;
 						break;
-					case CheckSetupData.TypeTable.FatigueWeldSection:
+					case CheckSetupData.TypeTable.FatigueSections:
 						myFatigueSectionTab.IsSelected = true;
 						break;
 					case CheckSetupData.TypeTable.FatigueBolts:
@@ -315,7 +315,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.Fatigues != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeld;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
 					myVm.ActualItemTable = myVm.Fatigues.ActualId;
 				}
 			}
@@ -324,7 +324,7 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 				if (myVm.FatigueSections != null)
 				{
 					myVm.ActualItemTable = 0;
-					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueWeldSection;
+					myVm.SelectedTable = CheckSetupData.TypeTable.FatigueSections;
 					myVm.ActualItemTable = myVm.FatigueSections.ActualId;
 				}
 			}

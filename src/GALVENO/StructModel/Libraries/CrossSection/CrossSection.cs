@@ -85,5 +85,18 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		public ICrossSection ParentRef { get; set; }
 
 		public Guid MprlTableID { get; set; }
+
+		public double CrossSectionRotation { get; set; }
+
+		/// <summary>
+		/// Raised with the component index and opening index (-1 for none) selected in an editor of
+		/// the section.
+		/// </summary>
+		public event Action<int, int> ActualSelectedComponent;
+
+		public void ActualSelectedComponentEvent(int componentIndex, int openingIndex)
+		{
+			ActualSelectedComponent?.Invoke(componentIndex, openingIndex);
+		}
 	}
 }

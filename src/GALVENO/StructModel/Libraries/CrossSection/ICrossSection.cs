@@ -73,5 +73,17 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		/// How the section is made.
 		/// </summary>
 		FabricationType ManufacturingType { get; set; }
+
+		/// <summary>
+		/// Angle (radians) the section is turned by about the member axis, on top of the angle of its
+		/// principal axes.
+		/// </summary>
+		double CrossSectionRotation { get; }
+
+		/// <summary>
+		/// Reports the component (and the opening of its region, -1 for none) the user selected in an
+		/// editor of the section, to those listening for the selection.
+		/// </summary>
+		void ActualSelectedComponentEvent(int componentIndex, int openingIndex);
 	}
 }

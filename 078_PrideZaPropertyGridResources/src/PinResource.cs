@@ -72,7 +72,7 @@ namespace PrideZa.PropertyGrid.Resources
 
 			builder.AddProperty(x => x.PinMaterial)
 				.WithControlId(PGIdentifiers.MaterialSelector)
-				.WithParameter(PGIdentifiers.MaterialFilter, MaterialType.Steel)
+				.WithParameter(PGIdentifiers.MaterialFilter, () => MaterialType.Steel)
 				.WithGroup(materialGroup)
 				.WithName(Localization.Material);
 		}

@@ -38,14 +38,19 @@ namespace Tests.SMember
             public int Id { get; set; }
             public int ParentId { get; set; }
             public string Name => null;
-            public IDictionary<int, IRebarBaseGroup> RebarGroups => null;
+            public IDictionary<int, IRebarBaseGroup> RebarGroups { get; } = new Dictionary<int, IRebarBaseGroup>();
             public IDictionary<int, IRebarStirrupGroup> StirrupGroups => null;
             public IDesignMember Member => null;
-            public void RemoveRebarGroup(int groupId) { }
+            public void RemoveRebarGroup(int groupId) => RebarGroups.Remove(groupId);
             public void RemoveStirrupGroup(int groupId) { }
             public object CreateShallowCopy() => MemberwiseClone();
-            // a copy gets a new id, as a copy of a model item does
-            public object Clone() => new Rdm { Id = 0, ParentId = ParentId };
+            // a copy gets a new id, as a copy of a model item does; it has groups of its own
+            public object Clone()
+            {
+                var copy = new Rdm { Id = 0, ParentId = ParentId };
+                foreach (var group in RebarGroups) copy.RebarGroups.Add(group);
+                return copy;
+            }
             public object GetEditableClone() => Clone();
         }
 
@@ -67,6 +72,16 @@ namespace Tests.SMember
             public IRebarShape Shape { get; set; }
             public IRebarParentElementBase ParentElement => null;
             public void SetPlacement(IDesignMember member, ISpan span) { }
+        }
+
+        private sealed class GeneralGroup : IRebarGeneralGroup
+        {
+            public int Id { get; set; }
+            public int PositionIndex { get; set; }
+            public string GroupName { get; set; }
+            public bool IsActive => true;
+            public int DesignMemberId { get; set; }
+            public IList<IRebarSingle> Rebars { get; set; }
         }
 
         private sealed class Element : IElement1D
@@ -200,6 +215,40 @@ namespace Tests.SMember
             Assert.Equal(0, before.GetContainer<IElement1D>()[1].RotationRx);
             var diff = Assert.Single(a.ChangeLogger.CrucialDifferences);
             Assert.Equal((1, "RotationRx"), (diff.Id, diff.Description));
+        }
+
+        // deleting a general group takes its bars, and the shapes of those that have one, out of
+        // the copy, and the group out of the design member, which stays under its own id; the other
+        // bars, shapes and groups stay, the storage given keeps what it held; the log names the
+        // group, then the member
+        [Fact]
+        public void DeleteGeneralRebarRemovesBarsShapesAndGroupOfMember()
+        {
+            var before = new ContainerStorageImmutable();
+            Bar shaped = new() { Id = 1, Shape = new Shape { Id = 11 } }, bare = new() { Id = 2 }, other = new() { Id = 3, Shape = new Shape { Id = 13 } };
+            var deleted = new GeneralGroup { Id = 9, DesignMemberId = 2, Rebars = new List<IRebarSingle> { shaped, bare } };
+            var member = new Rdm { Id = 5, ParentId = 2 };
+            member.RebarGroups.Add(9, deleted);
+            member.RebarGroups.Add(8, new GeneralGroup { Id = 8, DesignMemberId = 2, Rebars = new List<IRebarSingle> { other } });
+            before.GetContainer<IReinforcedDesignMember>().Add(member, 5);
+            foreach (Bar bar in new[] { shaped, bare, other })
+            {
+                before.GetContainer<IRebarSingle>().Add(bar, bar.Id);
+            }
+            before.GetContainer<IRebarShape>().Add(shaped.Shape, 11);
+            before.GetContainer<IRebarShape>().Add(other.Shape, 13);
+
+            var a = new DeleteGeneralRebar(new SMemberState { StructureStorage = before }, deleted, 5);
+
+            var s = a.Storage;
+            Assert.Equal(new[] { 3 }, s.GetContainer<IRebarSingle>().Items.Keys);
+            Assert.Equal(new[] { 13 }, s.GetContainer<IRebarShape>().Items.Keys);
+            Assert.Equal(new[] { 5 }, s.GetContainer<IReinforcedDesignMember>().Items.Keys);
+            Assert.Equal(new[] { 8 }, s.GetContainer<IReinforcedDesignMember>()[5].RebarGroups.Keys);
+            Assert.Equal(new[] { 1, 2, 3 }, before.GetContainer<IRebarSingle>().Items.Keys.OrderBy(k => k));
+            Assert.Same(member, before.GetContainer<IReinforcedDesignMember>()[5]);
+            Assert.Equal(2, member.RebarGroups.Count);
+            Assert.Equal(new[] { 9, 5 }, a.ChangeLogger.CrucialDifferences.Select(d => d.Id));
         }
 
         // the cross-section goes from the copy by id; none given leaves the copy as it was

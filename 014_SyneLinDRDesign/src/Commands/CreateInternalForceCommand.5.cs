@@ -58,7 +58,7 @@ namespace SyneLin.DRDesign.Commands
             ForceSelector endFrame = null;
             GetEndForces(drModel, calcCaseId, member1DAttribute, ref beginFrame, ref endFrame);
 
-            var posXForces = CollectMemberForces(calcCaseId, forcesMap, beginFrame, endFrame);
+            var posXForces = FilterMemberForces(calcCaseId, forcesMap, beginFrame, endFrame);
             // A null or empty force list creates nothing, including the start and end loads.
             if (posXForces != null)
             {
@@ -115,7 +115,7 @@ namespace SyneLin.DRDesign.Commands
                             // intensity. For example, a change in N of 6 over a length of 3 gives
                             // 2 per unit length.
                             var factor = 1 / (position - firstPosition);
-                            var internalForceCentimetro = (internalForcesState - firstPointForces) * factor;
+                            var internalForceCentimetro = (internalForcesState - firstPointForces).Multiply(factor);
                             // Whenever the axial intensity is nonzero, the S3_2D and S2_2D
                             // intensities are zeroed, so this segment's line load carries only the
                             // axial part.

@@ -352,7 +352,7 @@ namespace MemberStoreReducers
 
 		private static bool IsConcreteMaterial(IElement1D element)
 		{
-			return element.CrossSectionBegin.Components[0].Material.MaterialData is IMatConcrete;
+			return element.CrossSectionBegin.Components.Items[0].Material is IMatConcrete;
 		}
 	}
 }

@@ -36,9 +36,8 @@ public class CheckBuckling : IReportSection
     }
 
     /// <summary>
-    /// The switch has no default arm, so an AnalysisCheckType outside the listed values throws
-    /// SwitchExpressionException. Only AllNormative, FrameAnalytical and CompleteAnalytical report
-    /// buckling.
+    /// Only AllNormative, FrameAnalytical and CompleteAnalytical report buckling; every other kind,
+    /// including the stress, stiffness and other kinds a connection is checked by, reports none.
     /// </summary>
     public static bool IsAnalysisTypeSupported(ConnectionHeaderData.AnalysisCheckType analysisCheckType)
     {
@@ -52,6 +51,7 @@ public class CheckBuckling : IReportSection
             ConnectionHeaderData.AnalysisCheckType.Fatigue => false,
             ConnectionHeaderData.AnalysisCheckType.FrameNormativeAll => false,
             ConnectionHeaderData.AnalysisCheckType.FrameNormativePlates => false,
+            _ => false,
         };
     }
 

@@ -53,5 +53,8 @@ namespace SyneLin.DRDesign
 
         /// <summary>The check of the connection solution has been done.</summary>
         public bool SolutionConnectionCheckCompleted { get; set; }
+
+        /// <summary>The solid the support spreads into its member through (faces and their areas).</summary>
+        public SyneLin.DRDesign.Commands.DistributedSupportGeometry Geometry { get; set; }
     }
 }

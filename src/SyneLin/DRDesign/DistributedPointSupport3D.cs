@@ -5,5 +5,7 @@ namespace SyneLin.DRDesign
     /// </summary>
     public class DistributedPointSupport3D : PointSupport3D
     {
+        /// <summary>The solid the support spreads into its member through (faces and their areas).</summary>
+        public SyneLin.DRDesign.Commands.DistributedSupportGeometry Shape { get; set; }
     }
 }

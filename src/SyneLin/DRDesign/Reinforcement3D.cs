@@ -27,5 +27,13 @@ namespace SyneLin.DRDesign
         {
             TagObject = tagObject;
         }
+
+        /// <summary>Role of the bar in the cage around an opening (main or diagonal).</summary>
+        public ReinfBarInCageType ReinfBarInCageType { get; private set; }
+
+        public void SetReinfBarInCageType(ReinfBarInCageType reinfBarInCageType)
+        {
+            ReinfBarInCageType = reinfBarInCageType;
+        }
     }
 }

@@ -27,6 +27,12 @@ namespace SyneLin.DRDesign
         /// <summary>The model item the support is attached to.</summary>
         public ModelBase Member { get; set; }
 
+        /// <summary>The support's start point was computed by a command, not put in by the user.</summary>
+        public bool StartPointIsComputed { get; set; }
+
+        /// <summary>The support's end point was computed by a command, not put in by the user.</summary>
+        public bool EndPointIsComputed { get; set; }
+
         public bool IsFixed(SupportDirrection direction)
         {
             return FixedDirections.Contains(direction);

@@ -31,12 +31,12 @@ namespace SyneLin.WsLibCssService.Gcss.Service
 			{
 				// I-shape
 
-				return CreateFibersForShape(shape as CssSteelShapeIrec, associatedComponentId);
+				return CreateFibresForSimpleShape(shape as CssSteelShapeIrec, associatedComponentId);
 			}
 
 			if (shape is CssSteelChannel)
 			{
-				return CreateFibersForShape(shape as CssSteelChannel, associatedComponentId);
+				return CreateFibresForSimpleShape(shape as CssSteelChannel, associatedComponentId);
 			}
 
 			if (shape is CssSteelRectangularHollow)
@@ -73,12 +73,12 @@ namespace SyneLin.WsLibCssService.Gcss.Service
 
 			if (shape is ShapeL)
 			{
-				return CreateFibersForShape(shape as ShapeL, associatedComponentId);
+				return CreateFibresForSimpleShape(shape as ShapeL, associatedComponentId);
 			}
 
 			if (shape is ShapeLl)
 			{
-				return CreateFibersForShape(shape as ShapeLl, associatedComponentId);
+				return CreateFibresForSimpleShape(shape as ShapeLl, associatedComponentId);
 			}
 
 			if (shape is ShapeO)

@@ -97,5 +97,10 @@ namespace GALVENO.StructModel.Loading
 		/// The line the load really acts on (null when only the nominal <see cref="Geometry"/> is known).
 		/// </summary>
 		IPolyLine3D GetRealLine();
+
+		/// <summary>
+		/// A copy of the load with the same values.
+		/// </summary>
+		ILoadOnLine Clone();
 	}
 }

@@ -16,5 +16,11 @@ namespace GALVENO.StructModel.Loading
 
         /// <summary>Replaces the loads on line of the load case with the given list.</summary>
         void SetLoadsOnLine(IList<ILoadOnLine> loadsOnLine);
+
+        /// <summary>The point loads on lines of the load case.</summary>
+        IList<IPointLoadOnLine> GetPointLoadsOnLine();
+
+        /// <summary>Replaces the point loads on lines of the load case with the given list.</summary>
+        void SetPointLoadsOnLine(IList<IPointLoadOnLine> pointLoadsOnLine);
     }
 }

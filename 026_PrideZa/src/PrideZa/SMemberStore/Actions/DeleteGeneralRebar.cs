@@ -31,6 +31,9 @@ public class DeleteGeneralRebar : SetStorageAction, IReinforcementAction
 
         // get a copy that can be modified
         IReinforcedDesignMember designMemberCloned = designMemberContainer[designMemberID].Clone() as IReinforcedDesignMember;
+        // A clone gets a new id; the stored member's id is set on it so the update below finds
+        // the stored entry and the log names it.
+        designMemberCloned.Id = designMemberID;
 
         designMemberCloned.RemoveRebarGroup(deletedElement.Id);
         this.ChangeLogger.Add(new ObjectDiff(designMemberCloned.Id, designMemberCloned, "IReinforcedDesignMember containing the IRebarGroup to be deleted"));

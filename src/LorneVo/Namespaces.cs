@@ -1,0 +1,2 @@
+namespace LorneVo { }
+namespace LorneVo.Infrastructure.Events { }

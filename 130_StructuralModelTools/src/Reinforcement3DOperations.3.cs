@@ -192,7 +192,7 @@ namespace StructuralModelTools
         // csharpier-ignore
         public static double GetArcLength(IPoint3D centerPoint, IPoint3D startPoint, IPoint3D endPoint, Vector3D arcNormal, double arcRadius)
         {
-            Vector3D xAxis = startPoint.Subtract(centerPoint).NormaliseDirection();
+            Vector3D xAxis = startPoint.Subtract(centerPoint).Normalize;
             // Completes a right-handed frame in the arc plane, with X pointing at the start point.
             Vector3D yAxis = Vector3D.CrossProduct(arcNormal, xAxis).Normalize;
 

@@ -16,5 +16,7 @@ namespace SyneLin.DRDesign
         public LoadDirection Direction { get; set; }
 
         public LoadDirection LoadDirection { get => Direction; set => Direction = value; }
+
+        public LoadProjection Projection { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using GALVENO.UI.Common.Dialogs;
 using Prism.Services.Dialogs;
 using PrideZa.AppAutomation;
 using ValroTra.Properties;

@@ -5,7 +5,7 @@ using Prism.Services.Dialogs;
 namespace GALVENO.UI.Common.Dialogs
 {
 	/// <summary>
-	/// Message boxes shown for a dialog service: an error, a warning or an information over the main
+	/// Message boxes shown for a dialog service: an error, a warning, an information or a question over the main
 	/// window; the callback (may be null) gets the button the user chose.
 	/// </summary>
 	public static class DialogServiceExtensions
@@ -18,6 +18,10 @@ namespace GALVENO.UI.Common.Dialogs
 
 		public static void ShowInformation(this IDialogService dialogService, string message, string title, Action<IDialogResult> callback) =>
 			Show(message, title, MessageBoxButton.OK, MessageBoxImage.Information, callback);
+
+		/// <summary>A question with Yes and No, and Cancel when <paramref name="withCancel"/> is set.</summary>
+		public static void ShowConfirmDialog(this IDialogService dialogService, string message, string title, bool withCancel, Action<IDialogResult> callback) =>
+			Show(message, title ?? string.Empty, withCancel ? MessageBoxButton.YesNoCancel : MessageBoxButton.YesNo, MessageBoxImage.Question, callback);
 
 		private static void Show(string message, string title, MessageBoxButton buttons, MessageBoxImage image, Action<IDialogResult> callback)
 		{

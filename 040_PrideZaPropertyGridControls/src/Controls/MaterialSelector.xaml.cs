@@ -110,7 +110,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 		// created material can match this list.
 		InvokeCommand(PGIdentifiers.AddSMMaterial, new PGIdentifiers.AddSMMaterialPayload(_materialFilter, delegate(IMaterial material)
 		{
-			SetValue(material, forceAnnounce: false, updateValue: false);
+			SetValue(material, forceAnnounce: false, commitValue: false);
 		}));
 	}
 
@@ -121,7 +121,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 			// A null result is ignored, so the current selection is kept.
 			if (material != null)
 			{
-				SetValue(material, forceAnnounce: false, updateValue: false);
+				SetValue(material, forceAnnounce: false, commitValue: false);
 			}
 		});
 	}

@@ -37,7 +37,7 @@ namespace CI.Geometry2D
 		}
 
 		/// <summary>Whether <paramref name="a"/> and <paramref name="b"/> have the same start point and segments of the same kind whose points are within <paramref name="tolerance"/> of each other.</summary>
-		private static bool IsEqual(IPolyLine2D a, IPolyLine2D b, double tolerance)
+		internal static bool IsEqual(IPolyLine2D a, IPolyLine2D b, double tolerance)
 		{
 			if (a == null || b == null)
 				return a == b;

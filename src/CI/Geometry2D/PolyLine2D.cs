@@ -223,6 +223,13 @@ namespace CI.Geometry2D
 			return distance <= tolerance ? length : double.NaN;
 		}
 
+		/// <summary>The distance from <paramref name="point"/> to the nearest point of the polyline.</summary>
+		public double GetDistance(Point point)
+		{
+			Project(point, out double distance, out _);
+			return distance;
+		}
+
 		public bool GetTangentOnLocation(double location, out Point point) => PointAtLength(location, out point);
 
 		public bool GetConnectionPoint(double location, ref Point point)

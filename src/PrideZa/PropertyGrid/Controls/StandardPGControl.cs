@@ -59,9 +59,9 @@ namespace PrideZa.PropertyGrid.Controls
 			return (IDataFeed<TFeed>)this.DataFeeds[key.Key];
 		}
 
-		protected void SetValue(T value, bool forceAnnounce, bool updateValue)
+		protected void SetValue(T value, bool forceAnnounce, bool commitValue)
 		{
-			this.ValueSet?.Invoke(value, forceAnnounce, updateValue);
+			this.ValueSet?.Invoke(value, forceAnnounce, commitValue);
 		}
 
 		protected void InvokeCommand<TInput>(Command<TInput> command, TInput input)

@@ -102,7 +102,7 @@ namespace SyneLin.DRDesign
                 {
                     // A line as long as the near-zero offset has no usable length, so instead of a
                     // bar an issue is recorded for it.
-                    if (reinfLine.Length().AlmostEqual(itemOffset, 1e-10))
+                    if (reinfLine.GetLength().IsEqual(itemOffset, 1e-10))
                     {
                         // The caller may pick the issue type; a null result means this bar is
                         // dropped silently without any issue.

@@ -24,6 +24,7 @@ using PrideZa.Services;
 
 namespace PrideZa.OpenModelLink
 {
+    using Region = SyneLin.GeometricItems.Region;
     internal partial class IdeaConProjFactory : IDisposable
     {
         /// <summary>

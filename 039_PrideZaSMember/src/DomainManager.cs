@@ -10,6 +10,7 @@ namespace PrideZa.SMember
 	using GALVENO.StructModel.Libraries.Material;
 	using GALVENO.StructModel.Structure;
 	using ConModeler;
+	using ConnectionPlugIn = ConModeler.ConnectionPlugIn;
 	using SyneLin.Connections.Model;
 	using SyneLin.Connections.Structure;
 	using SyneLin.Presentation.Scene3D;
@@ -76,7 +77,7 @@ namespace PrideZa.SMember
 
 				if (source.ModelType == StructureModelType.Solid)
 				{
-					IMaterial m = beam.CrossSection.Components[0].Material;
+					IMaterial m = beam.CrossSection.Components.Items[0].Material;
 					if (m is IMatConcrete)
 					{
 						if (drawImplicitMembers)

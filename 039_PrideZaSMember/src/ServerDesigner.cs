@@ -717,7 +717,7 @@ namespace PrideZa.SMember
 					}
 
 					var pointLoadRows = new List<Tuple<IPointLoadOnLine, string, int>>();
-					foreach (IPointLoadOnLine pointLoad in loadCase.PointLoads)
+					foreach (IPointLoadOnLine pointLoad in loadCase.GetPointLoadsOnLine())
 					{
 						IDesignMemberInSubStructure? loadedMember = designMembers.FirstOrDefault(m => m.Axis == null
 							? m.DesignMember.Members.OfType<IMember1D>().Any(member1D => member1D.Geometry == pointLoad.Axis)

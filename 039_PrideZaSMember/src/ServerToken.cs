@@ -1,7 +1,9 @@
 using AnalysisModel;
+using Results = GALVENO.Results;
 using CI;
 using ConModeler;
 using ConModeler.ConnectionPlugIn;
+using ConnectionPlugIn = ConModeler.ConnectionPlugIn;
 using ConModeler.ConnectionPlugIn.Service.Results;
 using PrideZa.Structure.Presentation;
 

@@ -50,9 +50,9 @@ namespace SyneLin.WsLibCssService {
         /// fails the test.
         /// </summary>
         private bool ShowSimpleCharacteristicsTable(ICrossSection css) {
-            if (css != null && css.getData() != null)
-                return !css.getData().ComponentList_.Any<ICssComponent>((c => {
-                    return (!(c.getMaterial() is IMatConcrete));
+            if (css != null && css.Components != null)
+                return !css.Components.Items.Any<ICssComponent>((c => {
+                    return (!(c.Material is IMatConcrete));
                 }));
             else
                 return false;

@@ -81,7 +81,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 					}
 					foreach (IPointLoadOnLine item in current.GetPointLoadOnLine())
 					{
-						using (IEnumerator<ISegment3D> enumerator4 = item.GetSegment3D().GetSegments().GetEnumerator())
+						using (IEnumerator<ISegment3D> enumerator4 = item.Axis.GetSegments().GetEnumerator())
 						{
 							while (enumerator4.MoveNext())
 							{
@@ -90,7 +90,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								{
 									double num4 = structElem.Segment.GetLength();
 									IMatrix44 transformation2 = structElem.GetCentroidalLcsOnPosition(0.0);
-									IPoint3D val2 = item.GetSegment3D().GetPointOnLine(item.GetPosition());
+									IPoint3D val2 = item.Axis.GetPointOnLine(item.Position);
 									double num5 = transformation2.TransformToLCS(val2).X / num4;
 									AddPosition(list, num5, tolerance);
 								}

@@ -66,7 +66,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             List<IPointLoadOnLine> fakePointsToRemove = new List<IPointLoadOnLine>();
             foreach (IPointLoadOnLine pointLoad in loadCaseLoadsOnLine)
             {
-                IConnectedBeam beam0 = this.GetConnModelBeam(pointLoad.GetLine());
+                IConnectedBeam beam0 = this.GetConnModelBeam(pointLoad.Axis);
                 if (beam0 != null)
                 {
                     if (beam0.IsPJoint() || pointLoad.GetBorder() == Border.None)
@@ -76,18 +76,18 @@ namespace PrideZa.AnalysisModelCreatorStructure
                         this.GetPositions(pointLoad, absTolerance, out relBeg, out relEnd);
                         // create fake load
                         FakeLoadOnLine loadLine = new FakeLoadOnLine();
-                        loadLine.SetLine(pointLoad.GetLine());
+                        loadLine.SetLine(pointLoad.Axis);
                         // Dividing by absTolerance turns the point force into a line intensity
                         // over a segment of length absTolerance, so intensity × length gives back
                         // the point force. Example: X = 10, absTolerance = 0.05 gives 200 per unit
                         // length, and 200 × 0.05 = 10.
-                        loadLine.SetStart(new LoadImpulse(pointLoad.X / absTolerance, pointLoad.Y / absTolerance, pointLoad.Z / absTolerance));
-                        loadLine.SetEnd(new LoadImpulse(pointLoad.X / absTolerance, pointLoad.Y / absTolerance, pointLoad.Z / absTolerance));
+                        loadLine.SetStart(new LoadImpulse(pointLoad.Fx / absTolerance, pointLoad.Fy / absTolerance, pointLoad.Fz / absTolerance));
+                        loadLine.SetEnd(new LoadImpulse(pointLoad.Fx / absTolerance, pointLoad.Fy / absTolerance, pointLoad.Fz / absTolerance));
                         loadLine.SetRelBegin(relBeg);
                         loadLine.SetRelEnd(relEnd);
-                        loadLine.SetLoadDirection(pointLoad.GetLoadDirection());
-                        loadLine.SetEccentricityY(pointLoad.GetEccentricityY());
-                        loadLine.SetEccentricityZ(pointLoad.GetEccentricityZ());
+                        loadLine.SetLoadDirection(pointLoad.CoordinateSystem);
+                        loadLine.SetEccentricityY(pointLoad.EccentricityY);
+                        loadLine.SetEccentricityZ(pointLoad.EccentricityZ);
                         ILoadOnLine loadLine0 = loadLine;
 
                         // The fake line load is accepted only when UpdateFakeLoad returns true;
@@ -108,9 +108,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
                 // Zeroing the components keeps the load object in the case but removes its force,
                 // so the replaced point load is not applied a second time next to the fake line
                 // load.
-                p.X = 0;
-                p.Y = 0;
-                p.Z = 0;
+                p.Fx = 0;
+                p.Fy = 0;
+                p.Fz = 0;
             }
         }
 
@@ -121,7 +121,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
         {
             relBeg = 0;
             relEnd = 0;
-            double length = MathFunctions.Get3DLength(pointLoad.GetLine());
+            double length = MathFunctions.Get3DLength(pointLoad.Axis);
             // Lines of 0.01 or shorter keep relBeg = relEnd = 0, which gives a zero-length
             // segment.
             if (length > 0.01)
@@ -232,7 +232,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             IList<IFemElement2D> elementsList = new List<IFemElement2D>();
             this.DistributeMember(beam, elementsList, loadLine);
 
-            Vector3D vec = new Vector3D(pointLoad.X, pointLoad.Y, pointLoad.Z);
+            Vector3D vec = new Vector3D(pointLoad.Fx, pointLoad.Fy, pointLoad.Fz);
             IMatrix44 geomMatrix = new Matrix44(beam.LCS);
 
             double eccZ, moment;
@@ -242,7 +242,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
             // global force is transformed to the local system of the member
             if (loadLine.GetLoadDirection() == LoadDirection.FromGlobal)
             {
-                directionVector = new Vector3D(pointLoad.X, pointLoad.Y, pointLoad.Z);
+                directionVector = new Vector3D(pointLoad.Fx, pointLoad.Fy, pointLoad.Fz);
                 // eccY and eccZ are local offsets, so a global force has to be expressed in local
                 // axes before they are combined with it.
                 vec = geomMatrix.TransformToLCS(directionVector);
@@ -253,8 +253,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
             geomMatrix.Origin = new Point3D(0, 0, 0);
 
             // torsional moment caused by the eccentricity of the load
-            double eccY = pointLoad.GetEccentricityY();
-            eccZ = pointLoad.GetEccentricityZ();
+            double eccY = pointLoad.EccentricityY;
+            eccZ = pointLoad.EccentricityZ;
             // This is the torsion about the local x axis from the load's offset from the axis:
             // eccY × Fz − eccZ × Fy. Example: eccY 0.1, Fz −20, eccZ 0, Fy 0 gives −2.
             moment = eccY * vec.Z - eccZ * vec.Y;

@@ -9,7 +9,7 @@ namespace SyneLin.Connections
 	/// Read-only parameters of an operation that adds a member to the joint, positioned either by a
 	/// location reference or by explicit direction and local axis vectors.
 	/// </summary>
-	public interface IAddedMemberParam
+	public partial interface IAddedMemberParam
 	{
 		int OperationId { get; }
 

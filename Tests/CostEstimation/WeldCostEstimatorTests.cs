@@ -40,6 +40,7 @@ namespace Tests.CostEstimation
             public IMaterial GetMaterial() => Material;
             public WeldGeometry Geometry { get; set; }
             public WeldLinePlacemet Placement { get; set; }
+            public object Owner { get; set; }
             public int Id { get; set; }
             public string Name { get; set; }
             public int UniqueId { get; set; }

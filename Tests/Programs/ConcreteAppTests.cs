@@ -126,6 +126,7 @@ namespace Tests.Programs
 		private sealed class Model : IStructuralModel
 		{
 			public IContainerStorage ContainerStorage { get; } = new ContainerStorageImmutable();
+			public IStructuralModelOrigin Origin => null;
 			public ICssFactory CrossSectionFactory => null;
 			public IMaterialFactory MaterialFactory => null;
 			public string ModelName => "m";

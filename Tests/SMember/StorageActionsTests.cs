@@ -59,6 +59,7 @@ namespace Tests.SMember
             public int Id { get; set; }
             public IRebarHookBase StartBend => null;
             public IRebarHookBase EndBend => null;
+            public IRebarPoint3D GetRebarPointPosition() => null;
         }
 
         private sealed class Bar : IRebarSingle

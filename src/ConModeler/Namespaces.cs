@@ -17,3 +17,4 @@ namespace ConModeler.OperationView.CommandCompensateProgressPlugIn { }
 namespace ConModeler.OperationView.Common { }
 namespace ConModeler.ConnectionPlugIn._04_Check { }
 namespace ConModeler.ConnectionPlugIn._04_Check.Model { }
+namespace ConModeler.ConnectionPlugIn._04_Check.View { }

@@ -15,6 +15,8 @@ namespace ValroTra.Services.QualityService { }
 namespace ValroTra.Services.QualityService.Interfaces { }
 namespace ValroTra.Services.ResAssembly { }
 namespace ValroTra.Services.ResAssembly.Common { }
+namespace ValroTra.Settings { }
+namespace ValroTra.Settings.Helpers { }
 namespace ValroTra.States { }
 namespace ValroTra.Store { }
 namespace ValroTra.Store.Actions { }

@@ -271,7 +271,7 @@ namespace SyneLin.Connections.Commands
 				cuttingPlane.Intersection(ref cuttedBeamCenterline).CopyTo(firstSegment.StartPoint);
 				IList<ICut> overlapCuts = cuttedBeam.Cuts;
 				Cut overlapCut = new Cut();
-				overlapCut.CutLine = cuttingPlane;
+				overlapCut.CuttingPlane = cuttingPlane;
 				overlapCuts.Add(overlapCut);
 				return true;
 			}
@@ -306,7 +306,7 @@ namespace SyneLin.Connections.Commands
 			// The cut is recorded on the member after the geometry has changed.
 			IList<ICut> cuts = cuttedBeam.Cuts;
 			Cut cut2 = new Cut();
-			cut2.CutLine = cuttingPlane;
+			cut2.CuttingPlane = cuttingPlane;
 			cuts.Add(cut2);
 			return true;
 		}

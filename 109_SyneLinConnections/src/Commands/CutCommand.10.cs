@@ -169,7 +169,7 @@ namespace SyneLin.Connections.Commands
 
             IList<ICut> cutsCanBeInfluenced = cutBeam.Cuts;
             var newCut = new SyneLin.Connections.Model.Cut();
-            newCut.SetPlate(cutPlane);
+            newCut.CuttingPlane = cutPlane;
             cutsCanBeInfluenced.Add(newCut);
         }
 

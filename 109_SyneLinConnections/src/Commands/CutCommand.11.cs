@@ -192,7 +192,7 @@ namespace SyneLin.Connections.Commands
             IList<ICut> cuts = unit.Cuts;
             Cut item_ = new Cut();
             // The cut records the given section, not the thickness-offset plane.
-            item_.Plane = section;
+            item_.CuttingPlane = section;
             cuts.Add(item_);
 
             // Plates are removed only after the loop, because removing them from unit.Plates while

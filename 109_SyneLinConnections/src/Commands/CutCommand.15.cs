@@ -224,7 +224,7 @@ namespace SyneLin.Connections.Commands
 			}
 
 			// Only the original plane is recorded, without the offset or squaring.
-			beam.Cuts.Add(new Cut { Plane = planeZX });
+			beam.Cuts.Add(new Cut { CuttingPlane = planeZX });
 		}
 	}
 }

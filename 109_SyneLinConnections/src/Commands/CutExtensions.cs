@@ -787,9 +787,9 @@ namespace SyneLin.Connections.Commands
 
             // Coordinates are rounded first. Any that land within 1e-9 of zero are then set
             // exactly to 0, so that -0 or tiny residues do not end up in the result.
-            x = x.RoundWithTolerance(tolerance, upDown);
-            y = y.RoundWithTolerance(tolerance, upDown);
-            z = z.RoundWithTolerance(tolerance, upDown);
+            x = CI.Mathematics.Rounding.Mround2(x, tolerance, upDown);
+            y = CI.Mathematics.Rounding.Mround2(y, tolerance, upDown);
+            z = CI.Mathematics.Rounding.Mround2(z, tolerance, upDown);
 
             if (x.IsZero(1e-9))
             {

@@ -100,7 +100,7 @@ namespace SyneLin.Connections.Commands
 			// leaves this new entry in the collection.
 			var area = model.Factory.CreateLateralTorsionalRestraintArea();
 			area.UpdateRest(p);
-			area.AttachItem(plate);
+			area.SupportedPlate = plate;
 			area.RestraintType = p.RestraintType;
 			area.Distance = p.RestraintXposition;
 			area.StartNode = startPoint;

@@ -15,7 +15,7 @@ namespace SyneLin.Connections.Model
     /// Box around segment from the beginning of the influence box to the end.
     /// Contains only plates influencing the segment.
     /// </summary>
-    public class CircumscribedBox : BoundingBox3D, ICircumscribedBox
+    public partial class CircumscribedBox : BoundingBox3D, ICircumscribedBox
     {
         private VirtualSurface topSurface;
         private VirtualSurface bottomSurface;

@@ -188,10 +188,10 @@ namespace SyneLin.Connections.Model
 
 				foreach (var conn in grid.Fasteners)
 				{
-					// Throws if two grids list the same connector PartId. Every connector of one
+					// Throws if two grids list the same connector Id. Every connector of one
 					// grid shares a single plate list instance, so changing the list for one
 					// connector changes it for all of them.
-					gridPlatesDict.Add(conn.PartId, plates);
+					gridPlatesDict.Add(conn.Id, plates);
 				}
 			}
 

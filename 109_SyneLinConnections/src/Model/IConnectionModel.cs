@@ -514,7 +514,7 @@ namespace SyneLin.Connections.Model
   /// <summary>
   /// Area on a plate where lateral and torsional restraints are applied.
   /// </summary>
-  public interface ILateralTorsionalRestraintArea : IConnectionPart
+  public partial interface ILateralTorsionalRestraintArea : IConnectionPart
   {
     IPlate SupportedPlate { get; set; }
 

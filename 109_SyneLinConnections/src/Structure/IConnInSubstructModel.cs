@@ -6,7 +6,7 @@ namespace SyneLin.Connections.Structure
   /// <summary>
   /// Connection model placed in the substructure.
   /// </summary>
-  public interface IConnInSubstructModel : IConnectionModel
+  public partial interface IConnInSubstructModel : IConnectionModel
   {
     /// <summary>
     /// Connection point from structure model.

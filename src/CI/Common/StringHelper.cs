@@ -13,5 +13,11 @@ namespace CI.Common
 		{
 			return Encoding.UTF8.GetString(Convert.FromBase64String(base64));
 		}
+
+		/// <summary>True when both strings are equal, ignoring case (ordinal comparison).</summary>
+		public static bool EqualsIgnoreCase(this string value, string other)
+		{
+			return string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
+		}
 	}
 }

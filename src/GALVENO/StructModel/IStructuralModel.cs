@@ -16,6 +16,11 @@ namespace GALVENO.StructModel
 		IContainerStorage ContainerStorage { get; }
 
 		/// <summary>
+		/// Where the model came from; it gives the generator of the model.
+		/// </summary>
+		IStructuralModelOrigin Origin { get; }
+
+		/// <summary>
 		/// The factory building the cross-sections of the model.
 		/// </summary>
 		ICssFactory CrossSectionFactory { get; }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using SyneLin.Common;
 using SyneLin.WsLib;
@@ -34,6 +36,24 @@ namespace SyneLin.WsLibCssService
         public string ReadFullName() => string.IsNullOrEmpty(LibData?.Name) ? Name : LibData.Name;
 
         public string ReadLibDataShortName() => LibData?.ShortName;
+
+        /// <summary>
+        /// The materials the section's values hold (each stored as a <see cref="MaterialMprlData"/>
+        /// value), in the order of their value ids; none when the section has no values.
+        /// </summary>
+        public IEnumerable<MaterialMprlData> GetMaterials()
+        {
+            if (LibData?.Data == null)
+            {
+                return Enumerable.Empty<MaterialMprlData>();
+            }
+
+            return LibData.Data.Values
+                .Where(rec => rec.Type == nameof(MaterialMprlData))
+                .OrderBy(rec => rec.Id)
+                .Select(rec => LibData.ReadObject<MaterialMprlData>(rec.Id))
+                .ToList();
+        }
 
         /// <summary>Deep clone: the library data is cloned too.</summary>
         public new CrossSectionData Clone() => new CrossSectionData

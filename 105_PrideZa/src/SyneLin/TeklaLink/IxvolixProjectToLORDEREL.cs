@@ -66,7 +66,7 @@ namespace SyneLin.TeklaLink
 
 			// Built before the try block, so a failure selecting beams propagates to the caller
 			// instead of being logged here.
-			SelectedItemsInTS teklaSelection = ixvolixProject.CreateSelectTeklaBeams(model);
+			SelectedItemsInTS teklaSelection = ixvolixProject.GetSelection(model);
 
 			try
 			{

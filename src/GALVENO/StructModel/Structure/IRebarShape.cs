@@ -10,5 +10,11 @@ namespace GALVENO.StructModel.Structure
 
 		/// <summary>The hook at the end of the bar, or null.</summary>
 		IRebarHookBase EndBend { get; }
+
+		/// <summary>
+		/// The point the shape is placed at; it is moved (in place) with the shape when the shape is
+		/// taken into another coordinate system.
+		/// </summary>
+		IRebarPoint3D GetRebarPointPosition();
 	}
 }

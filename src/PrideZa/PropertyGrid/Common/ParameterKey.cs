@@ -3,7 +3,7 @@ namespace PrideZa.PropertyGrid.Common
 	/// <summary>
 	/// The key of a parameter of a property of the grid, typed by the parameter's value.
 	/// </summary>
-	public class ParameterKey<T>
+	public class ParameterKey<T> : IParameter
 	{
 		public ParameterKey(string name)
 		{

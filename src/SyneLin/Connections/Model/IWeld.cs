@@ -32,5 +32,10 @@ namespace SyneLin.Connections.Model
 		WeldGeometry Geometry { get; set; }
 
 		WeldLinePlacemet Placement { get; set; }
+
+		/// <summary>
+		/// The repository that holds the weld.
+		/// </summary>
+		object Owner { get; set; }
 	}
 }

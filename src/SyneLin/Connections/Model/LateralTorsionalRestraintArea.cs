@@ -4,5 +4,11 @@ namespace SyneLin.Connections.Model
 	{
 		/// <summary>Repository the area is registered in.</summary>
 		public object Owner { get; set; }
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Structure.PointSupportNode StartNode { get; set; }
+
+		/// <inheritdoc/>
+		public GALVENO.StructModel.Structure.PointSupportNode EndNode { get; set; }
 	}
 }

@@ -50,6 +50,23 @@ namespace SyneLin.Connections.Model
 		public static string GetDebugInfo(this IPlate plate) =>
 			string.Format(System.Globalization.CultureInfo.InvariantCulture, "Id={0}, UniqueId={1}, OperationId={2}", plate.Id, plate.UniqueId, plate.OperationId);
 
+		/// <summary>
+		/// The surface of the plate (upper or lower) that lies nearer to the point, e.g. the face a
+		/// member is cut to when the point is on the member's centre line; on a tie the upper surface.
+		/// </summary>
+		public static CI.Geometry3D.Plane3D GetSurfacePlane(this IPlate plate, ref System.Windows.Media.Media3D.Point3D point)
+		{
+			PlateSurface upper = plate.UpperPlane;
+			PlateSurface lower = plate.LowerPlane;
+			return DistanceToPlane(lower, point) < DistanceToPlane(upper, point) ? lower : upper;
+		}
+
+		private static double DistanceToPlane(CI.Geometry3D.Plane3D plane, System.Windows.Media.Media3D.Point3D point)
+		{
+			System.Windows.Media.Media3D.Vector3D normal = plane.NormalVector;
+			return System.Math.Abs(System.Windows.Media.Media3D.Vector3D.DotProduct(point - plane.PointOnPlane, normal)) / normal.Length;
+		}
+
 		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
 		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);
 	}

@@ -64,5 +64,11 @@ namespace SyneLin.Connections.Model
 
 		/// <summary>Segment where a web meets the weld, if any.</summary>
 		public ISegment3D EdgeSegment { get; set; }
+
+		/// <summary>Start point of the weld, kept with the weld's geometry.</summary>
+		public IPoint3D Start { get; set; }
+
+		/// <summary>End point of the weld, kept with the weld's geometry.</summary>
+		public IPoint3D End { get; set; }
 	}
 }

@@ -27,7 +27,11 @@ namespace SyneLin.DRDesignCalculator.Result
 		/// <summary>Id of the result case (load case, combination or increment) the results belong to.</summary>
 		public int Id { get; set; }
 
-		public int LoadCase => Id;
+		/// <summary>
+		/// The flag the 2D result presenter keys a result by beside its node id (a result of a shell node
+		/// and one of a polygon vertex can share an id); set by whoever reads the result.
+		/// </summary>
+		public bool LoadCase { get; set; }
 
 		public int Increment => Id;
 

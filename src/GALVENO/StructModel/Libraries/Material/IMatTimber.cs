@@ -1,0 +1,9 @@
+namespace GALVENO.StructModel.Libraries.Material
+{
+	/// <summary>
+	/// Timber.
+	/// </summary>
+	public interface IMatTimber : IMaterial
+	{
+	}
+}

@@ -516,14 +516,14 @@ namespace PrideZa.SMember
 					{
 						foreach (IMemberInSubstructureModel memberModel in steelModel.Geometry.MembersInSubstructure)
 						{
-							if (restraint.MemberId == memberModel.DesignMember.Id)
+							if (restraint.DesignMemberId == memberModel.DesignMember.Id)
 							{
 								foreach (IConnectedBeam beam in memberModel.Beams.Values)
 								{
 									// The parse result is ignored, so when a reference does not
 									// parse, beamId and plateIndex keep whatever they held before.
 									// That is zero or the values from the previous restraint.
-									PlateReferenceParser.TryParse(restraint.PlateReference, out beamId, out plateIndex);
+									PlateReferenceParser.TryParse(restraint.SupportedPlate, out beamId, out plateIndex);
 									if (beam.Id == beamId)
 									{
 										// The plate index in a restraint reference counts only

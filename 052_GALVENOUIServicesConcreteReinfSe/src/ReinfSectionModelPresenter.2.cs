@@ -1,3 +1,4 @@
+using GALVENO.Services.Concrete.ReinforcedSection;
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
   using System;

@@ -102,6 +102,7 @@ namespace Tests.Concrete
             public CI.Geometry3D.IPolyLine3D Geometry => null;
             public bool IsTapered => false;
             public bool HasSpans => false;
+            public ISpanDefinition SpanDefinition => null;
             public CI.Geometry3D.ISegment3D GetPointAt(double position, out double chord, out int segmentIndex) { chord = 0; segmentIndex = 0; return null; }
             public double GetChord() => 0;
             public CI.Geometry3D.Matrix44 GetTransformationMatrix(double relativePosition) => null;

@@ -30,6 +30,7 @@ namespace Tests.DRD
             public DRModelNonConformities Checking { get; } = new DRModelNonConformities();
             public DRModelNonConformities Issues => Checking;
             public object GetModelRelation(TendonEnd2D end) => null;
+            public GALVENO.Services.Setup.ICalculationSetup GetCalculationSetup() => null;
         }
 
         private sealed class Context : IScriptExecutionContext

@@ -24,6 +24,9 @@ namespace Tests.GapReview
 			public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
 			public double RotationMassDensity => 0;
 			public void SetIsCustomMaterial(bool isCustomMaterial) { }
+			public int Uid { get; private set; }
+			public void SetMaterialUid(int uid) { Uid = uid; }
+			public void SetAdditionalString(string additionalString) { }
 			public void SetMaterialName(string name) { }
 			public double E => 210e9;
 			public double Poisson => 0.3;

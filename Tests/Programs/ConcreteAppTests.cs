@@ -92,6 +92,7 @@ namespace Tests.Programs
 			public IPolyLine3D Geometry => null;
 			public bool IsTapered => false;
 			public bool HasSpans => false;
+			public ISpanDefinition SpanDefinition => null;
 			public ISegment3D GetPointAt(double position, out double chord, out int segmentIndex) => throw new NotSupportedException();
 			public double GetChord() => throw new NotSupportedException();
 			public Matrix44 GetTransformationMatrix(double relativePosition) => throw new NotSupportedException();

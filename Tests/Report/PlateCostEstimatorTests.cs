@@ -22,6 +22,9 @@ namespace Tests.Report
             public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
             public double RotationMassDensity => 0;
             public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public int Uid { get; private set; }
+            public void SetMaterialUid(int uid) { Uid = uid; }
+            public void SetAdditionalString(string additionalString) { }
             public void SetMaterialName(string name) { }
             public int Id => 1;
             public string Name => "S355";
@@ -50,6 +53,9 @@ namespace Tests.Report
             public IMatrix44 LCS { get; set; }
             public ConnectionPartType PartType { get; set; }
             public PlateType PlateType { get; set; }
+            public bool IsCopy { get; set; }
+            public int SubIndex { get; set; }
+            public IRegion3D OriginalRegion { get; set; }
             public PlateSurface CenterPlane { get; set; }
             public PlateSurface UpperPlane { get; set; }
             public PlateSurface LowerPlane { get; set; }

@@ -25,6 +25,9 @@ namespace Tests.SMember
             public SyneLin.WsLibCssService.MaterialType GetMaterialType() => default;
             public double RotationMassDensity => 0;
             public void SetIsCustomMaterial(bool isCustomMaterial) { }
+            public int Uid { get; private set; }
+            public void SetMaterialUid(int uid) { Uid = uid; }
+            public void SetAdditionalString(string additionalString) { }
             public void SetMaterialName(string name) { }
             public int Id { get; set; }
             public string Name => "S" + Id;

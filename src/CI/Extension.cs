@@ -195,6 +195,21 @@ namespace CI
 			max = MaxBy(list, key);
 		}
 
+		/// <summary>True when the sequence has more than <paramref name="count"/> items; reads no further than the item after that.</summary>
+		public static bool HasMoreThanItems<T>(this IEnumerable<T> items, int count)
+		{
+			int seen = 0;
+			foreach (T item in items)
+			{
+				if (++seen > count)
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
+
 		/// <summary>The items, each kept only when no earlier kept item equals it.</summary>
 		public static IEnumerable<T> Distinct<T>(this IEnumerable<T> items, Func<T, T, bool> equals)
 		{

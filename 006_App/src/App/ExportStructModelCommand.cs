@@ -110,7 +110,7 @@ namespace App
                 StreamWriter streamWriter = new StreamWriter(saveFileDialog.FileName);
                 // The cast throws if the model origin is not a StructuralModel; the exception
                 // faults the task, and Close is then skipped and the writer stays open.
-                ModelerExtensions.WriteStartupFile((GALVENO.StructModel.StructuralModel)m_InputParam.StructuralModelOrigin, streamWriter);
+                ModelerExtensions.WriteStartupFile((GALVENO.StructModel.StructuralModel)m_InputParam.StructuralModel.Origin, streamWriter);
                 streamWriter.Close();
                 return true;
             });

@@ -39,7 +39,7 @@ namespace App
             {
                 try
                 {
-                    IStructuralModelOrigin structuralModelOrigin = m_InputParam.StructuralModelOrigin;
+                    IStructuralModelOrigin structuralModelOrigin = m_InputParam.StructuralModel.Origin;
                     IStructModelGenerator structModelGenerator = structuralModelOrigin.Generator;
                     // BeginInvoke only queues the edit on the UI thread, so failures inside
                     // EditSpecialModelerData are not caught here and do not turn this result into

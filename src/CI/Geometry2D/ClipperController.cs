@@ -123,6 +123,36 @@ namespace CI.Geometry2D
 
 		public void Add(IEnumerable<IRegion2D> regions, PolyType polyType) => AddRegions(regions, polyType);
 
+		/// <summary>
+		/// Adds <paramref name="polygon"/> and returns this controller, so that the adds and the
+		/// operation can be chained. A subject of two points is a line and is clipped as an open path;
+		/// any other polygon is closed.
+		/// </summary>
+		public ClipperController Add(IPolygon2D polygon, PolyType polyType)
+		{
+			C2.Path64 path = ToPath(polygon);
+			if (polyType == PolyType.ptSubject && path.Count == 2)
+			{
+				lock (sync ?? new object())
+				{
+					openSubjects.Add(path);
+				}
+			}
+			else
+			{
+				Add(path, polyType);
+			}
+
+			return this;
+		}
+
+		/// <summary>Adds each polyline as <see cref="AddPolyLine"/> does and returns this controller.</summary>
+		public ClipperController Add(IEnumerable<IPolyLine2D> polylines, PolyType polyType)
+		{
+			AddPaths(polylines, polyType);
+			return this;
+		}
+
 		public IEnumerable<IRegion2D> Union() => Execute(ClipType.ctUnion);
 
 		public IEnumerable<IRegion2D> Intersection() => Execute(ClipType.ctIntersection);
@@ -137,6 +167,10 @@ namespace CI.Geometry2D
 		/// <summary>The intersection of the subjects and clips, each outline and opening of it (or each open piece) as a polygon.</summary>
 		public IEnumerable<IPolygon2D> GetIntersectionAsPolygon2D() =>
 			Intersection().SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
+
+		/// <summary>The difference of the subjects and clips, each outline and opening of it (or each open piece, from its start to its end) as a polygon.</summary>
+		public IEnumerable<IPolygon2D> DifferencePolygons() =>
+			Difference().SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
 
 		/// <summary><paramref name="polygon"/> offset by <paramref name="delta"/> (see <see cref="OffsetController.BuildOffset"/>).</summary>
 		public IEnumerable<IPolyLine2D> Offset(IPolygon2D polygon, double delta, JoinType joinType, EndType endType, double miterLimit, double arcTolerance) =>

@@ -13,6 +13,9 @@ namespace SyneLin.DRDesign
         /// <summary>The member part the support's bearing lies in.</summary>
         MemberPart Part { get; }
 
+        /// <summary>The swept solid (a <see cref="SweptSolid3DConstant"/>) the support bears on; its depth limits the support's width.</summary>
+        MemberPart Solid { get; }
+
         int MemberPartEdgeIndex { get; }
 
         EdgeOrientationType EdgeOrientation { get; }

@@ -39,6 +39,11 @@ namespace GALVENO.StructModel.Structure
 		bool HasSpans { get; }
 
 		/// <summary>
+		/// The spans of the member (when <see cref="HasSpans"/>).
+		/// </summary>
+		ISpanDefinition SpanDefinition { get; }
+
+		/// <summary>
 		/// Cross-section of the member.
 		/// </summary>
 		GALVENO.StructModel.Libraries.CrossSection.ICrossSection CrossSection { get; }

@@ -18,6 +18,15 @@ namespace GALVENO.StructModel.Structure
         /// <summary>The load cases of the substructure.</summary>
         ISubStructureLoading Loading { get; }
 
+        /// <summary>The fire design of the substructure.</summary>
+        ISubStructureFireDesign FireDesign { get; }
+
+        /// <summary>The design members and user members of the substructure.</summary>
+        ISubStructureMembersData MembersData { get; }
+
+        /// <summary>The components and secondary members of the substructure.</summary>
+        ISubStructureMemberGroup MemberGroup { get; }
+
         /// <summary>The geometry of the substructure (the same as <see cref="Geometry"/>).</summary>
         ISubStructureGeometry GetSubStructureGeometry();
 

@@ -14,6 +14,9 @@ namespace GALVENO.StructModel.Structure
         /// <summary>The concrete members of the substructure.</summary>
         IList<IDesignMemberInSubStructure> ConcreteMembers { get; }
 
+        /// <summary>The members the substructure holds as geometry only (drawn as solids, not designed).</summary>
+        IList<IDesignMemberInSubStructure> GeometricMembers { get; }
+
         /// <summary>The point supports of the substructure.</summary>
         IList<IPointSupportNode> PointSupports { get; }
 

@@ -49,5 +49,22 @@ namespace GALVENO.StructModel.Libraries.Material
 		/// Marks the material as a custom (user-defined) one or as a library one.
 		/// </summary>
 		void SetIsCustomMaterial(bool isCustomMaterial);
+
+		/// <summary>
+		/// Id of the material in the library or web service it came from (set by
+		/// <see cref="SetMaterialUid"/>); the key under which a member's material containers and
+		/// user libraries file it, beside the model's <see cref="Id"/>.
+		/// </summary>
+		int Uid { get; }
+
+		/// <summary>
+		/// Sets <see cref="Uid"/>.
+		/// </summary>
+		void SetMaterialUid(int uid);
+
+		/// <summary>
+		/// Keeps a text of the library record the material was made from (its unique id string).
+		/// </summary>
+		void SetAdditionalString(string additionalString);
 	}
 }

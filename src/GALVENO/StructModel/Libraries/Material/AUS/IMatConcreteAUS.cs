@@ -1,0 +1,9 @@
+namespace GALVENO.StructModel.Libraries.Material.AUS
+{
+	/// <summary>
+	/// Concrete to the Australian standards (AS).
+	/// </summary>
+	public interface IMatConcreteAUS : IMatConcrete
+	{
+	}
+}

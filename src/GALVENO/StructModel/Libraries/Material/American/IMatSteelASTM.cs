@@ -1,0 +1,9 @@
+namespace GALVENO.StructModel.Libraries.Material.American
+{
+	/// <summary>
+	/// Structural steel to the ASTM standards.
+	/// </summary>
+	public interface IMatSteelASTM : IMatSteel
+	{
+	}
+}

@@ -90,7 +90,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 								{
 									double num4 = structElem.Segment.GetLength();
 									IMatrix44 transformation2 = structElem.GetCentroidalLcsOnPosition(0.0);
-									IPoint3D val2 = item.Axis.GetPointOnLine(item.Position);
+									IPoint3D val2 = item.Axis.GetPointOnPolyLine(item.GetRelativePosition());
 									double num5 = transformation2.TransformToLCS(val2).X / num4;
 									AddPosition(list, num5, tolerance);
 								}

@@ -246,7 +246,15 @@ namespace ConModeler.ConnectionPlugIn
 		/// <summary>
 		/// Transparent parts hidden
 		/// </summary>
-		IDEA_TRANSPARENT_PART_HIDDEN
+		IDEA_TRANSPARENT_PART_HIDDEN,
+		/// <summary>
+		/// The transparency the scene is drawn with now
+		/// </summary>
+		Current,
+		/// <summary>
+		/// Everything but the design member
+		/// </summary>
+		allbutdesignmember
 	}
 	#endregion
 }

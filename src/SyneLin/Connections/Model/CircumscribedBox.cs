@@ -20,6 +20,12 @@ namespace SyneLin.Connections.Model
 			MaximumValue.Z += distance;
 		}
 
+		/// <summary>The slab test of <see cref="Intersects(BoundingBox3D, ref Ray)"/> against this box.</summary>
+		public bool Intersects(ref Ray ray)
+		{
+			return Intersects(this, ref ray);
+		}
+
 		/// <summary>
 		/// Slab test of the line Origin + t * Direction against the box (both in the same
 		/// coordinates). The ray's Tmin and Tmax are narrowed to the parameters where the line enters

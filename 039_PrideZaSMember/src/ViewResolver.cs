@@ -106,11 +106,11 @@ namespace PrideZa.SMember
                                 // When the stirrup section sits on one span, patterns are measured
                                 // along that span's segment alone rather than the whole member
                                 // line.
-                                DesignMemberReinforcedSectionOnSpan sectionOnSpan = rebarStirrupGroup.ReinforcedSection as DesignMemberReinforcedSectionOnSpan;
+                                DesignMemberReinforcedSectionOnSpan sectionOnSpan = rebarStirrupGroup.DesignMemberReinforcedSection as DesignMemberReinforcedSectionOnSpan;
                                 if (sectionOnSpan != null)
                                 {
                                     IList<ISpanElement> spans = SpansCalculate.Instance.GetSpans(member, true);
-                                    int spanIndex = sectionOnSpan.SpanIndex;
+                                    int spanIndex = sectionOnSpan.SpanElementIndex;
                                     ISpanElement span = spans.ElementAtOrDefault(spanIndex);
                                     // A span index past the computed spans skips this member
                                     // without adding points.

@@ -13,6 +13,7 @@ using SyneLin.OpenModel.Concrete;
 using SyneLin.OpenModel.Concrete.Load;
 using SyneLin.OpenModel.Result;
 using Tests.ConnectionChecks;
+using ConnectedBeam = Tests.ConnectionChecks.ConnectedBeam;
 using Xunit;
 
 namespace Tests.GapReview

@@ -7,6 +7,7 @@ using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using SyneLin.OpenModel.Parameters;
 using Tests.ConnectionChecks;
+using ConnectedBeam = Tests.ConnectionChecks.ConnectedBeam;
 using Xunit;
 
 namespace Tests.PreDesign

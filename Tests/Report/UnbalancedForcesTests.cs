@@ -10,6 +10,7 @@ using PrideZa.Connections.Report.Sections;
 using SyneLin.Connections.Data;
 using SyneLin.Connections.Model;
 using Tests.ConnectionChecks;
+using ConnectedBeam = Tests.ConnectionChecks.ConnectedBeam;
 using Xunit;
 
 namespace Tests.Report

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Immutable;
 using System.Linq;
 using CI.Common.CheckMember;
+using CI.DataModel;
 using CI.Geometry3D;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.StructModel.Libraries.CrossSection;
@@ -42,16 +43,19 @@ namespace Tests.SMember
             public int ParentId { get; set; }
             public string Name => null;
             public IDictionary<int, IRebarBaseGroup> RebarGroups { get; } = new Dictionary<int, IRebarBaseGroup>();
-            public IDictionary<int, IRebarStirrupGroup> StirrupGroups => null;
+            public IDictionary<int, IRebarStirrupGroup> StirrupGroups { get; } = new Dictionary<int, IRebarStirrupGroup>();
             public IDesignMember Member => null;
             public void RemoveRebarGroup(int groupId) => RebarGroups.Remove(groupId);
             public void RemoveStirrupGroup(int groupId) { }
+            public IList<IDesignMemberReinforcedSectionBase> DesignSections { get; } = new List<IDesignMemberReinforcedSectionBase>();
+            public void RemoveDesignMemberReinforcedSection(IDesignMemberReinforcedSectionBase section) => DesignSections.Remove(section);
             public object CreateShallowCopy() => MemberwiseClone();
             // a copy gets a new id, as a copy of a model item does; it has groups of its own
             public object Clone()
             {
                 var copy = new Rdm { Id = 0, ParentId = ParentId };
                 foreach (var group in RebarGroups) copy.RebarGroups.Add(group);
+                foreach (var section in DesignSections) copy.DesignSections.Add(section);
                 return copy;
             }
             public object GetEditableClone() => Clone();
@@ -86,6 +90,35 @@ namespace Tests.SMember
             public bool IsActive => true;
             public int DesignMemberId { get; set; }
             public IList<IRebarSingle> Rebars { get; set; }
+        }
+
+        private sealed class SingleGroup : IRebarSingleGroup
+        {
+            public int Id { get; set; }
+            public int PositionIndex { get; set; }
+            public string GroupName { get; set; }
+            public bool IsActive => true;
+            public int DesignMemberId { get; set; }
+            public IList<IRebarSingle> Rebars { get; set; }
+            public IDesignMemberReinforcedSectionBase DesignMemberReinforcedSection => null;
+            public SingleGroupOrigin GroupOrigin => null;
+            public IList<ISpanPattern> SpanPatterns => null;
+        }
+
+        private sealed class DesignMember : IDesignMember
+        {
+            public Guid ContainerID => Guid.Empty;
+            public int Id { get; set; }
+            public string Name { get; set; }
+            public void Modify() { }
+            public void NotifyAllChanges() { }
+            public IList<IModelItem> Members => new List<IModelItem>();
+            public IEnumerable<IModelItem> SubItems => Members;
+            public IEnumerable<IModelItem> GetMembers() => Members;
+            public IList<IModelItem> Elements => Members;
+            public IList<IModelItem> CurveMemberIds() => Members;
+            public void GetRelativePosInSegment(double relativePosition, ref IMember1D memberBefore, ref double relativePositionBefore,
+                ref int segmentIndexBefore, ref IMember1D memberAfter, ref double relativePositionAfter, ref int segmentIndexAfter) { }
         }
 
         private sealed class Element : IElement1D
@@ -162,6 +195,31 @@ namespace Tests.SMember
 
             Assert.Equal(new[] { 0, 0, 0, 0, 0 }, new[] { s.GetContainer<IReinforcedDesignMember>().Count, s.GetContainer<IReinforcedSection>().Count, s.GetContainer<IRebarShape>().Count, s.GetContainer<IRebarStirrups>().Count, s.GetContainer<IRebarSingle>().Count });
             Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { before.GetContainer<IReinforcedDesignMember>().Count, before.GetContainer<IReinforcedSection>().Count, before.GetContainer<IRebarShape>().Count, before.GetContainer<IRebarStirrups>().Count, before.GetContainer<IRebarSingle>().Count });
+        }
+
+        // the member's single bars with their shapes and its reinforced sections leave the copy;
+        // the member is stored again under its id without them, other shapes stay
+        [Fact]
+        public void DeleteReinforcementOnDesignMemberRemovesItsBarsAndSections()
+        {
+            var before = new ContainerStorageImmutable();
+            var section = new ReinfSection { Id = 5 };
+            var rdm = new Rdm { Id = 3, ParentId = 3 };
+            rdm.RebarGroups.Add(1, new SingleGroup { Id = 1, Rebars = new List<IRebarSingle> { new Bar { Id = 2, Shape = new Shape { Id = 4 } } } });
+            rdm.DesignSections.Add(new DesignMemberReinforcedSectionOnSpan(section, 1, 0));
+            before.GetContainer<IReinforcedDesignMember>().Add(rdm, 3);
+            before.GetContainer<IRebarSingle>().Add(new Bar { Id = 2 }, 2);
+            before.GetContainer<IRebarShape>().Add(new Shape { Id = 4 }, 4);
+            before.GetContainer<IRebarShape>().Add(new Shape { Id = 9 }, 9);
+            before.GetContainer<IReinforcedSection>().Add(section, 5);
+
+            var s = new DeleteReinforcementOnDesignMemberAction(new DesignMember { Id = 3 }, before).Storage;
+
+            var stored = s.GetContainer<IReinforcedDesignMember>()[3];
+            Assert.Equal((3, 0, 0), (stored.Id, stored.RebarGroups.Count, stored.DesignSections.Count));
+            Assert.Equal(new[] { 9 }, s.GetContainer<IRebarShape>().Items.Keys);
+            Assert.Equal((0, 0), (s.GetContainer<IRebarSingle>().Count, s.GetContainer<IReinforcedSection>().Count));
+            Assert.Equal((1, 2, 1), (before.GetContainer<IRebarSingle>().Count, before.GetContainer<IRebarShape>().Count, rdm.RebarGroups.Count));
         }
 
         // a clone of the member is stored under the source's id; the log names that id, the

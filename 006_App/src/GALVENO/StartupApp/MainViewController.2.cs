@@ -51,27 +51,27 @@ namespace GALVENO.StartupApp
 			}
 			// Only the remaining outcomes reach this point, and they carry the loaded input and
 			// structural model.
-			InputParam = task.GetResultOnNonUiThread().ServiceInputParam;
-			StructuralModel = InputParam.StructuralModel;
-			if (InputParam != null && InputParam.Setup != null)
+			ServiceInputParam = task.GetResultOnNonUiThread().ServiceInputParam;
+			StructuralModel = ServiceInputParam.StructuralModel;
+			if (ServiceInputParam != null && ServiceInputParam.Setup != null)
 			{
-				CreateStructModelGenerator(InputParam);
+				CreateStructModelGenerator(ServiceInputParam);
 			}
 			else
 			{
 				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(ReportMissingSetup)).Wait();
 			}
-			if (!string.IsNullOrEmpty(InputParam.ProjectPath) && ValidateInputParam(InputParam))
+			if (!string.IsNullOrEmpty(ServiceInputParam.ProjectPath) && ValidateInputParam(ServiceInputParam))
 			{
-				materialPriceSetup = InputParam.Setup.MaterialPriceSetup;
+				materialPriceSetup = ServiceInputParam.Setup.MaterialPriceSetup;
 				CalculateMaterialPrice();
 				// The price calculation runs here on the worker thread. Only the display of its
 				// result is marshalled to the UI thread.
 				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() => ShowMaterialPriceResult(task))).Wait();
 				SaveIfContinuous();
 			}
-			// A new subscriber is attached on every load, bound to the InputParam of that load.
-			ModelerEventSubscriber subscriber = new ModelerEventSubscriber(InputParam, _unityContainer);
+			// A new subscriber is attached on every load, bound to the ServiceInputParam of that load.
+			ModelerEventSubscriber subscriber = new ModelerEventSubscriber(ServiceInputParam, _unityContainer);
 			eventAggregator.GetEvent<HostedModelerEventType>().Subscribe(subscriber);
 			nonConformityIssues = task.GetResultOnNonUiThread().NonConfEntities;
 			// The issue list is shown only when no launch parameter names a non-empty import path,
@@ -107,7 +107,7 @@ namespace GALVENO.StartupApp
 
 		private void ShowBimWizard(Action<object> callback)
 		{
-			var structure = CreateWizardStructure(InputParam, IDEAStructureType.Undefined, null, 0, null, null);
+			var structure = CreateWizardStructure(ServiceInputParam, IDEAStructureType.Undefined, null, 0, null, null);
 			BIMWizardController wizardController = new BIMWizardController(structure, IDEAStructureType.Undefined, null, null);
 			// The controller needs the structure to be built, so the back-reference can only be
 			// set after both exist.
@@ -127,17 +127,17 @@ namespace GALVENO.StartupApp
 			{
 				systemLengthProvider = _unityContainer.Resolve<ISystemLengthProvider>();
 			}
-			IDesignMemberSetup designMemberSetup = InputParam.Setup.DesignMemberSetup;
-			ICheckMemberSetup checkMemberSetup = InputParam.Setup.CheckMemberSetup;
-			ShowDMAndDGSetupCommand showDMAndDGSetupCommand = new ShowDMAndDGSetupCommand(CreateSetupCommands(), designMemberSetup, checkMemberSetup, InputParam);
+			IDesignMemberSetup designMemberSetup = ServiceInputParam.Setup.DesignMemberSetup;
+			ICheckMemberSetup checkMemberSetup = ServiceInputParam.Setup.CheckMemberSetup;
+			ShowDMAndDGSetupCommand showDMAndDGSetupCommand = new ShowDMAndDGSetupCommand(CreateSetupCommands(), designMemberSetup, checkMemberSetup, ServiceInputParam);
 			// The setup dialog opens only for an unconfigured check setup and when no import path
 			// was given. The checks and the re-export below run either way.
 			if (!AppLaunchParameters.ImportNonConformitiesPath.Any((string x) => !string.IsNullOrEmpty(x)) && !checkMemberSetup.IsConfigured)
 			{
 				showDMAndDGSetupCommand.Execute(null);
 			}
-			StartCheckForNonConformitiesCommand.Run(InputParam, designMemberSetup, systemLengthProvider, guiActionInvoker, false);
-			ConnectionReExportCommand.Run(InputParam, guiActionInvoker);
+			StartCheckForNonConformitiesCommand.Run(ServiceInputParam, designMemberSetup, systemLengthProvider, guiActionInvoker, false);
+			ConnectionReExportCommand.Run(ServiceInputParam, guiActionInvoker);
 		}
 
 		private void HandleProjectLoadedResult(Task<HostedModelerResult> task)
@@ -147,19 +147,19 @@ namespace GALVENO.StartupApp
 				FinishLoading();
 				return;
 			}
-			InputParam = task.GetResultOnNonUiThread().ServiceInputParam;
+			ServiceInputParam = task.GetResultOnNonUiThread().ServiceInputParam;
 			// Only a Success outcome with input present starts the modeler. Every other outcome is
 			// reported as a load failure on the UI thread.
-			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Success && InputParam != null)
+			if (task.GetResultOnNonUiThread().OpenningResult == HostedModelerResult.LoadOutcome.Success && ServiceInputParam != null)
 			{
-				if (InputParam.Setup != null && !string.IsNullOrEmpty(InputParam.ProjectPath) && ValidateInputParam(InputParam))
+				if (ServiceInputParam.Setup != null && !string.IsNullOrEmpty(ServiceInputParam.ProjectPath) && ValidateInputParam(ServiceInputParam))
 				{
 					CalculateMaterialPrice();
 					SaveIfContinuous();
 				}
-				ModelerEventSubscriber subscriber = new ModelerEventSubscriber(InputParam, _unityContainer);
+				ModelerEventSubscriber subscriber = new ModelerEventSubscriber(ServiceInputParam, _unityContainer);
 				eventAggregator.GetEvent<HostedModelerEventType>().Subscribe(subscriber);
-				CreateStructModelGenerator(InputParam);
+				CreateStructModelGenerator(ServiceInputParam);
 				StartHostedModeler();
 				// The result message is shown only after the hosted modeler has been started.
 				MessageBox.Show(task.GetResultOnNonUiThread().IssueDescription);
@@ -227,15 +227,15 @@ namespace GALVENO.StartupApp
 
 		private void RefreshProjectStructure()
 		{
-			if (!string.IsNullOrEmpty(InputParam.ProjectPath) && ValidateInputParam(InputParam))
+			if (!string.IsNullOrEmpty(ServiceInputParam.ProjectPath) && ValidateInputParam(ServiceInputParam))
 			{
 				CalculateMaterialPrice();
 				SaveIfContinuous();
 			}
-			ModelerEventSubscriber subscriber = new ModelerEventSubscriber(InputParam, _unityContainer);
+			ModelerEventSubscriber subscriber = new ModelerEventSubscriber(ServiceInputParam, _unityContainer);
 			eventAggregator.GetEvent<HostedModelerEventType>().Subscribe(subscriber);
-			StructuralModel = InputParam.StructuralModel;
-			CreateStructModelGenerator(InputParam);
+			StructuralModel = ServiceInputParam.StructuralModel;
+			CreateStructModelGenerator(ServiceInputParam);
 			StartHostedModeler();
 			FinishLoading();
 		}

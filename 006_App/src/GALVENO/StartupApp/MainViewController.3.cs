@@ -181,29 +181,29 @@ namespace GALVENO.StartupApp
 
 			// Read before the session objects are released, for the log entry and the directory
 			// delete below.
-			string workingDir = serviceInputParam.WorkingDirectory;
+			string workingDir = ServiceInputParam.WorkingDirectory;
 
 			logger.LogDebug($"Open Project workingDir = {workingDir}");
 
-			if (serviceInputParam.ResultsProvider != null)
+			if (ServiceInputParam.ResultsProvider != null)
 			{
-				serviceInputParam.ResultsProvider.Dispose();
-				serviceInputParam.ResultsProvider = null;
+				ServiceInputParam.ResultsProvider.Dispose();
+				ServiceInputParam.ResultsProvider = null;
 			}
 
-			if (serviceInputParam.StructuralModel != null)
+			if (ServiceInputParam.StructuralModel != null)
 			{
-				serviceInputParam.StructuralModel.Dispose();
-				serviceInputParam.StructuralModel = null;
+				ServiceInputParam.StructuralModel.Dispose();
+				ServiceInputParam.StructuralModel = null;
 			}
 
-			if (serviceInputParam.ProjectData != null)
+			if (ServiceInputParam.ProjectData != null)
 			{
-				serviceInputParam.ProjectData.Dispose();
-				serviceInputParam.ProjectData = null;
+				ServiceInputParam.ProjectData.Dispose();
+				ServiceInputParam.ProjectData = null;
 			}
 
-			serviceInputParam.AnalysisModel = null;
+			ServiceInputParam.AnalysisModel = null;
 
 			ResetState();
 			ResetState2();

@@ -164,7 +164,7 @@ namespace GALVENO.StartupApp
                         ModelerEventSubscriber handler = new ModelerEventSubscriber(ServiceInputParam, ServiceManager);
                         eventAggregator.GetEvent<HostedModelerEventType>().Subscribe(handler);
 
-                        StructModel = ServiceInputParam.StructModel;
+                        StructuralModel = ServiceInputParam.StructuralModel;
                         IStructModelGenerator generator = CreateStructModelGenerator(ServiceInputParam);
                         // StartHostedModeler tests the same record again, so when the condition
                         // above holds it returns without loading anything.

@@ -5,5 +5,8 @@ namespace GALVENO.StructModel.Structure
 	{
 		/// <summary>The stirrups of the group.</summary>
 		IRebarStirrups Stirrups { get; }
+
+		/// <summary>The reinforced section of the member the group was generated from.</summary>
+		IDesignMemberReinforcedSectionBase DesignMemberReinforcedSection { get; }
 	}
 }

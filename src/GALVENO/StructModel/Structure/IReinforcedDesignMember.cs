@@ -21,9 +21,15 @@ namespace GALVENO.StructModel.Structure
 		/// <summary>The design member the reinforcement belongs to (the one with id ParentId).</summary>
 		CI.Common.CheckMember.IDesignMember Member { get; }
 
+		/// <summary>The reinforced sections placed on the member; its groups point back to them.</summary>
+		IList<IDesignMemberReinforcedSectionBase> DesignSections { get; }
+
 		void RemoveRebarGroup(int groupId);
 
 		void RemoveStirrupGroup(int groupId);
+
+		/// <summary>Takes the section out of <see cref="DesignSections"/>.</summary>
+		void RemoveDesignMemberReinforcedSection(IDesignMemberReinforcedSectionBase section);
 
 		/// <summary>A copy sharing the groups of this one.</summary>
 		object CreateShallowCopy();

@@ -67,6 +67,12 @@ namespace SyneLin.Connections.Model
 			return System.Math.Abs(System.Windows.Media.Media3D.Vector3D.DotProduct(point - plane.PointOnPlane, normal)) / normal.Length;
 		}
 
+		/// <summary>
+		/// A copy of the plate (see the Plate copy constructor): its region and LCS are copied, so it
+		/// keeps the geometry the plate had when the copy was taken.
+		/// </summary>
+		public static IPlate Clone(this IPlate plate) => new Plate(plate);
+
 		/// <summary>Orders (distance, plate) pairs by distance, nearest first.</summary>
 		public static int TupleDoublePltComparer(System.Tuple<double, IPlate> a, System.Tuple<double, IPlate> b) => a.Item1.CompareTo(b.Item1);
 	}

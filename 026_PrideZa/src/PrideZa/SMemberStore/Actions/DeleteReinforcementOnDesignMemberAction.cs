@@ -53,8 +53,8 @@ namespace PrideZa.SMemberStore.Actions
                     // both end shapes removed from storage.
                     if (stirrupGroup.Value.Stirrups is RebarTaperedStirrups tstirrup)
                     {
-                        rshapes.RemoveById(tstirrup.FirstStirrupShape.Id);
-                        rshapes.RemoveById(tstirrup.LastStirrupShape.Id);
+                        rshapes.RemoveById(tstirrup.Shape.Id);
+                        rshapes.RemoveById(tstirrup.EndShape.Id);
                         rstirrups.RemoveById(tstirrup.Id);
                     }
                     rDM.RemoveStirrupGroup(stirrupGroup.Value.Id);
@@ -63,11 +63,11 @@ namespace PrideZa.SMemberStore.Actions
                 IContainer<IReinforcedSection> rHSections = Storage.GetContainer<IReinforcedSection>();
                 // The list is copied first so that removing sections from rDM cannot disturb this
                 // loop, even if rDM shares that collection with value.
-                foreach (var section in value.DesignMemberSectionsReinforced.ToList())
+                foreach (var section in value.DesignSections.ToList())
                 {
 
-                    rHSections.RemoveById(section.ReinforcedSection.Id);
-                    rDM.RemoveSectionReinforced(section);
+                    rHSections.RemoveById(section.ReinforcedSectionLink.Id);
+                    rDM.RemoveDesignMemberReinforcedSection(section);
                 }
                 reinforcedDesignMemberContainer.Add(rDM, rDM.Id);
                 ChangeLogger.Add(new ObjectDiff(rDM.Id, rDM.ParentId, typeof(IReinforcedDesignMember).ToString()));

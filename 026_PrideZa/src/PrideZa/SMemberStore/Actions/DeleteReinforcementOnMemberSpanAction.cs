@@ -87,8 +87,8 @@ namespace PrideZa.SMemberStore.Actions
 							var taperedStirrups = stirrupsGroup.Stirrups as RebarTaperedStirrups;
 							if (taperedStirrups != null)
 							{
-								containerShape.Remove(taperedStirrups.StartRebarShapeLink.Id);
-								containerShape.Remove(taperedStirrups.EndRebarShapeLink.Id);
+								containerShape.Remove(taperedStirrups.Shape.Id);
+								containerShape.Remove(taperedStirrups.EndShape.Id);
 								containerStirrups.Remove(taperedStirrups.Id);
 							}
 

@@ -39,6 +39,11 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 		IList<IReinfBarsGroupBase> TendonLayers { get; }
 
 		/// <summary>
+		/// The longitudinal reinforcement of the section, by layers.
+		/// </summary>
+		ICssLongReinfLayers LongitudinalReinfLayers { get; }
+
+		/// <summary>
 		/// A memberwise copy of the section.
 		/// </summary>
 		object CreateShallowCopy();

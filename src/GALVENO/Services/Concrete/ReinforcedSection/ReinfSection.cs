@@ -28,6 +28,8 @@ namespace GALVENO.Services.Concrete.ReinforcedSection
 
 		public IList<IReinfBarsGroupBase> TendonLayers { get; } = new List<IReinfBarsGroupBase>();
 
+		public ICssLongReinfLayers LongitudinalReinfLayers { get; set; }
+
 		public object CreateShallowCopy() => MemberwiseClone();
 	}
 }

@@ -10,18 +10,18 @@ namespace SyneLin.Connections.Structure
 		public MemberInSubstructureModelFactory(IConnectionModel model, IModelItemsRepository repository)
 			: base(model, repository)
 		{
-			// Seeds the plate counter from the highest existing OriginalId so new plates never
+			// Seeds the plate counter from the highest existing plate Id so new plates never
 			// reuse a key already in the model; an empty model starts at 0, making the first new
 			// plate 1.
 			lastPlateId = Model.AllPlates.Count > 0 ? Model.AllPlates.Values.Max((IPlate p) => p.Id) : 0;
 		}
 		public override IConnectedBeam CreateConnectedBeam(IScriptExecutionContext context)
 		{
-			// The beam key comes from lastBeamId, but OriginalId is always set to 1, so every beam
-			// created here shares that OriginalId.
+			// The beam key comes from lastBeamId, but Id is always set to 1, so every beam
+			// created here shares that Id.
 			int attachedValueId = ++this.lastBeamId;
 			ContMemberModel connectedBeam = new ContMemberModel(Model);
-			connectedBeam.OriginalId = 1;
+			connectedBeam.Id = 1;
 			Model.Beams.Add(attachedValueId, connectedBeam);
 			return connectedBeam;
 		}

@@ -55,11 +55,11 @@ namespace PrideZa.Diagnostics
 
 		public static void Warn(this IIdeaLogger logger, string message, object arg, params object[] args) => logger.LogWarning(message, IdeaLogger.Prepend(arg, args));
 
-		public static void Error(this IIdeaLogger logger, string message, Exception ex = null, params object[] args) => logger.LogError(message, ex, args);
+		public static SentryId Error(this IIdeaLogger logger, string message, Exception ex = null, params object[] args) => logger.LogError(message, ex, args);
 
 		public static void Error(this IIdeaLogger logger, string message, object arg, params object[] args) => logger.LogError(message, IdeaLogger.Prepend(arg, args));
 
-		public static void Error(this IIdeaLogger logger, Exception ex, string message, params object[] args) => logger.LogError(message, ex, args);
+		public static SentryId Error(this IIdeaLogger logger, Exception ex, string message, params object[] args) => logger.LogError(message, ex, args);
 
 		/// <summary>Logs an error with its exception; returns the Sentry event id when it was sent there.</summary>
 		public static SentryId LogException(this IIdeaLogger logger, string message, Exception ex) => logger.Log(LogLevel.Error, message, ex);

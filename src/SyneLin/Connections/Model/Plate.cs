@@ -163,6 +163,19 @@ namespace SyneLin.Connections.Model
 		public string OriginalModelId { get; set; }
 
 		/// <summary>
+		/// The connection model the plate belongs to (<see cref="SetModel"/>); null until it is set.
+		/// </summary>
+		public IConnectionModel Model { get; private set; }
+
+		/// <summary>
+		/// Binds the plate to the connection model it is made for.
+		/// </summary>
+		public void SetModel(IConnectionModel model)
+		{
+			Model = model;
+		}
+
+		/// <summary>
 		/// True for a negative plate (a volume cut out of other parts, not a structural plate).
 		/// </summary>
 		public bool IsNegative() => PlateType == PlateType.Negative;

@@ -165,12 +165,14 @@ namespace CI.Geometry2D
 		public IEnumerable<IRegion2D> GetRegions() => Difference();
 
 		/// <summary>The intersection of the subjects and clips, each outline and opening of it (or each open piece) as a polygon.</summary>
-		public IEnumerable<IPolygon2D> GetIntersectionAsPolygon2D() =>
-			Intersection().SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
+		public IEnumerable<IPolygon2D> GetIntersectionAsPolygon2D() => ToPolygons(Intersection());
 
 		/// <summary>The difference of the subjects and clips, each outline and opening of it (or each open piece, from its start to its end) as a polygon.</summary>
-		public IEnumerable<IPolygon2D> DifferencePolygons() =>
-			Difference().SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
+		public IEnumerable<IPolygon2D> DifferencePolygons() => ToPolygons(Difference());
+
+		/// <summary>Each outline and opening of the regions as a polygon of its vertices.</summary>
+		private static IEnumerable<IPolygon2D> ToPolygons(IEnumerable<IRegion2D> regions) =>
+			regions.SelectMany(r => new[] { r.Outline }.Concat(r.Openings)).Select(l => (IPolygon2D)new Polygon2D(new[] { l.StartPoint }.Concat(l.Segments.Select(s => s.EndPoint)))).ToList();
 
 		/// <summary><paramref name="polygon"/> offset by <paramref name="delta"/> (see <see cref="OffsetController.BuildOffset"/>).</summary>
 		public IEnumerable<IPolyLine2D> Offset(IPolygon2D polygon, double delta, JoinType joinType, EndType endType, double miterLimit, double arcTolerance) =>

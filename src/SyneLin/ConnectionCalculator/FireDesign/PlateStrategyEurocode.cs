@@ -29,8 +29,7 @@ namespace SyneLin.ConnectionCalculator.FireDesign
 			{
 				if (temperature <= Temperatures[i])
 				{
-					double t = (temperature - Temperatures[i - 1]) / (Temperatures[i] - Temperatures[i - 1]);
-					return Factors[i - 1] + t * (Factors[i] - Factors[i - 1]);
+					return SyneLin.Connections.MathUtils.LinearInterpolation(Temperatures[i - 1], Factors[i - 1], Temperatures[i], Factors[i], temperature, false);
 				}
 			}
 

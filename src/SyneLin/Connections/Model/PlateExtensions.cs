@@ -58,14 +58,9 @@ namespace SyneLin.Connections.Model
 		{
 			PlateSurface upper = plate.UpperPlane;
 			PlateSurface lower = plate.LowerPlane;
-			return DistanceToPlane(lower, point) < DistanceToPlane(upper, point) ? lower : upper;
+			return System.Math.Abs(CI.Geometry3D.Plane3DExtensions.GetPointDistance(lower, ref point)) < System.Math.Abs(CI.Geometry3D.Plane3DExtensions.GetPointDistance(upper, ref point)) ? lower : upper;
 		}
 
-		private static double DistanceToPlane(CI.Geometry3D.Plane3D plane, System.Windows.Media.Media3D.Point3D point)
-		{
-			System.Windows.Media.Media3D.Vector3D normal = plane.NormalVector;
-			return System.Math.Abs(System.Windows.Media.Media3D.Vector3D.DotProduct(point - plane.PointOnPlane, normal)) / normal.Length;
-		}
 
 		/// <summary>
 		/// A copy of the plate (see the Plate copy constructor): its region and LCS are copied, so it

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -22,7 +23,20 @@ public class ValueReadConverter : JsonConverter
         // Types are gathered once per converter instance, so assemblies loaded later are not
         // searched.
         allLoadedTypes =
-            AppDomain.CurrentDomain.GetAssemblies().SelectMany(assembly => assembly.GetTypes()).ToList();
+            AppDomain.CurrentDomain.GetAssemblies().SelectMany(LoadableTypes).ToList();
+    }
+
+    // An assembly whose types don't all load hands back the ones that do.
+    private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+    {
+        try
+        {
+            return assembly.GetTypes();
+        }
+        catch (ReflectionTypeLoadException e)
+        {
+            return e.Types.Where(type => type != null);
+        }
     }
 
     public override bool CanConvert(Type objectType)

@@ -45,7 +45,6 @@ namespace CI.DataModel.Structure { }
 namespace CI.Diagnostics { }
 namespace CI.Enum_SAS { }
 namespace CI.GlobalVariables { }
-namespace CI.Imports { }
 namespace CI.LocStrings { }
 namespace CI.Mail { }
 namespace CI.MathX { }

@@ -1,3 +1,5 @@
+using CI.Imports;
+
 namespace GALVENO.Services.Common
 {
 	/// <summary>
@@ -23,5 +25,11 @@ namespace GALVENO.Services.Common
 
 		/// <summary>Writes the structural model of the input to the file.</summary>
 		void Export(IServiceInputParam inputParam, string fileName);
+
+		/// <summary>
+		/// Loads the model document <paramref name="fileName"/> as the model <paramref name="modelName"/>
+		/// and gives the service's input in <paramref name="inputParam"/>.
+		/// </summary>
+		IImportResult LoadModelDocumentForModelLoaderService(string fileName, string modelName, object importSetup, object options, ref IServiceInputParam inputParam);
 	}
 }

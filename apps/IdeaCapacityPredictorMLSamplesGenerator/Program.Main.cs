@@ -3,11 +3,13 @@ using IdeaCapacityPredictorMLSamplesGenerator.Commands;
 using IdeaCapacityPredictorMLSamplesGenerator.Configuration;
 using IdeaCapacityPredictorMLSamplesGenerator.Infrastructure;
 using Microsoft.Extensions.DependencyInjection;
+using PrideZa.Diagnostics;
 
 namespace IdeaCapacityPredictorMLSamplesGenerator
 {
     // The program's start, missing from the part: parses the `generate` options that ShowHelp
-    // prints, builds the container and runs GenerateSamplesCommand.
+    // prints, opens the log (LocalAppData/PrideZa/Logs, and the console), builds the container and
+    // runs GenerateSamplesCommand.
     internal partial class Program
     {
         static int Main(string[] args)
@@ -19,6 +21,7 @@ namespace IdeaCapacityPredictorMLSamplesGenerator
                 return (int)GenerateSamplesCommand.ExitCode.InvalidArguments;
             }
 
+            using (IdeaDiagnostics.Init("IdeaCapacityPredictorMLSamplesGenerator.log", true, null, false, "IdeaCapacityPredictorMLSamplesGenerator", "mlsamplesgenerator"))
             using (var provider = DiContainerBootstrapper.BuildServiceProvider(options))
             {
                 return provider.GetRequiredService<GenerateSamplesCommand>().ExecuteAsync().GetAwaiter().GetResult();

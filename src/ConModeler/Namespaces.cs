@@ -10,7 +10,6 @@ namespace ConModeler.ConnectionPlugIn.Details.AUS.Results { }
 namespace ConModeler.CheckerPart.RS { }
 namespace ConModeler.Com { }
 namespace ConModeler.ConnectionPlugIn.Export { }
-namespace ConModeler.ConnectionPlugIn.Services { }
 namespace ConModeler.ConnectionPlugIn.Services.Contracts { }
 namespace ConModeler.DataProviderService.RelatedToCHN { }
 namespace ConModeler.OperationView.CommandCompensateProgressPlugIn { }

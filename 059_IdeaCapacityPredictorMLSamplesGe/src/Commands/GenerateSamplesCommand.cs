@@ -266,11 +266,11 @@ namespace IdeaCapacityPredictorMLSamplesGenerator.Commands
                 // D4 pads to four digits, so index 0 becomes sample_0001. From 10000 on the name
                 // simply grows to five digits.
                 var filePath = Path.Combine(options.OutputDirectory, $"sample_{i + 1:D4}.yaml");
-                await File.WriteAllTextAsync(filePath, results[i]);
+                await Task.Run(() => File.WriteAllText(filePath, results[i]));
             }
 
             var configPath = Path.Combine(options.OutputDirectory, $"ModelConfig.yaml");
-            await File.WriteAllTextAsync(configPath, results[results.Count - 1]);
+            await Task.Run(() => File.WriteAllText(configPath, results[results.Count - 1]));
 
             logger.LogInformation($"Saved {results.Count - 1} samples to {options.OutputDirectory}");
         }

@@ -34,6 +34,7 @@ using PrideZa.Connections.Wpf;
 using PrideZa.ConnectionsLib.Preprocessor;
 using PrideZa.ConnectionsLib.WsClasses;
 using PrideZa.Diagnostics;
+using PrideZa.Diagnostics.Appenders;
 using PrideZa.Diagnostics.PluginAdapter;
 using PrideZa.Licence;
 using PrideZa.License;
@@ -45,6 +46,8 @@ using PrideZa.ReportTools.Providers;
 using PrideZa.ReportTools.Services;
 using PrideZa.SharedSettings.IdeaAppSettings;
 using PrideZa.SharedSettings.Models;
+using PrideZa.SharedSettings.Extensions;
+using PrideZa.SharedSettings.Providers;
 using PrideZa.WindowsTools;
 using PrideZa.WindowsTools.Tools;
 
@@ -66,6 +69,13 @@ namespace IdeaCapacityPredictorMLSamplesGenerator.Infrastructure
         public static ServiceProvider BuildServiceProvider(GeneratorOptions options)
         {
             var services = new ServiceCollection();
+            services.AddSingleton(IdeaLoggerFactory.Create<GenerateSamplesCommand>());
+            services.AddSingleton<IProgressReporter, ProgressReporter>();
+            services.AddSingleton(options);
+            services.AddSingleton<IMlProjectGeneratorService, MlProjectGeneratorService>();
+            services.AddSingleton<ISharedSettingsProvider, SharedSettingsProvider>();
+            services.RegisterSharedSettings<GeneralSettings>();
+            services.AddTransient<GenerateSamplesCommand>();
             return services.BuildServiceProvider();
         }
     }

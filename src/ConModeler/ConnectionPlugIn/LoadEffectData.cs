@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 using SyneLin.Connections.Data;
+using SyneLin.Connections.Model;
 
 namespace ConModeler.ConnectionPlugIn
 {
@@ -55,6 +57,33 @@ namespace ConModeler.ConnectionPlugIn
 			to.Purpose = from.Purpose;
 			to.IsActive = from.IsActive;
 			to.InternalForces = from.InternalForces == null ? new List<int>() : new List<int>(from.InternalForces);
+		}
+
+		/// <summary>
+		/// The load effect as a calculation case of <paramref name="model"/>: each of its internal
+		/// forces (by Id in <paramref name="forces"/>) on the member whose operation id the forces
+		/// name, at position 0 for the member's begin and 1 for its end. The reverse of the connection
+		/// commands' loading update (PluginCommandParams.UpdateLoading).
+		/// </summary>
+		public ConnectionCalcCase ToCM(IConnectionModel model, Dictionary<int, InternalForcesData> forces)
+		{
+			var calcCase = new ConnectionCalcCase { Id = Id, Name = Name, CalcCaseType = CalcCaseLoadType.Load, Model = model };
+			foreach (InternalForcesData f in InternalForces.Select(id => forces[id]))
+			{
+				calcCase.ForcesOnSegments.Add(new InternalForceOnSegmentData
+				{
+					BeamSegmentId = model.Beams.First(b => b.Value.OperationId == f.BeamId).Key,
+					Position = f.IsBegin ? 0 : 1,
+					N = f.N,
+					Qy = f.Vy,
+					Qz = f.Vz,
+					Mx = f.Mx,
+					My = f.My,
+					Mz = f.Mz,
+				});
+			}
+
+			return calcCase;
 		}
 	}
 }

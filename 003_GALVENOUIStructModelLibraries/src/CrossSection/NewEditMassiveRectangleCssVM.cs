@@ -82,8 +82,11 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       }
 
       var geom = OriginalCss.Components.Items[0].Geometry as Rectangle2D;
-      geom.Width = Width;
-      geom.Height = Height;
+      if (geom != null)
+      {
+        geom.Width = Width;
+        geom.Height = Height;
+      }
       OriginalCss.Components.Items[0].Material = Material;
 
       string csGeneratedName = GeneratedName;

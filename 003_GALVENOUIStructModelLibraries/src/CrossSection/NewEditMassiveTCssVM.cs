@@ -105,10 +105,13 @@ namespace GALVENO.UI.StructModel.Libraries.CrossSection
       }
 
       var geom = OriginalCss.Components.Items[0].Geometry as ShapeT;
-      geom.TopFlangeWidth = FlangeThickness;
-      geom.WallWidth = WebThickness;
-      geom.Width = Width;
-      geom.Height = Height;
+      if (geom != null)
+      {
+        geom.TopFlangeWidth = FlangeThickness;
+        geom.WallWidth = WebThickness;
+        geom.Width = Width;
+        geom.Height = Height;
+      }
       OriginalCss.Components.Items[0].Material = Material;
 
       string csGeneratedName = GeneratedName;

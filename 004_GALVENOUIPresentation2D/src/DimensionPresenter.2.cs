@@ -176,14 +176,13 @@ namespace GALVENO.UI.Presentation2D
 			else
 			{
 				var keyX = new List<double> { -regions.Btf / 2 - regions.L, regions.Btf / 2 + regions.R };
-				// Only the positive half is tested for a duplicate. The mirrored pair is then
-				// added or skipped together, so the horizontal keys stay symmetric about the Btf
-				// centre.
-				if (!keyX.Any(x => x.IsEqual(regions.Btf / 2)))
-				{
+				// Each Btf edge is tested for a duplicate on its own. For Bbf and Bw only the
+				// positive half is tested, and the mirrored pair is then added or skipped
+				// together.
+				if (!keyX.Any(x => x.IsEqual(-regions.Btf / 2)))
 					keyX.Add(-regions.Btf / 2);
+				if (!keyX.Any(x => x.IsEqual(regions.Btf / 2)))
 					keyX.Add(regions.Btf / 2);
-				}
 				if (!keyX.Any(x => x.IsEqual(regions.Bbf / 2)))
 				{
 					keyX.Add(-regions.Bbf / 2);
@@ -275,11 +274,10 @@ namespace GALVENO.UI.Presentation2D
 			else
 			{
 				var keyX = new List<double> { -regions.Btf / 2 - regions.L, regions.Btf / 2 + regions.R };
-				if (!keyX.Any(x => x.IsEqual(regions.Btf / 2)))
-				{
+				if (!keyX.Any(x => x.IsEqual(-regions.Btf / 2)))
 					keyX.Add(-regions.Btf / 2);
+				if (!keyX.Any(x => x.IsEqual(regions.Btf / 2)))
 					keyX.Add(regions.Btf / 2);
-				}
 				if (!keyX.Any(x => x.IsEqual(regions.Bbf / 2)))
 				{
 					keyX.Add(-regions.Bbf / 2);

@@ -238,20 +238,26 @@ namespace GALVENO.UI.Presentation2D
                       regions.Btf / 2 + regions.R,
                 };
 
-                // Flange and web half-widths are added as +/- pairs only when not already present
+                // Flange and web half-widths are added on each side only when not already present
                 // within 1e-6.
-                if (!listXVal.Any(x => x.IsEqual(regions.Btf / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Btf / 2, 1e-6))) {
                     listXVal.Add(- regions.Btf / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Btf / 2, 1e-6))) {
                     listXVal.Add(+ regions.Btf / 2);
                 }
 
-                if (!listXVal.Any(x => x.IsEqual(regions.Bbf / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Bbf / 2, 1e-6))) {
                     listXVal.Add(- regions.Bbf / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Bbf / 2, 1e-6))) {
                     listXVal.Add(+ regions.Bbf / 2);
                 }
 
-                if (!listXVal.Any(x => x.IsEqual(regions.Bw / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Bw / 2, 1e-6))) {
                     listXVal.Add(- regions.Bw / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Bw / 2, 1e-6))) {
                     listXVal.Add(+ regions.Bw / 2);
                 }
 
@@ -481,18 +487,24 @@ namespace GALVENO.UI.Presentation2D
                       regions.Btf / 2 + regions.R,
                 };
 
-                if (!listXVal.Any(x => x.IsEqual(regions.Btf / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Btf / 2, 1e-6))) {
                     listXVal.Add(- regions.Btf / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Btf / 2, 1e-6))) {
                     listXVal.Add(+ regions.Btf / 2);
                 }
 
-                if (!listXVal.Any(x => x.IsEqual(regions.Bbf / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Bbf / 2, 1e-6))) {
                     listXVal.Add(- regions.Bbf / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Bbf / 2, 1e-6))) {
                     listXVal.Add(+ regions.Bbf / 2);
                 }
 
-                if (!listXVal.Any(x => x.IsEqual(regions.Bw / 2, 1e-6))) {
+                if (!listXVal.Any(x => x.IsEqual(- regions.Bw / 2, 1e-6))) {
                     listXVal.Add(- regions.Bw / 2);
+                }
+                if (!listXVal.Any(x => x.IsEqual(regions.Bw / 2, 1e-6))) {
                     listXVal.Add(+ regions.Bw / 2);
                 }
 

@@ -136,11 +136,11 @@ namespace GALVENO.UI.Presentation2D
                 verticalValuesLeft.Add(boundary.Right);
 
                 var boundaryCenter = boundary.Center;
-                // Fewer than three segments leaves the whole method here, not just this polyline,
-                // so no linear dimensions are drawn at all.
+                // A polyline with fewer than three segments is skipped here, and the remaining
+                // polylines are still processed.
                 if (polyline.Segments.Count<3)
                 {
-                    return;
+                    continue;
                 }
                 for(int i=0; i<polyline.Segments.Count; i++)
                 {

@@ -213,16 +213,15 @@ namespace GALVENO.UI.Presentation2D
                     double permLCInAllStagesCount=0;
                     foreach (KeyValuePair<int, IList<int>> sLC in stageLoadCases)
                     {
-                        // sLC.Value is dereferenced without a null check here, unlike the loop
-                        // above.
-                        if (sLC.Value.Any(c => loadCasesInCombination.Any(l => l.Id == c)))
+                        // Stages with a null load case list are skipped, as in the loop above.
+                        if (sLC.Value != null && sLC.Value.Any(c => loadCasesInCombination.Any(l => l.Id == c)))
                             ++permLCInAllStagesCount;
                     }
 
                     bool areThereSomePermLCRheological = false;
                     foreach (KeyValuePair<int, IList<int>> sLC in stageLoadCases)
                     {
-                        foreach (int lc in sLC.Value)
+                        foreach (int lc in sLC.Value ?? Enumerable.Empty<int>())
                         {
                             if (allLoadCases.Any(c => c.Id == lc))
                             {
@@ -967,7 +966,7 @@ namespace GALVENO.UI.Presentation2D
             ii = 2;
             if (dimExplanations != null && dimExplanations.Any())
             {
-                ii = dimExplanations.Count - 1;
+                ii = Math.Max(3, dimExplanations.Count) - 1;
             }
            
             Scene2D sceneConstructionLCI = new Scene2D();

@@ -31,7 +31,7 @@ namespace App
             Logger.Info("Called for execution");
             SaveFileDialog saveFileDialog = new SaveFileDialog()
             {
-                CheckFileExists = true
+                CheckFileExists = false
             };
             saveFileDialog.Filter = ServiceHelper.GetExportFileFilter();
 

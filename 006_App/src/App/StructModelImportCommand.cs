@@ -4,6 +4,7 @@ using GALVENO.StartupApp;
 using PrideZa.Diagnostics;
 using System;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows;
 using System.Windows.Threading;
@@ -44,17 +45,32 @@ namespace App
                 try
                 {
                     // Generate the input for AnalysisModel
+                    Exception loadError = null;
                     Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(() =>
                     {
                         // Runs on the UI thread; inputParams is filled through the ref argument
                         // and read only after the wait returns.
-                        importResult = keywordService.LoadModelDocumentForModelLoaderService(assemblyName, modelName, MainController.ImportSetup, null, ref inputParams);
-                        reset.Set();
+                        try
+                        {
+                            importResult = keywordService.LoadModelDocumentForModelLoaderService(assemblyName, modelName, MainController.ImportSetup, null, ref inputParams);
+                        }
+                        catch (Exception ex)
+                        {
+                            loadError = ex;
+                        }
+                        finally
+                        {
+                            reset.Set();
+                        }
                     }));
                     // Blocks the calling thread until the dispatcher runs the load. If this is
                     // called on the UI thread itself, the queued work can never run and the wait
                     // never returns.
                     reset.Wait();
+                    if (loadError != null)
+                    {
+                        ExceptionDispatchInfo.Capture(loadError).Throw();
+                    }
                 }
                 finally
                 {

@@ -122,7 +122,7 @@ namespace GALVENO.StartupApp
 						string cePath = o.Key.ToString();
 						// The value is cut to its first 25 characters and any trailing ']' is
 						// removed. Model entries overwrite library entries with the same key.
-						string ceName = o.Value.ToString().Substring(0, 25).TrimEnd(']');
+						string ceName = new string(o.Value.ToString().Take(25).ToArray()).TrimEnd(']');
 						dictionaryCS[cePath] = ceName;
 					}
 
@@ -207,9 +207,9 @@ namespace GALVENO.StartupApp
 				int iMax = resultsProviderInternalForces.Provider.GetSectionsCount(structMember);
 				if (iMax > 0)
 				{
-					// The member Id is the second character of the name only, e.g. "M7" gives 7
-					// and "M12" gives 1. A non-digit there makes Convert throw.
-					int num = Convert.ToInt32(structMember.Name.ElementAt(1).ToString());
+					// The member Id is made of the digits in the name, e.g. "M7" gives 7
+					// and "M12" gives 12. A name without digits makes Convert throw.
+					int num = Convert.ToInt32(new string(structMember.Name.Where(char.IsDigit).ToArray()));
 
 					SyneLin.OpenModel.Result.Member member = new SyneLin.OpenModel.Result.Member();
 					member.Id = num;

@@ -154,9 +154,9 @@ namespace GALVENO.StartupApp
                 {
                     Project = t.GetResultOnNonUiThread().Project;
                     materialPriceSetup = new MaterialPriceSetup(ServiceInputParam.Project);
-                    // A retry proceeds only when the hosted modeller record is not valid and the
+                    // A retry proceeds only when the hosted modeller record is valid and the
                     // input passes validation, which may fill in a missing model name.
-                    if (!HostedModelerRecord.IsValid(ServiceInputParam.HostedModeler) && ValidateInputParam(ServiceInputParam))
+                    if (HostedModelerRecord.IsValid(ServiceInputParam.HostedModeler) && ValidateInputParam(ServiceInputParam))
                     {
                         PrepareServiceInputParamSection();
                         PrepareServiceInputParamMaterialsConcrete();
@@ -166,8 +166,7 @@ namespace GALVENO.StartupApp
 
                         StructuralModel = ServiceInputParam.StructuralModel;
                         IStructModelGenerator generator = CreateStructModelGenerator(ServiceInputParam);
-                        // StartHostedModeler tests the same record again, so when the condition
-                        // above holds it returns without loading anything.
+                        // StartHostedModeler tests the same record again before loading it.
                         StartHostedModeler();
                         RegisterToolboxResolver(HostedContainer);
 

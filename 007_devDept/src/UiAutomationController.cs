@@ -63,10 +63,13 @@ internal sealed class UiAutomationController : IDisposable
 
 	private void ExecuteAction()
 	{
-		// The result of TryParse is ignored. Text that does not parse leaves actions at the
-		// default value 0 and runs whatever member that is, instead of reaching the default
-		// branch. Parsing is case-sensitive, and numeric text also parses.
-		Enum.TryParse<Actions>(lastValue, out Actions actions);
+		// Text that does not parse clears lastValue and throws, as the default branch does.
+		// Parsing is case-sensitive, and numeric text also parses.
+		if (!Enum.TryParse<Actions>(lastValue, out Actions actions))
+		{
+			lastValue = null;
+			throw new ArgumentOutOfRangeException();
+		}
 		switch (actions)
 		{
 		case Actions.GetDisplayMode:

@@ -38,7 +38,7 @@ using Singletons;
 
 namespace PrideZa.TeklaShared.TeklaToLORDEREL
 {
-	public class TeklaToLORDEREL
+	public partial class TeklaToLORDEREL
 	{
 		/// <summary>
 		/// The subtype values are defined by casting numbers that have no named member in the enum.

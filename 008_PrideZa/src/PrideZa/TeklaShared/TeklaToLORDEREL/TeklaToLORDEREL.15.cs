@@ -24,8 +24,8 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         {
             // Invariant culture keeps the key the same whatever the user's decimal separator is.
             string pointKey = string.Concat(
-                point1.X.ToString("", CultureInfo.InvariantCulture),
-                point1.Y.ToString("", CultureInfo.InvariantCulture),
+                point1.X.ToString("", CultureInfo.InvariantCulture), ";",
+                point1.Y.ToString("", CultureInfo.InvariantCulture), ";",
                 point1.Z.ToString("", CultureInfo.InvariantCulture));
 
             // The id is looked up from the key before the search, even when an existing point is
@@ -58,9 +58,9 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
         private Point3D FindExistingNode(Tekla.Structures.Geometry3d.Point point1, OpenModel openStructModel, int teklaTypePointID = 0)
         {
             // Uses exact equality with no tolerance, and returns null when nothing matches.
-            Point3D point = openStructModel.Points.Find(x => x.X == Math.Abs(point1.X) * PluginFormsLogic.ModelConvert.MillimeterToMeter
-                                           && x.Y == Math.Abs(point1.Y) * PluginFormsLogic.ModelConvert.MillimeterToMeter
-                                           && x.Z == Math.Abs(point1.Z) * PluginFormsLogic.ModelConvert.MillimeterToMeter);
+            Point3D point = openStructModel.Points.Find(x => x.X == point1.X * PluginFormsLogic.ModelConvert.MillimeterToMeter
+                                           && x.Y == point1.Y * PluginFormsLogic.ModelConvert.MillimeterToMeter
+                                           && x.Z == point1.Z * PluginFormsLogic.ModelConvert.MillimeterToMeter);
             if (point != null)
             {
                 return point;

@@ -60,10 +60,14 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             Vector3D p23 = cPoints[2] - cPoints[1];
             Vector3D p23n = Vector3D.CrossProduct(p12, p23);
             // If the first three points are collinear, the cross product is zero and cannot be
-            // normalized, so the second edge is used instead.
+            // normalized, so a direction perpendicular to the first edge is used instead.
             if (p23n.LengthSquared == 0)
             {
-                p23n = p23;
+                p23n = Vector3D.CrossProduct(p12, new Vector3D(0, 0, 1));
+                if (p23n.LengthSquared == 0)
+                {
+                    p23n = Vector3D.CrossProduct(p12, new Vector3D(0, 1, 0));
+                }
             }
             Vector3D normal = p23n * 0.001;
             normal.Normalize();
@@ -129,6 +133,13 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 lSegment.EndPoint = sPoint;
                 segments.Add(lSegment);
             }
+
+            LineSegment2D closingSegment = new LineSegment2D();
+            Point2D closingPoint = new Point2D();
+            closingPoint.X = var2d.X;
+            closingPoint.Y = var2d.Y;
+            closingSegment.EndPoint = closingPoint;
+            innerRegion.Outline.Segments.Add(closingSegment);
 
             return output;
         }

@@ -61,7 +61,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				if (InstanceHolder582.Invoke(segment) > 0.001 * SingletonHolder38.Call(SingletonHolder1154.Call(Sentinel109.Call(endPoint, startPoint))) &&
 				    StringEqualityChecker.Call(SentinelHolder130.Invoke(beam), ResourceStrings.Get(6025)))
 				{
-					SingletonHolder1183.Invoke(segment, InstanceHolder582.Invoke(segment) * 1.5);
+					SingletonHolder1183.Invoke(segment, InstanceHolder582.Invoke(segment));
 					double eccentricity = InstanceHolder582.Invoke(segment) - 0.001 * SingletonHolder38.Call(SingletonHolder1154.Call(Sentinel109.Call(endPoint, startPoint)));
 					Sentinel42.Invoke(element, eccentricity);
 					InstanceHolder090.Invoke(element, eccentricity / 2d);

@@ -55,8 +55,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 if (segment.Length > centerLineLength && memberBeam.Name == ResourceStrings.GetString(7124))
                 {
                     // For example, a reference length of 4.0 and a centre line of 3.0 give length
-                    // 6.0, extension 3.0, begin eccentricity 3.0 and end eccentricity 1.5.
-                    segment.Length = segment.Length * 1.5;
+                    // 4.0, extension 1.0, begin eccentricity 1.0 and end eccentricity 0.5.
                     double extension = segment.Length - centerLineLength;
                     element1D.EccentricityBeginX = extension;
                     element1D.EccentricityEndX = extension / 2d;

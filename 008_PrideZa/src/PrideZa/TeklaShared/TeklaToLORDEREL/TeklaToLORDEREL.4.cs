@@ -66,18 +66,21 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                     beam.LocalCoordinateSystem.Rotate(Math.PI, beam.LocalCoordinateSystem.AxisX);
                     var thickness = cs.Parameters.Find(MatchesName) as ParameterDouble;
                     // The offsets are in millimetres and become metres here, with the sign
-                    // reversed. For example, Dy = 150 gives -0.15 at both ends.
+                    // reversed. For example, Dy = 150 gives -0.15 at that end.
                     elevation.EccentricityBeginZ = -(teklaBeam.StartPointOffset.Dy * 0.001);
-                    elevation.EccentricityEndZ = -(teklaBeam.StartPointOffset.Dy * 0.001);
+                    elevation.EccentricityEndZ = -(teklaBeam.EndPointOffset.Dy * 0.001);
                     // Half of the Dz offset becomes the Y eccentricity. For example, Dz = 100
                     // gives -0.05.
                     elevation.EccentricityBeginY = -(teklaBeam.StartPointOffset.Dz * 0.001) / 2;
-                    elevation.EccentricityEndY = -(teklaBeam.StartPointOffset.Dz * 0.001) / 2;
-                    // Only a nonzero Dy moves the Z eccentricity by a further half of the matched
-                    // section parameter. With Dy = 150 and a value of 0.01, the result is -0.155.
+                    elevation.EccentricityEndY = -(teklaBeam.EndPointOffset.Dz * 0.001) / 2;
+                    // Only a nonzero Dy moves the Z eccentricity at that end by a further half of the
+                    // matched section parameter. With Dy = 150 and a value of 0.01, the result is -0.155.
                     if ((teklaBeam.StartPointOffset.Dy > 0 || teklaBeam.StartPointOffset.Dy < 0) && thickness != null)
                     {
                         elevation.EccentricityBeginZ = elevation.EccentricityBeginZ - thickness.Value / 2;
+                    }
+                    if ((teklaBeam.EndPointOffset.Dy > 0 || teklaBeam.EndPointOffset.Dy < 0) && thickness != null)
+                    {
                         elevation.EccentricityEndZ = elevation.EccentricityEndZ - thickness.Value / 2;
                     }
                 }

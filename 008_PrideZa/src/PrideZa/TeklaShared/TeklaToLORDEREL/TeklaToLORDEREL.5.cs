@@ -59,6 +59,10 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                         lastPlates[lastPlates.Count - 1].Id + 1 : 1;
                     PlateData element2 = AddPlate(openModel, plate, conDescriptor, ref lastplateGuid);
                     TeklaToOM.SetPlateForWeld(element2, value: true);
+                    if (beam1 == null)
+                    {
+                        continue;
+                    }
 
                     List<CutBeamByBeamData> cutBeamByBeamData = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
 

@@ -79,6 +79,10 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 
                         // Marks the plate as a notch plate.
                         plate.Notch = true;
+                        if (beamParent == null)
+                        {
+                            continue;
+                        }
 
                         // beam by beam data
                         var beamByBeams = openModel.Connections[openModel.Connections.Count - 1].CutBeamByBeams;
@@ -91,7 +95,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                         SyneLin.OpenModel.Connection.CutBeamByBeamData cutBeamByBeam = new SyneLin.OpenModel.Connection.CutBeamByBeamData();
                         cutBeamByBeam.BeamId = plate.Id;
                         // This branch is also reached when the reference beam was found but the
-                        // cut beam was not. If beamParent itself is null, this line throws.
+                        // cut beam was not; with no reference beam no cut is recorded above.
                         cutBeamByBeam.ReferenceBeamId = beamParent.Id;
                         cutBeamByBeam.CutAnyway = false;
                         cutBeamByBeam.CutMethod = SyneLin.OpenModel.Connection.CutMethod.BothPlanes;

@@ -91,10 +91,10 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 						density = 7850;
 
 						MatSteelEc2 steel = new MatSteelEc2();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
-						steel.fy40 = compression;
-						steel.fu40 = compressionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
+						steel.fy40 = compressionVeryThin;
+						steel.fu40 = compression;
 						steel.Density = density;
 						steel.DiagramType = SyneLin.OpenModel.Material.SteelDiagramType.Bilinear;
 						steel.ExplicitElasticDiagram = null;

@@ -118,7 +118,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				return listRebars;
 			}
 			CoordinateSystem coordinateSystem = rebar.GetCoordinateSystem();
-			global::Tekla.Structures.Geometry3d.Vector v = new Vector(coordinateSystem.Origin.X + coordinateSystem.AxisX.X, coordinateSystem.Origin.Y + coordinateSystem.AxisX.Y, coordinateSystem.Origin.Z + coordinateSystem.AxisX.Z);
+			global::Tekla.Structures.Geometry3d.Vector v = new Vector(coordinateSystem.AxisX.X, coordinateSystem.AxisX.Y, coordinateSystem.AxisX.Z);
 			for (int i = 0; i < rebarGeneral.Count; i++)
 			{
 				SyneLin.OpenModel.Model.RebarGeneral partRebar = rebarGeneral[i];
@@ -154,7 +154,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				return listRebars;
 			}
 			CoordinateSystem coordinateSystem = rebar.GetCoordinateSystem();
-			Vector zAxis = new Vector(coordinateSystem.Origin.X + coordinateSystem.AxisX.X, coordinateSystem.Origin.Y + coordinateSystem.AxisX.Y, coordinateSystem.Origin.Z + coordinateSystem.AxisX.Z);
+			Vector zAxis = new Vector(coordinateSystem.AxisX.X, coordinateSystem.AxisX.Y, coordinateSystem.AxisX.Z);
 
 			// Normal is the default whenever neither the catalog nor the orientation check assigns
 			// a type.

@@ -112,7 +112,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 if (Math.Abs(beamSegment.Offset) >= 1e-09)
                 {
                     System.Windows.Media.Media3D.Point3D pointIn3D = conDescriptor.Origin.Convert();
-                    System.Windows.Media.Media3D.Point3D globPoint = beamSegment.Offset * beamSegment.Direction * 0.001 + pointIn3D;
+                    System.Windows.Media.Media3D.Point3D globPoint = beamSegment.Offset * beamSegment.Direction + pointIn3D;
 
                     System.Windows.Media.Media3D.Point3D point3D = new System.Windows.Media.Media3D.Point3D();
                     point3D.X = globPoint.X * 0.001;

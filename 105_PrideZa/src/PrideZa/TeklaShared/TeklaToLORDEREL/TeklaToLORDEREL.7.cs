@@ -85,8 +85,9 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 			{
 				// cut plane at the offset end of the segment
 				Media3D.Point3D connectionPoint = TeklaExtensions.GetPoint3D(conncectionDescriptor.Point);
-				// The connection point is moved along the segment direction by Offset times 0.001.
-				Media3D.Point3D offsetPoint = Media3D.Vector3D.Add(Media3D.Vector3D.Multiply(Media3D.Vector3D.Multiply(segment.Offset, segment.Direction), 0.001), connectionPoint);
+				// The connection point is moved along the segment direction by Offset; the sum is
+				// scaled by 0.001 below.
+				Media3D.Point3D offsetPoint = Media3D.Vector3D.Add(Media3D.Vector3D.Multiply(segment.Offset, segment.Direction), connectionPoint);
 
 				Media3D.Point3D pointA = new Media3D.Point3D();
 				pointA.X = offsetPoint.X * 0.001;

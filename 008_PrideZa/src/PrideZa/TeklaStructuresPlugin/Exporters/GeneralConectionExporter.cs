@@ -57,7 +57,7 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
 			context.SetCurrentConnectionData(connectionData);
 			// Ids of beams that the connection data marks as already in the model, so their
 			// members only get the class name and are not inserted again.
-			var beams = connectionData.Beams.Where(b => b.IsInModel())?.Select(n => context.CurrentOpenModel.GetMember1DofId(UnMarkShiftedSystem.GetId(n.OriginalModelId)));
+			var beams = connectionData?.Beams.Where(b => b.IsInModel())?.Select(n => context.CurrentOpenModel.GetMember1DofId(UnMarkShiftedSystem.GetId(n.OriginalModelId)));
 			foreach (var member1D in connection.ConnectedMembers)
 			{
 				var objOfModel = context.CurrentOpenModel.GetMember1DofId(UnMarkShiftedSystem.GetId(member1D.MemberId));
@@ -172,7 +172,7 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
 
 		private void GetTeklaPlates(ConnectionData connectionData)
 		{
-			var plates = connectionData.Plates;
+			var plates = connectionData?.Plates;
 			for (var i = 0; i < plates?.Count; i++)
 			{
 				var plateData = plates[i];
@@ -218,7 +218,7 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
 
 		private void GetTeklaBoltGroups(ConnectionData connectionData)
 		{
-			var bGrid = connectionData.BoltGrids;
+			var bGrid = connectionData?.BoltGrids;
 
 			for (var i = 0; i < bGrid?.Count; i++)
 			{

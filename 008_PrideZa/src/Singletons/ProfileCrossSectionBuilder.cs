@@ -96,9 +96,9 @@ namespace Singletons
 				double fT2Val = DoubleConverter.FromMillimeters(flangeThickness2.Value);
 				double fW2Val = DoubleConverter.FromMillimeters(flangeWidth2.Value);
 				// The web depth passed is the total height minus both flange thicknesses, e.g. 500
-				// - 20 - 15 = 465 in millimetres before conversion; the wall thickness read above
-				// is not passed.
-				TemplateHelper.SetWeldedISection(cs, fW1Val, fW2Val, heightVal - fT1Val - fT2Val, 0.014, 0.014, 0.014);
+				// - 20 - 15 = 465 in millimetres before conversion; the wall thickness and both
+				// flange thicknesses read above are passed after it.
+				TemplateHelper.SetWeldedISection(cs, fW1Val, fW2Val, heightVal - fT1Val - fT2Val, wTVal, fT1Val, fT2Val);
 			}
 			else
 			{

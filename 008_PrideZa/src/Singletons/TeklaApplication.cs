@@ -147,15 +147,15 @@ internal class TeklaApplication : BimApiApplication
 						{
 							Identifier identifier2 = SignalEcho.InvokeStatic(SingletonHolder1274.Invoke(token));
 							return SignalCharlie.Invoke(AnchorIndia.InvokeStatic(), identifier2);
-						});
+						}).ToList();
 					}
-					// Objects without persistence yield null and are filtered out below, as are
-					// objects whose lookup throws.
-					return null;
+					// Objects without persistence yield an empty sequence, as do objects whose
+					// lookup throws.
+					return Enumerable.Empty<object>();
 				}
 				catch
 				{
-					return null;
+					return Enumerable.Empty<object>();
 				}
 			}).Where((object item) => item != null)
 				.ToArray());

@@ -16,7 +16,7 @@ namespace Licensing
 		private async void LoadConfiguration(object feature)
 		{
 			IRequestedFeature requestedFeature = feature as IRequestedFeature;
-			logger.Verbose("Product req {0} version {1}", requestedFeature.ProductRequirement, requestedFeature.VersionRequirement);
+			logger.Verbose("Product req {0} version {1}", requestedFeature?.ProductRequirement, requestedFeature?.VersionRequirement);
 			IConfigurationOptionsV2 result = null;
 			if (requestedFeature != null)
 			{

@@ -43,7 +43,7 @@ namespace Licensing
 					// current sign-in intact.
 					await SignOutAsyncTask();
 
-					// IsEnabled stays false when the seat path is skipped.
+					// IsEnabled is also restored after this block when the seat path is skipped.
 					IsEnabled = true;
 
 					SignInWindow signInWindow = parameter as SignInWindow;
@@ -56,6 +56,7 @@ namespace Licensing
 					CanSignIn = false;
 				}
 
+				IsEnabled = true;
 				Mouse.OverrideCursor = null;
 			}
 			catch (Exception ex)

@@ -258,11 +258,12 @@ namespace Licensing
             set
             {
                 // Change is notified only on a real visibility change. IsFeaturesVisible depends
-                // on this value but is not notified from here.
+                // on this value, so it is notified here too.
                 if (signedOutVisibility != value)
                 {
                     signedOutVisibility = value;
                     OnPropertyChanged(nameof(IsSignedOut));
+                    OnPropertyChanged(nameof(IsFeaturesVisible));
                 }
             }
         }

@@ -93,12 +93,12 @@ namespace SyneLin.DRDesign.Commands
 				return BuildSingleBarPolygon3D(hangingParam, anchorDirX, start);
 			}
 
-			// With tilt t and length L, a = L·sin t is the normal offset and b = L·cos t is the
-			// offset along the edge. With t = 0, a = 0 and b = L, so the anchor stays in the edge
-			// line.
-			var a = Math.Sin(hangingHeight) *
+			// With tilt t and length L, a = L·cos t is the normal offset and b = L·sin t is the
+			// offset along the edge. With t = 0, a = L and b = 0, so the legs run along the
+			// normal into the member.
+			var a = Math.Cos(hangingHeight) *
 			        hangingParam.AnchorLength;
-			var b = Math.Cos(hangingHeight) *
+			var b = Math.Sin(hangingHeight) *
 			        hangingParam.AnchorLength;
 			var h = hangingParam.MainBarOffset + b;
 

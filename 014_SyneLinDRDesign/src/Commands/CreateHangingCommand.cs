@@ -247,7 +247,7 @@ public sealed partial class CreateHangingCommand : DRDesignCommandBase
         {
             var modelGrp = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Model3DGroup>(anchorContext, null);
             var support = (model.DRModelFactory as IDRModelFactory3D).DoModelMethodIfIs<Support>(anchorContext, modelGrp);
-            (support as PointSupport3D).AnchorPoint = motScriptObjectFactory.CreatePoint3D(anchorLink.GetEndPoint().GetX(), anchorLink.GetEndPoint().GetX());
+            (support as PointSupport3D).AnchorPoint = motScriptObjectFactory.CreatePoint3D(anchorLink.GetEndPoint().GetX(), anchorLink.GetEndPoint().GetY());
             (support as PointSupport3D).Y = anchorLink.GetEndPoint();
             (support as PointSupport3D).SupportMarkAssignment = hangingParam.SupportMarkAssignment;
             (support as PointSupport3D).DiameterPattern = hangingParam.BarDiameter;

@@ -109,7 +109,7 @@ namespace SyneLin.DRDesign.Commands
       }
       else
       {
-        double minDistance = 0;
+        double minDistance = Double.PositiveInfinity;
         Model2DGroup nearestGroup = null;
         Point mdlResultPoint = new Point();
         foreach (Model2DGroup group in groups)
@@ -216,13 +216,14 @@ namespace SyneLin.DRDesign.Commands
       }
 
       Point loadTangent = new Point();
-      member = command.ImpulseGroup.GetAttribute<Member1DAttribute>();
+      member = command.ImpulseGroup?.GetAttribute<Member1DAttribute>();
       if (member != null)
       {
         member.CrossSection.GetTangentOnLocation(command.ImpulseDistance, out loadTangent);
       }
 
-      bool isConnectedToImpulseElement = member.CrossSection.GetDistanceToBaseContour(0, out Vector impulseGroupDist);
+      Vector impulseGroupDist = new Vector();
+      bool isConnectedToImpulseElement = member != null && member.CrossSection.GetDistanceToBaseContour(0, out impulseGroupDist);
 
       if (currentForce != null)
       {

@@ -88,10 +88,10 @@ namespace SyneLin.DRDesign.Commands
                                     mtrx_inv = Matrix.Multiply(mtrx_inv, mtrx);
                                     mtrx_inv.Invert();
 
-                                    // All loads sharing this Point object are summed, so several
-                                    // impulses at one node become a single resultant before it is
-                                    // split.
-                                    List<PointLoadImpulse2D> listAllLocal = loads.Where(a => a.Point == item.Point).ToList();
+                                    // All loads of this type sharing this Point object are summed,
+                                    // so several impulses at one node become a single resultant
+                                    // before it is split.
+                                    List<PointLoadImpulse2D> listAllLocal = loads.Where(a => a.Point == item.Point && a.LoadType == item.LoadType).ToList();
 
                                     LoadImpulse loadNew = new LoadImpulse();
                                     listAllLocal.ForEach(a =>
@@ -137,7 +137,7 @@ namespace SyneLin.DRDesign.Commands
                                                     // along the ray for each hit.
                                                     Matrix matrixInter = new Matrix();
                                                     matrixInter.Translate(-point.X, -point.Y);
-                                                    matrixInter.Rotate(-Vector.AngleBetween(new Vector(0.0, 1.0), vect));
+                                                    matrixInter.Rotate(-Vector.AngleBetween(new Vector(0.0, 1.0), r));
                                                     System.Windows.Point intersecPoint = new System.Windows.Point();
                                                     double? minDist = null;
 
@@ -146,7 +146,7 @@ namespace SyneLin.DRDesign.Commands
                                                         Point pointLocalProj = matrixInter.Transform(item1.Point);
                                                         var dist = pointLocalProj.Y;
                                                         
-                                                        if (!minDist.HasValue || IsEqual(dist, minDist.Value, 1e-10))
+                                                        if (!minDist.HasValue || dist < minDist.Value)
                                                         {
                                                             minDist = dist;
                                                             intersecPoint = item1.Point;
@@ -180,9 +180,8 @@ namespace SyneLin.DRDesign.Commands
                                             newLoad1.SymmetryCenter = item.SymmetryCenter;
                                             newLoad1.LoadImpulse = new LoadImpulse(vect.Y, 0.0, 0.0);
                                         }
-                                        // Every load at the point is queued for deletion,
-                                        // including loads of the other type that were summed
-                                        // together.
+                                        // Every load of this type at the point is queued for
+                                        // deletion.
                                         listNew.AddRange(listAllLocal);
                                     }
                                     if (item.LoadType == LoadType.Moment)

@@ -140,7 +140,7 @@ namespace SyneLin.DRDesign.Commands
 				pointLoadImpulse2D.Direction = LoadDirection.Local;
 				pointLoadImpulse2D.Type = LoadType.Force;
 				pointLoadImpulse2D.CSGuid = forceParamDesign.NodeId;
-				pointLoadImpulse2D.Impulse = new LoadImpulse(0.0, v.X, 0.0);
+				pointLoadImpulse2D.Impulse = new LoadImpulse(v.X, 0.0, 0.0);
 			}
 			if (!MathTolerance.AreAlmostEqual(v.Y, 0.001))
 			{
@@ -160,7 +160,7 @@ namespace SyneLin.DRDesign.Commands
 				pointLoadImpulse2D2.Direction = LoadDirection.Local;
 				pointLoadImpulse2D2.Type = LoadType.Force;
 				pointLoadImpulse2D2.CSGuid = forceParamDesign.NodeId;
-				pointLoadImpulse2D2.Impulse = new LoadImpulse(v.Y, 0.0, 0.0);
+				pointLoadImpulse2D2.Impulse = new LoadImpulse(0.0, v.Y, 0.0);
 			}
 			// The moment is not rotated. Mz about the out-of-plane axis is the same in local and
 			// global axes.

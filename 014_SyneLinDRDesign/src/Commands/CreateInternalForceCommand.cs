@@ -58,9 +58,9 @@ namespace SyneLin.DRDesign.Commands
                         InternalForce internalForce = CalculateInternalForce(lDesignModel, pointsInternalForce, first, lLoadImpulses, init_forces_map);
                         ModelBase memberModel = selector.Group.Models.FirstOrDefault();
                         int finalForceId = -1;
-                        // Only the first stored force whose block is this selector's group is
-                        // compared, even when the group holds forces at several positions.
-                        var findForce = init_forces_map.FirstOrDefault(f => f.Block == selector.Group);
+                        // The stored force whose block, position and contour side match this
+                        // selector is compared.
+                        var findForce = init_forces_map.FirstOrDefault(f => f.Block == selector.Group && f.X.EqualWithDelta(selector.X, 1e-10) && f.PosType == selector.PosType);
 
                         if (findForce != null)
                         {
@@ -96,7 +96,7 @@ namespace SyneLin.DRDesign.Commands
                                 }
                                 GLConverter converter = GLConverter.Instance;
                                 string message = string.Format(LangItems.TextMessage_WrongForceAppliedToModel.Text(),
-                                    memberModel.Name,
+                                    memberModel != null ? memberModel.Name : string.Empty,
                                     converter.Convert(selector.X, typeof(double), null, Thread.CurrentThread.CurrentCulture),
                                     converter.Convert(selector.X, typeof(double), LangItems.TextMessage_WrongForceAppliedToModel, Thread.CurrentThread.CurrentCulture)
                                     );

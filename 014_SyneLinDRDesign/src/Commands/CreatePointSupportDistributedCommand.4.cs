@@ -105,7 +105,7 @@ namespace SyneLin.DRDesign.Commands
                 foreach (var point in polygon)
                 {
                     var newPoint = rotateCS.Transform(point);
-                    var distance = newPoint.Y - translation.Y;
+                    var distance = Math.Abs(newPoint.Y - translation.Y);
                     if (!distance.IsZero(0.0001)) depth = Math.Min(depth, distance);
                 }
             }
@@ -187,7 +187,7 @@ namespace SyneLin.DRDesign.Commands
                         // As with depth, the nearest non-zero vertex offset beyond the far edge
                         // caps halfWidth.
                         var newPoint = rotateCS.Transform(point);
-                        var distance = newPoint.Y - translation.Y;
+                        var distance = Math.Abs(newPoint.Y - translation.Y);
                         if (!distance.IsZero(0.0001)) halfWidth = Math.Min(halfWidth, distance);
                     }
                 }

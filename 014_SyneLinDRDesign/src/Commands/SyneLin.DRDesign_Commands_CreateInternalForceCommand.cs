@@ -49,8 +49,8 @@ namespace SyneLin.DRDesign.Commands
             Origin = ItemOrigin.Input
           });
       }
-      // Both ends are tagged Center, so the pruning in ArrangeForces keeps only the one at 0.0
-      // unless a lower Center exists.
+      // The start is tagged Center and the end is tagged End, so the pruning in ArrangeForces keeps
+      // both unless a lower Center or a higher End exists.
       foreach (Model2DGroup beam in beams)
       {
         Member1DAttribute attribute = beam.GetAttribute<Member1DAttribute>();
@@ -67,7 +67,7 @@ namespace SyneLin.DRDesign.Commands
           {
             Member2D = beam,
             PosMember1D = attribute.Member2D2.Length,
-            PosType = InternalForcesPosType.Center,
+            PosType = InternalForcesPosType.End,
             Origin = ItemOrigin.Input
           });
         }

@@ -26,7 +26,7 @@ namespace SyneLin.DRDesign
             if (distributedPointSupport2Ds == null || distributedPointSupport2Ds.Count() < 1)
                 ids = partiallyLoadedArea2D.Select(x => x.Id);
             else
-                ids = distributedPointSupport2Ds.Select(x => x.Id).Concat(partiallyLoadedArea2D.Select(x => x.Id));
+                ids = distributedPointSupport2Ds.Select(x => x.Member.Id).Concat(partiallyLoadedArea2D.Select(x => x.Id));
 
             // Ids are looked up again below. A support is matched by its member's id, so a
             // partially loaded area that has a warping support is handled as that support.

@@ -33,12 +33,11 @@ namespace SyneLin.DRDesign
             List<PostTendon2D> postTendon2Ds = drmodel.CalculationCases.OfType<ICalcCase2D>().SelectMany(x => x.Tendons).OfType<PostTendon2D>().ToList();
 
             // Если в расчетной модели нет объектов в этих категориях, то необходимые проверки и обработку запускать не стоит, так как разруливать нечего
-            if ((distPointSupports == null || distPointSupports.Count <= 1) && 
-                (partiallyLoadedAreas2d == null || partiallyLoadedAreas2d.Count <= 1) && 
+            if ((distPointSupports?.Count ?? 0) + (partiallyLoadedAreas2d?.Count ?? 0) <= 1 && 
                 (postTendon2Ds == null || postTendon2Ds.Count() < 1))
             {
-                // The check continues only if there are at least two supports, at least two loaded
-                // areas, or any tendon. Supports with zero stiffness were already filtered out
+                // The check continues only if there are at least two supports and loaded areas
+                // together, or any tendon. Supports with zero stiffness were already filtered out
                 // above.
                 return true;
             }
@@ -169,6 +168,7 @@ namespace SyneLin.DRDesign
 
                     // This is reference equality between ClipItem instances.
                     if (basePolygon == currentPolygon) continue;
+                    if (basePolygon.Source == currentPolygon.Source) continue;
 
                     // Пересечение двух кабелей проверяется, только если они встречаются в одном расчетном случае
                     if (basePolygon.Source is Tendon2D && currentPolygon.Source is Tendon2D &&

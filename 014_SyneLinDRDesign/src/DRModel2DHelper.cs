@@ -32,6 +32,11 @@ namespace SyneLin.DRDesign
                 var li = new IntersectionLocator2D();
                 foreach (var item in segments)
                 {
+                    if (item.Const2 == null || item.Const2.Segments.Count == 0)
+                    {
+                        continue;
+                    }
+
                     // Point supports and point load impulses are flagged when their distance to
                     // the cut line equals this value within eps. For example, a Const2 length of 2
                     // gives 3.

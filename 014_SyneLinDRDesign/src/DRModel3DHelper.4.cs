@@ -12,9 +12,9 @@ namespace SyneLin.DRDesign
             var listD = model?.Supports?.OfType<DistributedPointSupport2D>()?.Where(x => x.IsValid)?.ToList();
             var listP = model?.Members?.OfType<PartiallyLoadedArea2D>()?.ToList();
             var listT = model?.Tendons?.OfType<PostTendon2D>()?.ToList();
-            // Returns early when there is at most one valid distributed support, at most one
-            // partially loaded area and no post-tensioned tendon.
-            if ((listD == null || listD?.Count <= 1) && (listP == null || listP?.Count <= 1) && (listT == null || listT?.Count < 1))
+            // Returns early when there is at most one valid distributed support and partially
+            // loaded area in total and no post-tensioned tendon.
+            if ((listD?.Count ?? 0) + (listP?.Count ?? 0) <= 1 && (listT == null || listT?.Count < 1))
                 return true;
             // Ids are gathered in order: valid distributed supports, then partially loaded areas,
             // then tendons. An empty or null source is skipped, not concatenated.

@@ -128,7 +128,7 @@ namespace  SyneLin.DRDesign
             int a = 0;
             foreach (var s in segs)
             {
-                if (Utils.IsPointInRegionWindingNumber(uAsix.Outline, s.EndPoint, ref a, 1e-4))
+                if (!Utils.IsPointInRegionWindingNumber(uAsix.Outline, s.EndPoint, ref a, 1e-4))
                     return false;
             }
 

@@ -17,10 +17,10 @@ namespace SyneLin.DRDesign
             // Only segments with a positive opening or hanger ratio count as section cut lines to
             // check.
             var segments = model.Model.Lines.OfType<SegmentLine2D>().Where(s => s.RatioOfOpenningHangerWidthToWallThickness > 0 || s.RatioOfOpenningHangerWallHeightToWallHeight > 0);
-            // With no such segment the method returns here, so the trimmed-edge check further down
-            // also never runs.
+            // With no such segment the section checks below are skipped, but the trimmed-edge
+            // check further down still runs.
             if (segments == null || !segments.Any())
-                return;
+                segments = Enumerable.Empty<SegmentLine2D>();
 
             // Absolute tolerance passed to every IsInRange comparison against the reference
             // distance.
@@ -115,7 +115,7 @@ namespace SyneLin.DRDesign
                                 }
                             }
 
-                            var lines = model.Model.ModelBase.OfType<LineSupport2D>().ToList();
+                            var lines = model.Model.ModelBase.OfType<LineSupport2D>().Where(s => s.GetSupportPar() != null).ToList();
                             foreach (var line in lines)
                             {
                                 var r = new Region2D();
@@ -143,7 +143,7 @@ namespace SyneLin.DRDesign
                 }
             }
 
-            // This pass only runs when at least one cut line was found above.
+            // This pass runs whether or not any cut line was found above.
             var memberGroups = model.Model.Model2DGroups.Where(g => g.GetAttributesOfType<IMember1DParam>().Any());
             foreach (var memberGroup in memberGroups)
             {

@@ -105,7 +105,7 @@ namespace SyneLin.DRDesign
                     IRegion2D offsetRegion = ExtractRegionPart(seed, offset);
                     IRegion2D offsetRegion2 = ExtractRegionPart(other, offset);
                     merger.AddRegion(offsetRegion.ConvertToPolyLine2D(), offsetRegion2);
-                    if (!merger.GetResult().Any())
+                    if (merger.GetResult().Any())
                     {
                         var f = merger.GetResult();
                         if (f != null)

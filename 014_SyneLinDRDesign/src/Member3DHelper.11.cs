@@ -52,9 +52,8 @@ namespace SyneLin.DRDesign
                     matArgs.SigmaConcLimitAn, matArgs.SigmaConcLimitYoung,
                     matArgs.StressPointsCount);
             }
-            // epsC1 is picked from the diagram type given in matArgs, before any automatic
-            // override. With avtoDiagram set, the final type can differ from the one epsC1 was
-            // chosen for.
+            // epsC1 is picked from the diagram type given in matArgs, and picked again when
+            // avtoDiagram overrides the type, so it always matches the final type.
             var epsC1 = matArgs.DiagramType == ConcDiagramType.Bilinear ? matArgs.EpsC1Bilinear : matArgs.EpsC1Parabolic;
             var epsCu1 = matArgs.EpsCu1;
             var diagramType = matArgs.DiagramType;
@@ -63,6 +62,7 @@ namespace SyneLin.DRDesign
             if (avtoDiagram)
             {
                 diagramType = GetConcreteDiagramType(concreteMat);
+                epsC1 = diagramType == ConcDiagramType.Bilinear ? matArgs.EpsC1Bilinear : matArgs.EpsC1Parabolic;
             }
 
             return CreateUlsDiagram(context, model, concreteMat, combinationType, diagramType,
@@ -150,23 +150,17 @@ namespace SyneLin.DRDesign
 
             if (!DoubleUtil.IsZero(strainConcCompression))
             {
-                if (DoubleUtil.AreCloseTol(strainConcCompression, 0, 1e-3))
-                {
-                    materialDiagram.StrainConcCompression = strainConcCompression;
-                }
+                materialDiagram.StrainConcCompression = strainConcCompression;
             }
 
-            if (!DoubleUtil.IsZero(strainConcCompressionInflection) && DoubleUtil.AreCloseTol(strainConcCompressionInflection, 0, 1e-3))
+            if (!DoubleUtil.IsZero(strainConcCompressionInflection))
             {
                 materialDiagram.StrainConcCompressionInflection = strainConcCompressionInflection;
             }
 
             if (!DoubleUtil.IsZero(strainConcCompressionPeakParabola))
             {
-                if (DoubleUtil.AreCloseTol(strainConcCompressionPeakParabola, 0, 1e-3))
-                {
-                    materialDiagram.StrainConcCompressionPeakParabola = strainConcCompressionPeakParabola;
-                }
+                materialDiagram.StrainConcCompressionPeakParabola = strainConcCompressionPeakParabola;
             }
 
             materialDiagram.TensileCurve = tenzCurve;
@@ -186,23 +180,17 @@ namespace SyneLin.DRDesign
 
             if (!DoubleUtil.IsZero(sigmaConcTension))
             {
-                if (DoubleUtil.AreCloseTol(sigmaConcTension, 0, 1e-8))
-                {
-                    materialDiagram.ConcreteSlsTensileStress = sigmaConcTension;
-                }
+                materialDiagram.ConcreteSlsTensileStress = sigmaConcTension;
             }
 
-            if (!DoubleUtil.IsZero(sigmaConcLimitAn) && DoubleUtil.AreCloseTol(sigmaConcLimitAn, 0, 1e-8))
+            if (!DoubleUtil.IsZero(sigmaConcLimitAn))
             {
                 materialDiagram.ConcreteSlsStress = sigmaConcLimitAn;
             }
 
             if (!DoubleUtil.IsZero(sigmaConcLimitYoung))
             {
-                if (DoubleUtil.AreCloseTol(sigmaConcLimitYoung, 0, 1e-8))
-                {
-                    materialDiagram.ConcreteSlsStressYoungsModulus = sigmaConcLimitYoung;
-                }
+                materialDiagram.ConcreteSlsStressYoungsModulus = sigmaConcLimitYoung;
             }
 
             return materialDiagram;
@@ -251,11 +239,11 @@ namespace SyneLin.DRDesign
                 materialDiagram.FcCalcDesign = material.CompressiveStrength * phi;
             }
 
-            if (!DoubleUtil.IsZero(sigmaConcLimitAn) && DoubleUtil.AreCloseTol(sigmaConcLimitAn, 0, 1e-8))
+            if (!DoubleUtil.IsZero(sigmaConcLimitAn))
             {
                 materialDiagram.ConcreteSlsStress = sigmaConcLimitAn;
             }
-            if (!DoubleUtil.IsZero(sigmaConcLimitYoung) && DoubleUtil.AreCloseTol(sigmaConcLimitYoung, 0, 1e-8))
+            if (!DoubleUtil.IsZero(sigmaConcLimitYoung))
             {
                 materialDiagram.ConcreteSlsStressYoungsModulus = sigmaConcLimitYoung;
             }

@@ -239,9 +239,20 @@ namespace SyneLin.DRDesign
                         }
                     }
                     // This runs for every solid that is not enclosed, whether or not it was cut.
-                    // Pieces after the first are dropped here, and no extra solids are built for
-                    // them.
+                    // Each piece after the first is built as a separate solid, and its meshes are
+                    // added to the original solid.
                     RefreshSweptSolid(solid);
+                    if (listIRegion2D != null)
+                    {
+                        foreach (IRegion2D nextPiece in listIRegion2D.Skip(1))
+                        {
+                            Region2D pieceRegion = new Region2D(nextPiece.Outline);
+                            pieceRegion.InnerBoundaries = new List<IPolyLine2D>(nextPiece.InnerBoundaries);
+                            SweptSolid3DConstant pieceSolid = BuildSweptSolid3D(scriptExecutionContext, model, solid, pieceRegion, solid.IsVoid);
+                            solid.AddMeshes(CreateSweptSolidMeshes(pieceSolid));
+                            solid.Tessellate(0.001, 5d);
+                        }
+                    }
                     continue;
                 }
                 Model3DGroup memberPartPresent = model.Get3DMember().GetModel3DGroup().FirstOrDefault(loopState.HasSweptSolidGroupChild);

@@ -73,9 +73,9 @@ namespace SyneLin.DRDesign
                 {
                     cross.Normalize();
                     // This probes 1e-3 along the bisector. The vertex is kept only when the probe
-                    // lies outside the region.
+                    // lies inside the region.
                     var pp = (Point)s.EndPoint + (eps * cross);
-                    if (!region.PointInsideEx(pp))
+                    if (region.PointInsideEx(pp))
                     {
                         // The index is that of the segment starting at the vertex, wrapping the
                         // last one to 0.

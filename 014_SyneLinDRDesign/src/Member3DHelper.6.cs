@@ -55,7 +55,7 @@ namespace SyneLin.DRDesign
                     var outlinePoint = new System.Windows.Point();
                     if (outlinePointIndex >= 0)
                     {
-                        outlinePoint = outline.Transform(ref rotationMatrix).GetPoints().GetPoint(outlinePointIndex, rotationMatrix);
+                        outlinePoint = outline.GetPoints().GetPoint(outlinePointIndex, rotationMatrix);
                     }
 
                     // The anchor is the member centre-line point minus the outline point after

@@ -127,12 +127,12 @@ namespace SyneLin.DRDesign
 					if (GeomOperation.IsGreater(param.OffsetDown, 0, 0.0001))
 					{
 						path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Offset + param.OffsetWidth, param.BottomLevel + param.OffsetDown)));
-						path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width - param.Offset - param.OffsetWidth, param.OffsetDown)));
+						path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width - param.Offset - param.OffsetWidth, param.BottomLevel + param.OffsetDown)));
 					}
-					path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width - param.Offset, 0)));
+					path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width - param.Offset, param.BottomLevel)));
 				}
 
-				path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width, 0)));
+				path.Segments.Add(new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width, param.BottomLevel)));
 
 				LineSegment2D lsAxis = new LineSegment2D(new Point(param.Depth + param.Thickness + param.Width + param.Thickness, 0));
 				path.Segments.Add(lsAxis);

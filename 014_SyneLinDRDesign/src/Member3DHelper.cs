@@ -52,7 +52,7 @@ namespace SyneLin.DRDesign
 			{
 				return false;
 			}
-			int pointCount = polyLine.PointCount;
+			int pointCount = polyLine.Count();
 			for (int i = 0; i < pointCount; i++)
 			{
 				IPoint3D point3D = polyLine.ElementAt(i).StartPoint;

@@ -147,9 +147,10 @@ namespace SyneLin.DRDesign {
 			{
 				return -1;
 			}
-			else if(polylinesFromCache.Count == 1)
+			else if(polylinesFromCache.Count == 1 &&
+				Member3DHelper.IsSamePolyLine(Member3DHelper.ToPolyLine2D(polylinesFromCache[0]), targetPolyline, 1e-6))
 			{
-                // A single cached line is returned without comparing it to the target at all.
+                // A single cached line that equals the target is returned directly.
                 return 0;
 			}
 

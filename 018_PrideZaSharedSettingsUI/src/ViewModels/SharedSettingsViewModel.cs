@@ -195,6 +195,10 @@ public partial class SharedSettingsViewModel : ObservableRecipient
 					// very first code selection no material is set yet, so no tree is built here.
 					SelectedSubcodeOption = SubcodeOptions.First();
 				}
+				else
+				{
+					SelectedSubcodeOption = null;
+				}
 
 				// The view model comes from the subcode when the picker is shown, and from the
 				// code otherwise.
@@ -202,6 +206,12 @@ public partial class SharedSettingsViewModel : ObservableRecipient
 				// The material goes back to the first option, usually "All". Its setter rebuilds
 				// the tree only if the value actually changes and a subcode is selected.
 				SelectedMaterialOption = MaterialOptions.First();
+
+				// Without a subcode the setters above do not rebuild the tree, so it is built here.
+				if (!IsSubcodeOptionVisible)
+				{
+					Tree = menuOptionsService.GetTreeSections(selectedSubcodeOption, selectedCodeOption, selectedApplicationOption, selectedMaterialOption);
+				}
 
 				// The old section name may not exist in the new tree, so it is cleared while the
 				// search phrase is kept.

@@ -24,31 +24,35 @@ namespace DRDModeler.DRDPlugIn.Services
             try
             {
                 int newId = -1;
-                // Page creation and registration of the drawing sub item run together in one
-                // SetServerDesignTemplate call.
+                // With a pattern, page creation and registration of the drawing sub item run
+                // together in one SetServerDesignTemplate call; without one, both run in the
+                // library window callback.
                 drdEditor.SetServerDesignTemplate(() =>
                 {
                     // A patternId of -1 means no pattern; any other id that ActivePage does not
                     // resolve to a CalcCaseDataWr also falls through to the library path with a
                     // null pattern.
                     CalcCaseDataWr pattern = patternId == -1 ? null : drdEditor.Data.ActivePage(start: patternId) as CalcCaseDataWr;
+                    Action registerSubItem = () =>
+                    {
+                        Guid typeId = DRDTypeIds.DataLoadCaseItemGuid;
+                        // The drawing sub item is keyed by the id of the last entry in Data.values,
+                        // not by newId; this matches the new load case only while AddPage appends to
+                        // the end.
+                        int lastId = drdEditor.Data.values.Last().Id;
+                        drawingSetup.AddPageSubItem(DRDModeler.ObjectTypes.TemplateFactory.CreateInstanceTemplate(typeId, lastId.ToString()));
+                    };
                     if (pattern != null)
                     {
                         newId = drdEditor.AddPage(pattern, null);
+                        registerSubItem();
                     }
                     else
                     {
                         // Without a pattern the page is created inside the library window
                         // callback, so newId stays -1 until that callback runs.
-                        libraryService.AddObjectToLibraryWin(DRDesignCmdTypes.CreateLoadCaseCommandGuid, MemoryInfo.ListBuilder(79723), d => newId = drdEditor.AddPage(pattern, d));
+                        libraryService.AddObjectToLibraryWin(DRDesignCmdTypes.CreateLoadCaseCommandGuid, MemoryInfo.ListBuilder(79723), d => { newId = drdEditor.AddPage(pattern, d); registerSubItem(); });
                     }
-
-                    Guid typeId = DRDTypeIds.DataLoadCaseItemGuid;
-                    // The drawing sub item is keyed by the id of the last entry in Data.values,
-                    // not by newId; this matches the new load case only while AddPage appends to
-                    // the end.
-                    int lastId = drdEditor.Data.values.Last().Id;
-                    drawingSetup.AddPageSubItem(DRDModeler.ObjectTypes.TemplateFactory.CreateInstanceTemplate(typeId, lastId.ToString()));
                 });
             }
             catch (Exception ex)
@@ -195,26 +199,27 @@ namespace DRDModeler.DRDPlugIn.Services
             drdEditor.SetServerDesignTemplate(() =>
             {
                 CalcCaseDataWr pattern = patternId == -1 ? null : drdEditor.Data.ActivePage(start: patternId) as CalcCaseDataWr;
+                Action registerSubItems = () =>
+                {
+                    // The ULS/SLS choice and lastId both read the last entry of Data.values, so they
+                    // assume the page just added is appended at the end.
+                    Guid typeId = CombinationTypeSelection(drdEditor.Data.values.Last()) ? DRDTypeIds.DataULSCombinationItemGuid : DRDTypeIds.DataSLSCombinationItemGuid;
+                    int lastId = drdEditor.Data.values.Last().Id;
+                    drawingSetup.AddPageSubItem(DRDModeler.ObjectTypes.TemplateFactory.CreateInstanceTemplate(typeId, lastId.ToString()));
+                    // newId holds the id returned by the page creation that ran just before.
+                    drawingSetup.AddPageSubItemServer(newId);
+                };
                 if (pattern != null)
                 {
                     newId = drdEditor.AddCalculationPage(pattern, null);
+                    registerSubItems();
                 }
                 else
                 {
                     libraryService.AddObjectToLibraryWin(DRDesignCmdTypes.CreateCombinationCommandGuid,
                         MemoryInfo.ListBuilder(79752),
-                        d => newId = drdEditor.AddCalculationPage(pattern, d));
+                        d => { newId = drdEditor.AddCalculationPage(pattern, d); registerSubItems(); });
                 }
-
-                // The ULS/SLS choice and lastId both read the last entry of Data.values, so they
-                // assume the page added above is appended at the end; if the library window is
-                // cancelled, this tags whatever entry was last before.
-                Guid typeId = CombinationTypeSelection(drdEditor.Data.values.Last()) ? DRDTypeIds.DataULSCombinationItemGuid : DRDTypeIds.DataSLSCombinationItemGuid;
-                int lastId = drdEditor.Data.values.Last().Id;
-                drawingSetup.AddPageSubItem(DRDModeler.ObjectTypes.TemplateFactory.CreateInstanceTemplate(typeId, lastId.ToString()));
-                // newId is still -1 here when the pattern path is skipped and the library callback
-                // has not run, so -1 can be passed on.
-                drawingSetup.AddPageSubItemServer(newId);
             });
         }
 
@@ -231,7 +236,7 @@ namespace DRDModeler.DRDPlugIn.Services
                 {
                     // Only the first LoadCaseWr child that has a pattern creates a drawing; the
                     // method returns right after it.
-                    if (childs is LoadCaseWr && (childs as LoadCaseWr).pattern != null)
+                    if (childs is LoadCaseWr && (childs as LoadCaseWr).pattern != null && (childObject as CalcCaseDataWr).pattern != null)
                     {
                         var name = (childObject as CalcCaseDataWr).pattern.name;
                         // The drawing key is the parent pattern name, " - ", and the child's
@@ -245,8 +250,8 @@ namespace DRDModeler.DRDPlugIn.Services
                 }
             }
 
-            // This is reached when the object is not a CalcCaseDataWr or none of its children is a
-            // LoadCaseWr with a pattern.
+            // This is reached when the object is not a CalcCaseDataWr, has no pattern, or none of
+            // its children is a LoadCaseWr with a pattern.
             return false;
         }
 

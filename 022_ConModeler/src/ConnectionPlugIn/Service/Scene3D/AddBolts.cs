@@ -142,6 +142,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 							if (block != null)
 							{
 								target.AddDataElement(block);
+								cache.Add(block);
 							}
 						}
 					}

@@ -187,11 +187,14 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                         }
                     }
                     // Tongue fasteners include the grid start, unlike the inserted plate row.
-                    var tongeXGap = GetDimensionLinePointsFromBegin(false, fastenerGridTonguePlateRight.LCS, fasTonguePlate);
-                    var tongueTExt = tongeXGap.ToList();
-                    if (tongueTExt.Count > 0)
+                    if (fastenerGridTonguePlateRight is not null)
                     {
-                        dimsAll.AddRange(tongueTExt);
+                        var tongeXGap = GetDimensionLinePointsFromBegin(false, fastenerGridTonguePlateRight.LCS, fasTonguePlate);
+                        var tongueTExt = tongeXGap.ToList();
+                        if (tongueTExt.Count > 0)
+                        {
+                            dimsAll.AddRange(tongueTExt);
+                        }
                     }
                 }
 
@@ -237,7 +240,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
                 loc4.Y -= width * 0.5;
                 sr2 = pltTongue.LCS.TransformToGCS(loc4);
 
-                if (fasTonguePlate is not null && grds is not null)
+                if (fasTonguePlate is not null && grds is not null && fastenerGridTonguePlateRight is not null)
                 {
                     // Transverse tongue fasteners followed by both edges form one row. The two
                     // edges alone are added again as an overall width row.

@@ -84,7 +84,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 					List<IPoint3D> list5 = new List<IPoint3D>();
 					IPoint3D point5 = plate.LCS.TransformToLCS((IPoint3D)new Point3D(point3D2));
 					point5.X += num * opening.OffsetX;
-					point5.Y += num * opening.OffsetY;
+					point5.Y += opening.OffsetY;
 					IPoint3D point6 = plate.LCS.TransformToGCS(point5);
 					IMatrix44 matrix = new Matrix44(plate.LCS);
 					matrix.Origin = point6;
@@ -242,7 +242,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 					{
 						List<IPoint3D> list15 = new List<IPoint3D>();
 						IPoint3D point22 = plate.LCS.TransformToLCS((IPoint3D)new Point3D(point3D2));
-						point22.X += opening.OffsetX;
+						point22.X += num * opening.OffsetX;
 						point22.Y += opening.OffsetY;
 						IPoint3D point23 = plate.LCS.TransformToGCS(point22);
 						IMatrix44 matrix2 = new Matrix44(plate.LCS);
@@ -355,7 +355,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Scene3D
 				GeomOperation.ConvertPolylineToPointList(((IPlate)item26).Geometry.Outline, list20, true, 15.0);
 			}
 			IPoint3D point31 = plate.LCS.TransformToLCS((IPoint3D)new Point3D(point3D2));
-			point31.X += opening.OffsetX;
+			point31.X += num * opening.OffsetX;
 			point31.Y += opening.OffsetY;
 			// Resetting Z puts the opening centre on the plate LCS XY plane before the width is
 			// centred on it.

@@ -448,7 +448,7 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 							{
 								try
 								{
-									Expression expr = GetExpressionInstance(param.Value.ToString(), connectionData.Parameters, parameter, param, desc);
+									Expression expr = GetExpressionInstance(param.Value.ToString(), connectionData.Parameters, parameter, param, desc, conItemModel);
 									var expr_result = expr.Evaluate();
 									continue;
 								}
@@ -487,7 +487,8 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 									if (Int32.TryParse(desc.PropertyId, NumberStyles.Any, CultureInfo.InvariantCulture, out opPropId))
 									{
 										resultStatus = SetParamValue(libItemData, param, opPropId, designCode,
-											connectionData, parameter, conItemModel);
+											connectionData, parameter, conItemModel,
+											parameter.LibCommandFactory.CreateType(opCommandData.CommandId).CreateDefine().Define);
 									}
 									else
 									{
@@ -1795,11 +1796,11 @@ namespace ConModeler.ConnectionPlugIn.Service.Tools
 					/*Orthogonal*/
 					if (colSymmetry)
 					{
-						boltParam.RowsSymmetry = Symmetry.Double;
+						boltParam.ColsSymmetry = Symmetry.Double;
 					}
 					else
 					{
-						boltParam.RowsSymmetry = Symmetry.None;
+						boltParam.ColsSymmetry = Symmetry.None;
 					}
 
 					boltParam.ShearInThread = true;                //Shear plane in threads

@@ -76,11 +76,11 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
             // in both branches, so the flag changes only the text, not the number.
             if (ctx.FcrStandOffFstEq)
             {
-                formulasBlock.AddNewExplanation($"F_{{cr}} = {S.ToStr(0.685, true)} ^{{\\frac{{F_y}}{{F_e}}}} \\cdot F_y =",
+                formulasBlock.AddNewExplanation($"F_{{cr}} = {S.ToStr(0.658, true)} ^{{\\frac{{F_y}}{{F_e}}}} \\cdot F_y =",
                     S.ToStr(ctx.Fcr, ConverterType.Stress), $"{S.StressUnitStr}", Resources.Explanations.Fcr);
             }
             else
-                formulasBlock.AddNewExplanation($"F_{{cr}} = {S.ToStr(0.877, true)} \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), $"{S.StressUnitStr}",
+                formulasBlock.AddNewExplanation($"F_{{cr}} = {S.ToStr(0.877, true)} \\cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.Stress), $"{S.StressUnitStr}",
                     Resources.Explanations.Fcr);
 
           // F_e is printed with an effective length of 2·l, which matches L_c below; l is taken

@@ -87,5 +87,14 @@ namespace Tests.Report
             Assert.Contains("N = [-10]\\)<br/>NfStandoff", compression);
             Assert.Contains("\\)<br/>compRes", compression);
         }
+
+        // under compression the LRFD interaction shows the compression resistance as P_n
+        [Fact]
+        public void LrfdInteractionShowsTheResistanceOfTheForceSense()
+        {
+            var anchor = new BoltCheckResData { BoltTensionForce = -10, CompressionResistance = 30, BoltTensionResistance = 60 };
+
+            Assert.Contains("P_n = [30]\\)<br/>compRes", new StandOffAnchorFormulasLRFD(S).GetStandoffSteelLinearInteractionFormula(anchor, S));
+        }
     }
 }

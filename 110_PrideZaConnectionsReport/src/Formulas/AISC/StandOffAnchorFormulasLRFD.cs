@@ -207,7 +207,7 @@ namespace PrideZa.Connections.Report.Formulas.AISC
                 null);
             formulasBlock.NewPlainHtml(this.ctx.GetString("Where"), false, EquationPart.Equation, "span");
             formulasBlock.AddNewExplanation("N =", S.ToStr(ctx.BoltTensionForce, ConverterType.Force), S.ForceUnitStr, numArg1, false, true);
-            formulasBlock.AddNewExplanation("P_n =", S.ToStr(ctx.BoltTensionResistance, ConverterType.Force), S.ForceUnitStr, denArg1, false, true);
+            formulasBlock.AddNewExplanation("P_n =", S.ToStr(ctx.BoltTensionForce > 0 ? ctx.BoltTensionResistance : ctx.CompressionResistance, ConverterType.Force), S.ForceUnitStr, denArg1, false, true);
             formulasBlock.AddNewExplanation("M =", S.ToStr(ctx.BoltMomentForce, ConverterType.Moment), S.MomentUnitStr, this.ctx.GetString("Mf"), false, true);
             formulasBlock.AddNewExplanation("M_n =", S.ToStr(ctx.MomentResistance, ConverterType.Moment), S.MomentUnitStr, this.ctx.GetString("Mr"), false, true);
             formulasBlock.GetExplanations();

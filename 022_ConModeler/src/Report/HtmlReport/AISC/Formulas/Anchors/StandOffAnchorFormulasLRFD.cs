@@ -64,11 +64,11 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
 			// shown either way, so only the displayed formula changes.
 			if (ctx.FcrStandOffFstEq)
 			{
-				f.AddNewExplanation("F_{cr} = " + S.ToStr(0.685) + " ^{\\frac{F_y}{F_e}} \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr, false, true);
+				f.AddNewExplanation("F_{cr} = " + S.ToStr(0.658) + " ^{\\frac{F_y}{F_e}} \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr, false, true);
 			}
 			else
 			{
-				f.AddNewExplanation("F_{cr} = " + S.ToStr(0.877) + " \\cdot F_y =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr, false, true);
+				f.AddNewExplanation("F_{cr} = " + S.ToStr(0.877) + " \\cdot F_e =", S.ToStr(ctx.Fcr, ConverterType.Stress), S.StressUnitStr, Explanations.Fcr, false, true);
 			}
 			// Effective length is taken as twice the free length l, giving Lc = 2*l; for example l
 			// = 50 gives Lc = 100 in the same length unit.
@@ -167,7 +167,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
 			string feTerm = ctx.InteractionTensionShearSteel <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			// A positive force means tension; zero or negative is shown with the compression
-			// descriptions, while P_n still prints BoltTensionResistance.
+			// descriptions, and P_n prints the matching resistance.
 			string feDescr = ctx.BoltTensionForce > 0 ? Explanations.Nt : Explanations.NfStandoff;
 			string feResDescr = ctx.BoltTensionForce > 0 ? Explanations.Tr : Explanations.compRes;
 			FormulasBlock f = new FormulasBlock();
@@ -180,7 +180,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.Anchors
 			f.NewPlainHtml(Explanations.Where);
 			//Explanation
 			f.AddNewExplanation("N =", S.ToStr(ctx.BoltTensionForce, ConverterType.Force), S.ForceUnitStr, feDescr, false, true);
-			f.AddNewExplanation("P_n =", S.ToStr(ctx.BoltTensionResistance, ConverterType.Force), S.ForceUnitStr, feResDescr, false, true);
+			f.AddNewExplanation("P_n =", S.ToStr(ctx.BoltTensionForce > 0 ? ctx.BoltTensionResistance : ctx.CompressionResistance, ConverterType.Force), S.ForceUnitStr, feResDescr, false, true);
 			f.AddNewExplanation("M =", S.ToStr(ctx.BoltMomentForce, ConverterType.Moment), S.MomentUnitStr, Explanations.Mf, false, true);
 			f.AddNewExplanation("M_n =", S.ToStr(ctx.MomentResistance, ConverterType.Moment), S.MomentUnitStr, Explanations.Mr, false, true);
 			f.GetExplanations();

@@ -26,7 +26,7 @@ namespace ConModeler.Report.HtmlReport.AISC.Formulas.BasePlateShear
 			formulasBlock.AddNewExplanation("\\phi =", S.ToStr(ctx.PhiBr, true), null, Explanations.phiBr);
 			formulasBlock.AddNewExplanation("f_c' =", S.ToStr(ctx.Fc, ConverterType.Stress), S.StressUnitStr, Explanations.fc);
 			formulasBlock.AddNewExplanation("A_1 =", S.ToStr(ctx.ShearLugProjectionArea, ConverterType.Area), S.AreaUnitStr, Explanations.A1Bearing);
-			formulasBlock.AddNewExplanation("K_c =", S.ToStr(ctx.Kc, ConverterType.DistanceUnit), null, Explanations.confinementCoeff);
+			formulasBlock.AddNewExplanation("K_c =", S.ToStr(ctx.Kc, true), null, Explanations.confinementCoeff);
 			// This nested formula and its three terms go inside the N_y explanation rather than
 			// the main list, so it reads as a sub-derivation.
 			string newFormula = FormulasBlock.GetNewFormula("N_y = n \\cdot A_{se} \\cdot F_y", Explanations.Where.ToLower());

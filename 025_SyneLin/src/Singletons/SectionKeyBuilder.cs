@@ -49,15 +49,14 @@ namespace Singletons
                 if (ReferenceEquals(x.concreteDiagram, y.concreteDiagram) &&
                     ReferenceEquals(x.diagram, y.diagram))
                 {
-                    // Diameter and the first parameter use 1e-05, but the second parameter uses
-                    // 10, so values such as 100 and 108 still match.
+                    // Diameter, the first parameter and the second parameter use 1e-05.
                     if (
                         InstanceHolder0543.c949c1f9717b25ab294829b24496140f0(x.diameter, y.diameter,
                             1e-05) &&
                     InstanceHolder0543.c949c1f9717b25ab294829b24496140f0(x.firstParameter, y.firstParameter,
                         1e-05) &&
                     InstanceHolder0543.c949c1f9717b25ab294829b24496140f0(x.secondParameter,
-                        y.secondParameter, 10))
+                        y.secondParameter, 1e-05))
                     {
                         // The third parameter is held to 1e-06, tighter than the others.
                         return InstanceHolder0543.c949c1f9717b25ab294829b24496140f0(x.thirdParameter,

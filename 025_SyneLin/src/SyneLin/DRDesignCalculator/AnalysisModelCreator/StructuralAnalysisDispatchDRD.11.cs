@@ -10,8 +10,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		{
 			points = new List<Point>();
 			triangles = new List<Triangle2D>();
-			// Below two segments the lists stay empty and weight is zero.
-			if (segmentCount < 2)
+			// Below three segments the lists stay empty and weight is zero.
+			if (segmentCount < 3)
 			{
 				weight = 0.0;
 				return;

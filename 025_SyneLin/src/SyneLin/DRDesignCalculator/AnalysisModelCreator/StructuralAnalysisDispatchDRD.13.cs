@@ -44,8 +44,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						var memberPartToSegments = conline.GetMemberParts2dToConnectionLineSegments();
 						if (memberPartToSegments.Count == 2)
 						{
-							// Throws if the line does not involve this plate; only lines joining
-							// the plate to one other part are expected here.
+							// Skips lines that do not involve this plate; only lines joining
+							// the plate to one other part are handled here.
+							if (!memberPartToSegments.Any(p => p.Key == memberPart)) continue;
 							var m = memberPartToSegments.First(p => p.Key == memberPart);
 							var w = memberPartToSegments.First(p => p.Key != memberPart);
 

@@ -44,21 +44,20 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
           points.AddRange(fem.StructuralPoints);
           surfaces.AddRange(fem.SurfaceElements);
-          // An empty mesh ends the whole method, not just this impulse, so later impulses are not
-          // applied.
-          if (points == null || points.Count == 0 || surfaces == null || surfaces.Count == 0) return;
+          // An empty mesh skips only this impulse, so later impulses are still applied.
+          if (points == null || points.Count == 0 || surfaces == null || surfaces.Count == 0) continue;
 
           var freeLoad = new FreeLoadMapper(points, surfaces, 2);
 
           bool isNegative = impulse.HasMembraneNonConformity(nonConformities);
 
           // The triangle built from these steps reaches 2.4 times the wall width and height from a
-          // start point inside the bounds, so it covers the whole wall. Example: a 5 x 3 wall
-          // starting at (0,0) gives a triangle (0.5,0.3), (12.5,0.3), (0.5,7.5).
+          // start point just outside the bounds, so it covers the whole wall. Example: a 5 x 3 wall
+          // starting at (0,0) gives a triangle (-0.5,-0.3), (11.5,-0.3), (-0.5,6.9).
           double stepX = bnds.Width * 1.2;
           double stepY = bnds.Height * 1.2;
 
-          Point startOfPoints = new Point(bnds.X + bnds.Width * 0.1, bnds.Y + bnds.Height * 0.1);
+          Point startOfPoints = new Point(bnds.X - bnds.Width * 0.1, bnds.Y - bnds.Height * 0.1);
 
           Point p1 = startOfPoints + new Vector(2 * stepX, 0);
           Point p2 = startOfPoints + new Vector(0, 2 * stepY);

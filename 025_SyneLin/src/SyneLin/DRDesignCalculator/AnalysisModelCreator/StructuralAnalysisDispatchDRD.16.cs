@@ -52,8 +52,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							if (lastRecognized3DMemberPart == null)
 							{
 								// A part with no record has its segments skipped. The cached key
-								// is left unchanged, so a later entry for the same part looks it
+								// is cleared, so a later entry for the same part looks it
 								// up again.
+								lastRecognized2DMemberPart = null;
 								continue;
 							}
 							lastRecognized2DMemberPart = memberPartWithSegments.Key;
@@ -70,9 +71,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							if (transformCrossSection)
 							{
 								var rotationMatrix = GetLocalCoordinateSystem(p1, p2);
-								Vector3D loadVector = new Vector3D(segment.StartImpulse.X, segment.StartImpulse.Y, segment.StartImpulse.Z);
+								Vector3D loadVector = new Vector3D(startImpulse.X, startImpulse.Y, startImpulse.Z);
 
-								Vector3D endVector = new Vector3D(segment.EndImpulse.X, segment.EndImpulse.Y, segment.EndImpulse.Z);
+								Vector3D endVector = new Vector3D(endImpulse.X, endImpulse.Y, endImpulse.Z);
 
 								Vector3D globalCSLoadVector = Matrix44.Multiply(rotationMatrix, loadVector);
 								Vector3D globalCSEndVector = Matrix44.Multiply(rotationMatrix, endVector);

@@ -156,9 +156,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
                                       if ((loadMapper == null)) {
                                           // If no record exists for the member, the impulse is
                                           // skipped. The old mapper has already been released and
-                                          // is left assigned, and currentMemberPart still names
-                                          // the old member, so the next impulse on that member
-                                          // reuses it without fetching again.
+                                          // currentMemberPart is cleared, so the next impulse on
+                                          // any member fetches its mapper again.
+                                          currentMemberPart = null;
                                           continue;
                                       }
                                       currentMemberPart = Singletons.SingletonHolder0806.Call(ref firstEntry);

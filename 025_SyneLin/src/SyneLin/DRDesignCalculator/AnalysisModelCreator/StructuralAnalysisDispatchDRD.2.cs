@@ -372,9 +372,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         }
                         // A nonlinearity takes effect only when both the diagram is active and
                         // nonlinear analysis is switched on in the setup.
-                        materialNonlinearityConcreteMatS.Active = materialDiagramConcreteULS.Active && modelSetup.NonlinearAnalysis;
+                        materialNonlinearityConcreteMatS.Active = materialDiagramConcreteULS != null && materialDiagramConcreteULS.Active && modelSetup.NonlinearAnalysis;
                         analysisModel.ConcreteNonlinearities.Add(materialNonlinearityConcreteMatS);
-                        if (flag)
+                        if (flag && materialDiagramConcreteULS != null)
                         {
                             // This second elastic material gets its own Id and is stored only in
                             // materialIsoMap. MaterialIdMap keeps the first material.

@@ -715,7 +715,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         deviceNode.Id = -1;
                         NodesByFixingDevice.Add(fixingDevice.Point, deviceNode);
                         loadLengthsByFixingDevice.Add(fixingDevice.Point, fixingDevice.LoadLength);
-                        IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMemberPart = MemberPartLocator.FindSegmentsAt(fixingDevice.Point, drMember, true);
+                        IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMemberPart = MemberPartLocator.FindSegmentsAt(fixingDevice.Point, drMember, true) ?? new Dictionary<MemberPart2D, IList<ISegment2D>>();
                         memberPartsByFixingDevice.Add(fixingDevice.Point, segmentsByMemberPart.Where(DelegateCache.PointSelectors.IsWallFromPair).Select(DelegateCache.PointSelectors.GetPairMemberPartBase).ToList());
                         List<IReinforcement2D> deviceReinforcements = reinforcements.OfType<IReinforcement2D>().ToList();
                         reinforcementsByFixingDevice.Add(fixingDevice.Point, deviceReinforcements);
@@ -727,7 +727,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         deviceNode.Id = -1;
                         NodesByFixingDevice.Add(fixingDevice.Point, deviceNode);
                         loadLengthsByFixingDevice.Add(fixingDevice.Point, fixingDevice.LoadLength);
-                        IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMemberPart = MemberPartLocator.FindSegmentsAt(fixingDevice.Point, drMember, true);
+                        IDictionary<MemberPart2D, IList<ISegment2D>> segmentsByMemberPart = MemberPartLocator.FindSegmentsAt(fixingDevice.Point, drMember, true) ?? new Dictionary<MemberPart2D, IList<ISegment2D>>();
                         memberPartsByFixingDevice.Add(fixingDevice.Point, segmentsByMemberPart.Where(DelegateCache.PointSelectors.IsWallPairEntry).Select(DelegateCache.PointSelectors.GetPairMemberPartEntry).ToList());
                     }
                 }

@@ -153,7 +153,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             for (int j = 0; j < regionLine.Segments.Count; j++)
             {
 
-                headLocationsX1X2 = gridLinesRaw.Find(e => e.Contains(pta));
+                headLocationsX1X2 = gridLinesRaw.Find(e => e.Contains(pta) && !pta.Equals(e.LastOrDefault()));
                 if (headLocationsX1X2 != null)
                 {
                     // x1x2 line

@@ -43,7 +43,6 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							ISegment2D head = segment.Segment.FlipRotate() as ISegment2D;
 							Point start = segment.Start;
 							Point start2 = this.GetStartForNextItemMerged(head, ref start);
-							list.Add(Tuple.Create<Point, ISegment2D>(start2, head));
 							list.Insert(0, Tuple.Create<Point, ISegment2D>(start2, head));
 							list2.Remove(segment);
 						}

@@ -78,7 +78,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						PolygonHelper.AddPoint(pol, new Point(x, y));
 					}
 
-					b1 = (ectu - b2) / 3;
+					b1 = (ectu - b2) / 5;
 					for (int i = 1; i < 6; i++)
 					{
 						double x = b2 + b1 * i;
@@ -193,7 +193,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							}
 							matNonlinConc.SetCheckedConcreteCrackingComplete(false);
 						}
-						matNonlinConc.SetSecondFailure(diagram.Supports2ndFailureType && modelSetup.Use2ndFailureType);
+						matNonlinConc.SetSecondFailure(diagram != null && diagram.Supports2ndFailureType && modelSetup.Use2ndFailureType);
 						analysisModel.ConcreteNonlinearities.Add(matNonlinConc);
 					}
 					else if (mat is IMatReinforcement && el is MaterialDiagramReinfSteelULS reifMat)

@@ -104,7 +104,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					{
 						if (forceInNode.IsNonZero(FORCE_VAL_TOL))
 						{
-							if (MathUtils.CompareDoubles(forceInNode.Fz, 0, 1e-8))
+							if (!MathUtils.CompareDoubles(forceInNode.Fz, 0, 1e-8))
 							{
 								rbeSupport.AddToRBE(forceInNode.Node, forceInNode.Fz, "DummyNodalSupportRigidity");
 							}

@@ -48,7 +48,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             ISegment2D xSegment2D = null;
             if (typSteny == 1)
             {
-                if (segmentsIndOfLayers.Any(layerFilter.IsPrecedingIndexMatch))
+                if (segmentsIndOfLayers.Any(layerFilter.IsCurrentIndexMatch))
                 {
                     var sss = segmentsIndOfLayers.First(layerFilter.IsCurrentIndexMatch);
                     xSegment2D = sss.Key;
@@ -84,7 +84,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     polygon[0] : 
                     polygon[polygon.Count - 2];
 
-                Vector vectorBodu = xSegment2D.GetDirectionOfSegment(ref vectorSotire, typSteny == 1 ? 0d : 1d);
+                Vector vectorBodu = (xSegment2D ?? segments2D.First().Key).GetDirectionOfSegment(ref vectorSotire, typSteny == 1 ? 0d : 1d);
               
 
                 // AngleBetween returns signed degrees, so the absolute value falls in 0 to 180.

@@ -161,7 +161,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 									// CalcCaseTypes decides it. Example: PhiEps = 2 gives 1 / (1 +
 									// 2) ≈ 0.333 for quasi-permanent. If no type matches, the
 									// factor keeps its default.
-									if (oCrackingModelType == StructuralAnalysisDispatchDRD.SLSModelType.Undamaged)
+									if (slsmodelType == StructuralAnalysisDispatchDRD.SLSModelType.Undamaged)
 									{
 										foreach (CalcCaseType item in oSLSCase.CalcCaseTypes)
 										{
@@ -179,7 +179,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 											}
 										}
 									}
-									else if (oCrackingModelType == StructuralAnalysisDispatchDRD.SLSModelType.ShortShort)
+									else if (slsmodelType == StructuralAnalysisDispatchDRD.SLSModelType.ShortShort)
 									{
 										materialNonlinearityConcreteMatS.Creep.ReductionFactor = 1.0;
 										materialNonlinearityConcreteMatS.Creep.ReductionFactor = 1.0;

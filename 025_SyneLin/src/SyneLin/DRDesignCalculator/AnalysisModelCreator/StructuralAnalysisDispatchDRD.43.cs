@@ -27,9 +27,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			IMaterialDiagramPrestressSteel tendonDiagram = calcCase.MaterialDiagrams.OfType<IMaterialDiagramPrestressSteel>().FirstOrDefault((IMaterialDiagramPrestressSteel m) => m.LinkedMaterial == dRMaterial);
 			IMaterialDiagramConcrete mdConcrete = calcCase.MaterialDiagrams.OfType<IMaterialDiagramConcrete>().FirstOrDefault((IMaterialDiagramConcrete m) => m.LinkedMaterial == part2D.GetDRMaterial().Value);
 			double hIE = 1.0;
-			// Only a force that is not positive (zero, negative or NaN) scales the bond diameter.
+			// Only a positive force scales the bond diameter.
 			// Otherwise hIE stays 1.0 and z equals the tendon diameter.
-			if (!(tendonPrestressForce_kN > 0.0))
+			if (tendonPrestressForce_kN > 0.0)
 			{
 				double a = modelSetup.InitialBondDiameterFactor;
 				double epsCrc = ToSimpleBilinearMd.GetEpsCrc(mdConcrete, tendon.GetDRMaterial().Value, calcCaseSolverStrainEps, tendonDiagram);

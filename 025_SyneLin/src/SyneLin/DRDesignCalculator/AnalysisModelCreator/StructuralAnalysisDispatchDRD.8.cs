@@ -314,7 +314,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							// keeps any nonzero force.
 							if (force.Value > 0d)
 							{
-								newrbe.AddSlaveNode(force.NodeId, force.Value / perimeter, ResourceString12298);
+								newrbe.AddSlaveNode(force.NodeId, force.Value / perimeter, ResourceString12305);
 							}
 						}
 					}
@@ -327,7 +327,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					LoadedAreaInfo loadedArea;
 					if (loadedAreasByPoint.TryGetValue(pointNode.Key, out loadedArea))
 					{
-						if (segmentsUsed.Count > 0)
+						if (segmentsUsed != null && segmentsUsed.Count > 0)
 						{
 							// If no segment has two mesh nodes, this stays double.MaxValue when
 							// passed on.

@@ -82,9 +82,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							var it = retValue;
 							dict.Add(Tuple.Create(item.PartId, item.FaceId), it);
 						}
-						else if (item.Area < maxArea && item.ExtZ < maxZ)
+						else if (item.Area < dict[Tuple.Create(item.PartId, item.FaceId)].Area && item.ExtZ < dict[Tuple.Create(item.PartId, item.FaceId)].ExtZ)
 						{
-							if (item.ExtX < prevX)
+							if (item.ExtX < dict[Tuple.Create(item.PartId, item.FaceId)].ExtX)
 							{
 								maxArea = item.Area;
 								maxZ = item.ExtZ;
@@ -145,8 +145,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					vertx.Add(surface.Points[itriangle.Vertex0]);
 					vertx.Add(surface.Points[itriangle.Vertex1]);
 					vertx.Add(surface.Points[itriangle.Vertex2]);
-					// d and b keep their values from the previous triangle when this call does not
-					// assign them.
+					// d and b are reset for each triangle, so d stays at double.MaxValue when this
+					// call does not assign it.
+					d = double.MaxValue;
+					b = null;
 					vertx.IsPointIn3DTriangle(point, ref d, ref b);
 					if (surfaceTotalHeightPair.ContainsKey(surface))
 					{

@@ -201,8 +201,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 		}
 
 		/// <summary>
-		/// True whenever the first three vertices are not collinear, because only the cross
-		/// product's length is checked, not its direction. Zero-area cells return false.
+		/// True when the first three vertices wind counter-clockwise in the local XY plane, so the
+		/// cross product points along positive Z. Zero-area cells return false.
 		/// </summary>
 		private bool IsCellNormalPositive(IDictionary<int, Node> nodesDict, Cell cell)
 		{
@@ -215,7 +215,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
 			var cross = vEdge1.CrossProduct(vEdge2);
 
-			return cross.Length() > 0.0;
+			return cross.Length() > 0.0 && ((nB.X - nA.X) * (nC.Y - nA.Y) - (nB.Y - nA.Y) * (nC.X - nA.X)) > 0.0;
 		}
 
 		private FreeLoadMapper BuildFemMesh(ISurfaceMesh mesh, int discretizationOrder, int mappingOrder, ActivationState activationState, out IDictionary<int, Node> nodesDict, out IList<Cell> cells, out Matrix44 invertedMatrix)
@@ -261,7 +261,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				var isDistorted = IsCellNormalPositive(transformedNodes, cell);
 				IFemElement2D element2D = new FemElement2D();
 				var cellLength = cell.Vertices.Length;
-                if (cellLength == 3)
+                if (cellLength == 3 || cellLength == 4)
                 {
 					if (isDistorted)
 					{

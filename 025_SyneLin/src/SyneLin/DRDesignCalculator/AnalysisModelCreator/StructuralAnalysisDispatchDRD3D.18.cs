@@ -39,15 +39,15 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
           && !this.model.Reinforcement.GetItemsByType<Tendon2D>().Any<Tendon2D>((Func<Tendon2D, bool>) (p => p.CrossSection.Equals(matDiag.CrossSection))))
           materialDiagramSet.Add(matDiag);
       }
-      // Cloning runs only if at least one solid is of reinforcement type. Inside, active solids
-      // are cloned, and so are all 3D reinforcements and tendons. clonedMaterials maps each
+      // Cloning runs only if at least one solid is of reinforcement type. Inside, active
+      // reinforcement-type solids are cloned, and so are all 3D reinforcements and tendons. clonedMaterials maps each
       // original material to a single clone, so a material shared by several items is cloned once
       // and reused.
       if (this.model.Reinforcement.GetItemsByType<MemberPart>().OfType<Solid3D>().Any<Solid3D>((Func<Solid3D, bool>) (s3d => s3d.GetSolidType() == DRMemberPartType.Reinforcement)))
       {
         foreach (Solid3D solid3d in this.model.Reinforcement.GetItemsByType<MemberPart>().OfType<Solid3D>())
         {
-          if (solid3d.IsActive)
+          if (solid3d.IsActive && solid3d.GetSolidType() == DRMemberPartType.Reinforcement)
           {
             Solid3D solid3D = solid3d;
             if (!this.clonedMaterials.TryGetValue(solid3D.Material, out material1))
@@ -173,8 +173,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
           this.materialIdProvider.Register(materialIso1, materialIso1.Id);
           if (key is IMatConcrete) {
             // The concrete nonlinearity is added even when the diagram is not a
-            // MaterialDiagramConcreteULS. In that case its fields stay at their defaults, and the
-            // IsDressed line below dereferences concreteUlS without a null check.
+            // MaterialDiagramConcreteULS. In that case its fields stay at their defaults, and
+            // IsDressed is set to false.
             MaterialNonlinearityConcreteMatS7 nonlinearityConcreteMatS7 = new MaterialNonlinearityConcreteMatS7();
             nonlinearityConcreteMatS7.Material = materialIso1.Id;
             MaterialDiagramConcreteULS concreteUlS = matDiag as MaterialDiagramConcreteULS;
@@ -304,12 +304,12 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator {
                 nonlinearityConcreteMatS7.DiagramTct = diagram.Id;
               }
             }
-            nonlinearityConcreteMatS7.IsDressed = concreteUlS.VcUltimate && this.setup.IsDressingActive;
+            nonlinearityConcreteMatS7.IsDressed = concreteUlS != null && concreteUlS.VcUltimate && this.setup.IsDressingActive;
             this.analysisModel.ConcreteNonlinearities.Add(nonlinearityConcreteMatS7);
             // The second material uses the real E and its own ULS polygon. FMin and FMax are taken
             // from the first and last polygon X, so the polygon is expected to run in ascending
             // strain order.
-            if (addUlsConcreteMaterial) {
+            if (addUlsConcreteMaterial && concreteUlS != null) {
               MaterialIso materialIso2 = new MaterialIso();
               materialIso2.Name = key.Name;
               materialIso2.Density = key.Density;

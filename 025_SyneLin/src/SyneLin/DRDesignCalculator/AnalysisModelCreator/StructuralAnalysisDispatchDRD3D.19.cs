@@ -108,8 +108,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						}
 						LooseProbe.Invoke(polygon2D, new System.Windows.Point(0.0, 0.0));
 						// The tensile side uses five fine steps up to num3 / 10, then five steps
-						// of (num3 - num15) / 3. With k = 5 that second run ends at num15 + 5(num3
-						// - num15)/3, which lies beyond num3 whenever num15 < num3.
+						// of (num3 - num15) / 5. With k = 5 that second run ends exactly at num3.
 						double num15 = num3 / 10.0;
 						num12 = num15 / 5.0;
 						for (int j = 1; j < 6; j++)
@@ -118,7 +117,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 							double num17 = num10 * InstanceHolder892.InvokeStatic((num7 - num8) / num10 * num16) + num8 * num16;
 							LooseProbe.Invoke(polygon2D, new System.Windows.Point(num16, num17));
 						}
-						num12 = (num3 - num15) / 3.0;
+						num12 = (num3 - num15) / 5.0;
 						for (int k = 1; k < 6; k++)
 						{
 							double num18 = num15 + num12 * (double)k;

@@ -27,7 +27,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				{
 					var basicNode = PointNodes.FirstOrDefault(i => i.Key.DistanceFromPoint(pl.Point) < 1e-5);
 					var selectedNode = basicNode.Value;
-					var testNode = elementNodes.SelectMany(j => j.Value).FirstOrDefault(j => j.Key == selectedNode.Key);
+					var testNode = selectedNode == null ? null : elementNodes.SelectMany(j => j.Value).FirstOrDefault(j => j.Key == selectedNode.Key);
 					if (selectedNode != null)
 					{
 						double distance = double.MaxValue;
@@ -115,7 +115,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						}
 						if (!(groubOfTriangles is null))
 						{
-							FreeLoadMapper lc = DispatchAnalysis(groubOfTriangles, out Matrix44 matrixTemp, DRModel3DHelper.TypeOfSelection.TrianglesInNode, ActivationState.Default);
+							FreeLoadMapper lc = DispatchAnalysis(groubOfTriangles, out Matrix44 matrixTemp, DRModel3DHelper.TypeOfSelection.TrianglesInNode, default(ActivationState));
 							var rotatedIntersect = matrixTemp.Transform(memberStart);
 							// The patch is sampled in the rotated mesh plane, so only X and Y of
 							// the transformed start point are used and each sample lies at Z = 0.

@@ -60,35 +60,41 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     }
 
                     // These are only fallbacks. The surface hits found below replace both points
-                    // unless the loop stops first.
+                    // unless a ray hits nothing or the node is skipped first.
                     IPoint3D intersectionP12 = nn.Item1 + -vector * L1;
                     IPoint3D intersectionP22 = nn.Item1 + vector * L2;
 
                     // The hit point is written into the shared intersection variable, which keeps
                     // its value from earlier nodes.
                     bool tr = planes.IntersectionPoint(nn.Item1, -vector, true, ref intersection, 1e-05);
-                    Vector3D vdistance = intersection - nn.Item1;
-                    double distance = vdistance.Length();
-                    if (MathHelper.AreEqualRel(distance, L1, 1e-05))
+                    if (tr)
                     {
-                        // This is break, not continue. If a hit lies at exactly the half edge
-                        // length, every remaining node is left unprocessed.
-                        break;
-                    }
+                        Vector3D vdistance = intersection - nn.Item1;
+                        double distance = vdistance.Length();
+                        if (MathHelper.AreEqualRel(distance, L1, 1e-05))
+                        {
+                            // If a hit lies at exactly the half edge length, only this node is
+                            // skipped.
+                            continue;
+                        }
 
-                    L1 = distance;
-                    intersectionP12 = intersection;
+                        L1 = distance;
+                        intersectionP12 = intersection;
+                    }
 
                     bool tr2 = planes.IntersectionPoint(nn.Item1, vector, true, ref intersection, 1e-05);
-                    Vector3D vdistance2 = intersection - nn.Item1;
-                    double distance2 = vdistance2.Length();
-                    if (MathHelper.AreEqualRel(distance2, L2, 1e-05))
+                    if (tr2)
                     {
-                        break;
-                    }
+                        Vector3D vdistance2 = intersection - nn.Item1;
+                        double distance2 = vdistance2.Length();
+                        if (MathHelper.AreEqualRel(distance2, L2, 1e-05))
+                        {
+                            continue;
+                        }
 
-                    L2 = distance2;
-                    intersectionP22 = intersection;
+                        L2 = distance2;
+                        intersectionP22 = intersection;
+                    }
 
                     // A node lying on a surface gets a unit prescribed displacement instead of a
                     // spring pair on each side.

@@ -97,7 +97,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
             newFem2D.Node3 = point3.Id;
             newFem2D.Node4 = point4.Id;
 
-            var concreteType = drAnCase.MaterialDiagrams.OfType<IMaterialDiagramConcrete>().FirstOrDefault(concreteFilter.IsConcreteOfMember);
+            ConcreteMaterialFilter lookupFilter = new ConcreteMaterialFilter();
+            lookupFilter.Member = parentMemberPart ?? map.First().Value;
+            var concreteType = drAnCase.MaterialDiagrams.OfType<IMaterialDiagramConcrete>().FirstOrDefault(lookupFilter.IsConcreteOfMember);
 
             double wc = ComputeConcreteResultant(point1, point2, modelHelper, direction, meshes, concreteType);
             if (concreteFilter.Member != null)

@@ -98,11 +98,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     ISurfaceMesh surfaceMesh = (model.Members.GetMemberPartsRecursively().FirstOrDefault(context.IsSolidWithDescriptor) as Solid3D).Mesh.FirstOrDefault(context.IsSurfaceWithDescriptor);
 
                     Matrix44 transform;
-                    FreeLoadMapper mapper = DispatchAnalysis(surfaceMesh, out transform, default(DRModel3DHelper.TypeOfSelection), ActivationState.Default);
+                    FreeLoadMapper mapper = DispatchAnalysis(surfaceMesh, out transform, default(DRModel3DHelper.TypeOfSelection), default(ActivationState));
 
                     // Only the plate nodes cached under part 0 in the default activation state
                     // take part.
-                    IDictionary<int, Node> nodes = nodeCache[new Tuple<int, int, ActivationState>(bearingPlate.Tag, 0, ActivationState.Default)];
+                    IDictionary<int, Node> nodes = nodeCache[new Tuple<int, int, ActivationState>(bearingPlate.Tag, 0, default(ActivationState))];
                     foreach (KeyValuePair<int, Node> entry in nodes)
                     {
                         // A unit load at the plate node, moved into the mapper's frame, gives the

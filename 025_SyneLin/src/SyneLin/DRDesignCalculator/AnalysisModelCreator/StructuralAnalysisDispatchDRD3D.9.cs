@@ -110,9 +110,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         meshTriangle.Add(csPlanes.TransformLocalPointToGlobal(n4));
                         meshTriangle.Add(csPlanes.TransformLocalPointToGlobal(n5));
 
-                        // The widened search checks every input node, not only those kept by the
-                        // deviationNodeId filter.
-                        foreach (KeyValuePair<int, Node> node in nodes)
+                        // The widened search checks only the nodes kept by the deviationNodeId
+                        // filter.
+                        foreach (KeyValuePair<int, Node> node in allNodes)
                         {
                             IPoint3D p = new Point3D(node.Value.X, node.Value.Y, node.Value.Z);
                             // A small tolerance of 0.0001 still applies against the enlarged

@@ -279,7 +279,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 // skipped for every load case id.
                 if (!(support is PointSupport3D) && !(support is LineSupport3D)) continue;
 
-                CreateNodeConstraints(p, supportNodes, 0);
+                CreateNodeConstraints(p, supportNodes.Where(kv => kv.Key == support).ToDictionary(kv => kv.Key, kv => kv.Value), 0);
             }
         }
 

@@ -31,7 +31,7 @@ namespace SyneLin.DRDesignCalculator.Check
             var resultType = drdResult as IDRDResultNonLinear;
             int index = -1;
             var subCaseIds = resultType?.GetCaseIdsOfType(SubCaseType.ULS);
-            if(subCaseIds.Any())
+            if(subCaseIds != null && subCaseIds.Any())
             {
                 var id = subCaseIds.Min();
                 // The local index is set only when the earliest ULS case id does not come after
@@ -52,7 +52,7 @@ namespace SyneLin.DRDesignCalculator.Check
             if (index == -1)
             {
                 subCaseIds = resultType?.GetCaseIdsOfType(SubCaseType.SLS);
-                if (subCaseIds.Any())
+                if (subCaseIds != null && subCaseIds.Any())
                 {
                     var id = subCaseIds.Min();
                     if (id <= this.index)
@@ -223,9 +223,8 @@ namespace SyneLin.DRDesignCalculator.Check
                 previousResults = results;
                 previousResults2D = results2D;
             }
-            // resultType is dereferenced here without a null check, although it is tested with ?.
-            // above.
-            IDRCalcCase calculationCase = resultType.CalcCase;
+            // resultType is tested with ?. here as above, so a linear result gives no calculation case.
+            IDRCalcCase calculationCase = resultType?.CalcCase;
             return CollectMinMaxValues(reinforcements, results2D, results, previousResults2D, previousResults, dataresults, valueType, calculationCase, drdResult, selectedIndices);
         }
     }

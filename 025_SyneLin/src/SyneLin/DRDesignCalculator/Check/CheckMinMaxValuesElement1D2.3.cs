@@ -23,8 +23,8 @@ namespace SyneLin.DRDesignCalculator.Check
 				// -1 means no starting step applies; otherwise z is the first ULS step, or failing
 				// that the first SLS step, and never lies after the current index.
 				int z = -1;
-				IEnumerable<int> @as = (drdResult as IDRDResultNonLinear).GetStepIndices(SubCaseType.ULS);
-				if (@as.Any())
+				IEnumerable<int> @as = (drdResult as IDRDResultNonLinear)?.GetStepIndices(SubCaseType.ULS);
+				if (@as != null && @as.Any())
 				{
 					int bh = @as.First();
 					if (bh <= index)
@@ -44,8 +44,8 @@ namespace SyneLin.DRDesignCalculator.Check
 				// index.
 				if (z == -1)
 				{
-					@as = (drdResult as IDRDResultNonLinear).GetStepIndices(SubCaseType.SLS);
-					if (@as.Any())
+					@as = (drdResult as IDRDResultNonLinear)?.GetStepIndices(SubCaseType.SLS);
+					if (@as != null && @as.Any())
 					{
 						int bi = @as.First();
 						if (bi <= index)
@@ -163,7 +163,7 @@ namespace SyneLin.DRDesignCalculator.Check
 					x = results1D;
 					y = results2D;
 				}
-				IDRCalcCase calcCase = (drdResult as IDRDResultNonLinear).CalcCase;
+				IDRCalcCase calcCase = (drdResult as IDRDResultNonLinear)?.CalcCase;
 				return CollectMinMaxValues(tendons, results2D, results1D, y, x, dataValues, checkValue, calcCase, drdResult, selectedIndices);
 			}
 			return false;

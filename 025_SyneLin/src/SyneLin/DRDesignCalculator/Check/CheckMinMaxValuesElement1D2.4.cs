@@ -300,7 +300,7 @@ namespace SyneLin.DRDesignCalculator.Check
 								if (wallLimits.ContainsKey(resultElement1D1.Element))
 								{
 									variables[ResourceStringTable.ReadString(9710)] = wallLimits[resultElement1D1.Element].Item1;
-									variables[ResourceStringTable.ReadString(9723)] = wallLimits[resultElement1D1.Element].Item1;
+									variables[ResourceStringTable.ReadString(9723)] = wallLimits[resultElement1D1.Element].Item2;
 									variables[ResourceStringTable.ReadString(9740)] = 1.0;
 								}
 								else
@@ -325,9 +325,9 @@ namespace SyneLin.DRDesignCalculator.Check
 										if (group != null)
 										{
 											MaterialDiagramReinfSteelSLS diagram = Enumerable.FirstOrDefault<MaterialDiagramReinfSteelSLS>(Enumerable.OfType<MaterialDiagramReinfSteelSLS>(model.Materials), m => m == reinforcement2D3.Material);
-											if (diagram.IsUserDiagram)
+											if (diagram != null && diagram.IsUserDiagram)
 												drdResult.Issues.AddIssue(typeof(IssueCrackWidthCanNotBeComputedUserDiagram), group);
-											else if (!diagram.HasTensionStiffening)
+											else if (diagram != null && !diagram.HasTensionStiffening)
 												drdResult.Issues.AddIssue(typeof(IssueCrackWidthCanNotBeComputedTensionStiffening), group);
 										}
 									}

@@ -248,7 +248,7 @@ namespace SyneLin.DRDesignCalculator.Check
                             continue;
                         }
 
-                        foreach (var element in value)
+                        foreach (var element in value ?? new List<IAnalysisElemBase>())
                         {
                             // Elements are compared by reference, so the same element is not added
                             // twice to a merged list.

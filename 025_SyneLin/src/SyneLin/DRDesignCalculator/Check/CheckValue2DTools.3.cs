@@ -81,6 +81,10 @@ namespace SyneLin.DRDesignCalculator.Check
 										break;
 									}
 								}
+								if (wallPart == null)
+								{
+									continue;
+								}
 								double diameter = GetReinforcementValue(reinforcement, ResourceStringTable.ReadString(9769));
 								double strength = GetMaterialValue(wallPart.Material as IMatConcreteCheck, ResourceStringTable.ReadString(4656));
 								double ratio = GetResultValue(ResourceStringTable.ReadString(9758), elementData, value.Position);

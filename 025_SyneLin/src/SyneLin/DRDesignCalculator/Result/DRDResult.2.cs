@@ -48,6 +48,8 @@ namespace SyneLin.DRDesignCalculator.Result
                         if (!net.ReinforcementIds.Contains(reinf.Id))
                             analysisModel.GeometryOperations.TryGetValue(reinf.SourceId, out net);
                     }
+                    if (net == null)
+                        continue;
                 }
 
                 var elements = new List<IAnalysisElemBase>();
@@ -101,6 +103,8 @@ namespace SyneLin.DRDesignCalculator.Result
                                 elemResults = ForceReader1D.GetResultForElement(bush);
                             }
                         }
+                        if (elemResults == null)
+                            continue;
 
                         IList<ResultElement1D> stageResults = new List<ResultElement1D>();
                         // A stage of -1 takes all stages. Any other value yields a one-item list
@@ -336,7 +340,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     if (stage == -1)
                         stageResults = bondResults;
                     else
-                        stageResults.Add(bondResults.FirstOrDefault(r => r.Stage == stage));
+                        stageResults = bondResults.Where(r => r.Stage == stage).Take(1).ToList();
 
                     foreach (var bondResult in stageResults)
                     {
@@ -378,7 +382,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     if (stage == -1)
                         results2D = allResults;
                     else
-                        results2D.Add(allResults.FirstOrDefault(r => r.Stage == stage));
+                        results2D = allResults.Where(r => r.Stage == stage).Take(1).ToList();
 
                     foreach (var contElem in results2D)
                     {

@@ -74,7 +74,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
                 else
                 {
-                    list6.Add(list5.FirstOrDefault((ResultBondElement2D s) => s.Stage == tendonStage));
+                    list6 = list5.Where((ResultBondElement2D s) => s.Stage == tendonStage).Take(1).ToList();
                 }
                 using (IEnumerator<ResultBondElement2D> enumerator3 = list6.GetEnumerator())
                 {
@@ -148,7 +148,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     }
                     else
                     {
-                        list8.Add(list7.FirstOrDefault((ResultElement2D s) => s.Stage == tendonStage));
+                        list8 = list7.Where((ResultElement2D s) => s.Stage == tendonStage).Take(1).ToList();
                     }
                     foreach (ResultElement2D resultElement2D2 in list8)
                     {

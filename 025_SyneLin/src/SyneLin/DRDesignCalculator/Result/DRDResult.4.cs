@@ -58,6 +58,9 @@ namespace SyneLin.DRDesignCalculator.Result
                             }
                         }
                     }
+                }
+                if (netReinf != null)
+                {
                     IList<IFemElement1D> group = new List<IFemElement1D>();
                     double cc = 1.0;
                     // TryGetValue writes 0 to cc on a miss, so cc must be reset to 1.0 here.
@@ -332,8 +335,8 @@ namespace SyneLin.DRDesignCalculator.Result
                 }
             }
             // netReinf is only assigned in the branch above, so this path runs when that branch
-            // was skipped, for example when objNo has no 2D reinforcement element or the model is
-            // not an IDRModel2D.
+            // was skipped or found no net, for example when objNo has no 2D reinforcement
+            // element or the model is not an IDRModel2D.
             if (netReinf == null)
             {
                 if (reinfElem != null)

@@ -133,7 +133,7 @@ namespace SyneLin.DRDesignCalculator.Result {
                             var dataElementTend = dataElement1D as DataBondElement1D;
 
                             var stressDelta = Math.Abs(dataElementTend.MinSigmaPS +
-                                               dataElementTend.MinEpsilonS * dataElementTend.EModulus * (dataElementTend.SigmaPS / fu) - dataElementTend.EModulus);
+                                               dataElementTend.MinEpsilonS * dataElementTend.EModulus * (dataElementTend.SigmaPS / fu));
 
                             // The range is symmetric around zero. Example: stressDelta 40 gives
                             // (-40, 40).

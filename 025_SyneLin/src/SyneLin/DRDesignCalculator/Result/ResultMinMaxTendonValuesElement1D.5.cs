@@ -46,10 +46,9 @@ namespace SyneLin.DRDesignCalculator.Result
                     bool processed = !dictionary.ContainsKey(currEleId);
                     if (!processed)
                     {
-                        // A stored entry that is smaller than the new value stays the minimum; it
-                        // is only tagged as Max, and processed is set so the new value replaces it
-                        // in this dictionary.
-                        if (dictionary[currEleId].ActiveValue < val)
+                        // A stored entry that is larger than the new value is tagged as Max, and
+                        // processed is set so the new value replaces it in this dictionary.
+                        if (dictionary[currEleId].ActiveValue > val)
                         {
                             dictionary[currEleId].SelParameter = MinMax.Max;
                             processed = true;
@@ -102,7 +101,7 @@ namespace SyneLin.DRDesignCalculator.Result
                     processed = !dictionary1.ContainsKey(currEleId);
                     if (!processed)
                     {
-                        if (dictionary1[currEleId].ActiveValue > val)
+                        if (dictionary1[currEleId].ActiveValue < val)
                         {
                             dictionary1[currEleId].SelParameter = MinMax.Min;
                             processed = true;

@@ -59,7 +59,7 @@ namespace SyneLin.DRDesignCalculator.Result
 							// the stored maximum.
 							if (existing.ResultValue.IsLesser(value, listOfStressValueMinMax1D.Precision))
 							{
-								existing.OriginalMinMax = MinMax.Max;
+								existing.OriginalMinMax = MinMax.Min;
 								replace = true;
 							}
 							else if (existing.ResultValue.IsEqual(value, listOfStressValueMinMax1D.Precision))
@@ -75,7 +75,7 @@ namespace SyneLin.DRDesignCalculator.Result
 								IPoint3D existingPoint = DRDCalculationTools.GetPoint(existing.Reinforcement, existing.Coordinate);
 								if (DRDCalculationTools.IsPointBefore(point, existingPoint, result.ElementId, existing.ElementId))
 								{
-									existing.OriginalMinMax = MinMax.Max;
+									existing.OriginalMinMax = MinMax.Min;
 									replace = true;
 								}
 							}
@@ -89,7 +89,7 @@ namespace SyneLin.DRDesignCalculator.Result
 							{
 								coordinate = AccumulateValueUntilElement(result.ElementId, position.Position);
 							}
-							firstValues[hashCode] = new MinMaxValue1D(reinforcement, MinMax.Min, coordinate, value, listOfStressValueMinMax1D.Precision, listOfStressValueMinMax1D.Element1DValue, result.ElementId, position.Section, increment);
+							firstValues[hashCode] = new MinMaxValue1D(reinforcement, MinMax.Max, coordinate, value, listOfStressValueMinMax1D.Precision, listOfStressValueMinMax1D.Element1DValue, result.ElementId, position.Section, increment);
 							replacedFirst = true;
 						}
 						IDictionary<int, MinMaxValue1D> secondValues;
@@ -106,7 +106,7 @@ namespace SyneLin.DRDesignCalculator.Result
 							// minimum.
 							if (existing.ResultValue.IsGreater(value, listOfStressValueMinMax1D.Precision))
 							{
-								existing.OriginalMinMax = MinMax.Min;
+								existing.OriginalMinMax = MinMax.Max;
 								replace = true;
 							}
 							else if (existing.ResultValue.IsEqual(value, listOfStressValueMinMax1D.Precision))
@@ -119,7 +119,7 @@ namespace SyneLin.DRDesignCalculator.Result
 								IPoint3D existingPoint = DRDCalculationTools.GetPoint(existing.Reinforcement, existing.Coordinate);
 								if (DRDCalculationTools.IsPointBefore(point, existingPoint, result.ElementId, existing.ElementId))
 								{
-									existing.OriginalMinMax = MinMax.Min;
+									existing.OriginalMinMax = MinMax.Max;
 									replace = true;
 								}
 							}
@@ -140,7 +140,7 @@ namespace SyneLin.DRDesignCalculator.Result
 								{
 									coordinate = AccumulateValueUntilElement(result.ElementId, position.Position);
 								}
-								secondValues[hashCode] = new MinMaxValue1D(reinforcement, MinMax.Max, coordinate, value, listOfStressValueMinMax1D.Precision, listOfStressValueMinMax1D.Element1DValue, result.ElementId, position.Section, increment);
+								secondValues[hashCode] = new MinMaxValue1D(reinforcement, MinMax.Min, coordinate, value, listOfStressValueMinMax1D.Precision, listOfStressValueMinMax1D.Element1DValue, result.ElementId, position.Section, increment);
 							}
 						}
 					}

@@ -51,7 +51,7 @@ namespace SyneLin.DRDesignCalculator.Result
 
                 if (bondElements != null)
                 {
-                    if (stresses != null && strains != null)
+                    if (stresses != null && strains != null && shearStresses != null && slips != null)
                     {
                         foreach (var bondElement in bondElements)
                         {

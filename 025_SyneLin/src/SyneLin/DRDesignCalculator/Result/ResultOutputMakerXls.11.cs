@@ -39,9 +39,9 @@
                                 this.bondNames.Add(bond, id);
                             }
 
-                            // The element id must parse as an integer. A repeated id throws here,
-                            // because Add rejects duplicate keys.
-                            this.bondsByIndex.Add(int.Parse(el.Id), bond);
+                            // The element id must parse as an integer. A repeated id keeps a single
+                            // entry for its bond element.
+                            this.bondsByIndex[int.Parse(el.Id)] = bond;
                         }
                     }
                 }
@@ -105,8 +105,8 @@
                                 // ReferencedId, so every entry must carry a numeric id.
                                 var sStress = stress.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
                                 var sStrain = strain.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
-                                var sBondTop = bondTop.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
-                                var sBondBot = bondBot.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
+                                var sBondTop = bondTop?.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
+                                var sBondBot = bondBot?.FirstOrDefault(x => int.Parse(x.ReferencedId) == elementId);
 
                                 if (sStress != null && sStrain != null)
                                 {
@@ -156,8 +156,11 @@
                                                 // plus or minus the absolute bond parameter,
                                                 // parameter 1 for the top value and 3 for the bottom
                                                 // value.
-                                                outtab.Cells[rcnt, 14].NumberValue = Clamp(bondTopPos.Value[0], Math.Abs(bondElement.GetBondParameter(1)), -Math.Abs(bondElement.GetBondParameter(1)));
-                                                outtab.Cells[rcnt, 15].NumberValue = Clamp(bondBotPos.Value[0], Math.Abs(bondElement.GetBondParameter(3)), -Math.Abs(bondElement.GetBondParameter(3)));
+                                                if (bondElement != null)
+                                                {
+                                                    outtab.Cells[rcnt, 14].NumberValue = Clamp(bondTopPos.Value[0], Math.Abs(bondElement.GetBondParameter(1)), -Math.Abs(bondElement.GetBondParameter(1)));
+                                                    outtab.Cells[rcnt, 15].NumberValue = Clamp(bondBotPos.Value[0], Math.Abs(bondElement.GetBondParameter(3)), -Math.Abs(bondElement.GetBondParameter(3)));
+                                                }
                                             }
 
                                             // This step must equal the load case count so that no

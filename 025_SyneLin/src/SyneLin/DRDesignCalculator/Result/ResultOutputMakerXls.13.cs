@@ -82,7 +82,6 @@ namespace SyneLin.DRDesignCalculator.Result
                                     // origin: Ry·dx − Rx·dy. For R = (10, 5) at node (2, 3), it
                                     // gives 5·2 − 10·3 = −20.
                                     double moment = resItem.R[1]*d_x - resItem.R[0]*d_y;
-                                    mzSum += resItem.R[5];
                                     moSum += moment;
                                     AnalysisOutputHelpers.XlsGetCell(sheet)[line, 7].Value = resItem.R[5] + moment;
                                     // Jumps over the rows owned by the other load cases.
@@ -117,7 +116,6 @@ namespace SyneLin.DRDesignCalculator.Result
                                     double d_x = p2.X - globalPointImpulse.X;
                                     double d_y = p2.Y - globalPointImpulse.Y;
                                     double moment = resItem.R[1]*d_x - resItem.R[0]*d_y;
-                                    mzSum += resItem.R[5];
                                     moSum += moment;
                                     AnalysisOutputHelpers.XlsGetCell(sheet)[line, 7].Value = resItem.R[5] + moment;
                                     line += numOfCases;
@@ -219,7 +217,6 @@ namespace SyneLin.DRDesignCalculator.Result
                         // This is the same origin moment as for the reactions, taken from the
                         // node's summed, factored forces.
                         double moment = ySumImpulseN * d_x - xSumImpulseN * d_y;
-                        mzSumImpulse += mzSumImpulseN;
                         moSumImpulse += moment;
                         AnalysisOutputHelpers.XlsGetCell(sheet)[line, 7].Value = mzSumImpulseN + moment;
                         // Keeps this case's rows on its own stride, matching the reaction table

@@ -115,7 +115,7 @@ namespace SyneLin.DRDesignCalculator.Result
 			xls.Cells[iRecord, 1].CellNumber = dFx;
 			xls.Cells[iRecord, 2].CellNumber = dFy;
 			xls.Cells[iRecord, 3].CellNumber = dMz;
-			xls.Cells[iRecord, 4].CellNumber = Functions.Power(dMz * dMz + dFy * dFy + dFx * dFx, 1.0 / 3.0);
+			xls.Cells[iRecord, 4].CellNumber = Functions.Power(dMz * dMz + dFy * dFy + dFx * dFx, 1.0 / 2.0);
 		}
 
 		private void WriteCutLineResults(SheetAccessor xls, IEnumerable<CutLine2D> cutLines)
@@ -149,9 +149,9 @@ namespace SyneLin.DRDesignCalculator.Result
 					IList<SegmentValues> sShears = cutLine.GetValuesForShears(TypeLocationResult2D.MaxNodes, model2D,
 						nonLinearResults[0], resultCase);
 
-					// Rows for a cut line are written only when the force and moment segment
+					// Rows for a cut line are written only when the force, moment and shear segment
 					// counts match; the shear list is indexed with the same j.
-					if (sMoments.Count == sForces.Count)
+					if (sMoments.Count == sForces.Count && sShears.Count == sForces.Count)
 					{
 						for (int j = 0; j < sForces.Count; j++)
 						{

@@ -479,8 +479,8 @@ namespace SyneLin.DRDesignCalculator.Result
         Rect bounds = new Rect(startPoint, endPoint);
 
         IList<IEmbedmentZone> zones = null;
-        // Bond data is cast to DataBondLimitElement1D. Any other data type gives null zones.
-        var bondData = nonLinearResults[0].GetData1D(reinforcement).FirstOrDefault(x => x.Element == resultElement.Element);
+        // Only DataBondLimitElement1D entries are taken as bond data for the element.
+        var bondData = nonLinearResults[0].GetData1D(reinforcement).OfType<DataBondLimitElement1D>().FirstOrDefault(x => x.Element == resultElement.Element);
         if (bondData != null)
         {
           zones = (bondData as DataBondLimitElement1D).EmbedmentZones;
@@ -626,7 +626,7 @@ namespace SyneLin.DRDesignCalculator.Result
               if (barSpacings.ContainsKey(element1D))
               {
                 item2.Add(ResourceStringTable.ReadString(9710), barSpacings[element1D].Item1);
-                item2.Add(ResourceStringTable.ReadString(9723), barSpacings[element1D].Item1);
+                item2.Add(ResourceStringTable.ReadString(9723), barSpacings[element1D].Item2);
                 item2.Add(ResourceStringTable.ReadString(9740), 1d);
               }
               else

@@ -551,7 +551,7 @@ namespace SyneLin.DRDesignCalculator.Result
 							if (bondAreas.ContainsKey(element1D))
 							{
 								values[ResourceStringTable.ReadString(9710)] = bondAreas[element1D].Item1;
-								values[ResourceStringTable.ReadString(9723)] = bondAreas[element1D].Item1;
+								values[ResourceStringTable.ReadString(9723)] = bondAreas[element1D].Item2;
 								values[ResourceStringTable.ReadString(9740)] = 1.0;
 							}
 							else

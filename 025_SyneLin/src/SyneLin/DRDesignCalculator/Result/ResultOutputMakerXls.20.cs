@@ -36,12 +36,12 @@ namespace SyneLin.DRDesignCalculator.Result
 
             sheet.Cells[1, 1].Text = ResourceStringTable.ReadString(2754);
             sheet.Cells[1, 2].Text = ResourceStringTable.ReadString(2745);
-            sheet.Cells[1, 4].Text = ResourceStringTable.ReadString(5836);
-            sheet.Cells[1, 5].Text = ResourceStringTable.ReadString(5851);
-            sheet.Cells[1, 4].Text = ResourceStringTable.ReadString(5143);
-            sheet.Cells[1, 5].Text = ResourceStringTable.ReadString(10179);
-            sheet.Cells[1, 6].Text = ResourceStringTable.ReadString(10184);
-            sheet.Cells[1, 7].Text = ResourceStringTable.ReadString(10197);
+            sheet.Cells[1, 3].Text = ResourceStringTable.ReadString(5836);
+            sheet.Cells[1, 4].Text = ResourceStringTable.ReadString(5851);
+            sheet.Cells[1, 5].Text = ResourceStringTable.ReadString(5143);
+            sheet.Cells[1, 6].Text = ResourceStringTable.ReadString(10179);
+            sheet.Cells[1, 7].Text = ResourceStringTable.ReadString(10184);
+            sheet.Cells[1, 8].Text = ResourceStringTable.ReadString(10197);
 
             // r is the row cursor and c is the number of bar layers. Rows of the layers
             // interleave: layer i starts at row i + 2 and steps by c. With c = 3, layer 1 writes
@@ -108,6 +108,10 @@ namespace SyneLin.DRDesignCalculator.Result
                 // The first result type's list sets how many bars are written. The same index kvI
                 // is then read from every type's list, so all lists must hold at least that many
                 // entries in matching order.
+                if (maxStresses.Count == 0)
+                {
+                    continue;
+                }
                 var t = maxStresses.Keys.First();
                 var maxStressCount = maxStresses[t].Count;
                 for (int kvI = 0; kvI < maxStressCount; kvI++)

@@ -100,6 +100,8 @@ namespace SyneLin.DRDesignCalculator.Result
             var rowName = ReadMemberName(nonLinearResults[0].ParentPartID);
             // The first grouped key drives the row count; the loop reads index i and node j from
             // every other type's list, which assumes all lists have equal length and node counts.
+            if (checkResults.Count == 0)
+                return;
             ResultElement2DReader.ResultType firstKey = checkResults.Keys.First();
             for (int i = 0; i < checkResults[firstKey].Count; i++)
             {

@@ -102,8 +102,10 @@ namespace SyneLin.DRDesignCalculator.Result
 				}
 
 				var femModel = res.FemModel;
-				// Row order follows the first result type's elements. First() throws if no surface
-				// returned any result for this step.
+				// Row order follows the first result type's elements. A step where no surface
+				// returned any result writes no rows.
+				if (elSw.Count == 0)
+					continue;
 				var firstType = elSw.Keys.First();
 				for (int elIndex = 0; elIndex < elSw[firstType].Count; elIndex++)
 				{

@@ -155,8 +155,7 @@ namespace SyneLin.DRDesignCalculator.Result
             // Maps each reinforcement material to the element ids that use it. Several
             // reinforcements with the same material add to one shared list.
             var dicXls = new Dictionary<DRMaterial, IList<int>>();
-            // Keyed by the number of load steps of the material nonlinearity. Only the first data
-            // element found for each count is kept.
+            // Keyed by element id. Only the first data element found for each id is kept.
             var aa = new Dictionary<int, DataTensionStiffeningElement1D>();
             foreach (var reinforcement in reinforcements) {
                 var elements = nonLinearResults[0].GetReinforcementElements(reinforcement);
@@ -202,9 +201,9 @@ namespace SyneLin.DRDesignCalculator.Result
                     {
                         continue;
                     }
-                    if (!aa.ContainsKey(materialNonlinearity.NumberOfLoadSteps))
+                    if (!aa.ContainsKey(item.Element.ID))
                     {
-                        aa[materialNonlinearity.NumberOfLoadSteps] = item as DataTensionStiffeningElement1D;
+                        aa[item.Element.ID] = item as DataTensionStiffeningElement1D;
                     }
                 }
             }
@@ -370,6 +369,7 @@ namespace SyneLin.DRDesignCalculator.Result
                 sheet.Cells[x, 1].Text = string.IsNullOrEmpty(reinforcement.Name) ? "" : reinforcement.Name;
                 sheet.Cells[x, 2].Value = reinforcement.Diameter;
                 sheet.Cells[x, 3].Value = reinforcement.Area;
+                var firstRow = x;
                 var elements = nonLinearResults[0].GetReinforcementElements(reinforcement);
                 if (elements != null)
                 {
@@ -385,9 +385,12 @@ namespace SyneLin.DRDesignCalculator.Result
                         x++;
                     }
                 }
-                // Steps back one row so the next reinforcement's increment lands directly after
-                // the last written row.
-                x--;
+                // When elements were written, steps back one row so the next reinforcement's
+                // increment lands directly after the last written row.
+                if (x > firstRow)
+                {
+                    x--;
+                }
             }
 
             x++;

@@ -113,9 +113,10 @@ namespace SyneLin.DRDesignCalculator.Result
 								var nodeCrossSection = crossSection.Nodes.FirstOrDefault(n => n.Id == node.Id);
 								var nodeTotal = total.Nodes.FirstOrDefault(n => n.Id == node.Id);
 
-								// A node gets a row only when the cross-section and total results
-								// both contain its id. Otherwise it is silently left out.
-								if (node != null && nodeCrossSection != null && nodeTotal != null)
+								// A node gets a row only when the cross-section, total, calculation-model
+								// and copied results all contain its id. Otherwise it is silently left out.
+								if (node != null && nodeCrossSection != null && nodeTotal != null &&
+									nodeCalculationModel != null && nodeCalculationModelCopy != null && nodeOriginalCopy != null)
 								{
 									// line at xls
 									row++;

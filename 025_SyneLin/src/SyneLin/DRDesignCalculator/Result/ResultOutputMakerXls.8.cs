@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using CI.MathUtils;
 using GALVENO.StructModel.Libraries.Material;
 using SyneLin.DRDesign;
@@ -54,12 +55,13 @@ namespace SyneLin.DRDesignCalculator.Result
 					foreach (ResultElement1D localPrestressingSteel in reinforcementResults)
 					{
 						int materialId = localPrestressingSteel.Material.Id;
-						// Matching is by substring of the material id, so an id of 1 also matches
-						// a name containing 12; the first match wins.
-						ResultElement1D stressResult = stressResults.FirstOrDefault((ResultElement1D m) => m.MaterialName.Contains(materialId.ToString()));
-						ResultElement1D strainResult = strainResults.FirstOrDefault((ResultElement1D m) => m.MaterialName.Contains(materialId.ToString()));
-						ResultElement1D bondStressResult = bondStressResults.FirstOrDefault((ResultElement1D m) => m.MaterialName.Contains(materialId.ToString()));
-						ResultElement1D bondSlipResult = bondSlipResults.FirstOrDefault((ResultElement1D m) => m.MaterialName.Contains(materialId.ToString()));
+						// Matching is by the material id as a whole number within the name, so an
+						// id of 1 does not match a name containing 12; the first match wins.
+						string materialIdPattern = "(?<!\\d)" + materialId.ToString() + "(?!\\d)";
+						ResultElement1D stressResult = stressResults.FirstOrDefault((ResultElement1D m) => Regex.IsMatch(m.MaterialName, materialIdPattern));
+						ResultElement1D strainResult = strainResults.FirstOrDefault((ResultElement1D m) => Regex.IsMatch(m.MaterialName, materialIdPattern));
+						ResultElement1D bondStressResult = bondStressResults.FirstOrDefault((ResultElement1D m) => Regex.IsMatch(m.MaterialName, materialIdPattern));
+						ResultElement1D bondSlipResult = bondSlipResults.FirstOrDefault((ResultElement1D m) => Regex.IsMatch(m.MaterialName, materialIdPattern));
 						if (stressResult != null && strainResult != null && bondStressResult != null && bondSlipResult != null)
 						{
 							foreach (ResultElement1DPosition cord in localPrestressingSteel.Positions)

@@ -159,15 +159,19 @@ namespace SyneLin.DRDesignCalculator.Result
                                 w.Cells[row, 11].DoubleValue = LimitValue(slipPos.Value[0], sta.MaxStrain, sta.MinStrain);
 
                                 // Columns 12 to 15 are filled only when both force and local slip
-                                // exist at this position. Otherwise they stay empty.
+                                // exist at this position, and columns 14 and 15 also need the bond
+                                // element. Otherwise they stay empty.
                                 if(forcePos != null && localSlipPos != null)
                                 {
                                     w.Cells[row, 12].DoubleValue = forcePos.Value[0];
                                     w.Cells[row, 13].DoubleValue = localSlipPos.Value[0];
                                     // The limits are symmetric, ±atan of state slope 1. Column 15
                                     // uses state slope 3 in the same way.
-                                    w.Cells[row, 14].DoubleValue = LimitValue(forcePos.Value[0], MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(1)), -MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(1)));
-                                    w.Cells[row, 15].DoubleValue = LimitValue(localSlipPos.Value[0], MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(3)), -MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(3)));
+                                    if (bondElem != null)
+                                    {
+                                        w.Cells[row, 14].DoubleValue = LimitValue(forcePos.Value[0], MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(1)), -MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(1)));
+                                        w.Cells[row, 15].DoubleValue = LimitValue(localSlipPos.Value[0], MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(3)), -MathNet.Numerics.Trig.Atan(bondElem.GetStateSlope(3)));
+                                    }
                                 }
 
                                 // Column 16 is written only on the first and last element of

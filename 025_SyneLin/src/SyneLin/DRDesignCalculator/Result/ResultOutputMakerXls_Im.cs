@@ -121,10 +121,10 @@ namespace SyneLin.DRDesignCalculator.Result
 										ResultElement2D rer4 = enumerable3.FirstOrDefault((ResultElement2D candidate) => candidate.Id == elementId);
 										ResultElement2D rer5 = enumerable5.FirstOrDefault((ResultElement2D candidate) => candidate.Id == elementId);
 										ResultElement2D rer6 = items.FirstOrDefault((ResultElement2D candidate) => candidate.Id == elementId);
-										// rer2 is not checked here, but it is read for every node
-										// below. An element with no entry in enumerable4 reaches
-										// that read with a null.
-										if (rer != null && rer3 != null && rer4 != null && rer5 != null && rer6 != null)
+										// rer2 is checked here because it is read for every node
+										// below. An element with no entry in enumerable4 is
+										// skipped.
+										if (rer != null && rer2 != null && rer3 != null && rer4 != null && rer5 != null && rer6 != null)
 										{
 											using (IEnumerator<ResultElement2DNode> enumerator3 = Singletons.InstanceHolder05411.Invoke(Singletons.InstanceHolder82.Invoke(rer)))
 											{
@@ -176,8 +176,8 @@ namespace SyneLin.DRDesignCalculator.Result
 														// 0, 1, 0, 1, 2. This order has to match the header
 														// text.
 														Singletons.InstanceHolder0214.Invoke(sheet)[row, 18].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode7, 1);
-														Singletons.InstanceHolder0214.Invoke(sheet)[row, 19].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode7, 0);
-														Singletons.InstanceHolder0214.Invoke(sheet)[row, 20].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode6, 1);
+														Singletons.InstanceHolder0214.Invoke(sheet)[row, 19].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode6, 0);
+														Singletons.InstanceHolder0214.Invoke(sheet)[row, 20].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode7, 1);
 														Singletons.InstanceHolder0214.Invoke(sheet)[row, 21].Number = Singletons.DefaultHolder133.Invoke(resultElement2DNode6, 2);
 														// Each row for sub-case i starts at i + 2 and
 														// advances by subCaseCount, so the rows of all

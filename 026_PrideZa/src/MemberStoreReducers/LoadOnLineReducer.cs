@@ -62,9 +62,13 @@ namespace MemberStoreReducers
                         break;
                     }
                 case CopyLoadOnLineAction copyAction:
-                    // Find returns null when no load has IDToCopy, and the copy then takes the
-                    // next free id after the current maximum.
-                    var copyItem = loadsOnLine.Find(item => item.Id == copyAction.IDToCopy).Clone() as ILoadOnLine;
+                    // Find returns null when no load has IDToCopy, and nothing is copied; otherwise
+                    // the copy takes the next free id after the current maximum.
+                    var copyItem = loadsOnLine.Find(item => item.Id == copyAction.IDToCopy)?.Clone() as ILoadOnLine;
+                    if (copyItem == null)
+                    {
+                        break;
+                    }
                     copyItem.Id = loadsOnLine.Max(m => m.Id) + 1;
                     loadsOnLine.Add(copyItem);
                     break;

@@ -62,7 +62,11 @@ namespace MemberStoreReducers
                 case CopyPointLoadOnLineAction copyAction:
                     // The copy takes the next free id after the largest existing one, so ids stay
                     // unique; with ids 3 and 7 the copy gets 8.
-                    var copyItem = loadsOnLine.Find(item => item.Id == copyAction.IDToCopy).Clone() as IPointLoadOnLine;
+                    var copyItem = loadsOnLine.Find(item => item.Id == copyAction.IDToCopy)?.Clone() as IPointLoadOnLine;
+                    if (copyItem == null)
+                    {
+                        break;
+                    }
                     copyItem.Id = loadsOnLine.Max(m => m.Id) + 1;
                     loadsOnLine.Add(copyItem);
                     break;

@@ -68,7 +68,7 @@ namespace MemberStoreReducers
                             unloadThermalResults = true;
                             break;
                         case AnalysisModel.SolverAnalysisType.FirstOrderIterated:
-                            checkResults.SecondOrder = null;
+                            checkResults.FirstOrderIterated = null;
                             unloadThermalResults = true;
                             break;
                         case AnalysisModel.SolverAnalysisType.ModalData:

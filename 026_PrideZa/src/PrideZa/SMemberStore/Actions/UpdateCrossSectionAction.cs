@@ -53,11 +53,13 @@ namespace PrideZa.SMemberStore.Actions
                 // Report to report architecture
                 changeLogger.Add(() => { return ObjectDiffTools.GetDifferences(storage.GetContainer<ICrossSection>()[crossSection.Id], crossSection); });
 
-                // Writes each public IMaterial property back onto itself, so setter side effects
-                // run before storing.
+                // Points each public IMaterial property at the matching updated material, so the
+                // cross-section refers to the materials being stored.
                 foreach (var item in ReflectionTools.GetAllPublicPropertiesOfType<IMaterial>(crossSection))
                 {
-                    item.Item1.SetValue(item.Item2, item.Item1.GetValue(item.Item2));
+                    IMaterial current = item.Item1.GetValue(item.Item2) as IMaterial;
+                    IMaterial stored = (current == null || updatedMaterials == null) ? null : updatedMaterials.FirstOrDefault(m => m != null && Equals(m.Id, current.Id));
+                    item.Item1.SetValue(item.Item2, stored ?? current);
                 }
 
                 // Store cross section

@@ -69,6 +69,7 @@ namespace PrideZa.SMemberStore.Actions
                     rHSections.RemoveById(section.ReinforcedSectionLink.Id);
                     rDM.RemoveDesignMemberReinforcedSection(section);
                 }
+                reinforcedDesignMemberContainer.RemoveById(rDM.Id);
                 reinforcedDesignMemberContainer.Add(rDM, rDM.Id);
                 ChangeLogger.Add(new ObjectDiff(rDM.Id, rDM.ParentId, typeof(IReinforcedDesignMember).ToString()));
             }

@@ -44,9 +44,10 @@ namespace PrideZa.SMemberStore.Actions
 			// enumerated is never changed.
 			foreach (var rebarGroupCont in rdm.RebarGroups)
 			{
-				// Assumes every base rebar group is a single-bar group; any other kind makes this
-				// null and throws below.
+				// Only single-bar groups are handled here; groups of any other kind are skipped.
 				var rsGroup = rebarGroupCont.Value as IRebarSingleGroup;
+				if (rsGroup == null)
+					continue;
 				var drs = rsGroup.DesignMemberReinforcedSection as IDesignMemberReinforcedSectionOnSpan;
 
 				if (drs != null)

@@ -54,10 +54,11 @@ namespace PrideZa.Services
 			return Task.Run(() =>
 			{
 				var client = ValroTra.ToolboxTreeStreamSite.RebuildBookmark(this.clientFactory);
-				ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), () =>
+				Action cancelHandler = () =>
 				{
 					ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-				});
+				};
+				ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), cancelHandler);
 
 				// Stays null when the project has no usable connection, and a null result is
 				// returned in that case.
@@ -92,10 +93,7 @@ namespace PrideZa.Services
 					{
 						ValroTra.LineListStreamSite.RebuildBookmark(
 							ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this),
-							() =>
-							{
-								ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-							});
+							cancelHandler);
 						ValroTra.DomainTreeStreamSite.RebuildBookmark(client);
 					}
 					// Runs whether the work succeeded, returned null or threw, so the progress
@@ -114,10 +112,11 @@ namespace PrideZa.Services
 			var task = Task.Run(() =>
 			{
 				var client = ValroTra.ToolboxTreeStreamSite.RebuildBookmark(this.clientFactory);
-				ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), () =>
+				Action cancelHandler = () =>
 				{
 					ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-				});
+				};
+				ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), cancelHandler);
 
 				// Stays null when the project has no usable connection.
 				ConnectionData codata = null;
@@ -144,10 +143,7 @@ namespace PrideZa.Services
 					{
 						ValroTra.LineListStreamSite.RebuildBookmark(
 							ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), 
-							() =>
-							{
-								ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-							});
+							cancelHandler);
 						ValroTra.DomainTreeStreamSite.RebuildBookmark(client);
 					}
 					ValroTra.PartitionDesignerStreamSite.RebuildBookmark(ValroTra.PathFactoryStreamSite.RebuildBookmark(this), new ProgressChangeArgs(false, "", ""));
@@ -174,10 +170,11 @@ namespace PrideZa.Services
 				var result = string.Empty;
 
 				var client = ValroTra.ToolboxTreeStreamSite.RebuildBookmark(this.clientFactory);
-				var readyHandler = ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), () =>
+				Action cancelHandler = () =>
 				{
 					ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-				});
+				};
+				var readyHandler = ValroTra.ContextTreeStreamSite.RebuildBookmark(ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this), cancelHandler);
 				try 
 				{ 
 					ValroTra.ProcessCollectionStreamSite.RebuildBookmark(client, project);
@@ -201,10 +198,7 @@ namespace PrideZa.Services
 					{
 						ValroTra.LineListStreamSite.RebuildBookmark(
 							ValroTra.BookmarkStreamStreamSite.RebuildBookmark(this),
-							() =>
-							{
-								ValroTra.OutlineSettingsStreamSite.RebuildBookmark(client);
-							});
+							cancelHandler);
 						ValroTra.DomainTreeStreamSite.RebuildBookmark(client);
 					}
 					ValroTra.PartitionDesignerStreamSite.RebuildBookmark(ValroTra.PathFactoryStreamSite.RebuildBookmark(this), new ProgressChangeArgs(false, "", ""));

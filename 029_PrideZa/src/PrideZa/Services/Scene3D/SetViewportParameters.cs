@@ -33,7 +33,15 @@ namespace PrideZa.Services.Scene3D
 			viewport.SetShowOrientationGuide(true);
 			viewport.SetAlternativeSelectionBehavior(false);
 
-			Assembly setupAssembly = Assembly.Load("unreadable-setup-assembly-name");
+			Assembly setupAssembly = null;
+			try
+			{
+				setupAssembly = Assembly.Load("unreadable-setup-assembly-name");
+			}
+			catch (System.IO.FileNotFoundException)
+			{
+				setupAssembly = null;
+			}
 			if (setupAssembly != null)
 			{
 				object setupInstance = setupAssembly.CreateInstance("unreadable-setup-type-name");

@@ -36,6 +36,8 @@ namespace PrideZa.ViewModels
 				// State is read once at the start, and every later step uses this snapshot.
 				var state = getState();
 				dispatch(BroadcastBusy(true));
+				try
+				{
 				var api = moduleService.GetModule<IConnectionDocApi>();
 				List<IConnectionPoint> calculatedConnections = new List<IConnectionPoint>();
 
@@ -90,7 +92,12 @@ namespace PrideZa.ViewModels
 						BroadcastBusy(false)));
 
 				}, null);
-
+				}
+				catch
+				{
+					synchronizationContextSendOrPost(_ => dispatch(BroadcastBusy(false)), null);
+					throw;
+				}
 			};
 		}
 
@@ -131,7 +138,7 @@ namespace PrideZa.ViewModels
 		{
 			if (Directory.Exists(itemData.ResultsDirectory))
 			{
-				Directory.Delete(itemData.ResultsDirectory);
+				Directory.Delete(itemData.ResultsDirectory, true);
 			}
 		}
 	}

@@ -39,9 +39,9 @@ namespace PrideZa.ViewModels
 					}
 
 					IConnectionPoint connectionPoint = projectItem.ModelItem as IConnectionPoint;
-					// The connection branch checks for the member module, and the substructure
-					// branch below checks for the connection module; each opens the other service.
-					if (connectionPoint != null && ModuleCheck.AreModulesAvailable(age.afq.dialogService, new IModule[] { memberControlService }))
+					// The connection branch checks for the connection module, and the substructure
+					// branch below checks for the member module; each opens the service it checks.
+					if (connectionPoint != null && ModuleCheck.AreModulesAvailable(age.afq.dialogService, new IModule[] { connControlService }))
 					{
 						// If the item cannot be opened, control falls through to the later type
 						// checks instead of returning.
@@ -60,7 +60,7 @@ namespace PrideZa.ViewModels
 					}
 
 					ISubStructure subStructure = projectItem.ModelItem as ISubStructure;
-					if (subStructure != null && ModuleCheck.AreModulesAvailable(age.afq.dialogService, new IModule[] { connControlService }))
+					if (subStructure != null && ModuleCheck.AreModulesAvailable(age.afq.dialogService, new IModule[] { memberControlService }))
 					{
 						if (subStructure.CanBeOpened())
 						{

@@ -132,17 +132,11 @@ namespace PrideZa.ViewModels
 					return;
 				}
 
-				// Connection points are created before the user confirms the loss of designed
-				// connections, so a cancel below returns after this step.
-				List<IConnectionPoint> createdCP = ConnectionPointFactory.CreateConnectionPointsFromPlugin(dmsToProcess, mergeItems, checkContainer).ToList();
-
-				StructuralModelHelper.Refresh(state.Project.Document.Model);
-
 				var selectedItem = new SelectedItem(mergeItems[0].MemberId, typeof(IDesignMember), "");
 
-				// Points on the members that get absorbed, i.e. every processed member except the
+				// Points on the members that get absorbed, i.e. every merged member except the
 				// kept one; these are deleted at the end.
-				IEnumerable<IConnectionPoint> connections = ConnectionPointHelpers.GetConnectionPoints(dmsToProcess.FindAll(dm => dm.Id != mergeItems[0].MemberId), checkContainer)
+				IEnumerable<IConnectionPoint> connections = ConnectionPointHelpers.GetConnectionPoints(dmsToProcess.FindAll(dm => dm.Id != mergeItems[0].MemberId && mergedMembersIds.Contains(dm.Id)), checkContainer)
 					.Distinct();
 
 				var connectionsCp = connections.ToList();
@@ -165,6 +159,12 @@ namespace PrideZa.ViewModels
 					if (confirmResult.Result != ButtonResult.OK)
 						return;
 				}
+
+				// Connection points are created only after the user confirms the loss of designed
+				// connections, so a cancel above leaves the model untouched.
+				List<IConnectionPoint> createdCP = ConnectionPointFactory.CreateConnectionPointsFromPlugin(dmsToProcess, mergeItems, checkContainer).ToList();
+
+				StructuralModelHelper.Refresh(state.Project.Document.Model);
 
 				// Only points whose name starts with "Merged" get auto-checked and have their
 				// check pane updated.

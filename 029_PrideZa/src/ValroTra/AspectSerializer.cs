@@ -160,7 +160,7 @@ namespace ValroTra
 					store.Dispatch(ideaProjectManager.SaveProject(state.Project));
 					eventAggregator.GetEvent<GALVENO.UI.Common.Events.StatusMessageEvent>().Publish(new StatusMessagePayload(PrideZa.Translation.Translator.Save(), 5));
 				}
-			}, () => false);
+			}, () => ideaProjectManager.CanSaveProject());
 			appCommands.SaveCommand.RegisterCommand(saveCommand);
 			DelegateCommand openResultsCommand = new DelegateCommand(delegate
 			{

@@ -112,13 +112,14 @@ namespace ValroTra
         private static string GetBackupPath(string projectPath)
         {
             string fileName = Path.GetFileNameWithoutExtension(projectPath);
+            string extension = Path.GetExtension(projectPath);
             string directory = Path.GetDirectoryName(projectPath);
-            // The extension is dropped and never added back, so "Beam.ideaCon" backs up to
-            // "Beam-backup", then "Beam-backup1", "Beam-backup3" once those exist. Stripping the
+            // The extension is kept, so "Beam.ideaCon" backs up to
+            // "Beam-backup.ideaCon", then "Beam-backup1.ideaCon", "Beam-backup3.ideaCon" once those exist. Stripping the
             // suffix first makes backing up "Beam-backup1" reuse the "Beam-backup" series instead
             // of giving "Beam-backup1-backup".
             IEnumerable<string> source = GetBackupCandidates(RemoveFrom(fileName, BackupSuffix) + BackupSuffix)
-                .Select(candidate => Path.Combine(directory, candidate));
+                .Select(candidate => Path.Combine(directory, candidate + extension));
             return source.First(path => !File.Exists(path));
         }
 

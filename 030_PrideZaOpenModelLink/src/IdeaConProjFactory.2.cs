@@ -341,10 +341,10 @@ namespace PrideZa.OpenModelLink
 
         if (!beam.BeamOM.IsAdded || beam.BeamOM.IsNegativeObject) continue;
 
-        // Added members get an id offset by 2^30 from the operation counter, which keeps them
-        // apart from the small sequential main-beam ids in BeamIdMap and AllBeamOperationIdMap;
+        // Added members are identified by the operation id of their add command, which is also the
+        // id used in BeamIdMap and AllBeamOperationIdMap;
         // the cut below addresses the member by this id, not by CurrentBeamId.
-        int operationBeamId = this.OperationId + (1 << 30);
+        int operationBeamId = this.OperationId;
 
         MaterialDescriptor desc = this.MatProvider.GetSteelMaterial(beam.Material, mprl, MaterialType.eIsotropic);
         ICrossSection temporaryElementCs = null;

@@ -411,7 +411,8 @@ namespace PrideZa.OpenModelLink
                         //sestavení zbylé informace pro daný vyřez, zjišťění indexu hrany plechu (toho výříznutého) pro folding
                         RelationWeldFoldedPlates.Add(new RelationWeldFoldedPlate()
                         {
-                            EdgeInx = FindClosestEdgeIndex(projPlate2, uzelMedia, plate[2], plate[3]),
+                            //back 1 trochu
+                            EdgeInx = FindClosestEdgeIndex(projPlate2, uzelMedia, plate[2], plate[3]) - 1,
                             OperationId = dictFoldedPlatePlateID[bend.Plate2Id],
                             Thickness = descriptorPattern.Plate.Thickness,
                         });
@@ -419,8 +420,6 @@ namespace PrideZa.OpenModelLink
                 }
 
 
-                //back 1 trochu
-                RelationWeldFoldedPlates[RelationWeldFoldedPlates.Count - 1].EdgeInx--;
             }//konec cyklu pro více folderplehů
         }
 

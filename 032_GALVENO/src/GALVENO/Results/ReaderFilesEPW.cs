@@ -376,8 +376,8 @@ namespace GALVENO.Results
           {
             IPoint3D localPoint1 = (IPoint3D) new Point3D(pVal1[1 + index5 * 6], pVal1[2 + index5 * 6], pVal1[3 + index5 * 6]);
             IPoint3D localPoint2 = (IPoint3D) new Point3D(pVal1[4 + index5 * 6], pVal1[5 + index5 * 6], pVal1[6 + index5 * 6]);
-            IPoint3D point3D1 = this.TransformRelativeToGlobal(localPoint1, rs.ModelItem as IElement1D, dxBeam.GetDx() / length);
-            IPoint3D point3D2 = this.TransformRelativeToGlobal(localPoint2, rs.ModelItem as IElement1D, dxBeam.GetDx() / length);
+            IPoint3D point3D1 = this.TransformRelativeToGlobal(localPoint1, rs.ModelItem as IElement1D, pVal1[0] / length);
+            IPoint3D point3D2 = this.TransformRelativeToGlobal(localPoint2, rs.ModelItem as IElement1D, pVal1[0] / length);
             pVal[index1 * (this.m_NumLC * 6) + index5 * 6] = (float) point3D1.X;
             pVal[index1 * (this.m_NumLC * 6) + index5 * 6 + 1] = (float) point3D1.Y;
             pVal[index1 * (this.m_NumLC * 6) + index5 * 6 + 2] = (float) point3D1.Z;

@@ -430,7 +430,7 @@ namespace GALVENO.Results {
 					}
 					// The user-defined force adjustment runs on the assembled array of all FEM
 					// pieces, after both passes have finished.
-					if (ResultSettings.ResultsSettingsGlobal.InternalForcesSettings.UseUserDefinedForces) {
+					if (ResultSettings.ResultsSettingsGlobal != null && ResultSettings.ResultsSettingsGlobal.InternalForcesSettings.UseUserDefinedForces) {
 						readerSolverK2Files.UpdateForcesByUserDefinedForces(structuralModel, analysisModel, ResultSettings, ref pValS, ref pDx, rsInfo);
 					}
 
@@ -1161,12 +1161,12 @@ namespace GALVENO.Results {
 						var pointsId = analysisModel.MapSinglePointConstraint.First();
 						pointsId.Value.TryGetValue((itemStruct1 as IModelItem).Id, out ISinglePointConstraint singlePC);
 						if (singlePC != null) {
-							if ((itemSel as ISupportGeneral).SupportTypeX == SupportTypeInDirrection.Flexible ||
-								(itemSel as ISupportGeneral).SupportTypeY == SupportTypeInDirrection.Flexible ||
-								(itemSel as ISupportGeneral).SupportTypeZ == SupportTypeInDirrection.Flexible ||
-								(itemSel as ISupportGeneral).SupportTypeRX == SupportTypeInDirrection.Flexible ||
-								(itemSel as ISupportGeneral).SupportTypeRY == SupportTypeInDirrection.Flexible ||
-								(itemSel as ISupportGeneral).SupportTypeRZ == SupportTypeInDirrection.Flexible) {
+							if ((itemStruct1 as ISupportGeneral).SupportTypeX == SupportTypeInDirrection.Flexible ||
+								(itemStruct1 as ISupportGeneral).SupportTypeY == SupportTypeInDirrection.Flexible ||
+								(itemStruct1 as ISupportGeneral).SupportTypeZ == SupportTypeInDirrection.Flexible ||
+								(itemStruct1 as ISupportGeneral).SupportTypeRX == SupportTypeInDirrection.Flexible ||
+								(itemStruct1 as ISupportGeneral).SupportTypeRY == SupportTypeInDirrection.Flexible ||
+								(itemStruct1 as ISupportGeneral).SupportTypeRZ == SupportTypeInDirrection.Flexible) {
 								foreach (ISpring spring in analysisModel.Springs) {
 									if (singlePC.IdNode == spring.Node0) {
 										ResObjectSelectItem rs2 = new ResObjectSelectItem((analysisModel.MapedNodes[spring.Node0] as Point3D) as IModelItem) {

@@ -57,16 +57,16 @@ namespace Holders
             using (var reader = new FileReaderWriter(path + ResultsFileNames.HeadStepTimesAllSteps, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
             using (var reader2 = new FileReaderWriter(path + ResultsFileNames.StepTimesAllSteps, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read))
             {
-                // The count comes from the second file while the values come from the first; the
-                // first file must hold at least that many singles or the read runs past its end.
-                long count = reader2.ReadInt64();
+                // The count comes from the head file while the values come from the data file; the
+                // data file must hold at least that many singles or the read runs past its end.
+                long count = reader.ReadInt64();
                 // The loop counter is int while count is long; a count above int.MaxValue would
                 // overflow the counter.
                 for (int i = 0; i < count; i++)
                 {
                     // Values are stored as single precision and widened to double, so each time
                     // carries only float accuracy.
-                    float val = reader.ReadSingle();
+                    float val = reader2.ReadSingle();
                     steps.Add(val);
                 }
             }

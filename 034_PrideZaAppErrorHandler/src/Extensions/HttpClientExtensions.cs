@@ -23,10 +23,9 @@ internal static class HttpClientExtensions
     public static async Task<Stream> GetStreamAsync(this HttpClient httpClient, Uri? requestUri, CancellationToken ct)
     {
 #pragma warning disable CA1849 // Could not use await with CancellationToken in older .NET Framework
-        // The response status is not checked, so an error response body is returned as a stream
-        // too.
         HttpResponseMessage response = await httpClient.GetAsync(requestUri, ct);
 #pragma warning restore CA1849
+        response.EnsureSuccessStatusCode();
         // The response is not disposed here; the returned stream stays tied to it.
         return await response.Content.ReadAsStreamAsync();
     }
@@ -43,6 +42,7 @@ internal static class HttpClientExtensions
 #pragma warning disable CA1849 // Could not use await with CancellationToken in older .NET Framework
         HttpResponseMessage response = await httpClient.GetAsync(requestUri, ct);
 #pragma warning restore CA1849
+        response.EnsureSuccessStatusCode();
         // The token covers only the request; reading the body uses no cancellation.
         return await response.Content.ReadAsStringAsync();
     }

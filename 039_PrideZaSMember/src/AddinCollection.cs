@@ -116,7 +116,7 @@ namespace PrideZa.SMember
 						// passes no member and no span to CheckSection.
 						spansMenuItem.Items.Add(CreateMenuItem(string.Concat(new[] { beginText, "", endText, "", unitText }), string.Empty, designMember, new DelegateCommand<IDesignMemberInSubStructure>(dm => store.CheckSection(dm, null, null)), ""));
 
-						foreach (IMember1D member in designMember.DesignMember.Members)
+						foreach (IMember1D member in designMember.DesignMember.Members.OfType<IMember1D>())
 						{
 							if (member.HasSpans)
 							{

@@ -92,12 +92,15 @@ namespace PrideZa.SMember
             SortedDictionary<int, ConnectionPropData> connectionPropsById = new SortedDictionary<int, ConnectionPropData>(connectionProps);
             List<int> usedIds = new List<int>();
             // Collects each member's connection priorities in dictionary order up to the selected
-            // one. The break leaves only the inner loop, so every later member still contributes
-            // all its priorities.
+            // one. Priorities after the selected one are skipped for every member.
             foreach (ConnectionPropData propData in connectionPropsById.Values)
             {
                 foreach (KeyValuePair<int, ConnectionCmdData> pair in propData.Connections)
                 {
+                    if (pair.Value.Priority > setup.Connection.Priority)
+                    {
+                        continue;
+                    }
                     usedIds.Add(pair.Value.Priority);
                     if (pair.Value.Priority == setup.Connection.Priority)
                     {

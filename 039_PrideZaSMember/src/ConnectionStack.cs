@@ -61,11 +61,11 @@ namespace PrideZa.SMember
                 if (StubEventArgsWindowDictionary.TogglePlugin(source) == Structure.StructureModelType.SMember && BuilderInvoker.TogglePlugin(ContextLayout.TogglePlugin(steelSub)).Any(delegate (IDesignMemberInSubStructure o) { return SymbolConverter.TogglePlugin(o) == SymbolConverter.TogglePlugin(PackageEditorImageSerializer.TogglePlugin(item)); }))
                     continue;
 
-                // Only the first connected beam is checked. If a member has none, the whole task
-                // returns, so members later in the sequence get no results.
+                // Only the first connected beam is checked. If a member has none, it is skipped
+                // and the remaining members are still processed.
                 IConnectedBeam con = ConditionTokenImageSerializer.TogglePlugin(EditorServiceImageSerializer.TogglePlugin(item)).FirstOrDefault();
                 if (con == null)
-                    return;
+                    continue;
 
                 // Results are drawn only when the material at index 0 of the connected beam is
                 // IMatConcrete. Other materials produce nothing.

@@ -66,7 +66,7 @@ namespace PrideZa.SMember
 				IConnectedBeam beam = meberModel.GetConnectedBeams().Values.FirstOrDefault();
 				if (beam == null)
 				{
-					return;
+					continue;
 				}
 
 				foreach (KeyValuePair<int, IPlate> kpOtherPlates in beam.OtherPlates)

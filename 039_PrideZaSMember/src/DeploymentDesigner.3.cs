@@ -285,12 +285,12 @@ namespace PrideZa.SMember
 			{
 				ISubStructure subStructure = processedStorageClone.GetContainer<ISubStructure>().FirstOrDefault(x => x.Id == loadingId);
 				IContainer<IConnectionPoint> container = processedStorageClone.GetContainer<IConnectionPoint>();
-				IList<IDesignMemberInSubStructure> members = Menu.TogglePlugin(ContextLayout.TogglePlugin(subStructure));
+				IList<IDesignMemberInSubStructure> members = subStructure == null ? new List<IDesignMemberInSubStructure>() : Menu.TogglePlugin(ContextLayout.TogglePlugin(subStructure));
 				// Distinct connected members across all members of the substructure. Distinct
 				// works on reference or Equals identity.
 				IList<IConnectedMember> source = Enumerable.ToArray(members.SelectMany((IDesignMemberInSubStructure x) => x.ConnectedMembers).Distinct());
 				// A missing substructure leaves the new load case without loads. The members
-				// lookup above still runs on it.
+				// lookup above then gives an empty list.
 				if (subStructure != null)
 				{
 					IEnumerator<IDesignMemberInSubStructure> memberEnumerator = ToolboxInfo.TogglePlugin(BuilderInvoker.TogglePlugin(ContextLayout.TogglePlugin(subStructure)));

@@ -254,15 +254,21 @@ namespace PrideZa.SMember
 		
 		public Tuple<ContainerStorageImmutable, ChangeLogger> Update3DReinforcement(IList<int> reinforcedDesignMemberBaseIds, ContainerStorageImmutable currentStorage, bool forceUpdate)
 		{
+			ChangeLogger changeLogger = new ChangeLogger();
 			if (reinforcedDesignMemberBaseIds != null)
 			{
 				foreach (int reinforcedDesignMemberBaseId in reinforcedDesignMemberBaseIds)
 				{
 					Tuple<ContainerStorageImmutable, ChangeLogger> retVal3DReinforcement = this.Update3DReinforcement(reinforcedDesignMemberBaseId, null, currentStorage, forceUpdate, false);
+					currentStorage = retVal3DReinforcement.Item1;
+					foreach (var diff in retVal3DReinforcement.Item2.CrucialDifferences)
+					{
+						changeLogger.Add(diff);
+					}
 				}
 			}
 
-			return new Tuple<ContainerStorageImmutable, ChangeLogger>(currentStorage, new ChangeLogger());
+			return new Tuple<ContainerStorageImmutable, ChangeLogger>(currentStorage, changeLogger);
 		}
 		#endregion
 	}

@@ -189,12 +189,11 @@ namespace PrideZa.SMember
                                 {
                                     foreach (IRebarPatternBase rebarPattern in spanPattern.RebarPatterns)
                                     {
-                                        if (!rebarPattern.IsRelative)
+                                        if (!rebarPattern.IsRelative && positionOfLastPattern != 0)
                                         {
                                             // When the last pattern list is empty,
-                                            // positionOfLastPattern stays 0 and the divisor is
-                                            // zero. Absolute positions then become infinite, or
-                                            // NaN when a position is 0.
+                                            // positionOfLastPattern stays 0 and absolute
+                                            // positions are left unscaled.
                                             rebarPattern.Start = rebarPattern.Start / (positionOfLastPattern / length);
                                             rebarPattern.End = rebarPattern.End / (positionOfLastPattern / length);
                                         }

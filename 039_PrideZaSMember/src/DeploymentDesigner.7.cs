@@ -89,6 +89,7 @@ namespace PrideZa.SMember
             stirrups.AnchorageType = stirrup.AnchorageType;
             stirrups.Shape = shape;
             (stirrups as RebarTaperedStirrups).EndShape = endShape;
+            stirrups.SetOwner(designMember, null);
             // Clearing first means the new stirrups hold only the collected patterns, whatever the
             // factory put there.
             stirrups.Patterns.Clear();

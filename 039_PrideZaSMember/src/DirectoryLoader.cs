@@ -67,10 +67,9 @@ namespace PrideZa.SMember
                     // symbols.
                     IConnectedBeam connectedBeam = ConditionTokenImageSerializer.TogglePlugin(EditorServiceImageSerializer.TogglePlugin(edge))
                                                     .FirstOrDefault();
-                    // This is a return, not a continue: one edge with no connected beam ends the
-                    // whole task, so later edges get no supports at all.
+                    // An edge with no connected beam is skipped; later edges are still processed.
                     if (connectedBeam == null)
-                        return;
+                        continue;
 
                     // Connected beams that are not the concrete ConnectedBeam type are skipped
                     // without placing any symbol.

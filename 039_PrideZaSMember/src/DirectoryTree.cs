@@ -84,7 +84,13 @@ namespace PrideZa.SMember
 				// Regeneration must refresh connections even when neither flag requested it,
 				// because the model changed.
 				data.UpdateConnections = true;
-				CreateReport(data, 0);
+				data.ImageResolution = ImageResolution.FromDpi(200);
+
+				// remember the state of the model used for the report
+				data.ReportStateKey = HashHelper.Compute(GetStateKey(data, 0));
+
+				// create document
+				ReportBuilder.CreateDocument(data);
 
 				// set current project
 				data.CurrentProject = EditorHelper.GetProjectName(data.ProjectFileName, "");

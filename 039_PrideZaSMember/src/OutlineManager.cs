@@ -73,7 +73,7 @@ namespace PrideZa.SMember
                             new ListItemData()
                             {
                                 Description = GetResourceFromKey("DesignInspectorHost.Reporting.Outline.TitleOnline"),
-                                Value = "DesignInspectorHost.Reporting.Outline.ValueOnline",
+                                Value = GetResourceFromKey("DesignInspectorHost.Reporting.Outline.ValueOnline"),
                             },
                         };
 

@@ -206,14 +206,14 @@ namespace PrideZa.SMember
 				{
 					IStructurePointSupportNode endSupport = ResourceSite.TogglePlugin(structureFactory);
 					SymbolFactory.TogglePlugin(endSupport, AssemblyProviderWindowDictionary.TogglePlugin(add));
-					// The end support sits at relative position 1 on the member, while the end
-					// connection node is placed at 0, the same as the start one.
+					// The end support sits at relative position 1 on the member, and the end
+					// connection node is placed at 1 as well.
 					EmulatorToken.TogglePlugin(endSupport, TogglePlugin(StoreHelperWindowDictionary.TogglePlugin(member1D, 1d)));
 					TogglePlugin(endSupport as ISupportGeneral);
 					QueueList.TogglePlugin(slopeX, endSupport);
 					IPointSupportNode endConnectionNode = BuilderToken.TogglePlugin(structureFactory);
 					SymbolFactory.TogglePlugin(endConnectionNode, AssemblyProviderWindowDictionary.TogglePlugin(add));
-					EmulatorToken.TogglePlugin(endConnectionNode, TogglePlugin(StoreHelperWindowDictionary.TogglePlugin(member1D, 0d)));
+					EmulatorToken.TogglePlugin(endConnectionNode, TogglePlugin(StoreHelperWindowDictionary.TogglePlugin(member1D, 1d)));
 					TogglePlugin(endConnectionNode as ISupportGeneral);
 					DirectoryScope.TogglePlugin(endConnectionNode);
 				}

@@ -139,6 +139,8 @@ namespace PrideZa.SMember
         public static string CreateResultsViewPicture(string tempDir, IPresentationData source, int loadCaseId, int bucklingShape, ResultsType resultType, SolverAnalysisType analysisType, bool deformed)
         {
             GallerySupportForSMember galleryInteraction = RegistryHelperWindowDictionary.TogglePlugin();
+            try
+            {
             PictureGalleryFactory pictureGallery = ToolboxEventArgsWindowDictionary.TogglePlugin();
 
             DirectoryInfo tmpDir = ConfigEditor.TogglePlugin(tempDir);
@@ -215,16 +217,26 @@ namespace PrideZa.SMember
             PcitureSiteWindowDictionary.TogglePlugin(setupItems9, metaSetupItem9);
             SymbolQueueWindowDictionary.TogglePlugin(galleryInteraction, picturePath, galleryItem, null, 1.0, source);
             return picturePath;
+            }
+            finally
+            {
+                if (galleryInteraction != null)
+                {
+                    CommandAttribute.TogglePlugin(galleryInteraction);
+                }
+            }
         }
 
         /// <summary>
         /// Same flow as the results view, but the shared view entries always use false for
         /// deformed. This builder adds entries for the model type, the check result index and the
-        /// presented concrete value. There is no try/finally here around galleryInteraction.
+        /// presented concrete value. A try/finally here releases galleryInteraction.
         /// </summary>
         public static string CreateCheckResultsViewPicture(string tempDir, IPresentationData source, int loadCaseId, int bucklingShape, ResultsType resultType, SolverAnalysisType analysisType, CheckResultInx checkResultInx)
         {
             GallerySupportForSMember galleryInteraction = RegistryHelperWindowDictionary.TogglePlugin();
+            try
+            {
             PictureGalleryFactory pictureGallery = ToolboxEventArgsWindowDictionary.TogglePlugin();
 
             DirectoryInfo tmpDir = ConfigEditor.TogglePlugin(tempDir);
@@ -317,6 +329,14 @@ namespace PrideZa.SMember
             PcitureSiteWindowDictionary.TogglePlugin(setupItems12, metaSetupItem12);
             SymbolQueueWindowDictionary.TogglePlugin(galleryInteraction, picturePath, galleryItem, null, 1.0, source);
             return picturePath;
+            }
+            finally
+            {
+                if (galleryInteraction != null)
+                {
+                    CommandAttribute.TogglePlugin(galleryInteraction);
+                }
+            }
         }
 
         /// <summary>
@@ -356,7 +376,7 @@ namespace PrideZa.SMember
             SetupItem metaSetupItem5 = PackageLoaderWindowDictionary.TogglePlugin();
             StoreSerializerWindowDictionary.TogglePlugin(metaSetupItem5, XmlFileScope.TogglePlugin(66594));
             ResourceSettingsWindowDictionary.TogglePlugin(metaSetupItem5, deformed);
-            MemoryCollectionWindowDictionary.TogglePlugin(metaSetupItem5, GroupFactory.TogglePlugin(MenuInfo.TogglePlugin(typeof(double).TypeHandle)));
+            MemoryCollectionWindowDictionary.TogglePlugin(metaSetupItem5, GroupFactory.TogglePlugin(MenuInfo.TogglePlugin(typeof(bool).TypeHandle)));
             PcitureSiteWindowDictionary.TogglePlugin(setupItems5, metaSetupItem5);
         }
     }

@@ -53,7 +53,7 @@ namespace PrideZa.SMember
                 item = drawSetup.GetCurCutIndex();
 
                 var args = new ResultsCommandArg();
-                args.IsSolverInput = SourceService.IsSolverResult(source.Model.Project);
+                args.IsSolverInput = SourceService.IsSolverInput(source.Model.Project);
                 args.IsSolverResult = SourceService.IsSolverResult(source.Model.Project);
                 args.DrawSetup = drawSetup;
                 args.CheckSetup = checkSetup;

@@ -67,9 +67,9 @@ namespace PrideZa.SMember
                 
                     if(connectedBeam == null)
                     {
-                        // Leaves the whole task, not just this member, so later members in the
-                        // substructure add no rebars once one member has no representation.
-                        return;
+                        // Skips only this member; later members in the substructure still add
+                        // their rebars.
+                        continue;
                     }
 
 

@@ -241,9 +241,9 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 					var connBeam1 = member.InteractionMember.ConnectedBeams.FirstOrDefault();
 					if (connBeam1 == null)
 					{
-						// Stops at the first member without a connected beam, so later members are
-						// not drawn.
-						break;
+						// Members without a connected beam are skipped; later members are still
+						// drawn.
+						continue;
 					}
 
 					IDictionary<int, Tuple<IPoint3D, DeformationVector>> rebarNewStart = null;
@@ -507,7 +507,7 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 								if (previousSegment >= 0 && segStationIndex.Item2 != previousSegment)
 								{
 									double totalLength = 0;
-									for (int sj = previousSegment; sj <= segStationIndex.Item2; sj++)
+									for (int sj = previousSegment; sj <= segStationIndex.Item1; sj++)
 									{
 										totalLength += reinfVecLen[sj];
 									}
@@ -522,14 +522,14 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 									var defDiff = new DeformationVector(newRebars.Item2.Dx - previousDef.Dx, newRebars.Item2.Dy - previousDef.Dy, newRebars.Item2.Dz - previousDef.Dz,
 										newRebars.Item2.Rx - previousDef.Rx, newRebars.Item2.Ry - previousDef.Ry, newRebars.Item2.Rz - previousDef.Rz);
 
-									for (int sj = previousSegment; sj < segStationIndex.Item2; sj++)
+									for (int sj = previousSegment; sj < segStationIndex.Item1; sj++)
 									{
 										partLength += reinfVecLen[sj];
 										// Ratio of accumulated length. For example, segments of 1
 										// and 3 between nodes give 0.25 at the first inner point.
 										double ratio = partLength / totalLength;
 
-										IPoint3D segStart = curVecToEditSeg[sj].StartPoint;
+										IPoint3D segStart = curVecToEditSeg[sj].EndPoint;
 										IPoint3D interOrigin = GeomOperation.Add(startOrigin, originDiff * ratio);
 
 										var interMatrix = new Matrix44();
@@ -550,15 +550,14 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 										defMatrix.Rotate(interDef.Rz * scale, reinfVecZent2);
 
 										IPoint3D interPoint = defMatrix.TransformToGCS(interLocal);
-										curVecToEditSeg[sj].StartPoint = interPoint;
-										curVecToEditSeg[sj + 1].EndPoint = interPoint;
+										curVecToEditSeg[sj].EndPoint = interPoint;
+										curVecToEditSeg[sj + 1].StartPoint = interPoint;
 									}
 								}
 
 								previousDef = newRebars.Item2;
-								// For the start station, Item1 is -1, so the segment starting
-								// there is used.
-								previousSegment = segStationIndex.Item1 < 0 ? segStationIndex.Item2 : segStationIndex.Item1;
+								// The segment starting at this node begins the next interpolation.
+								previousSegment = segStationIndex.Item2;
 								previousMatrix = matrixT;
 							}
 						}
@@ -616,7 +615,11 @@ internal class WindowContext : ISceneBuilderTask<IPresentationData, SMemberScene
 
 				bool mapped = analysisModel.ElementMapping.TryGetValue(tHelp, out IList<AnalysisModel.IFemElement1D> elementOrig);
 
-				// elementOrig is used without checking the result of TryGetValue.
+				// Elements without a mapping entry are skipped.
+				if (!mapped)
+				{
+					continue;
+				}
 				foreach (var elOrig in elementOrig)
 				{
 					ProcessNode(elOrig.BeginNode, analysisModel, k2JsonFiles, lrt, allReinfBarsFromAssembly, rebarPaths);

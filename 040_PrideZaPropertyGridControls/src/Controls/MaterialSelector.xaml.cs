@@ -28,6 +28,10 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 
 	private MaterialType _materialFilter;
 
+	private readonly SerialDisposable _materialFeedSubscription = new SerialDisposable();
+
+	private Func<IDisposable>? _subscribeMaterialFeed;
+
 	public ComboboxInnerViewModel<IMaterial, string> InnerControl { get; }
 
 	public bool IsAddVisible => _buttonOptions.HasFlag(ComboboxButtonOptions.Add);
@@ -46,6 +50,14 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 		_materials = new List<IMaterial>();
 		InnerControl = new ComboboxInnerViewModel<IMaterial, string>();
 		InnerControl.ValueSet += OnInnerControlValueSet;
+		Unloaded += (_, _) => _materialFeedSubscription.Disposable = null;
+		Loaded += (_, _) =>
+		{
+			if (_subscribeMaterialFeed != null && _materialFeedSubscription.Disposable == null)
+			{
+				_materialFeedSubscription.Disposable = _subscribeMaterialFeed();
+			}
+		};
 		AddCommand = new DelegateCommand(OnAdd, () => IsAddVisible && !base.IsReadOnly);
 		// Edit needs a selected option because OnEdit reads InnerControl.SelectedOption without a
 		// null check.
@@ -62,7 +74,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 		base.OnStateInitialized(state);
 		_materialFilter = state.Parameters.Get(PGIdentifiers.MaterialFilter, MaterialType.None);
 		IDataFeed<IEnumerable<IMaterial>> materialFeed = base.GetDataFeed<IEnumerable<IMaterial>>(PGIdentifiers.SMMaterialFeed);
-		materialFeed.Subscribe(delegate(IEnumerable<IMaterial> materials)
+		_subscribeMaterialFeed = () => materialFeed.Subscribe(delegate(IEnumerable<IMaterial> materials)
 		{
 			// Only materials whose type is among the flags in _materialFilter are kept; with the
 			// default MaterialType.None the filter keeps none unless a material's type also
@@ -74,6 +86,7 @@ public partial class MaterialSelector : StandardPGControl<IMaterial>
 			// initialization, so later parameter changes still apply.
 			OnStateChanged(base.State);
 		}, (Exception ex) => throw new InvalidOperationException("Failed to load materials", ex));
+		_materialFeedSubscription.Disposable = _subscribeMaterialFeed();
 		// The list is also filled once from the feed's current value, so the combobox has options
 		// before any update arrives.
 		_materials = (from e in materialFeed.GetValue()

@@ -59,6 +59,26 @@ namespace Tests.UI
             });
         }
 
+        // zero is written with the culture's decimal separator, so its text reads back where the
+        // dot is neither the decimal nor the group separator
+        [Fact]
+        public void DoubleZeroTextReadsBackInTheCurrentCulture()
+        {
+            var ops = NumberControl_TypeSpecificOperationsProvider.GetInstance<double>();
+            var none = new PropertyParameters();
+            var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            culture.NumberFormat.NumberDecimalSeparator = ",";
+            culture.NumberFormat.NumberGroupSeparator = " ";
+
+            InCulture(culture, () =>
+            {
+                string text = ops.GetTextInternal(none, 0.0, TypeUnit.None);
+                Assert.Equal("0,0", text);
+                Assert.Equal(0.0, ValueOf(ops.GetValue(none, text, TypeUnit.None)));
+                return 0;
+            });
+        }
+
         // the implicit converter wins over the explicit one; the explicit one runs only when the
         // unit (set, else the default unit) is not None; a null from a converter is an invalid value
         [Fact]

@@ -38,7 +38,7 @@ namespace PrideZa.PropertyGrid.Controls.Controls.ViewModels
             if (CI.Extension.IsZero(singleValue))
             {
                 // This branch returns fixed text, so DecimalDigits does not apply here.
-                return "0.0";               
+                return 0.0.ToString("F1", CultureInfo.CurrentCulture);
             }
 
             // General format with DecimalDigits significant digits, 6 by default. For example,

@@ -18,6 +18,9 @@ namespace PrideZa.CheckbotPlugins
     {
         private PluginSystem.Services.KeyValueStorage.KeyValueStorage _keyValueStorage;
 
+        private readonly TaskCompletionSource<PluginSystem.Services.KeyValueStorage.KeyValueStorage> _firstStorage =
+            new TaskCompletionSource<PluginSystem.Services.KeyValueStorage.KeyValueStorage>(TaskCreationOptions.RunContinuationsAsynchronously);
+
         public KVStorageAdapter(IStore<State> store)
         {
             // DistinctUntilChanged avoids reloading the file on store updates that keep the same
@@ -27,31 +30,38 @@ namespace PrideZa.CheckbotPlugins
                 .Subscribe(async x =>
                 {
                     // The async lambda runs unawaited, so calls arriving before loading finishes
-                    // still reach the previous storage, or a null field if no project has loaded
-                    // yet.
+                    // still reach the previous storage; calls made before the first project has
+                    // loaded wait for its storage.
                     _keyValueStorage = await PluginSystem.Services.KeyValueStorage.KeyValueStorage
                         .Create(new KeyValueStorageProjectStore(x.Project.ProjectLocation.Root));
+                    _firstStorage.TrySetResult(_keyValueStorage);
                 });
         }
 
-        public Task<bool> Delete(Plugin plugin, string key)
+        private Task<PluginSystem.Services.KeyValueStorage.KeyValueStorage> GetStorage()
         {
-            return _keyValueStorage.Delete(plugin, key);
+            var storage = _keyValueStorage;
+            return storage != null ? Task.FromResult(storage) : _firstStorage.Task;
         }
 
-        public Task<bool> Exists(Plugin plugin, string key)
+        public async Task<bool> Delete(Plugin plugin, string key)
         {
-            return _keyValueStorage.Exists(plugin, key);
+            return await (await GetStorage()).Delete(plugin, key);
         }
 
-        public Task<ReadOnlyMemory<byte>?> Get(Plugin plugin, string key)
+        public async Task<bool> Exists(Plugin plugin, string key)
         {
-            return _keyValueStorage.Get(plugin, key);
+            return await (await GetStorage()).Exists(plugin, key);
         }
 
-        public Task Set(Plugin plugin, string key, ReadOnlyMemory<byte> value)
+        public async Task<ReadOnlyMemory<byte>?> Get(Plugin plugin, string key)
         {
-            return _keyValueStorage.Set(plugin, key, value);
+            return await (await GetStorage()).Get(plugin, key);
+        }
+
+        public async Task Set(Plugin plugin, string key, ReadOnlyMemory<byte> value)
+        {
+            await (await GetStorage()).Set(plugin, key, value);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
+using PrideZa.CheckbotPlugin.Common;
 using PrideZa.PluginSystem.Common;
 using PrideZa.PluginSystem.PluginList.Descriptors;
 using PrideZa.PluginSystem.Services.KeyValueStorage;
@@ -52,6 +54,62 @@ namespace Tests.Plugins
             Assert.Null(await storage.Get(Plugin("a"), "k"));
             Assert.False(await storage.Delete(Plugin("a"), "k"));
             Assert.False(File.Exists(Path.Combine(folder, "pluginData.dat")));
+        }
+
+        // the file takes one writer at a time (File.Create shares nothing): two plugins setting at
+        // once take turns rewriting it instead of the second failing
+        [Fact]
+        public async Task OverlappingSetsTakeTurnsWriting()
+        {
+            var store = new OneWriterStore();
+            var storage = await KeyValueStorage.Create(store);
+            Task first = storage.Set(Plugin("a"), "k", new byte[] { 1 });
+            Task second = storage.Set(Plugin("b"), "k", new byte[] { 2 });
+            await Task.WhenAll(first, second);
+            Assert.Equal(2, store.Writes);
+        }
+
+        private sealed class OneWriterStore : IKeyValueStorageStore
+        {
+            private int _open;
+            public int Writes;
+
+            public Maybe<Stream> GetReadStream() => Maybe<Stream>.Empty();
+
+            public Stream GetWriteStream()
+            {
+                if (Interlocked.Increment(ref _open) > 1)
+                {
+                    Interlocked.Decrement(ref _open);
+                    throw new IOException("The file is used by another writer.");
+                }
+                Writes++;
+                return new SlowStream(() => Interlocked.Decrement(ref _open));
+            }
+
+            private sealed class SlowStream : MemoryStream
+            {
+                private Action _closed;
+
+                public SlowStream(Action closed) { _closed = closed; }
+
+                public override async Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
+                {
+                    await Task.Delay(20);
+                    await base.WriteAsync(buffer, offset, count, cancellationToken);
+                }
+
+                public override async Task FlushAsync(CancellationToken cancellationToken)
+                {
+                    await Task.Delay(20);
+                }
+
+                protected override void Dispose(bool disposing)
+                {
+                    Interlocked.Exchange(ref _closed, null)?.Invoke();
+                    base.Dispose(disposing);
+                }
+            }
         }
     }
 }

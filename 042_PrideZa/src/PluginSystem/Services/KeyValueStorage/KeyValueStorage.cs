@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.CheckbotPlugin.Common;
 using PrideZa.PluginSystem.Common;
@@ -19,6 +20,7 @@ namespace PrideZa.PluginSystem.Services.KeyValueStorage
 	{
 		private readonly KeyValueStorageSerializer		_serializer;
 		private readonly ConcurrentDictionary<KVIndex, KVItem>	_data;
+		private readonly SemaphoreSlim				_storeLock = new SemaphoreSlim(1, 1);
 
 		/// <summary>
 		/// Loads all existing items before the instance exists, so callers never see a half-filled
@@ -91,11 +93,19 @@ namespace PrideZa.PluginSystem.Services.KeyValueStorage
 			await Store();
         }
 
-		private Task Store()
+		private async Task Store()
         {
-			// Serializes a snapshot of all current values; concurrent writers may each rewrite the
+			// Serializes a snapshot of all current values; writers take turns rewriting the
 			// full file.
-			return _serializer.Store(_data.Select(x => x.Value));
+			await _storeLock.WaitAsync();
+			try
+			{
+				await _serializer.Store(_data.Select(x => x.Value));
+			}
+			finally
+			{
+				_storeLock.Release();
+			}
         }
 
 		private static ConcurrentDictionary<KVIndex, KVItem> GetData(IEnumerable<KVItem> items)

@@ -39,22 +39,22 @@ internal class TeklaBimApplication : PrideZa.TeklaStructuresPlugin.BimApiApplica
         return true;
     }
     /// <summary>
-    /// Finds the process whose parent is the current process through WMI; any failure, including an
+    /// Finds the parent of the current process through WMI; any failure, including an
     /// empty result, yields null instead of an exception.
     /// </summary>
     public static Process GetParentProcess() {
         try {
             int currentProcessId = Process.GetCurrentProcess().Id;
-            string query = String.Format("select * from win32_process where CreationDate = WMI time_string and parentprocessid = {0}", currentProcessId);
+            string query = String.Format("select ParentProcessId from win32_process where processid = {0}", currentProcessId);
             System.Management.ManagementObjectSearcher searcher = new System.Management.ManagementObjectSearcher("root\\CIMV2", query);
             var e = searcher.Get().GetEnumerator();
             // Disposing the searcher before enumerating matches the order used here; the
             // enumerator is still read afterwards.
             searcher.Dispose();
             e.MoveNext();
-            // WMI reports the handle as an unsigned value, so it is unboxed as uint before the
+            // WMI reports the parent id as an unsigned value, so it is unboxed as uint before the
             // cast to int.
-            return Process.GetProcessById((int)(uint)e.Current["handle"]);
+            return Process.GetProcessById((int)(uint)e.Current["ParentProcessId"]);
         } catch {
             return null;
         }

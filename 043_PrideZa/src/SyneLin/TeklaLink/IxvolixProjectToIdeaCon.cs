@@ -108,7 +108,7 @@ namespace SyneLin.TeklaLink
 				using (var service = new ConnectionSrv())
 				{
 					materials = service.ConvertMaterials(openModel.Materials.GetAsList());
-					profiles = service.ConvertSections(openModel.Materials.GetAsList());
+					profiles = service.ConvertSections(openModel.CrossSections.GetAsList());
 				}
 
 				// The converted materials and sections replace the tables built from the
@@ -211,7 +211,7 @@ namespace SyneLin.TeklaLink
 				using (var service = new ConnectionSrv())
 				{
 					materials = service.ConvertMaterials(openModel.Materials.GetAsList());
-					profiles = service.ConvertSections(openModel.Materials.GetAsList());
+					profiles = service.ConvertSections(openModel.CrossSections.GetAsList());
 				}
 
 				openModel = new ConDataContract2OpenTool(openModel, materials, profiles, "").ReplaceMaterialAndSectionTables();
@@ -326,7 +326,7 @@ namespace SyneLin.TeklaLink
 				using (var service = new ConnectionSrv())
 				{
 					materials = service.ConvertMaterials(openModel.Materials.GetAsList());
-					profiles = service.ConvertSections(openModel.Materials.GetAsList());
+					profiles = service.ConvertSections(openModel.CrossSections.GetAsList());
 				}
 
 				openModel = new ConDataContract2OpenTool(openModel, materials, profiles, "").ReplaceMaterialAndSectionTables();

@@ -93,7 +93,7 @@ namespace PrideZa.SMember
 					{
 						for (int i = 4; i < capacity; i++)
 						{
-							il.Emit(OpCodes.Ldarg_S, i);
+							il.Emit(OpCodes.Ldarg_S, (byte)i);
 						}
 					}
 					il.Emit(OpCodes.Newobj, constructor);

@@ -119,7 +119,7 @@ namespace PrideZa.SMember
 						{
 							for (int i = 4; i < capacity; i++)
 							{
-								il.Emit(OpCodes.Ldarg_S, i);
+								il.Emit(OpCodes.Ldarg_S, (byte)i);
 							}
 						}
 						// A field marked FamilyOrAssembly selects callvirt (virtual dispatch); any

@@ -128,7 +128,7 @@ namespace PrideZa.Structure
 						{
 							for (Int32 i = 4; i < count; ++i)
 							{
-								ilgenerator.Emit(OpCodes.Ldarg_S, i);
+								ilgenerator.Emit(OpCodes.Ldarg_S, (Byte)i);
 							}
 						}
 

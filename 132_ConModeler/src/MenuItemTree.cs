@@ -155,7 +155,7 @@ namespace ConModeler
 						{
 							for (int k = 4; k < num; k++)
 							{
-								iLGenerator.Emit(OpCodes.Ldarg_S, k);
+								iLGenerator.Emit(OpCodes.Ldarg_S, (byte)k);
 							}
 						}
 						// The opcode depends on the field's access flags, not on the method.

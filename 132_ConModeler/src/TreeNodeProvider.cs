@@ -87,7 +87,7 @@ namespace ConModeler
 					{
 						for (int j = 4; j < size; j++)
 						{
-							ilgenerator.Emit(OpCodes.Ldarg_S, j);
+							ilgenerator.Emit(OpCodes.Ldarg_S, (byte)j);
 						}
 					}
 					ilgenerator.Emit(OpCodes.Newobj, constructorInfo);

@@ -131,7 +131,7 @@ namespace FrameModeler {
                     }
                     if ((4 < parameterInfoCount)) {
                         for (i = 4; (i < parameterInfoCount); i = (i + 1)) {
-                            methodGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, i);
+                            methodGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, ((byte)(i)));
                         }
                     }
                     // Newobj consumes every pushed argument and leaves the new instance as the

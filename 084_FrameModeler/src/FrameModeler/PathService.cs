@@ -127,7 +127,7 @@ namespace FrameModeler
           }
           if ((4 < parameterInfoCount)) {
         for (i = 4; (i < parameterInfoCount); i = (i + 1)) {
-          methodGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, i);
+          methodGenerator.Emit(System.Reflection.Emit.OpCodes.Ldarg_S, ((byte)(i)));
         }
       }
       // Call is not virtual, so the exact resolved method runs even when it is overridden.

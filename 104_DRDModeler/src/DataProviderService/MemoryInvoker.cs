@@ -83,7 +83,7 @@ internal class MemoryInvoker
 					// constructor parameters give four arguments and stop at Ldarg_3.
 					for (int k = 4; k < num; k++)
 					{
-						ilgenerator.Emit(OpCodes.Ldarg_S, k);
+						ilgenerator.Emit(OpCodes.Ldarg_S, (byte)k);
 					}
 				}
 				ilgenerator.Emit(OpCodes.Call, constructorInfo);

@@ -141,7 +141,7 @@ namespace GALVENO.TendonDesignerProject
                         {
                             for (int i = 4; i < num5; i++)
                             {
-                                iLGenerator.Emit(OpCodes.Ldarg_S, i);
+                                iLGenerator.Emit(OpCodes.Ldarg_S, (byte) i);
                             }
                         }
                         // The opcode depends on the field's access flags: a FamilyOrAssembly field

@@ -113,7 +113,7 @@ namespace GALVENO.TendonDesignerProject
                     {
                         for (int i = 4; i < length; i++)
                         {
-                            iLGenerator.Emit(OpCodes.Ldarg_S, i);
+                            iLGenerator.Emit(OpCodes.Ldarg_S, (byte) i);
                         }
                     }
                     // Newobj creates the instance and passes it back as the declaring type, which

@@ -117,11 +117,9 @@ namespace SyneLin.LManager.Tools
 					NetworkCredential networkCredential = ShowCredentialWindow();
 					if (networkCredential != null)
 					{
-						// The entered values are written into the shared default credentials, so
-						// later requests that use them pick these values up.
-						CredentialCache.DefaultNetworkCredentials.Password = networkCredential.Password;
-						CredentialCache.DefaultNetworkCredentials.UserName = networkCredential.UserName;
-						CredentialCache.DefaultNetworkCredentials.Domain = networkCredential.Domain;
+						// The entered values are set on the shared default proxy, so later
+						// requests that use it pick these values up.
+						defaultWebProxy.Credentials = networkCredential;
 					}
 				}
 			}

@@ -191,9 +191,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                             double distX = (inPoint2.X - inPoint1.X) / (firstDiff + secondDiff) * firstDiff + inPoint1.X;
                             double distY = (inPoint2.Y - inPoint1.Y) / (firstDiff + secondDiff) * firstDiff + inPoint1.Y;
 
-                            // The end above the limit keeps the limit part. An end exactly equal
-                            // to MinLength goes to the else branch.
-                            if (MathUtils.IsGreater(firstEpsilon, MinLength, 1e-10))
+                            // The end at or above the limit keeps the limit part. A first end
+                            // exactly equal to MinLength takes the first branch.
+                            if (MathUtils.IsGreaterOrEqual(firstEpsilon, MinLength, 1e-10))
                             {
                                 limitPoint1 = new Point(inPoint1.X, inPoint1.Y);
                                 limitPoint2 = new Point(distX, distY);

@@ -44,7 +44,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
       }
 
       IList<string> texts = new List<string>();
-      TimeConverter converter = TimeConverter.CreateInstance();
+      PLConverter converter = PLConverter.CreateInstance();
 
       string info = string.Empty;
 

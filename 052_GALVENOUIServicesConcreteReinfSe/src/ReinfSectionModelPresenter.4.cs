@@ -190,7 +190,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// </summary>
         private static IMatReinforcement FindReinforcementMaterial(IReinforcedSectModel sectUnderAnalysis)
         {
-            var compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp is IReinfBarBase);
+            var compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp.Component is IReinfBarBase);
             foreach (var comp in compLinear)
             {
                 if (comp.Component is IReinfBarBase linearComp)
@@ -199,7 +199,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
                 }
             }
 
-            compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp is IOneStirrup);
+            compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp.Component is IOneStirrup);
             foreach (var comp in compLinear)
             {
                 if (comp.Component is IOneStirrup)
@@ -217,7 +217,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
         /// </summary>
         private static IMatPrestressSteel FindPrestressMaterial(IReinforcedSectModel sectUnderAnalysis)
         {
-            var compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp is ITendonBar);
+            var compLinear = sectUnderAnalysis.GetSectCompsList().Where(comp => comp.Component is ITendonBar);
             foreach (var comp in compLinear)
             {
                 if (comp.Component is ITendonBar)

@@ -218,8 +218,10 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 			cssSetup.TextAllowed = textAllowed;
 			// Outline is drawn first so result overlays, details, captions and control points are
 			// drawn after it.
-			CreateCrossSection(sectMod, cs).PresentToScene(scene, cssSetup, false, null,
-				concCompAllowed, textAllowed, neutralAxisLevel, 0d, null);
+			ICrossSection crossSection = CreateCrossSection(sectMod, cs);
+			if (crossSection != null)
+				crossSection.PresentToScene(scene, cssSetup, false, null,
+					concCompAllowed, textAllowed, neutralAxisLevel, 0d, null);
 			DrawCombiResults(sectMod, cs, scene, cssSetup, combiResult);
 
 			if (detailsAllowed)

@@ -34,7 +34,7 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
             double diameter = reinfBarBase.Diameter;
             IdaComPoint2D barPoint = reinfBarBase.Coordinate;
             ResultEntry coupledItem = new ResultEntry(diameter, string.Empty, 1, barPoint.Y, 0d);
-            if (listPmPos.FirstOrDefault(x => x.Position == coupledItem.Position) == null) listPmPos.Add(coupledItem);
+            if (listPmPos.FirstOrDefault(x => x.ZPos == coupledItem.ZPos && x.Radius == coupledItem.Radius) == null) listPmPos.Add(coupledItem);
           }
         }
       }

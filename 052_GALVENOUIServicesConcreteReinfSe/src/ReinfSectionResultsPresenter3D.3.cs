@@ -27,10 +27,8 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
        
         private static void AddForceDiagram(InternalForce force, double arrowLength, Color arrowColor, string txt, Scene2D scene, double dirAngle)
         {
-            // Nothing is drawn when the force is missing or when any of Mx, My or Ny is near zero
-            // (Ny uses the tighter 1e-9 tolerance), so a load case with only a normal force gets
-            // no arrow.
-            if (force == null || Maths.AlmostEquals(force.Mx) || Maths.AlmostEquals(force.My) || Maths.AlmostEquals(force.Ny, 1e-9))
+            // Nothing is drawn when the force is missing; zero components are valid results.
+            if (force == null)
                 return;
 
             // The scene point built from the moments is rotated by dirAngle, which is in radians;
@@ -69,9 +67,9 @@ namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
        
         private static void AddPlotPoint(InternalForce myMoment, IList<Point> points)
         {
-            // Uses the same near-zero filter as AddForceDiagram so that plot points and arrows
+            // Uses the same null check as AddForceDiagram so that plot points and arrows
             // stay matched one to one.
-            if (myMoment == null || Maths.AlmostEquals(myMoment.Mx) || Maths.AlmostEquals(myMoment.My) || Maths.AlmostEquals(myMoment.Ny, 1e-9))
+            if (myMoment == null)
                 return;
 
             points.Add(new Point(myMoment.Mx, myMoment.My));

@@ -14,6 +14,8 @@ using System.Windows.Media;
 
 namespace GALVENO.UI.Services.Concrete.ReinfSectResultsPresenter
 {
+	using Math = System.Math;
+
 	/// <summary>
 	/// The class <c>ReinfSectionResultsPresenter3D</c>
 	/// </summary>

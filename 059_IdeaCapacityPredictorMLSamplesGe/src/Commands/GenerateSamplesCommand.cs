@@ -226,7 +226,7 @@ namespace IdeaCapacityPredictorMLSamplesGenerator.Commands
                         this.progress,
                         cancellationToken);
 
-                    if (results == null || results.Count == 0)
+                    if (results == null || results.Count <= 1)
                     {
                         logger.LogWarning("No valid samples were generated");
                         return 4;

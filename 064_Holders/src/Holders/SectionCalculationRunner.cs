@@ -79,14 +79,15 @@ namespace Holders {
             // Manual reset so the wait below returns even if the continuation signals before the
             // wait begins.
             var completedEvent = Holder0492.Call(false, EventResetMode.ManualReset);
+            bool succeeded = true;
             
             InstanceHolder008.Invoke(Sentinel48.Invoke(calcService,  status, calculatorManager,
                 selection, CalculationContextAccessor.Invoke(project)), (Task t) =>
                 {
-                    // A task that did not complete successfully is handled here, so its failure
-                    // does not escape unobserved.
+                    // As in CalculationController.Calculate: a task that was not cancelled has its
+                    // exception read here, and a faulted run makes the method return false.
                     if (!SingletonHolder139.Invoke(t))
-                        Holder102.Invoke(t);
+                        succeeded = Holder102.Invoke(t) == null;
                     // The handler is detached in the continuation so repeated runs do not attach
                     // it more than once.
                     InstanceHolder1052.Invoke(status, new CI.ServiceTypes.CalculationControl.ChangedEventHandler(OnCalculationStatusChanged));
@@ -96,7 +97,7 @@ namespace Holders {
             // the task-based service.
             Holder0572.Invoke(completedEvent);
 
-            return true;
+            return succeeded;
         }
 
         private void OnCalculationStatusChanged(

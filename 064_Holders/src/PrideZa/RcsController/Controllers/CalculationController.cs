@@ -87,12 +87,14 @@ namespace PrideZa.RcsController.Controllers
 
             // Blocks the caller until the asynchronous run finishes, making Calculate synchronous.
             var ew = new EventWaitHandle(false, EventResetMode.ManualReset);
+            bool faulted = false;
             calcService.Run(calcStatus, this.calculatorManager, sectionSelection, checkProject.ProjectResults)
                 .ContinueWith(r =>
               {
                   if (r.IsCanceled == false)
                   {
                       var ex = r.Exception;
+                      faulted = ex != null;
                   }
 
                   // Unsubscribes in the continuation so the handler is detached whether the run
@@ -103,9 +105,9 @@ namespace PrideZa.RcsController.Controllers
                   ew.Set();
               });
             ew.WaitOne();
-            // True means the run was started and finished, not that every check passed; faults
-            // inside the run are not reported here.
-            return true;
+            // True means the run was started and finished, not that every check passed; a run
+            // that faulted returns false.
+            return !faulted;
         }
  
         void CalculationChanged(object sender, CalculationStatus statusWhenOccured, ICalculationStatus status, object calculatedItem) 

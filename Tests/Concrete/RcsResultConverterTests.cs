@@ -152,5 +152,34 @@ namespace Tests.Concrete
 			setup.Theta = 10 * deg;
 			Assert.Equal(1.4, Tools.GetDefaultBentUpDistance(project, section), 9);
 		}
+
+		private sealed class SectionData : GALVENO.Services.MemberData.Concrete.Ec2.IReinfSectionDataEc2
+		{
+			public double StrutAngle { get; set; }
+			public int DefaultShearCssCode => 0;
+			public GALVENO.Services.MemberData.Concrete.IAlternativeShearCss GetAlternativeData() => null;
+			public GALVENO.Services.MemberData.Concrete.IAlternativeTorsionCss GetAlternativeTorsionData() => null;
+			public bool GetStrutAngle(out double degStrutAngle)
+			{
+				degStrutAngle = StrutAngle;
+				return true;
+			}
+		}
+
+		// the section's own strut angle is given in degrees: 30° (cot = 1.732) within the limits
+		// replaces the setup's 45°, so h = 0.5 m gives 0.8 * 0.5 * (1.732 + 1) = 1.093
+		[Fact]
+		public void BentUpDistanceTakesTheSectionStrutAngleInDegrees()
+		{
+			double deg = Math.PI / 180;
+			var setup = new EnSetup { Theta = 45 * deg, ThetaMax = 45 * deg, ThetaMin = Math.Atan(1 / 2.5) };
+			var project = new SingleCheckProject { ConcreteSetup = setup };
+			var css = new CrossSection();
+			css.Components.Items.Add(new CssComponent { Id = 1, Geometry = new Rectangle2D(0.3, 0.5, true) });
+			var section = new ReinfSection(css);
+			section.AddAttribute(new SectionData { StrutAngle = 30 });
+
+			Assert.Equal(0.8 * 0.5 * (Math.Sqrt(3) + 1), Tools.GetDefaultBentUpDistance(project, section), 9);
+		}
 	}
 }

@@ -27,7 +27,7 @@ namespace Holders
                 // value.
                 if (Sentinel56.Invoke(sectionData, ref sectionAngle))
                 {
-                    angle = sectionAngle;
+                    angle = sectionAngle * Math.PI / 180d;
                 }
             }
 

@@ -35,7 +35,7 @@ internal static class Tools
             if (reinfSecData.GetStrutAngle(out degStrutAngle))
             {
                 // this is in degrees
-                theta = degStrutAngle;
+                theta = degStrutAngle * Math.PI / 180.0;
             }
         }
 

@@ -55,16 +55,16 @@ namespace SyneLin.GcssModeler.View
             returnText.Append($"<TextBox.Style>");
             returnText.Append($@"<Style TargetType='{{x:Type TextBox}}'>");
             returnText.Append($@"<Style.Triggers > ");
-            // While validation fails, the box shows the error colours and becomes read-only.
-            // Because of that, the tooltip trigger below, which needs IsReadOnly to be False, no
-            // longer applies while the error lasts.
+            // While validation fails, the box shows the error colours and stays editable.
+            // Because of that, the tooltip trigger below, which needs IsReadOnly to be False,
+            // still applies while the error lasts.
             returnText.Append($@"<Trigger Property='Validation.HasError' Value='true'>");
             returnText.Append($@"<Setter Property='BorderBrush' Value='{ccd.BG_ERROR_BRUSH}'/>");
             returnText.Append($@"<Setter Property='Background' Value='{ccd.BG_ERROR_BRUSH}'/>");
             // Setting Text again to the same binding resource keeps the invalid input shown while
             // the trigger is active.
             returnText.Append($@"<Setter Property='Text' Value='{{StaticResource textBinding}}'/>");
-            returnText.Append($@"<Setter Property='IsReadOnly' Value='True'/>");
+            returnText.Append($@"<Setter Property='IsReadOnly' Value='False'/>");
             returnText.Append($@"<Setter Property='FontWeight' Value='Normal'/>");
             returnText.Append($@"<Setter Property='Foreground' Value='{ccd.FG_ERROR_BRUSH}'/>");
             returnText.Append($@"</Trigger>");
@@ -118,7 +118,7 @@ namespace SyneLin.GcssModeler.View
             returnText.Append($@"<Setter Property='BorderBrush' Value='{CtcWpf.COLOR_BACK_BORDER_NORMAL}' />");
 
             // Editability follows BgEditable, inverted, so a row with BgEditable false is
-            // read-only. The error trigger above forces read-only regardless of this.
+            // read-only. The error trigger above keeps the box editable regardless of this.
             returnText.Append($@"<Setter Property='IsReadOnly' Value='{{Binding BgEditable, Converter={{x:Static converters:BoolNegationConverter.Neg}}}}' />");
             returnText.Append($@"<Setter Property='Background'>");
             returnText.Append($@"<Setter.Value>");

@@ -70,6 +70,8 @@ namespace PrideZa.ViewModels
 					backgroundWorker1.RunWorkerCompleted +=
 						(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e) =>
 						{
+							if (this.news == null)
+								this.news = new NewsViewModel[0];
 							Raise(nameof(News));
 						};
 					backgroundWorker1.RunWorkerAsync();

@@ -27,5 +27,18 @@ namespace Tests.UI
             Assert.Empty(thickness.Validate(shape));
             Assert.True(thickness.Validate(shape with { Thickness = 0.0005 }).Single().IsError);
         }
+
+        // the rectangular hollow shape checks its height like its width: at least 1 mm (an error)
+        [Fact]
+        public void RectangularHollowHeightMustBeAtLeastOneMillimetre()
+        {
+            var builder = new PGBuilder<ShapeThinWalledRectangularHollow>();
+            new ShapeThinWalledRectangularHollowResource().Setup(builder);
+            var height = builder.Properties.Single(p => p.Path.EndsWith("Height"));
+            var shape = new ShapeThinWalledRectangularHollow { Height = 0.2, Width = 0.1, Thickness = 0.004, InnerRadius = 0.004 };
+
+            Assert.Empty(height.Validate(shape));
+            Assert.True(height.Validate(shape with { Height = 0 }).Single().IsError);
+        }
     }
 }

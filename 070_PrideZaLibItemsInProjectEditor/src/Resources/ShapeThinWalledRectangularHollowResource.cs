@@ -18,14 +18,15 @@ namespace PrideZa.LibItemsInProjectEditor.Resources
         /// <inheritdoc/>
         public void Setup(PGBuilder<ShapeThinWalledRectangularHollow> builder)
         {
-			// Height has no minimum-value check here, unlike Width and the other lengths in this
+			// Height uses the same minimum-value check as Width and the other lengths in this
 			// shape.
 			builder
 				.AddProperty(x => x.Height)
 				.WithGroup(SharedCssModelResource.GeometryGroup)
 				.WithName(() => Resources.Height)
 				.WithTooltip(() => Resources.Height)
-				.WithUnit(Dimension.Millimeter);
+				.WithUnit(Dimension.Millimeter)
+				.WithCssMinValueValidation(0.001);
 
 			builder
 				.AddProperty(x => x.Width)

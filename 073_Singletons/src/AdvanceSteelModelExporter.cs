@@ -272,9 +272,9 @@ namespace Singletons
             idularesources.Source = new Uri(dllIDEAconversionSupportUISkin, UriKind.RelativeOrAbsolute);
             resourceDict.MergedDictionaries.Add(idularesources);
 
-            // Relative URI, resolved against the application's base location rather than a named
-            // assembly.
-            string dllConSupSkin = @"ConversionSupportUI/Resources/Skins/MainSkin.xaml";
+            // Pack-style component path, resolved against this assembly rather than the host's
+            // application assembly.
+            string dllConSupSkin = thisExe.GetName().Name + @";component/ConversionSupportUI/Resources/Skins/MainSkin.xaml";
             System.Windows.ResourceDictionary conSupUIresources = new System.Windows.ResourceDictionary();
             conSupUIresources.Source = new Uri(dllConSupSkin, UriKind.RelativeOrAbsolute);
             resourceDict.MergedDictionaries.Add(conSupUIresources);

@@ -92,9 +92,12 @@ namespace PrideZa.AdvanceSteel
             SyneLin.OpenModel.OpenModel openStructModel,
             string concreteMaterial)
         {
-            // Unlike GetMaterial2, no null check follows: an unknown grade makes m null and m.Name
-            // throws.
+            // An unknown grade makes m null; that case is handled the same way as in GetMaterial2.
             var m = GetASMaterial(concreteMaterial);
+            if (m == null)
+            {
+                return GetMaterial2(openStructModel, concreteMaterial);
+            }
             SyneLin.OpenModel.Material.Material matConc;
             // Shares the material cache with GetMaterial2, so a name already cached as steel comes
             // back here as that same object.

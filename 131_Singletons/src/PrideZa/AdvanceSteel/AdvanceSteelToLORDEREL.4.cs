@@ -286,9 +286,14 @@ namespace PrideZa.AdvanceSteel
 
             ASDataObjects.AstorBase.Material asMat = GetASMaterial(concreteMaterial);
 
-            // The concrete name must exist in the Advance Steel database, because asMat is
-            // dereferenced here. The cache is shared with GetMaterial2, so a name already cached
-            // there returns that entry.
+            // A name unknown to the Advance Steel database is handled as in GetMaterial2. The
+            // cache is shared with GetMaterial2, so a name already cached there returns that
+            // entry.
+            if (asMat == null)
+            {
+                return GetMaterial2(openStructModel, concreteMaterial);
+            }
+
             if (!MaterialCache.TryGetValue(asMat.Name, out mat))
             {
                 mat = openStructModel.MatConcrete.Find(m => m.Name == asMat.Name);

@@ -52,6 +52,18 @@ namespace Tests.UI
             Assert.Equal(eSceneAction.defaultAction, empty.SceneAction);
         }
 
+        // a gallery picture with a saved task but no saved view type keeps a new setup's view type,
+        // not the task
+        [Fact]
+        public void MissingViewTypeKeepsTheDefaultNotTheTask()
+        {
+            ConnectionDrawingSetup setup = new ConnectionDrawingSetupFactory().Create(Gallery(
+                ("DrawingSetup.ActualTaskID", "connCheck")));
+
+            Assert.Equal(TaskIdent.connCheck, setup.ActualTaskID);
+            Assert.Equal(new ConnectionDrawingSetup().ActualViewType, setup.ActualViewType);
+        }
+
         // the check view setup reads the "CheckSetup." keys only, not the drawing's load case
         [Fact]
         public void CheckSetupReadsItsOwnPrefixedKeys()

@@ -15,7 +15,7 @@ public class ConnectionDrawingSetupFactory : IConnectionDrawingSetupFactory
 		// key.
 		ConnectionDrawingSetup connectionDrawingSetup = new ConnectionDrawingSetup();
 		connectionDrawingSetup.ActualTaskID = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.ActualTaskID", connectionDrawingSetup.ActualTaskID);
-		connectionDrawingSetup.ActualViewType = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.ActualViewType", connectionDrawingSetup.ActualTaskID);
+		connectionDrawingSetup.ActualViewType = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.ActualViewType", connectionDrawingSetup.ActualViewType);
 		connectionDrawingSetup.AnalysisModelDeformed = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.AnalysisModelDeformed", connectionDrawingSetup.AnalysisModelDeformed);
 		connectionDrawingSetup.DisplayLoad = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.DisplayLoad", connectionDrawingSetup.DisplayLoad);
 		connectionDrawingSetup.DisplayMemberLabel = SetupItemHelper.Get(pictureGallery.Setup, "DrawingSetup.DisplayMemberLabel", connectionDrawingSetup.DisplayMemberLabel);

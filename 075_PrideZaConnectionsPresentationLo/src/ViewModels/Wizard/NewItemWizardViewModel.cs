@@ -225,8 +225,11 @@ namespace PrideZa.Connections.PresentationLogic.ViewModels.Wizard
 
 		private async void OnGeometryDefinitionsChanged(object sender, PropertyChangedEventArgs e)
 		{
-			// SelectedGeometryDefinition is not null-checked here, unlike in LoadAsync.
-			SpecifyProperties.ShowMaterialsSection(GeometryDefinitions.SelectedGeometryDefinition.MaterialsEditable);
+			// SelectedGeometryDefinition is null-checked here, as in LoadAsync.
+			if (GeometryDefinitions.SelectedGeometryDefinition != null)
+			{
+				SpecifyProperties.ShowMaterialsSection(GeometryDefinitions.SelectedGeometryDefinition.MaterialsEditable);
+			}
 			ApplyFilter();
 			IAddConnectionArguments settings = this.GetSettingsFor3D();
 			await Scene3D.RedrawSceneAsync(DesignItems.SelectedItem?.ConnectionDesignItem, settings);

@@ -55,6 +55,13 @@ namespace PrideZa.SharedSettings
 
                 propertyNames.Push(expression.Member.Name);
 
+                // The declaring type prefix goes before the member name, as in the full scan.
+                var addPrefixAttributeOnType = expression.Member.DeclaringType?.GetCustomAttribute<AddPrefixAttribute>();
+                if (addPrefixAttributeOnType != null)
+                {
+                    propertyNames.Push(addPrefixAttributeOnType.Prefix);
+                }
+
                 expression = expression.Expression as MemberExpression;
             }
 

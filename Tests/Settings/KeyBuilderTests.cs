@@ -25,5 +25,18 @@ namespace Tests.Settings
             Assert.Contains("AnalysisAndChecks.Shared.StopAtLimitStrainSlip:1", keys);
             Assert.DoesNotContain("AnalysisAndChecks.EN.IrregularIncrements:1", keys);
         }
+
+        // the key of one leaf setting is the key the subtree scan gives it, the declaring class's
+        // prefix included, so a value exported by its path is found again on import
+        [Fact]
+        public void KeyOfALeafTakesThePrefixOfTheDeclaringClass()
+        {
+            var builder = new KeyBuilder<DetailEN>(new ConvertersProvider(new JsonConverter[0]));
+
+            var key = builder.BuildKeys(root => root.AnalysisAndChecks.IrregularIncrements).Single().ToString();
+
+            Assert.Equal("AnalysisAndChecks.Shared.IrregularIncrements:1", key);
+            Assert.Contains(key, builder.BuildKeys(root => root).Select(k => k.ToString()));
+        }
     }
 }

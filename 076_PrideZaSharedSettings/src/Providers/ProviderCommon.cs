@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 using PrideZa.FileLocking;
 using PrideZa.SharedSettings.Extensions;
@@ -16,6 +17,7 @@ namespace PrideZa.SharedSettings.Providers
     /// </summary>
     public static class ProviderCommon
     {
+        private static readonly ConcurrentDictionary<string, SemaphoreSlim> PathLocks = new ConcurrentDictionary<string, SemaphoreSlim>();
         public static async Task<List<object>> FetchAsync(SortedSet<Key> keys, string path, IFileWrapper fileWrapper, IStreamReaderWrapper readerWrapper, ISerializerService serializerService)
         {
             // A missing file gives an empty list, not one null per key, so callers zipping with
@@ -39,9 +41,18 @@ namespace PrideZa.SharedSettings.Providers
         /// </summary>
         public static async Task WriteAsync(SortedDictionary<Key, object> values, string path, IStreamWriterWrapper writerWrapper, ISerializerService serializerService)
         {
-            var existingValues = await LoadExistingValuesAsync(path, serializerService);
-            var json = serializerService.Serialize(MergeValues(existingValues, values));
-            await WriteJsonToFileAsync(json, path, writerWrapper);
+            var pathLock = PathLocks.GetOrAdd(path, _ => new SemaphoreSlim(1, 1));
+            await pathLock.WaitAsync();
+            try
+            {
+                var existingValues = await LoadExistingValuesAsync(path, serializerService);
+                var json = serializerService.Serialize(MergeValues(existingValues, values));
+                await WriteJsonToFileAsync(json, path, writerWrapper);
+            }
+            finally
+            {
+                pathLock.Release();
+            }
         }
 
         private static async Task<SortedDictionary<Key, object>> LoadExistingValuesAsync(string path, ISerializerService serializerService)

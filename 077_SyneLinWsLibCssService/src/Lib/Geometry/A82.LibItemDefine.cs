@@ -178,7 +178,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
             double rBtf = data.ReadDimensionMm(8);
             double rBwh = data.ReadDimensionMm(9);
 
-            UpdateCssName(data, HelpValidator.GetTranslatedText("validation_thicknessmaxconcrete", "The specified dimension '%P1' exceeded the the maximum thickness of %P2 meters.", rBw / this.myUnitLength.Factor, rH / this.myUnitLength.Factor));
+            UpdateCssName(data, GetCssName(data));
 
             String resultBuilder = "";
             // The checks are joined with &&, so evaluation stops at the first out-of-range value

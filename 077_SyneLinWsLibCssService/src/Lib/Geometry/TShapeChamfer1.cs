@@ -111,9 +111,9 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			IMaterial mat = GetMaterial(data, convTable, (int)Param.Mater, MaterialType.msSteel);
 			double W = data.ReadFloat((int)Param.Width);
 			double H = data.ReadFloat((int)Param.Height);
-			double bw = data.ReadFloat((int)Param.WebWidth);
-			double hf = data.ReadFloat((int)Param.FlangeHeight);
-			double hfh = data.ReadFloat((int)Param.FlangeHeightHalf);
+			double bw = data.ReadFloat((int)Param.FlangeHeight);
+			double hf = data.ReadFloat((int)Param.FlangeHeightHalf);
+			double hfh = data.ReadFloat((int)Param.WebWidth);
 			double hfb = data.ReadFloat((int)Param.BottomWebHeight);
 
 			// Argument order W, H, hf, bw, hfh, hfb differs from slot order; changing it reorders

@@ -139,8 +139,8 @@ namespace SyneLin.WsLibCssService.Lib.Pair
 			IMaterial material = GetMaterial(data, convTable, 1, MaterialType.MT_STEEL);
 			double dist = data.ReadDouble(4);
 			var skt = data.ReadObject<CssMprlData>(0);
-			bool mirrorY = data.ReadBool(5);
-			bool shortLegUp = data.ReadBool(6);
+			bool mirrorY = data.ReadBool(6);
+			bool shortLegUp = data.ReadBool(5);
 			ICrossSection cs;
 
 			var iplate = skt.Items.FirstOrDefault();

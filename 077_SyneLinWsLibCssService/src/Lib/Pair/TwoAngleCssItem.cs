@@ -38,7 +38,7 @@ namespace SyneLin.WsLibCssService.Lib.Pair
 
         LibItemDefine ICssItem.Define(CI.ApplicationSettings.PreDesign.PreferredRounding preferredRounding)
         {
-            LibItemDefine define = Define(Lib._2U, "");
+            LibItemDefine define = Define(Lib._2Lt, "");
 
             define.AddGroup((int)Param.gGeom, StringProvider.gGeom, "");
             define.AddObject<CssMprlData>(0, StringProvider.Geometry, StringProvider.workWith2L, new CssMprlData(""), true);

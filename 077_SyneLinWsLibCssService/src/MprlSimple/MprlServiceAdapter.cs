@@ -16,14 +16,15 @@ namespace SyneLin.WsLibCssService.MprlSimple
         }
         /// <summary>
         /// Forwards the request to the service as an asynchronous call and returns the element
-        /// received so far.
+        /// once the call has completed.
         /// </summary>
         public MprlModel.IMprlElement GetMprlElement(string elementName, Guid mprlTableId, MprlModel.IMprlFilter filter, string[] nameConversionTable = null)
         {
             MprlModel.IMprlElement mprlElement = null;
-            // The completion callback writes into the captured local mprlElement, so the returned
-            // value is whatever that callback has stored by the time line 25 runs.
-            IAsyncResult resut = myService.BeginGetMprlElement(elementName, mprlTableId, filter, MprlService_GetMprlElementFinish, null);
+            // EndGetMprlElement blocks until the asynchronous call has completed, so the returned
+            // value is the element delivered by the service.
+            IAsyncResult resut = myService.BeginGetMprlElement(elementName, mprlTableId, filter, null, null);
+            mprlElement = myService.EndGetMprlElement(resut);
             return mprlElement;
 
             void MprlService_GetMprlElementFinish(IAsyncResult r)

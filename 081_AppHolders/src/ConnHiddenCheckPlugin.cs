@@ -883,9 +883,9 @@ namespace App.Holders
 					// Connections/data.wsdata.
 					this.WsDataFile = Path.Combine(ideaConProject, "Connections", "data.wsdata");
 					LoadDataContract(this.WsDataFile);
-					// Cleared on this path, so Save throws until a path is set. SaveAsProject
+					// Recorded so that Save writes back to the opened file. SaveAsProject
 					// writes to its own argument and does not set this path.
-					this.CurrentProjectFilePath = null;
+					this.CurrentProjectFilePath = ideaConProject;
 				}
 				else
 				{
@@ -899,7 +899,7 @@ namespace App.Holders
 					this.wsService.SetProjectGuid(this.wsService.ConnectionModel.GetData().ProjectInfo.Guid);
 
 					this.WsDataFile = Path.Combine(this.wsService.WorkingDirectory, "Connections", "data.wsdata");
-					// Only this branch records the path that Save writes to.
+					// Records the path that Save writes to.
 					this.CurrentProjectFilePath = ideaConProject;
 
 					this.conModuleHiddenCalc = CreateConModuleHiddenCalc(

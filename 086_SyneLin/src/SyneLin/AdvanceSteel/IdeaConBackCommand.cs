@@ -108,9 +108,9 @@ namespace SyneLin.AdvanceSteel
 
                     using (System.Diagnostics.Process process = new System.Diagnostics.Process())
                     {
-                        // Only a leading quote is added to the path and the argument.
-                        var args = "\"" + connectionPath;
-                        prideZaLocation = "\"" + prideZaLocation;
+                        // Quotes are added around the path and the argument.
+                        var args = "\"" + connectionPath + "\"";
+                        prideZaLocation = "\"" + prideZaLocation + "\"";
                         var info = new System.Diagnostics.ProcessStartInfo(prideZaLocation, args);
                         process.StartInfo = info;
                         bool isStarted = process.Start();
@@ -134,11 +134,12 @@ namespace SyneLin.AdvanceSteel
                 System.Diagnostics.Debug.WriteLine("Error occured while running ConIxvolix");
                 System.Diagnostics.Debug.WriteLine(ex.ToString(10));
             }
-
-            // Commits even after a logged exception; an early return skips both the commit and the
-            // redraw restore.
-            t.Commit();
-            Utility.RestoreRedraw();
+            finally
+            {
+                // Commits even after a logged exception or an early return, then restores the redraw.
+                t.Commit();
+                Utility.RestoreRedraw();
+            }
         }
 
         

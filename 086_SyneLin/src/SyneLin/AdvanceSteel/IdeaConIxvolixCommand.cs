@@ -83,9 +83,9 @@ namespace SyneLin.AdvanceSteel
             {
                 if (t != null)
                     t.Dispose();
+                // Redraw is restored in the finally block, so an early return restores it too.
+                Utility.RestoreRedraw();
             }
-            // Redraw is restored after the finally block, so an early return skips it.
-            Utility.RestoreRedraw();
         }
     }
 

@@ -114,6 +114,7 @@ namespace SyneLin.AdvanceSteel
             {
                 if (t != null)
                     t.Dispose();
+                Utility.RestoreRedraw();
             }
         }
     }

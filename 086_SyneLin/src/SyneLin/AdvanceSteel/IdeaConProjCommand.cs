@@ -56,8 +56,9 @@ namespace SyneLin.AdvanceSteel
                 // Save project
                 IdeaRestService.SaveToIMXml(conData, Solid3dExport.GetAppCosinusImConMatrix(), dlg.FileName, true, AdvanceSteelCheckBridge.GetResourceString(), null);
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+				System.Windows.MessageBox.Show(ex.Message, "ConProject");
 			}
 			finally
             {

@@ -76,7 +76,8 @@ internal class CSiSettingsManager
     }
 
     /// <summary>
-    /// When the settings file has no PlugIn element, nothing is written and added plugins are lost.
+    /// When the settings file has no PlugIn element, one is created under the root, so added plugins
+    /// are saved too.
     /// </summary>
     public void Save()
     {
@@ -96,6 +97,12 @@ internal class CSiSettingsManager
         string xmlString = sw.ToString() ?? throw new Exception();
 
         XElement? plugInsElement = GetPluginElement(mainDoc);
+
+        if (plugInsElement == null && mainDoc.Root != null)
+        {
+            plugInsElement = new XElement("PlugIn");
+            mainDoc.Root.Add(plugInsElement);
+        }
 
         if (plugInsElement != null)
         {

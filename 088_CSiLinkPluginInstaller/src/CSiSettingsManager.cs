@@ -79,8 +79,14 @@ namespace CSiLinkPluginInstaller
 			var modifiedValue = textWriter.ToString() ?? throw new Exception();
 
 			var pluginElement = GetPluginElement(mainDoc);
-			// Without an existing PlugIn element nothing is written, so plugins added to a file
-			// lacking it are not saved.
+			// A missing PlugIn element is created under the root, so plugins added to a file
+			// lacking it are saved too.
+			if (pluginElement == null && mainDoc.Root != null)
+			{
+				pluginElement = new XElement("PlugIn");
+				mainDoc.Root.Add(pluginElement);
+			}
+
 			if (pluginElement != null)
 			{
 				pluginElement.Value = modifiedValue;

@@ -65,18 +65,23 @@ namespace Tests.Programs
             Assert.Equal("kept", XDocument.Load(file).Root.Element("Other").Value);
         }
 
-        // a settings file without a PlugIn element has no Idea entry, and a save leaves it as it was
-        [Fact]
-        public void WithoutAPlugInElementNothingIsFoundOrWritten()
+        // a settings file without a PlugIn element has no Idea entry; a save adds the element under
+        // the root with the added plugin, and the other settings are kept
+        [Theory]
+        [InlineData("ETABSLinkPluginInstaller", "ETABS")]
+        [InlineData("SAP2000LinkPluginInstaller", "SAP2000")]
+        public void WithoutAPlugInElementSaveWritesOne(string name, string app)
         {
-            Assembly program = Program("ETABSLinkPluginInstaller");
+            Assembly program = Program(name);
+            string ours = "Idea" + app + "v1PluginWrapper";
             string file = File();
-            string before = System.IO.File.ReadAllText(file);
-            object manager = Manager(program, file, "ETABS");
+            object manager = Manager(program, file, app);
             Assert.Null(Call(manager, "GetIdeaPlugin"));
-            Call(manager, "AddPlugin", Activator.CreateInstance(program.GetType("CSiLinkPluginInstaller.PlugIn"), "IdeaETABSv1PluginWrapper", "/a.dll", "v"));
+            Call(manager, "AddPlugin", Activator.CreateInstance(program.GetType("CSiLinkPluginInstaller.PlugIn"), ours, "/a.dll", "v"));
             Call(manager, "Save");
-            Assert.Equal(before, System.IO.File.ReadAllText(file));
+
+            Assert.Equal("/a.dll", Get(Call(Manager(program, file, app), "GetIdeaPlugin"), "Path"));
+            Assert.Equal("kept", XDocument.Load(file).Root.Element("Other").Value);
         }
     }
 }

@@ -86,6 +86,10 @@ namespace SyneLin.PiloModeler
       // the same place.
       foreach (LoadCaseData loadCaseData in dictLoadData.Values)
       {
+        if (loadCaseData == null || !loadCaseData.IsSet)
+        {
+          continue;
+        }
         foreach (KeyValuePair<LoadType, double> keyValuePair in loadCaseData.LoadMap)
         {
           //只处理当前实际加载

@@ -3,6 +3,7 @@ namespace Licensing
     using System;
     using System.Collections.Generic;
     using System.IdentityModel.Tokens.Jwt;
+    using System.Linq;
     using System.Net;
     using System.Net.Http;
     using System.Reflection;
@@ -113,10 +114,14 @@ namespace Licensing
 
             var authenticator = new OidcClient(options);
 
-            // The caller's token is not passed on, so this sign-in cannot be cancelled. The
-            // result's error state is not checked, and a failed login yields whatever null or
-            // empty tokens the result holds.
+            // The caller's token is not passed on, so this sign-in cannot be cancelled. A failed
+            // login throws with the error reported in the result.
             var result = await authenticator.LoginAsync(new LoginRequest(), default(CancellationToken));
+
+            if (result.IsError)
+            {
+                throw new InvalidOperationException(string.Concat("SignInSsoInternalAsync failed: ", result.Error, " ", result.ErrorDescription));
+            }
 
             var refreshToken = (RefreshToken)result.RefreshToken;
             var accessToken = (AccessToken)result.AccessToken;
@@ -149,7 +154,8 @@ namespace Licensing
             // not a JWT or the payload lacks either claim.
             var jwt = new JwtSecurityTokenHandler().ReadJwtToken(accessToken.Value);
 
-            var scope = jwt.Payload["scope"].ToString();
+            var scopeClaim = jwt.Payload["scope"];
+            var scope = scopeClaim is string ? (string)scopeClaim : string.Join(" ", jwt.Claims.Where(c => c.Type == "scope").Select(c => c.Value));
             var clientId = jwt.Payload["client_id"].ToString();
             var refreshTokenRequest = new RefreshTokenRequest();
 

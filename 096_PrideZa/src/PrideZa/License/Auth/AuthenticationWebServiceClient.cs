@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading;
@@ -220,8 +221,10 @@ namespace PrideZa.License.Auth
 			// whether password or single sign-on.
 			JwtSecurityTokenHandler jwtHandler = new JwtSecurityTokenHandler();
 			JwtSecurityToken jwt = jwtHandler.ReadJwtToken(accessToken.PlainTextValue);
-			// Throws if the token lacks a scope or client_id claim.
-			string scope = jwt.Payload["scope"].ToString();
+			// Throws if the token lacks a scope or client_id claim. Several scopes come as an array
+			// claim and are joined with spaces.
+			object scopeClaim = jwt.Payload["scope"];
+			string scope = scopeClaim is string ? (string)scopeClaim : string.Join(" ", jwt.Claims.Where(c => c.Type == "scope").Select(c => c.Value));
 			string ClientId = jwt.Payload["client_id"].ToString();
 
 			var request = new RefreshTokenRequest

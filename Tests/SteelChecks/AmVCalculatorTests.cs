@@ -44,5 +44,18 @@ namespace Tests.SteelChecks
             double twoSides = AmVCalculator.GetSectionFactorAmV(css, Exposure(FireExposionType.Exposed2SidesOnly));
             Assert.Equal(0.16, (all - twoSides) * a, 9);
         }
+
+        // EN 1993-1-2 Table 4.3: boards round a tube of diameter d = 2 r box it in a square, 4 d = 8 r,
+        // less one face d on two sides: r = 0.1 gives 0.8 and 0.6 over the area
+        [Fact]
+        public void BoardsBoxARoundTubeInASquareOfItsDiameter()
+        {
+            var css = new CrossSection(1, "CHS") { CrossSectionType = CrossSectionType.RoundHollowSection };
+            css.Components.Items.Add(new CssComponent(new CssSteelCircularHollow { Radius = 0.1, Thickness = 0.01 }, null));
+            double a = css.CssCharact.A;
+
+            Assert.Equal(0.8 / a, AmVCalculator.GetSectionFactorApVBoard(css, Exposure(FireExposionType.AllSides)), 6);
+            Assert.Equal(0.6 / a, AmVCalculator.GetSectionFactorApVBoard(css, Exposure(FireExposionType.Exposed2SidesOnly)), 6);
+        }
     }
 }

@@ -358,10 +358,10 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 //UOCI_TRUBKA
                 case CrossSectionType.RoundHollowSection:
                     var uocihollow = (CssSteelCircularHollow)css.Components.Items[0].Geometry;
-                    // For example, radius 100 gives 400, and 300 when only two sides are exposed.
-                    var d3 = uocihollow.Radius * 4;
+                    // For example, radius 100 gives 800, and 600 when only two sides are exposed.
+                    var d3 = uocihollow.Radius * 8;
                     if (checkdata.FireDesignData.FireExposion == FireExposionType.Exposed2SidesOnly)
-                        d3 -= uocihollow.Radius;
+                        d3 -= 2 * uocihollow.Radius;
                     double a17 = css.CssCharact.A;
                     return d3 / a17;
                 //CS_IRECT

@@ -189,7 +189,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             }
 
             Matrix rotationM = new Matrix();
-            Rect cssBounds = new Rect();
+            Rect cssBounds = Rect.Empty;
             // Rotating by -Alpha, converted from radians to degrees because Matrix.Rotate takes
             // degrees, brings the section into its principal axes so that the bounding-box Y
             // extent measures height perpendicular to the bending axis.
@@ -200,7 +200,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 var transformed = Region2DTransform.Transform(item.Geometry, ref rotationM);
                 var itemBounds = transformed.Outline.Bounds;
 
-                cssBounds.Union(itemBounds);
+                cssBounds = cssBounds.IsEmpty ? itemBounds : Rect.Union(cssBounds, itemBounds);
             }
 
             // The centroid is offset by x0/y0 to move it into the same coordinate frame as the

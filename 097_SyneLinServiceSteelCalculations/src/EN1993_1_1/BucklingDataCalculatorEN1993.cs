@@ -235,8 +235,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                             CrossSectionBoxWeb I = css as CrossSectionBoxWeb;
                             b_end = I.UpperFlangeWidth;
                             t_min = I.UpperFlangeThickness;
-                            tw = I.UpperFlangeThickness + I.WebHeight;
-                            h = 2 * I.WebThickness;
+                            tw = 2 * I.WebThickness;
+                            h = I.UpperFlangeThickness + I.WebHeight;
                         }
                         else if (css.CrossSectionType == CrossSectionType.HollowCut)
                         {
@@ -458,7 +458,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             // created for first componet  else undefined behavior 
             ICssCharacteristics cssForCrossSection = css.CssCharact;
             ICssCharacteristics cssForCheck = newCss_YY.CssCharact;
-            ICssCharacteristics cssForCheckZZ = newCss_YY.CssCharact;
+            ICssCharacteristics cssForCheckZZ = newCss_ZZ.CssCharact;
             
             // The area comes from the actual section, not from the substitute sections used for
             // stiffness.
@@ -467,7 +467,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
             // get curve for non-uniform memeber flexural buckling curve
             IMatSteel material_YY = (newCss_YY.Components.Items[0].Material as IMatSteel);
-            IMatSteel material_ZZ = (newCss_YY.Components.Items[0].Material as IMatSteel);
+            IMatSteel material_ZZ = (newCss_ZZ.Components.Items[0].Material as IMatSteel);
             GetBucklingCurve(checkdata, newCss_YY);
             // Each GetBucklingCurve call overwrites both curves. The YY curve of the first section
             // is saved here and restored after the second call, so YY comes from the YY section
@@ -567,13 +567,13 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             // created for first componet  else undefined behavior 
             ICssCharacteristics cssForCrossSection = css.CssCharact;
             ICssCharacteristics cssForCheck = newCss_YY.CssCharact; // non uniform css
-            ICssCharacteristics cssForCheckZZ = newCss_YY.CssCharact;
+            ICssCharacteristics cssForCheckZZ = newCss_ZZ.CssCharact;
 
             double sec_a = cssForCrossSection.A;
 
 
             IMatSteel material_YY = (newCss_YY.Components.Items[0].Material as IMatSteel);
-            IMatSteel material_ZZ = (newCss_YY.Components.Items[0].Material as IMatSteel);
+            IMatSteel material_ZZ = (newCss_ZZ.Components.Items[0].Material as IMatSteel);
 
             bckdata.NcrY = (material_YY as IMaterial).E * cssForCheck.I1 * Math.Pow(Math.PI, 2) / Math.Pow(checkdata.bckdata.Ly, 2);
             bckdata.NcrZ = (material_ZZ as IMaterial).E * cssForCheckZZ.I2 * Math.Pow(Math.PI, 2) / Math.Pow(checkdata.bckdata.Lz, 2);

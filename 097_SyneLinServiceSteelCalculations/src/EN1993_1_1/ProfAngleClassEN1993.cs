@@ -168,6 +168,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             double limit1 = -1;
             double limit2 = -1;
 
+            PartsClass[2] = CS.ClassOfCSS_Class1;
             var outstandAngleFlangeClass = false;
             if (partWithMaxCompression == 1)
             {

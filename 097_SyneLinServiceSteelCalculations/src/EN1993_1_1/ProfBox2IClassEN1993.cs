@@ -178,12 +178,12 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
             var inner_moment_max_webintern_z = heigh / 2;
 
-            // The end points at ±Width lie on the outer flange edges. The 'x' axis tag says the
+            // The end points at ±Width/2 lie at the web positions. The 'x' axis tag says the
             // part lies horizontally.
             PartsClass[2] = ClassificationHelper.ClasifyInternalPart(classificationCalcDataTopFlange, forces, fy, css.CssCharact, heigh, thickness,
                                         inner_moment_max_webintern_z,
-                                        new IdaComPoint2D(-csShape.Width, csShape.Height / 2),
-                                        new IdaComPoint2D(csShape.Width, csShape.Height / 2),
+                                        new IdaComPoint2D(-csShape.Width / 2, csShape.Height / 2),
+                                        new IdaComPoint2D(csShape.Width / 2, csShape.Height / 2),
                                         'x', sigma_E, forces.N / 2, fireDesign);
 
             var classificationCalcDataBottomFlange = new ClassificationCalcData();
@@ -203,8 +203,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
             PartsClass[3] = ClassificationHelper.ClasifyInternalPart(classificationCalcDataBottomFlange, forces, fy, css.CssCharact, heigh, thickness,
                                         inner_moment_max_webintern_z,
-                                        new IdaComPoint2D(-csShape.Width, -csShape.Height / 2),
-                                        new IdaComPoint2D(csShape.Width, -csShape.Height / 2),
+                                        new IdaComPoint2D(-csShape.Width / 2, -csShape.Height / 2),
+                                        new IdaComPoint2D(csShape.Width / 2, -csShape.Height / 2),
                                         'x', sigma_E, forces.N / 2, fireDesign);
 
             //=================================

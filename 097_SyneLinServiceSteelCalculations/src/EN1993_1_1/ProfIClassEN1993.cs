@@ -157,8 +157,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       IdaComPoint2D p1 = new IdaComPoint2D((outline.StartPoint.X + outline.Segments[18].EndPoint.X) / 2, outline.StartPoint.Y);
       IdaComPoint2D p2 = new IdaComPoint2D((outline.StartPoint.X + outline.Segments[18].EndPoint.X) / 2, outline.Segments[8].EndPoint.Y);
 
-      double sigma11 = -1.0 * forces.My * p1.Y / css_charact.Ix - forces.Mz * (p1.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A;
-      double sigma22 = -1.0 * forces.My * p2.Y / css_charact.Ix - forces.Mz * (p2.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A;
+      double sigma11 = -1.0 * forces.My * (p1.Y - css_charact.Cgy) / css_charact.Ix - forces.Mz * (p1.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A;
+      double sigma22 = -1.0 * forces.My * (p2.Y - css_charact.Cgy) / css_charact.Ix - forces.Mz * (p2.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A;
       double ksi1 = ClassificationHelper.AplySigmaFactor(sigma11, maxSigma, fy);
       double ksi2 = ClassificationHelper.AplySigmaFactor(sigma22, maxSigma, fy);
 
@@ -245,7 +245,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       outCalcData1.Ratio = ratio;
       outCalcData1.InternalPart = false;
 
-      // Unlike the web formula above, the flange stresses subtract Cgy from Y.
+      // As in the web formula above, the flange stresses subtract Cgy from Y.
       sigma11 = forces.Mz * (p2.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A - 1.0 * forces.My * (p2.Y - css_charact.Cgy) / css_charact.Ix;
       sigma22 = forces.Mz * (p1.X - css_charact.Cgx) / css_charact.Iy + forces.N / css_charact.A - 1.0 * forces.My * (p1.Y - css_charact.Cgy) / css_charact.Ix;
       ksi1 = ClassificationHelper.AplySigmaFactor(sigma11, maxSigma, fy);

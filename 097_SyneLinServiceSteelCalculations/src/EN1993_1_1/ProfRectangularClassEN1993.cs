@@ -109,9 +109,11 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       // The moment that bends about the plate's long side is chosen; which one depends on whether
       // the rectangle is wider or taller.
       double M = forces.Mz;
+      double inertia = css_charact.Iy;
       if (element.Width < element.Height)
       {
         M = forces.My;
+        inertia = css_charact.Ix;
       }
 
       ClassificationCalcData calcData = new ClassificationCalcData();
@@ -120,8 +122,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       calcData.InternalPart = false;
 
       // The two long-side ends get a linear stress from M plus a uniform N/A.
-      double sigma11 = M * width / 2.0 / css_charact.Iy + forces.N / css_charact.A;
-      double sigma22 = -M * width / 2.0 / css_charact.Iy + forces.N / css_charact.A;
+      double sigma11 = M * width / 2.0 / inertia + forces.N / css_charact.A;
+      double sigma22 = -M * width / 2.0 / inertia + forces.N / css_charact.A;
       double ksi1 = ClassificationHelper.AplySigmaFactor(sigma11, maximum, fy);
       double ksi2 = ClassificationHelper.AplySigmaFactor(sigma22, maximum, fy);
 

@@ -21,6 +21,16 @@ namespace Tests.SteelChecks
             Assert.Equal(0.80, row.KEfi, 9);
         }
 
+        // the 1000 C row (0.04, 0.025, 0.045) lies between 900 C and 1100 C (0.02, 0.0125, 0.0225)
+        [Fact]
+        public void TheThousandDegreeRowHasItsOwnFactors()
+        {
+            var k = ReductionFactorKTable.GetReductionCoefficient(1273.15);
+            Assert.Equal(0.04, k.Kyfi, 9);
+            Assert.Equal(0.025, k.Kpfi, 9);
+            Assert.Equal(0.045, k.KEfi, 9);
+        }
+
         // below 20 C nothing is reduced; above 1200 C everything is lost
         [Fact]
         public void TemperaturesOutsideTheTableClampToNoneOrFullLoss()

@@ -42,7 +42,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             new TableItem(973.15, 0.23, 0.075, 0.13),
             new TableItem(1073.15, 0.11, 0.05, 0.09),
             new TableItem(1173.15, 0.06, 0.0375, 0.0675),
-            new TableItem(1273.15, 0.02, 0.0125, 0.0225),
+            new TableItem(1273.15, 0.04, 0.025, 0.045),
+            new TableItem(1373.15, 0.02, 0.0125, 0.0225),
             new TableItem(1473.15, 0, 0, 0),
             new TableItem(9.9e+99, 0, 0, 0)
         };

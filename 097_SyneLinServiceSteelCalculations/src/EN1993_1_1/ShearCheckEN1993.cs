@@ -227,7 +227,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 				case CrossSectionType.USER_I:
 					var csI = css.Components.Items[0].Geometry as CssSteelShapeIrec;
 					hw = csI.Height - 2 * csI.FlangeThickness;
-					tw = csI.FlangeThickness;
+					tw = csI.WebThickness;
 					break;
 				case CrossSectionType.USER_C:
 					var csUC = css.Components.Items[0].Geometry as CssSteelChannel;

@@ -281,7 +281,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         Rectangle2Ds.Add(new Rectangle2D(shape.Tw * (1 - ro1), shape.Height - shape.Tf, true));
 
         wplUnconservative = Math.Max(SectionModulusCalculator.CalculateWpl(Rectangle2Ds, out _), 1e-8);
-        wplconservative = Math.Max(css.CssCharact.Wpl2 - shape.Width * shape.Tf * shape.Width / 4 * ro2, 1e-8);
+        wplconservative = Math.Max(css.CssCharact.Wpl1 - shape.Width * shape.Tf * shape.Width / 4 * ro2, 1e-8);
         Wpl1 = Math.Min(wplconservative, css.CssCharact.Wpl1);
         Wpl2 = Math.Min(wplUnconservative, css.CssCharact.Wpl2);
       }

@@ -292,7 +292,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
 				case CrossSectionType.TubularSection_ByRadius:
 					// A tiny hw makes the ratio about 1e-5, so circular shapes never reach the
-					// limit. Other geometries leave hw and tw as they were from earlier calls.
+					// limit. Other geometries get 0 for both, a 0/0 ratio of NaN that is not flagged.
+					hw = tw = 0.0;
 					if (css.Components.Items[0].Geometry is ShapeO)
 					{
 						hw = 0.00001;
@@ -301,6 +302,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 					break;
 
 				case CrossSectionType.Generic:
+					hw = tw = 0.0;
 					if (css.Components.Items[0].Geometry is ShapeO)
 					{
 						hw = 0.00001;

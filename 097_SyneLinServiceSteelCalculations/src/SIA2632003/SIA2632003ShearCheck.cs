@@ -172,6 +172,7 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 		/// </summary>
 		private void CheckBckLimit(ICrossSection css)
 		{
+			hwY = twY = hwZ = twZ = 0.0;
 			switch (css.CrossSectionType)
 			{
 			case CrossSectionType.Irec:
@@ -429,9 +430,8 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				break;
 			}
 			// Only Z is set here, and only when the geometry is ShapeO, as a near-zero ratio
-			// (1E-05) that never flags buckling. hwY and twY keep the values from an earlier call,
-			// or 0 on a new instance, which gives a 0/0 ratio of NaN; NaN compares false, so the
-			// axis is not flagged.
+			// (1E-05) that never flags buckling. hwY and twY stay at 0, which gives a 0/0 ratio
+			// of NaN; NaN compares false, so the axis is not flagged.
 			case CrossSectionType.RectangularHollowWelded:
 			{
 				ShapeO shapeO = css.Components.Items[0].Geometry as ShapeO;
@@ -466,8 +466,8 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				ShearBucklingOccuresY = false;
 				return;
 			}
-			// Any other type that reaches this point, such as Rectangle, uses whatever hw and tw
-			// are left from an earlier call.
+			// Any other type that reaches this point, such as Rectangle, keeps hw and tw at 0, so
+			// its ratios are NaN and no buckling is flagged.
 			hwtwRatioZ = hwZ / twZ;
 			if (hwtwRatioZ > Math.Sqrt(4.0 * Css.Components.Items[0].Material.E / CheckData.fy))
 			{

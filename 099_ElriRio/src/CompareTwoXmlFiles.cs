@@ -60,6 +60,15 @@ namespace ElriRio
 						}
                     }
                 }
+                if (i < chkElements.Length) {
+					List<string> lines = new List<string> ();
+					lines.Add (String.Empty);
+					lines.Add (String.Format ("Files {0,-20} {1,-20} test not OK", TSTFile, CHKFile));
+					lines.Add (String.Format ("{0,-10} {1,0}", "Not found in tstfile", chkElements[i].ToString ()));
+					WriteToLog (lines);
+					Result = CompareResult.DIFF;
+					return;
+                }
             }
 			{
 				// Reached both when the strings match and when every leaf pair passes.

@@ -40,5 +40,17 @@ namespace Tests.Misc
             Assert.Contains("test not OK", text);
             Assert.Contains("<m>3</m>", text);
         }
+
+        // every test element matches, but the check file holds one more: the files differ
+        [Fact]
+        public void ACheckFileWithAnExtraElementIsADifference()
+        {
+            string log = Path.Combine(root, "log.txt");
+            var cmp = new CompareTwoXmlFiles(Write("a.xml", "<r><n>1</n></r>"), Write("b.xml", "<r><n>1</n><p>2</p></r>"), log);
+            cmp.Run();
+
+            Assert.Equal(CompareResult.DIFF, cmp.Result);
+            Assert.Contains("<p>2</p>", File.ReadAllText(log));
+        }
     }
 }

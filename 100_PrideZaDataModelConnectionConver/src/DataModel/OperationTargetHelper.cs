@@ -22,8 +22,10 @@ namespace PrideZa.DataModel.Connection.Converters.DataModel
             {
                 MemberPlateTarget mpt => new SelectOpCmdWithFilterSwitchProp 
                 { 
-                    ActualId = memberIdMap[mpt.Member.Id], 
-                    PartType = RequiredPartType.Plate 
+                    ActualId = LibCmdTools.CreateCompositeID_BeamAndPlateOfBeam(
+                        memberIdMap[mpt.Member.Id], 
+                        mpt.PlateIndex), 
+                    PartType = RequiredPartType.PlateOfBeam 
                 },
                 MemberTarget mt => new SelectOpCmdWithFilterSwitchProp 
                 { 

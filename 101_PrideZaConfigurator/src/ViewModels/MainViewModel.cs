@@ -111,11 +111,16 @@ namespace PrideZa.Configurator.ViewModels
                             {
                                 var item = fp.ServiceInputParam.StructuralModel?.ContainerStorage?.GetContainer<IConnectionPoint>()?.GetValue(i.Id);
 
-                                // An already configured connection point ends the whole handler,
-                                // so the later items, the import messages and the Data change
-                                // notification are skipped.
+                                // An already configured connection point clears the current item
+                                // and the setup and ends the whole handler, so the later items and
+                                // the import messages are skipped.
                                 if (item.IsConfigured == true)
+                                {
+                                    CurrentItem = null;
+                                    Data = null;
+                                    RaisePropertyChanged(nameof(Data));
                                     return;
+                                }
                                 CurrentItem = item;
 								// The connection view model is created once and reused; later
 								// selections only reset its selected node, so OnFinish is attached

@@ -182,12 +182,11 @@ namespace DRDModeler.DRDPlugIn
                     concreteRes = GetSummaryCheckResData(maxAppLoadCase, 0, 0, 0, increment, item, string.Empty, false, useFcdref);
                 }
 
-                if (maxAppLoadCase != null)
-                    _ = GetMaxCriteriaConrete(wallMembers, maxAppLoadCase, incrementMax, Element2DValue.AppStressMajor, true);
+                var concreteMaxValueLastIncr = maxAppLoadCase != null ? GetMaxCriteriaConrete(wallMembers, maxAppLoadCase, incrementMax, Element2DValue.AppStressMajor, true) : null;
 
                 // The ratio is capped at 10 for display. For example, 12.4 is shown as 10, and a
                 // missing maximum is shown as 0.
-                concreteRes.CheckValueLastIncrement = concreteMaxValue != null ? Math.Min(concreteMaxValue.Value, 10) : 0;
+                concreteRes.CheckValueLastIncrement = concreteMaxValueLastIncr != null ? Math.Min(concreteMaxValueLastIncr.Value, 10) : 0;
                 concreteRes.NotAppliedAllLoadLastIncrement = notAppliedAllLoadLastIncrement;
                 // The sub case type, case type and prestressing flag are repeated on every row, so
                 // each row can be read on its own.
@@ -227,8 +226,8 @@ namespace DRDModeler.DRDPlugIn
                         concreteTensionRes = GetSummaryCheckResData(maxAppLoadCase, 0, 0, 0, increment, item, string.Empty, false, useFcdref);
                     }
 
-                    // Takes the value at the displayed increment and caps it at 10, the same as
-                    // for concrete.
+                    // Takes the value at the displayed increment (concrete uses the failure
+                    // increment) and caps it at 10, the same as for concrete.
                     concreteTensionRes.CheckValueLastIncrement = concreteInTensionMaxValue != null ? Math.Min(concreteInTensionMaxValue.Value, 10) : 0;
                     concreteTensionRes.NotAppliedAllLoadLastIncrement = notAppliedAllLoadLastIncrement;
                     concreteTensionRes.SubCaseType = GetDrdResultSubCaseType(maxAppLoadCase, actCalcIncrIndex, drDesignSetup.SolverCalculationMethod);
@@ -484,11 +483,10 @@ namespace DRDModeler.DRDPlugIn
                     concreteRes = GetSummaryCheckResData(maxAppLoadCaseCharac, 0, 0, 0, increment, item, string.Empty, false, useFcdref);
                 }
 
-                if (maxAppLoadCaseCharac != null)
-                    _ = GetMaxCriteriaConrete(solidMembers, maxAppLoadCaseCharac, incrementMax, Element3DValue.AppStressMajor, true);
+                var concreteMaxValueLastIncr = maxAppLoadCaseCharac != null ? GetMaxCriteriaConrete(solidMembers, maxAppLoadCaseCharac, incrementMax, Element3DValue.AppStressMajor, true) : null;
 
                 // Capped at 10 for display, or 0 when there is no maximum.
-                concreteRes.CheckValueLastIncrement = concreteMaxValue != null ? Math.Min(concreteMaxValue.Value, 10) : 0;
+                concreteRes.CheckValueLastIncrement = concreteMaxValueLastIncr != null ? Math.Min(concreteMaxValueLastIncr.Value, 10) : 0;
                 concreteRes.NotAppliedAllLoadLastIncrement = notAppliedAllLoadLastIncrement;
                 concreteRes.SubCaseType = GetDrdResultSubCaseType(maxAppLoadCaseCharac, actCalcIncrIndex, drDesignSetup.SolverCalculationMethod);
                 concreteRes.CalcCaseType = maxAppLoadCaseCharac?.CalcCase.CalcCaseType ?? 0;

@@ -39,7 +39,7 @@ namespace DRDModeler.DRDPlugIn
 					drdresultSLS.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(cwc.ModelType));
 
 					OneCheck oneCheck = GetSLSResultCheck(CheckSLSType.CrackWidth);
-					SyneLin.DRDesignCalculator.Check.CheckValue1D2 checkValue1D2 = new SyneLin.DRDesignCalculator.Check.CrackCheckValueTnd1D(oneCheck.CheckName, drdresultSLS.ActiveModel.Model, 0.0, 0.0, DRDesignSetup.DisableDecompressionCheck);
+					SyneLin.DRDesignCalculator.Check.CheckValue1D2 checkValue1D2 = oneCheck != null ? new SyneLin.DRDesignCalculator.Check.CrackCheckValueTnd1D(oneCheck.CheckName, drdresultSLS.ActiveModel.Model, 0.0, 0.0, DRDesignSetup.DisableDecompressionCheck) : null;
 					// In tooltip mode both indexes are the actual increment, so results are read
 					// for that increment only; in chart mode indexMax2 is -1, which is passed to
 					// the readers for all increments, while indexMax becomes the last increment

@@ -215,8 +215,13 @@ namespace DRDModeler.DRDPlugIn
                 {
                     // Concrete and CriticalCheckType have no drawing of their own here, so the
                     // highest-valued remaining check is drawn instead. If no other check exists,
-                    // FirstOrDefault returns null and the next line throws.
-                    res2Present = group.Results.Where(c => c.CheckType != SummaryCheckResData.SummaryCheckType.Concrete && c.CheckType != SummaryCheckResData.SummaryCheckType.CriticalCheckType).OrderByDescending(c => c.CheckValue).FirstOrDefault();
+                    // a concrete result is drawn as concrete and a critical one gives an empty scene.
+                    SummaryCheckResData otherRes = group.Results.Where(c => c.CheckType != SummaryCheckResData.SummaryCheckType.Concrete && c.CheckType != SummaryCheckResData.SummaryCheckType.CriticalCheckType).OrderByDescending(c => c.CheckValue).FirstOrDefault();
+                    if (otherRes == null && checkResType == SummaryCheckResData.SummaryCheckType.CriticalCheckType)
+                    {
+                        return new CI.SceneDrw2D.Scene2D();
+                    }
+                    res2Present = otherRes ?? res2Present;
                     checkResType = res2Present.CheckType;
                 }
 

@@ -434,7 +434,10 @@ namespace DRDModeler.DRDPlugIn
                     Scene2D zonesScene = GetResultSceneFromRepository(model2D, dRDDrawingSetup, paletteSetting, checkResultsData, drdResult, CreateScenesCrackZones, out sceneLegend);
                     dRDDrawingSetup.CrackWidthResultType = preserve;
 
-                    scene.AddBlockInsert(zonesScene, 1, 0, new Point(), string.Empty, null);
+                    if (zonesScene != null)
+                    {
+                        scene.AddBlockInsert(zonesScene, 1, 0, new Point(), string.Empty, null);
+                    }
                 }
 
                 // This second call overwrites the legend returned for the zone scene, so only the

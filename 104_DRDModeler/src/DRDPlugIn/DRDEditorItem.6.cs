@@ -234,8 +234,7 @@ namespace DRDModeler.DRDPlugIn
                 resultFunc = (pos) => eleDiag2[element.ID].GetStressRatio(pos.Stress);
                 valueName = "σs / σs,lim";
                 break;
-              // The yield check is labelled as a stress ratio, but it is computed as a strain
-              // ratio against the yield diagram limits.
+              // The yield check is computed as a stress ratio against the yield diagram limits.
               case ReinforcementUlsResultType.CheckYieldStress:
                 results = calcModel.GetResult1D(ResultType.SigmaX, element.ID, actualIncrementIndex);
                 converter = new CheckValueConverter();
@@ -245,7 +244,7 @@ namespace DRDModeler.DRDPlugIn
                   ResultElement1DTools.GetYieldStressStrain(
                     model2D.Member.AllReinforcements.First(r => r == reinf3.Value.First().DRDElement as IReinforcement2D), calcModel,
                     out eleDiag3);
-                resultFunc = (pos) => eleDiag3[element.ID].GetStrainRatio(pos.Strain);
+                resultFunc = (pos) => eleDiag3[element.ID].GetStressRatio(pos.Stress);
                 valueName = "σs / σs,yield";
                 break;
               case ReinforcementUlsResultType.StressX:
@@ -357,8 +356,8 @@ namespace DRDModeler.DRDPlugIn
                 resultFunc = (pos) => eleDiag6[element.ID].GetStressRatio(pos.Stress);
               valueName = "σs / σs,lim";
               break;
-            // As for reinforcement, the yield check reads a stress ratio label but uses the strain
-            // ratio against the yield limits.
+            // As for reinforcement, the yield check is computed as a stress ratio against the
+            // yield limits.
             case ReinforcementUlsResultType.CheckYieldStress:
               results = calcModel.GetResult1D(ResultType.SigmaX, element.ID, actualIncrementIndex);
               converter = new CheckValueConverter();
@@ -368,7 +367,7 @@ namespace DRDModeler.DRDPlugIn
                   ResultElement1DTools.GetYieldStressStrain(
                     model2D.Member.Tendons.First(r => r == reinf7.Value.First().DRDElement as ITendon2D), calcModel,
                     out eleDiag7);
-                resultFunc = (pos) => eleDiag7[element.ID].GetStrainRatio(pos.Strain);
+                resultFunc = (pos) => eleDiag7[element.ID].GetStressRatio(pos.Stress);
               valueName = "σs / σs,yield";
               break;
             case ReinforcementUlsResultType.StressX:

@@ -121,10 +121,10 @@ namespace DRDModeler.DRDPlugIn
                             }
                             else
                             {
-                                // This tendon branch searches AllReinforcements, while the stress
-                                // check branch above searches Tendons.
-                                SyneLin.DRDesign.IReinforcement2D ten =
-                                    model2D.Member.AllReinforcements.First(p =>
+                                // This tendon branch searches Tendons, as the stress check branch
+                                // above does.
+                                SyneLin.DRDesign.ITendon2D ten =
+                                    model2D.Member.Tendons.First(p =>
                                         p.ID == reinfRelStressRatio.ReinforcementID);
                                 bondRelStressRatio = model2DResult.GetDataBond1D(ten).FirstOrDefault(p =>
                                     p.ID == bondElement.ID);
@@ -214,14 +214,14 @@ namespace DRDModeler.DRDPlugIn
                             resultValueFunc = p =>
                             {
                                 SyneLin.DRDesignCalculator.Result.DataForceBondElement1D res = p as SyneLin.DRDesignCalculator.Result.DataForceBondElement1D;
-                                // A negative force is divided by maxVal and any other force by
-                                // minVal with the sign flipped. Example: maxVal = 700 and minVal =
+                                // A negative force is divided by minVal and any other force by
+                                // maxVal. Example: maxVal = 700 and minVal =
                                 // −600 give 0.5 for Ftot = 350 and 0.5 for Ftot = −300; when a
                                 // limit is 0 the division follows IEEE rules.
                                 if (res.Ftot < 0)
-                                    return res.Ftot / maxVal;
+                                    return res.Ftot / minVal;
                                 else
-                                    return -1 * (res.Ftot / minVal);
+                                    return res.Ftot / maxVal;
                             };
                             valueName = "Ftot / Flim";
                             break;

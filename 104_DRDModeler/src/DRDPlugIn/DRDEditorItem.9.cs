@@ -62,14 +62,14 @@ namespace DRDModeler.DRDPlugIn {
                 var crack = GetCrackWidthExtremeResult(checkResultsData, dRDDrawingSetup.CrackWidthResultType, -1, out string modelType);
                 result.SetActiveModel(CheckDispatcher.GetModelTypeFromStr(crack.ModelType));
 
-                var check = new SyneLin.DRDesignCalculator.Check.CrackCheckValue1D(oneCheck.CheckName, result.ActiveModel.Model, crackWidthSettings.GetWstLimit(), crackWidthSettings.GetWltLimit());
+                var check = oneCheck != null ? new SyneLin.DRDesignCalculator.Check.CrackCheckValue1D(oneCheck.CheckName, result.ActiveModel.Model, crackWidthSettings.GetWstLimit(), crackWidthSettings.GetWltLimit()) : null;
                 // A tooltip reads a single increment. A modelIndex of -1 asks the result getters
                 // for every increment, which the chart needs. modelColorIndex is the highest
                 // increment that counts: the active one for a tooltip, the last one for a chart.
                 var modelIndex = tooltip ? CheckDispatcher.GetActualIncrementIndexSLS(result, dRDDrawingSetup.ActualIncrementIndex, GetSLSModelType(dRDDrawingSetup.SelectedTable, dRDDrawingSetup.SLSModelType)) : -1;
                 var modelColorIndex = tooltip ? modelIndex : result.NumberIncrement - 1;
-                // oneCheck has already been dereferenced when the check was constructed above, so
-                // this test only guards the block that follows.
+                // The check is built above only when oneCheck was found, and this test guards the
+                // block that uses it.
                 if (oneCheck != null)
                 {
                     Dictionary<ResultElement1DReader.ResultType, List<ResultElement1D>> logResult1D = new Dictionary<ResultElement1DReader.ResultType, List<ResultElement1D>>();
@@ -187,12 +187,12 @@ namespace DRDModeler.DRDPlugIn {
                         }
 
                         // The long-term read uses the same result types. Within it, only
-                        // increments from the long-term one onward are kept, so each later
-                        // increment can pair with a long-term state at or before it.
+                        // increments up to the long-term one are kept, so each increment can
+                        // pair with a long-term state at or before it.
                         if (numberIncrementLongTerm > -1 && numberIncrementLongTerm < modelColorIndex)
                         {
                             // For a chart, -1 again fetches every increment, and the Increment
-                            // filter below cuts off those before the long-term one.
+                            // filter below cuts off those after the long-term one.
                             resultsPrutROne = result.GetResult1D(ritem.Item1, element.ID, modelIndex == -1 ? -1 : numberIncrementLongTerm);
                             if (resultsPrutROne != null)
                             {
@@ -203,7 +203,7 @@ namespace DRDModeler.DRDPlugIn {
                                     logResult1DLongTerm.Add(ritem.Item1, resultsOneRresult);
                                 }
 
-                                foreach (var valRO in resultsPrutROne.OfType<ResultElement1D>().Where(it => it.Increment >= numberIncrementLongTerm))
+                                foreach (var valRO in resultsPrutROne.OfType<ResultElement1D>().Where(it => it.Increment <= numberIncrementLongTerm))
                                 {
                                     resultsOneRresult.Add(valRO);
                                 }
@@ -272,7 +272,7 @@ namespace DRDModeler.DRDPlugIn {
                                         resultsOneRresult = new List<ResultElement2D>();
                                         logResult2DLongTerm.Add(ritem.Item1, resultsOneRresult);
                                     }
-                                    resultsOneRresult.AddRange(resultsStenaROne.Where(it => it.Increment >= numberIncrementLongTerm));
+                                    resultsOneRresult.AddRange(resultsStenaROne.Where(it => it.Increment <= numberIncrementLongTerm));
                                 }
                             }
                         }
@@ -612,10 +612,9 @@ namespace DRDModeler.DRDPlugIn {
                                 result1DPosition.Add(key, logResult1D[key][i].ResultPosition[posIndex]);
                                 if (logResult1DLongTerm != null)
                                 {
-                                    // The long-term lists can be shorter than the short-term ones
-                                    // because increments before the long-term one were filtered
-                                    // out. Clamping keeps the index in range but can then point at
-                                    // an entry for a different element or increment.
+                                    // The long-term lists hold the increments up to the long-term
+                                    // one, so clamping gives the long-term state at or before
+                                    // this increment.
                                     var index = Math.Min(i, logResult1DLongTerm[key].Count - 1);
                                     result1DLongTermPosition.Add(key, logResult1DLongTerm[key][index].ResultPosition[posIndex]);
                                 }

@@ -230,10 +230,6 @@ public partial class DRDEditorItem : IDRDEditorItem, IDisposable, IDRDEditorCont
 
                 allResultScenesTendon = PrepareSceneTendon(dRModelResult, model2D, dRDDrawingSetup, paletteSetting, dRDDrawingSetup.ActualIncrementIndex,
                     dRDDrawingSetup.ArcLengthIncremetType, false, dRDDrawingSetup.DrawInputLoad, dRDDrawingSetup.DisplayMemberLabel, false, true, out legend);
-                if (allResultScenesTendon.Count > 0)
-                {
-                    return new Scene2D();
-                }
                 allResultScenesBondReinforcement = PrepareSceneReinforcement(dRModelResult, model2D, dRDDrawingSetup, paletteSetting, dRDDrawingSetup.ActualIncrementIndex,
                     dRDDrawingSetup.ArcLengthIncremetType, false, dRDDrawingSetup.DrawInputLoad, dRDDrawingSetup.DisplayMemberLabel, false, true, out legend);
 

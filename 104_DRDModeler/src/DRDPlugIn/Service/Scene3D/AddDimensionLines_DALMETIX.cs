@@ -71,6 +71,11 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 	{
 		var model = source.DRDesignOperations.DRDesignModel3D;
 
+		if (!setup.DrawSetup.DrawDimensionLines)
+		{
+			return;
+		}
+
 		// Set scaling factors for dimension lines
 		var scale = DRModel3DPresenter.GetDimensionToCalcScale(model.Member, true) / 3;
 		this.scaleBP = 0.5 * scale;
@@ -209,7 +214,7 @@ internal class AddDimensionLines_DALMETIX : ISceneBuilderTask<IDRDesignDataRepos
 					var _19 = _17.Any(g => g.HasAttribute<IGroupReinfBarsParam>());
 					if (_19)
 					{
-						this.DrawDimensionLinesFor3D(setup, source, target, cache, null, CreateGroupReinfBarsCommandGuid, setup.DrawSetup.ActualMemberPartId, yOffset);
+						this.DrawDimensionLinesFor3D(setup, source, target, cache, null, CreateGroupReinfBarsCommandGuid, setup.DrawSetup.ActualReinforcementId, yOffset);
 					}
 
 					var _20 = _17.Any(g => g.HasAttribute<IReinforcementNetParam>() && g.HasAttribute<BarDesignData>());

@@ -18,9 +18,9 @@ namespace DRDModeler.Report.HtmlReport.Chapters
 			Name = System.Security.SecurityElement.Escape(ulsStrengthCheckConcreteResData.Name);
 			SigmaCheck = ulsStrengthCheckConcreteResData.SigmaCheck;
 			EpsCheck = ulsStrengthCheckConcreteResData.EpsCheck;
-			// CheckValue shows the strain check here, while CheckStatus below compares the source
-			// CheckValue with its limit, so the two can differ.
-			CheckValue = ulsStrengthCheckConcreteResData.EpsCheck;
+			// CheckValue shows the source CheckValue, which CheckStatus below compares with its
+			// limit, so the two agree.
+			CheckValue = ulsStrengthCheckConcreteResData.CheckValue;
 			Eps1 = ulsStrengthCheckConcreteResData.Eps1;
 			Eps2 = ulsStrengthCheckConcreteResData.Eps2;
 			EpsEq = ulsStrengthCheckConcreteResData.EpsEq;

@@ -176,9 +176,9 @@ internal class BeamExporter: IExporter
       // The beam's points are given in this member-local plane, so it must be current before the
       // beam is created and its points are read against it.
       _exportContext.TeklaModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(new TransformationPlane(coordinateSystem));
-      // The beam runs from the computed far point back to the local origin, so its start point
-      // lies at the far end.
-      var teklaBeam = new Beam(target, orig);
+      // The beam runs from the local origin to the computed far point, so its start point
+      // lies at the origin.
+      var teklaBeam = new Beam(orig, target);
 
 
       teklaBeam.Profile.ProfileString = _profileItem.ProfileName;

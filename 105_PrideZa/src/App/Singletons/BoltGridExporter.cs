@@ -55,6 +55,8 @@ namespace App.Singletons
                 // one null entry. That entry fails both type checks later and is skipped.
                 List<SyneLin.OpenModel.OpenElementId> extraObjects = extraPoints.Select(p => GetConnectionObjectId(exportDispatcher, p)).Distinct().ToList();
 
+                TransformationPlane savedPlane = exportDispatcher.TeklaModel.GetWorkPlaneHandler().GetCurrentTransformationPlane();
+
                 foreach (Point3D pt in boltGrid.Positions)
                 {
                     BoltGroup bolt = GetTeklaBoltGroup(connObjId1, connObjId2, extraObjects, boltGrid, pt);
@@ -104,6 +106,8 @@ namespace App.Singletons
                     // inserted can be seen when the next position is handled.
                     exportDispatcher.FillModelObjectsProvider();
                 }
+
+                exportDispatcher.TeklaModel.GetWorkPlaneHandler().SetCurrentTransformationPlane(savedPlane);
             }
 
             return null;
@@ -323,12 +327,10 @@ namespace App.Singletons
             CoordinateSystem cs = mo.GetCoordinateSystem();
 
             System.Windows.Media.Media3D.Point3D pt = new System.Windows.Media.Media3D.Point3D(cs.Origin.X, cs.Origin.Y, cs.Origin.Z);
-            pt = transformation.TransformToLCS(pt);
-
+            // The part origin is read in the grid's local plane, so the grid plane is the local XY plane.
             CI.Geometry3D.Plane3D plane = new CI.Geometry3D.Plane3D();
-            plane.PointOnPlane = new System.Windows.Media.Media3D.Point3D(transformation.Origin.X, transformation.Origin.Y, transformation.Origin.Z);
-            CI.Geometry3D.Vector3D vector = transformation.AxisZ;
-            plane.NormalVector = new System.Windows.Media.Media3D.Vector3D(vector.DirectionX, vector.DirectionY, vector.DirectionZ);
+            plane.PointOnPlane = new System.Windows.Media.Media3D.Point3D(0, 0, 0);
+            plane.NormalVector = new System.Windows.Media.Media3D.Vector3D(0, 0, 1);
             return Math.Abs(CI.Geometry3D.GeomOperation.GetDistance(plane, ref pt));
         }
     }

@@ -61,7 +61,7 @@ namespace App.Singletons
 					BeamData beam = connection.Beams.Find(b => b.Id == cutData.ModelObject.Id);
 					cutPart = exportContext.GetTeklaStructureObject<Beam>(beam);
 				}
-				string originalName = string.Empty;
+				string originalName = null;
 				// A part already carrying the temporary-part name is inserted directly below; any
 				// other part is copied into a temporary beam, or renamed and restored afterwards.
 				if (cuttingPart.Name != ResourceStrings.Get(12509))
@@ -88,7 +88,7 @@ namespace App.Singletons
 						// The temporary beam is inserted while this plane is current, so its
 						// points are taken in the cutting beam's own coordinate system.
 						workPlaneHandler.SetCurrentTransformationPlane(new TransformationPlane(beamCoordinateSystem));
-						Beam tempBeam = new Beam(cuttingBeam.StartPoint, cuttingBeam.EndPoint);
+						Beam tempBeam = new Beam(MatrixFactory.ToCoordinateSystem(beamCoordinateSystem).Transform(cuttingBeam.StartPoint), MatrixFactory.ToCoordinateSystem(beamCoordinateSystem).Transform(cuttingBeam.EndPoint));
 						tempBeam.Material = cuttingBeam.Material;
 						tempBeam.Class = cuttingBeam.Class;
 						tempBeam.Position = cuttingBeam.Position;
@@ -170,10 +170,10 @@ namespace App.Singletons
 				booleanPart.Father = cutPart;
 				booleanPart.SetOperativePart(cuttingPart);
 				booleanPart.Insert();
-				// An empty originalName means the cutting part was inserted by this method, so it
+				// A null originalName means the cutting part was inserted by this method, so it
 				// is deleted once the cut exists; a renamed existing part gets its name back
 				// instead.
-				if (string.IsNullOrEmpty(originalName))
+				if (originalName == null)
 				{
 					cuttingPart.Delete();
 				}

@@ -148,9 +148,9 @@ namespace App.Singletons
                 else
                 {
                     // For rolled I-sections, the fillet radius is passed twice, with a fixed 0.001
-                    // between the two radius arguments and 0 as the last value. Width is read but
-                    // not passed here.
-                    OcspResponseHolder.Invoke(sectionParam, height, webThickness, flangeThickness, radius, 0.001, radius, 0d);
+                    // between the two radius arguments and 0 as the last value. Width follows
+                    // height.
+                    OcspResponseHolder.Invoke(sectionParam, height, width, webThickness, flangeThickness, radius, 0.001, radius, 0d);
                 }
             }
 

@@ -161,7 +161,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 else
                 {
                     // Rolled sections use the catalogue radius in both radius positions.
-                    IBeam.Create(crossSection, height, webThickness, flangeThickness, radius, 0.001, radius, 0d);
+                    IBeam.Create(crossSection, height, width, webThickness, flangeThickness, radius, 0.001, radius, 0d);
                 }
             }
 

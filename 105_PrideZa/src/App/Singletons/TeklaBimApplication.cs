@@ -106,7 +106,7 @@ namespace App.Singletons
 				}
 				// Identifiers that could not be resolved come back as null and are dropped before
 				// selecting.
-				IEnumerable<object> first = from x in objects.SelectMany(GetIdentifiers)
+				IEnumerable<object> first = from x in objects.SelectMany(o => GetIdentifiers(o) ?? Enumerable.Empty<object>())
 											where x != null
 											select x;
 				ArrayList objToSel = new ArrayList(first.ToArray());

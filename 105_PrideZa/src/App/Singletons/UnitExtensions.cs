@@ -28,7 +28,7 @@ namespace App.Singletons
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public static double PoundForceToNewtons(this double libra)
 		{
-			return libra * 4448.2216;
+			return libra * 4.4482216;
 		}
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public static double PsiToKilopascals(this double PSI)
@@ -55,9 +55,9 @@ namespace App.Singletons
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public static double SlopePercentToRadians(this double deg)
 		{
-			// The sine is applied to the percent value divided by 100, and the result is then
-			// scaled as if in degrees. For example, 100 gives sin(1) * pi / 180, about 0.0147.
-			return System.Math.Sin(deg / 100.0) * System.Math.PI / 180.0;
+			// The arctangent is applied to the percent value divided by 100. For example, 100
+			// gives atan(1), about 0.785.
+			return System.Math.Atan(deg / 100.0);
 		}
 		/// <summary>
 		/// Checks the sign of the first argument regarding to the second argument.

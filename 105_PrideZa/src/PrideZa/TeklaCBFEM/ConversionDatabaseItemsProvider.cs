@@ -26,19 +26,19 @@ namespace PrideZa.TeklaCBFEM
 			// Without a catalogue connection the list comes back empty.
 			if (catalogHandler.GetConnectionStatus())
 			{
-				BoltItemEnumerator itemEnumerator = catalogHandler.GetBoltItemEnumerator();
+				MaterialItemEnumerator itemEnumerator = catalogHandler.GetMaterialItems();
 				while (itemEnumerator.MoveNext())
 				{
-					BoltItem current = itemEnumerator.Current;
+					MaterialItem current = itemEnumerator.Current;
 					var cii = new LibraryItem()
                     {
                         ItemGuid = "T_INT",
                         ItemLabel = "",
-                        Label = current.Name,
-                        Value = current.Name
+                        Label = current.MaterialName,
+                        Value = current.MaterialName
 
                     };
-					// Names are compared by Value, so a bolt name listed several times yields one
+					// Names are compared by Value, so a material name listed several times yields one
 					// item, and the first occurrence is kept.
 					if (!commp.Contains(cii) && !commp.Exists(item => string.Equals(item.Value, cii.Value)))
 					{

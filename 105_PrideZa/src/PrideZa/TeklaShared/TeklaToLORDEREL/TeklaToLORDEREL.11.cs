@@ -81,10 +81,10 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 			switch (this.CountryCode)
 			{
 				case CountryCode.ECEN:
-					Fy = 360e6;
-					Fu = 235e6;
-					Fy40 = 340e6;
-					Fu40 = 215e6;
+					Fy = 235e6;
+					Fu = 360e6;
+					Fy40 = 215e6;
+					Fu40 = 340e6;
 					density = 7850;
 					result = new MatSteelEc2()
 					{

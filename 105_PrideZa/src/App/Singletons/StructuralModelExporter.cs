@@ -289,7 +289,8 @@ namespace App.Singletons
 			}
 
 			// At least three contour points are needed. The Y axis follows the first edge. If the
-			// first two edges are collinear, the normal falls back to the second edge's direction.
+			// first two edges are collinear, a later vertex that is off the first edge's line gives the
+			// normal instead.
 			WpfPoint3D firstPoint = contourPoints[0];
 			var origin = new WpfVector3D(firstPoint.X, firstPoint.Y, firstPoint.Z);
 			WpfVector3D edge = contourPoints[1] - contourPoints[0];
@@ -300,7 +301,10 @@ namespace App.Singletons
 			WpfVector3D normal = WpfVector3D.CrossProduct(edge, nextEdge);
 			if (normal.Length == 0.0)
 			{
-				normal = nextEdge;
+				for (int k = 3; k < contourPoints.Count && normal.Length == 0.0; k++)
+				{
+					normal = WpfVector3D.CrossProduct(edge, contourPoints[k] - contourPoints[0]);
+				}
 			}
 
 			normal.Normalize();

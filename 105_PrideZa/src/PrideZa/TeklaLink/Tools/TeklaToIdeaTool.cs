@@ -161,11 +161,14 @@ namespace PrideZa.TeklaLink.Tools
             edgeFromOrigin = bbpc[1] - bbpc[0];
             System.Windows.Media.Media3D.Vector3D edgeFromOriginPerCutPlane = bbpc[2] - bbpc[1];
             System.Windows.Media.Media3D.Vector3D planeNormal = System.Windows.Media.Media3D.Vector3D.CrossProduct(edgeFromOrigin, edgeFromOriginPerCutPlane);
-            // When the first two edges are collinear the cross product is zero, so the second edge
-            // is used as the normal instead.
+            // When the first two edges are collinear the cross product is zero, so a later vertex
+            // that is off the first edge's line gives the normal instead.
             if (planeNormal.LengthSquared == 0)
             {
-                planeNormal = edgeFromOriginPerCutPlane;
+                for (int k = 3; k < bbpc.Count && planeNormal.LengthSquared == 0; k++)
+                {
+                    planeNormal = System.Windows.Media.Media3D.Vector3D.CrossProduct(edgeFromOrigin, bbpc[k] - bbpc[0]);
+                }
             }
             System.Windows.Media.Media3D.Vector3D zAxisV3d = planeNormal;
             zAxisV3d.Normalize();

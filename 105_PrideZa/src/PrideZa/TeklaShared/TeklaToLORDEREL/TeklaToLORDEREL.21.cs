@@ -60,9 +60,9 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             }
 
             // The first vertex is used as a point, not a direction: it becomes the origin of trMat
-            // and the stored CoordinateSystem, and it is not scaled by 0.001.
+            // and the stored CoordinateSystem, and it is scaled by 0.001 like the contour vertices.
             Vector3D normalToPlateDir = new Vector3D(localVertexList[0].X, localVertexList[0].Y, localVertexList[0].Z);
-            normalToPlateDir = normalToPlateDir.GetNormal(0.001);
+            normalToPlateDir = normalToPlateDir * 0.001;
             // First edge - second point in local coordinate system if it is changed
             Vector3D firstEdgeDir = localVertexList[1] - localVertexList[0];
             firstEdgeDir = firstEdgeDir.GetNormal(0.001);
@@ -84,8 +84,11 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
             if (dirPlus2.Length == 0)
             {
                 // A zero cross product means the first two edges are parallel or a vertex repeats;
-                // the second edge is then used as the second axis instead.
-                dirPlus2 = secondEdge;
+                // a later vertex that is off the first edge's line is then used instead.
+                for (int k = 3; k < localVertexList.Count && dirPlus2.Length == 0; k++)
+                {
+                    dirPlus2 = Vector3D.CrossProduct(firstEdgeDirPlus1, localVertexList[k] - localVertexList[0]);
+                }
             }
 
             dirPlus2 = dirPlus2.GetNormal(0.001);

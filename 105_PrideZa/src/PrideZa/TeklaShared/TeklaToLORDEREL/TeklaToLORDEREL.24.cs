@@ -44,8 +44,8 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 
 				bool usep1 = false;
 				bool usep2 = false;
-				bool.TryParse("USEP1", out usep1);
-				bool usep2Errospalne = bool.TryParse("USEP2", out usep2);
+				TeklaStructuresSettings.GetAdvancedOption("USEP1", ref usep1);
+				bool usep2Errospalne = TeklaStructuresSettings.GetAdvancedOption("USEP2", ref usep2);
 
 				// Start and End are the minimum and maximum corners of the weld solid's bounding
 				// box. Model millimetres are scaled to metres, so 1500 mm becomes 1.5.

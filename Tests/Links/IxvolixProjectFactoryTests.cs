@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using PrideZa.Tekla;
 using SyneLin.TeklaLink;
 using Tekla.Structures;
 using Tekla.Structures.Geometry3d;
@@ -41,6 +42,35 @@ namespace Tests.Links
             finally
             {
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        // saved with no path and no number, a selection goes to the working folder under the
+        // next free number, so a second save does not overwrite the first
+        [Fact]
+        public void SelectionsSavedWithoutPathAreNumberedOnwards()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "sel-" + Guid.NewGuid().ToString("N"));
+            string current = Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Directory.SetCurrentDirectory(folder);
+                var beams = new List<Beam> { new Beam { Identifier = new Identifier(5) } };
+                var first = new SelectedItemsInTS { ConnectionPoint = new Point(0, 0, 0), Beams = beams };
+                var second = new SelectedItemsInTS { ConnectionPoint = new Point(0, 0, 0), Beams = beams };
+
+                IxvolixProjectFactory.Save(first, string.Empty);
+                IxvolixProjectFactory.Save(second, string.Empty);
+
+                Assert.Equal((1, 2), (first.Index, second.Index));
+                Assert.Equal(1, IxvolixProjectFactory.ReadProjectFromFile(Path.Combine(folder, "TS2Idea_1.selection")).Id);
+                Assert.Equal(2, IxvolixProjectFactory.ReadProjectFromFile(Path.Combine(folder, "TS2Idea_2.selection")).Id);
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(current);
+                Directory.Delete(folder, true);
             }
         }
     }

@@ -137,11 +137,19 @@ namespace SyneLin.TeklaLink
         /// </summary>
         private static int GetMaxIndex(string path)
         {
-            var selectionBeams = ReadSelectionFiles(path);
-            if (selectionBeams.Count == 0)
+            var folder = string.IsNullOrEmpty(path) ? Directory.GetCurrentDirectory() : path;
+            if (!Directory.Exists(folder))
                 return 0;
 
-            return selectionBeams.Max(s => s.Key);
+            var ids = Directory.GetFiles(folder, string.Format("*.{0}", extension))
+                .Select(f => ReadProjectFromFile(f))
+                .Where(p => p != null)
+                .Select(p => p.Id)
+                .ToList();
+            if (ids.Count == 0)
+                return 0;
+
+            return ids.Max();
         }
 
         /// <summary>

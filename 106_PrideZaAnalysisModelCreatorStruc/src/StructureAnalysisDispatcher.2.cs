@@ -159,8 +159,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
 					}
 					if (node5 != null)
 					{
-						AddNodalSupport(connectionGenerator, node5, item.Elements1D().Last().ToSegment3D().EndPoint, supports, num8);
-						AddNodalSupport(connectionGenerator, node5, item.Elements1D().FirstOrDefault().ToSegment3D().StartPoint, supports, num9);
+						AddNodalSupport(connectionGenerator, node5, item.Elements1D().Last().ToSegment3D().EndPoint, supports, num9);
+						AddNodalSupport(connectionGenerator, node5, item.Elements1D().FirstOrDefault().ToSegment3D().StartPoint, supports, num8);
 					}
 				}
 			}

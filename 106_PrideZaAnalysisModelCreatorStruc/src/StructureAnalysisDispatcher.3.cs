@@ -103,10 +103,10 @@ namespace PrideZa.AnalysisModelCreatorStructure
                             Vector3D cardinal = transform.Transform(new Vector3D(set.CardinalPointX, set.CardinalPointY, set.CardinalPointZ));
                             Vector3D gravity = transform.Transform(new Vector3D(set.GravityCenterX, set.GravityCenterY, set.GravityCenterZ));
 
-                            // Start takes the cardinal-point offset and end the gravity-centre
-                            // offset, both turned into global axes by the part's transformation.
+                            // Both ends take the cardinal-point offset, turned into global axes by
+                            // the part's transformation, so the shifted line stays parallel.
                             node1Pos += cardinal;
-                            node2Pos += gravity;
+                            node2Pos += cardinal;
                         }
                     }
 

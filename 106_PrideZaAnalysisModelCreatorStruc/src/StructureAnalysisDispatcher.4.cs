@@ -39,9 +39,9 @@ namespace PrideZa.AnalysisModelCreatorStructure
 				CI.Geometry3D.IPoint3D eccGlobal = new CI.Geometry3D.Matrix44
 					(
 					new CI.Geometry3D.Point3D(0, 0, 0),
-					lcsBeam.AxisX,
-					lcsBeam.AxisY,
-					lcsBeam.AxisZ
+					(lcsBeam ?? beam.CoordinateSystem).AxisX,
+					(lcsBeam ?? beam.CoordinateSystem).AxisY,
+					(lcsBeam ?? beam.CoordinateSystem).AxisZ
 					).TransformToGlobal(new CI.Geometry3D.Point3D
 						(element.GetEccentricityBeamAxisX(),
 						element.GetEccentricityBeamAxisY(),
@@ -186,7 +186,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				CI.Geometry3D.Vector3D forceGlobal = new CI.Geometry3D.Vector3D(pointLoadLine.Fx(), pointLoadLine.Fy(), pointLoadLine.Fz());
 
-				if (pointLoadLine.LoadDirection == LoadDirection.Global)
+				if (pointLoadLine.LoadDirection != LoadDirection.Global)
 				{
 					var localPoint = new CI.Geometry3D.Vector3D(pointLoadLine.Fx(), pointLoadLine.Fy(), pointLoadLine.Fz());
 					forceGlobal = (lcsBeam as CI.Geometry3D.Matrix44).Transform(localPoint);
@@ -220,7 +220,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			}
 
 			CI.Geometry3D.Vector3D loadMoment = new CI.Geometry3D.Vector3D(pointLoadLine.Mx, pointLoadLine.My, pointLoadLine.Mz);
-			if (pointLoadLine.LoadDirection == LoadDirection.Global)
+			if (pointLoadLine.LoadDirection != LoadDirection.Global)
 			{
 				var localMoment = new CI.Geometry3D.Vector3D(pointLoadLine.Mx, pointLoadLine.My, pointLoadLine.Mz);
 				loadMoment = (lcsBeam as CI.Geometry3D.Matrix44).Transform(localMoment);

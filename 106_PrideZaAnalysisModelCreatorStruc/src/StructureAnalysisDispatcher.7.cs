@@ -87,8 +87,8 @@ namespace PrideZa.AnalysisModelCreatorStructure
             vDir.Set(cX, cY, cZ);
             var transv = intrans.Transform(vDir);
 
-            // The resultant is applied as nodal moments, not forces.
-            this.AddImpulsMoment(fems, transv.X, transv.Y, transv.Z, analysisLoadCase);
+            // The resultant is applied as nodal forces.
+            this.AddImpulsForce(fems, transv.X, transv.Y, transv.Z, analysisLoadCase);
         }
 
         private IPoint3D GlobalEnd(IPoint3D lep, IPoint3D lbeg, IPoint3D lend)

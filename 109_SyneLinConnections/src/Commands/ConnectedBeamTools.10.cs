@@ -371,9 +371,12 @@ namespace SyneLin.Connections.Commands
 				if (IsPointInPolygon2d.IsInside(GeomOperation.ToRegion2D(plate.Region, plate.LCS), ref localPoint, false, 0.0005))
 				{
 					double magnitude = CalculateLineDistance.PointDistance(firstLinePoint.ToIPoint3D(), platePoint.ToIPoint3D());
-					// Two plates at exactly the same distance make Add throw, because the distance
-					// is the dictionary key.
-					distances.Add(magnitude, plate);
+					// The distance is the dictionary key, so of two plates at exactly the same
+					// distance the first one found is kept.
+					if (!distances.ContainsKey(magnitude))
+					{
+						distances.Add(magnitude, plate);
+					}
 				}
 			}
 

@@ -41,6 +41,7 @@ namespace SyneLin.Connections.Commands
 						sumY += globalCenter.Y * diameter;
 						sumZ += globalCenter.Z * diameter;
 					}
+					break;
 				}
 			}
 			// If no bolt sits on the member's plates, the origin is returned.

@@ -80,7 +80,7 @@ namespace SyneLin.Connections.Commands
             if (!beam.IsStraight())
             {
                 // Normalizing makes newLength a true distance along the axis; the straight branch
-                // uses the axis vector as returned.
+                // normalizes the axis vector the same way.
                 startMember.Normalize();
                 Point3D snowLocal = (memberMatrix.GetTranslationVector().ocv_to_w3_Point() + newLength * startMember);
                 var bottomPlaneLocal = new Plane3D(beam.GetSectionCenter().GetSegment(0).GetEndPoint().ocv_to_w3_Point(), startMember);
@@ -113,6 +113,7 @@ namespace SyneLin.Connections.Commands
             {
                 // For a straight member the new length is shared evenly about the control point: a
                 // length of 6 puts the end plane 3 ahead of it and the start plane 3 behind it.
+                startMember.Normalize();
                 Point3D endLocal = (beam.GetControlPoint().ocv_to_w3_Point() + (0.5 * newLength) * startMember);
                 var endBasePlane = new Plane3D(beam.GetSectionCenter().GetSegment(0).GetEndPoint().ocv_to_w3_Point(), startMember);
                 var endTargetPlane = new Plane3D(endLocal, startMember);

@@ -37,7 +37,7 @@ namespace SyneLin.Connections.Commands
 						end = new Point3D(segments[i].GetPoints()[3], segments[i].GetPoints()[4], 0.0);
 						Point point = MathExtension.FindArcCenter(new Point(point3D.X, point3D.Y), new Point(end.X, end.Y), segments[i].GetPoints()[0], segments[i].GetPoints()[1], segments[i].GetPoints()[2]);
 						Point3D point3D2 = new Point3D(point.X, point.Y, 0.0);
-						if (point3D2.IsValid())
+						if (!point3D2.IsValid())
 						{
 							segment3D = new Segment3D(point3D, end);
 							result.Add(segment3D);

@@ -57,11 +57,6 @@ namespace SyneLin.Connections.Commands
 									{
 										member.SetEccentricity(modelEccentricity);
 									}
-
-									if (!Vector3DExtensions.AreParallel(plate, plate2, 1.7453292519057202E-05))
-									{
-										member.SetEccentricity(-modelEccentricity);
-									}
 								}
 
 								Point3D pointOnPlane = plate2.Plane.Origin;

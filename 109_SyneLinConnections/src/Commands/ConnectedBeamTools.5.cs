@@ -56,7 +56,6 @@ namespace SyneLin.Connections.Commands
 			}
 			PolyLine3D polyLine3D = new PolyLine3D();
 			LineSegment3D line3D = new LineSegment3D(new CI.Geometry3D.Point3D(location.X + vector3D.X, location.Y + vector3D.Y, location.Z + vector3D.Z), new CI.Geometry3D.Point3D(end.X + vector3D2.X, end.Y + vector3D2.Y, end.Z + vector3D2.Z));
-			line3D = new LineSegment3D(new CI.Geometry3D.Point3D(location), new CI.Geometry3D.Point3D(end));
 			polyLine3D.Add(line3D);
 			// At either end the beam is split at the far point of the segment; otherwise it is
 			// split at the point found for the attribute.

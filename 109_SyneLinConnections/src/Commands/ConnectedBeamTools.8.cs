@@ -173,10 +173,10 @@ namespace SyneLin.Connections.Commands
 
 				var projectedEndPoint = sectionCenterL + lineDirL;
 
-				// Od is taken as the circle radius in the intersection formula. The first section
+				// Half of Od is taken as the circle radius in the intersection formula. The first section
 				// component is cast to a circular hollow section, so the main member is expected
 				// to be a round tube.
-				double realR = (mainBeam.CrossSection.Section.Components[0].Geometry as CssSteelCircularHollow).Od;
+				double realR = (mainBeam.CrossSection.Section.Components[0].Geometry as CssSteelCircularHollow).Od / 2.0;
 
 				double x0 = sectionCenterL.X;
 				double y0 = sectionCenterL.Y;
@@ -190,9 +190,9 @@ namespace SyneLin.Connections.Commands
 
 				// Discriminant of the line–circle intersection in the section plane: R²·dr² − D².
 				// Zero means the axis only touches the circle, and the code then reports no
-				// intersection. A negative value is not caught here.
+				// intersection. A negative value means the axis misses the circle, which is reported the same way.
 				double sqrtDelta = realR * realR * dr * dr - D * D;
-				if (DoubleExtensions.IsZero(sqrtDelta, 1e-6, 1e-10))
+				if (DoubleExtensions.IsZero(sqrtDelta, 1e-6, 1e-10) || sqrtDelta < 0)
 				{
 					return false;
 				}

@@ -105,7 +105,7 @@ namespace SyneLin.Connections.Commands
             outSideWebCenter = p1.Plane.PointOnPlane;
           }
 
-          var distance = p2.Plane.DistanceTo(ref outSideWebCenter);
+          var distance = Math.Abs(p2.Plane.DistanceTo(ref outSideWebCenter));
           // Subtracting the half thicknesses gives the gap between faces: for mid-planes 12 mm
           // apart with 10 mm and 6 mm plates, the gap is 12 - 8 = 4 mm, which throws.
           distance -= (p1.Thickness + p2.Thickness) / 2;

@@ -138,7 +138,7 @@ namespace SyneLin.Connections.Commands
           // The gap is the distance between mid-planes less half of each thickness; for example,
           // plates 10 and 20 thick whose mid-planes are 0.016 apart leave 0.001, which passes
           // against the 0.002 limit.
-          if (plate2.Plane.GetPointDistance(ref point3d) -
+          if (Math.Abs(plate2.Plane.GetPointDistance(ref point3d)) -
               (plate.Thickness + plate2.Thickness) / 2 >
               ContactPlateDistanceLimit)
           {

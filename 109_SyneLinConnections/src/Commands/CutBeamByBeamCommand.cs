@@ -89,7 +89,8 @@ namespace SyneLin.Connections.Commands
 			{
 				if (cut.GetSurface().Intersection(cuttedBeamCenterline) == null)
 				{
-					cut = cut.GetPlateSurface() as IConnectedBeam;
+					cuttingPlane = cut.GetPlateSurface() as Plane3D;
+					cut = null;
 				}
 			}
 
@@ -300,7 +301,7 @@ namespace SyneLin.Connections.Commands
 				Dictionary<int, IPlate> plates = new Dictionary<int, IPlate>();
 				plates.Add(1, surface.Plate);
 				beam.SetPlates(plates);
-				CutCommand.CutBeamByBeamPart(model, context, cuttedBeam, cuttingMaster, cutBeamByBeamParam.WeldFrontWeldParam, cutBeamByBeamParam.WeldBackWeldParam, clipperController, null);
+				CutCommand.CutBeamByBeamPart(model, context, cuttedBeam, cuttingMaster, frontWeldParam, backWeldParam, clipperController, null);
 			}
 			cuttedBeam.IsSelected = true;
 			// The cut is recorded on the member after the geometry has changed.

@@ -106,7 +106,7 @@ namespace SyneLin.Connections.Commands
 
                     // This flag picks which clipped part is kept. It also picks which part's
                     // segments give the weld line below, so both uses must agree.
-                    isOutsideRegion = MoCoUtils.MathUtils.IsEqualZero(firstDistance, secondDistance, 1e-10);
+                    isOutsideRegion = firstDistance > secondDistance;
 
                     Region3D newGeometry = isOutsideRegion ? clipInfo.Item1[0].Item1 : clipInfo.Item2[0].Item1;
 

@@ -168,7 +168,7 @@ namespace SyneLin.Connections.Commands
                     // Clears the Modified flag so a modified web or flange still counts as a main
                     // part.
                     ConnectionPartType partType = oldPlate.Value.PartType & ~ConnectionPartType.Modified;
-                    if (intersection.Item2[0].Item2.Count != 0)
+                    if ((hasResults ? intersection.Item1[0].Item2 : intersection.Item2[0].Item2).Count != 0)
                     {
                         bool isMainPart = partType == ConnectionPartType.Web || partType == ConnectionPartType.BottomFlange || partType == ConnectionPartType.TopFlange;
                         IWeld weld = joint.Factory.CreateWeld(context, plate, oldPlate.Value, isMainPart ? globalWeldData : weldData);

@@ -45,7 +45,7 @@ namespace SyneLin.Connections.Commands
 			det = B * B - 4 * A * C;
 			// Coincident P1 and P2 make A near zero, which would put a zero divisor into t, so
 			// this returns before any division.
-			if ((A <= EPS) || FloatComparator.AreEqual(det, 0, 1e-10))
+			if ((A <= EPS) || (det < 0 && !FloatComparator.AreEqual(det, 0, 1e-9)))
 			{
 				i1 = new Point(double.NaN, double.NaN);
 				i2 = new Point(double.NaN, double.NaN);

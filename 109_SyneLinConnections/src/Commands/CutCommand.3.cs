@@ -39,8 +39,8 @@ namespace SyneLin.Connections.Commands
             List<(IPlate, IPlate)> previouslyWeldedPlates)
         {
             // Either the connected beam or the original beam being solid or circular is enough to
-            // skip cutting; both are null-checked here, but originalBeam is dereferenced without a
-            // check further down.
+            // skip cutting; both are null-checked here, and a null originalBeam leaves no plates
+            // to weld further down.
             if ((originalBeam != null && originalBeam.GetBeamType() == BeamType.Solid) ||
                 beam != null && beam.GetBeamType() == BeamType.Solid ||
                 originalBeam != null && originalBeam.HasCircularSection() ||
@@ -84,6 +84,11 @@ namespace SyneLin.Connections.Commands
 				}
 			}
 
+			if (originalBeam == null)
+			{
+				return;
+			}
+
 			// Candidate plates are taken once from the original member, before any welds are
 			// created in the loop.
 			var previousPlates = originalBeam.GetMember().Plates.ToArray();
@@ -97,9 +102,13 @@ namespace SyneLin.Connections.Commands
                     var originalWeldableObject = originalWeldableObjects[originalWeldableObjectIndex];
 
 					// CC blocks take the side weld settings and every other plate takes the end
-					// weld settings; the chosen default must be non-null even though the guard
-					// above only needs one of the two.
+					// weld settings; the chosen default may be null, since the guard above only
+					// needs one of the two, and then the object is skipped.
 					IWeldDataParam defaultWeld = originalWeldableObject.Plate.IsCcBlock() ? defaultSideWeld : defaultEndWeld;
+					if (defaultWeld == null)
+					{
+						continue;
+					}
                     var weldData = new WeldDataParam();
                     weldData.r2 = defaultWeld.GetR2();
                     weldData.a = defaultWeld.GetA();

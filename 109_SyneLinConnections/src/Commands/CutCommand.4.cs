@@ -297,7 +297,7 @@ namespace SyneLin.Connections.Commands
                         var intersectionCount = cutIntersections.Count;
                         if (intersectionCount <= 0)
                         {
-                            continue;
+                            goto applyPlateCut;
                         }
 
                         IPoint3D firstPoint;
@@ -379,6 +379,7 @@ namespace SyneLin.Connections.Commands
                         cutBeam.RemoveCutAt(plate, false);
                     }
 
+                    applyPlateCut:
                     if (plateCutPart != null)
                     {
                         platesCuts.Add(plateCutPart);

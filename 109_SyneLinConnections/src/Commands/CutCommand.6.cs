@@ -256,11 +256,12 @@ namespace SyneLin.Connections.Commands
 				}
 
 				IEnumerable<ISegment2D> openingCutSegments = cutState.ProjectionPlate.Region.Openings.SelectMany(cutState.ProjectSegmentsTo2D);
-				// The index loop re-reads Openings on every pass because the loop body swaps
+				// The index loop runs over a snapshot of Openings because the loop body swaps
 				// openings in and out of that collection.
-				for (int openingIndex = 0; openingIndex < cutState.TargetPlate.Region.Openings.Count(); openingIndex++)
+				var originalOpenings = cutState.TargetPlate.Region.Openings.ToList();
+				for (int openingIndex = 0; openingIndex < originalOpenings.Count; openingIndex++)
 				{
-					var opening = cutState.TargetPlate.Region.Openings.ElementAt(openingIndex);
+					var opening = originalOpenings[openingIndex];
 					IPolyLine2D opening2D = GeomOperation.ConvertTo2D(opening, cutState.TargetPlate.LCS);
 					if (SplitPolylineAtSegments(ref opening2D, ref openingCutSegments))
 					{

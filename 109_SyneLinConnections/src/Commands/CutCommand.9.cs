@@ -242,7 +242,7 @@ namespace SyneLin.Connections.Commands
 
 						// Every plate is searched, so if several hold an equal segment the last
 						// one is linked.
-						var polygon = connectedPlate.Edge.Segments.FirstOrDefault(x => x.Equals(connectedEdge));
+						var polygon = connectedPlate.Edge.Segments.FirstOrDefault(x => x.Equals(connectedEdge.LineSegment));
 
 						if (polygon != null)
 						{

@@ -108,9 +108,9 @@ namespace SyneLin.Connections.Commands
 				// checks, so the whole segment lies between the lines.
 				if (value2 == pointRelatedToLine && pointRelatedToLine2 == pointRelatedToLine3 && value2 != pointRelatedToLine2)
 				{
-					// The distance is taken from the segment's start point, which is then the key
+					// The distance is taken from the box corner point, which is then the key
 					// for picking the farthest segment.
-					list.Add(Tuple.Create(n.GetClosestPointToItemShortest(ref value), i));
+					list.Add(Tuple.Create(n.GetClosestPointToItemShortest(ref point), i));
 				}
 				// Each segment starts where the previous one ended, so the end point carries over
 				// as the next start.

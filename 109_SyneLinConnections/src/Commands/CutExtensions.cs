@@ -368,9 +368,14 @@ namespace SyneLin.Connections.Commands
         /// <returns></returns>
         public static bool RegionIsInsideNvolPlate(IRegion3D regionToSet, IConnectedBeam nvol)
         {
-            // Returns true when the region's outline has no end point on the edge of some plate
+            // Returns true when every end point of the region's outline lies inside some plate
             // that is coplanar with it. Coplanar means normals parallel within 1e-10 and a
             // distance of at most 1e-6.
+            if (nvol == null)
+            {
+                return false;
+            }
+
             var plates = nvol.Part.Plates;
 
             IPolyLine3D polyLine3DToCheck = regionToSet.Outline;
@@ -407,9 +412,9 @@ namespace SyneLin.Connections.Commands
                         var intersect1 = platteToMove.Region.PointInRegion(p1, 1e-6);
                         var intersect2 = platteToMove.Region.PointInRegion(p2, 1e-6);
 
-                        // A single segment end on the edge rules out that plate. A plate is
-                        // accepted only when every end falls strictly inside or outside it.
-                        if (intersect1 == IntersectionResults.OnEdge || intersect2 == IntersectionResults.OnEdge)
+                        // A single segment end on the edge or outside rules out that plate. A
+                        // plate is accepted only when every end falls strictly inside it.
+                        if (intersect1 != IntersectionResults.Inside || intersect2 != IntersectionResults.Inside)
                         {
                             plateMatchPolyline = false;
                             break;

@@ -561,6 +561,7 @@ namespace SyneLin.Connections.Commands
 					IWeldDataParam weld2 = withoutWelds ? null : cutPlateParam.Weld;
 					SyneLin.Connections.Model.IConnectedBeam plateBeam = new PlateBeamAdapter(cuttingPlate, (IPolyLine3D)null);
 					CutCommand.CutPlatesSimple(model, context, null, plate.AsArray(), plateBeam, cutPlateParam.CutPlateMargin, weld, weld2, SyneLin.Connections.Data.CutMethod.Surface, _maxDeviation, cutPlateParam.CutPlateSide);
+					return;
 				}
 			}
 			else

@@ -449,9 +449,8 @@ namespace SyneLin.Connections.Commands
       if (contactVector != null)
       {
         Point point = GeomOperation.ToLocalPoint(contactVector, basePlate.GlobalMatrix);
-        // The contact point is added as an offset from the rectangle's corner, not as an absolute
-        // local point.
-        rectangle2D.Union(rectangle2D.Location + (Vector)point);
+        // The contact point is added as an absolute local point.
+        rectangle2D.Union(point);
       }
 
       // The offsets grow the rectangle on each side; left and bottom move the corner outward,

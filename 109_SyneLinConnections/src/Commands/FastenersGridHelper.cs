@@ -56,11 +56,14 @@ namespace SyneLin.Connections.Commands
 			double distMax = default;
 			foreach (var ps in outline.Segments)
 			{
-				// Each segment is handled as an infinite line, so the farthest crossing may lie
-				// outside the real segment.
+				// Each segment is intersected as an infinite line, and only crossings that lie on
+				// the real segment are kept.
+				var segVec = (Point)ps.EndPoint - sp;
 				var ips = GeomTools2D.LineIntersection(dirLine[0], dirLine[1] - dirLine[0],
-													   sp, (Point)ps.EndPoint - sp, out Point pGet);
-				if (ips == IntersectionInfo.TwoLinesIntersectOnPoints || ips == IntersectionInfo.TwoLinesIntersectOutside)
+													   sp, segVec, out Point pGet);
+				var segParam = ((pGet - sp) * segVec) / segVec.LengthSquared;
+				var onSegment = (segParam > 0 || segParam.IsZero()) && (segParam < 1 || (segParam - 1).IsZero());
+				if (onSegment && (ips == IntersectionInfo.TwoLinesIntersectOnPoints || ips == IntersectionInfo.TwoLinesIntersectOutside))
 				{
 					var vector20 = pGet - point10;
 					var dist = vector20.LengthSquared;

@@ -178,10 +178,10 @@ namespace SyneLin.Connections.Commands
                             var dist1 = Point3DTools.DistanceFromPointToPoint(ref weldStart, ref weldEnd, ref p2);
 
                             // The overlap is clamped to the weld segment. For example, projections
-                            // at 0.2 and 1.3 give l0 = 1.3 and l1 = 1 under these expressions,
-                            // since l0 takes the larger value and l1 the smaller.
-                            var l0 = Math.Max(0, Math.Max(dist0, dist1));
-                            var l1 = Math.Min(1, Math.Min(dist0, dist1));
+                            // at 0.2 and 1.3 give l0 = 0.2 and l1 = 1 under these expressions,
+                            // since l0 takes the smaller value and l1 the larger.
+                            var l0 = Math.Max(0, Math.Min(dist0, dist1));
+                            var l1 = Math.Min(1, Math.Max(dist0, dist1));
 
                             var weldP1 = stlw2.Point + l0 * weldVector;
                             var weldP2 = stlw2.Point + l1 * weldVector;

@@ -266,7 +266,7 @@ namespace SyneLin.Connections.Commands
 					if (GeometryTools.GetDistance(plateSurface, startPoint) < 0d)
 					{
 						if (GeometryTools.GetDistance(pressPlane, startPoint) < 0d)
-							return "Mixed.Side";
+							return "opposite side";
 					}
 
 					return "unknown";
@@ -500,9 +500,8 @@ namespace SyneLin.Connections.Commands
 					continue;
 
 				double distance = Math.Abs(GeometryTools.GetDistance(plate.CenterPlane, segment.StartPoint));
-				// Edges more than 0.6 of the plate thickness from the surface are skipped, as are
-				// edges lying exactly on the surface.
-				if (GeometryTools.IsGreater(distance, 0.6 * plate.Thickness, 1e-10) || GeometryTools.IsZero(distance, 1e-6))
+				// Edges more than 0.6 of the plate thickness from the surface are skipped.
+				if (GeometryTools.IsGreater(distance, 0.6 * plate.Thickness, 1e-10))
 					continue;
 
 				// The reference line is the edge projected along the plate normal onto the plate's

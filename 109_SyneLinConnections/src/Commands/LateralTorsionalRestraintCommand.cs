@@ -140,7 +140,7 @@ namespace SyneLin.Connections.Commands
 					var plateRestraintAxis2 = M.TransformToGCS(restraintEy);
 					var polyLineForRestraint = new List<IPoint3D>() { plateRestraintAxis1, plateRestraintAxis2 };
 					boundingPolyLine = ModelUtils.CreatePolylineWithThickness(polyLineForRestraint);
-					polypointStart = intersectionPoint;
+					polypointStart = new Point3D(boundingPolyLine.Segments[0].StartPoint);
 				}
 			}
 			else

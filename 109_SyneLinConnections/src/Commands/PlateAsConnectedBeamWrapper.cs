@@ -76,9 +76,9 @@ namespace SyneLin.Connections.Commands
 			// Only the first segment of the reference line sets the X axis and the origin.
 			var axisX = GeomOperation.Subtract(referenceLine[0].EndPoint, referenceLine[0].StartPoint).Normalize;
 			var axisZ = GeomOperation.ToIndoVector3D(plate.CenterPlane.NormalVector).Normalize;
-			// Y is the cross product of X and Z, so X must not be parallel to the plate normal, or
+			// Y is the cross product of Z and X, so X must not be parallel to the plate normal, or
 			// Y collapses.
-			var axisY = (axisX * axisZ).Normalize;
+			var axisY = (axisZ * axisX).Normalize;
 
 			return new Matrix44(referenceLine[0].StartPoint, axisX, axisY, axisZ);
 		}

@@ -209,7 +209,7 @@ namespace SyneLin.Connections.Commands
 			// without one nothing changes.
 			var segmentIndex = outlineLcs.Segments
 				.Select((ISegment3D s, int i) => new { i = i, IsCollinear = GeomOperation.IsParallel(GeomOperation.Subtract(s.EndPoint, s.StartPoint), lcs.AxisX, 1E-10), }).Where(i => i.IsCollinear)
-				.DefaultIfEmpty(new { i = -1, IsCollinear = false }).MaxByOrDefault(i => outlineLcs[i.i].StartPoint.Y);
+				.DefaultIfEmpty(new { i = -1, IsCollinear = false }).MaxByOrDefault(i => i.i < 0 ? double.MinValue : outlineLcs[i.i].StartPoint.Y);
 
 			if (segmentIndex.i < 0)
 			{

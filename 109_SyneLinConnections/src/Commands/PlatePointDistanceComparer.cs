@@ -17,8 +17,7 @@ namespace SyneLin.Connections.Commands
 		}
 
 		/// <summary>
-		/// Plates farther from origin sort first; equal distances return 1, so the order is not
-		/// symmetric for ties.
+		/// Plates farther from origin sort first; equal distances return 0.
 		/// </summary>
 		public int Compare(IPlate x, IPlate y)
 		{
@@ -30,7 +29,7 @@ namespace SyneLin.Connections.Commands
 			{
 				return -1;
 			}
-			return 1;
+			return vectord < vectord1 ? 1 : 0;
 		}
 	}
 }

@@ -24,12 +24,12 @@ namespace SyneLin.Connections.Commands
         }
 
         /// <summary>
-        /// This uses the object's own hash code while Equals compares geometry, so segments that
-        /// count as equal can still land in different hash buckets.
+        /// All segments share one hash code, because Equals compares geometry, so segments that
+        /// count as equal always land in the same hash bucket.
         /// </summary>
         public int GetHashCode(ISegment3D obj)
         {
-            return obj.GetHashCode();
+            return 0;
         }
     }
 }

@@ -152,7 +152,7 @@ namespace SyneLin.Connections.Commands
 						IPoint3D cutStart = transformation.TransformToGCS(new Point3D(weldEdgeX + cutX, startY, 0.0));
 						// This is the same scaling along the weld edge. With the example values,
 						// cutY = 15 below startY.
-						double cutY = stiffener.RightSignedDepth * (1.0 - startClearance / stiffener.LeftSignedDepth);
+						double cutY = stiffener.RightSignedDepth * (1.0 - startClearance / stiffener.RightSignedDepth);
 						weldStart = transformation.TransformToGCS(new Point3D(weldEdgeX, startY - cutY, 0.0));
 						startEdge = new LineSegment3D(freeStart, cutStart);
 						contour.Add(startEdge);
@@ -171,7 +171,7 @@ namespace SyneLin.Connections.Commands
 					// endY.
 					if (endClearance < stiffener.RightSignedDepth)
 					{
-						double cutY = stiffener.RightSignedDepth * (1.0 - endClearance / stiffener.LeftSignedDepth);
+						double cutY = stiffener.RightSignedDepth * (1.0 - endClearance / stiffener.RightSignedDepth);
 						weldEnd = transformation.TransformToGCS(new Point3D(weldEdgeX, endY + cutY, 0.0));
 						double cutX = stiffener.LeftSignedDepth * (1.0 - endClearance / stiffener.RightSignedDepth);
 						IPoint3D cutEnd = transformation.TransformToGCS(new Point3D(weldEdgeX + cutX, endY, 0.0));

@@ -58,7 +58,7 @@ namespace SyneLin.Connections.Commands
                         // chamferHeight both come out as 20 × (1 − 5/20) = 15.
                         chamferWidth = stiffenerData.LeftSignedDepth * (1 - offset / stiffenerData.RightSignedDepth);
                         chamferStart = SingletonHolder0405.Invoke(lcs, SingletonHolder0556.Call(edgeX + chamferWidth, startY, 0));
-                        chamferHeight = stiffenerData.RightSignedDepth * (1 - offset / (stiffenerData.LeftSignedDepth));
+                        chamferHeight = stiffenerData.RightSignedDepth * (1 - offset / (stiffenerData.RightSignedDepth));
                         chamferEnd = SingletonHolder0405.Invoke(lcs, SingletonHolder0556.Call(edgeX, startY - chamferHeight, 0));
                         startEdge = InstanceHolder0935.Call(startCorner, chamferStart);
                         AmberForge.Invoke(outline, startEdge);

@@ -64,7 +64,7 @@ namespace SyneLin.Connections.Commands
 			vector3D2 = Vector3D.CrossProduct(tmpIntersectPlate.Normal, vector3D2);
 			// Exactly -π/2 becomes π/2 and π/2 becomes -π/2; other differences are returned
 			// unchanged, so the result is not limited to one turn.
-			double num = Math.Atan2(vector3D2.Y, vector3D2.X) - Math.Atan2(-vector3D.X, vector3D.Y);
+			double num = Math.Atan2(vector3D2.Y, vector3D2.X) - Math.Atan2(vector3D.Y, vector3D.X);
 			if (num.IsEqual(-Math.PI / 2.0, 1E-10))
 			{
 				num += Math.PI;

@@ -120,7 +120,7 @@ namespace SyneLin.Connections.Commands
 			IPolyLine2D polylines = ClipperTools.OffsetPolyLines(new ClipperScale(5d, 1e+08, false), result, -plate.Thickness / 2d - webThickness, JoinType.jtMiter, EndType.etClosedPolygon, 0d, true, 5d).FirstOrDefault();
 			// If the offset flips the winding, the outline has collapsed or turned inside out, so
 			// no plates are matched and the list stays empty.
-			bool sameOrientation = EnumeratorExtensions.IsClockwise(result.Segments) == EnumeratorExtensions.IsClockwise(polylines.Segments);
+			bool sameOrientation = polylines != null && EnumeratorExtensions.IsClockwise(result.Segments) == EnumeratorExtensions.IsClockwise(polylines.Segments);
 
 			connectionPlate = new List<ValueTuple<IPlate, int>>();
 			if (sameOrientation)

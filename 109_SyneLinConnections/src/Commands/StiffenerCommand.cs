@@ -410,8 +410,8 @@ namespace SyneLin.Connections.Commands
                                 Gap = imIStiffenerParam.Gap,
                                 Rotation = rotation,
                                 Width = stiffenerWidth,
-                                IsIShaped = beamIsColumn,
-                                IsColumn = isIShapedBeam,
+                                IsIShaped = isIShapedBeam,
+                                IsColumn = beamIsColumn,
                                 Plates = !beamIsColumn
                                     ? new IPlate[] { imIConnectedBeam.Plates[chBottomKey], imIConnectedBeam.Plates[chWebKey], imIConnectedBeam.Plates[chTopKey] }
                                     : new IPlate[] { imIConnectedBeam.Plates[2], imIConnectedBeam.Plates[3], imIConnectedBeam.Plates[1] },

@@ -444,7 +444,7 @@ namespace SyneLin.Connections.Commands
 					var secondPlate = weld.WeldedElements[1] as IPlate;
 					var firstPlate = weld.WeldedElements[0] as IPlate;
 
-					if (secondPlate.GetConnectedBeam() == modifiedBeam && model.GetPlates().Values.Contains(firstPlate))
+					if (secondPlate != null && secondPlate.GetConnectedBeam() == modifiedBeam && model.GetPlates().Values.Contains(firstPlate))
 					{
 						var weldSegment = weld.Geometry.FirstLine.GetSegment(0);
 						var region = regionSegments.FirstOrDefault(x => x.segments.Any(s => GeomOperation.IsEqual(s, weldSegment, 1e-06)));
@@ -477,8 +477,8 @@ namespace SyneLin.Connections.Commands
 						if (platePair.cuttingPlate != null || platePair.modifiedPlate != null)
 						{
 							var secondSegment = weld.Geometry.SecondLine.GetSegment(0);
-							// A weld is moved only when its second line lies wholly outside the
-							// new plate and wholly outside the cutting plate.
+							// A weld is moved only when its second line is not wholly on the new
+							// plate and lies wholly on the cutting plate.
 							if (!IntersectAndArePartOfPlateOutline(secondSegment, firstPlate))
 							{
 								if (IntersectAndArePartOfPlateOutline(secondSegment, platePair.cuttingPlate))
@@ -631,9 +631,9 @@ namespace SyneLin.Connections.Commands
 			var startOutside = edge_Surf1 != IntersectionResults.OnEdge && edge_Surf1 != IntersectionResults.Inside;
 			var endOutside = edge_Surf2 != IntersectionResults.OnEdge && edge_Surf2 != IntersectionResults.Inside;
 
-			// True only when both ends are outside the outline. Ends on the boundary count as
+			// True only when both ends are inside the outline. Ends on the boundary count as
 			// inside.
-			return startOutside && endOutside;
+			return !startOutside && !endOutside;
 		}
 
 		public static void ReconstructCleat_FromRemovedPlates(List<(IPlate cuttingPlate, IPlate modifiedPlate)> newPlatePairs, IConnectionModel model, IConnectedBeam modifiedBeam)

@@ -22,8 +22,6 @@ namespace SyneLin.Connections.Commands
             }
             var clipper = new ClipperController(5, 1e+08, false);
             var plateToPoly = plateTo.Region.ToRegion2D(plateTo.LCS);
-            var plateO = plateTo.LCS.TransformToLCS(plateFrom.Region.Outline.GetSegmentAt(0).StartPoint);
-            var centroid = new Point(plateO.X, plateO.Y);
             var offsetController = new OffsetController(5, 1e+08, false);
 
             // Grow the target outline by half the source width plus 0.5 mm (assuming metres), e.g.
@@ -39,7 +37,8 @@ namespace SyneLin.Connections.Commands
                     var cs = GeomOperation.ConvertTo2D((ILineSegment3D)segment, plateTo.LCS);
 
                     var shift = new PolyLine2D();
-                    shift.StartPoint = centroid;
+                    var start = plateTo.LCS.TransformToLCS(segment.StartPoint);
+                    shift.StartPoint = new Point(start.X, start.Y);
                     shift.Segments.Add(cs);
                     // The clipper is reused per edge, so both polygons are re-added after
                     // clearing.
@@ -60,10 +59,6 @@ namespace SyneLin.Connections.Commands
                         var segW = point1.GetFromPointAndParam(point2, 0.5);
                         connSeg.Add(plateTo.LCS.TransformToGCS(segW));
                     }
-
-                    // Advance the start point even when nothing was clipped, keeping the chain of
-                    // edges continuous.
-                    centroid = cs.EndPoint;
                 }
             }
         }
@@ -100,7 +95,7 @@ namespace SyneLin.Connections.Commands
                                 .Select((point, i) => new { Index = i, Point = point })
                                 .Where(x => x.Point.X >= -0.001)
                                 .OrderBy(x => x.Point.X)
-                                .First().Index;
+                                .FirstOrDefault()?.Index ?? 0;
                         }
 
                         if (index != 0)

@@ -106,7 +106,7 @@ namespace SyneLin.Connections.Commands
 
                                 // Offset by half the plate thickness along the local Z of
                                 // matrix44. For example, a Tdim of 20 moves each point by 10.
-                                double size = cutLine.LengthSquared > 0 ? -plate.Tdim * 0.5 : plate.Tdim * 0.5;
+                                double size = cutLine.Z > 0 ? -plate.Tdim * 0.5 : plate.Tdim * 0.5;
 
                                 // The offset is added in the matrix44 frame and then mapped back,
                                 // so Z means the plate normal and not the global axis.

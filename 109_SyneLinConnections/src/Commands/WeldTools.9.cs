@@ -126,7 +126,7 @@ namespace SyneLin.Connections.Commands
 								{
 									var localPoint = midPoint.ToMediaPoint3D().ToIndoPoint3D();
 									weldLines.Add(lineSegm);
-									weldPoints.Add(plateB.LCS.TransformToGCS(localPoint));
+									weldPoints.Add(weldPoint);
 								}
 							}
 						}

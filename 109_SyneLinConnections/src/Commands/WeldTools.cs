@@ -190,7 +190,7 @@ namespace SyneLin.Connections.Commands
 			}
 
 			// Creation is ordered by owning part Id so the welds come out in a stable order.
-			foreach (var pair in updateDetails.OrderBy(tuple => tuple.Item1.Id))
+			foreach (var pair in updateDetails.OrderBy(tuple => tuple.Item1?.Id))
 			{
 				if (pair.Item1 == null)
 				{

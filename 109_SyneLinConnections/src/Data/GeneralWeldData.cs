@@ -23,6 +23,7 @@ namespace SyneLin.Connections.Data
             // The edge index list starts empty rather than null, so callers can add indexes
             // straight away.
             WeldedEdgeIndexes = new Integers();
+            Weld = new WeldData();
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Model
 					bool weldMissing = true;
 					foreach (ISegment3D segment in region3D.GetSurfaces())
 					{
-						Vector3D direction = segment.GetDirection();
+						var direction = segment.GetDirection();
 						StraightLine line = new StraightLine
 						{
 							Point = GeomOperation.ToMediaPoint(segment.StartPoint),

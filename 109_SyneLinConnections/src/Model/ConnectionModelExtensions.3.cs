@@ -60,10 +60,10 @@ namespace SyneLin.Connections.Model
 				.Select(index => new { Index = index, Plate = connectedPlatesWithoutBeamPlate[index] })
 				.SelectMany(x => connectedPlatesWithoutBeamPlate.Skip(x.Index + 1), (x, p) => (x.Plate, p));
 
-			// Every remaining plate is crossed with every plate from the non-BeamOnly beams, so
+			// Every remaining plate is crossed with every plate from the connected beams, so
 			// each plate-to-beam-plate pair is checked once.
 			var platesPairsToCheckWeld = connectedPlatesWithoutBeamPlate
-				.SelectMany(x => beamPlateMainIdsInBeamInMultipleConnectionIds, (x, p) => (x, p));
+				.SelectMany(x => beamPlateMainIdsInBeamInMultipleConnectionIds.Concat(beamPlateMainIds), (x, p) => (x, p));
 
 			ICollection<IWeld> allWelds = model.Welds.All;
 			ICollection<IFastenerGrid> allBGrids = model.ConnectorGrids.Values;

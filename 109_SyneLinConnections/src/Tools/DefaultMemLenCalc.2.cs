@@ -137,7 +137,7 @@ namespace SyneLin.Connections.Tools
 			// so every grid fills the fresh cache.
 			Parallel.ForEach(connection.FastenerGrids, parallelOptions, (KeyValuePair<int, IFastenerGrid> fastenerGridKeyVal) => ProcessFastenerGrid(fastenerGridKeyVal));
 			RigidSupportMemberSizeData memberData = new RigidSupportMemberSizeData();
-			KeyValuePair<int, IConnectedBeam> beamRefKeyVal = connection.ConnectedBeam.FirstOrDefault((KeyValuePair<int, IConnectedBeam> p) => p.IsConnectionWeldBased());
+			KeyValuePair<int, IConnectedBeam> beamRefKeyVal = connection.ConnectedBeam.FirstOrDefault((KeyValuePair<int, IConnectedBeam> p) => p.Value.IsConnectionWeldBased());
 			IConnectedBeam beam = beamRefKeyVal.Value;
 			beamRefKeyVal = connection.ConnectedBeam.FirstOrDefault((KeyValuePair<int, IConnectedBeam> p) => p.Value != beam);
 			IConnectedBeam beamRef2 = beamRefKeyVal.Value;
@@ -160,16 +160,19 @@ namespace SyneLin.Connections.Tools
 			{
 				Extension.ForEach(boltScrewFrameData.Item1.Region.Outline.Segments, (ISegment3D segment) => AddSegment(memberData, beamAxis, segment));
 			}
-			IPoint3D origin = beamAxis.GetPointInLcs(beamRef2.Transform.Matrix);
-			ICircumscribedBox circumscribedBox = beamRef2.GetCircumscribedBox();
-			// The other beam's web section, Height by Tw centred on its axis, is moved into this
-			// beam's frame and added to the bounding box.
-			Conn3D.Point3D p2 = new Conn3D.Point3D((0.0 - circumscribedBox.Height) / 2.0, (0.0 - circumscribedBox.Tw) / 2.0, 0.0);
-			Conn3D.Point3D p3 = new Conn3D.Point3D(circumscribedBox.Height / 2.0, circumscribedBox.Tw / 2.0, 0.0);
-			IPoint3D p4 = p2.MoveAlongDirection(origin);
-			IPoint3D p5 = p3.MoveAlongDirection(origin);
-			memberData.BoundingBox.Add(p4);
-			memberData.BoundingBox.Add(p5);
+			if (beamRef2 != null)
+			{
+				IPoint3D origin = beamAxis.GetPointInLcs(beamRef2.Transform.Matrix);
+				ICircumscribedBox circumscribedBox = beamRef2.GetCircumscribedBox();
+				// The other beam's web section, Height by Tw centred on its axis, is moved into this
+				// beam's frame and added to the bounding box.
+				Conn3D.Point3D p2 = new Conn3D.Point3D((0.0 - circumscribedBox.Height) / 2.0, (0.0 - circumscribedBox.Tw) / 2.0, 0.0);
+				Conn3D.Point3D p3 = new Conn3D.Point3D(circumscribedBox.Height / 2.0, circumscribedBox.Tw / 2.0, 0.0);
+				IPoint3D p4 = p2.MoveAlongDirection(origin);
+				IPoint3D p5 = p3.MoveAlongDirection(origin);
+				memberData.BoundingBox.Add(p4);
+				memberData.BoundingBox.Add(p5);
+			}
 			memberData.RigidSupportMemberSize.BoltScrewFrameData = boltScrewFrameDatas;
 			memberData.RigidSupportMemberSize.Shift = list;
 			// Sec67 handling runs before Sec66 on the completed bounding box.

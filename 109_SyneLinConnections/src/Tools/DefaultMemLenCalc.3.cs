@@ -156,6 +156,7 @@ namespace SyneLin.Connections.Tools
             pLinePoint3Ds.Add(matrix.Transform(new System.Windows.Media.Media3D.Point3D(0, box.MinPoint.Y, box.MaxPoint.Z)));
             pLinePoint3Ds.Add(matrix.Transform(new System.Windows.Media.Media3D.Point3D(0, box.MaxPoint.Y, box.MaxPoint.Z)));
 
+            IMatrix44 matrixM = GetTransformationMatrix(c);
             using (IEnumerator<ICut> e = c.GetCuts().GetEnumerator())
             {
                 while (e.MoveNext())
@@ -168,9 +169,9 @@ namespace SyneLin.Connections.Tools
                         // Each corner is moved along the line direction onto the cut plane, so n
                         // cuts add 4·n points.
                         var sectionPoint = Point3Ex.Project(cPlane, pPoint, line.Direction);
-                        // The section point is transformed again before the union, while projLine
-                        // keeps it as computed.
-                        projRect.Union(matrix.Transform(sectionPoint));
+                        // The section point is mapped into the projection frame before the union,
+                        // while projLine keeps it as computed.
+                        projRect.Union(matrixM.Transform(new Point3(sectionPoint)));
                         projLine.Add(new Point3(sectionPoint));
 
                     }

@@ -20,7 +20,7 @@ namespace SyneLin.Connections.Tools
 			// This is true when grids exist, even if they have no allowed connectors or edge
 			// points.
 			bool flag = grids != null && grids.Any();
-			foreach (IFastenerGrid item in grids)
+			foreach (IFastenerGrid item in grids ?? Enumerable.Empty<IFastenerGrid>())
 			{
 				foreach (IConnector current2 in item.GetAllowedConnectors())
 				{

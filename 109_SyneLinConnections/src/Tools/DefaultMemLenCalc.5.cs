@@ -124,7 +124,7 @@ namespace SyneLin.Connections.Tools
 					List<IPolygon2D> clippers = clipper.Execute().ToList();
 
 					if (clippers.Count <= 0)
-						return;
+						continue;
 
 					// All clipped pieces are flattened into one point list, so several disjoint
 					// pieces still produce a single segment between the extreme points.

@@ -168,8 +168,8 @@ namespace SyneLin.Connections.Topology
       var dot = Vector3D.Dot(vecT, vecTProj);
 
       // The projected beam must lie within five degrees of the beam itself, and the dot of the
-      // half-axis with the projection must be zero within 1e-10.
-      if ((angle - FiveDegreesInRadians < 1.0e-06) && Math.Abs(dot) < 1.0e-10)
+      // half-axis with the projection must be positive by more than 1e-10.
+      if ((angle - FiveDegreesInRadians < 1.0e-06) && dot > 1.0e-10)
       {
         classifiedBeam.DirectionToColumn = (direction, halfVector.Item1);
         return true;

@@ -28,7 +28,7 @@ namespace SyneLin.Connections.Topology
 		{
 			logger.LogDebug("Classifying typology");
 
-			var beams = (filter == null) ? ConnectionHelper.GetConnectedBeams(model.Supported).Where(x => x != null) : ConnectionHelper.GetConnectedBeams(model.Supported).Where(x => filter.Contains(x.BeamIndex));
+			var beams = (filter == null) ? ConnectionHelper.GetConnectedBeams(model.Supported).Where(x => x != null) : ConnectionHelper.GetConnectedBeams(model.Supported).Where(x => x != null && filter.Contains(x.BeamIndex));
 
 			ConTypology typology = new ConTypology();
 			//if classification has failed return default typology
@@ -106,7 +106,7 @@ namespace SyneLin.Connections.Topology
 				{
 					fromMemberList.Add(member);
 				}
-				else if (CadMath.EqualsWitEps(currentAngle, Math.PI / 2, 1e-10))
+				else if (CadMath.EqualsWitEps(Math.Abs(cmSl * currentDir), 1d, 1e-10))
 				{
 					parallelMemberList.Add(member);
 				}

@@ -136,10 +136,14 @@ namespace PrideZa.Connections.Report
 
             IConnectionDataModel connectionDataModel = connectionDataModelService.CreateConnectionDataModel(persistantData.ConnectionID, persistantData.DataWs, projectStorage);
 
-            // The results may be null when GetResults returns null. results.ResultsData below is
-            // read without a check, so a null here throws a NullReferenceException rather than
-            // producing an empty report.
-            PrideZa.ConnectionChecks.ResultsCBFEM results = await GetResults(connectionInProject, cancellationToken);
+            // The results may be null when GetResults returns null. In that case there is nothing
+            // to report for this connection and an empty report is returned.
+            PrideZa.ConnectionChecks.ResultsCBFEM? results = await GetResults(connectionInProject, cancellationToken);
+            if (results == null)
+            {
+                ideaLogger.LogDebug("No results available for connection id {Id}", connectionInProject.Id);
+                return string.Empty;
+            }
 
             // Cancellation is checked again after each awaited stage, so a cancelled request stops
             // before the next costly render step starts.

@@ -350,6 +350,14 @@ namespace PrideZa.Connections.Report
 
                 using IConnectionInProject connectionInProject = connFactory.Create(connectionDataModel, connectionHeader.AnalysisCheck);
                 var results = await GetResults(connectionInProject, cancellationToken);
+                // A joint without results has nothing to report and is skipped, as in the
+                // single-joint service.
+                if (results == null)
+                {
+                    ideaLogger.LogDebug("No results available for connection with Id {ConnectionId}", connID);
+                    i++;
+                    continue;
+                }
 
                 cancellationToken.ThrowIfCancellationRequested();
 

@@ -36,9 +36,8 @@ public class WeldFormulasAUS : FormulasGenerator
 		formulasBlock.AddNewExplanation("\\phi =", ToStr(ctx.PhiW, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("phiWresFactor"));
 		formulasBlock.AddNewExplanation("f_{uw} =", ToStr(ctx.Fuw, ConverterType.Stress), StressUnitStr, _explanationsResourceProvider.GetString("Fuw"));
 		formulasBlock.AddNewExplanation("t_t =", ToStr(ctx.Thickness, ConverterType.Length), ThicknessUnitStr, _explanationsResourceProvider.GetString("Th"));
-		// Fn is converted here as a Force, whereas the equation above converts it as
-		// ForcePerLength.
-		formulasBlock.AddNewExplanation("v_w^* =", ToStr(ctx.Fn, ConverterType.Force), ForceUnitStr, _explanationsResourceProvider.GetString("VwUnitForce"));
+		// Fn is converted here as ForcePerLength, as in the equation above.
+		formulasBlock.AddNewExplanation("v_w^* =", ToStr(ctx.Fn, ConverterType.ForcePerLength), ForcePerLengthUnitStr, _explanationsResourceProvider.GetString("VwUnitForce"));
 		CommonFormulas.AddStresses(formulasBlock, ctx, this);
 		// No blank line follows, unlike the plate and bolt blocks.
 		formulasBlock.GetExplanations();

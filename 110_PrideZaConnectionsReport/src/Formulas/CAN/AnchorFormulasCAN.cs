@@ -59,7 +59,7 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		// The nested Ul/Li wrapping puts the f_uta formula and its own inputs one list level below
 		// the f_uta entry. Flattening it would mix the sub-terms into the main "Where" list.
 		string text = resourceProvider.GetString("futa") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + newExplanation2)));
-		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, text);
+		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, text, interpret: true);
 		tEXformula.AddNewExplanation("R =", ToStr(ctx.ResFactorSteelTension, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();

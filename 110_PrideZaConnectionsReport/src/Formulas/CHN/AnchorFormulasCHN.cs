@@ -639,7 +639,7 @@ namespace PrideZa.Connections.Report.Formulas.CHN
 			generator.AddNewExplanation("\\lambda_n = \\frac{\\lambda}{\\pi} \\cdot \\sqrt{\\frac{f_{yk}}{E}} =", ToStr(ctx.lambdaN, ConverterType.Coefficient), null,
 				explanationsResourceProvider.GetString("StandOffLambda_EN"));
 
-			generator.AddNewExplanation("\\lambda = \\sqrt{\\frac{l_{cr}}{i}} =", ToStr(ctx.lambda, ConverterType.Coefficient), null,
+			generator.AddNewExplanation("\\lambda = \\frac{l_{cr}}{i} =", ToStr(ctx.lambda, ConverterType.Coefficient), null,
 				explanationsResourceProvider.GetString("lambdaSlender"));
 
 			// Example: l_0 = 60 gives a buckling length of 120.

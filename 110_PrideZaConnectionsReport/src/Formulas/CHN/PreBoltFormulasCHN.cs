@@ -111,7 +111,7 @@ namespace PrideZa.Connections.Report.Formulas.CHN
                 var diameterAfterThreadTension = AnalysisModelCreatorConnection.GenericCalculators.GenericCalculatorCommon.GetConnectorDiameterReducedByThread(ctx.ConnectorTensileArea);
                 
                 string textAreaCalcFormula = FormulasBlock.GetNewFormula("A_s = \\frac{\\pi \\space \\cdot \\space d_e^2}{4}", explanationsResourceProvider.GetString("Where").ToLower());
-                string textAreaCalcDeFormula = FormulasBlock.GetNewExplanation("d_e =", ToStr(diameterAfterThreadTension), ThicknessUnitStr, explanationsResourceProvider.GetString("de"), null, " ", true);
+                string textAreaCalcDeFormula = FormulasBlock.GetNewExplanation("d_e =", ToStr(diameterAfterThreadTension, ConverterType.Thickness), ThicknessUnitStr, explanationsResourceProvider.GetString("de"), null, " ", true);
                 // The A_s explanation nests the area formula and the d_e line as a list inside the
                 // explanation text. The trailing true passes this markup to AddNewExplanation as a
                 // block.

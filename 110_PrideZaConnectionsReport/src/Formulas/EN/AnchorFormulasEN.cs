@@ -375,10 +375,10 @@ namespace PrideZa.Connections.Report.Formulas.EN
 		private string GetConcretePulloutResistanceForHookOrReinforcement(BoltCheckResData ctx)
 		{
 			string relation = ctx.UnityCheckConcretePullOutRes <= 1.0 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
-			// The minimum anchorage length is compared with the required length through their
-			// ratio. If AnchorageLengthRequired is zero, the ratio is not a finite value of 1.0 or
+			// The minimum anchorage length is compared with the design length through their
+			// ratio. If AnchorageLengthDesign is zero, the ratio is not a finite value of 1.0 or
 			// less, so the "<" relation is printed.
-			string relationLength = ((ctx.AnchorageLengthMinimum / ctx.AnchorageLengthRequired) <= 1.0) ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
+			string relationLength = ((ctx.AnchorageLengthMinimum / ctx.AnchorageLengthDesign) <= 1.0) ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 			FormulasBlock formulasBlock = new FormulasBlock();
 
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("PulloutRes"), CodeReferenceProvider.GetConcrete(ReferenceConcrete.REF_CONCRETE_EN1992_CS5));

@@ -26,9 +26,9 @@ namespace PrideZa.Connections.Report.Formulas.HK
 
 		private string GetConcreteBlockCompressiveResistanceFormula(ConcreteBlockCheckResData ctx)
 		{
-			// A stress of ω or below passes, so the relation reads ω ≥ σ_c, written as σ_c on the
-			// left with ">=".
-			string degreeOfU = (ctx.UnityCheckStress <= 1) ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
+			// A stress of ω or below passes, so the relation reads σ_c ≤ ω, written as σ_c on the
+			// left with "<=".
+			string degreeOfU = (ctx.UnityCheckStress <= 1) ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("ConcreteBlockBearingRes"), CodeReferences.HK.CrtBlockCompRes);

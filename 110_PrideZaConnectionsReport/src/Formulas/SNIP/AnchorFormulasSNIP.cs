@@ -453,9 +453,9 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 		}
 		public override string GetTensionShearConcreteInteractionFormula(BoltCheckResData ctx)
 		{
-			// The sign is chosen from InteractionTensionShear, while the equation prints
-			// InteractionTensionShearConcrete. The two can differ.
-			string htmlRel = ((ctx.InteractionTensionShear <= 1.0) ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">"));
+			// The sign is chosen from InteractionTensionShearConcrete, the same value the
+			// equation prints.
+			string htmlRel = ((ctx.InteractionTensionShearConcrete <= 1.0) ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">"));
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsResourceProvider.GetString("InteractionTensShearCrt"), CodeReferences.SNIP.Anchor_InteractionConcrete);
 			formulasBlock.NewEquation("\\beta_N^{" + ToStr(1.5, true) + "} + \\beta_V^{" + ToStr(1.5, true) + "} =", ToStr(ctx.InteractionTensionShearConcrete, ConverterType.Dimensionless), null, htmlRel, null, ToStr(1.0, true), null);

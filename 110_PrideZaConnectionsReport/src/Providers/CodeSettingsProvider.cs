@@ -790,7 +790,7 @@ namespace PrideZa.Connections.Report.Providers
                 CodeReferences.SNIP.Detailing));
 
             lst.Add(new CodeSettingsTableRow(connectionChecksResourceProvider.GetString("FrictionCoefficientPboltSNIP"),
-                Convert(cc, commonCalculation.Analysis.ConcreteBlock.FrictionCoefficientConcrete), s,
+                Convert(cc, commonCalculation.Analysis.AnalysisGeneral.FrictionCoefficientInSlipResistance), s,
                 CodeReferences.SNIP.PreBoltFrictionCoeff));
 
             lst.Add(new CodeSettingsTableRow(

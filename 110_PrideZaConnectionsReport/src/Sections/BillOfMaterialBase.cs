@@ -312,8 +312,8 @@ namespace PrideZa.Connections.Report.Sections
             }
             else if (addWelds)
             {
-                // On this branch no weld ID check is made, so a weld reached through several
-                // plates adds its length once for each of them.
+                // WeldIDs keeps one weld from adding its length twice when the same weld turns
+                // up through more than one plate of the operation.
                 foreach (IWeld weld in plate.MyWelds)
                 {
                     if (weld.OperationId == operationID)
@@ -329,7 +329,11 @@ namespace PrideZa.Connections.Report.Sections
                             };
                             record.Welds.Add(find);
                         }
-                        find.OverallLength += SyneLin.Connections.Commands.WeldTools.WeldLength(weld);
+                        if (!find.WeldIDs.Contains(weld.UniqueId))
+                        {
+                            find.WeldIDs.Add(weld.UniqueId);
+                            find.OverallLength += SyneLin.Connections.Commands.WeldTools.WeldLength(weld);
+                        }
                     }
                 }
 

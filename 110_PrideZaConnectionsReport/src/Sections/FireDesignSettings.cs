@@ -72,10 +72,10 @@ namespace PrideZa.Connections.Report.Sections
 
             sb.Append(GetMaterialDegradationPart(fireDesignSettings));
 
-            // The fire curve and fire protection parts are added only in the FiveMinutes
-            // calculation mode. In any other mode the chapter holds just the material degradation
+            // The fire curve and fire protection parts are added in every calculation mode except
+            // FiveMinutes. In the FiveMinutes mode the chapter holds just the material degradation
             // part.
-            if (fireDesignCalculationMode == FireDesignCalculationMode.FiveMinutes)
+            if (fireDesignCalculationMode != FireDesignCalculationMode.FiveMinutes)
             {
                 // if it is not standard calculation fire curve settings are meaningless because no fire curve is in action
                 sb.Append(GetFireCurvePart(fireDesignSettings));
@@ -200,7 +200,7 @@ namespace PrideZa.Connections.Report.Sections
                         fireDesignSettings.FireProtection.Encasement));
                 ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(sb,
                     Resources.SpecificHeat + " " + ProtocolHelpers.WriteSubscriptValue("c", "p") + $" [{GetHtmlUnit(specificHeatConverter)}]",
-                    fireDesignSettings.FireProtection.SpecificHeatCp);
+                    ValueConverter(fireDesignSettings.FireProtection.SpecificHeatCp, specificHeatConverter));
                 ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(sb,
                     Resources.Thickness + " " + ProtocolHelpers.WriteSubscriptValue("d", "p") + $" [{GetHtmlUnit(thicknessConverter)}]",
                     ValueConverter(fireDesignSettings.FireProtection.ThicknessDp, thicknessConverter));

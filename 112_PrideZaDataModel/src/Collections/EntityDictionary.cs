@@ -158,9 +158,11 @@ public class EntityDictionary<TKey, TValue> : IImmutableDictionary<TKey, TValue>
         if (_items.Count == 0)
             return this;
 
-        // The new maps are not built from the current comparer, so a custom key comparer is lost
-        // after Clear.
-        return new EntityDictionary<TKey, TValue>(_entityAccessor, ImmutableHashMap<TKey, Guid>.Empty, ImmutableHashMap<Guid, TValue>.Empty);
+        // Keys are removed one by one from the current map, so its key comparer is kept after Clear.
+        var items = _items;
+        foreach (var pair in _items)
+            items = items.Remove(pair.Key);
+        return new EntityDictionary<TKey, TValue>(_entityAccessor, items, ImmutableHashMap<Guid, TValue>.Empty);
     }
 
     public bool Contains(KeyValuePair<TKey, TValue> pair)

@@ -24,9 +24,21 @@ namespace Tests.DataModel
             Assert.Equal(new[] { a }, l.RemoveRange(1, 2));
             Assert.Equal(new[] { a, y, c }, l.Replace(b, y, null));
             Assert.Equal(new[] { b, c }, l.RemoveAll(p => p == a));
-            // [a,b,c,a]: searching 0..3 backwards finds index 3; 1..2 holds no a
-            Assert.Equal(3, l.Add(a).LastIndexOf(a, 0, 4, null));
-            Assert.Equal(-1, l.Add(a).LastIndexOf(a, 1, 2, null));
+            // [a,b,c,a]: searching backwards from 3 over 4 items finds index 3; 2 down to 1 holds no a
+            Assert.Equal(3, l.Add(a).LastIndexOf(a, 3, 4, null));
+            Assert.Equal(-1, l.Add(a).LastIndexOf(a, 2, 2, null));
+        }
+
+        // an empty list has nothing to find: Remove and Replace give it back, IndexOf gives -1
+        [Fact]
+        public void EmptyListSearchFindsNothing()
+        {
+            Part a = new(), b = new();
+            var l = EntityList.Create<Part>();
+
+            Assert.Same(l, l.Remove(a, null));
+            Assert.Equal(-1, l.IndexOf(a, 0, 0, null));
+            Assert.Same(l, l.Replace(a, b, null));
         }
 
         // an attached list keeps only ids and reads the stored entities; a missing id throws by index
@@ -62,6 +74,16 @@ namespace Tests.DataModel
             Assert.Equal(new Entity[] { v2 }, d.GetLocalEntities());
             Assert.Empty(d.Remove(k).GetLocalEntities());
         }
+
+        // Clear keeps the id comparer, so a cleared dictionary still finds an edited copy of a key
+        [Fact]
+        public void ClearKeepsTheKeyComparer()
+        {
+            Part k = new(), v = new();
+            var d = EntityDictionary.Create<Entity, Part>(new Part(), new Part()).Clear().Add(k, v);
+
+            Assert.True(d.ContainsKey(k with { Name = "copy" }));
+        }
     }
 
     public class ImmutableHashMapTests
@@ -95,6 +117,17 @@ namespace Tests.DataModel
             Assert.Equal(new[] { "a", "B", "c" }, new[] { m[1], m[2], m[3] });
             Assert.False(m.TryGetValue(4, out _));
             Assert.Equal(new[] { 1, 2, 3 }, m.Select(x => x.Key).OrderBy(x => x));
+        }
+
+        // a new comparer places the entries again by its own hashes: keys are found through it and
+        // a key equal to one already in gives no second entry
+        [Fact]
+        public void WithComparerFindsTheEntriesByTheNewHashes()
+        {
+            var m = ImmutableHashMap<string, int>.Empty.Add("a", 1).Add("b", 2).WithComparer(StringComparer.OrdinalIgnoreCase);
+
+            Assert.Equal(new[] { 1, 2 }, new[] { m["A"], m["B"] });
+            Assert.Equal(2, m.Add("A", 3).Count);
         }
     }
 }

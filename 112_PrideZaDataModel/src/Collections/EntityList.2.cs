@@ -139,11 +139,11 @@ public class EntityList<T> : IImmutableList<T>, IEntityCollectionInternal, IEnti
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
     /// <summary>
-    /// An empty list always throws here, because index must be below Count even when count is zero.
+    /// An empty list accepts index zero with count zero and returns -1.
     /// </summary>
     public int IndexOf(T item, int index, int count, IEqualityComparer<T>? equalityComparer)
     {
-        if (index < 0 || index >= _items.Length)
+        if (index < 0 || index > _items.Length)
         {
             throw new ArgumentOutOfRangeException(nameof(index));
         }
@@ -230,16 +230,16 @@ public class EntityList<T> : IImmutableList<T>, IEntityCollectionInternal, IEnti
             throw new ArgumentOutOfRangeException(nameof(index));
         }
 
-        // endIndex is the last index searched. For example, index 2 with count 3 searches 4 down
+        // endIndex is the last index searched. For example, index 4 with count 3 searches 4 down
         // to 2.
-        var endIndex = (index + count - 1);
-        if (count < 0 || endIndex >= _items.Length)
+        var endIndex = (index - count + 1);
+        if (count < 0 || endIndex < 0)
         {
             throw new ArgumentOutOfRangeException(nameof(count));
         }
 
         equalityComparer ??= EqualityComparer<T>.Default;
-        for (int i = endIndex; i >= index; i--)
+        for (int i = index; i >= endIndex; i--)
         {
             if (equalityComparer.Equals(this[i], item))
             {

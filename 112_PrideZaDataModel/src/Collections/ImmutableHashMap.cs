@@ -62,14 +62,21 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
     /// <returns>An ImmutableHashMap with the new comparer.</returns>
     public ImmutableHashMap<TKey, TValue> WithComparer(IEqualityComparer<TKey>? comparer)
     {
+        comparer ??= EqualityComparer<TKey>.Default;
         if (ReferenceEquals(this.KeyComparer, comparer))
         {
             return this;
         }
 
-        // Only the comparer changes. The existing nodes were placed by hashes from the old
-        // comparer, so lookups with a comparer that hashes differently can miss existing keys.
-        return new ImmutableHashMap<TKey, TValue>(_root, _count, comparer);
+        // The existing nodes were placed by hashes from the old comparer, so every entry is
+        // added again under the new comparer.
+        var result = Create(comparer);
+        foreach (var pair in this)
+        {
+            result = result.Add(pair.Key, pair.Value);
+        }
+
+        return result;
     }
 
     public ImmutableHashMap<TKey, TValue> Add(TKey key, TValue value)

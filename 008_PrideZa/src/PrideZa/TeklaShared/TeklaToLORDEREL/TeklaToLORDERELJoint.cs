@@ -45,7 +45,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 var addBeam = false;
                 if (pt1 != null)
                 {
-                    if (connection.Node.Id == pt1.Id)
+                    if (connection != null && connection.Node.Id == pt1.Id)
                     {
                         addBeam = true;
                     }
@@ -55,7 +55,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 // added at most once per connection.
                 if (!addBeam && pt2 != null)
                 {
-                    if (connection.Node.Id == pt2.Id)
+                    if (connection != null && connection.Node.Id == pt2.Id)
                     {
                         addBeam = true;
                     }

@@ -34,11 +34,11 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 
 				// A segment joins the connection only when one end of its centre line resolves to
 				// the connection point; a null end is skipped.
-				if (beamPointA != null && connection.Point.Id == beamPointA.Id)
+				if (connection != null && beamPointA != null && connection.Point.Id == beamPointA.Id)
 				{
 					connectionSide = true;
 				}
-				else if (beamPointB != null && connection.Point.Id == beamPointB.Id)
+				else if (connection != null && beamPointB != null && connection.Point.Id == beamPointB.Id)
 				{
 					connectionSide = true;
 				}

@@ -34,8 +34,14 @@ internal sealed class Executor(IExecutorTarget storage) : IDisposable
         var changeRequest = new ChangeRequest(change, cancellationToken);
         // Only one change is applied at a time; callers wait here for their turn.
         await _writeLock.WaitAsync(cancellationToken);
-        ProcessChangeRequest(changeRequest);
-        _writeLock.Release();
+        try
+        {
+            ProcessChangeRequest(changeRequest);
+        }
+        finally
+        {
+            _writeLock.Release();
+        }
         // Awaited after the lock is released, because completion is posted to the caller's
         // scheduler.
         await changeRequest.Task;

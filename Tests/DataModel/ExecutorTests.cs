@@ -41,5 +41,25 @@ namespace Tests.DataModel
             Assert.Single(s.Data);
             GC.KeepAlive(h);
         }
+
+        // a listener that throws reaches the caller of that change, and the next change still runs
+        [Fact]
+        public async Task ChangeAfterAThrowingListenerStillRuns()
+        {
+            var s = new Storage();
+            var ex = new Executor(s);
+            var calls = 0;
+            Action<IReadOnlyCollection<Guid>> h = ids => { calls++; throw new InvalidOperationException(); };
+            ex.OnDataChanged += h;
+            var a = new Part();
+
+            await Assert.ThrowsAnyAsync<Exception>(() => ex.ProcessChange(new EntitySaved(a), default));
+            var next = ex.ProcessChange(new EntityRemoved(a.Id), default);
+            Assert.Same(next, await Task.WhenAny(next, Task.Delay(5000)));
+            await Assert.ThrowsAnyAsync<Exception>(() => next);
+            Assert.Equal(2, calls);
+            Assert.Empty(s.Data);
+            GC.KeepAlive(h);
+        }
     }
 }

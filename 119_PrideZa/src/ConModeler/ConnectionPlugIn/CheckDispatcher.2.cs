@@ -389,7 +389,7 @@ namespace ConModeler.ConnectionPlugIn
 					Limit = connectionSetup.LimitDeformation,
 					MsgContext = SummaryCheckResData.MessageContext.Checked,
 					LoadCaseId = plateCheckLocalDeformation.LoadCaseId,
-					LoadCase = plateCheckLocalDeformation.MaterialName,
+					LoadCase = plateCheckLocalDeformation.LoadCase,
 					CheckContext = SummaryCheckResData.Context.PlateDeformation,
 					Id = num++
 				};

@@ -495,7 +495,7 @@ namespace ConModeler.ConnectionPlugIn
                     // Sine of the angle between the two members' directions toward the connection,
                     // found from the dot product of the unit vectors. Parallel members give 0 and
                     // perpendicular ones give 1.
-                    distance = Math.Sqrt(1.0 - dot * dot);
+                    distance = Math.Sqrt(Math.Max(0.0, 1.0 - dot * dot));
 
                     // Floor of 0.1 so that nearly parallel members do not divide the X position by
                     // a value near zero. The factor 1/distance can grow to at most 10.

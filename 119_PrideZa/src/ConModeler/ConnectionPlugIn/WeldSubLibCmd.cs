@@ -273,6 +273,10 @@ namespace ConModeler.ConnectionPlugIn
 					libData.WriteEnum((int)myID.GeometryType, WeldGeometryType.Intermittent);
 				}
 			}
+			else
+			{
+				libData.WriteEnum((int)myID.GeometryType, WeldGeometryType.Continuous);
+			}
 
 			libData.WriteDouble((int)myID.BeginOffset, cmdData.BeginOffset);
 			libData.WriteDouble((int)myID.EndOffset, cmdData.EndOffset);

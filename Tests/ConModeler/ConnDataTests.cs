@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ConModeler.ConnectionPlugIn;
+using ConModeler.ConnectionPlugIn.DataContract.CostEstimationData;
 using ConModeler.Data;
 using SyneLin.Common.Parameters;
 using Xunit;
@@ -39,6 +40,23 @@ namespace Tests.ConModeler
             from.Header = null;
             ConnData.Copy(from, to);
             Assert.Null(to.Header.Name);
+        }
+
+        // the cost estimation of the source replaces the one the target held, as a copy
+        [Fact]
+        public void CopyTakesTheCostEstimation()
+        {
+            var from = ConnData.Default;
+            from.CostEstimationResults.TotalEstimatedCost = 12.5;
+            from.CostEstimationResults.BoltCosts.Add(new CostEstimationItemBolt { UniqueId = 3, Cost = 2.0 });
+            var to = ConnData.Default;
+            to.CostEstimationResults.TotalEstimatedCost = 99.0;
+
+            ConnData.Copy(from, to);
+
+            Assert.Equal(12.5, to.CostEstimationResults.TotalEstimatedCost);
+            Assert.Equal(2.0, Assert.Single(to.CostEstimationResults.BoltCosts).Cost);
+            Assert.NotSame(from.CostEstimationResults, to.CostEstimationResults);
         }
     }
 }

@@ -270,6 +270,21 @@ namespace ConModeler.Data
 					to.ParamModelLinks.Add(pair.Key, paramLink);
 				}
 			}
+
+			to.CostEstimationResults = from.CostEstimationResults != null
+				? CloneCostEstimationResults(from.CostEstimationResults)
+				: new ConnectionPlugIn.DataContract.CostEstimationData.CostEstimationResults();
+		}
+
+		private static ConnectionPlugIn.DataContract.CostEstimationData.CostEstimationResults CloneCostEstimationResults(ConnectionPlugIn.DataContract.CostEstimationData.CostEstimationResults source)
+		{
+			var serializer = new DataContractSerializer(typeof(ConnectionPlugIn.DataContract.CostEstimationData.CostEstimationResults));
+			using (var stream = new System.IO.MemoryStream())
+			{
+				serializer.WriteObject(stream, source);
+				stream.Position = 0;
+				return (ConnectionPlugIn.DataContract.CostEstimationData.CostEstimationResults)serializer.ReadObject(stream);
+			}
 		}
 	}
 }

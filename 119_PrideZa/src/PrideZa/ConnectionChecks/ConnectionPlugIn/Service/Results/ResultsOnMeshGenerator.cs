@@ -98,16 +98,15 @@ namespace PrideZa.ConnectionChecks.ConnectionPlugIn.Service.Results
         }
         
         /// <summary>
-        /// Returns the first value found for nodeId across all members, looking up both the element
-        /// and its node result by that same id, and 0 when nothing matches.
+        /// Returns the first value found for nodeId across all members, searching the node results
+        /// of every element for that id, and 0 when nothing matches.
         /// </summary>
         public static double GetValue(IDictionary<int, IMember2DResultValue> member2DResultsValue, int nodeId)
         {
             foreach (var item in member2DResultsValue)
             {
                 IMember2DResultValue member2DResultValue = item.Value;
-                IElementResultValue elementResult;
-                if (member2DResultValue.ElementResults.TryGetValue(nodeId, out elementResult))
+                foreach (IElementResultValue elementResult in member2DResultValue.ElementResults.Values)
                 {
                     INodeResult nodeResult;
                     if (elementResult.NodeResults.TryGetValue(nodeId, out nodeResult))

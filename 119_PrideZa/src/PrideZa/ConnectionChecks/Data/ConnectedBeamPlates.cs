@@ -14,16 +14,19 @@ namespace PrideZa.ConnectionChecks.Data
 		/// <summary>
 		/// Unique id of beam
 		/// </summary>
+		[DataMember]
 		public int UniqueId { get; set; }
 
 		/// <summary>
 		/// Name of beam
 		/// </summary>
+		[DataMember]
 		public string Name { get; set; }
 
 		/// <summary>
 		/// Unique id of plate
 		/// </summary>
+		[DataMember]
 		public IList<int> PlatesUids { get; set; }
 	}
 }

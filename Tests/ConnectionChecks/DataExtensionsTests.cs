@@ -51,5 +51,28 @@ namespace Tests.ConnectionChecks
             var other = new ConnectionDataContract { HeaderData = new ConnectionHeaderData { ConnectionID = Guid.NewGuid() } };
             Assert.Throws<InvalidOperationException>(() => store.UpdateBy(other));
         }
+
+        // a stored connection without force percentages, temperatures or clipping boxes takes the
+        // edited connection's ones
+        [Fact]
+        public void EditedPercentagesTemperaturesAndClippingBoxesReachAStoredConnectionThatHadNone()
+        {
+            var id = Guid.NewGuid();
+            var connection = new ConnData { Header = new ConnectionHeaderData { ConnectionID = id } };
+            var store = new ConDataContract { Connections = new Dictionary<int, ConnData> { { 10, connection } } };
+            var edited = new ConnectionDataContract
+            {
+                HeaderData = new ConnectionHeaderData { ConnectionID = id },
+                ForcesPercentage = new Dictionary<int, InternalForcesData> { { 5, new InternalForcesData { Id = 5, N = 0.5 } } },
+                TemperatureComponents = new Dictionary<int, TemperatureData> { { 6, new TemperatureData { Id = 6 } } },
+                ClippingBox = new Dictionary<int, ClippingBoxData> { { 7, new ClippingBoxData { Id = 7, Name = "Box" } } },
+            };
+
+            store.UpdateBy(edited);
+
+            Assert.Equal(0.5, connection.ForcesPercentage[5].N);
+            Assert.Equal(6, connection.TemperatureComponents[6].Id);
+            Assert.Equal("Box", connection.ClippingBox[7].Name);
+        }
     }
 }

@@ -71,9 +71,9 @@ namespace PrideZa.ConnectionChecks.Extensions
 			destConnData.Forces = b3;
 
 			var b5 = new Dictionary<int, InternalForcesData>();
-			// The null check is on the destination, not the source; when it is null the result is
+			// The null check is on the source; when it is null the result is
 			// an empty dictionary, so the property is never null afterwards.
-			if (destConnData.ForcesPercentage != null)
+			if (sourceData.ForcesPercentage != null)
 			{
 				foreach (InternalForcesData item in sourceData.ForcesPercentage.Values)
 				{
@@ -105,7 +105,7 @@ namespace PrideZa.ConnectionChecks.Extensions
 			destConnData.DissipativeZones = b7;
 
 			var b8 = new Dictionary<int, TemperatureData>();
-			if (destConnData.TemperatureComponents != null)
+			if (sourceData.TemperatureComponents != null)
 			{
 				foreach (TemperatureData item in sourceData.TemperatureComponents.Values)
 				{
@@ -117,7 +117,7 @@ namespace PrideZa.ConnectionChecks.Extensions
 			destConnData.TemperatureComponents = b8;
 			
 			var b9 = new Dictionary<int, ClippingBoxData>();
-			if (destConnData.ClippingBox != null)
+			if (sourceData.ClippingBox != null)
 			{
 				foreach (ClippingBoxData item in sourceData.ClippingBox.Values)
 				{

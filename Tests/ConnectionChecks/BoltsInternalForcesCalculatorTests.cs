@@ -118,6 +118,19 @@ namespace Tests.ConnectionChecks
             Assert.Equal(40.0, BoltsInternalForcesCalculatorNEW.CalculateAdditionalMomentInPlane(400, 0, e, Beam(ForcesIn.Node)), 9);
         }
 
+        // a single bolt has no lever arm: it takes the whole direct shear and no moment share
+        [Fact]
+        public void SingleBoltTakesTheDirectShearAlone()
+        {
+            var one = new BoltsGroupGeometryCalculator(new BoltsPlacementsGroup(
+                new Placement { PlateHeight = 100, PlateLength = 100, Rows = 1, Columns = 1, Spacing = 100, NumberOfBolts = 1 }, 1, 1, 0, 0));
+            var cases = new IBoltsGroupForces[] { new BoltsGroupForces(400, 0, 20000) };
+
+            var forces = new BoltsInternalForcesCalculator(one, cases, new Eccentricity { BoltsEccentricityVector = new Vector3D() }, Beam(ForcesIn.Position));
+
+            Assert.Equal(400.0, forces.BoltShearForcesByBoltID[1].Single(), 9);
+        }
+
         // the new utilization takes the forces per call: the worst of force / bearing resistance and
         // force / shear resistance of any bolt, for each force set against the same resistances
         [Fact]

@@ -57,8 +57,8 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
         {
             
             // Polar moment of the group, sum of r squared; e.g. four bolts at distance 50 give
-            // 10000. Zero when there is one bolt or all coincide, which makes the moment share
-            // NaN.
+            // 10000. Zero when there is one bolt or all coincide, in which case the moment share
+            // is taken as zero.
             var distanceSum = boltsPlacementGeometry.DistancesFromCOGByBoltID.Select(x => x.Value * x.Value).Sum();
 
             Matrix44 matrixY = new Matrix44(); //for now the X axis is our local Y axis, we could modify the calculation but the results are the same
@@ -67,7 +67,7 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
             {
                 // Angle of the bolt's radius vector from the X axis, used to resolve the moment
                 // force into the two components.
-                var angle = AnalyticGeometryCalculator.GetSignedAngleBetweenVectors(boltsPlacementGeometry.DistancesVectorsByBoltID[boltDistanceFromCOG.Key],
+                var angle = boltDistanceFromCOG.Value == 0 ? 0 : AnalyticGeometryCalculator.GetSignedAngleBetweenVectors(boltsPlacementGeometry.DistancesVectorsByBoltID[boltDistanceFromCOG.Key],
                                                                                     matrixY.AxisX,
                                                                                     matrixY,
                                                                                     true);
@@ -91,7 +91,7 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
                     var tangentialForceSum = horizontalShear / boltsPlacementGeometry.DistancesFromCOGByBoltID.Count;
                     // Moment share grows linearly with distance: M times r over the sum of r
                     // squared, e.g. M 1000, r 50, sum 10000 gives 5.
-                    var and = momentInPlane * boltDistanceFromCOG.Value / distanceSum; //resultant force from moment
+                    var and = distanceSum == 0 ? 0 : momentInPlane * boltDistanceFromCOG.Value / distanceSum; //resultant force from moment
                     // Moment force acts perpendicular to the radius, so its sine and cosine parts
                     // add to the direct shear components.
                     var normalForceFromIM = normalForceSum + and * Math.Sin(angle);

@@ -127,8 +127,10 @@ namespace Tests.ConnectionChecks
             var cases = new IBoltsGroupForces[] { new BoltsGroupForces(400, 0, 20000) };
 
             var forces = new BoltsInternalForcesCalculator(one, cases, new Eccentricity { BoltsEccentricityVector = new Vector3D() }, Beam(ForcesIn.Position));
+            var fresh = new BoltsInternalForcesCalculatorNEW(one, cases, new Vector3D(), Beam(ForcesIn.Position));
 
             Assert.Equal(400.0, forces.BoltShearForcesByBoltID[1].Single(), 9);
+            Assert.Equal(400.0, fresh.BoltShearForcesByBoltID[1].Single(), 9);
         }
 
         // the new utilization takes the forces per call: the worst of force / bearing resistance and

@@ -55,8 +55,8 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
         private void CalculateBoltInternalForces()
         {
 
-            // Sum of squared distances; zero for a single bolt or coincident bolts makes every
-            // moment share NaN.
+            // Sum of squared distances; zero for a single bolt or coincident bolts, in which case
+            // the bolts take no moment share.
             var distanceSum = boltsPlacementGeometry.DistancesFromCOGByBoltID.Select(x => x.Value * x.Value).Sum();
 
             Matrix44 matrixY = new Matrix44(); //for now the X axis is our local Y axis, we could modify the calculation but the results are the same
@@ -65,7 +65,7 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
             {
                 // Signed angle of the radius vector from X, giving the direction of the
                 // perpendicular moment force.
-                var angle = AnalyticGeometryCalculator.GetSignedAngleBetweenVectors(boltsPlacementGeometry.DistancesVectorsByBoltID[boltDistanceFromCOG.Key],
+                var angle = boltDistanceFromCOG.Value == 0 ? 0 : AnalyticGeometryCalculator.GetSignedAngleBetweenVectors(boltsPlacementGeometry.DistancesVectorsByBoltID[boltDistanceFromCOG.Key],
                                                                                     matrixY.AxisX,
                                                                                     matrixY,
                                                                                     true);
@@ -86,7 +86,7 @@ namespace PrideZa.ConnectionChecks.Service.AutoDesign
                     var tangentialForceSum = horizontalShear / boltsPlacementGeometry.DistancesFromCOGByBoltID.Count;
                     // Force from moment is M times r over the sum of r squared, so the farthest
                     // bolts carry most.
-                    var and = momentInPlane * boltDistanceFromCOG.Value / distanceSum; //resultant force from moment
+                    var and = distanceSum > 0 ? momentInPlane * boltDistanceFromCOG.Value / distanceSum : 0; //resultant force from moment
                     var normalForceFromIM = normalForceSum + and * Math.Sin(angle);
                     var tangentialForceFromIM = tangentialForceSum + and * Math.Cos(angle);
 

@@ -268,7 +268,10 @@ namespace PrideZa.ConnectionChecks.Service
 						int forceID = similarLoad.Value.InternalForces[j];
 						// Assumes the imported load has at least as many forces as the existing
 						// same-named load, otherwise indexing throws.
-						mapping.EditForce(forceID, importedForces[importedLoad.Value.InternalForces[j]]);
+						InternalForcesData replacingForce = importedForces[importedLoad.Value.InternalForces[j]];
+						replacingForce.Id = forceID;
+						replacingForce.LoadId = similarLoad.Key;
+						mapping.EditForce(forceID, replacingForce);
 					}
 				}
 			}

@@ -83,6 +83,10 @@ namespace PrideZa.ConnectionChecks.Service
             // buckling analysis
             results.ConItemFEM = connection.RunBucklingAnalysis(cancellationToken, silent);
             results.ConItemChecks = connection.DoConnectionCheck(cancellationToken);
+            if (results.ConItemChecks == null)
+            {
+                return null;
+            }
 
             // Buckling results are layered on top of the standard check data, so this line must
             // run before the buckling call.

@@ -48,13 +48,13 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             // stay consistent; the material name copied is always empty.
             if (!cutBeamWelded && cutFlangesWelded)
             {
-                newCutBeamData.Weld.Size = (double)cutFlangesWeldSize;
+                newCutBeamData.Weld.Size = (double)(cutFlangesWeldSize ?? newCutBeamData.FlangesWeld.Size);
                 newCutBeamData.Weld.WeldMaterialName = cutBeamMatName;
                 newCutBeamData.Weld.WeldType = WeldTypeCode.StraightLinedFillet;
             }
             else if (cutBeamWelded && !cutFlangesWelded)
             {
-                newCutBeamData.FlangesWeld.Size = (double)cutBeamsWeldSize;
+                newCutBeamData.FlangesWeld.Size = (double)(cutBeamsWeldSize ?? newCutBeamData.Weld.Size);
                 newCutBeamData.FlangesWeld.WeldMaterialName = flangeMatName;
                 newCutBeamData.FlangesWeld.WeldType = WeldTypeCode.StraightLinedFillet;
             }
@@ -74,10 +74,10 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             if (web != null || flange != null)
             {
                 var weldSize = WeldStrategy.WeldPreDesignAlgoritmus(web ?? flange, this.pDSettings, pDInput.CodeType, WeldDesignApproach.Resistance);
-                // The cast throws if pre-design returned null, e.g. for an unsupported material.
-                newCutBeamData.Weld.Size = (double)weldSize;
+                // A null pre-design result, e.g. for an unsupported material, keeps the existing data size.
+                newCutBeamData.Weld.Size = (double)(weldSize ?? newCutBeamData.Weld.Size);
                 weldSize = WeldStrategy.WeldPreDesignAlgoritmus(flange ?? web, this.pDSettings, pDInput.CodeType, WeldDesignApproach.Resistance);
-                newCutBeamData.FlangesWeld.Size = (double)weldSize;
+                newCutBeamData.FlangesWeld.Size = (double)(weldSize ?? newCutBeamData.FlangesWeld.Size);
             }
             
             return newCutBeamData;

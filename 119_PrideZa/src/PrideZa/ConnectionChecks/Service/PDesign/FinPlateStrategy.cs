@@ -199,7 +199,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                 tw = 1.5 * Math.Max(tfTw, tfL);
             }
 
-            newFinPlateData.PositionCode = this.member1Plate.PartType == ConnectionPartType.FlangeLeft ? PositionCode.Flange : PositionCode.Web;
+            newFinPlateData.PositionCode = this.member1Plate.PartType == ConnectionPartType.FlangeLeft || this.member1Plate.PartType == ConnectionPartType.FlangeRight ? PositionCode.Flange : PositionCode.Web;
 
             // The gap is one thirtieth of the beam height, rounded down to the plate-thickness
             // precision. For example, a 0.3 m beam gives 0.01 m.
@@ -321,7 +321,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                 }
                 else
                 {
-                    StrategyHelper.AddBoltString(bolts1, ((finPlateHeight / 2.0) - (finPlateBottomDistanceBolt + (verticalBoltCountWeb / 2) - 1)), 1);
+                    StrategyHelper.AddBoltString(bolts1, ((finPlateHeight / 2.0) - (finPlateBottomDistanceBolt + (((verticalBoltCountWeb / 2) - 1) * finPlateHeightBolt))), 1);
                     StrategyHelper.AddBoltString(bolts1, finPlateHeightBolt, (int)(verticalBoltCountWeb / 2) - 1);
                 }
             }
@@ -333,7 +333,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                 }
                 else
                 {
-                    StrategyHelper.AddBoltString(bolts1, ((finPlateLength / 2.0) - (finPlateBottomDistanceBolt + (horizontalBoltCountWeb / 2) - 1)), 1);
+                    StrategyHelper.AddBoltString(bolts1, ((finPlateLength / 2.0) - (finPlateBottomDistanceBolt + (((horizontalBoltCountWeb / 2) - 1) * finPlateHeightBolt))), 1);
                     StrategyHelper.AddBoltString(bolts1, finPlateHeightBolt, (int)(horizontalBoltCountWeb / 2) - 1);
                 }
             }

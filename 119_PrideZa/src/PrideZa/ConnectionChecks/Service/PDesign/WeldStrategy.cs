@@ -204,13 +204,13 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
 
                     if (weldType == WeldTypeCode.TackWeld || weldType == WeldTypeCode.PlugWeld)
                     {
-                        weldApproachComp = Rounding.Mround2(weldApproachComp / Math.Sqrt(2), precissionRoundingWeldSize, "") * Math.Sqrt(2);
+                        weldApproachComp = Rounding.Mround2(weldApproachComp * Math.Sqrt(2), precissionRoundingWeldSize, "") / Math.Sqrt(2);
                     }
                     else if (weldType == WeldTypeCode.StraightLinedFillet)
                     {
                        // Fillet welds split the required size over two sides, hence the extra
                        // division by 2 before rounding.
-                       weldApproachComp = Rounding.Mround2(weldApproachComp / 2 / Math.Sqrt(2), precissionRoundingWeldSize, "") * Math.Sqrt(2);
+                       weldApproachComp = Rounding.Mround2(weldApproachComp / 2 * Math.Sqrt(2), precissionRoundingWeldSize, "") / Math.Sqrt(2);
                     }
 
                     // The computed size is clamped into [min, cap]; only NaN or a crossed range

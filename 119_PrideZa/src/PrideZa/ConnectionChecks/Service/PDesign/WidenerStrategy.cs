@@ -77,7 +77,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             if (((int)newWidenerData.WidenerShapeCode & 16) > 0)
             {
                 // Fallback order: thinnest flagged plate, then thinnest web, then any column
-                // plate. The loop below only runs when a flagged plate exists.
+                // plate. The loop below only runs when a flagged plate with an outline exists.
                 IPlate myJointPlt;
                 if (jointPltx != null)
                     myJointPlt = jointPltx;
@@ -91,7 +91,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                 if (myJointPlt != null)
                 {
                     double widthCalc;
-                    if (jointPltx != null)
+                    if (jointPltx != null && myJointPlt.OriginalGeometry?.Outline?.Segments != null)
                     {
                         // The outline points are moved into the plate's own coordinate system
                         // first, so the box width is measured along the plate and not along the
@@ -109,9 +109,9 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                     }
                     else
                     {
-                        // With no flagged plate, ten times the plate thickness is used as the
-                        // width, rounded with the thickness precision. Example: 12 thick gives
-                        // 120.
+                        // With no flagged plate, or no outline of it, ten times the plate
+                        // thickness is used as the width, rounded with the thickness precision.
+                        // Example: 12 thick gives 120.
                         widthCalc = CI.Mathematics.Rounding.Mround2(myJointPlt.Thickness * 10, pDSettings.PrecisionRoundingPltThickness);
                     }
                     // Rounded down so the parameter never exceeds the real plate thickness.

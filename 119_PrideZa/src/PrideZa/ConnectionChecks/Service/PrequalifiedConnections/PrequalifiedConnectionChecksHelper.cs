@@ -56,6 +56,16 @@ namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
                 // top row nearest the beam centreline and index 3 is the outermost. The indexing
                 // assumes four bolts in this quarter of the 16-bolt grid.
                 boltsRight = connectorGrids.First().Fasteners.Where(x => x.PositionInGrid.Y >= 0).Where(x => x.PositionInGrid.X <= 0).OrderBy(x => x.PositionInGrid.Y).ToList();
+                if (boltsRight.Count() != 4)
+                {
+                    return new BoltGridBeep8ESCount()
+                    {
+                        ValueObject = boltsRight.Count(),
+                        RequirementObject = 4d,
+                        ItemName = endPlate.Name,
+                        Reference = new PrequalifiedConnectionReference() { Standard = "ANSI/AISC 358-16, ANSI/AISC 358s1-18", Chapter = chapter }
+                    };
+                }
                 double right4Y = boltsRight[3].PositionInGrid.Y;
                 double right3Y = boltsRight[2].PositionInGrid.Y;
                 double right2Y = boltsRight[1].PositionInGrid.Y;
@@ -66,6 +76,16 @@ namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
                 // therefore the row farthest from the centreline and index 3 the nearest, the
                 // reverse of the top lists.
                 boltsBottomRight = connectorGrids.First().Fasteners.Where(x => x.PositionInGrid.Y < 0).Where(x => x.PositionInGrid.X <= 0).OrderBy(x => x.PositionInGrid.Y).ToList();
+                if (boltsBottomRight.Count() != 4)
+                {
+                    return new BoltGridBeep8ESCount()
+                    {
+                        ValueObject = boltsBottomRight.Count(),
+                        RequirementObject = 4d,
+                        ItemName = endPlate.Name,
+                        Reference = new PrequalifiedConnectionReference() { Standard = "ANSI/AISC 358-16, ANSI/AISC 358s1-18", Chapter = chapter }
+                    };
+                }
                 double bottomRight4Y = boltsBottomRight[3].PositionInGrid.Y;
                 double bottomRight3Y = boltsBottomRight[2].PositionInGrid.Y;
                 double bottomRight2Y = boltsBottomRight[1].PositionInGrid.Y;

@@ -168,9 +168,13 @@ namespace SyneLin.Services.Concrete.ServiceOne
                 bool loadedFromMonitorV5 = reader.LoadResults(deformationsResultsSettings, analysisModelDescriptor);
                 deformationsResultsSettings.ResultsSubType.Options.EnableNodeMove(true);
 
-                // Settlements go into the stage's static load case whose name starts with "Full".
-                // If the stage has none, permLc stays null and adding a settlement to it fails.
-                ILoadCase permLc = stage.Loads.FirstOrDefault(l => l.Name.StartsWith("Full") && l.AnType == LoadCaseType.Static);
+                // Settlements go into the stage's static load case chosen by the permanent load
+                // case rule. If the stage has no static load case, no settlements are added.
+                ILoadCase permLc = GetFirstPermanentLoadCaseByRule(stage.Loads);
+                if (permLc == null)
+                {
+                    return;
+                }
                 List<ISettlement> stgSettlements = new List<ISettlement>();
                 // By default every 1D member in the model is searched. When the construction stage
                 // lists members, only those are searched; an empty list falls back to all members.

@@ -28,32 +28,32 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
 		/// <summary>
 		/// Both deflections are updated in place. The min and max results are checked in that
-		/// order, and either may be null. A stored value is replaced only when its magnitude
-		/// exceeds the candidate's by more than 1e-10. Both indices must be valid for each non-null
+		/// order, and either may be null. A stored value is replaced only when the candidate's magnitude
+		/// exceeds its own by more than 1e-10. Both indices must be valid for each non-null
 		/// result.
 		/// </summary>
 		private static void FindExtremeDeflection(int index, int index2, ResultWrapper<float[]> minRes, ResultWrapper<float[]> maxRes, ref double extremeDefl, ref double extremeDefl2)
 		{
 			if (minRes != null)
 			{
-				if (Numeric.IsGreater(Math.Abs(extremeDefl), Math.Abs(minRes.Value[index]), 1e-10))
+				if (Numeric.IsGreater(Math.Abs(minRes.Value[index]), Math.Abs(extremeDefl), 1e-10))
 				{
 					extremeDefl = minRes.Value[index];
 				}
 
-				if (Numeric.IsGreater(Math.Abs(extremeDefl2), Math.Abs(minRes.Value[index2]), 1e-10))
+				if (Numeric.IsGreater(Math.Abs(minRes.Value[index2]), Math.Abs(extremeDefl2), 1e-10))
 				{
 					extremeDefl2 = minRes.Value[index2];
 				}
 			}
 			if (maxRes != null)
 			{
-				if (Numeric.IsGreater(Math.Abs(extremeDefl), Math.Abs(maxRes.Value[index]), 1e-10))
+				if (Numeric.IsGreater(Math.Abs(maxRes.Value[index]), Math.Abs(extremeDefl), 1e-10))
 				{
 					extremeDefl = maxRes.Value[index];
 				}
 
-				if (Numeric.IsGreater(Math.Abs(extremeDefl2), Math.Abs(maxRes.Value[index2]), 1e-10))
+				if (Numeric.IsGreater(Math.Abs(maxRes.Value[index2]), Math.Abs(extremeDefl2), 1e-10))
 				{
 					extremeDefl2 = maxRes.Value[index2];
 				}

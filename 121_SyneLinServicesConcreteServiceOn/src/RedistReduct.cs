@@ -104,9 +104,9 @@ namespace SyneLin.Services.Concrete.ServiceOne
 
                                 bool forReduction = false;
                                 // Stage filtering happens only when the service conditions carry
-                                // this flag. If there is no stage with StructureEnables, or no
+                                // this flag set to true. If there is no stage with StructureEnables, or no
                                 // stage counts as final, every combination is kept.
-                                if (serviceInputParam.ServiceConditions.TryGetProperty(out forReduction))
+                                if (serviceInputParam.ServiceConditions.TryGetProperty(out forReduction) && forReduction)
                                 {
                                     var service = new StageLookup();
                                     var stages = serviceInputParam.GlobalBuilderStructure().Stages.ToList();

@@ -131,11 +131,10 @@ namespace SyneLin.DRDesignPresenter
                         IEnumerable<ResultElement1D> filteredResults = null;
                         if (tendonResults != null)
                         {
-                            // Results are kept only for elements whose id is among the nodes with
-                            // a non-zero check state. The filter compares element ids with node
-                            // ids.
+                            // Results are kept only for elements whose begin and end nodes both
+                            // have a non-zero check state.
                             if (onlyCheckedParts)
-                                filteredResults = tendonResults.Where(x => checkedNodeIds.Contains(x.Element.Id));
+                                filteredResults = tendonResults.Where(x => checkedNodeIds.Contains(x.Element.BeginNodeId) && checkedNodeIds.Contains(x.Element.EndNodeId));
                             else
                                 filteredResults = tendonResults;
 
@@ -176,7 +175,7 @@ namespace SyneLin.DRDesignPresenter
                             if (tendonResults != null)
                             {
                                 if (onlyCheckedParts)
-                                    filteredResults = tendonResults.Where(x => checkedNodeIds.Contains(x.Element.Id));
+                                    filteredResults = tendonResults.Where(x => checkedNodeIds.Contains(x.Element.BeginNodeId) && checkedNodeIds.Contains(x.Element.EndNodeId));
                                 else
                                     filteredResults = tendonResults;
 

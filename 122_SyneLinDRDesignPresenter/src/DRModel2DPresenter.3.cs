@@ -104,8 +104,9 @@ namespace SyneLin.DRDesignPresenter
                         {
                             DrawRegion2DToScene2DElement(worldTransform, nonConformity2d.Item1.ToRegion2D(),
                                 scene2d, ConfigPosition(setup), brushColor2, bearingPlate.Name, setup.MatchMainWalleBrushes(), null, 0);
-                            DrawMemberPart2D(worldTransform, dR3d, scene2d, positionBrusher,
-                                bearingPlate.MemberPart2D.Nr, bearingPlate.Index, false, isNCVisible, false, 0);
+                            if (bearingPlate.MemberPart2D != null)
+                                DrawMemberPart2D(worldTransform, dR3d, scene2d, positionBrusher,
+                                    bearingPlate.MemberPart2D.Nr, bearingPlate.Index, false, isNCVisible, false, 0);
                         }
                     }
                 }

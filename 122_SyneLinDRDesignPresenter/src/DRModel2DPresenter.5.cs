@@ -205,7 +205,7 @@ namespace SyneLin.DRDesignPresenter
                 // per-support loops, so they are drawn on top of the individual supports.
                 drawDRLoads(drMod, buildedScene, setup, fontSize);
                 DrawPointSupports(drMod, buildedScene, scene, setup, fontSize);
-                DrawLineSupports(drMod, buildedScene, buildedScene, setup, fontSize);
+                DrawLineSupports(drMod, buildedScene, scene, setup, fontSize);
             }
             // Eccentricity lines are skipped for axis visualisation and when the selected results
             // mode hides them. This block runs even when structure and supports are hidden.

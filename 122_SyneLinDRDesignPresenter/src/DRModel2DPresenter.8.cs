@@ -32,16 +32,15 @@ namespace SyneLin.DRDesignPresenter
                                 switch (item)
                                 {
                                     case 0:
-                                        // The ratio uses the absolute value of the largest entry,
-                                        // not the largest absolute value. A most-negative force
-                                        // contributes only through Abs of the maximum.
-                                        num = System.Math.Abs(internalForces.Max((MemberInternalForce i) => i.Nd));
+                                        // The ratio uses the largest absolute value, so a
+                                        // most-negative force counts by its magnitude.
+                                        num = internalForces.Max((MemberInternalForce i) => System.Math.Abs(i.Nd));
                                         break;
                                     case 2:
-                                        num = System.Math.Abs(internalForces.Max((MemberInternalForce i) => i.TauVd));
+                                        num = internalForces.Max((MemberInternalForce i) => System.Math.Abs(i.TauVd));
                                         break;
                                     case 4:
-                                        num = System.Math.Abs(internalForces.Max((MemberInternalForce i) => i.MyEdd));
+                                        num = internalForces.Max((MemberInternalForce i) => System.Math.Abs(i.MyEdd));
                                         break;
                                     default:
                                         // Only IDs 0, 2 and 4 are handled. Any other ID in IDs

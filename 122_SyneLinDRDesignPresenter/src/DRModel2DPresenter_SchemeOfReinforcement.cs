@@ -43,9 +43,8 @@ namespace SyneLin.DRDesignPresenter
                 // Entries sharing an EntityID are treated as one net. Each group produces exactly
                 // one ReinforcementNetWall2DVM, even if no arm is found and nothing is drawn.
                 var mergedGroups = innerGroup.AllModels2DInGroup().GroupBy(arg => arg.EntityID);
-                // These two lists are declared outside the group loop, so bars classified for one
-                // group stay in them for every later group. The checks on Count below therefore
-                // also see bars from earlier groups.
+                // These two lists are declared outside the group loop and cleared at the start of
+                // each group, so the checks on Count below see only the current group's bars.
                 List<Reinforcement2D>
                     horizontalReinforcements = new List<Reinforcement2D>();
                 List<Reinforcement2D>
@@ -53,6 +52,8 @@ namespace SyneLin.DRDesignPresenter
 
                 foreach (IGrouping<int, ModelBase> group in mergedGroups)
                 {
+                    horizontalReinforcements.Clear();
+                    verticalReinforcements.Clear();
                     // These stay 0 when no arm is found for the group. A summary is still created
                     // with zero extents, an empty material and zero length.
                     double firstWidth = 0,
@@ -142,11 +143,11 @@ namespace SyneLin.DRDesignPresenter
                     var displayed3dWidth = -0.001;
                     countourPen.DisplayWidth3d = displayed3dWidth;
 
-                    if (verticalReinforcements.Count > 0)
+                    if (verticalReinforcements.Exists(arg => arg.EntityID == reinforcementID))
                     {
                         // The border bar is the vertical bar whose EntityID equals
-                        // reinforcementID. Its Length and polyline are used right away, so such a
-                        // bar must exist in the list.
+                        // reinforcementID. Its Length and polyline are used right away, so this
+                        // block runs only when such a bar exists in the list.
                         var borderReinforcement = verticalReinforcements.Find(arg => arg.EntityID == reinforcementID);
                         // If the border bar's length does not match firstLength within 1e-5, the
                         // first and last values are swapped. This makes firstLength line up with

@@ -158,7 +158,7 @@ namespace SyneLin.DRDesignPresenter
 
                 // The 2D edge Y maps to world Z, which keeps the width direction horizontal.
                 var wvec = new Vector3D(partEdge.EdgeLeft.X - partEdge.EdgeRight.X, 0, partEdge.EdgeLeft.Y - partEdge.EdgeRight.Y);
-                wvec = wvec.Normalize();
+                wvec = wvec.Normalize;
 
                 Point3D pointA = new Point3D(partEdge.EdgeRight.X, height - member.SectionY / 2, partEdge.EdgeRight.Y);
                 Point3D pointB = new Point3D(partEdge.EdgeLeft.X, height - member.SectionY / 2, partEdge.EdgeLeft.Y);
@@ -168,13 +168,13 @@ namespace SyneLin.DRDesignPresenter
                 // wvec (1,0,0) and pointA.X 2, pointB.X becomes 2.4.
                 if (member.Side == EdgeOrientationType.Top)
                 {
-                    pointB.X = pointA.X + wvec.X * member.SectionX;
-                    pointB.Z = pointA.Z + wvec.Z * member.SectionX;
+                    pointB.X = pointA.X + wvec.DirectionX * member.SectionX;
+                    pointB.Z = pointA.Z + wvec.DirectionZ * member.SectionX;
                 }
                 else
                 {
-                    pointA.X = pointB.X - wvec.X * member.SectionX;
-                    pointA.Z = pointB.Z - wvec.Z * member.SectionX;
+                    pointA.X = pointB.X - wvec.DirectionX * member.SectionX;
+                    pointA.Z = pointB.Z - wvec.DirectionZ * member.SectionX;
                 }
 
                 var leftdata2 = new List<Point3D>() { pointA, pointB };

@@ -64,8 +64,8 @@ namespace SyneLin.DRDesignPresenter
                     points0.X = points1.X - vec.DirectionX * filter.LineSupportParam.EdgeWidth;
                     points0.Z = points1.Z - vec.DirectionZ * filter.LineSupportParam.EdgeWidth;
                 }
-                points1.Y += baseZ;
-                points0.Y += baseZ;
+                points1.Y = dZ;
+                points0.Y = dZ;
 
                 // This is always 1, because pointsDict is created empty just above.
                 int i = pointsDict.Count + 1;

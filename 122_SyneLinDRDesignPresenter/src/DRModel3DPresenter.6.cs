@@ -95,7 +95,7 @@ namespace SyneLin.DRDesignPresenter
 
 			if (Utils.IsCoincide(rectBPParam.Angle, 0.0, 0.001))
 			{
-				var lcenter = matrix.Transform((Point)leftDown) + dir * rectBPParam.Width / 2;
+				var lcenter = matrix.Transform((Point)leftDown) + dir2 * rectBPParam.Width / 2;
 
 				var deepDown = ToPoint3D(lcenter, tmpz);
 				var deepUp = ToPoint3D(lcenter - dir * rectBPParam.Angle, tmpz);
@@ -113,15 +113,16 @@ namespace SyneLin.DRDesignPresenter
 				// plate thickness.
 				founds3DPoints.Clear();
 
+				var lHalf = matrix.Transform(new Point(leftDown.X, polyline.Segments[2].EndPoint.Y));
 				var lUpHalf = new Point3D();
-				lUpHalf.X = leftDown.X;
+				lUpHalf.X = lHalf.X;
 				lUpHalf.Z = rectBPParam.Thick + tmpbottomDepth;
-				lUpHalf.Y = polyline.Segments[2].EndPoint.Y;
+				lUpHalf.Y = lHalf.Y;
 
 				var lDownHalf = new Point3D();
-				lDownHalf.X = leftDown.X;
+				lDownHalf.X = lHalf.X;
 				lDownHalf.Z = tmpbottomDepth;
-				lDownHalf.Y = polyline.Segments[2].EndPoint.Y;
+				lDownHalf.Y = lHalf.Y;
 
 				founds3DPoints.Add(founds3DPoints.Count + 1, new List<Point3D> { lUpHalf, lDownHalf });
 			}

@@ -56,10 +56,10 @@ namespace SyneLin.DRDesignPresenter
                     {
                         if (polyline.Count > 0)
                         {
-                            // Points are built only for a polyline whose total length is zero
-                            // within 1e-06. Any other polyline adds nothing here, so the method
+                            // Points are built only for a polyline whose total length is not zero
+                            // within 1e-06. A zero-length polyline adds nothing here, so the method
                             // returns null unless another marker was stored.
-                            if (MathHelper.AreEqual(polyline.Length, 0.0, 1e-06))
+                            if (!MathHelper.AreEqual(polyline.Length, 0.0, 1e-06))
                             {
                                 foreach (ISegment3D segment in polyline.Segments)
                                 {
@@ -97,7 +97,7 @@ namespace SyneLin.DRDesignPresenter
                                                 pointDict.Add(++index, item.Value);
                                             }
                                         }
-                                        if (pointDict.Count > 0)
+                                        if (pointDict.Count > 0 && !dictList.ContainsKey(DRMarkerNames.RelativeInputPoint))
                                         {
                                             // Relative input points are stored under their own
                                             // marker name before the dictionary variable is reused
@@ -135,7 +135,10 @@ namespace SyneLin.DRDesignPresenter
                                         pointDict.Add(pointDict.Count + 1, pointList);
                                     }
 
-                                    dictList.Add(DRMarkerNames.LineLoad, pointDict);
+                                    if (!dictList.ContainsKey(DRMarkerNames.LineLoad))
+                                    {
+                                        dictList.Add(DRMarkerNames.LineLoad, pointDict);
+                                    }
                                 }
                             }
                         }
@@ -153,10 +156,9 @@ namespace SyneLin.DRDesignPresenter
                     {
                         return null;
                     }
-                    // The first two points come from the same anchor. Middle and Inset therefore
-                    // produce a two-point list that repeats one location.
+                    // The first point comes from the anchor and the second from the start point.
                     Point3D pointL = CreatePointZ(pointAnch, offsetZ);
-                    Point3D pointL1 = CreatePointZ(pointAnch, offsetZ);
+                    Point3D pointL1 = CreatePointZ(pointStart, offsetZ);
                     Point3D pointL2 = CreatePointZ(pointEnd, offsetZ);
 
                     switch (lineLoad.TypeEdge)
@@ -173,7 +175,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 // For Paneoff, the edge orientation decides the direction.
                                 // Counterclockwise runs from the anchor to the end, and the other
-                                // orientation runs from the end back to the anchor.
+                                // orientation runs from the end back to the start point.
                                 if (lineLoad.EdgeOrientation == EdgeOrientationType.Counterclockwise)
                                 {
                                     var pointEF = new List<Point3D>();

@@ -199,10 +199,11 @@ namespace SyneLin.DRDesignPresenter
 
                                 // (aY, -aX) is the direction turned a quarter turn clockwise. The
                                 // two points sit half a StirrupSpacingY on each side of pS2, so
-                                // the stirrup line is centred on the bar end. attr is dereferenced
-                                // here even though it may be null above.
-                                var nLayerP2d2 = pS2 + Vector.Multiply(new Vector(aVectore.Y, -aVectore.X), attr.StirrupSpacingY / 2);
-                                var lastLayerP2d2 = pS2 - Vector.Multiply(new Vector(aVectore.Y, -aVectore.X), attr.StirrupSpacingY / 2);
+                                // the stirrup line is centred on the bar end. Without an attr the
+                                // fallback Y spacing is used.
+                                var stirrupSpacY = attr != null ? attr.StirrupSpacingY : spacY;
+                                var nLayerP2d2 = pS2 + Vector.Multiply(new Vector(aVectore.Y, -aVectore.X), stirrupSpacY / 2);
+                                var lastLayerP2d2 = pS2 - Vector.Multiply(new Vector(aVectore.Y, -aVectore.X), stirrupSpacY / 2);
 
                                 var lposs2 = new List<Point3D>();
                                 lposs2.Add(ToPoint(lastLayerP2d2.ToVector(), lByAnglePoint));

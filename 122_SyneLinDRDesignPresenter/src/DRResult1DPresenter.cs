@@ -82,10 +82,9 @@ namespace SyneLin.DRDesignPresenter
                 // The bar is represented by the mean over its positions; with no positions Average
                 // throws InvalidOperationException.
                 float tempValue = resultElemTemp.Positions.Average(position => context.GetPositionValue(position));
-                // Returns from the whole method, not just this item, at the first averaged value
-                // inside the open band (-lowerLimit, upperLimit); the palette, drawing and legend
-                // steps then never run and resultScene stays an empty Scene2D.
-                if (!(tempValue <= -lowerLimit || tempValue >= upperLimit)) return;
+                // Skips this item when its averaged value lies inside the open band
+                // (-lowerLimit, upperLimit); it then does not widen the display range.
+                if (!(tempValue <= -lowerLimit || tempValue >= upperLimit)) continue;
                 displayMaxValue = Math.Max(displayMaxValue, tempValue);
                 displayMinValue = Math.Min(displayMinValue, tempValue);
                 // Values within 1e-9 of zero still widen the display range but are kept out of
@@ -186,7 +185,7 @@ namespace SyneLin.DRDesignPresenter
                 {
                     displayMaxValue = 0d;
                 }
-                if (!double.IsPositiveInfinity(upperLimit) && displayMinValue > -lowerLimit)
+                if (!double.IsInfinity(lowerLimit) && displayMinValue > -lowerLimit)
                 {
                     displayMinValue = 0d;
                 }

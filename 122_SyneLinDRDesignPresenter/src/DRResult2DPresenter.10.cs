@@ -251,14 +251,13 @@ namespace SyneLin.DRDesignPresenter
 							{
 								var nodeId = node.NodeId;
 								var distance = 0f;
-								if (nodesPressOuter.ContainsKey(node))
+								if (nodesPressOuter.ContainsKey(node) && dicNodes.TryGetValue(node, out var loadNode))
 								{
 									go = true;
 									// The stress is read from the load-series node that is equal
-									// under NodeComparer, not from the cut-series node. This
-									// lookup throws if the loads series has no matching node for
-									// this element.
-									distance = dicNodes[node].GetStress(1);
+									// under NodeComparer, not from the cut-series node. A node the
+									// loads series has no match for is skipped and stays at zero.
+									distance = loadNode.GetStress(1);
 									sMin = Math.Min(sMin, distance);
 									sMax = Math.Max(sMax, distance);
 								}
@@ -288,10 +287,10 @@ namespace SyneLin.DRDesignPresenter
 								var node = re2D.Nodes[index];
 								var nodeId = node.NodeId;
 								var distance = 0f;
-								if (nodesPressOuter.ContainsKey(node))
+								if (nodesPressOuter.ContainsKey(node) && dicNodes.TryGetValue(node, out var loadNode))
 								{
 									go = true;
-									distance = dicNodes[node].GetStress(1);
+									distance = loadNode.GetStress(1);
 									sMin = Math.Min(sMin, distance);
 									sMax = Math.Max(sMax, distance);
 								}
@@ -319,10 +318,13 @@ namespace SyneLin.DRDesignPresenter
 				}
 			}
 
-			// This overwrites the extremes gathered in the loop above, so the colour range is
-			// always 0..1 here. That makes the infinity checks below have no effect for this path.
-			sMin = 0;
-			sMax = 1;
+			// The tensor view uses a fixed 0..1 range. Other types keep the extremes gathered in
+			// the loop above.
+			if (satType == SaTType.Tenzors)
+			{
+				sMin = 0;
+				sMax = 1;
+			}
 			if (satType != SaTType.Tenzors)
 			{
 				IDictionary<int, IPoint3D> pntConverter = null;

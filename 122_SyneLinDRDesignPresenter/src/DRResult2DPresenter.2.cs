@@ -235,23 +235,23 @@ namespace SyneLin.DRDesignPresenter
                             // result at this increment.
                             ResultNode nd = nodesCurrDict[element.Node1.Id];
                             vAdd += new Vector(nd[0], nd[1]);
-                            // The colour value is the length of the displaced position vector, not
-                            // of the displacement alone, and it also widens valMin and valMax.
-                            evals[0] = (new Vector(element.Node1.X, element.Node1.Y) + vAdd * coeff).Length;
+                            // The colour value is the length of the displacement, and it also
+                            // widens valMin and valMax.
+                            evals[0] = vAdd.Length;
 
                             valMin = Math.Min(valMin, evals[0]);
                             valMax = Math.Max(valMax, evals[0]);
 
                             nd = nodesCurrDict[element.Node2.Id];
                             vAdd = new Vector(nd[0], nd[1]);
-                            evals[1] = (new Vector(element.Node2.X, element.Node2.Y) + vAdd * coeff).Length;
+                            evals[1] = vAdd.Length;
 
                             valMin = Math.Min(valMin, evals[1]);
                             valMax = Math.Max(valMax, evals[1]);
 
                             nd = nodesCurrDict[element.Node3.Id];
                             vAdd = new Vector(nd[0], nd[1]);
-                            evals[2] = (new Vector(element.Node3.X, element.Node3.Y) + vAdd * coeff).Length;
+                            evals[2] = vAdd.Length;
 
                             valMin = Math.Min(valMin, evals[2]);
                             valMax = Math.Max(valMax, evals[2]);
@@ -262,7 +262,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 nd = nodesCurrDict[element.Node4.Id];
                                 vAdd = new Vector(nd[0], nd[1]);
-                                evals[3] = (new Vector(element.Node4.X, element.Node4.Y) + vAdd * coeff).Length;
+                                evals[3] = vAdd.Length;
 
                                 valMin = Math.Min(valMin, evals[3]);
                                 valMax = Math.Max(valMax, evals[3]);
@@ -288,7 +288,7 @@ namespace SyneLin.DRDesignPresenter
                             {
                                 ResultNode nd = nodesLeftDict[element.Nodes[i].Id];
                                 Vector vAdd = new Vector(nd[0], nd[1]);
-                                evals[i] = (new Vector(element.Nodes[i].X, element.Nodes[i].Y) + vAdd * coeff).Length;
+                                evals[i] = vAdd.Length;
 
                                 valMin = Math.Min(valMin, evals[i]);
                                 valMax = Math.Max(valMax, evals[i]);

@@ -106,7 +106,7 @@ namespace SyneLin.DRDesignPresenter
 				IDictionary<MemberPart2D, int> memberIndexes = GetMemberIndexes(membersTmp);
 				foreach(MemberPart2D member in membersTmp)
 				{
-					IEnumerable<ResultElement2D> resultElements = result.GetElementResult(member, increment);
+					IEnumerable<ResultElement2D> resultElements = result.GetElementResult(member, increment) ?? Enumerable.Empty<ResultElement2D>();
 					if(resultElements != null)
 					{
 						// The member must be present in the index map; GetMemberIndexes is built
@@ -131,9 +131,8 @@ namespace SyneLin.DRDesignPresenter
 					IEnumerable<KeyValuePair<Scene2D, HashSet<MemberPart2D>>> visibleScenes =
 						scenes.Where(x => x.Value.Contains(member) && x.Key.IsVisible);
 
-					// This loop runs even when resultElements is null. A member with no results
-					// then throws here, because the null check above covers only the block before
-					// it.
+					// A member with no results gives an empty sequence, so this loop adds no
+					// meshes for it.
 					foreach(ResultElement2D element in resultElements)
 					{
 						foreach(KeyValuePair<Scene2D, HashSet<MemberPart2D>> item in visibleScenes)
@@ -240,6 +239,7 @@ namespace SyneLin.DRDesignPresenter
 					// Nodes shared by neighbouring elements are processed only once. Without this
 					// set, a shared node would be recomputed from values it already overwrote.
 					HashSet<ResultElement2DNode> checkNodes = new HashSet<ResultElement2DNode>();
+					Dictionary<ResultElement2DNode, MainValues> nodeMainValues = new Dictionary<ResultElement2DNode, MainValues>();
 					foreach(ResultElement2D element in elements)
 					{
 						// At most one arrow is placed per element, taken from the first node not
@@ -291,6 +291,7 @@ namespace SyneLin.DRDesignPresenter
 							// after this loop. The same result objects are changed in place.
 							node[0] = mainValues.A;
 							node[1] = mainValues.C;
+							nodeMainValues[node] = mainValues;
 							checkNodes.Add(node);
 						}
 					}
@@ -351,11 +352,12 @@ namespace SyneLin.DRDesignPresenter
 
 								// The element's arrow comes from the mean of its nodes' values.
 								// For example, 4 nodes are summed and then multiplied by 1/4.
-								// These node values are already the principal ones written above.
+								// The values used are those computed from the nodes' stored
+								// components before they were overwritten above.
 								MainValues mainValues = new MainValues(0, 0, 0);
 								foreach(ResultElement2DNode node in item.Nodes)
 								{
-									mainValues.Add(new MainValues(node[0], node[1], node[2]));
+									mainValues.Add(nodeMainValues[node]);
 								}
 
 								mainValues.Multiply(1f / item.Nodes.Count);
@@ -498,7 +500,7 @@ namespace SyneLin.DRDesignPresenter
 				foreach(MemberPart2D member in membersTmp)
 				{
 					IEnumerable<ResultElement2D> resultElements =
-						result.GetKcElementResult(member, increment);
+						result.GetKcElementResult(member, increment) ?? Enumerable.Empty<ResultElement2D>();
 					if(resultElements != null)
 					{
 						int baseIndex = memberIndexes[member];
@@ -688,7 +690,7 @@ namespace SyneLin.DRDesignPresenter
 				IDictionary<MemberPart2D, int> memberIndexes = GetMemberIndexes(membersTmp);
 				foreach(MemberPart2D member in membersTmp)
 				{
-					IEnumerable<ResultElement2D> resultElements = result.GetSigEqElementResult(member, increment);
+					IEnumerable<ResultElement2D> resultElements = result.GetSigEqElementResult(member, increment) ?? Enumerable.Empty<ResultElement2D>();
 					if(resultElements != null)
 					{
 						int baseIndex = memberIndexes[member];

@@ -1,7 +1,7 @@
 using CI;
 using CI.Common;
 using CI.Common.Prestress;
-using GALVENO.Concrete.SingleCheckProject.Builder.RcsSectionBuilder;
+using static GALVENO.Concrete.SingleCheckProject.Builder.RcsSectionBuilder;
 using GALVENO.Services.Concrete.ReinforcedSection;
 using GALVENO.Services.Concrete.ReinforcedSection.Prestress.PrestressSetup;
 using GALVENO.StructModel.Loading;

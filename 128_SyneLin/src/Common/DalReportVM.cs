@@ -95,7 +95,7 @@ namespace SyneLin.Common
       var htmlViewer = new HtmlViewer();
       htmlViewer.NavigateUrl(Url);
 
-      htmlViewer.Show();
+      htmlViewer.ShowDialog();
 
       if (callback != null)
       {

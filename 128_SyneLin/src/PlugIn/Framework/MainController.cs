@@ -120,7 +120,8 @@ namespace SyneLin.PlugIn.Framework
         
             // The task is set in the callback passed to Refresh, so the switch happens only when
             // Refresh invokes that callback.
-            pgin.Refresh(() => { pgin.ActualTask = t; });
+            if (pgin != null)
+                pgin.Refresh(() => { pgin.ActualTask = t; });
         }
 
         /// <summary>

@@ -54,6 +54,7 @@ public partial class ObjectsFactory
                 structure.Comment = openSubStructure.Comment;
                 // Existing connection points are dropped first, so the sub-structure holds only
                 // what the open model lists now.
+                structure.ConnectionPoint ??= new();
                 structure.ConnectionPoint.ConnectionPoints.Clear();
                 foreach (var item in openSubStructure.ReferenceElements)
                 {

@@ -129,7 +129,7 @@ namespace StructuralModelTools.Creator
                         cp.ConnectedMembers.Add(smCM);
 
                         // a member which neither starts nor ends in the connection point passes through it
-                        if (smCM.Member is IMember1D)
+                        if (smCM.Member is IMember1D && cp.PointLocation != null)
                         {
                             var passesThrough = true;
                             // The member passes through the point only if neither its first start
@@ -268,6 +268,7 @@ namespace StructuralModelTools.Creator
                 cs = Convert(creator, memberOpen, Message15634, memberOpen.ReferenceElement, openModel, refMap, messages) as ICrossSection;
 
             // create elements
+            if (memberOpen?.ElementsRefs != null)
             foreach (var re in memberOpen?.ElementsRefs?.ToList())
             {
                 // Element references that do not convert to an element are skipped, so the element

@@ -174,9 +174,9 @@ namespace StructuralModelTools.Creator
 								}
 								else
 								{
-									// The parameter is multiplied by the segment length even
-									// though it is not normalized, unlike the local branch above.
-									param = fullLength - lengthInCurve - param * lengthOfSeg;
+									// Measured from the far end of the polyline. Like the local
+									// branch above, the absolute distance is not scaled.
+									param = fullLength - lengthInCurve - param;
 								}
 							}
 						}

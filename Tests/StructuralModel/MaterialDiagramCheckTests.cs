@@ -47,15 +47,16 @@ namespace Tests.StructuralModel
 
         private static MessageNumber[] Ids(IEnumerable<OpenMessage> messages) => messages.Select(m => m.Id).ToArray();
 
-        // a curve from the origin with rising strain and stress within [-1, 1] passes quietly; one
-        // that misses the origin is not linear; a missing curve or a single point is not defined;
+        // a curve from the origin with rising strain and stress within [-1e9, 1e9] (Pa) passes quietly;
+        // one that misses the origin is not linear; a missing curve or a single point is not defined;
         // strain steps below 1e-8 warn on strain (5e-9), a zero step also on the slope; strain
-        // beyond 1e9 warns on "X", stress beyond 1 on "Y"; over 100 points warns on the scale;
+        // beyond 1e9 warns on "X", stress beyond 1e9 on "Y"; over 100 points warns on the scale;
         // with an outer message each warning is nested in a copy of it
         [Fact]
         public void DiagramRules()
         {
             Assert.Empty(Diagram(P(0, 0, 0.002, 0.5, 0.01, 0.6)));
+            Assert.Empty(Diagram(P(0, 0, 0.002, 4.2e8, 0.02, 4.5e8)));
 
             var offset = Diagram(P(0.001, 0.1, 0.002, 0.5));
             Assert.Equal(new[] { MessageNumber.GR_WrnMaterialCurveNotLinear }, Ids(offset));
@@ -71,7 +72,7 @@ namespace Tests.StructuralModel
             var x = Diagram(P(0, 0, 2e9, 0.5));
             Assert.Equal(new[] { MessageNumber.GR_WrnMaterialCurveValue }, Ids(x));
             Assert.Equal("X", x[0].Value);
-            var y = Diagram(P(0, 0, 0.01, 1.5));
+            var y = Diagram(P(0, 0, 0.01, 1.5e9));
             Assert.Equal(new[] { MessageNumber.GR_WrnMaterialCurveValue }, Ids(y));
             Assert.Equal("Y", y[0].Value);
 

@@ -124,8 +124,8 @@ namespace StructuralModelTools.Creator
 
 					box = diagram.BoundingBox;
 					// In a WPF Rect, Top is the smallest Y and Bottom the largest, so this
-					// requires stress within [-1, 1].
-					if (box.Bottom.IsGreater(1d, 1e-10) || box.Top.IsLesser(-1d, 1e-10))
+					// requires stress within ±1e9.
+					if (box.Bottom.IsGreater(1e9, 1e-10) || box.Top.IsLesser(-1e9, 1e-10))
 					{
 						var msg = ObjectMsg.CreateObjectMsg(MessageNumber.GR_WrnMaterialCurveValue, openObj, propertyName, "Y");
 						if (outerMessage != null)

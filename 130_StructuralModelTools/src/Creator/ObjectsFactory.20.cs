@@ -43,7 +43,7 @@ namespace StructuralModelTools.Creator
             }
 
 			CheckValueLimit(temperatureLoadOnLine.TopTemp, 1.0, 100000.0, 0.1, temperatureLoadOnLine2, messages, ModelLimits.TEMPERATURE_PROPERTYNAME, MessageNumber.TEMPERATURE_RANGE_MINMAX, MessageList.TEMPERATURE_RANGE_MINMAX);
-			CheckValueLimit(temperatureLoadOnLine.BottomTemp, 0.0, 1E-07, 1E-09, temperatureLoadOnLine2, messages, ModelLimits.THICKNESS_PROPERTYNAME, MessageNumber.TEMPERATURE_RANGE_MINMAX, MessageList.THICKNESS_OUT_OF_RANGE);
+			CheckValueLimit(temperatureLoadOnLine.BottomTemp, 1.0, 100000.0, 0.1, temperatureLoadOnLine2, messages, ModelLimits.TEMPERATURE_PROPERTYNAME, MessageNumber.TEMPERATURE_RANGE_MINMAX, MessageList.TEMPERATURE_RANGE_MINMAX);
 			CheckValueLimit(temperatureLoadOnLine.TopInte, 0.0, 1.0, 1E-08, temperatureLoadOnLine2, messages, ModelLimits.PROPORTIONAL_DIMENSION_PROPERTYNAME, MessageNumber.PROPORTIONAL_DIMENSION_OUT_OF_RANGE, MessageList.PROPORTIONAL_DIMENSION_OUT_OF_RANGE);
 			CheckValueLimit(temperatureLoadOnLine.BottomInte, 0.0, 1.0, 1E-08, temperatureLoadOnLine2, messages, ModelLimits.PROPORTIONAL_DIMENSION_PROPERTYNAME, MessageNumber.PROPORTIONAL_DIMENSION_OUT_OF_RANGE, MessageList.PROPORTIONAL_DIMENSION_OUT_OF_RANGE);
 			IPolygon2D areaHeight = temperatureLoadOnLine.AreaHeight;

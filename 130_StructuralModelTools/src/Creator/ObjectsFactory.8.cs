@@ -85,7 +85,7 @@ namespace StructuralModelTools.Creator
 			double thickness = openObj1.GetDoubleCss("D");
 			var length = openObj1.GetDoubleCss("THICKNESS");
 
-			ICrossSection css = myCssFactory.CreateCHS(thickness, length, material, openObj1.Guid);
+			ICrossSection css = myCssFactory.CreateCHS(thickness / 2, length, material, openObj1.Guid);
 			return css;
 		}
 
@@ -177,8 +177,7 @@ namespace StructuralModelTools.Creator
 			}
 
 			// Both options were checked above, so the IfNone(0) fallbacks are never used here.
-			// This call passes the outer radius first, while ConvertCHSg passes its values in its
-			// own order to the same factory method.
+			// This call passes the outer radius first, as ConvertCHSg does with half its "D".
 			ICrossSection css1 = myCssFactory.CreateCHS(outerRadius.IfNone(0), wallThickness.IfNone(0), material, css.Guid);
 			return css1;
 		}

@@ -82,11 +82,11 @@ namespace GALVENO.StructModel.Libraries.CrossSection
 		}
 
 		/// <summary>
-		/// A circular hollow section of the given outer diameter and wall thickness.
+		/// A circular hollow section of the given outer radius and wall thickness.
 		/// </summary>
-		public ICrossSection CreateCHS(double diameter, double thickness, IMaterial material, Guid guid)
+		public ICrossSection CreateCHS(double radius, double thickness, IMaterial material, Guid guid)
 		{
-			CrossSection css = Create(0, CrossSectionType.CHS, material, new CssSteelCircularHollow { Radius = diameter / 2, Thickness = thickness });
+			CrossSection css = Create(0, CrossSectionType.CHS, material, new CssSteelCircularHollow { Radius = radius, Thickness = thickness });
 			css.Guid = guid;
 			return css;
 		}

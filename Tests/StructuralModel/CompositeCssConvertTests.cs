@@ -61,9 +61,10 @@ namespace Tests.StructuralModel
             ((OpenCss.ParameterReferenceElement)css.Parameters.Single(p => p.Name == name)).Value.Element;
 
         // trapezoid rib (height 0.3, top 0.2, bottom 0.1) under a slab 1.5 wide, 0.12 high:
-        // h_t1 is the rib height, b_t1 its top and b_t2 its bottom width, h_c the slab height.
-        // T rib (height 0.4, web 0.02, flange 0.2 wide, offset 0.05) under a slab 1.2 wide, 0.15
-        // high: the rib sizes under their names, the slab as bc (width) and h_c (height)
+        // h_t1 is the rib height, b_t1 its top and b_t2 its bottom width, b_c the slab width and
+        // h_c its height. T rib (height 0.4, web 0.02, flange 0.2 wide and 0.03 thick, offset
+        // 0.05) under a slab 1.2 wide, 0.15 high: the rib sizes under their names, the slab as bc
+        // (width) and h_c (height)
         [Fact]
         public void CompositeRibsUnderSlab()
         {
@@ -75,6 +76,7 @@ namespace Tests.StructuralModel
             Assert.Equal(0.3, Value(css, "h_t1"));
             Assert.Equal(0.2, Value(css, "b_t1"));
             Assert.Equal(0.1, Value(css, "b_t2"));
+            Assert.Equal(1.5, Value(css, "b_c"));
             Assert.Equal(0.12, Value(css, "h_c"));
             Assert.Same(OpenConcrete, Ref(css, "material_c"));
 
@@ -86,6 +88,7 @@ namespace Tests.StructuralModel
             Assert.Equal(0.4, Value(css, "h_t"));
             Assert.Equal(0.02, Value(css, "tw_t"));
             Assert.Equal(0.2, Value(css, "b_t"));
+            Assert.Equal(0.03, Value(css, "tf_t"));
             Assert.Equal(0.05, Value(css, "a_hance"));
             Assert.Equal(1.2, Value(css, "bc"));
             Assert.Equal(0.15, Value(css, "h_c"));

@@ -61,7 +61,7 @@ namespace StructuralModelTools.Creator
 			tbParameters.Add(h_c);
 			var b_c = new SyneLin.OpenModel.CrossSection.ParameterDouble();
 			b_c.Name = "b_c";
-			b_c.Value = 0d;
+			b_c.Value = slabComponent.A;
 			tbParameters.Add(b_c);
 			var a = new SyneLin.OpenModel.CrossSection.ParameterDouble();
 			a.Name = "a";
@@ -108,7 +108,7 @@ namespace StructuralModelTools.Creator
 			b_t.Value = tComponent.BF;
 			tbParameters.Add(b_t);
 			var tf_t = new SyneLin.OpenModel.CrossSection.ParameterDouble();
-			tf_t.Name = "b_t2";
+			tf_t.Name = "tf_t";
 			tf_t.Value = tComponent.TF;
 			tbParameters.Add(tf_t);
 			var a_hance = new SyneLin.OpenModel.CrossSection.ParameterDouble();

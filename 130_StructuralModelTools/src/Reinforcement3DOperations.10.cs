@@ -353,7 +353,10 @@ namespace StructuralModelTools
 
             List<IRebarPoint3D> rebarParentElementPointsMerged = null;
             List<double> rebarParentElementPointsMergedDistancesAlongPath = null;
-            rebarParentElement.CreateApproximatedCurveStiked(stepAngleDeg, out rebarParentElementPointsMerged, out rebarParentElementPointsMergedDistancesAlongPath);
+            if (rebarParentElement != null)
+            {
+                rebarParentElement.CreateApproximatedCurveStiked(stepAngleDeg, out rebarParentElementPointsMerged, out rebarParentElementPointsMergedDistancesAlongPath);
+            }
 
             List<IRebarPoint3D> rebarShapePointsMergedLocal = null;
             List<IRebarPoint3D> rebarParentElementPointsMergedLocal = null;

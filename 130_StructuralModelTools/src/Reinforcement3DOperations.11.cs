@@ -170,14 +170,13 @@ namespace StructuralModelTools
 						if (addLast || (j != rebarParentElementGeometryPointsMergedDistancesAlongPath.Count - 1 || !insidePartPattern))
 						{
 							// Crossing between points j-1 and j: insert an interpolated point at
-							// the zone boundary, the start when leaving and the end when entering,
-							// as the code picks it.
+							// the zone boundary, the end when leaving and the start when entering.
 							if (insidePartPatternPrev != insidePartPattern)
 							{
-								double positionToCheck = partPattern.PositionEnd;
+								double positionToCheck = partPattern.PositionStart;
 								if (insidePartPatternPrev)
 								{
-									positionToCheck = partPattern.PositionStart;
+									positionToCheck = partPattern.PositionEnd;
 								}
 								// A boundary point is not inserted when it coincides within 1e-9
 								// with point j-1 or point j, so no duplicate point is produced;
@@ -273,6 +272,11 @@ namespace StructuralModelTools
 			for (int i = 0; i < existingPartsPattern.Count; i++)
 			{
 				IRebarPatternBase part = existingPartsPattern[i];
+				if (part == null)
+				{
+					existingPartsPatternDistancesAlongPath.Add(null);
+					continue;
+				}
 				RebarPatternBase newPart = new RebarPatternBase();
 				newPart.CutOnStart = false;
 				if (part.IsRelative())

@@ -112,11 +112,11 @@ namespace StructuralModelTools
                         IMatrix44 matrixTransform = lcsAtPath1.GetLCSysAtPath();
 
                         var spacingFlatten = spacing;
-                        // The spacing is scaled by the parent's edge offset before the overlap
-                        // test, so the test works in the units of the total parts list built with
-                        // that same edge offset; with no parent the offset is 0 and every
-                        // spacingReal is 0.
-                        var spacingReal = spacingFlatten * edgeOffset;
+                        // The parent's edge offset is added to the spacing before the overlap
+                        // test, so the test works on the same positions as the total parts list
+                        // built with that same edge offset; with no parent the offset is 0 and
+                        // spacingReal equals the spacing.
+                        var spacingReal = spacingFlatten + edgeOffset;
                         // Despite the name, a true result means the stirrup is kept and placed;
                         // false means this position is skipped and null is returned.
                         var isInSpace = ConvertResultToPattern.RemoveStirrupInSpaceExtrude(existingPartsTotalPattern, spacingReal);
@@ -210,7 +210,7 @@ namespace StructuralModelTools
                         IMatrix44 matrixTransform = lcsAtPath1.GetLCSysAtPath();
 
                         var spacingFlatten = spacing;
-                        var spacingReal = spacingFlatten * edgeOffset;
+                        var spacingReal = spacingFlatten + edgeOffset;
                         var isInSpace = ConvertResultToPattern.RemoveStirrupInSpaceExtrude(existingPartsTotalPattern, spacingReal);
                         if (isInSpace)
                         {
@@ -309,7 +309,7 @@ namespace StructuralModelTools
                         double spacing = spacingMatriciesRepeat[i];
 
                         var spacingFlatten = spacing;
-                        var spacingReal = spacingFlatten * edgeOffset;
+                        var spacingReal = spacingFlatten + edgeOffset;
                         var isInSpace = ConvertResultToPattern.RemoveStirrupInSpaceExtrude(existingPartsTotalPattern, spacingReal);
                         if (isInSpace)
                         {

@@ -233,6 +233,7 @@ namespace StructuralModelTools
 													// Positions past the member end are clamped to the
 													// length, so relative values never exceed 1.
 													segmentStartPosition1 = (Math.Min(startMemberPosition1, designMemberLength) / designMemberLength);
+													isTest1 = relativePositionsSucceed1;
 												}
 												else
 												{
@@ -240,6 +241,7 @@ namespace StructuralModelTools
 													bool relativePositionsSucceed1 = RelativePositions(members, pStartRebarM1, out startMemberPosition1);
 													isTest1 = true;															
 													segmentStartPosition1 = (Math.Min(startMemberPosition1, designMemberLength)) / designMemberLength;
+													isTest1 = relativePositionsSucceed1;
 												}
 												
 												bool isTest2 = false;
@@ -255,6 +257,7 @@ namespace StructuralModelTools
 													isTest2 = true;
 
 													segmentEndPosition1 = (Math.Min(endMemberPosition1, designMemberLength) / designMemberLength);
+													isTest2 = relativePositionsSucceed2;
 												}
 												else
 												{
@@ -262,6 +265,7 @@ namespace StructuralModelTools
 													bool relativePositionsSucceed2 = RelativePositions(members, pEndRebarM1, out endMemberPosition1);
 													isTest2 = true;
 													segmentEndPosition1 = (Math.Min(endMemberPosition1, designMemberLength)) / designMemberLength;
+													isTest2 = relativePositionsSucceed2;
 												}
 
 												if (isTest1 && isTest2)

@@ -26,7 +26,7 @@ namespace StructuralModelTools
         public static IList<ReinforcedSectionRegion> ConvertReinforcedGroupIntoReinforcedRegion(IReinforcedDesignMember rdm, IList<ReinforcedSectionRegionGroup> groupLst, DesignMemberWrapper dmw, Member1DType member1DType)
         {
             double unitResult = ResultFocusOnType(dmw);
-            IList<ReinforcedSectionRegion> refionList = new List<ReinforcedSectionRegion>(groupLst.Count);
+            List<ReinforcedSectionRegion> refionList = new List<ReinforcedSectionRegion>(groupLst.Count);
 
             for (int i = 0; i < groupLst.Count; i++)
             {

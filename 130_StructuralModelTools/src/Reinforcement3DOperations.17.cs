@@ -270,8 +270,8 @@ namespace StructuralModelTools
                                 startPosition = stirrupPatternApplicableAtPosition.CGetStartPosition();
                                 if (stirrupPatternApplicableAtPosition.IStirrupPatternPositionIsInRelative)
                                 {
-                                    endPosition *= dmw.ReferenceLength;
-                                    startPosition *= dmw.ReferenceLength;
+                                    endPosition *= length2;
+                                    startPosition *= length2;
                                 }
                                 endPosition += distance2;
                                 startPosition += distance2;

@@ -206,6 +206,10 @@ namespace StructuralModelTools
             // The start point lies on the local X axis by construction, so its angle is 0 and only
             // the end angle is measured.
             double endAngle = Math.Atan2(locEnd.GetY() - locCenter.GetY(), locEnd.GetX() - locCenter.GetX()); // calculate the angles for unit arc at LCS
+            if (endAngle < 0)
+            {
+                endAngle += 2 * Math.PI;
+            }
             if (endAngle - startAngle > 2 * Math.PI)
             {
                 endAngle = startAngle + 2 * Math.PI;

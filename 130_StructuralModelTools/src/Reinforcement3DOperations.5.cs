@@ -228,11 +228,10 @@ namespace StructuralModelTools
                     var interiorLCSysAtPoint = StructuralModelTools.Reinforcement3DOperations.GetLCSysRebarParentElementFirstItem(
                         rebarParentElement, rebarParentElementPointsRelativeDistancesToRebarShapePoint);
 
-                    // This branch runs whenever any point precedes the first overrun point. That
-                    // earlier point was at or below 1, so lastLCSysAtPath is already set. If the
-                    // very first point is already past the end, the origin stays at the element's
-                    // end.
-                    if (lastLocalInteriorIndex >= 0)
+                    // This branch runs only when an earlier point at or below 1 has set
+                    // lastLCSysAtPath. If the very first point is already past the end, the
+                    // origin stays at the element's end.
+                    if (lastLocalInteriorIndex >= 0 && lastLCSysAtPath != null)
                     {
                         // ...RebarPoint3D only (as 'unityVector'), IRebarPoint3D  doesn't implement IVector3D
                         RebarPoint3D lastInteriorPoint3D =

@@ -102,6 +102,22 @@ namespace Tests.StructuralModel
             AssertPoint(1, 2, 3, frames[0][2].Origin);
         }
 
+        // a bar whose first two points already lie past the end (1.25, 1.5) on the L path: with no
+        // point before them on the path, both keep the frame at the end (2,2,0)
+        [Fact]
+        public void RebarPointsAllPastTheEndStayAtTheEnd()
+        {
+            var onPath = new List<IRebarPoint3D> { new RebarPoint3D(2, 3, 0), new RebarPoint3D(2, 4, 0) };
+
+            Reinforcement3DOperations.GetLCSysRebarSingle(null, onPath, new List<double> { 1.25, 1.5 }, LPath(), 4,
+                out var frames, out var distances, out _, out _);
+
+            Assert.Single(frames);
+            Assert.Equal(new[] { 1.25, 1.5 }, distances[0]);
+            AssertPoint(2, 2, 0, frames[0][0].Origin);
+            AssertPoint(2, 2, 0, frames[0][1].Origin);
+        }
+
         // a stirrup outline moved by (0,0,5): lines and arcs keep their shape (the arc's middle
         // point moves too), the input stays where it was; other segment kinds are refused
         [Fact]

@@ -101,10 +101,10 @@ namespace StructuralModelTools
                 // very long. For example, 1e-10 times 1e4 is 1e-6.
                 if (CommonUtils.AreEqual((relativePositionAlongPolyLine3D - 1.0) * totalLength, 0.0, 1e-4))
                 {
-                    // Local position 0 is reported on the last segment even at the path end, where
-                    // the loop formula would give 1. Callers rely on this index, not on the local
+                    // Local position 1 is reported on the last segment at the path end, as the
+                    // loop formula would give. Callers rely on this index, not on the local
                     // value.
-                    relativePositionOnSegmentCurrent = 0;
+                    relativePositionOnSegmentCurrent = 1;
                     inxOfSegmentCurrent = polyLine.Count() - 1;
                     segmentCurrent = polyLine.ElementAt(inxOfSegmentCurrent);
                     return;

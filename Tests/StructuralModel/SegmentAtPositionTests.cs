@@ -6,7 +6,7 @@ namespace Tests.StructuralModel
 {
     // the segment at a relative position along a path: inside a segment the local position is
     // measured on it; at a shared vertex the next segment is reported too; the path end answers
-    // the last segment at local 0
+    // the last segment at local 1
     public class SegmentAtPositionTests
     {
         [Fact]
@@ -29,7 +29,7 @@ namespace Tests.StructuralModel
 
             path.GetSegmentAtPosition(1.0, out ISegment3D last, out local, out index, out _, out _, out _);
             Assert.Equal(1, index);
-            Assert.Equal(0, local);
+            Assert.Equal(1, local);
             Assert.Same(path.Segments[1], last);
         }
     }

@@ -487,10 +487,9 @@ namespace StructuralModelTools
 
             var prevPoint = geometry.GetInitialPoint();
             points.Add(new RebarPoint3D(prevPoint));
-            // The first distance is the initial point's distance from the origin, not zero, so
-            // every entry in the list is offset by that amount; a path starting at (3, 4, 0)
-            // begins at 5 and a following 10 mm line ends at 15.
-            summaryDistance += new RebarPoint3D(0, 0, 0).CalculateDistance(prevPoint);
+            // The first distance is zero, so every entry in the list is measured from the initial
+            // point; a path starting at (3, 4, 0) begins at 0 and a following 10 mm line ends at 10.
+            summaryDistance = 0;
             distancesAlongPath.Add(summaryDistance);
 
             // This value is never read again in the method, and the running total used from here

@@ -42,8 +42,8 @@ namespace StructuralModelTools
             }
 
             IPoint3D arcCenter = new Point3D();
-            // The full-arc flag is not read below; the call is needed here for the arc centre it
-            // writes into arcCenter.
+            // The full-arc flag gives a full circle its whole sweep below; the call also writes the
+            // arc centre into arcCenter.
             bool isFull = Transformations3D.IsFullArc3D(arc, ref arcCenter);
             Vector3D arcNormal = arc.CalculateNormalVector().Versor();
             double arcRadius = arc.Radius;
@@ -56,11 +56,15 @@ namespace StructuralModelTools
             IPoint3D ep = r0.TransformToLCS(arc.EndPoint);
             IPoint3D cp = r0.TransformToLCS(arcCenter);
             double startAngle = 0.0;
-            // Atan2 returns a value in (-PI, PI], so the end angle is signed: a negative result
-            // walks the arc the other way, and the check below against 2*PI can never trigger with
-            // this range.
+            // Atan2 returns a value in (-PI, PI], so a negative result is moved into [0, 2*PI) to
+            // keep the sweep in the arc direction, and a full arc sweeps the whole 2*PI.
             double endAngle = Math.Atan2(ep.GetY() - cp.GetY(), ep.GetX() - cp.GetX());
-            if (endAngle - startAngle > Math.PI * 2)
+            if (endAngle < 0)
+            {
+                endAngle += 2 * Math.PI;
+            }
+
+            if (isFull || endAngle - startAngle > Math.PI * 2)
             {
                 endAngle = startAngle + 2 * Math.PI;
             }
@@ -162,6 +166,11 @@ namespace StructuralModelTools
             }
 
             double endAngle = Math.Atan2(deltaY, deltaX);
+            if (endAngle < 0)
+            {
+                endAngle += 2 * Math.PI;
+            }
+
             if (endAngle - startAngle > Math.PI * 2)
             {
                 endAngle = startAngle + 2 * Math.PI;

@@ -103,9 +103,9 @@ namespace StructuralModelTools
             {
                 if (extensionStart.IsLengthRelative())
                 {
-                    // A relative length is a factor on the parent path distance at path point 0.
-                    // For example, 0.1 × 2.0 gives 0.2.
-                    extensionLength = extensionStart.GetLength() * distanceFromStart;
+                    // A relative length is a factor on the parent path length between the first
+                    // and last path points. For example, 0.1 × 2.0 gives 0.2.
+                    extensionLength = extensionStart.GetLength() * (distanceFromStartLast - distanceFromStart);
                 }
                 else
                 {

@@ -51,8 +51,8 @@ namespace StructuralModelTools
 
 		/// <summary>
 		/// Returns 0, 1 or 2. Field 13 containing "europe" or "ocele" gives 1, and a format version
-		/// of 9.4 or above gives 2 whatever field 13 holds. Note that the minor check runs for any
-		/// major of 9 or more, so 10.2 still gives 1 or 0.
+		/// of 9.4 or above gives 2 whatever field 13 holds. Any major above 9, such as 10.2, also
+		/// gives 2.
 		/// </summary>
 		private int VersionUpdate(string[] separated)
 		{
@@ -64,7 +64,7 @@ namespace StructuralModelTools
 			}
 			if (mctVersion.Major >= 9)
 			{
-				if (mctVersion.Minor >= 4)
+				if (mctVersion.Major > 9 || mctVersion.Minor >= 4)
 				{
 					result = 2;
 				}
@@ -311,8 +311,8 @@ namespace StructuralModelTools
 			double thickness = cssParams[3];
 			// Web height excludes the flange, e.g. 0.2 - 0.015 = 0.185.
 			double num3 = cssHeight - thickness;
-			string w = string.Format("{0}", thickness * 1000.0);
-			string hexa = string.Format("{0}", num2 * 1000.0);
+			string w = string.Format(CultureInfo.InvariantCulture, "{0}", thickness * 1000.0);
+			string hexa = string.Format(CultureInfo.InvariantCulture, "{0}", num2 * 1000.0);
 			if (css == null)
 			{
 				css = GetCssFactory(structuralModel).AddITeamSteel(mater, num, w, num3, hexa, addNotch: false, uid);

@@ -180,7 +180,7 @@ namespace StructuralModelTools
                         }
                         else
                         {
-                            bool isRibLocatedHorizontally = MathOp.Equality(((CI.Geometry2D.Trapezoid1)rect).Height, ((CI.Geometry2D.Trapezoid1)rect).WidthTop, 0.001);
+                            bool isRibLocatedHorizontally = MathOp.Equality(((CI.Geometry2D.Trapezoid1)rect).Height, ((CI.Geometry2D.Trapezoid1)rect).WidthBottom, 0.001);
                             if (isRibLocatedHorizontally && item.EccType == 1)
                             {
                                 double w = ((CI.Geometry2D.Trapezoid1)rect).WidthBottom;

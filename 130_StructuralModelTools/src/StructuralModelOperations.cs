@@ -68,7 +68,7 @@ namespace StructuralModelTools
                         bbox = polygon.GetBBox();
                         double width = bbox.Width;
                         bbox = polygon.GetBBox();
-                        compMemberComponent.Geometry = new Rectangle2DSlab(width, bbox.Height, true);
+                        compMemberComponent.Geometry = new Rectangle2DCompressionMember(width, bbox.Height, true);
                         slave.SetCrossSectionType(CrossSectionType.ConstantSection);
                     }
                     else if (masterGeometry is Rectangle2D)
@@ -107,7 +107,7 @@ namespace StructuralModelTools
                         // Widths are split by the sign of Y, so the outline is expected to be
                         // centred about y = 0. The upper points give the top flange and the lower
                         // points give the bottom flange.
-                        double topWidth = Math.Abs(polygon.Where(x => x.Y > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y < 0.0).MinBy(x => x.X).X);
+                        double topWidth = Math.Abs(polygon.Where(x => x.Y > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y > 0.0).MinBy(x => x.X).X);
                         double bottomWidth = Math.Abs(polygon.Where(x => x.Y < 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y < 0.0).MinBy(x => x.X).X);
                         double topThickness = Math.Abs(maxY - polygon.Where(x => x.Y < maxY).MaxBy(x => x.Y).Y);
                         double bottomThickness = Math.Abs(minY - polygon.Where(x => x.Y > minY).MinBy(x => x.Y).Y);
@@ -192,14 +192,13 @@ namespace StructuralModelTools
                     else if (masterGeometry is ShapeT)
                     {
                         double width = Math.Abs(polygon.Where(x => x.Y > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y < 0.0).MinBy(x => x.X).X);
-                        // MaxBy and MinBy select by Y, but the X of the chosen points is
+                        // MinBy selects by Y, but the X of the chosen points is
                         // subtracted. The web thickness is therefore the horizontal gap between
-                        // the highest point on the right and the lowest point on the left.
-                        double webThickness = Math.Abs(polygon.Where(x => x.X > 0.0).MaxBy(x => x.Y).X - polygon.Where(x => x.X < 0.0).MinBy(x => x.Y).X);
-                        // The highest point left of x = 0 is the top left corner. Its distance
-                        // below the outer top gives the flange thickness, as the shape is expected
-                        // to straddle x = 0.
-                        double flangeThickness = Math.Abs(maxY - polygon.Where(x => x.X < 0.0).MaxBy(x => x.Y).Y);
+                        // the lowest point on the right and the lowest point on the left.
+                        double webThickness = Math.Abs(polygon.Where(x => x.X > 0.0).MinBy(x => x.Y).X - polygon.Where(x => x.X < 0.0).MinBy(x => x.Y).X);
+                        // The highest point below the outer top lies on the flange underside. Its
+                        // distance below the outer top gives the flange thickness.
+                        double flangeThickness = Math.Abs(maxY - polygon.Where(x => x.Y < maxY).MaxBy(x => x.Y).Y);
                         var slaveShapeT = slave.Components.First();
                         ShapeT shapeT = new ShapeT(width, Math.Abs(maxY - minY), flangeThickness, webThickness);
                         slaveShapeT.Geometry = shapeT;
@@ -209,7 +208,7 @@ namespace StructuralModelTools
                     {
                         double width = Math.Abs(polygon.Where(x => x.Y > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y < 0.0).MinBy(x => x.X).X);
                         double webThickness = Math.Abs(polygon.Where(x => x.Y < 0.0 && x.X > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.Y < 0.0 && x.X < 0.0).MinBy(x => x.X).X);
-                        double flangeThickness = Math.Abs(maxY - polygon.Where(x => x.X < 0.0).MaxBy(x => x.Y).Y);
+                        double flangeThickness = Math.Abs(maxY - polygon.Where(x => x.Y < maxY).MaxBy(x => x.Y).Y);
                         // The haunch stays at 0.001 unless exactly two points lie between the
                         // flange underside and the bottom edge. In that case the first of them in
                         // outline order sets the haunch depth.
@@ -432,10 +431,10 @@ namespace StructuralModelTools
                     else if (masterGeometry is ShapeU)
                     {
                         double width = Math.Abs(polygon.Where(x => x.X > 0.0).MaxBy(x => x.X).X - polygon.Where(x => x.X < 0.0).MinBy(x => x.X).X);
-                        // The points above zero include the inner faces of both side walls. The
-                        // distance from each outer extreme to the nearest inner face gives that
-                        // wall's thickness.
-                        List<Point> list = polygon.Where(x => x.Y > 0.0).ToList();
+                        // The points above zero, other than the outer faces, include the inner
+                        // faces of both side walls. The distance from each outer extreme to the
+                        // nearest inner face gives that wall's thickness.
+                        List<Point> list = polygon.Where(x => x.Y > 0.0 && !x.X.IsAlmostEqual(minX) && !x.X.IsAlmostEqual(maxX)).ToList();
                         double leftThickness = Math.Abs(minX - list.MinBy(x => x.X).X);
                         double rightThickness = Math.Abs(maxX - list.MaxBy(x => x.X).X);
                         double bottomThickness = Math.Abs(minY - polygon.Where(x => x.X > 0.0).MinBy(x => x.Y).Y);

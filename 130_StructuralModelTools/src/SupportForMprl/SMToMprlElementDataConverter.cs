@@ -65,9 +65,8 @@ namespace StructuralModelTools.SupportForMprl
         }
 
         /// <summary>
-        /// Same layout as the other converters with country code 12; the fabrication-yield and
-        /// hole-filling descriptions come from Resource, so their stored text follows the resource
-        /// strings.
+        /// Same layout as the other converters with country code 12; the hole-filling description
+        /// comes from Resource, so its stored text follows the resource string.
         /// </summary>
         private static MprlElementData ConvertWeldMatCHN(IWeldingMaterialCHN weldMatCHN)
         {
@@ -86,7 +85,7 @@ namespace StructuralModelTools.SupportForMprl
             // FabricationYield
             properties = mprlElementData.GetProperties();
             item = new PropertyDescriptor();
-            item.Description = Resource.WELD_MATERIAL_CHN_STEEL_NAME;
+            item.Description = "FabricationYield";
             item.Value = weldMatCHN.FabricationYield;
             item.ValueType = typeof(double).ToString();
             properties.Add(item);

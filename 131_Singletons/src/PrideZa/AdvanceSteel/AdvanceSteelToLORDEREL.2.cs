@@ -258,7 +258,7 @@ namespace PrideZa.AdvanceSteel
                     var dEnd = point.DistanceTo(pointEnd);
                     var dBegin = point.DistanceTo(pointBegin);
 
-                    var jt = GeomLib.IsEqual(dEnd, dBegin, 0.0000000001)
+                    var jt = dBegin < dEnd
                         ? Beam.eEnd.kStart
                         : Beam.eEnd.kEnd;
 

@@ -116,10 +116,10 @@ namespace PrideZa.AdvanceSteel
                         // This branch counts as handled even when it adds no cut, so no gusset
                         // plate is made for the notch.
                         isPlateCut = true;
-                        // If the cutting object is not a user auto construction object, the whole
-                        // method returns and the remaining features are not processed.
+                        // If the cutting object is not a user auto construction object, this
+                        // notch is skipped and the remaining features are still processed.
                         if (!(multiNotch.GetCuttingObject() is UserAutoConstructionObject objUAC))
-                            return;
+                            continue;
 
                         foreach (var objId in objUAC.ConstructionObjects)
                         {

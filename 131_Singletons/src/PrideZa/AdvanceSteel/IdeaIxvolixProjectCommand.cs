@@ -55,7 +55,8 @@ namespace PrideZa.AdvanceSteel
         state.Application = state.Client.CreateBimApplication(new SilentProgressMessaging());
         // The export runs on a background task, so "Command finished" is logged before model.xml
         // is written. Exceptions thrown inside the task are not caught by the catch block below.
-        Task.Factory.StartNew(state.ProcessRequestedItems, CancellationToken.None);
+        Task.Factory.StartNew(state.ProcessRequestedItems, CancellationToken.None)
+          .ContinueWith(t => logger.LogError("Export failed.", t.Exception), TaskContinuationOptions.OnlyOnFaulted);
       }
       catch (Exception e)
       {

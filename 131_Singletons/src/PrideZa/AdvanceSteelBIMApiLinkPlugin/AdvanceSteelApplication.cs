@@ -85,9 +85,8 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
                         .ForEach(id => GetEntity(id, tr)?.Unhighlight());
 
                     UserInteraction.GetHighlightedObjects(ref highlightedIds);
-                    // Throws if no highlighted ids were returned; the catch then shows the
-                    // blocking alert.
-                    foreach (ObjectId id in highlightedIds)
+                    // No ids are returned when nothing is highlighted; that case is skipped.
+                    foreach (ObjectId id in highlightedIds ?? Array.Empty<ObjectId>())
                     {
                         GetEntity(id, tr)?.Unhighlight();
                     }

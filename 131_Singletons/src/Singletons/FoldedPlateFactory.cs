@@ -255,9 +255,9 @@ namespace Singletons
 
             double edgeX = InstanceHolder0294.Call(ref edg_m);
             double edgeY = SingletonHolder57.Call(ref edg_m);
-            // The X and Y components are swapped here, which gives a vector lying across the edge
-            // in the plane. The band is offset by the radius on each side of the edge.
-            InstanceHolder1243.Call(ref edg_m, edgeY);
+            // The X and Y components are swapped and one is negated here, which gives a vector lying
+            // across the edge in the plane. The band is offset by the radius on each side of the edge.
+            InstanceHolder1243.Call(ref edg_m, -edgeY);
             SharedHolder34.Call(ref edg_m, edgeX);
 
             Point3D pointBaseVertex = PointOffsetHolder.Call(pts, InstanceHolder0734.Call(edg_m, radius));

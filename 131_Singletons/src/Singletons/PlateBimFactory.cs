@@ -55,6 +55,8 @@ namespace Singletons
             _client.Dispatcher.Invoke(() =>
             {
                 DocumentManager.LockCurrentDocument();
+                try
+                {
                 using (Transaction transaction = TransactionManager.StartTransaction())
                 {
                     // The plate is built inside a transaction that is never committed, so it is
@@ -65,7 +67,11 @@ namespace Singletons
                     // when extraction fails.
                     output.SetName(asPlate.Role);
                 }
-                DocumentManager.UnlockCurrentDocument();
+                }
+                finally
+                {
+                    DocumentManager.UnlockCurrentDocument();
+                }
             });
         }
 

@@ -213,9 +213,11 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
         // selects the elements via objectId
         protected override void ActivateMethod(List<BIMItemId> items)
         {
-            // This lock and unlock are not paired through try/finally, so an exception thrown
-            // while selecting leaves the document locked.
+            // The unlock is in a finally block, so an exception thrown while selecting does not
+            // leave the document locked.
             DocumentManager.LockCurrentDocument();
+            try
+            {
             using (Autodesk.AdvanceSteel.CADAccess.Transaction tr = TransactionManager.StartTransaction())
             {
                 using (var scope = CreateScope(CountryCode.None))
@@ -230,8 +232,11 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin
                     Select(objects);
                 }
             }
-
-            DocumentManager.UnlockCurrentDocument();
+            }
+            finally
+            {
+                DocumentManager.UnlockCurrentDocument();
+            }
         }
 
         /// <summary>

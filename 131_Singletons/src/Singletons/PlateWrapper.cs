@@ -17,6 +17,7 @@ namespace Singletons
             // Every plate starts with member placement set to Any. Change the property after
             // construction to restrict where it may be placed.
             SetProperty(IdeaPropertyKeys.MemberPlacementPropertyKey, PlacementOptions.Any);
+            No = source;
         }
 
         /// <summary>

@@ -60,12 +60,12 @@ namespace Singletons
 				}
 				// The type is read from the upper seam only; the lower seam is ignored.
 				WeldPattern.eWeldType cType = weldPoint.GetWeldType(WeldPattern.eSeamPosition.kUpperSeam);
-				// Fillet, flange and corner types map to Square, butt types to DoubleFillet, and
-				// any other type falls back to Fillet.
+				// Fillet types map to Fillet, flange and corner types to Square, butt types to
+				// DoubleFillet, and any other type falls back to Fillet.
 				switch (cType)
 				{
 					case WeldPattern.eWeldType.kWeldTypeFilletWeld:
-						c.WeldType = SyneLin.OpenModel.Connection.WeldType.Square;
+						c.WeldType = SyneLin.OpenModel.Connection.WeldType.Fillet;
 						break;
 					case WeldPattern.eWeldType.kWeldTypeButtSquare:
 					case WeldPattern.eWeldType.kWeldTypeButtVee:

@@ -25,12 +25,12 @@ namespace ConModeler.ConnectionPlugIn
 			// Empty entries are dropped, so doubled separators read as one; an empty or
 			// separator-only string leaves no entries and indexing the first throws.
 			var values = value.Split(new[] {valueSeparator}, StringSplitOptions.RemoveEmptyEntries);
-			double x = (double) converter.ConvertBack(values[0], typeof (double), "default", null);
+			double x = (double) converter.ConvertBack(values[0], typeof (double), converterParameter, culture);
 			// With only one value, y stays zero; values past the second are ignored.
 			double y = 0;
 			if (values.Length >= 2)
 			{
-				y = (double)converter.ConvertBack(values[1], typeof(double), "default", null);
+				y = (double)converter.ConvertBack(values[1], typeof(double), converterParameter, culture);
 			}
 
 			return new PointClass(x, y);

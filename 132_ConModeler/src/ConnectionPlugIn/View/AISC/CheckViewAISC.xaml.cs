@@ -209,7 +209,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
             }
             else if (e.AddedItems[0] == myBoltTimberTab)
             {
-                if (myVm.Bolts != null)
+                if (myVm.BoltsTimber != null)
                 {
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;
@@ -338,7 +338,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
             }
             else if (e.AddedItems[0] == myStiffnessAxialTab)
             {
-                if (myVm.Stiffnesess != null)
+                if (myVm.StiffnesessAxial != null)
                 {
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.StiffnessAxial;

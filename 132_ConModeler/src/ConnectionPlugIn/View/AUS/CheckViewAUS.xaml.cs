@@ -193,9 +193,8 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
             }
             else if (e.AddedItems[0] == myBoltTimberTab)
             {
-                // The guard tests Bolts, but the id below is read from BoltsTimber. BoltsTimber
-                // must therefore be non-null whenever Bolts is.
-                if (myVm.Bolts != null)
+                // The guard tests BoltsTimber, the list the id below is read from.
+                if (myVm.BoltsTimber != null)
                 {
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;

@@ -228,7 +228,7 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
             }
             if (e.AddedItems[0] == myBoltTimberTab)
             {
-                if (this.myVm.Bolts == null)
+                if (this.myVm.BoltsTimber == null)
                 {
                     return;
                 }

@@ -216,9 +216,8 @@ namespace ConModeler.ConnectionPlugIn.View.HK
             }
             else if ((RadTabItem)a.AddedItems[0] == myBoltTimberTab)
             {
-                // The guard checks Bolts, but the next lines read BoltsTimber.ActualId. With
-                // BoltsTimber null and Bolts not null, this branch throws.
-                if (myVm.Bolts != null)
+                // The guard checks BoltsTimber, whose ActualId the next lines read.
+                if (myVm.BoltsTimber != null)
                 {
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;

@@ -210,7 +210,7 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
             }
             else if ((RadTabItem)e.AddedItems[0] == this.myBoltTimberTab)
             {
-                if (this.myVm.Bolts != null)
+                if (this.myVm.BoltsTimber != null)
                 {
                     this.myVm.ActualItemTable = 0;
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;

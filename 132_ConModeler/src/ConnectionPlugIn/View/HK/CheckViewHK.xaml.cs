@@ -226,14 +226,13 @@ namespace ConModeler.ConnectionPlugIn.View.HK
             }
             else if ((RadTabItem)a.AddedItems[0] == myBoltsTab_anchors)
             {
-                // The branch runs when either anchor list exists, yet only BoltsAnchor is read
-                // below. With BoltsAnchor null and only the compression list set, this branch
-                // throws.
+                // The branch runs when either anchor list exists; only BoltsAnchor gives the id,
+                // so with only the compression list set the id stays 0.
                 if (myVm.BoltsAnchor != null || myVm.BoltsAnchorCompression != null)
                 {
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
-                    myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
+                    myVm.ActualItemTable = myVm.BoltsAnchor != null ? myVm.BoltsAnchor.ActualId : 0;
 
                 }
             }

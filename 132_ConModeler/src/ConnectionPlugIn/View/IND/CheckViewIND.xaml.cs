@@ -215,17 +215,17 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 			else if ((Telerik.Windows.Controls.RadTabItem)e.AddedItems[0] == this.myBoltsTab_anchors)
 			{
 				// This branch is entered when either anchor collection is non-null. The ActualId
-				// is still read from BoltsAnchor.
+				// is read from BoltsAnchor when it is present.
 				if (this.myVm.BoltsAnchor != null || this.myVm.BoltsAnchorCompression != null)
 				{
 					this.myVm.ActualItemTable = 0;
 					this.myVm.SelectedTable = CheckSetupData.TypeTable.Anchor;
-					this.myVm.ActualItemTable = myVm.BoltsAnchor.ActualId;
+					this.myVm.ActualItemTable = myVm.BoltsAnchor != null ? myVm.BoltsAnchor.ActualId : 0;
 				}
 			}
 			else if ((Telerik.Windows.Controls.RadTabItem)e.AddedItems[0] == this.myBoltTimberTab)
 			{
-				if (this.myVm.Bolts != null)
+				if (this.myVm.BoltsTimber != null)
 				{
 					this.myVm.ActualItemTable = 0;
 					this.myVm.SelectedTable = CheckSetupData.TypeTable.BoltTimber;

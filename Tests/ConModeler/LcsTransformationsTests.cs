@@ -3,9 +3,9 @@ using ConModeler.ConnectionPlugIn;
 using Xunit;
 using OmPoint = SyneLin.OpenModel.Geometry3D.Point3D;
 
-namespace Tests.GapReview
+namespace Tests.ConModeler
 {
-	public class R1_LcsTransformationsTests
+	public class LcsTransformationsTests
 	{
 		// a plate turned 30 degrees about global Y only: its local Z is (sin 30, 0, cos 30); the plate
 		// rotations clear a component of the axis they read to project it, which must leave the

@@ -9,9 +9,9 @@ using SyneLin.Service.Steel.Calculations.EN1993_1_1;
 using SyneLin.WsLibCssService.Gcss.Service;
 using Xunit;
 
-namespace Tests.GapReview
+namespace Tests.CrossSections
 {
-	public class R1_SteelShapeOutlineTests
+	public class SteelShapeOutlineTests
 	{
 		// the factory's per-shape builders are private (its dispatcher is not built yet)
 		private static List<StressPointDataItem> Fibres(object shape)

@@ -6,9 +6,9 @@ using PrideZa.TeklaStructuresPlugin.BimApi;
 using PrideZa.TeklaStructuresPlugin.Importers;
 using Xunit;
 
-namespace Tests.GapReview
+namespace Tests.Links
 {
-    public class R8_ConnectionPointTokenTests
+    public class ConnectionPointTokenTests
     {
         // routes as the plug-in's dispatcher does: connected members to ConnectedMemberImporter,
         // members made once per key

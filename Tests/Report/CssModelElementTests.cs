@@ -16,9 +16,9 @@ using Tests.ConnectionChecks;
 using ConnectedBeam = Tests.ConnectionChecks.ConnectedBeam;
 using Xunit;
 
-namespace Tests.GapReview
+namespace Tests.Report
 {
-	public class R5_CssModelElementTests
+	public class CssModelElementTests
 	{
 		private sealed class Mat : ElementBase, IMaterial
 		{

@@ -3,9 +3,9 @@ using PrideZa.Connections.Report.Providers;
 using PrideZa.Connections.Report.Sections;
 using Xunit;
 
-namespace Tests.GapReview
+namespace Tests.Report
 {
-    public class R3_ItemChapterTitleTests
+    public class ItemChapterTitleTests
     {
         private sealed class Texts : IConnectionChecksResourceProvider
         {

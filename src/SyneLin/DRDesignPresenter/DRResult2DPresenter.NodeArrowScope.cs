@@ -2,7 +2,7 @@ using SyneLin.DRDesign;
 
 namespace SyneLin.DRDesignPresenter
 {
-	// The field of NodeArrowScope (DRResult2DPresenter.12) that its search reads; no part file declares it.
+	// The field of NodeArrowScope (DRResult2DPresenter.FiltersAndClosures) that its search reads; no part file declares it.
 	public static partial class DRResult2DPresenter
 	{
 		private sealed partial class NodeArrowScope

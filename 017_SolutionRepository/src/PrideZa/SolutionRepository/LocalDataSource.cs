@@ -58,10 +58,10 @@ namespace PrideZa.SolutionRepository
 					}
 
 					ideaLogger.LogDebug("Loading design items from '" + designItemsFileName + "'...");
-					using (FileStream stream2 = new FileStream(designItemsFileName, FileMode.Open, FileAccess.Read))
+					using (FileStream itemsStream = new FileStream(designItemsFileName, FileMode.Open, FileAccess.Read))
 					{
 						// The custom converters apply only to design items, not to design sets.
-						designItems = ReadFromStream<List<ConDesignItem>>(stream2, converters);
+						designItems = ReadFromStream<List<ConDesignItem>>(itemsStream, converters);
 					}
 				}
 				else
@@ -122,16 +122,16 @@ namespace PrideZa.SolutionRepository
 		/// </summary>
 		public Task<byte[]> GetPictureFromPredefinedSetAsync(Guid pictureId)
 		{
-			string text = Path.Combine(ideaDSFolderPath, $"{pictureId}.png");
-			if (File.Exists(text))
+			string picturePath = Path.Combine(ideaDSFolderPath, $"{pictureId}.png");
+			if (File.Exists(picturePath))
 			{
-				ideaLogger.LogDebug($"Loading of picture with id '{pictureId}' from file '{text}'...");
-				byte[] array = File.ReadAllBytes(text);
-				ideaLogger.LogTrace($"Loaded {array.Length} bytes from file '{text}'.");
-				return Task.FromResult(array);
+				ideaLogger.LogDebug($"Loading of picture with id '{pictureId}' from file '{picturePath}'...");
+				byte[] pictureBytes = File.ReadAllBytes(picturePath);
+				ideaLogger.LogTrace($"Loaded {pictureBytes.Length} bytes from file '{picturePath}'.");
+				return Task.FromResult(pictureBytes);
 			}
 
-			throw new FileNotFoundException("File '" + text + "' was not found.");
+			throw new FileNotFoundException("File '" + picturePath + "' was not found.");
 		}
 
 		public async Task<IDictionary<Guid, byte[]>> GetPicturesFromPredefinedSetAsync(IEnumerable<Guid> pictureIds, CancellationToken cancellationToken)
@@ -154,10 +154,10 @@ namespace PrideZa.SolutionRepository
 			{
 				try
 				{
-					byte[] array = await GetPictureFromPredefinedSetAsync(id).ConfigureAwait(false);
-					if (array != null && array.Length != 0)
+					byte[] pictureBytes = await GetPictureFromPredefinedSetAsync(id).ConfigureAwait(false);
+					if (pictureBytes != null && pictureBytes.Length != 0)
 					{
-						results[id] = array;
+						results[id] = pictureBytes;
 					}
 					else
 					{

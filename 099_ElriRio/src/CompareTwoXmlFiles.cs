@@ -27,11 +27,11 @@ namespace ElriRio
                 // Loop through test elements
                 int i = 0;
                 foreach (var item in tstElements) {
-					XElement val = null;
+					XElement chkElement = null;
 					try {
 						// Running past the end of the check array means the check file has fewer
 						// elements.
-						val = chkElements[i];
+						chkElement = chkElements[i];
 					} catch (IndexOutOfRangeException) {
 						List<string> lines = new List<string> ();
 						lines.Add (String.Empty);
@@ -45,14 +45,14 @@ namespace ElriRio
                     // Only leaf elements are compared; a parent's Value would concatenate all its
                     // children's text.
                     if (item.Elements ().Count () == 0) {
-						string value = item.Value;
-						string value2 = val.Value;
-						if (CompareValue (value, value2) == false) {
+						string tstValue = item.Value;
+						string chkValue = chkElement.Value;
+						if (CompareValue (tstValue, chkValue) == false) {
 							List<string> lines = new List<string> ();
 							lines.Add (String.Empty);
 							lines.Add (String.Format ("Files {0,-20} {1,-20} test not OK", TSTFile, CHKFile));
 							lines.Add (String.Format ("{0,-10} {1,0}", "Correct", item.ToString ()));
-							lines.Add (String.Format ("{0,-10} {1,0}", "Incorrect", val.ToString ()));
+							lines.Add (String.Format ("{0,-10} {1,0}", "Incorrect", chkElement.ToString ()));
 							lines.Add (String.Empty);
 							WriteToLog (lines);
 							Result = CompareResult.DIFF;

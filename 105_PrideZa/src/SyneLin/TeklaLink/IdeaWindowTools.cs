@@ -77,7 +77,7 @@ namespace SyneLin.TeklaLink
 			// already exists.
 			if (!System.IO.Directory.Exists(dir))
             {
-				System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(dir);
+				System.IO.Directory.CreateDirectory(dir);
 			}
 			return dir;
 		}

@@ -25,22 +25,22 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     /// <summary>
     /// The ideaLogger.
     /// </summary>
-    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.GetLogger("ConnectionPointImporter", new LoggerCreationOptions());
+    private static readonly IIdeaLogger ideaLogger = LogManager.GetLogger("ConnectionPointImporter", new LoggerCreationOptions());
 
     private IIdeaObject GetIdeaObject(PersistenceToken persistenceToken)
     {
       Type type = this.GetType(persistenceToken);
-      return type == (Type) null ? (IIdeaObject) null : this.context.GetIdeaObject(type, persistenceToken.Value);
+      return type == null ? null : this.context.GetIdeaObject(type, persistenceToken.Value);
     }
 
     private Type GetType(PersistenceToken persistenceToken)
     {
       if (string.IsNullOrEmpty(persistenceToken.ClrTypeName) || persistenceToken.Value == null)
-        return (Type) null;
+        return null;
       // Lookup is limited to the IIdeaObject assembly; unknown names return null and the token is
       // skipped.
       Type type = typeof (IIdeaObject).Assembly.GetType(persistenceToken.ClrTypeName, false);
-      return (Type) null == type ? (Type) null : type;
+      return null == type ? null : type;
     }
 
     /// <summary>
@@ -52,61 +52,61 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     {
       // JSON arrays become a token list so deserialized and live input share one path.
       if (no is JArray jarray)
-        no = (object) ((JToken) jarray).ToObject<List<PersistenceToken>>();
+        no = jarray.ToObject<List<PersistenceToken>>();
       if (no is IEnumerable<IIdeaPersistenceToken> ideaPersistenceTokens)
       {
         ConnectionPoint ideaObject = new ConnectionPoint();
         foreach (IIdeaPersistenceToken token in ideaPersistenceTokens)
         {
-          PersistenceToken obj = token as PersistenceToken;
+          PersistenceToken persistenceToken = token as PersistenceToken;
           // Tokens of other IIdeaPersistenceToken implementations are skipped silently.
-          if (obj != null)
+          if (persistenceToken != null)
           {
             // Unlike the member importer there is no try block, so an exception from resolution or
             // the context propagates to the caller.
-            Type type = this.GetType(obj);
+            Type type = this.GetType(persistenceToken);
             if (type == typeof (IIdeaNode))
-              ideaObject.Node = this.GetIdeaObject(obj) as IIdeaNode;
+              ideaObject.Node = this.GetIdeaObject(persistenceToken) as IIdeaNode;
             else if (type == typeof (IIdeaConnectedMember))
-              ConnectionPoint.AddIfNotExists<IIdeaConnectedMember>(ideaObject.ConnectedMembers as IList<IIdeaConnectedMember>, this.GetIdeaObject(obj) as IIdeaConnectedMember);
+              ConnectionPoint.AddIfNotExists<IIdeaConnectedMember>(ideaObject.ConnectedMembers as IList<IIdeaConnectedMember>, this.GetIdeaObject(persistenceToken) as IIdeaConnectedMember);
             else if (type == typeof (IIdeaPlate))
             {
-              IIdeaPlate ideaObject2 = this.GetIdeaObject(obj) as IIdeaPlate;
-              if (ideaObject2 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaPlate>(ideaObject.Plates as IList<IIdeaPlate>, ideaObject2);
+              IIdeaPlate plate = this.GetIdeaObject(persistenceToken) as IIdeaPlate;
+              if (plate != null)
+                ConnectionPoint.AddIfNotExists<IIdeaPlate>(ideaObject.Plates as IList<IIdeaPlate>, plate);
             }
             else if (type == typeof (IIdeaWeld))
             {
-              IIdeaWeld ideaObject3 = this.GetIdeaObject(obj) as IIdeaWeld;
-              if (ideaObject3 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaWeld>(ideaObject.Welds as IList<IIdeaWeld>, ideaObject3);
+              IIdeaWeld weld = this.GetIdeaObject(persistenceToken) as IIdeaWeld;
+              if (weld != null)
+                ConnectionPoint.AddIfNotExists<IIdeaWeld>(ideaObject.Welds as IList<IIdeaWeld>, weld);
             }
             else if (type == typeof (IIdeaBoltGrid))
             {
-              IIdeaBoltGrid ideaObject4 = this.GetIdeaObject(obj) as IIdeaBoltGrid;
-              if (ideaObject4 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaBoltGrid>(ideaObject.BoltGrids as IList<IIdeaBoltGrid>, ideaObject4);
+              IIdeaBoltGrid boltGrid = this.GetIdeaObject(persistenceToken) as IIdeaBoltGrid;
+              if (boltGrid != null)
+                ConnectionPoint.AddIfNotExists<IIdeaBoltGrid>(ideaObject.BoltGrids as IList<IIdeaBoltGrid>, boltGrid);
             }
             else if (type == typeof (IIdeaFoldedPlate))
             {
-              IIdeaFoldedPlate ideaObject5 = this.GetIdeaObject(obj) as IIdeaFoldedPlate;
-              if (ideaObject5 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaFoldedPlate>(ideaObject.FoldedPlates as IList<IIdeaFoldedPlate>, ideaObject5);
+              IIdeaFoldedPlate foldedPlate = this.GetIdeaObject(persistenceToken) as IIdeaFoldedPlate;
+              if (foldedPlate != null)
+                ConnectionPoint.AddIfNotExists<IIdeaFoldedPlate>(ideaObject.FoldedPlates as IList<IIdeaFoldedPlate>, foldedPlate);
             }
             else if (type == typeof (IIdeaCut))
             {
-              IIdeaCut ideaObject6 = this.GetIdeaObject(obj) as IIdeaCut;
-              if (ideaObject6 != null)
-                ConnectionPoint.AddIfNotExists<IIdeaCut>(ideaObject.Cuts as IList<IIdeaCut>, ideaObject6);
+              IIdeaCut cut = this.GetIdeaObject(persistenceToken) as IIdeaCut;
+              if (cut != null)
+                ConnectionPoint.AddIfNotExists<IIdeaCut>(ideaObject.Cuts as IList<IIdeaCut>, cut);
             }
           }
         }
         // Tokens with unmatched types are ignored, and AddIfNotExists keeps duplicates out of each
         // list.
-        return (IIdeaObject) ideaObject;
+        return ideaObject;
       }
       ConnectionPointImporter.ideaLogger.Error($"Cannot import {no} - unexpected event", (Exception) null);
-      return (IIdeaObject) null;
+      return null;
     }
   }
 }

@@ -68,9 +68,9 @@ namespace SyneLin.Services
             if (obj == null)
                 return;
 
-            IDisposable d = obj as IDisposable;
-            if (d != null)
-                d.Dispose();
+            IDisposable disposable = obj as IDisposable;
+            if (disposable != null)
+                disposable.Dispose();
         }
 
         private string baseName;

@@ -77,10 +77,10 @@ namespace PrideZa.Connections.Report.Formulas.AISC
             string materialYieldStressLimitHSSStr = ToStr(yieldStrengthLimitHSS, ConverterType.Stress) + " " + StressUnitStr;
 
             // Message text
-            string text1 = string.Format(explanationsResourceProvider.GetString("OnlyMaterialsWithYieldStrengthBelowLimitArePermitted"), materialReference, materialYieldStressLimitStr);
-            string text2 = string.Format(explanationsResourceProvider.GetString("HSSYieldStrengthShouldNotExceed"), hssReference, materialYieldStressLimitHSSStr);
-            string text4 = string.Format(explanationsResourceProvider.GetString("YieldStrengthIsReducedByFactor"), material, cfStr);
-            string text5 = string.Format(explanationsResourceProvider.GetString("HSSYieldStrengthIsReducedByFactor"), hssReference, material, cfStr);
+            string materialLimitText = string.Format(explanationsResourceProvider.GetString("OnlyMaterialsWithYieldStrengthBelowLimitArePermitted"), materialReference, materialYieldStressLimitStr);
+            string hssLimitText = string.Format(explanationsResourceProvider.GetString("HSSYieldStrengthShouldNotExceed"), hssReference, materialYieldStressLimitHSSStr);
+            string reducedByFactorText = string.Format(explanationsResourceProvider.GetString("YieldStrengthIsReducedByFactor"), material, cfStr);
+            string hssReducedByFactorText = string.Format(explanationsResourceProvider.GetString("HSSYieldStrengthIsReducedByFactor"), hssReference, material, cfStr);
 
             StringBuilder message = new StringBuilder();
 
@@ -95,15 +95,15 @@ namespace PrideZa.Connections.Report.Formulas.AISC
                 if (plateResults.MaterialFyWithoutReduction <= yieldStrengthLimitHSS)
                 {
                     message.Append(explanationsResourceProvider.GetString("Warning") + ": ");
-                    message.Append(text1);
-                    message.Append(" " + text5);
+                    message.Append(materialLimitText);
+                    message.Append(" " + hssReducedByFactorText);
                 }
                 else
                 {
                     message.Append(explanationsResourceProvider.GetString("Error") + ": ");
-                    message.Append(text1);
-                    message.Append(" " + text2);
-                    message.Append(" " + text4);
+                    message.Append(materialLimitText);
+                    message.Append(" " + hssLimitText);
+                    message.Append(" " + reducedByFactorText);
                     message.Append(" " + explanationsResourceProvider.GetString("CodesProhibitVeryHighStrengthSteelForHSS"));
                 }
             }

@@ -182,11 +182,11 @@ public class WeldFormulasEN: Connections.PresentationLogic.Formulas.FormulasGene
 	{
 		// "<=" is shown only when both the equivalent-stress ratio and the perpendicular-stress
 		// ratio are within 1. If either one exceeds 1, ">" is shown.
-		var r = ctx.MaxEquivalentStress / ctx.EquivalentStressResistance <= 1 && Math.Abs(ctx.SigmaPerpendicularMax) / ctx.SigmaPerpendicularResistance <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
+		var relation = ctx.MaxEquivalentStress / ctx.EquivalentStressResistance <= 1 && Math.Abs(ctx.SigmaPerpendicularMax) / ctx.SigmaPerpendicularResistance <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
-		var r1 = new FormulasBlock();
+		var formulasBlock = new FormulasBlock();
 		var vpConverter = new CI.Common.UnitConverters.CheckValueConverter();
-		r1.NewHeader(resultsProvider.GetString("UtilStress"), null);
+		formulasBlock.NewHeader(resultsProvider.GetString("UtilStress"), null);
 
 		if (ctx.FireDesign)
 		{
@@ -198,32 +198,32 @@ public class WeldFormulasEN: Connections.PresentationLogic.Formulas.FormulasGene
 
 			// The printed Ut comes from UnityCheckStress as stored. It is not recomputed from the
 			// values listed below.
-			r1.NewEquation(@"U_t = \max (\frac{\sigma_{w,Ed}}{\mathrm{ min \{\sigma_{ w,Rd}, \sigma_{ t,w,Rd}\} }}\space ;\space \frac{|\sigma_{\perp}|}{\mathrm{ min \{\sigma_{ \perp,Rd}, \sigma_{ t,\perp,Rd}\} }}) = ", ToStr(ctx.UnityCheckStress, ConverterType.UnityCheckConverter), null, r, null, ToStr(1, true), null);
+			formulasBlock.NewEquation(@"U_t = \max (\frac{\sigma_{w,Ed}}{\mathrm{ min \{\sigma_{ w,Rd}, \sigma_{ t,w,Rd}\} }}\space ;\space \frac{|\sigma_{\perp}|}{\mathrm{ min \{\sigma_{ \perp,Rd}, \sigma_{ t,\perp,Rd}\} }}) = ", ToStr(ctx.UnityCheckStress, ConverterType.UnityCheckConverter), null, relation, null, ToStr(1, true), null);
 
-			r1.NewPlainHtml(explanationsProvider.GetString("Where"), false, EquationPart.Explanation, "span");
-			r1.AddNewExplanation(@"\sigma_{w,Ed} =", ToStr(ctx.MaxEquivalentStress), StressUnitStr, resultsProvider.GetString("WeldEquivalentStress"));
-			r1.AddNewExplanation(@"\sigma_{w,Rd} =", ToStr(resistanceEpsEqvlnt), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
-			r1.AddNewExplanation(@"\sigma_{t,w,Rd} =", ToStr(resistanceFireEqvlnt), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
-			r1.AddNewExplanation(@"\sigma_{\perp} =", ToStr(ctx.SigmaPerpendicularMax), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicular"));
-			r1.AddNewExplanation(@"\sigma_{\perp,Rd} =", ToStr(resistanceEpsPerpen), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
-			r1.AddNewExplanation(@"\sigma_{t,\perp,Rd} =", ToStr(resistanceFirePerpen), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
+			formulasBlock.NewPlainHtml(explanationsProvider.GetString("Where"), false, EquationPart.Explanation, "span");
+			formulasBlock.AddNewExplanation(@"\sigma_{w,Ed} =", ToStr(ctx.MaxEquivalentStress), StressUnitStr, resultsProvider.GetString("WeldEquivalentStress"));
+			formulasBlock.AddNewExplanation(@"\sigma_{w,Rd} =", ToStr(resistanceEpsEqvlnt), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
+			formulasBlock.AddNewExplanation(@"\sigma_{t,w,Rd} =", ToStr(resistanceFireEqvlnt), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
+			formulasBlock.AddNewExplanation(@"\sigma_{\perp} =", ToStr(ctx.SigmaPerpendicularMax), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicular"));
+			formulasBlock.AddNewExplanation(@"\sigma_{\perp,Rd} =", ToStr(resistanceEpsPerpen), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
+			formulasBlock.AddNewExplanation(@"\sigma_{t,\perp,Rd} =", ToStr(resistanceFirePerpen), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
 		}
 		else
 		{
 			// formulas
-			r1.NewEquation(@"U_t = \max (\frac{\sigma_{w,Ed}}{\sigma_{w,Rd}}\space ;\space \frac{|\sigma_{\perp}|}{\sigma_{\perp,Rd}}) = ", ToStr(ctx.UnityCheckStress, ConverterType.UnityCheckConverter), null, r, null, ToStr(1, true), null);
+			formulasBlock.NewEquation(@"U_t = \max (\frac{\sigma_{w,Ed}}{\sigma_{w,Rd}}\space ;\space \frac{|\sigma_{\perp}|}{\sigma_{\perp,Rd}}) = ", ToStr(ctx.UnityCheckStress, ConverterType.UnityCheckConverter), null, relation, null, ToStr(1, true), null);
 
 			// exlanation
-			r1.NewPlainHtml(explanationsProvider.GetString("Where"), false, EquationPart.Explanation, "span");
-			r1.AddNewExplanation(@"\sigma_{w,Ed} =", ToStr(ctx.MaxEquivalentStress), StressUnitStr, resultsProvider.GetString("WeldEquivalentStress"));
-			r1.AddNewExplanation(@"\sigma_{w,Rd} =", ToStr(ctx.EquivalentStressResistance), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
-			r1.AddNewExplanation(@"\sigma_{\perp} =", ToStr(ctx.SigmaPerpendicularMax), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicular"));
-			r1.AddNewExplanation(@"\sigma_{\perp,Rd} =", ToStr(ctx.SigmaPerpendicularResistance), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
+			formulasBlock.NewPlainHtml(explanationsProvider.GetString("Where"), false, EquationPart.Explanation, "span");
+			formulasBlock.AddNewExplanation(@"\sigma_{w,Ed} =", ToStr(ctx.MaxEquivalentStress), StressUnitStr, resultsProvider.GetString("WeldEquivalentStress"));
+			formulasBlock.AddNewExplanation(@"\sigma_{w,Rd} =", ToStr(ctx.EquivalentStressResistance), StressUnitStr, resultsProvider.GetString("WeldEquivalentStressResistance"));
+			formulasBlock.AddNewExplanation(@"\sigma_{\perp} =", ToStr(ctx.SigmaPerpendicularMax), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicular"));
+			formulasBlock.AddNewExplanation(@"\sigma_{\perp,Rd} =", ToStr(ctx.SigmaPerpendicularResistance), StressUnitStr, resultsProvider.GetString("WeldSigmaPerpendicularResistance"));
 		}
 		// As above, explanations are emitted before the closing blank line.
-		r1.GetExplanations();
-		r1.NewBlankLine();
-		return r1.GetFormulasBlock();
+		formulasBlock.GetExplanations();
+		formulasBlock.NewBlankLine();
+		return formulasBlock.GetFormulasBlock();
 	}
 
 	#endregion Private Methods

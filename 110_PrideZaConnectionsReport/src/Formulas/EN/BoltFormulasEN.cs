@@ -69,19 +69,19 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // ambient value is recovered by dividing by the factor f = kbTheta * gamma_M2 /
             // gamma_M,fi when f <= 1, because then the fire value governs. Example: stored 50 kN,
             // f = 0.5 gives F_t,Rd = 100 kN.
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
+            double tensionResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
             // When f > 1 the ambient value governs and is the stored value, so the fire value is
             // reconstructed by multiplying. Example: stored 80 kN, f = 1.25 gives F_t,t,Rd = 100
             // kN.
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
+            double tensionResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(provider.GetString("Where"));
             formulasBlock.NewBlankLine();
-            formulasBlock.AddNewExplanation("F_{t,Rd} = \\frac{ k_2 \\space f_{ub}\\space A_s}{ \\gamma_{M2}} = ", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistance"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("F_{t,Rd} = \\frac{ k_2 \\space f_{ub}\\space A_s}{ \\gamma_{M2}} = ", ToStr(tensionResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistance"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("k_2 = ", ToStr(ctx.K2_EN, ConverterType.ceP300), null, provider2.GetString("Factor"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("f_{ub} = ", ToStr(ctx.ConnectorFu, ConverterType.ceStress), StressUnitStr, provider2.GetString("f_ub"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("A_s = ", ToStr(ctx.ConnectorTensileArea, ConverterType.ceArea), AreaUnitStr, provider2.GetString("A"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M2} = ", ToStr(ctx.Gamma_M2_EN, ConverterType.ceP300), null, provider2.GetString("SafetyFactor"), false, blankLineAfter: false);
-            formulasBlock.AddNewExplanation("F_{t,t,Rd} = F_{t,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistanceFire"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("F_{t,t,Rd} = F_{t,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(tensionResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistanceFire"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("k_{b \\theta} = ", ToStr(ctx.kbTheta, ConverterType.ceP300), null, provider2.GetString("kbTheta"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M,fi} = ", ToStr(ctx.GammaMfi, ConverterType.ceP300), null, provider2.GetString("SafetyFactorFire"), false, blankLineAfter: false);
             formulasBlock.GetExplanations();
@@ -119,16 +119,16 @@ namespace PrideZa.Connections.Report.Formulas.EN
             formulasBlock.NewHeader(provider2.GetString("PunchCheck"), CodeReferenceProvider.GetSteel(ReferenceSteel.BoltsResistanceFire));
             formulasBlock.NewEquation("\\mathrm{min \\{B_{p,Rd}, B_{t,p,Rd}\\}} = ", ToStr(ctx.BoltPunchingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{t,Ed} = ", ToStr(ctx.BoltTensionForce, ConverterType.ceForce), ForceUnitStr);
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltPunchingResistance / adaptingFactorForFire) : ctx.BoltPunchingResistance);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltPunchingResistance : (ctx.BoltPunchingResistance * adaptingFactorForFire));
+            double punchingResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltPunchingResistance / adaptingFactorForFire) : ctx.BoltPunchingResistance);
+            double punchingResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltPunchingResistance : (ctx.BoltPunchingResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
-            formulasBlock.AddNewExplanation("B_{p,Rd} = \\frac{" + ToStr(0.6, true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ \\gamma_{M2}} = ", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistance"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("B_{p,Rd} = \\frac{" + ToStr(0.6, true) + "\\space \\pi \\space d_m \\space t_p \\space f_u \\space}{ \\gamma_{M2}} = ", ToStr(punchingResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistance"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("d_m = ", ToStr(ctx.BoltHeadOrNutDimension, ConverterType.ceThickness), ThicknessUnitStr, provider2.GetString("d_m"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("t_p = ", ToStr(ctx.PlateThicknessForPunching, ConverterType.ceThickness), ThicknessUnitStr, explanationsResourceProvider.GetString("PlateThicknessForPunching"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("f_u = ", ToStr(ctx.PlateFuForPunching, ConverterType.ceStress), StressUnitStr, provider2.GetString("f_u"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M2} = ", ToStr(ctx.Gamma_M2_EN, ConverterType.ceP300), null, provider2.GetString("SafetyFactor"), false, blankLineAfter: false);
-            formulasBlock.AddNewExplanation("B_{t,p,Rd} = B_{p,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistanceFire"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("B_{t,p,Rd} = B_{p,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(punchingResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("PunchResistanceFire"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("k_{b \\theta} = ", ToStr(ctx.kbTheta, ConverterType.ceP300), null, provider2.GetString("kbTheta"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M,fi} = ", ToStr(ctx.GammaMfi, ConverterType.ceP300), null, provider2.GetString("SafetyFactorFire"), false, blankLineAfter: false);
             formulasBlock.GetExplanations();
@@ -163,17 +163,17 @@ namespace PrideZa.Connections.Report.Formulas.EN
             formulasBlock.NewHeader(provider2.GetString("ShearCheck"), CodeReferenceProvider.GetSteel(ReferenceSteel.BoltsResistanceFire));
             formulasBlock.NewEquation("\\mathrm{min \\{F_{v,Rd}, F_{t,v,Rd}\\}} = ", ToStr(ctx.BoltShearResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{v,Ed} = ", ToStr(ctx.BoltShearForce, ConverterType.ceForce), ForceUnitStr);
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
+            double shearResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
+            double shearResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
-            formulasBlock.AddNewExplanation("F_{v,Rd} = \\frac{ \\beta_p \\space \\space \\alpha_v f_{ub} A}{ \\gamma_{M2}} = ", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("F_{v,Rd} = \\frac{ \\beta_p \\space \\space \\alpha_v f_{ub} A}{ \\gamma_{M2}} = ", ToStr(shearResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\beta_p = ", ToStr(ctx.Beta_p_EN, ConverterType.ceP300), null, explanationsResourceProvider.GetString("Beta_p_EN"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\alpha_v = ", ToStr(ctx.Alpha_v_EN, ConverterType.ceP300), null, explanationsResourceProvider.GetString("Alpha_v_EN"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("f_{ub} = ", ToStr(ctx.ConnectorFu, ConverterType.ceStress), StressUnitStr, provider2.GetString("f_ub"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("A = ", ToStr(ctx.ConnectorShearArea, ConverterType.ceArea), AreaUnitStr, ctx.ShearPlaneThread ? provider2.GetString("A") : provider2.GetString("Ag"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M2} = ", ToStr(ctx.Gamma_M2_EN, ConverterType.ceP300), null, provider2.GetString("SafetyFactor"), false, blankLineAfter: false);
-            formulasBlock.AddNewExplanation("F_{t,v,Rd} = F_{v,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
+            formulasBlock.AddNewExplanation("F_{t,v,Rd} = F_{v,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(shearResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("k_{b \\theta} = ", ToStr(ctx.kbTheta, ConverterType.ceP300), null, provider2.GetString("kbTheta"), false, blankLineAfter: false);
             formulasBlock.AddNewExplanation("\\gamma_{M,fi} = ", ToStr(ctx.GammaMfi, ConverterType.ceP300), null, provider2.GetString("SafetyFactorFire"), false, blankLineAfter: false);
             formulasBlock.GetExplanations();
@@ -188,12 +188,12 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // Bearing plates thinner than 0.003 (3 mm when lengths are in metres) use the
             // thin-plate bearing formula with k_t instead of k_1; this flag selects both the code
             // reference and the printed terms below.
-            bool num = ctx.BearingPlateThickness < 0.003;
+            bool isThinPlate = ctx.BearingPlateThickness < 0.003;
             if (ctx.FireDesign)
             {
                 formulasBlock.NewHeader(provider2.GetString("BearCheck"), CodeReferenceProvider.GetSteel(ReferenceSteel.BoltsResistanceFire));
             }
-            else if (num)
+            else if (isThinPlate)
             {
                 formulasBlock.NewHeader(provider2.GetString("BearCheck"), CodeReferenceProvider.GetSteel(ReferenceSteel.BoltsBearingThinPlates));
             }
@@ -214,7 +214,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             {
                 formulasBlock.NewEquation("\\mathrm{min \\{F_{b,Rd}, F_{t,b,Rd}\\}} = ", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
             }
-            else if (num)
+            else if (isThinPlate)
             {
                 formulasBlock.NewEquation("F_{b,Rd} = \\frac{ " + ToStr(2.5, true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ " + safetyFactorString + "} = ", ToStr(ctx.BoltBearingResistance, ConverterType.ceForce), ForceUnitStr, symbol, "F_{b,Ed} = ", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr);
             }
@@ -225,17 +225,17 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // Computed in every case, but the split values are only printed when FireDesign is
             // set; for ambient design the stored resistance is shown as is.
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltBearingResistance / adaptingFactorForFire) : ctx.BoltBearingResistance);
-            double num3 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltBearingResistance : (ctx.BoltBearingResistance * adaptingFactorForFire));
+            double bearingResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltBearingResistance / adaptingFactorForFire) : ctx.BoltBearingResistance);
+            double bearingResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltBearingResistance : (ctx.BoltBearingResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
             // The thin-plate branch explains k_t and the normal branch explains k_1, matching the
             // coefficient used in the equation above; e_2 and p_2 are still listed in both.
-            if (num)
+            if (isThinPlate)
             {
                 if (ctx.FireDesign)
                 {
-                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ " + ToStr(2.5, true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ \\gamma_{M2}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
+                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ " + ToStr(2.5, true) + "\\space \\alpha_b \\space k_t \\space f_u \\space d \\space t}{ \\gamma_{M2}} = ", ToStr(bearingResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
                 }
                 formulasBlock.AddNewExplanation("k_t = \\text{min}( \\frac{0.8 t + 1.5}{2.5}, 1.0) =", ToStr(ctx.Kt_EN, ConverterType.ceP300), null, provider2.GetString("k_t"), false, blankLineAfter: false);
             }
@@ -243,7 +243,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             {
                 if (ctx.FireDesign)
                 {
-                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ k_1 \\space \\alpha_b \\space f_u \\space dt}{ \\gamma_{M2}} = ", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
+                    formulasBlock.AddNewExplanation("F_{b,Rd} = \\frac{ k_1 \\space \\alpha_b \\space f_u \\space dt}{ \\gamma_{M2}} = ", ToStr(bearingResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
                 }
                 formulasBlock.AddNewExplanation("k_1 = \\text{min}(2.8 \\dfrac{e_2}{d_0} - 1.7, 1.4 \\dfrac{p_2}{d_0} - 1.7, 2.5) =", ToStr(ctx.K1_EN, ConverterType.ceP300), null, provider2.GetString("k_1"), false, blankLineAfter: false);
             }
@@ -262,7 +262,7 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // the ambient terms, so the listing reads ambient first then fire.
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{t,b,Rd} = F_{b,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(num3, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,b,Rd} = F_{b,Rd} \\space k_{b \\theta} \\frac{ \\gamma_{M2}}{ \\gamma_{M,fi}} = ", ToStr(bearingResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistanceFire"), false, blankLineAfter: false);
                 formulasBlock.AddNewExplanation("k_{b \\theta} = ", ToStr(ctx.kbTheta, ConverterType.ceP300), null, provider2.GetString("kbTheta"), false, blankLineAfter: false);
                 formulasBlock.AddNewExplanation("\\gamma_{M,fi} = ", ToStr(ctx.GammaMfi, ConverterType.ceP300), null, provider2.GetString("SafetyFactorFire"), false, blankLineAfter: false);
             }
@@ -321,19 +321,19 @@ namespace PrideZa.Connections.Report.Formulas.EN
             // Tension and punching each get their own ambient/fire pair; the same factor applies
             // to both because it depends only on kbTheta and the safety factors.
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
-            double num3 = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltPunchingResistance / adaptingFactorForFire) : ctx.BoltPunchingResistance);
-            double num4 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltPunchingResistance : (ctx.BoltPunchingResistance * adaptingFactorForFire));
+            double tensionResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
+            double tensionResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
+            double punchingResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltPunchingResistance / adaptingFactorForFire) : ctx.BoltPunchingResistance);
+            double punchingResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltPunchingResistance : (ctx.BoltPunchingResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
             formulasBlock.AddNewExplanation("F_{t,Ed} =", f.ToStr(ctx.BoltTensionForce, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("BoltTensionForce"), false, blankLineAfter: false);
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{t,Rd} =", f.ToStr(num, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("TensionResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("F_{t,t,Rd} =", f.ToStr(num2, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("TensionResistanceFire"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("B_{p,Rd} =", f.ToStr(num3, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("PunchResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("B_{t,p,Rd} =", f.ToStr(num4, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("PunchResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,Rd} =", f.ToStr(tensionResistance, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("TensionResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,t,Rd} =", f.ToStr(tensionResistanceFire, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("TensionResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("B_{p,Rd} =", f.ToStr(punchingResistance, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("PunchResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("B_{t,p,Rd} =", f.ToStr(punchingResistanceFire, ConverterType.ceForce), f.ForceUnitStr, checkResultDetailsResourceProvider.GetString("PunchResistanceFire"), false, blankLineAfter: false);
             }
             else
             {
@@ -361,17 +361,17 @@ namespace PrideZa.Connections.Report.Formulas.EN
                 formulasBlock.NewEquation("\\max( \\frac{F_{v,Ed}}{F_{v,Rd}} ; \\frac{F_{b,Ed}}{F_{b,Rd}} ) = ", ToStr(ctx.UnityCheckShearMax, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
-            double num3 = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltBearingResistance / adaptingFactorForFire) : ctx.BoltBearingResistance);
-            double num4 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltBearingResistance : (ctx.BoltBearingResistance * adaptingFactorForFire));
+            double shearResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
+            double shearResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
+            double bearingResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltBearingResistance / adaptingFactorForFire) : ctx.BoltBearingResistance);
+            double bearingResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltBearingResistance : (ctx.BoltBearingResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
             formulasBlock.AddNewExplanation("F_{v,Ed} =", ToStr(ctx.BoltShearForce, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BoltShearForce"), false, blankLineAfter: false);
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{v,Rd} =", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("F_{t,v,Rd} =", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{v,Rd} =", ToStr(shearResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,v,Rd} =", ToStr(shearResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
             }
             else
             {
@@ -380,8 +380,8 @@ namespace PrideZa.Connections.Report.Formulas.EN
             formulasBlock.AddNewExplanation("F_{b,Ed} =", ToStr(ctx.BoltBearingForce, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BoltBearingForce"), false, blankLineAfter: false);
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{b,Rd} =", ToStr(num3, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("F_{t,b,Rd} =", ToStr(num4, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{b,Rd} =", ToStr(bearingResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,b,Rd} =", ToStr(bearingResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BearResistanceFire"), false, blankLineAfter: false);
             }
             else
             {
@@ -409,17 +409,17 @@ namespace PrideZa.Connections.Report.Formulas.EN
                 formulasBlock.NewEquation("\\frac{F_{v,Ed}}{F_{v,Rd}} + \\frac{F_{t,Ed}}{" + 1.4.ToString() + " \\space F_{t,Rd}\\space} = ", ToStr(ctx.InteractionTensionShear, ConverterType.ceP300), null, symbol, null, ToStr(1.0, true));
             }
             double adaptingFactorForFire = GetAdaptingFactorForFire(ctx.kbTheta, ctx.Gamma_M2_EN, ctx.GammaMfi);
-            double num = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
-            double num2 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
-            double num3 = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
-            double num4 = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
+            double shearResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltShearResistance / adaptingFactorForFire) : ctx.BoltShearResistance);
+            double shearResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltShearResistance : (ctx.BoltShearResistance * adaptingFactorForFire));
+            double tensionResistance = ((adaptingFactorForFire <= 1.0) ? (ctx.BoltTensionResistance / adaptingFactorForFire) : ctx.BoltTensionResistance);
+            double tensionResistanceFire = ((adaptingFactorForFire <= 1.0) ? ctx.BoltTensionResistance : (ctx.BoltTensionResistance * adaptingFactorForFire));
             formulasBlock.NewPlainHtml(explanationsResourceProvider.GetString("Where"));
             formulasBlock.NewBlankLine();
             formulasBlock.AddNewExplanation("F_{v,Ed} =", ToStr(ctx.BoltShearForce, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BoltShearForce"), false, blankLineAfter: false);
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{v,Rd} =", ToStr(num, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("F_{t,v,Rd} =", ToStr(num2, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{v,Rd} =", ToStr(shearResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,v,Rd} =", ToStr(shearResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("ShearResistanceFire"), false, blankLineAfter: false);
             }
             else
             {
@@ -428,8 +428,8 @@ namespace PrideZa.Connections.Report.Formulas.EN
             formulasBlock.AddNewExplanation("F_{t,Ed} =", ToStr(ctx.BoltTensionForce, ConverterType.ceForce), ForceUnitStr, provider2.GetString("BoltTensionForce"), false, blankLineAfter: false);
             if (ctx.FireDesign)
             {
-                formulasBlock.AddNewExplanation("F_{t,Rd} =", ToStr(num3, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistance"), false, blankLineAfter: false);
-                formulasBlock.AddNewExplanation("F_{t,t,Rd} =", ToStr(num4, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistanceFire"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,Rd} =", ToStr(tensionResistance, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistance"), false, blankLineAfter: false);
+                formulasBlock.AddNewExplanation("F_{t,t,Rd} =", ToStr(tensionResistanceFire, ConverterType.ceForce), ForceUnitStr, provider2.GetString("TensionResistanceFire"), false, blankLineAfter: false);
             }
             else
             {

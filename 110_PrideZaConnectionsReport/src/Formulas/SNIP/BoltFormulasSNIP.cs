@@ -130,27 +130,27 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			// This flag is true only on the first pass of the loop, so the header is written once.
-			bool flag = true;
+			bool isFirst = true;
 			foreach (CI.Connections.Data.Detailing.IDetailingCheck item in ctx.BearingDetailingErrorsSNIP.Results)
 			{
 				FormulasBlock formulasBlock = new FormulasBlock();
-				if (flag)
+				if (isFirst)
 				{
 					formulasBlock.NewHeader(this.xf.GetString("BearCheck"), CodeReferences.SNIP.BoltBear);
 					formulasBlock.NewPlainHtml(this.xf.GetString("BearingCheckFailedMsg"), true, EquationPart.Second, "span");
-					flag = false;
+					isFirst = false;
 				}
 				formulasBlock.NewPlainHtml(this.xf.GetString("Plate") + ": " + item.TargetElementName, true, EquationPart.Second, "span");
 				// The spacing check to an opposite bolt is shown as s/d. Every other check type is
 				// shown as an edge distance a/d.
-				string value = (item.DetailingCheckType == DetailingCheckType.BoltBearingOppositeSpacing) ? "s" : "a";
-				string str = (item.DetailingCheckType == DetailingCheckType.BoltBearingOppositeSpacing) ? this.xf.GetString("bearingSpacing") : this.xf.GetString("bearingDist");
+				string distanceSymbol = (item.DetailingCheckType == DetailingCheckType.BoltBearingOppositeSpacing) ? "s" : "a";
+				string distanceExplanation = (item.DetailingCheckType == DetailingCheckType.BoltBearingOppositeSpacing) ? this.xf.GetString("bearingSpacing") : this.xf.GetString("bearingDist");
 				// MessageParams is indexed as [0] the distance, [1] the diameter and [2] the ratio
 				// limit. With fewer than three entries this throws. The sign is always "<", since
 				// only failed checks reach here.
-				formulasBlock.NewEquation("\\frac{" + value + "}{d} = ", this.ToStr(item.ConstraintValue, SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null, FormulasBlock.GetHTMLRel("<"), "r_{limit} =", this.ToStr(item.MessageParams[2], SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null);
+				formulasBlock.NewEquation("\\frac{" + distanceSymbol + "}{d} = ", this.ToStr(item.ConstraintValue, SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null, FormulasBlock.GetHTMLRel("<"), "r_{limit} =", this.ToStr(item.MessageParams[2], SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null);
 				formulasBlock.NewPlainHtml(this.xf.GetString("Where"), false, EquationPart.Second, "span");
-				formulasBlock.AddNewExplanation(value + " =", this.ToStr(item.MessageParams[0], SyneLin.Connections.Data.ConverterType.Type_01_LengthBasicUnits), this.LengthUnitStr, str, false, true, false);
+				formulasBlock.AddNewExplanation(distanceSymbol + " =", this.ToStr(item.MessageParams[0], SyneLin.Connections.Data.ConverterType.Type_01_LengthBasicUnits), this.LengthUnitStr, distanceExplanation, false, true, false);
 				formulasBlock.AddNewExplanation("d =", this.ToStr(item.MessageParams[1], SyneLin.Connections.Data.ConverterType.Type_00_ThicknessBasicUnits), this.ThicknessUnitStr, this.xf.GetString("bearingDiam"), false, true, false);
 				formulasBlock.AddNewExplanation("r_{limit} =", this.ToStr(item.MessageParams[2], SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null, this.xf.GetString("ratioLimit"), false, true, false);
 				formulasBlock.NewBlankLine(1);

@@ -87,7 +87,7 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 		{
 			// Recovers the ambient f_y by dividing by k_y. For example, 235/0.5 = 470 would mean
 			// f_y(T) = 235 with k_y = 0.5. A k_y of zero gives infinity or NaN here.
-			double num = ctx.MaterialFy / ctx.ReductionFactorKyTheta;
+			double ambientYieldStrength = ctx.MaterialFy / ctx.ReductionFactorKyTheta;
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(this.xi.GetString("DesignValuesUsedInAnalysis"), null);
 			formulasBlock.NewEquation("\\frac {\\gamma_{c} f_{y}(T)} {\\gamma_{m}} = ", this.ToStr(ctx.MaterialDesignFy, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, false);
@@ -96,10 +96,10 @@ namespace PrideZa.Connections.Report.Formulas.SNIP
 			formulasBlock.NewEquation("f_{y}(T) = k_{y} f_{y} = ", this.ToStr(ctx.MaterialFy, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, false);
 			// f_p(T) is built from k_p and the recovered ambient f_y. It is not the
 			// ProportionalLimit value printed above.
-			formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", this.ToStr(ctx.ReductionFactorKpTheta * num, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, false);
+			formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", this.ToStr(ctx.ReductionFactorKpTheta * ambientYieldStrength, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, false);
 			formulasBlock.NewEquation("E(T) = k_{E} {E} = ", this.ToStr(ctx.SlopeOfLinearElasticRange, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, false);
 			formulasBlock.NewPlainHtml(this.xi.GetString("Where"), false, EquationPart.Second, "span");
-			formulasBlock.AddNewExplanation("f_{y} = ", this.ToStr(num, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, this.xi.GetString("CharacteristicYieldStrength"), false, true, false);
+			formulasBlock.AddNewExplanation("f_{y} = ", this.ToStr(ambientYieldStrength, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, this.xi.GetString("CharacteristicYieldStrength"), false, true, false);
 			formulasBlock.AddNewExplanation("E = ", this.ToStr(ctx.MaterialModulusOfElasticity, SyneLin.Connections.Data.ConverterType.Type_08_StressBasicUnits), this.StressUnitStr, this.xi.GetString("ModulusOfElasticity"), false, true, false);
 			formulasBlock.AddNewExplanation("k_{y} = ", this.ToStr(ctx.ReductionFactorKyTheta, SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null, this.xi.GetString("ReductionFactorForYieldStrength"), false, true, false);
 			formulasBlock.AddNewExplanation("k_{p} = ", this.ToStr(ctx.ReductionFactorKpTheta, SyneLin.Connections.Data.ConverterType.Type_10_Multiply), null, this.xi.GetString("ReductionFactorForProportionalLimit"), false, true, false);

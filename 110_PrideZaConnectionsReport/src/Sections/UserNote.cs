@@ -49,17 +49,17 @@ internal sealed class UserNote : IReportSection
 		// A null or empty note yields only the anchor, if any.
 		if (!string.IsNullOrEmpty(userReport))
 		{
-			string text = HtmlEditorPropertyItem.EnsureXMLFormat(userReport);
-			List<Tuple<string, string>> list = new List<Tuple<string, string>>();
-			int num = 1;
+			string noteHtml = HtmlEditorPropertyItem.EnsureXMLFormat(userReport);
+			List<Tuple<string, string>> replacements = new List<Tuple<string, string>>();
+			int imageNumber = 1;
 			// Group 1 captures the src value, expected to be base64 image data.
-			foreach (Match item in Regex.Matches(text, "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+			foreach (Match match in Regex.Matches(noteHtml, "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
 			{
-				string value = item.Groups[1].Value;
+				string imageData = match.Groups[1].Value;
 				// Names are numbered per matched img tag, e.g. user-note-1, user-note-2, even when
 				// decoding fails.
-				string name = $"{imageSettings.Name}-{num++}";
-				Bitmap bitmap = BitmapConverter.FromBase64String(value);
+				string name = $"{imageSettings.Name}-{imageNumber++}";
+				Bitmap bitmap = BitmapConverter.FromBase64String(imageData);
 				// Images that do not decode are left as they were in the text.
 				if (bitmap != null)
 				{
@@ -70,16 +70,16 @@ internal sealed class UserNote : IReportSection
 						// replaces the src.
 						name = imageStorageService.SaveImage(imageSettings.Format, memoryStream, name);
 					}
-					list.Add(new Tuple<string, string>(value, name));
+					replacements.Add(new Tuple<string, string>(imageData, name));
 				}
 			}
 			// Replacement is done after the loop so the matches stay aligned with the unchanged
 			// text.
-			foreach (Tuple<string, string> item2 in list)
+			foreach (Tuple<string, string> replacement in replacements)
 			{
-				text = text.Replace(item2.Item1, item2.Item2);
+				noteHtml = noteHtml.Replace(replacement.Item1, replacement.Item2);
 			}
-			stringBuilder.AppendFormat("<div>{0}</div>", CharacterEntityHelper.EncodeForXMLParser(text));
+			stringBuilder.AppendFormat("<div>{0}</div>", CharacterEntityHelper.EncodeForXMLParser(noteHtml));
 		}
 		return Task.FromResult(stringBuilder.ToString());
 	}

@@ -69,10 +69,9 @@ internal static class DataModelPropertyDescriptionCache
 
         // The owned flag comes only from an Owned attribute on the type itself.
         bool owned = type.GetCustomAttribute<OwnedAttribute>() != null;
-        var properyNames = propertyNames;
         var propertyDescriptionsArray = propertyDescriptions.ToArray();
 
-        return new DataModelEntityDescription(owned, properyNames, propertyDescriptionsArray,
+        return new DataModelEntityDescription(owned, propertyNames, propertyDescriptionsArray,
             entityPropertyCounter, entityListPropertyCounter, entityDictionaryPropertyCounter);
     }
 

@@ -28,9 +28,9 @@ namespace PrideZa.PluginSystem.Services.KeyValueStorage
 		/// </summary>
 		public Task<IEnumerable<KVItem>> Load()
         {
-			Maybe<Task<IEnumerable<KVItem>>> stream = _repository.GetReadStream()
+			Maybe<Task<IEnumerable<KVItem>>> itemsTask = _repository.GetReadStream()
 				.Map(ReadStream);
-			return stream
+			return itemsTask
 				.GetOrElse(Task.FromResult(Enumerable.Empty<KVItem>()));
 		}
 

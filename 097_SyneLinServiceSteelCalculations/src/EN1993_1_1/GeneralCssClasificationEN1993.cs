@@ -30,11 +30,11 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         public int GetProfileClassification()
         {
             var profileClassification = 0;
-            foreach (var isection in partsClass)
+            foreach (var partClass in partsClass)
             {
-                if (isection > profileClassification)
+                if (partClass > profileClassification)
                 {
-                    profileClassification = isection;
+                    profileClassification = partClass;
                 }
             }
 

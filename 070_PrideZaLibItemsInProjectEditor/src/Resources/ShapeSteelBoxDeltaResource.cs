@@ -93,9 +93,9 @@ internal class ShapeSteelBoxDeltaResource : ICssShapeResourceEx<ShapeSteelBoxDel
                         // TryParse matches the option's display text, which GetAlignmentCombobox
                         // builds from the enum's ToString(), so both sides must keep using the
                         // enum member names for a round trip to succeed.
-                        bool isParsed = Enum.TryParse(strValue, out ShapeSteelBoxDelta.BoxAlignment shape);
+                        bool isParsed = Enum.TryParse(strValue, out ShapeSteelBoxDelta.BoxAlignment alignment);
                         if (isParsed)
-                            return x with { Alignment = shape };
+                            return x with { Alignment = alignment };
                     }
                 }
                 // Any value that is not a string combobox, has no display text, or does not parse

@@ -121,11 +121,11 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       calcData.Ratio = ratio;
       double sigma1 = 0.0;
       double sigma2 = 0.0;
-      IPolyLine2D p = css.Components.Items[0].Geometry.Outline as IPolyLine2D;
+      IPolyLine2D outline1 = css.Components.Items[0].Geometry.Outline;
 
-      ClassificationHelper.GetMaxAndMinSigma(ref sigma1, ref sigma2, p, css_charact, forces);
+      ClassificationHelper.GetMaxAndMinSigma(ref sigma1, ref sigma2, outline1, css_charact, forces);
 
-      int ci = 0;
+      int componentIndex = 0;
       // With Mz on a pair section, the second component's extreme stresses are merged in. The
       // component with the lower minimum stress then supplies the outline used below.
       if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
@@ -138,7 +138,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
         if (sigma2 > sigma2Second)
         {
-          ci = 1;
+          componentIndex = 1;
         }
 
         sigma1 = Math.Max(sigma1, sigma1Second);
@@ -149,7 +149,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       // merged before it is taken.
       double maxSigma = Math.Max(Math.Abs(sigma1), Math.Abs(sigma2));
 
-      outline = css.Components.Items[ci].Geometry.Outline;
+      outline = css.Components.Items[componentIndex].Geometry.Outline;
 
       // The web points sit on the mid-line between the outline start and segment 18's end point,
       // at the top (start Y) and at segment 8's end Y. This depends on the fixed segment numbering

@@ -61,16 +61,16 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
             // Stays null when the connection data is missing, so the Any check further down yields
             // null and every member takes the Insert branch.
             IEnumerable<OpenElementId> openElementIdList = connectionData?.Beams.Where(b => b.IsAdded)?.Select(b => this.context.OpenModel.GetMember1D(b.AddedMember.Id));
-            foreach (ConnectedMember current in connection.ConnectedMembers)
+            foreach (ConnectedMember connectedMember in connection.ConnectedMembers)
             {
-                OpenElementId member1D = this.context.OpenModel.GetMember1D(current.MemberId.Id);
+                OpenElementId member1D = this.context.OpenModel.GetMember1D(connectedMember.MemberId.Id);
                 Beam teklaStructureObject = ExportDispatcherExtensions.GetTeklaStructureObject<Beam>(this.context, member1D);
                 if (teklaStructureObject != null)
                 {
                     // Members recorded as added in the connection data are renamed instead of
                     // inserted; only the plate loop below inserts objects carrying this name.
-                    bool? nullable = openElementIdList?.Any(n => n == member1D);
-                    if (nullable.GetValueOrDefault())
+                    bool? isAddedMember = openElementIdList?.Any(n => n == member1D);
+                    if (isAddedMember.GetValueOrDefault())
                         teklaStructureObject.Name = "general.exportobjecttype.plate";
                     else
                         teklaStructureObject.Insert();
@@ -81,33 +81,33 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
             }
             if (connectionData != null)
             {
-                foreach (BeamData current in connectionData.Beams)
+                foreach (BeamData beamData in connectionData.Beams)
                 {
-                    foreach (CutData current1 in current.Cuts.EnsureNotNull())
+                    foreach (CutData cut in beamData.Cuts.EnsureNotNull())
                     {
-                        Point teklaStructureObject1 = ExportDispatcherExtensions.GetTeklaStructureObject<Point>(this.context, current1.PlanePoint);
-                        Beam teklaStructureObject2 = ExportDispatcherExtensions.GetTeklaStructureObject<Beam>(this.context, current);
-                        ArrayList lineFromBeam = teklaStructureObject2.GetReferenceLine(false);
-                        CoordinateSystem coordinateSystem = teklaStructureObject2.GetCoordinateSystem();
+                        Point planePoint = ExportDispatcherExtensions.GetTeklaStructureObject<Point>(this.context, cut.PlanePoint);
+                        Beam beam = ExportDispatcherExtensions.GetTeklaStructureObject<Beam>(this.context, beamData);
+                        ArrayList lineFromBeam = beam.GetReferenceLine(false);
+                        CoordinateSystem coordinateSystem = beam.GetCoordinateSystem();
                         Point point1 = lineFromBeam[0] as Point;
                         Point point2 = lineFromBeam[lineFromBeam.Count - 1] as Point;
-                        double num = Distance.PointToPoint(point1, point2);
+                        double referenceLineLength = Distance.PointToPoint(point1, point2);
                         // This is true only when the plane point lies beyond one end of the
                         // reference line. For example, with a line 5000 long and the point 200
                         // past one end, one distance is 5200, which exceeds 5000.
-                        if (Distance.PointToPoint(point1, teklaStructureObject1) > num || Distance.PointToPoint(teklaStructureObject1, point2) > num)
+                        if (Distance.PointToPoint(point1, planePoint) > referenceLineLength || Distance.PointToPoint(planePoint, point2) > referenceLineLength)
                         {
                             Vector vector = coordinateSystem.AxisX;
                             vector.Normalize();
                             // Makes the fitting normal point along the beam axis on the same side
                             // as the cut normal, so its sign agrees with the cut.
-                            if (Vector.Dot(vector, new Vector(current1.NormalVector.X, current1.NormalVector.Y, current1.NormalVector.Z)) < 0.0)
+                            if (Vector.Dot(vector, new Vector(cut.NormalVector.X, cut.NormalVector.Y, cut.NormalVector.Z)) < 0.0)
                                 vector = vector * -1.0;
-                            Fitting teklaStructureObject3 = ExportDispatcherExtensions.GetTeklaStructureObject<Fitting>(this.context, new CutData
+                            Fitting fitting = ExportDispatcherExtensions.GetTeklaStructureObject<Fitting>(this.context, new CutData
                             {
-                                Direction = current1.Direction,
-                                Offset = current1.Offset + 0.1,
-                                PlanePoint = current1.PlanePoint,
+                                Direction = cut.Direction,
+                                Offset = cut.Offset + 0.1,
+                                PlanePoint = cut.PlanePoint,
                                 NormalVector = new Vector3D
                                 {
                                     X = vector.X,
@@ -115,33 +115,32 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
                                     Z = vector.Z
                                 }
                             });
-                            if (teklaStructureObject3 != null)
+                            if (fitting != null)
                             {
                                 // The fitting and the cut plane both need the beam as father
                                 // before they are inserted.
-                                teklaStructureObject3.Father = teklaStructureObject2;
-                                teklaStructureObject3.Insert();
+                                fitting.Father = beam;
+                                fitting.Insert();
                             }
                         }
-                        CutPlane teklaStructureObject4 = ExportDispatcherExtensions.GetTeklaStructureObject<CutPlane>(this.context, current1);
-                        if (teklaStructureObject4 != null)
+                        CutPlane cutPlane = ExportDispatcherExtensions.GetTeklaStructureObject<CutPlane>(this.context, cut);
+                        if (cutPlane != null)
                         {
-                            CutPlane cutPlane = teklaStructureObject4;
-                            cutPlane.Father = teklaStructureObject2;
+                            cutPlane.Father = beam;
                             cutPlane.Insert();
                         }
                     }
                 }
                 this.GetTeklaBoltGroups(connectionData);
-                foreach (CutBeamByBeamData current in connectionData.CutBeamByBeams)
+                foreach (CutBeamByBeamData cutBeamByBeam in connectionData.CutBeamByBeams)
                 {
-                    BooleanPart booleanPart = ExportDispatcherExtensions.GetTeklaStructureObject<BooleanPart>(this.context, current);
+                    BooleanPart booleanPart = ExportDispatcherExtensions.GetTeklaStructureObject<BooleanPart>(this.context, cutBeamByBeam);
                     // A boolean part that already has a valid identifier is in the model, so it is
                     // not inserted again.
-                    bool flag = booleanPart?.Identifier.IsValid() == true;
+                    bool isInModel = booleanPart?.Identifier.IsValid() == true;
                     if (booleanPart != null)
                     {
-                        if (!flag)
+                        if (!isInModel)
                             booleanPart.Insert();
                     }
                 }

@@ -25,13 +25,13 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     /// <summary>
     /// The ideaLogger.
     /// </summary>
-    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
+    private static readonly IIdeaLogger ideaLogger = LogManager.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
 
     private IIdeaObject GetIdeaObject(PersistenceToken persistenceToken)
     {
       Type type = this.GetType(persistenceToken);
       // A token whose type cannot be resolved yields null instead of a context lookup.
-      return type == (Type) null ? (IIdeaObject) null : this.context.GetIdeaObject(type, persistenceToken.Value);
+      return type == null ? null : this.context.GetIdeaObject(type, persistenceToken.Value);
     }
 
     private Type GetType(PersistenceToken persistenceToken)
@@ -39,11 +39,11 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
       // An empty type name or a null value is treated as unresolvable, so such tokens fall through
       // to the flag checks below.
       if (string.IsNullOrEmpty(persistenceToken.ClrTypeName) || persistenceToken.Value == null)
-        return (Type) null;
+        return null;
       // Only types from the assembly that defines IIdeaObject are found; the false argument
       // returns null rather than throwing for unknown names.
       Type type = typeof (IIdeaObject).Assembly.GetType(persistenceToken.ClrTypeName, false);
-      return (Type) null == type ? (Type) null : type;
+      return null == type ? null : type;
     }
 
     /// <summary>
@@ -56,48 +56,48 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
       // A JArray from JSON is converted to a token list first, so both live token lists and
       // deserialized JSON reach the same loop.
       if (no is JArray jarray)
-        no = (object) ((JToken) jarray).ToObject<List<PersistenceToken>>();
+        no = jarray.ToObject<List<PersistenceToken>>();
       if (no is IEnumerable<IIdeaPersistenceToken> ideaPersistenceTokens)
       {
-        ConnectedMemberTS ideaObject1 = new ConnectedMemberTS();
+        ConnectedMemberTS connectedMember = new ConnectedMemberTS();
         foreach (IIdeaPersistenceToken token in ideaPersistenceTokens)
         {
-          PersistenceToken objectOb = token as PersistenceToken;
-          if (objectOb != null)
+          PersistenceToken persistenceToken = token as PersistenceToken;
+          if (persistenceToken != null)
           {
             try
             {
-              Type type = this.GetType(objectOb);
+              Type type = this.GetType(persistenceToken);
               // Enum values are parsed from the value's string form, so an unknown name throws and
               // lands in the catch below.
               if (type == typeof (IdeaGeometricalType))
-                ideaObject1.GeometricalType = (IdeaGeometricalType) System.Enum.Parse(typeof (IdeaGeometricalType), objectOb.Value.ToString());
+                connectedMember.GeometricalType = (IdeaGeometricalType) System.Enum.Parse(typeof (IdeaGeometricalType), persistenceToken.Value.ToString());
               else if (type == typeof (IIdeaMember1D))
-                ideaObject1.Member1D = this.GetIdeaObject(objectOb) as IIdeaMember1D;
+                connectedMember.Member1D = this.GetIdeaObject(persistenceToken) as IIdeaMember1D;
               else if (type == typeof (IdeaConnectedMemberType))
-                ideaObject1.Type = (IdeaConnectedMemberType) System.Enum.Parse(typeof (IdeaConnectedMemberType), objectOb.Value.ToString());
+                connectedMember.Type = (IdeaConnectedMemberType) System.Enum.Parse(typeof (IdeaConnectedMemberType), persistenceToken.Value.ToString());
               else if (type == typeof (IdeaForcesIn))
-                ideaObject1.IdeaForcesOut = (IdeaForcesIn) System.Enum.Parse(typeof (IdeaForcesIn), objectOb.Value.ToString());
+                connectedMember.IdeaForcesOut = (IdeaForcesIn) System.Enum.Parse(typeof (IdeaForcesIn), persistenceToken.Value.ToString());
               else if (type == typeof (IdeaBeamSegmentModelType))
-                ideaObject1.BeamSegmentModelType = (IdeaBeamSegmentModelType) System.Enum.Parse(typeof (IdeaBeamSegmentModelType), objectOb.Value.ToString());
-              else if (type == typeof (bool) || type == (Type) null)
+                connectedMember.BeamSegmentModelType = (IdeaBeamSegmentModelType) System.Enum.Parse(typeof (IdeaBeamSegmentModelType), persistenceToken.Value.ToString());
+              else if (type == typeof (bool) || type == null)
               {
                 // Reached when the type name is not a CLR type, as with "p_BeamRefStart", which
                 // resolves to null.
-                if (objectOb.ClrTypeName == "p_BeamRefStart")
-                  ideaObject1.BeamRefStart = (bool) objectOb.Value;
-                else if (objectOb.ClrTypeName == "p_BeamRefEnd")
-                  ideaObject1.BeamRefEnd = (bool) objectOb.Value;
+                if (persistenceToken.ClrTypeName == "p_BeamRefStart")
+                  connectedMember.BeamRefStart = (bool) persistenceToken.Value;
+                else if (persistenceToken.ClrTypeName == "p_BeamRefEnd")
+                  connectedMember.BeamRefEnd = (bool) persistenceToken.Value;
               }
             }
             catch
             {
               // Retries the two reference flags if resolution threw; any other failing token
               // rethrows and aborts the whole import.
-              if (objectOb.ClrTypeName == "p_BeamRefStart")
-                ideaObject1.BeamRefStart = (bool) objectOb.Value;
-              else if (objectOb.ClrTypeName == "p_BeamRefEnd")
-                ideaObject1.BeamRefEnd = (bool) objectOb.Value;
+              if (persistenceToken.ClrTypeName == "p_BeamRefStart")
+                connectedMember.BeamRefStart = (bool) persistenceToken.Value;
+              else if (persistenceToken.ClrTypeName == "p_BeamRefEnd")
+                connectedMember.BeamRefEnd = (bool) persistenceToken.Value;
               else
                 throw;
             }
@@ -105,11 +105,11 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
         }
         // Properties with no matching token keep their defaults; a later duplicate token
         // overwrites an earlier one.
-        return (IIdeaObject) ideaObject1;
+        return connectedMember;
       }
       // Input that is neither a JArray nor a token sequence is logged and gives null.
       ConnectedMemberImporter.ideaLogger.Error($"Cannot import {no} - unexpected event", (Exception) null);
-      return (IIdeaObject) null;
+      return null;
     }
   }
 }

@@ -18,16 +18,15 @@ namespace PrideZa.TeklaStructuresPlugin.Utilities
 			bool result;
 			if (modelObject == null)
 			{
-				bool flag = false;
-				result = flag;
+				result = false;
 			}
 			else
 			{
 				Identifier identifier = modelObject.Identifier;
-				ModelObject modelObject2 = y as ModelObject;
+				ModelObject otherModelObject = y as ModelObject;
 				// A non-model-object y yields a null identifier, so the comparison returns false.
-				Identifier id = (modelObject2 != null) ? modelObject2.Identifier : null;
-				result = identifier.Equals(id);
+				Identifier otherIdentifier = (otherModelObject != null) ? otherModelObject.Identifier : null;
+				result = identifier.Equals(otherIdentifier);
 			}
 			return result;
 		}
@@ -35,9 +34,8 @@ namespace PrideZa.TeklaStructuresPlugin.Utilities
 		public int GetHashCode(Item obj)
 		{
 			ModelObject modelObject = obj as ModelObject;
-			bool flag = modelObject == null;
 			int result;
-			if (flag)
+			if (modelObject == null)
 			{
 				// Non-model objects all hash to zero, consistent with Equals treating them as
 				// unequal.

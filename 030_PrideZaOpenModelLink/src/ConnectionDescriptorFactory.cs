@@ -20,7 +20,7 @@ using LineSegment3D = CI.Geometry3D.LineSegment3D;
 using Point3D = CI.Geometry3D.Point3D;
 using Vector3D = CI.Geometry3D.Vector3D;
 using Media3D = System.Windows.Media.Media3D;
-using firstPointGeom = SyneLin.OpenModel.Geometry3D.Point3D;
+using OpenPoint3D = SyneLin.OpenModel.Geometry3D.Point3D;
 using Segment3D = CI.Geometry3D.Segment3D;
 using Member1D = SyneLin.OpenModel.Model.Member1D;
 using Element1D = SyneLin.OpenModel.Model.Element1D;
@@ -77,15 +77,15 @@ namespace PrideZa.OpenModelLink
         {
             // The origin is cleared so the transform only rotates the element eccentricities into
             // global axes before they are added to the end points.
-            var tmp = element.GetCentroidalLcsOnPosition(0);
-            tmp.Origin = new Point3D();
+            var lcs = element.GetCentroidalLcsOnPosition(0);
+            lcs.Origin = new Point3D();
 
             var l = element.Segment;
             var ecoForceMemberBegin = new Vector3D(element.EccentricityBeginX, element.EccentricityBeginY, element.EccentricityBeginZ);
             var ecoForceMemberEnd = new Vector3D(element.EccentricityEndX, element.EccentricityEndY, element.EccentricityEndZ);
 
-            var pb = GeomOperation.Add(l.StartPoint, tmp.TransformToGCS(ecoForceMemberBegin));
-            var pe = GeomOperation.Add(l.EndPoint, tmp.TransformToGCS(ecoForceMemberEnd));
+            var pb = GeomOperation.Add(l.StartPoint, lcs.TransformToGCS(ecoForceMemberBegin));
+            var pe = GeomOperation.Add(l.EndPoint, lcs.TransformToGCS(ecoForceMemberEnd));
 
             return new LineSegment3D(pb, pe);
         }
@@ -286,7 +286,7 @@ namespace PrideZa.OpenModelLink
 
         private static void AddBeamToDescriptor(ConnectionDescriptor descriptor, IDesignMember beam, BeamData beamOmdata)
         {
-            BeamDescriptor beamDescritor = new BeamDescriptor { Name = beamOmdata.Name, BeamOM = beamOmdata };
+            BeamDescriptor beamDescriptor = new BeamDescriptor { Name = beamOmdata.Name, BeamOM = beamOmdata };
             // Members[0] and Elements1D[0] must exist; an empty member or a member that is not
             // IMember1D gives a null element and fails on the next line.
             var firstElement = (beam.Members[0] as IMember1D)?.Elements1D[0];
@@ -294,15 +294,14 @@ namespace PrideZa.OpenModelLink
             IPoint3D startPoint = firstElement.Segment.StartPoint;
             IPoint3D endPoint = lastElement.Segment.EndPoint;
 
-            beamDescritor.Beam = beam as IDesignMember;
-            beamDescritor.StartPoint = startPoint as Point3D;
-            beamDescritor.EndPoint = endPoint as Point3D;
+            beamDescriptor.Beam = beam as IDesignMember;
+            beamDescriptor.StartPoint = startPoint as Point3D;
+            beamDescriptor.EndPoint = endPoint as Point3D;
 
-            // These names are crossed: startPointDistance is measured to the end point and
-            // endPointDistance to the start point. So eStart is picked when the end point lies
-            // farther from the joint than the start point, meaning the start is the nearer end.
-            double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, endPoint);
-            double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, startPoint);
+            // eStart is picked when the end point lies farther from the joint than the start
+            // point, meaning the start is the nearer end.
+            double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, endPoint);
+            double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, startPoint);
 
             double beamWidth = firstElement.CrossSectionBegin.Bounds.Width;
             double beamHeight = firstElement.CrossSectionBegin.Bounds.Height;
@@ -320,51 +319,51 @@ namespace PrideZa.OpenModelLink
             if (descriptor.ConnectionBoundingBox.IsPointInside(endPoint) == -1
                 && descriptor.ConnectionBoundingBox.IsPointInside(startPoint) == -1)
             {
-                beamDescritor.ConnectedEnd = BeamEnd.eMid;
+                beamDescriptor.ConnectedEnd = BeamEnd.eMid;
             }
-            else if (CI.Extension.IsGreater(startPointDistance, endPointDistance))
+            else if (CI.Extension.IsGreater(endPointDistance, startPointDistance))
             {
-                beamDescritor.ConnectedEnd = BeamEnd.eStart;
+                beamDescriptor.ConnectedEnd = BeamEnd.eStart;
             }
             else
             {
-                beamDescritor.ConnectedEnd = BeamEnd.eEnd;
+                beamDescriptor.ConnectedEnd = BeamEnd.eEnd;
             }
 
-            SetBeamGeometry(beam, ref beamDescritor, descriptor);
+            SetBeamGeometry(beam, ref beamDescriptor, descriptor);
 
             // The comment on the next line, translated: the variable is set so that the model ends
             // up offset, to keep the calculation from raising an error.
-            if (beamDescritor.BeamOM.Cuts?.Count > 0 || beamDescritor.BeamOM.AutoAddCutByWorkplane)
-                beamDescritor.EccentricityX = 0;  //nastaveni promenne tak, ze to da model v odsunu, tak, aby to nehazelo error ve vypoctu
+            if (beamDescriptor.BeamOM.Cuts?.Count > 0 || beamDescriptor.BeamOM.AutoAddCutByWorkplane)
+                beamDescriptor.EccentricityX = 0;  //nastaveni promenne tak, ze to da model v odsunu, tak, aby to nehazelo error ve vypoctu
 
-            descriptor.Beams.Add(beamDescritor);
+            descriptor.Beams.Add(beamDescriptor);
 
-            Vector3D beamNormalVector = (beamDescritor.EndPoint - beamDescritor.StartPoint).Normalize;
+            Vector3D beamNormalVector = (beamDescriptor.EndPoint - beamDescriptor.StartPoint).Normalize;
 
             bool isNewCut = true;
             double distance = 0;
 
             // For eMid both ends are outside the box, distance stays 0 and the end point is used
             // as the plane point.
-            Point3D workPlaneMainDistance = beamDescritor.EndPoint;
-            if (beamDescritor.ConnectedEnd == BeamEnd.eEnd)
-            {
-                distance = startPointDistance;
-                workPlaneMainDistance = beamDescritor.EndPoint;
-            }
-            else if (beamDescritor.ConnectedEnd == BeamEnd.eStart)
+            Point3D workPlaneMainDistance = beamDescriptor.EndPoint;
+            if (beamDescriptor.ConnectedEnd == BeamEnd.eEnd)
             {
                 distance = endPointDistance;
-                workPlaneMainDistance = beamDescritor.StartPoint;
+                workPlaneMainDistance = beamDescriptor.EndPoint;
+            }
+            else if (beamDescriptor.ConnectedEnd == BeamEnd.eStart)
+            {
+                distance = startPointDistance;
+                workPlaneMainDistance = beamDescriptor.StartPoint;
             }
 
             // Check to which beam end the connection belongs to
-            foreach (CutData cuts in beamDescritor.BeamOM.Cuts.EnsureNotNull())
+            foreach (CutData cuts in beamDescriptor.BeamOM.Cuts.EnsureNotNull())
             {
                 Plane3D cutPlane = new Plane3D(new Point3D(cuts.PlanePoint.X, cuts.PlanePoint.Y, cuts.PlanePoint.Z).ToMediaPoint(), new Media3D.Vector3D(cuts.NormalVector.X, cuts.NormalVector.Y, cuts.NormalVector.Z));
 
-                LineSegment3D cutLineSegment = new LineSegment3D(beamDescritor.StartPoint, beamDescritor.EndPoint);
+                LineSegment3D cutLineSegment = new LineSegment3D(beamDescriptor.StartPoint, beamDescriptor.EndPoint);
 
                 Media3D.Point3D point = cutPlane.GetIntersection(cutLineSegment);
                 double cutDistance = double.NaN;
@@ -386,12 +385,12 @@ namespace PrideZa.OpenModelLink
 
             // A cut is only added when AutoAddCutByWorkplane is set and no existing cut already
             // covers the connected end.
-            if (!isNewCut || !beamDescritor.BeamOM.AutoAddCutByWorkplane)
+            if (!isNewCut || !beamDescriptor.BeamOM.AutoAddCutByWorkplane)
             {
                 return;
             }
 
-            (beamDescritor.BeamOM.Cuts ?? (beamDescritor.BeamOM.Cuts = new List<CutData>())).Add(new CutData
+            (beamDescriptor.BeamOM.Cuts ?? (beamDescriptor.BeamOM.Cuts = new List<CutData>())).Add(new CutData
             {
                 NormalVector = new SyneLin.OpenModel.Geometry3D.Vector3D
                 {
@@ -408,7 +407,7 @@ namespace PrideZa.OpenModelLink
             });
         }
 
-        private static void AddAddedBeams(OpenModel openModel, ConnectionDescriptor descriptor, IContainer<ICrossSection> csss)
+        private static void AddAddedBeams(OpenModel openModel, ConnectionDescriptor descriptor, IContainer<ICrossSection> crossSections)
         {
             foreach (BeamData beam in openModel.Connections[descriptor.OpenModelIndex].Beams)
             {
@@ -420,10 +419,10 @@ namespace PrideZa.OpenModelLink
                 Member1D member = openModel.Member1D.Find(c => c.Id == beam.AddedMember.Id);
                 Element1D firstElement = (Element1D)openModel.GetObject(member.Elements1D[0]);
                 Element1D lastElement = (Element1D)openModel.GetObject(member.Elements1D.Last());
-                SyneLin.OpenModel.Geometry3D.LineSegment3D lineSegment1D = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(firstElement.Segment);
-                SyneLin.OpenModel.Geometry3D.LineSegment3D lineSegment1D2 = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(lastElement.Segment);
-                firstPointGeom firstPointGeom = (firstPointGeom)openModel.GetObject(lineSegment1D.StartPoint);
-                var lastPointGeom = (firstPointGeom)openModel.GetObject(lineSegment1D2.EndPoint);
+                SyneLin.OpenModel.Geometry3D.LineSegment3D firstLineSegment = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(firstElement.Segment);
+                SyneLin.OpenModel.Geometry3D.LineSegment3D lastLineSegment = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(lastElement.Segment);
+                OpenPoint3D firstPointGeom = (OpenPoint3D)openModel.GetObject(firstLineSegment.StartPoint);
+                var lastPointGeom = (OpenPoint3D)openModel.GetObject(lastLineSegment.EndPoint);
                 // The cross-section at the element start is used, with the member cross-section as
                 // the fallback.
                 ReferenceElement csReference = firstElement.CrossSectionBegin != null ? firstElement.CrossSectionBegin : member.CrossSection;
@@ -459,7 +458,7 @@ namespace PrideZa.OpenModelLink
                     Material = beamMaterial
                 };
 
-                foreach (ICrossSection csItem in csss)
+                foreach (ICrossSection csItem in crossSections)
                 {
                     // A cross-section matches by name or by id; the first match wins.
                     if (csName == csItem.Name || cs.Id == csItem.Id)
@@ -474,8 +473,8 @@ namespace PrideZa.OpenModelLink
                 if (beamDescriptor.CrossSection != null)
                 {
 
-                    double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.EndPoint);
-                    double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.StartPoint);
+                    double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.EndPoint);
+                    double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.StartPoint);
 
                     double addedBeamWidth = beamDescriptor.CrossSection.Bounds.Width;
                     double addedBeamHeight = beamDescriptor.CrossSection.Bounds.Height;
@@ -510,12 +509,12 @@ namespace PrideZa.OpenModelLink
             }
         }
 
-        private static void AddNegativeObjects(OpenModel openModel, ConnectionDescriptor descriptor, IReadOnlyDictionary<int, ICrossSection> csss)
+        private static void AddNegativeObjects(OpenModel openModel, ConnectionDescriptor descriptor, IReadOnlyDictionary<int, ICrossSection> crossSections)
         {
-            AddNegativeMember(openModel, descriptor, csss);
+            AddNegativeMember(openModel, descriptor, crossSections);
         }
 
-        private static void AddNegativeMember(OpenModel openModel, ConnectionDescriptor descriptor, IReadOnlyDictionary<int, ICrossSection> csss)
+        private static void AddNegativeMember(OpenModel openModel, ConnectionDescriptor descriptor, IReadOnlyDictionary<int, ICrossSection> crossSections)
         {
             foreach (BeamData beam in openModel.Connections[descriptor.OpenModelIndex].Beams)
             {
@@ -527,10 +526,10 @@ namespace PrideZa.OpenModelLink
                 Member1D member = openModel.Member1D.Find(c => c.Id == beam.AddedMember.Id);
                 Element1D firstElement = (Element1D)openModel.GetObject(member.Elements1D[0]);
                 Element1D lastElement = (Element1D)openModel.GetObject(member.Elements1D.Last());
-                SyneLin.OpenModel.Geometry3D.LineSegment3D lineSegment1D = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(firstElement.Segment);
-                SyneLin.OpenModel.Geometry3D.LineSegment3D lineSegment1D2 = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(lastElement.Segment);
-                firstPointGeom firstPointGeom = (firstPointGeom)openModel.GetObject(lineSegment1D.StartPoint);
-                var lastPointGeom = (firstPointGeom)openModel.GetObject(lineSegment1D2.EndPoint);
+                SyneLin.OpenModel.Geometry3D.LineSegment3D firstLineSegment = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(firstElement.Segment);
+                SyneLin.OpenModel.Geometry3D.LineSegment3D lastLineSegment = (SyneLin.OpenModel.Geometry3D.LineSegment3D)openModel.GetObject(lastElement.Segment);
+                OpenPoint3D firstPointGeom = (OpenPoint3D)openModel.GetObject(firstLineSegment.StartPoint);
+                var lastPointGeom = (OpenPoint3D)openModel.GetObject(lastLineSegment.EndPoint);
                 ReferenceElement csReference = firstElement.CrossSectionBegin != null ? firstElement.CrossSectionBegin : member.CrossSection;
 
                 OpenElementId cs = openModel.GetObject(csReference);
@@ -563,7 +562,7 @@ namespace PrideZa.OpenModelLink
                         Material = beamMaterial
                     };
 
-                    foreach (var item in csss)
+                    foreach (var item in crossSections)
                     {
                         if (csName == item.Value.Name)
                         {
@@ -572,8 +571,8 @@ namespace PrideZa.OpenModelLink
                         }
                     }
 
-                    double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.EndPoint);
-                    double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.StartPoint);
+                    double endPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.EndPoint);
+                    double startPointDistance = GeomOperation.Distance(descriptor.MainConnectionPoint, beamDescriptor.StartPoint);
 
                     double beamWidth = 0;
                     double beamHeight = 0;
@@ -675,7 +674,7 @@ namespace PrideZa.OpenModelLink
 
                 // Without a resolvable main node nothing else is added, and the descriptor keeps
                 // only its name and point.
-                var mainNode = openModel.GetObject(openModel.ConnectionPoint[modelIndex]?.Node) as firstPointGeom;
+                var mainNode = openModel.GetObject(openModel.ConnectionPoint[modelIndex]?.Node) as OpenPoint3D;
                 if (mainNode != null)
                 {
                     descriptor.MainConnectionPoint = new CI.Geometry3D.Point3D(mainNode.X, mainNode.Y, mainNode.Z);
@@ -686,9 +685,9 @@ namespace PrideZa.OpenModelLink
                     {
                         var stModel = serviceInputParam.StructuralModel;
 
-                        var csss = stModel.ContainerStorage.GetContainer<ICrossSection>();
+                        var crossSections = stModel.ContainerStorage.GetContainer<ICrossSection>();
 
-                        IReadOnlyDictionary<int, ICrossSection> dict = csss.GetElements();
+                        IReadOnlyDictionary<int, ICrossSection> crossSectionsById = crossSections.GetElements();
 
                         IContainer<IDesignMember> beams = stModel.ContainerStorage.GetContainer<IDesignMember>();
                         // The order matters. The box is sized before beams are added because the
@@ -696,8 +695,8 @@ namespace PrideZa.OpenModelLink
                         // it further before the connection items are read.
                         InflateBoudingBox(openModel, descriptor);
                         AddBeams(beams, openModel, descriptor);
-                        AddAddedBeams(openModel, descriptor, csss);
-                        AddNegativeObjects(openModel, descriptor, dict);
+                        AddAddedBeams(openModel, descriptor, crossSections);
+                        AddNegativeObjects(openModel, descriptor, crossSectionsById);
 
                         AddConnectionItems(openModel, descriptor);
 
@@ -715,7 +714,7 @@ namespace PrideZa.OpenModelLink
             {
                 // If the openmodel does not have connection data, than it is simpler
 
-                var mainNode = openModel.GetObject(openModel.ConnectionPoint[modelIndex]?.Node) as firstPointGeom;
+                var mainNode = openModel.GetObject(openModel.ConnectionPoint[modelIndex]?.Node) as OpenPoint3D;
                 if (mainNode != null)
                 {
                     descriptor.MainConnectionPoint = new CI.Geometry3D.Point3D(mainNode.X, mainNode.Y, mainNode.Z);
@@ -772,7 +771,7 @@ namespace PrideZa.OpenModelLink
             }
         }
 
-        private static void InflateByPoint(firstPointGeom origin, ConnectionDescriptor descriptor)
+        private static void InflateByPoint(OpenPoint3D origin, ConnectionDescriptor descriptor)
         {
             var skPoint = new Point3D(origin.X, origin.Y, origin.Z);
 
@@ -976,11 +975,11 @@ namespace PrideZa.OpenModelLink
 
                     if (otherPlate != null)
                     {
-                        if (conDescriptor.PltIdMap.TryGetValue(otherPlate.OriginalModelId, out var currentPltId))
+                        if (conDescriptor.PltIdMap.TryGetValue(otherPlate.OriginalModelId, out var otherPltId))
                         {
                             optWeldDescriptor.SecondObjType = AsObjectType.Plate;
                             optWeldDescriptor.SecondObjAsId = otherPlate.OriginalModelId;
-                            optWeldDescriptor.SecondObjOperationId = currentPltId;
+                            optWeldDescriptor.SecondObjOperationId = otherPltId;
 
                             // The next pair starts from a new descriptor that keeps the first part
                             // of this one, so each part after i becomes its own pair with the same
@@ -991,11 +990,11 @@ namespace PrideZa.OpenModelLink
                             optWeldDescriptor = newOptWeldDescriptor;
                         }
                     }
-                    else if (otherBeam != null && conDescriptor.BeamIdMap.TryGetValue(otherBeam.OriginalModelId, out var currentBeamId))
+                    else if (otherBeam != null && conDescriptor.BeamIdMap.TryGetValue(otherBeam.OriginalModelId, out var otherBeamId))
                     {
                         optWeldDescriptor.SecondObjType = AsObjectType.Beam;
                         optWeldDescriptor.SecondObjAsId = otherBeam.OriginalModelId;
-                        optWeldDescriptor.SecondObjOperationId = currentBeamId;
+                        optWeldDescriptor.SecondObjOperationId = otherBeamId;
                         // With a beam as the second part the descriptor is added to
                         // WeldDescriptors directly and again through AddWeldDescriptor just below,
                         // which returns early when the same pair and weld id are already present.

@@ -53,13 +53,13 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		// Only the displayed cap changes with the unit system (860 MPa or 125 ksi). The value
 		// shown on the next lines is always ctx.Futa. For example, f_ya = 400 MPa and f_u = 500
 		// MPa give min(860, 1.9·400 = 760, 500) = 500 MPa.
-		string newFormula = FormulasBlock.GetNewFormula((AreUnitsMetric(base.UnitConverterWrapper) ? "f_{uta} = \\text{min}(860 \\space \\text{MPa}, " : "f_{uta} = \\text{min}(125 \\space \\text{ksi}, ") + ToStr(1.9) + "\\cdot f_{ya},\\space f_u)", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("f_{ya} =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fya"));
-		string newExplanation2 = FormulasBlock.GetNewExplanation("f_u =", ToStr(ctx.Fu, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fu"));
+		string futaFormula = FormulasBlock.GetNewFormula((AreUnitsMetric(base.UnitConverterWrapper) ? "f_{uta} = \\text{min}(860 \\space \\text{MPa}, " : "f_{uta} = \\text{min}(125 \\space \\text{ksi}, ") + ToStr(1.9) + "\\cdot f_{ya},\\space f_u)", resourceProvider.GetString("Where").ToLower());
+		string fyaExplanation = FormulasBlock.GetNewExplanation("f_{ya} =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fya"));
+		string fuExplanation = FormulasBlock.GetNewExplanation("f_u =", ToStr(ctx.Fu, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fu"));
 		// The nested Ul/Li wrapping puts the f_uta formula and its own inputs one list level below
 		// the f_uta entry. Flattening it would mix the sub-terms into the main "Where" list.
-		string text = resourceProvider.GetString("futa") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + newExplanation2)));
-		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, text, interpret: true);
+		string futaDescription = resourceProvider.GetString("futa") + FormulasBlock.UlWrapper(futaFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyaExplanation + fuExplanation)));
+		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, futaDescription, interpret: true);
 		tEXformula.AddNewExplanation("R =", ToStr(ctx.ResFactorSteelTension, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
@@ -90,55 +90,55 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.AddNewExplanation("N_{fg} =", ToStr(ctx.FtAnc, ConverterType.Force), ForceUnitStr, resourceProvider.GetString("FtAnc"));
 		tEXformula.AddNewExplanation("A_{Nc} =", ToStr(ctx.Anc, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Anc"));
 		tEXformula.AddNewExplanation("A_{Nc0} =", ToStr(ctx.Anc0, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Anc0"));
-		string text;
+		string heffWithInputs;
 		// With a reduced embedment, the h_ef formula gains the "- h_eff,red" term and a third
 		// sub-item. Otherwise only c_a,max and s are listed. Both branches print the same
 		// ctx.Heff.
 		if (ctx.IsHeffReduced)
 		{
-			string newExplanation = FormulasBlock.GetNewExplanation("h_{ef} = \\text{max}(\\frac{c_{a,max}}{" + ToStr(1.5) + "}, \\frac{s}{3}) - h_{eff,red} =", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"), resourceProvider.GetString("Where").ToLower());
-			string newExplanation2 = FormulasBlock.GetNewExplanation("c_{a,max}=", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMax"));
-			string newExplanation3 = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("sMax"));
-			string newExplanation4 = FormulasBlock.GetNewExplanation("h_{eff,red} =", ToStr(ctx.HeffReduction, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heffReduction"));
-			text = newExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation2 + newExplanation3 + newExplanation4));
+			string heffFormulaExplanation = FormulasBlock.GetNewExplanation("h_{ef} = \\text{max}(\\frac{c_{a,max}}{" + ToStr(1.5) + "}, \\frac{s}{3}) - h_{eff,red} =", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"), resourceProvider.GetString("Where").ToLower());
+			string caMaxExplanation = FormulasBlock.GetNewExplanation("c_{a,max}=", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMax"));
+			string sMaxExplanation = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("sMax"));
+			string heffReductionExplanation = FormulasBlock.GetNewExplanation("h_{eff,red} =", ToStr(ctx.HeffReduction, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heffReduction"));
+			heffWithInputs = heffFormulaExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(caMaxExplanation + sMaxExplanation + heffReductionExplanation));
 		}
 		else
 		{
-			string newExplanation5 = FormulasBlock.GetNewExplanation("h_{ef} = \\text{max}(\\frac{c_{a,max}}{" + ToStr(1.5) + "}, \\frac{s}{3}) =", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"), resourceProvider.GetString("Where").ToLower());
-			string newExplanation6 = FormulasBlock.GetNewExplanation("c_{a,max} =", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMax"));
-			string newExplanation7 = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("sMax"));
-			text = newExplanation5 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation6 + newExplanation7));
+			string heffFormulaExplanation = FormulasBlock.GetNewExplanation("h_{ef} = \\text{max}(\\frac{c_{a,max}}{" + ToStr(1.5) + "}, \\frac{s}{3}) =", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"), resourceProvider.GetString("Where").ToLower());
+			string caMaxExplanation = FormulasBlock.GetNewExplanation("c_{a,max} =", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMax"));
+			string sMaxExplanation = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("sMax"));
+			heffWithInputs = heffFormulaExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(caMaxExplanation + sMaxExplanation));
 		}
 		// For example, c_a,min = 150 and h_ef = 200 give 0.7 + 0.3·150/(1.5·200) = 0.85. The
 		// factor is capped at 1.
-		string newFormula = FormulasBlock.GetNewFormula("\\psi_{ed,N} = \\text{min}(" + ToStr(0.7) + " + \\frac{" + ToStr(0.3) + "\\cdot c_{a,min}}{" + ToStr(1.5) + "\\cdot h_{ef}}, 1)", resourceProvider.GetString("Where").ToLower());
-		string newExplanation8 = FormulasBlock.GetNewExplanation("c_{a,min}=", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMin"));
+		string psiEdnFormula = FormulasBlock.GetNewFormula("\\psi_{ed,N} = \\text{min}(" + ToStr(0.7) + " + \\frac{" + ToStr(0.3) + "\\cdot c_{a,min}}{" + ToStr(1.5) + "\\cdot h_{ef}}, 1)", resourceProvider.GetString("Where").ToLower());
+		string caMinExplanation = FormulasBlock.GetNewExplanation("c_{a,min}=", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("caMin"));
 		// The h_ef explanation built above is nested inside the psi_ed,N entry, because h_ef
 		// appears in that formula.
-		string text2 = resourceProvider.GetString("psiEdn") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation8 + text)));
+		string psiEdnDescription = resourceProvider.GetString("psiEdn") + FormulasBlock.UlWrapper(psiEdnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(caMinExplanation + heffWithInputs)));
 		// "interpret: true" is passed on every entry whose description carries nested HTML lists.
-		// Entries with plain resource text leave it off.
-		tEXformula.AddNewExplanation("\\psi_{ed,N} =", ToStr(ctx.PsiEdn, ConverterType.CoefForceAll), null, text2, interpret: true);
+		// Entries with plain resource heffWithInputs leave it off.
+		tEXformula.AddNewExplanation("\\psi_{ed,N} =", ToStr(ctx.PsiEdn, ConverterType.CoefForceAll), null, psiEdnDescription, interpret: true);
 		tEXformula.AddNewExplanation("\\psi_{c,N} =", ToStr(ctx.PsiCn, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiCn"));
-		string newFormula2 = FormulasBlock.GetNewFormula("\\psi_{ec,N} = \\psi_{ecx,N} \\cdot \\psi_{ecy,N}", resourceProvider.GetString("Where").ToLower());
+		string psiEcnFormula = FormulasBlock.GetNewFormula("\\psi_{ec,N} = \\psi_{ecx,N} \\cdot \\psi_{ecy,N}", resourceProvider.GetString("Where").ToLower());
 		// For example, e_x,N = 50 and h_ef = 200 give 1/(1 + 100/600) ≈ 0.857. The x and y factors
 		// are multiplied to form psi_ec,N.
-		string newExplanation9 = FormulasBlock.GetNewExplanation("\\psi_{ecx,N} = \\frac{1}{1 + \\frac{2 \\cdot e_{x,N}}{3 \\cdot h_{ef}}} =", ToStr(ctx.PsiEcNx, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiEcnX"));
-		string newExplanation10 = FormulasBlock.GetNewExplanation("e_{x,N} =", ToStr(ctx.EccNx, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eNx"));
-		string newExplanation11 = FormulasBlock.GetNewExplanation("\\psi_{ecy,N} = \\frac{1}{1 + \\frac{2 \\cdot e_{y,N}}{3 \\cdot h_{ef}}} =", ToStr(ctx.PsiEcNy, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiEcnY"));
-		string newExplanation12 = FormulasBlock.GetNewExplanation("e_{y,N} =", ToStr(ctx.EccNy, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eNy"));
-		string newExplanation13 = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"));
-		string text3 = resourceProvider.GetString("psiEcn_AM") + FormulasBlock.UlWrapper(newFormula2 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation9 + newExplanation10 + newExplanation11 + newExplanation12 + newExplanation13)));
-		tEXformula.AddNewExplanation("\\psi_{ec,N} =", ToStr(ctx.PsiEcn, ConverterType.CoefForceAll), null, text3, interpret: true);
-		string newFormula3 = FormulasBlock.GetNewFormula("N_{br} = k_c \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot h_{ef}^{" + ToStr(1.5) + "} \\cdot R", resourceProvider.GetString("Where").ToLower());
-		string newExplanation14 = FormulasBlock.GetNewExplanation("k_c=", ToStr(ctx.CoeffKc, ConverterType.CoefForceAll), null, resourceProvider.GetString("kc"));
-		string newExplanation15 = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
-		string newExplanation16 = FormulasBlock.GetNewExplanation("\\lambda_a=", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
-		string newExplanation17 = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
-		string newExplanation18 = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
-		// newExplanation13 (h_ef) is reused in this list, because N_br also depends on h_ef^1.5.
-		string text4 = resourceProvider.GetString("Nbr") + FormulasBlock.UlWrapper(newFormula3 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation14 + newExplanation15 + newExplanation16 + newExplanation17 + newExplanation13 + newExplanation18)));
-		tEXformula.AddNewExplanation("N_{br} =", ToStr(ctx.Nbr, ConverterType.Force), ForceUnitStr, text4, interpret: true);
+		string psiEcnXExplanation = FormulasBlock.GetNewExplanation("\\psi_{ecx,N} = \\frac{1}{1 + \\frac{2 \\cdot e_{x,N}}{3 \\cdot h_{ef}}} =", ToStr(ctx.PsiEcNx, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiEcnX"));
+		string eNxExplanation = FormulasBlock.GetNewExplanation("e_{x,N} =", ToStr(ctx.EccNx, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eNx"));
+		string psiEcnYExplanation = FormulasBlock.GetNewExplanation("\\psi_{ecy,N} = \\frac{1}{1 + \\frac{2 \\cdot e_{y,N}}{3 \\cdot h_{ef}}} =", ToStr(ctx.PsiEcNy, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiEcnY"));
+		string eNyExplanation = FormulasBlock.GetNewExplanation("e_{y,N} =", ToStr(ctx.EccNy, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eNy"));
+		string heffExplanation = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("heff"));
+		string psiEcnDescription = resourceProvider.GetString("psiEcn_AM") + FormulasBlock.UlWrapper(psiEcnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiEcnXExplanation + eNxExplanation + psiEcnYExplanation + eNyExplanation + heffExplanation)));
+		tEXformula.AddNewExplanation("\\psi_{ec,N} =", ToStr(ctx.PsiEcn, ConverterType.CoefForceAll), null, psiEcnDescription, interpret: true);
+		string nbrFormula = FormulasBlock.GetNewFormula("N_{br} = k_c \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot h_{ef}^{" + ToStr(1.5) + "} \\cdot R", resourceProvider.GetString("Where").ToLower());
+		string kcExplanation = FormulasBlock.GetNewExplanation("k_c=", ToStr(ctx.CoeffKc, ConverterType.CoefForceAll), null, resourceProvider.GetString("kc"));
+		string phiCExplanation = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
+		string lambdaAExplanation = FormulasBlock.GetNewExplanation("\\lambda_a=", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
+		string fcExplanation = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
+		string rExplanation = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
+		// heffExplanation (h_ef) is reused in this list, because N_br also depends on h_ef^1.5.
+		string nbrDescription = resourceProvider.GetString("Nbr") + FormulasBlock.UlWrapper(nbrFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(kcExplanation + phiCExplanation + lambdaAExplanation + fcExplanation + heffExplanation + rExplanation)));
+		tEXformula.AddNewExplanation("N_{br} =", ToStr(ctx.Nbr, ConverterType.Force), ForceUnitStr, nbrDescription, interpret: true);
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
 		return tEXformula.GetFormulasBlock();
@@ -157,13 +157,13 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.AddNewExplanation("\\psi_{c,P} =", ToStr(ctx.PsiCp, ConverterType.CoefForceAll), null, resourceProvider.GetString("phiCp"));
 		// The 8 is written as a plain literal, not through ToStr, so it never takes a
 		// culture-specific decimal separator.
-		string newFormula = FormulasBlock.GetNewFormula("N_{pr} = 8 \\cdot A_{brg} \\cdot \\phi_c \\cdot f_c' \\cdot R", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("A_{brg}=", ToStr(ctx.Abrg, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Abrg"));
-		string newExplanation2 = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
-		string newExplanation3 = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
-		string newExplanation4 = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
-		string text = resourceProvider.GetString("Npr") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + newExplanation2 + newExplanation3 + newExplanation4)));
-		tEXformula.AddNewExplanation("N_{pr} =", ToStr(ctx.Npr, ConverterType.Force), ForceUnitStr, text, interpret: true);
+		string nprFormula = FormulasBlock.GetNewFormula("N_{pr} = 8 \\cdot A_{brg} \\cdot \\phi_c \\cdot f_c' \\cdot R", resourceProvider.GetString("Where").ToLower());
+		string abrgExplanation = FormulasBlock.GetNewExplanation("A_{brg}=", ToStr(ctx.Abrg, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Abrg"));
+		string phiCExplanation = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
+		string fcExplanation = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
+		string rExplanation = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
+		string nprDescription = resourceProvider.GetString("Npr") + FormulasBlock.UlWrapper(nprFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(abrgExplanation + phiCExplanation + fcExplanation + rExplanation)));
+		tEXformula.AddNewExplanation("N_{pr} =", ToStr(ctx.Npr, ConverterType.Force), ForceUnitStr, nprDescription, interpret: true);
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
 		return tEXformula.GetFormulasBlock();
@@ -181,22 +181,22 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.NewPlainHtml(resourceProvider.GetString("Where"));
 		// r_c is shown with its bounds 0.5 <= r_c <= 1. For example, c_a1 = 100, c_a2 = 200 and s
 		// = 300 give min((1 + 2)/4, (1 + 300/600)/2) = 0.75.
-		string newFormula = FormulasBlock.GetNewFormula("r_c = \\text{min}(\\frac{1 + \\frac{c_{a2}}{c_{a1}}}{4}, \\frac{1 + \\frac{s}{6 \\cdot c_{a1}}}{2}), \\space" + ToStr(0.5) + "\\space \\le r_c \\le1", resourceProvider.GetString("Where").ToLower());
+		string ancEdgeRedFactorFormula = FormulasBlock.GetNewFormula("r_c = \\text{min}(\\frac{1 + \\frac{c_{a2}}{c_{a1}}}{4}, \\frac{1 + \\frac{s}{6 \\cdot c_{a1}}}{2}), \\space" + ToStr(0.5) + "\\space \\le r_c \\le1", resourceProvider.GetString("Where").ToLower());
 		// c_a1 and c_a2 are taken from the minimum and maximum edge distances, and s is taken from
 		// the minimum spacing.
-		string newExplanation = FormulasBlock.GetNewExplanation("c_{a1} =", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1"));
-		string newExplanation2 = FormulasBlock.GetNewExplanation("c_{a2} =", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca2"));
-		string newExplanation3 = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("s"));
-		string text = resourceProvider.GetString("ancEdgeRedFactor") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + newExplanation2 + newExplanation3)));
-		tEXformula.AddNewExplanation("r_c =", ToStr(ctx.SideFaceReduction, ConverterType.CoefForceAll), null, text, interpret: true);
-		string newFormula2 = FormulasBlock.GetNewFormula("N_{sbr} =" + ToStr(13.3) + "\\cdot c_{a1} \\cdot \\sqrt{A_{bgr}} \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot R", null);
-		string newExplanation4 = FormulasBlock.GetNewExplanation("A_{bgr} =", ToStr(ctx.Abrg, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Abrg"));
-		string newExplanation5 = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
-		string newExplanation6 = FormulasBlock.GetNewExplanation("\\lambda_a=", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
-		string newExplanation7 = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
-		string newExplanation8 = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
-		string text2 = resourceProvider.GetString("Nsbr") + FormulasBlock.UlWrapper(newFormula2 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation4 + newExplanation5 + newExplanation6 + newExplanation7 + newExplanation8)));
-		tEXformula.AddNewExplanation("N_{sbr} =", ToStr(ctx.Nsbr, ConverterType.Force), ForceUnitStr, text2, interpret: true);
+		string ca1Explanation = FormulasBlock.GetNewExplanation("c_{a1} =", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1"));
+		string ca2Explanation = FormulasBlock.GetNewExplanation("c_{a2} =", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca2"));
+		string sExplanation = FormulasBlock.GetNewExplanation("s =", ToStr(ctx.S_AncMin, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("s"));
+		string ancEdgeRedFactorDescription = resourceProvider.GetString("ancEdgeRedFactor") + FormulasBlock.UlWrapper(ancEdgeRedFactorFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(ca1Explanation + ca2Explanation + sExplanation)));
+		tEXformula.AddNewExplanation("r_c =", ToStr(ctx.SideFaceReduction, ConverterType.CoefForceAll), null, ancEdgeRedFactorDescription, interpret: true);
+		string nsbrFormula = FormulasBlock.GetNewFormula("N_{sbr} =" + ToStr(13.3) + "\\cdot c_{a1} \\cdot \\sqrt{A_{bgr}} \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot R", null);
+		string abrgExplanation = FormulasBlock.GetNewExplanation("A_{bgr} =", ToStr(ctx.Abrg, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Abrg"));
+		string phiCExplanation = FormulasBlock.GetNewExplanation("\\phi_c=", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
+		string lambdaAExplanation = FormulasBlock.GetNewExplanation("\\lambda_a=", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
+		string fcExplanation = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
+		string rExplanation = FormulasBlock.GetNewExplanation("R=", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
+		string nsbrDescription = resourceProvider.GetString("Nsbr") + FormulasBlock.UlWrapper(nsbrFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(abrgExplanation + phiCExplanation + lambdaAExplanation + fcExplanation + rExplanation)));
+		tEXformula.AddNewExplanation("N_{sbr} =", ToStr(ctx.Nsbr, ConverterType.Force), ForceUnitStr, nsbrDescription, interpret: true);
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
 		return tEXformula.GetFormulasBlock();
@@ -227,13 +227,13 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		}
 		tEXformula.AddNewExplanation("A_{se,V} =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("AseV"));
 		tEXformula.AddNewExplanation("\\phi_s =", ToStr(ctx.PhiS, ConverterType.CoefForceAll), null, resourceProvider.GetString("phiS"));
-		// This is the same unit-dependent f_uta text as in the tension check. Changing one without
+		// This is the same unit-dependent f_uta futaDescription as in the tension check. Changing one without
 		// the other would make the two blocks disagree.
-		string newFormula = FormulasBlock.GetNewFormula((AreUnitsMetric(base.UnitConverterWrapper) ? "f_{uta} = \\text{min}(860 \\space \\text{MPa}, " : "f_{uta} = \\text{min}(125 \\space \\text{ksi}, ") + ToStr(1.9) + "\\cdot f_{ya},\\space f_u)", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("f_{ya} =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fya"));
-		string newExplanation2 = FormulasBlock.GetNewExplanation("f_u =", ToStr(ctx.Fu, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fu"));
-		string text = resourceProvider.GetString("futa") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + newExplanation2)));
-		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, text, interpret: true);
+		string futaFormula = FormulasBlock.GetNewFormula((AreUnitsMetric(base.UnitConverterWrapper) ? "f_{uta} = \\text{min}(860 \\space \\text{MPa}, " : "f_{uta} = \\text{min}(125 \\space \\text{ksi}, ") + ToStr(1.9) + "\\cdot f_{ya},\\space f_u)", resourceProvider.GetString("Where").ToLower());
+		string fyaExplanation = FormulasBlock.GetNewExplanation("f_{ya} =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fya"));
+		string fuExplanation = FormulasBlock.GetNewExplanation("f_u =", ToStr(ctx.Fu, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fu"));
+		string futaDescription = resourceProvider.GetString("futa") + FormulasBlock.UlWrapper(futaFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyaExplanation + fuExplanation)));
+		tEXformula.AddNewExplanation("f_{uta} =", ToStr(ctx.Futa, ConverterType.Stress), StressUnitStr, futaDescription, interpret: true);
 		tEXformula.AddNewExplanation("R =", ToStr(ctx.ResFactorSteelShear, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
@@ -262,65 +262,65 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.AddNewExplanation("V_g =", ToStr(ctx.CriticalSegmentShearConeBreakoutForce, ConverterType.Force), ForceUnitStr, resourceProvider.GetString("Vg"));
 		tEXformula.AddNewExplanation("A_{Vc} =", ToStr(ctx.Avc, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Avc"));
 		tEXformula.AddNewExplanation("A_{Vc0} =", ToStr(ctx.Avc0, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("Avc0"));
-		string newFormula = FormulasBlock.GetNewFormula("\\psi_{ec,V} = \\frac{1}{1 + \\frac{2 \\cdot e_V'}{3 \\cdot c_{a1}}}", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("e_V' =", ToStr(ctx.EccV, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eV"));
-		string text;
+		string psiEcvFormula = FormulasBlock.GetNewFormula("\\psi_{ec,V} = \\frac{1}{1 + \\frac{2 \\cdot e_V'}{3 \\cdot c_{a1}}}", resourceProvider.GetString("Where").ToLower());
+		string eVExplanation = FormulasBlock.GetNewExplanation("e_V' =", ToStr(ctx.EccV, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("eV"));
+		string ca1WithInputs;
 		// A nonzero CaReduction switches c_a1 to the "c_a1,0 - c_a,red" form, with the reduction
 		// as a sub-item.
 		if (ctx.CaReduction != 0.0)
 		{
-			string newExplanation2 = FormulasBlock.GetNewExplanation("c_{a1} = c_{a1,0} - c_{a,red} =", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirectionReduced"), resourceProvider.GetString("Where").ToLower());
+			string ca1LoadDirectionReducedExplanation = FormulasBlock.GetNewExplanation("c_{a1} = c_{a1,0} - c_{a,red} =", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirectionReduced"), resourceProvider.GetString("Where").ToLower());
 			// When c_a1 was limited during the A_Vc calculation, it is shown with its upper bound
 			// max(h_a/1.5, c_a2,max/1.5, s/3). c_a2,max and s are then listed only so that this
 			// bound can be read.
-			string newExplanation3 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_{a1,0}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h_a}{" + ToStr(1.5) + "}, \\frac{c_{a2,max}}{" + ToStr(1.5) + "}, \\frac{s}{3} \\right)", resourceProvider.GetString("ca1LoadDirection")) : FormulasBlock.GetNewExplanation("c_{a1,0}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirection")));
-			string newExplanation4 = FormulasBlock.GetNewExplanation("c_{a,red} =", ToStr(ctx.CaReduction, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1Reduction"));
-			string text2 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("c_{a2,max}=", ToStr(ctx.CaPerpMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("c2max")) : string.Empty);
-			string text3 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("s =", ToStr(ctx.SpacingShearBreakout, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("spacingMaxFastenerGroup")) : string.Empty);
-			text = newExplanation2 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation3 + newExplanation4 + text2 + text3));
+			string ca1LoadDirectionExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_{a1,0}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h_a}{" + ToStr(1.5) + "}, \\frac{c_{a2,max}}{" + ToStr(1.5) + "}, \\frac{s}{3} \\right)", resourceProvider.GetString("ca1LoadDirection")) : FormulasBlock.GetNewExplanation("c_{a1,0}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirection")));
+			string ca1ReductionExplanation = FormulasBlock.GetNewExplanation("c_{a,red} =", ToStr(ctx.CaReduction, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1Reduction"));
+			string c2maxExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("c_{a2,max}=", ToStr(ctx.CaPerpMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("c2max")) : string.Empty);
+			string spacingMaxFastenerGroupExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("s =", ToStr(ctx.SpacingShearBreakout, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("spacingMaxFastenerGroup")) : string.Empty);
+			ca1WithInputs = ca1LoadDirectionReducedExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(ca1LoadDirectionExplanation + ca1ReductionExplanation + c2maxExplanation + spacingMaxFastenerGroupExplanation));
 		}
 		else
 		{
-			string newExplanation5 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_{a1}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h_a}{" + ToStr(1.5) + "}, \\frac{c_{a2,max}}{" + ToStr(1.5) + "}, \\frac{s}{3} \\right)", resourceProvider.GetString("ca1LoadDirection")) : FormulasBlock.GetNewExplanation("c_{a1}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirection")));
-			string text4 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("c_{a2,max}=", ToStr(ctx.CaPerpMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("c2max")) : string.Empty);
-			string text5 = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("s =", ToStr(ctx.SpacingShearBreakout, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("spacingMaxFastenerGroup")) : string.Empty);
-			text = newExplanation5 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation5 + text4 + text5));
+			string ca1LoadDirectionExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_{a1}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, "\\le \\text{max} \\left( \\frac{h_a}{" + ToStr(1.5) + "}, \\frac{c_{a2,max}}{" + ToStr(1.5) + "}, \\frac{s}{3} \\right)", resourceProvider.GetString("ca1LoadDirection")) : FormulasBlock.GetNewExplanation("c_{a1}=", ToStr(ctx.CaNorm, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca1LoadDirection")));
+			string c2maxExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("c_{a2,max}=", ToStr(ctx.CaPerpMax, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("c2max")) : string.Empty);
+			string spacingMaxFastenerGroupExplanation = (ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewExplanation("s =", ToStr(ctx.SpacingShearBreakout, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("spacingMaxFastenerGroup")) : string.Empty);
+			ca1WithInputs = ca1LoadDirectionExplanation + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(ca1LoadDirectionExplanation + c2maxExplanation + spacingMaxFastenerGroupExplanation));
 		}
 		// The c_a1 explanation is nested under psi_ec,V and again under psi_ed,V, because both
 		// factors use c_a1.
-		string text6 = resourceProvider.GetString("psiEcv") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation + text)));
-		tEXformula.AddNewExplanation("\\psi_{ec,V} =", ToStr(ctx.PsiEcv, ConverterType.CoefForceAll), null, text6, interpret: true);
+		string psiEcvDescription = resourceProvider.GetString("psiEcv") + FormulasBlock.UlWrapper(psiEcvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(eVExplanation + ca1WithInputs)));
+		tEXformula.AddNewExplanation("\\psi_{ec,V} =", ToStr(ctx.PsiEcv, ConverterType.CoefForceAll), null, psiEcvDescription, interpret: true);
 		// For example, c_a2 = 150 and c_a1 = 200 give 0.7 + 0.3·150/300 = 0.85. The factor is
 		// capped at 1.
-		string newFormula2 = FormulasBlock.GetNewFormula("\\psi_{ed,V} =" + ToStr(0.7) + " + " + ToStr(0.3) + "\\cdot \\frac{c_{a2}}{" + ToStr(1.5) + "\\cdot c_{a1}} \\le 1", resourceProvider.GetString("Where").ToLower());
-		string newExplanation6 = FormulasBlock.GetNewExplanation("c_{a2} =", ToStr(ctx.CaPerp, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca2LoadDirection"));
-		string text7 = resourceProvider.GetString("psiEdv") + FormulasBlock.UlWrapper(newFormula2 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(text + newExplanation6)));
-		tEXformula.AddNewExplanation("\\psi_{ed,V} =", ToStr(ctx.PsiEdv, ConverterType.CoefForceAll), null, text7, interpret: true);
+		string psiEdvFormula = FormulasBlock.GetNewFormula("\\psi_{ed,V} =" + ToStr(0.7) + " + " + ToStr(0.3) + "\\cdot \\frac{c_{a2}}{" + ToStr(1.5) + "\\cdot c_{a1}} \\le 1", resourceProvider.GetString("Where").ToLower());
+		string ca2LoadDirectionExplanation = FormulasBlock.GetNewExplanation("c_{a2} =", ToStr(ctx.CaPerp, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ca2LoadDirection"));
+		string psiEdvDescription = resourceProvider.GetString("psiEdv") + FormulasBlock.UlWrapper(psiEdvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(ca1WithInputs + ca2LoadDirectionExplanation)));
+		tEXformula.AddNewExplanation("\\psi_{ed,V} =", ToStr(ctx.PsiEdv, ConverterType.CoefForceAll), null, psiEdvDescription, interpret: true);
 		tEXformula.AddNewExplanation("\\psi_{c,V} =", ToStr(ctx.PsiCv, ConverterType.CoefForceAll), null, resourceProvider.GetString("psiCv"));
 		// For example, c_a1 = 200 and h_a = 250 give sqrt(300/250) ≈ 1.095. The factor is never
 		// below 1.
-		string newFormula3 = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\sqrt{\\frac{" + ToStr(1.5) + "\\cdot c_{a1}}{h_a}} \\ge 1", resourceProvider.GetString("Where").ToLower());
-		string newExplanation7 = FormulasBlock.GetNewExplanation("h_a =", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ha_AM"));
-		string text8 = resourceProvider.GetString("psiHv") + FormulasBlock.UlWrapper(newFormula3 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation7)));
-		tEXformula.AddNewExplanation("\\psi_{h,V} =", ToStr(ctx.PsiHv, ConverterType.CoefForceAll), null, text8, interpret: true);
+		string psiHvFormula = FormulasBlock.GetNewFormula("\\psi_{h,V} = \\sqrt{\\frac{" + ToStr(1.5) + "\\cdot c_{a1}}{h_a}} \\ge 1", resourceProvider.GetString("Where").ToLower());
+		string haExplanation = FormulasBlock.GetNewExplanation("h_a =", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("ha_AM"));
+		string psiHvDescription = resourceProvider.GetString("psiHv") + FormulasBlock.UlWrapper(psiHvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(haExplanation)));
+		tEXformula.AddNewExplanation("\\psi_{h,V} =", ToStr(ctx.PsiHv, ConverterType.CoefForceAll), null, psiHvDescription, interpret: true);
 		// alpha_V = 0° gives 1, and alpha_V = 90° gives sqrt(1/0.25) = 2.
-		string newFormula4 = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.5) + " \\cdot \\sin \\alpha_V)^2}}", resourceProvider.GetString("Where").ToLower());
-		string newExplanation8 = FormulasBlock.GetNewExplanation("\\alpha_V =", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, resourceProvider.GetString("AlphaV_AM"));
-		string text9 = resourceProvider.GetString("psiAlphaV") + FormulasBlock.UlWrapper(newFormula4 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation8)));
-		tEXformula.AddNewExplanation("\\psi_{\\alpha,V} =", ToStr(ctx.PsiAlphaV, ConverterType.CoefForceAll), null, text9, interpret: true);
+		string psiAlphaVFormula = FormulasBlock.GetNewFormula("\\psi_{\\alpha,V} = \\sqrt{\\frac{1}{(\\cos \\alpha_V)^2 + (" + ToStr(0.5) + " \\cdot \\sin \\alpha_V)^2}}", resourceProvider.GetString("Where").ToLower());
+		string alphaVExplanation = FormulasBlock.GetNewExplanation("\\alpha_V =", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, resourceProvider.GetString("AlphaV_AM"));
+		string psiAlphaVDescription = resourceProvider.GetString("psiAlphaV") + FormulasBlock.UlWrapper(psiAlphaVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(alphaVExplanation)));
+		tEXformula.AddNewExplanation("\\psi_{\\alpha,V} =", ToStr(ctx.PsiAlphaV, ConverterType.CoefForceAll), null, psiAlphaVDescription, interpret: true);
 		// V_br is the lesser of the bearing-length form and the 3.75 form. Both forms scale with
 		// c_a1^1.5.
-		string newFormula5 = FormulasBlock.GetNewFormula("V_{br} = \\text{min}(" + ToStr(0.58) + "\\cdot (\\frac{l_e}{d_a})^{" + ToStr(0.2) + "} \\cdot \\sqrt{d_a} \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot c_{a1}^{" + ToStr(1.5) + "} \\cdot R," + ToStr(3.75) + " \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot c_{a1}^{" + ToStr(1.5) + "} \\cdot R )", resourceProvider.GetString("Where").ToLower());
-		string newExplanation9 = FormulasBlock.GetNewExplanation("l_e =", ToStr(ctx.ShearBearingLength, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("loadBearingLenAncShear"));
+		string vbrFormula = FormulasBlock.GetNewFormula("V_{br} = \\text{min}(" + ToStr(0.58) + "\\cdot (\\frac{l_e}{d_a})^{" + ToStr(0.2) + "} \\cdot \\sqrt{d_a} \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot c_{a1}^{" + ToStr(1.5) + "} \\cdot R," + ToStr(3.75) + " \\cdot \\phi_c \\cdot \\lambda_a \\cdot \\sqrt{f_c'} \\cdot c_{a1}^{" + ToStr(1.5) + "} \\cdot R )", resourceProvider.GetString("Where").ToLower());
+		string loadBearingLenAncShearExplanation = FormulasBlock.GetNewExplanation("l_e =", ToStr(ctx.ShearBearingLength, ConverterType.Length), LengthUnitStr, resourceProvider.GetString("loadBearingLenAncShear"));
 		// The anchor diameter is formatted as a thickness, so it uses the thickness unit rather
 		// than the length unit.
-		string newExplanation10 = FormulasBlock.GetNewExplanation("d_a =", ToStr(ctx.ConnectorDiameter, ConverterType.Thickness), ThicknessUnitStr, resourceProvider.GetString("dAnc"));
-		string newExplanation11 = FormulasBlock.GetNewExplanation("\\phi_c =", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
-		string newExplanation12 = FormulasBlock.GetNewExplanation("\\lambda_a =", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
-		string newExplanation13 = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
-		string newExplanation14 = FormulasBlock.GetNewExplanation("R =", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
-		string text10 = resourceProvider.GetString("Vbr") + FormulasBlock.UlWrapper(newFormula5 + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation9 + newExplanation10 + newExplanation11 + newExplanation12 + newExplanation13 + newExplanation14)));
-		tEXformula.AddNewExplanation("V_{br} =", ToStr(ctx.Vbr, ConverterType.Force), ForceUnitStr, text10, interpret: true);
+		string dAncExplanation = FormulasBlock.GetNewExplanation("d_a =", ToStr(ctx.ConnectorDiameter, ConverterType.Thickness), ThicknessUnitStr, resourceProvider.GetString("dAnc"));
+		string phiCExplanation = FormulasBlock.GetNewExplanation("\\phi_c =", ToStr(ctx.PhiC, ConverterType.CoefForceAll), null, resourceProvider.GetString("PhiC"));
+		string lambdaAExplanation = FormulasBlock.GetNewExplanation("\\lambda_a =", ToStr(ctx.lambdaA, ConverterType.CoefForceAll), null, resourceProvider.GetString("lambdaA"));
+		string fcExplanation = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("fc"));
+		string rExplanation = FormulasBlock.GetNewExplanation("R =", ToStr(ctx.ResFactorCrtStrength, ConverterType.CoefForceAll), null, resourceProvider.GetString("R"));
+		string vbrDescription = resourceProvider.GetString("Vbr") + FormulasBlock.UlWrapper(vbrFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(loadBearingLenAncShearExplanation + dAncExplanation + phiCExplanation + lambdaAExplanation + fcExplanation + rExplanation)));
+		tEXformula.AddNewExplanation("V_{br} =", ToStr(ctx.Vbr, ConverterType.Force), ForceUnitStr, vbrDescription, interpret: true);
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
 		return tEXformula.GetFormulasBlock();
@@ -421,10 +421,10 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.NewEquation("V_r = \\phi \\cdot" + ToStr(0.66) + "\\cdot A_v \\cdot F_y =", ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, newEquationRelSums, "V_f =", ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
 		tEXformula.NewPlainHtml(resourceProvider.GetString("Where"));
 		tEXformula.AddNewExplanation("\\phi =", ToStr(ctx.Phi, ConverterType.CoefForceAll), null, resourceProvider.GetString("phi"));
-		string newFormula = FormulasBlock.GetNewFormula("A_v =" + ToStr(0.844) + "\\cdot A_s", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("As"));
-		string text = resourceProvider.GetString("Av") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation)));
-		tEXformula.AddNewExplanation("A_v =", ToStr(ctx.Av, ConverterType.Area), AreaUnitStr, text, interpret: true);
+		string avFormula = FormulasBlock.GetNewFormula("A_v =" + ToStr(0.844) + "\\cdot A_s", resourceProvider.GetString("Where").ToLower());
+		string asExplanation = FormulasBlock.GetNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, resourceProvider.GetString("As"));
+		string avDescription = resourceProvider.GetString("Av") + FormulasBlock.UlWrapper(avFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(asExplanation)));
+		tEXformula.AddNewExplanation("A_v =", ToStr(ctx.Av, ConverterType.Area), AreaUnitStr, avDescription, interpret: true);
 		tEXformula.AddNewExplanation("F_y =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("Fy"));
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
@@ -443,10 +443,10 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		tEXformula.NewEquation("M_r = \\phi \\cdot Z \\cdot F_y =", ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, newEquationRelSums, "M_f =", ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr);
 		tEXformula.NewPlainHtml(resourceProvider.GetString("Where"));
 		tEXformula.AddNewExplanation("\\phi =", ToStr(ctx.Phi, ConverterType.CoefForceAll), null, resourceProvider.GetString("phi"));
-		string newFormula = FormulasBlock.GetNewFormula("Z = \\frac{d_s^3}{6}", resourceProvider.GetString("Where").ToLower());
-		string newExplanation = FormulasBlock.GetNewExplanation("d_s =", ToStr(ctx.ConnectorDiameterReducedByThread, ConverterType.Thickness), ThicknessUnitStr, resourceProvider.GetString("dAnc"));
-		string text = resourceProvider.GetString("Z") + FormulasBlock.UlWrapper(newFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(newExplanation)));
-		tEXformula.AddNewExplanation("Z =", ToStr(ctx.PlasticSectionModulus, ConverterType.Length3), Length3UnitStr, text, interpret: true);
+		string zFormula = FormulasBlock.GetNewFormula("Z = \\frac{d_s^3}{6}", resourceProvider.GetString("Where").ToLower());
+		string dAncExplanation = FormulasBlock.GetNewExplanation("d_s =", ToStr(ctx.ConnectorDiameterReducedByThread, ConverterType.Thickness), ThicknessUnitStr, resourceProvider.GetString("dAnc"));
+		string zDescription = resourceProvider.GetString("Z") + FormulasBlock.UlWrapper(zFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(dAncExplanation)));
+		tEXformula.AddNewExplanation("Z =", ToStr(ctx.PlasticSectionModulus, ConverterType.Length3), Length3UnitStr, zDescription, interpret: true);
 		tEXformula.AddNewExplanation("F_y =", ToStr(ctx.Fy, ConverterType.Stress), StressUnitStr, resourceProvider.GetString("Fy"));
 		tEXformula.GetExplanations();
 		tEXformula.NewBlankLine();
@@ -522,12 +522,12 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 	/// </summary>
 	private List<string> GetFailingInfo(BoltCheckResData ctx)
 	{
-		List<string> list = new List<string>();
-		CommonFormulas.AddMessageThatConeCheckInTensionFailed(list, ctx, resourceProvider);
-		CommonFormulas.AddMessageThatEdgeCheckInShearFailed(list, ctx, resourceProvider);
-		CommonFormulas.AddMessageThatAnchorInteractsWithAnchorsOfAnotherBasePlate(list, ctx, resourceProvider);
-		CommonFormulas.AddMessageThatAnchorsAreOfDifferentTypes(list, ctx, CodeReferenceProvider.GetConcrete(ReferenceConcrete.ConcreteGroupCheckMultipleAnchors), resourceProvider);
-		return list;
+		List<string> messages = new List<string>();
+		CommonFormulas.AddMessageThatConeCheckInTensionFailed(messages, ctx, resourceProvider);
+		CommonFormulas.AddMessageThatEdgeCheckInShearFailed(messages, ctx, resourceProvider);
+		CommonFormulas.AddMessageThatAnchorInteractsWithAnchorsOfAnotherBasePlate(messages, ctx, resourceProvider);
+		CommonFormulas.AddMessageThatAnchorsAreOfDifferentTypes(messages, ctx, CodeReferenceProvider.GetConcrete(ReferenceConcrete.ConcreteGroupCheckMultipleAnchors), resourceProvider);
+		return messages;
 	}
 
 	/// <summary>
@@ -535,23 +535,22 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 	/// </summary>
 	private List<string> GetNotCheckedMessages(BoltCheckResData ctx)
 	{
-		List<string> list = new List<string>();
+		List<string> messages = new List<string>();
 		if (!CI.Extension.IsZero(ctx.BoltTensionForce))
 		{
 			// Straight resined anchors get the full message, which covers pull-out and bond tests,
 			// blowout limits and splitting.
 			if (ctx.AnchorType == AnchorType.StraightResined)
 			{
-				string messageAnchorTypeStraight = GetMessageAnchorTypeStraight();
-				list.Add(messageAnchorTypeStraight);
+				messages.Add(GetMessageAnchorTypeStraight());
 			}
 			// T-bolt resined and headed cast-in anchors get only the splitting requirement.
 			if (ctx.AnchorType == AnchorType.TBoltResined || ctx.AnchorType == AnchorType.HeadedCastIn)
 			{
-				list.Add(resourceProvider.GetString("AnchorsShallSatisfyRequirementsToPrecludeSplittingFailure") + " " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.EC2_4_7_SplittingFailure) + ".");
+				messages.Add(resourceProvider.GetString("AnchorsShallSatisfyRequirementsToPrecludeSplittingFailure") + " " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.EC2_4_7_SplittingFailure) + ".");
 			}
 		}
-		return list;
+		return messages;
 	}
 
 	/// <summary>
@@ -582,9 +581,9 @@ public class AnchorFormulasCAN : AnchorageFormulasGenerator
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.Append(resourceProvider.GetString("FollowingAnchorChecksInTensionAreNotProvided") + " " + resourceProvider.GetString("RelevantTechnicalProductSpecification"));
 		stringBuilder.Append(" (" + resourceProvider.GetString("BasedOn5PercentFractileOfTests") + "):");
-		string item = resourceProvider.GetString("PullOutFailureOfFastener") + " (" + resourceProvider.GetString("ForPostInstalledMechanicalAnchors") + ") - " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.TestsPullOutFailureOfAnchorBolt);
-		string item2 = resourceProvider.GetString("BondStrengthOfAdhesiveAnchor") + " (" + resourceProvider.GetString("ForPostInstalledBondedAnchors") + ") - " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.TestsBondFailureOfAnchorBolt);
-		stringBuilder.Append(FormulasBlock.UlWrapper(FormulasBlock.LiWrapper(item) + FormulasBlock.LiWrapper(item2)));
+		string pullOutFailureItem = resourceProvider.GetString("PullOutFailureOfFastener") + " (" + resourceProvider.GetString("ForPostInstalledMechanicalAnchors") + ") - " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.TestsPullOutFailureOfAnchorBolt);
+		string bondStrengthItem = resourceProvider.GetString("BondStrengthOfAdhesiveAnchor") + " (" + resourceProvider.GetString("ForPostInstalledBondedAnchors") + ") - " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.TestsBondFailureOfAnchorBolt);
+		stringBuilder.Append(FormulasBlock.UlWrapper(FormulasBlock.LiWrapper(pullOutFailureItem) + FormulasBlock.LiWrapper(bondStrengthItem)));
 		stringBuilder.Append(resourceProvider.GetString("ConcreteBlowOutFailureIsProvidedOnlyForSpecifiedAnchors") + ".<br/>");
 		stringBuilder.Append(resourceProvider.GetString("AnchorsShallSatisfyRequirementsToPrecludeSplittingFailure") + " " + CodeReferenceProvider.GetConcrete(ReferenceConcrete.EC2_4_7_SplittingFailure) + ".");
 		return stringBuilder.ToString();

@@ -26,15 +26,15 @@ public class PlateFormulasAUS : FormulasGenerator
 	{
 		FormulasBlock formulasBlock = new FormulasBlock();
 		formulasBlock.NewHeader(_explanationsResourceProvider.GetString("DesignValuesUsedInAnalysis"));
-		// The 0.9 multiplies phi_om in the dissipative equation, and line 42 divides
+		// The 0.9 multiplies phi_om in the dissipative equation, and the phi_om explanation divides
 		// OverstrengthFactor by it, so the printed product equals OverstrengthFactor. Example:
 		// OverstrengthFactor 1.35 prints phi_om = 1.5. Change both uses together.
-		double num = 0.9;
+		double phiOmMultiplier = 0.9;
 		if (Ctx.IsDissipativeItem)
 		{
 			// For dissipative items the design value shown is MaterialFyForCapacityDesign, not
 			// MaterialDesignFy. The label is "0.9 phi_om f_y".
-			formulasBlock.NewEquation("" + ToStr(num, true) + "\\phi_{om} f_{y} = ", ToStr(Ctx.MaterialFyForCapacityDesign, ConverterType.Stress), StressUnitStr);
+			formulasBlock.NewEquation("" + ToStr(phiOmMultiplier, true) + "\\phi_{om} f_{y} = ", ToStr(Ctx.MaterialFyForCapacityDesign, ConverterType.Stress), StressUnitStr);
 		}
 		else
 		{
@@ -46,7 +46,7 @@ public class PlateFormulasAUS : FormulasGenerator
 		{
 			// Shown for dissipative items in place of the capacity factor; the two explanation
 			// branches match the two equation branches above.
-			formulasBlock.AddNewExplanation("\\phi_{om} = ", ToStr(Ctx.OverstrengthFactor / num, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("OverstrengthFactor"));
+			formulasBlock.AddNewExplanation("\\phi_{om} = ", ToStr(Ctx.OverstrengthFactor / phiOmMultiplier, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("OverstrengthFactor"));
 		}
 		else
 		{
@@ -64,7 +64,7 @@ public class PlateFormulasAUS : FormulasGenerator
 		// MaterialFy holds the already reduced fire value f_y(T), so dividing by k_y recovers the
 		// ambient f_y. Example: 150 / 0.5 = 300. The result is not finite if
 		// ReductionFactorKyTheta is zero.
-		double num = Ctx.MaterialFy / Ctx.ReductionFactorKyTheta;
+		double ambientFy = Ctx.MaterialFy / Ctx.ReductionFactorKyTheta;
 		FormulasBlock formulasBlock = new FormulasBlock();
 		formulasBlock.NewHeader(_explanationsResourceProvider.GetString("DesignValuesUsedInAnalysis"));
 		formulasBlock.NewEquation("\\phi f_{y}(T) = ", ToStr(Ctx.MaterialDesignFy, ConverterType.Stress), StressUnitStr);
@@ -73,10 +73,10 @@ public class PlateFormulasAUS : FormulasGenerator
 		formulasBlock.NewEquation("f_{y}(T) = k_{y} f_{y} = ", ToStr(Ctx.MaterialFy, ConverterType.Stress), StressUnitStr);
 		// f_p(T) is rebuilt as k_p times the recovered ambient f_y rather than read from a stored
 		// field.
-		formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", ToStr(Ctx.ReductionFactorKpTheta * num, ConverterType.Stress), StressUnitStr);
+		formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", ToStr(Ctx.ReductionFactorKpTheta * ambientFy, ConverterType.Stress), StressUnitStr);
 		formulasBlock.NewEquation("E(T) = k_{E} {E} = ", ToStr(Ctx.SlopeOfLinearElasticRange, ConverterType.Stress), StressUnitStr);
 		formulasBlock.NewPlainHtml(_explanationsResourceProvider.GetString("Where"));
-		formulasBlock.AddNewExplanation("f_{y} = ", ToStr(num, ConverterType.Stress), StressUnitStr, _explanationsResourceProvider.GetString("CharacteristicYieldStrength"));
+		formulasBlock.AddNewExplanation("f_{y} = ", ToStr(ambientFy, ConverterType.Stress), StressUnitStr, _explanationsResourceProvider.GetString("CharacteristicYieldStrength"));
 		formulasBlock.AddNewExplanation("E = ", ToStr(Ctx.MaterialModulusOfElasticity, ConverterType.Stress), StressUnitStr, _explanationsResourceProvider.GetString("ModulusOfElasticity"));
 		formulasBlock.AddNewExplanation("k_{y} = ", ToStr(Ctx.ReductionFactorKyTheta, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("ReductionFactorForYieldStrength"));
 		formulasBlock.AddNewExplanation("k_{p} = ", ToStr(Ctx.ReductionFactorKpTheta, ConverterType.VLCF), null, _explanationsResourceProvider.GetString("ReductionFactorForProportionalLimit"));

@@ -90,7 +90,7 @@ namespace PrideZa.Connections.Report.Formulas.CHN
 			// MaterialFy is already the reduced value k_y * f_y here, so dividing by k_y recovers
 			// the ambient f_y. For example, 180 / 0.5 gives 360. A k_y of zero would make this
 			// infinite.
-			double num = ctx.MaterialFy / ctx.ReductionFactorKyTheta;
+			double ambientFy = ctx.MaterialFy / ctx.ReductionFactorKyTheta;
 			FormulasBlock formulasBlock = new FormulasBlock();
 			formulasBlock.NewHeader(explanationsProvider.GetString("DesignValuesUsedInAnalysis"));
 			formulasBlock.NewEquation("f_{y}(T) = ", ToStr(ctx.MaterialDesignFy), StressUnitStr, blockEquation: false);
@@ -99,11 +99,11 @@ namespace PrideZa.Connections.Report.Formulas.CHN
 			formulasBlock.NewEquation("f_{y}(T) = k_{y} f_{y} = ", ToStr(ctx.MaterialFy), StressUnitStr, blockEquation: false);
 			// f_p(T) is rebuilt as k_p times the recovered ambient f_y. For example, k_p = 0.4 and
 			// f_y = 360 give 144.
-			formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", ToStr(ctx.ReductionFactorKpTheta * num), StressUnitStr, blockEquation: false);
+			formulasBlock.NewEquation("f_{p}(T) = k_{p} f_{y} = ", ToStr(ctx.ReductionFactorKpTheta * ambientFy), StressUnitStr, blockEquation: false);
 			formulasBlock.NewEquation("E(T) = k_{E} {E} = ", ToStr(ctx.SlopeOfLinearElasticRange), StressUnitStr, blockEquation: false);
 			formulasBlock.NewPlainHtml(explanationsProvider.GetString("Where"), blockEquation: false, EquationPart.Single);
-			// The ambient f_y printed here is the derived num, not a stored material value.
-			formulasBlock.AddNewExplanation("f_{y} = ", ToStr(num), StressUnitStr, explanationsProvider.GetString("CharacteristicYieldStrength"));
+			// The ambient f_y printed here is the derived ambientFy, not a stored material value.
+			formulasBlock.AddNewExplanation("f_{y} = ", ToStr(ambientFy), StressUnitStr, explanationsProvider.GetString("CharacteristicYieldStrength"));
 			formulasBlock.AddNewExplanation("E = ", ToStr(ctx.MaterialModulusOfElasticity), StressUnitStr, explanationsProvider.GetString("ModulusOfElasticity"));
 			formulasBlock.AddNewExplanation("k_{y} = ", ToStr(ctx.ReductionFactorKyTheta), null, explanationsProvider.GetString("ReductionFactorForYieldStrength"));
 			formulasBlock.AddNewExplanation("k_{p} = ", ToStr(ctx.ReductionFactorKpTheta), null, explanationsProvider.GetString("ReductionFactorForProportionalLimit"));

@@ -75,7 +75,7 @@ namespace PrideZa.Connections.Report.Helpers
 		}
 		private IList<TableColumnDefinition> GetTableColumnDefinitions(TableType tableType)
 		{
-			IList<TableColumnDefinition> list = new List<TableColumnDefinition>();
+			IList<TableColumnDefinition> columnDefinitions = new List<TableColumnDefinition>();
 
 			// Only columns of the requested table type are emitted. Headers that are neither
 			// ColNameHead nor ColValHead are silently dropped.
@@ -83,7 +83,7 @@ namespace PrideZa.Connections.Report.Helpers
 			{
 				if (header is ColNameHead colNameHead)
 				{
-					list.Add(new TableColumnDefinition(
+					columnDefinitions.Add(new TableColumnDefinition(
 						columnValue.PropertyName,
 						colNameHead.GetHeaderString(CultureInfo),
 						columnValue.ValueConverter,
@@ -94,7 +94,7 @@ namespace PrideZa.Connections.Report.Helpers
 				{
 					// Value headers carry an explanation string and show NaN values as a hyphen;
 					// name headers get an empty explanation and keep NaN as is.
-					list.Add(new TableColumnDefinition(
+					columnDefinitions.Add(new TableColumnDefinition(
 						columnValue.PropertyName,
 						colValHead.GetHeaderString(CultureInfo),
 						columnValue.ValueConverter,
@@ -104,7 +104,7 @@ namespace PrideZa.Connections.Report.Helpers
 				}
 			}
 
-			return list;
+			return columnDefinitions;
 		}
 
 		/// <summary>

@@ -59,43 +59,43 @@ internal sealed class Materials : IReportSection
 		}
 		StringBuilder stringBuilder = new StringBuilder();
 		ConnReportHelper.AppendParagraphAnchor(stringBuilder, "RP_ProjectMaterials");
-		string text = connectionChecksResourceProvider.GetString("MaterialCaption");
+		string caption = connectionChecksResourceProvider.GetString("MaterialCaption");
 		// Nested sections take a level-3 header; any other section type takes level 1.
 		int headerLevel = ((sectionType == SectionType.Nested) ? 3 : 1);
-		stringBuilder.AppendLine(ProtocolHelpers.WriteChapterHeader(headerLevel, text, "Materials"));
+		stringBuilder.AppendLine(ProtocolHelpers.WriteChapterHeader(headerLevel, caption, "Materials"));
 		stringBuilder.AppendLine(pageWidth ? ProtocolHelpers.WriteBeginTable("nogrid") : ProtocolHelpers.WriteBeginTable("nogrid", "vertical-align:topimportant; border-collapse: collapse!important; width: 300px!important;"));
 		if (hasSteel)
 		{
 			IList<string> materialsSteel = MaterialsSteel;
-			StringBuilder stringBuilder2 = new StringBuilder();
+			StringBuilder steelNames = new StringBuilder();
 			// Stops one short of the end so the separator goes only between names; e.g. three
 			// grades give "a, b, c".
 			for (int i = 0; i < materialsSteel.Count - 1; i++)
 			{
-				stringBuilder2.Append(ProtocolHelpers.HtmlEncode(materialsSteel[i]));
-				stringBuilder2.Append(", ");
+				steelNames.Append(ProtocolHelpers.HtmlEncode(materialsSteel[i]));
+				steelNames.Append(", ");
 			}
 			// Safe only because hasSteel guarantees at least one entry.
-			stringBuilder2.Append(ProtocolHelpers.HtmlEncode(materialsSteel[materialsSteel.Count() - 1]));
-			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Steel"), stringBuilder2.ToString());
+			steelNames.Append(ProtocolHelpers.HtmlEncode(materialsSteel[materialsSteel.Count() - 1]));
+			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Steel"), steelNames.ToString());
 		}
 		if (hasConcrete)
 		{
 			IList<string> materialsConcrete = MaterialsConcrete;
-			StringBuilder stringBuilder3 = new StringBuilder();
+			StringBuilder concreteNames = new StringBuilder();
 			for (int j = 0; j < materialsConcrete.Count - 1; j++)
 			{
-				stringBuilder3.Append(ProtocolHelpers.HtmlEncode(materialsConcrete[j]));
-				stringBuilder3.Append(", ");
+				concreteNames.Append(ProtocolHelpers.HtmlEncode(materialsConcrete[j]));
+				concreteNames.Append(", ");
 			}
 			// Safe only because hasConcrete guarantees at least one entry.
-			stringBuilder3.Append(ProtocolHelpers.HtmlEncode(materialsConcrete[materialsConcrete.Count() - 1]));
-			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Concrete"), stringBuilder3.ToString());
+			concreteNames.Append(ProtocolHelpers.HtmlEncode(materialsConcrete[materialsConcrete.Count() - 1]));
+			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Concrete"), concreteNames.ToString());
 		}
 		if (connectors?.Count > 0)
 		{
-			string arg = string.Join(", ", connectors.Select((FastenerDto c) => WebUtility.HtmlEncode(c.Props.BoltAssemblyName)));
-			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Bolts"), arg);
+			string boltAssemblyNames = string.Join(", ", connectors.Select((FastenerDto c) => WebUtility.HtmlEncode(c.Props.BoltAssemblyName)));
+			ConnReportHelper.AppendTableLine_EnforceStandardColumnWidth(stringBuilder, connectionChecksResourceProvider.GetString("Bolts"), boltAssemblyNames);
 		}
 		stringBuilder.AppendLine("</table>");
 		return Task.FromResult(stringBuilder.ToString());

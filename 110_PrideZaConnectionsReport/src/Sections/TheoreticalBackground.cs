@@ -37,22 +37,22 @@ public sealed class TheoreticalBackground : IReportSection
 		UriBuilder uriBuilder = new UriBuilder(Assembly.GetExecutingAssembly().Location);
 		string path = Uri.UnescapeDataString(uriBuilder.Path + uriBuilder.Fragment);
 		// English file for the chosen code, used when no file exists for the report language.
-		string text = Path.GetDirectoryName(path) + $"\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_{designCode.ToString()}_EN.html";
-		string text2 = Path.GetDirectoryName(path) + $"\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_{designCode.ToString()}_{cultureInfo.TwoLetterISOLanguageName}.html";
+		string englishAnnexPath = Path.GetDirectoryName(path) + $"\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_{designCode.ToString()}_EN.html";
+		string annexPath = Path.GetDirectoryName(path) + $"\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_{designCode.ToString()}_{cultureInfo.TwoLetterISOLanguageName}.html";
 		// Lookup order: code plus language, then code in English, then the ECEN English annex.
-		if (!File.Exists(text2))
+		if (!File.Exists(annexPath))
 		{
-			text2 = text;
-			if (!File.Exists(text2))
+			annexPath = englishAnnexPath;
+			if (!File.Exists(annexPath))
 			{
-				text2 = Path.GetDirectoryName(path) + "\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_ECEN_EN.html";
+				annexPath = Path.GetDirectoryName(path) + "\\Report\\TheoreticalBackground\\TheoreticalBackgAnnex_ECEN_EN.html";
 			}
 		}
-		string text3 = await Task.Run(() => File.ReadAllText(text2));
+		string annexHtml = await Task.Run(() => File.ReadAllText(annexPath));
 		StringBuilder stringBuilder = new StringBuilder();
 		ConnReportHelper.AppendParagraphAnchor(stringBuilder, "RP_TheoreticalBackground");
 		stringBuilder.AppendLine("<div class=\"theoretical-background\">");
-		stringBuilder.AppendLine(HtmlHelper.GetHtmlBodyFromText(text3));
+		stringBuilder.AppendLine(HtmlHelper.GetHtmlBodyFromText(annexHtml));
 		stringBuilder.AppendLine("</div>");
 		string directories = Path.GetDirectoryName(path) + "\\Report\\TheoreticalBackground";
 		// Copies every png/jpg under the annex folder into storage so images referenced by the

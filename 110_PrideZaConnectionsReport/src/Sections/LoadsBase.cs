@@ -73,7 +73,7 @@ internal abstract class LoadsBase
 			return new List<InternalForcesViewModel>();
 		}
 
-		var tmpLoadEffectsVm = new List<InternalForcesViewModel>();
+		var loadEffectRows = new List<InternalForcesViewModel>();
 
 		var capacityDesignCheck = this.analysisType == ConnectionHeaderData.AnalysisCheckType.CapacityDesign;
 		var tyingCheck = this.analysisType == ConnectionHeaderData.AnalysisCheckType.HorizontalTying;
@@ -181,7 +181,7 @@ internal abstract class LoadsBase
 															   $"{loadEffect} / {forceBeginEnd}",
 															   iForce);
 
-					tmpLoadEffectsVm.Add(forcesVm);
+					loadEffectRows.Add(forcesVm);
 					first = false;
 				}
 				else
@@ -189,12 +189,12 @@ internal abstract class LoadsBase
 					var forcesVm = new InternalForcesViewModel(string.Empty,
 															   $"{loadEffect} / {forceBeginEnd}",
 															   iForce);
-					tmpLoadEffectsVm.Add(forcesVm);
+					loadEffectRows.Add(forcesVm);
 				}
 			}
 		}
 
-		return tmpLoadEffectsVm;
+		return loadEffectRows;
 	}
 
 	protected IEnumerable<TableColumnDefinition> GetTableColumnsDefinition(bool isLoadEffect)
@@ -244,7 +244,7 @@ internal abstract class LoadsBase
 	/// <returns>True for exclude load type</returns>
 	private static bool FilterOutLoadTypes(bool horizontalTying, bool capacityDesign, LoadEffectData item)
 	{
-		bool temp = false;
+		bool excluded = false;
 
 		// Capacity design keeps only DESIGN loads, horizontal tying only HORZ loads, and every
 		// other check excludes both of those purposes.
@@ -252,25 +252,25 @@ internal abstract class LoadsBase
 		{
 			if (item.Purpose != ePurpose.DESIGN)
 			{
-				temp = true;
+				excluded = true;
 			}
 		}
 		else if (horizontalTying)
 		{
 			if (item.Purpose != ePurpose.HORZ)
 			{
-				temp = true;
+				excluded = true;
 			}
 		}
 		else
 		{
 			if (item.Purpose == ePurpose.DESIGN || item.Purpose == ePurpose.HORZ)
 			{
-				temp = true;
+				excluded = true;
 			}
 		}
 
-		return temp;
+		return excluded;
 	}
 	#endregion
 

@@ -52,8 +52,8 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 				// operator on FilerObject.
 				if (!Equals(filerObj, null))
 				{
-					FilerObject.eObjectType entype = filerObj.Type();
-					switch (entype)
+					FilerObject.eObjectType objectType = filerObj.Type();
+					switch (objectType)
 					{
 						case FilerObject.eObjectType.kPlate:
 							{
@@ -104,9 +104,9 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 								break;
 							}
 
-							var ocsinifit = GetOCSMatrixTo(boltPatternInfRect);
-							var pointsinifit = GetPointsFromScrewBoltPattern(boltPatternInfRect);
-							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(boltPatternInfRect, ocsinifit, pointsinifit));
+							var ocsInfinitRect = GetOCSMatrixTo(boltPatternInfRect);
+							var pointsInfinitRect = GetPointsFromScrewBoltPattern(boltPatternInfRect);
+							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(boltPatternInfRect, ocsInfinitRect, pointsInfinitRect));
 							break;
 						case FilerObject.eObjectType.kInfinitMidBoltPattern:
 							var boltPatternInfMid = filerObj as InfinitMidScrewBoltPattern;
@@ -115,9 +115,9 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 								break;
 							}
 
-							var ocsinifitmid = GetOCSMatrixTo(boltPatternInfMid);
-							var pointsinifitmid = GetPointsFromScrewBoltPattern(boltPatternInfMid);
-							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(boltPatternInfMid, ocsinifitmid, pointsinifitmid));
+							var ocsInfinitMid = GetOCSMatrixTo(boltPatternInfMid);
+							var pointsInfinitMid = GetPointsFromScrewBoltPattern(boltPatternInfMid);
+							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(boltPatternInfMid, ocsInfinitMid, pointsInfinitMid));
 							break;
 						case FilerObject.eObjectType.kCircleBoltPattern:
 							var boltPatternCircle = filerObj as CircleScrewBoltPattern;
@@ -133,15 +133,15 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 						// kScrewBoltPattern and kBoltPattern both convert as a ScrewBoltPattern.
 						// Every pattern type then goes through the same point and grid conversion.
 						case FilerObject.eObjectType.kScrewBoltPattern:
-							var boltPatternCircle2 = filerObj as ScrewBoltPattern;
-							if (boltPatternCircle2 == null)
+							var screwBoltPattern = filerObj as ScrewBoltPattern;
+							if (screwBoltPattern == null)
 							{
 								break;
 							}
 
-							var ocsScrewPattern = GetOCSMatrixTo(boltPatternCircle2);
-							var pointsScrewPattern = GetPointsFromScrewBoltPattern(boltPatternCircle2);
-							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(boltPatternCircle2, ocsScrewPattern, pointsScrewPattern));
+							var ocsScrewPattern = GetOCSMatrixTo(screwBoltPattern);
+							var pointsScrewPattern = GetPointsFromScrewBoltPattern(screwBoltPattern);
+							grids.Add(ModelUtilsConvertors.GetIdeaGridFromAS(screwBoltPattern, ocsScrewPattern, pointsScrewPattern));
 							break;
 						case FilerObject.eObjectType.kAnchorPattern:
 							var boltPatternAnchor = filerObj as AnchorPattern;
@@ -189,44 +189,44 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 							break;
 						case FilerObject.eObjectType.kStraightBeam:
 						case FilerObject.eObjectType.kPolyBeam:
-							var beamEnumerator = filerObj as Beam;
-							if (beamEnumerator != null)
+							var selectedBeam = filerObj as Beam;
+							if (selectedBeam != null)
 							{
-								var member = FindMember(beamEnumerator);
+								var member = FindMember(selectedBeam);
 								members.Add(member);
 							}
 
 							break;
 						case FilerObject.eObjectType.kWeldPoint:
-							var seamW = filerObj as WeldPoint;
-							if (seamW == null)
+							var weldPoint = filerObj as WeldPoint;
+							if (weldPoint == null)
 							{
 								break;
 							}
 
 							// Only shop welds are collected. The seam's linked items are filtered
 							// to plates and beams, and any other kind is dropped.
-							ConnectionUtils.SeamBasicInfo.GetPlatesAndTeamlsForSeam(seamW, out IEnumerable<ObjectId> linkedItems, AtomicElement.eAssemblyLocation.kInShop);
-							var list = new List<PrideZa.BIM.Common.Item>();
+							ConnectionUtils.SeamBasicInfo.GetPlatesAndTeamlsForSeam(weldPoint, out IEnumerable<ObjectId> linkedItems, AtomicElement.eAssemblyLocation.kInShop);
+							var weldedParts = new List<PrideZa.BIM.Common.Item>();
 
 							foreach (var linkedId in linkedItems)
 							{
-								var filterObject = linkedId.GetObject();
-								if (filterObject.IsKindOf(FilerObject.eObjectType.kPlate) || filterObject.IsKindOf(FilerObject.eObjectType.kBeam))
+								var linkedObject = linkedId.GetObject();
+								if (linkedObject.IsKindOf(FilerObject.eObjectType.kPlate) || linkedObject.IsKindOf(FilerObject.eObjectType.kBeam))
 								{
-									var plate = filterObject as Plate;
+									var plate = linkedObject as Plate;
 
 									if (plate != null)
 									{
-										list.Add(FindPlate(plate));
+										weldedParts.Add(FindPlate(plate));
 									}
 									else
 									{
-										var beam = filterObject as Beam;
+										var beam = linkedObject as Beam;
 
 										if (beam != null)
 										{
-											list.Add(FindMember(beam));
+											weldedParts.Add(FindMember(beam));
 										}
 									}
 								}
@@ -234,12 +234,12 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 
 							// A weld needs two connected parts. With zero or one linked part the
 							// seam is skipped; with more than two, only the first two are used.
-							if (list.Count <= 1)
+							if (weldedParts.Count <= 1)
 							{
 								break;
 							}
 
-							welds.Add(ModelUtilsConvertors.GetIdeaWeldFromAS(seamW, list[0], list[1]));
+							welds.Add(ModelUtilsConvertors.GetIdeaWeldFromAS(weldPoint, weldedParts[0], weldedParts[1]));
 							break;
 						default:
 							break;
@@ -342,24 +342,24 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			return ModelUtilsConvertors.GetIdeaPlateFromEasPlate(plate, ocs, points2D, plate.GetThicknessValue());
 		}
 
-		private static PrideZa.BIM.Common.Member FindMember(Autodesk.AdvanceSteel.Modelling.Beam beamEnumerator)
+		private static PrideZa.BIM.Common.Member FindMember(Autodesk.AdvanceSteel.Modelling.Beam beam)
 		{
-			var ocs = GetOCSMatrixTo(beamEnumerator);
+			var ocs = GetOCSMatrixTo(beam);
 			// The member's end points include the marginal, not just the system line.
-			var start = beamEnumerator.StartPointWithMarginal;
-			var end = beamEnumerator.EndPointWithMarginal;
+			var start = beam.StartPointWithMarginal;
+			var end = beam.EndPointWithMarginal;
 			var start3d = new CI.Geometry3D.Point3D(start.X, start.Y, start.Z);
 			var end3d = new CI.Geometry3D.Point3D(end.X, end.Y, end.Z);
 
 			// The section is looked up from the beam's profile type id.
-			var profileType = Profile.GetProfile((int)beamEnumerator.GetProfileType()).GetProfileType();
+			var profileType = Profile.GetProfile((int)beam.GetProfileType()).GetProfileType();
 
 			Autodesk.AdvanceSteel.Geometry.Point3d minimum;
 			Autodesk.AdvanceSteel.Geometry.Point3d maximum;
 			// The member's bounding Rect is the profile's 2D section box, built from X and Y only.
 			profileType.GetBBox(out minimum, out maximum);
 			var bounding = new Rect(new System.Windows.Point(minimum.X, minimum.Y), new System.Windows.Point(maximum.X, maximum.Y));
-			return new PrideZa.BIM.Common.Member(beamEnumerator, ocs, start3d, end3d, bounding);
+			return new PrideZa.BIM.Common.Member(beam, ocs, start3d, end3d, bounding);
 		}
 
 		private static Matrix44 GetOCSMatrixTo(Plate plate)
@@ -384,8 +384,7 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			ocsYAxis = ocsYAxis.Normalize;
 
 			// The plate OCS is built from origin, X and Y only, so the Z axis is not passed in.
-			var ocsMatrix44 = new Matrix44(ocsOrigin, ocsXAxis, ocsYAxis);
-			return ocsMatrix44;
+			return new Matrix44(ocsOrigin, ocsXAxis, ocsYAxis);
 		}
 
 		private static Matrix44 GetOCSMatrixTo(Autodesk.AdvanceSteel.ConstructionTypes.ActiveConstructionElement plate)
@@ -399,13 +398,12 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			plateXAxisV = plateXAxisV.Normalize;
 			plateYAxisV = plateYAxisV.Normalize;
 
-			var ocsMatrix44 = new Matrix44(plateOrigin, plateXAxisV, plateYAxisV);
-			return ocsMatrix44;
+			return new Matrix44(plateOrigin, plateXAxisV, plateYAxisV);
 		}
 
-		private static Matrix44 GetOCSMatrixTo(Autodesk.AdvanceSteel.Modelling.Beam plate)
+		private static Matrix44 GetOCSMatrixTo(Autodesk.AdvanceSteel.Modelling.Beam beam)
 		{
-			plate.CS.GetCoordSystem(out Autodesk.AdvanceSteel.Geometry.Point3d origin, out Autodesk.AdvanceSteel.Geometry.Vector3d xAxis,
+			beam.CS.GetCoordSystem(out Autodesk.AdvanceSteel.Geometry.Point3d origin, out Autodesk.AdvanceSteel.Geometry.Vector3d xAxis,
 				out Autodesk.AdvanceSteel.Geometry.Vector3d yAxis, out Autodesk.AdvanceSteel.Geometry.Vector3d zAxis);
 
 			var plateOrigin = new CI.Geometry3D.Point3D(origin.X, origin.Y, origin.Z);
@@ -419,8 +417,7 @@ namespace PrideZa.AdvanceSteelBIMApiLinkPlugin.Utils
 			var plateYAxisV = (plateXAxisV * plateZAxisV).Normalize;
 
 			// Unlike the plate overloads, the beam OCS passes Z explicitly as well.
-			var ocsMatrix44 = new Matrix44(plateOrigin, plateXAxisV, plateYAxisV, plateZAxisV);
-			return ocsMatrix44;
+			return new Matrix44(plateOrigin, plateXAxisV, plateYAxisV, plateZAxisV);
 		}
 
 		private static Autodesk.AdvanceSteel.Geometry.Point3d GetBottomPoint(Autodesk.AdvanceSteel.Geometry.Point3d point1, Autodesk.AdvanceSteel.Geometry.Point3d point2)

@@ -101,9 +101,9 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
     {
       // A PairCrossSection has two component outlines. Its stresses are taken as the worse of both
       // components when Mz is present.
-      bool isS2 = false;
+      bool isPairSection = false;
       if (css is PairCrossSection)
-        isS2 = true;
+        isPairSection = true;
 
       var element = css.Components.Items[0].Geometry as CssSteelShapeIrec;
       ICssCharacteristics css_charact = css.CssCharact;
@@ -128,7 +128,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       int componentIndex = 0;
       // With Mz on a pair section, the second component's extreme stresses are merged in. The
       // component with the lower minimum stress then supplies the outline used below.
-      if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+      if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
       {
         double sigma1Second = 0.0;
         double sigma2Second = 0.0;
@@ -179,7 +179,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 
       // Alpha is forced to 1 (fully compressed) for a pair section under Mz. Otherwise c_acute/fc
       // is used and capped at 1.
-      if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+      if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
       {
         alpha = 1.0;
       }
@@ -273,7 +273,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
           else
           {
             alpha = 0.0;
-            if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+            if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
             {
               alpha = 1.0;
             }
@@ -339,7 +339,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
           else
           {
             alpha = 0.0;
-            if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+            if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
             {
               alpha = 1.0;
             }
@@ -408,7 +408,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
           else
           {
             alpha = 0.0;
-            if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+            if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
             {
               alpha = 1.0;
             }
@@ -472,7 +472,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
           else
           {
             alpha = 0.0;
-            if (isS2 && !(Extension.IsZero(forces.Mz, 1.0)))
+            if (isPairSection && !(Extension.IsZero(forces.Mz, 1.0)))
             {
               alpha = 1.0;
             }

@@ -88,9 +88,9 @@ namespace GALVENO.UI.Services.Setup
             // point and exponent; AllowThousands is the only flag it adds. With en-US, "1,234.50"
             // parses to 1234.5.
             if (Double.TryParse(stringValue, NumberStyles.AllowLeadingSign | NumberStyles.Float | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingWhite
-                | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent, culture, out double num))
+                | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent, culture, out double parsedValue))
             {
-                return num;
+                return parsedValue;
             }
 			// On a failed parse the raw text goes back to the binding, where conversion to the
 			// source type fails and the field shows a validation error.

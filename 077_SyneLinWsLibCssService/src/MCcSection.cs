@@ -148,11 +148,11 @@ namespace SyneLin.WsLibCssService
             // FormCode may hold several codes separated by '|'; each part that parses as a CssType
             // is OR-ed into the result, and parts that fail are skipped. With no parsable part the
             // result is the default value.
-            var s = cssMprlData.FormCode.Split('|');
+            var codes = cssMprlData.FormCode.Split('|');
             CssType result = default(CssType);
-            foreach (var i in s)
+            foreach (var code in codes)
             {
-                if (Enum.TryParse(i, out CssType cssType))
+                if (Enum.TryParse(code, out CssType cssType))
                 {
                     result |= cssType;
                 }

@@ -44,10 +44,10 @@ namespace FrameModeler.ViewModels
                 // The incoming value is converted into stored units before the comparison, so
                 // change detection works on stored values. A displayed value that converts back to
                 // what is already stored raises no change.
-                double v = this.setUnit(value, 34);
-                if (myValue.Humidity != v)
+                double storedValue = this.setUnit(value, 34);
+                if (myValue.Humidity != storedValue)
                 {
-                    myValue.Humidity = v;
+                    myValue.Humidity = storedValue;
                     ChangedOn();
                 }
             }
@@ -74,10 +74,10 @@ namespace FrameModeler.ViewModels
                 // The same unit index as the getter is used, so reading and writing back an
                 // unchanged display value leaves the stored value unchanged and sets no change
                 // flag.
-                double v = this.setUnit(value, 1);
-                if (myValue.MaxLengthZone != v)
+                double storedValue = this.setUnit(value, 1);
+                if (myValue.MaxLengthZone != storedValue)
                 {
-                    myValue.MaxLengthZone = v;
+                    myValue.MaxLengthZone = storedValue;
                     ChangedOn();
                 }
             }

@@ -30,11 +30,11 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
         public int GetProfileClassification()
         {
             var profileClassification = 0;
-            foreach (var isection in PartsClass)
+            foreach (var partClass in PartsClass)
             {
-                if (isection > profileClassification)
+                if (partClass > profileClassification)
                 {
-                    profileClassification = isection;
+                    profileClassification = partClass;
                 }
             }
 
@@ -106,11 +106,11 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
             //force in css LCS => must be convert to GCS
             IInternalForce forcesGCS = new InternalForce(forcesLCS as InternalForce);
 
-            Matrix m;
-            m = new Matrix();
+            Matrix rotation;
+            rotation = new Matrix();
             // Rotates by minus the section angle, converted from radians to degrees. It maps leg
             // points into the axes used by CalcSigmaGCS.
-            m.Rotate(-css.CssCharact.Alpha / Math.PI * 180);
+            rotation.Rotate(-css.CssCharact.Alpha / Math.PI * 180);
 
             bool twoParts = false;
             if (css is PairCrossSection)
@@ -273,7 +273,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 double maxTensionStress = 0;
 
                 ClassificationHelper.CalcSigmaGCS(ref minCompStress, ref maxTensionStress,
-                                      m.Transform((System.Windows.Point)new IdaComPoint2D(p1.X, p5.Y)),
+                                      rotation.Transform((System.Windows.Point)new IdaComPoint2D(p1.X, p5.Y)),
                                       csCharacteristic, forcesGCS);
 
                 sigma_xp5 = minCompStress + maxTensionStress;
@@ -282,7 +282,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 maxTensionStress = 0;
 
                 ClassificationHelper.CalcSigmaGCS(ref minCompStress, ref maxTensionStress,
-                                      m.Transform((System.Windows.Point)new IdaComPoint2D(p3.X, p3.Y)),
+                                      rotation.Transform((System.Windows.Point)new IdaComPoint2D(p3.X, p3.Y)),
                                       csCharacteristic, forcesGCS);
 
                 sigma_xp3 = minCompStress + maxTensionStress;
@@ -408,7 +408,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 double maxTensionStress = 0;
 
                 ClassificationHelper.CalcSigmaGCS(ref minCompStress, ref maxTensionStress,
-                                      m.Transform((System.Windows.Point)new IdaComPoint2D(p4.X, p1.Y)),
+                                      rotation.Transform((System.Windows.Point)new IdaComPoint2D(p4.X, p1.Y)),
                                       csCharacteristic, forcesGCS);
 
                 sigma_xp5 = minCompStress + maxTensionStress;
@@ -417,7 +417,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
                 maxTensionStress = 0;
 
                 ClassificationHelper.CalcSigmaGCS(ref minCompStress, ref maxTensionStress,
-                                      m.Transform((System.Windows.Point)new IdaComPoint2D(p2.X, p2.Y)),
+                                      rotation.Transform((System.Windows.Point)new IdaComPoint2D(p2.X, p2.Y)),
                                       csCharacteristic, forcesGCS);
 
                 sigma_xp3 = minCompStress + maxTensionStress;

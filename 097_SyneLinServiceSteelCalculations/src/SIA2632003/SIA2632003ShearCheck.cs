@@ -239,8 +239,8 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twY = cssSteelAngle2.Thickness;
 				// For angles, both axes take the more slender leg, so Y and Z end up with the same
 				// ratio.
-				double num = hwZ / twZ;
-				if (hwY / twY > num)
+				double slendernessZ = hwZ / twZ;
+				if (hwY / twY > slendernessZ)
 				{
 					hwZ = hwY;
 					twZ = twY;
@@ -259,8 +259,8 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = cssSteelAngle.Thickness;
 				hwY = cssSteelAngle.Width - cssSteelAngle.Thickness;
 				twY = cssSteelAngle.Thickness;
-				double num = hwZ / twZ;
-				if (hwY / twY > num)
+				double slendernessZ = hwZ / twZ;
+				if (hwY / twY > slendernessZ)
 				{
 					hwZ = hwY;
 					twZ = twY;
@@ -309,8 +309,8 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = crossSectionBox2U2PI.PlateThickness;
 				hwY = cssSteelChannel2.Depth - cssSteelChannel2.Tf;
 				twY = cssSteelChannel2.Tw;
-				double num = hwZ / twZ;
-				if (hwY / twY > num)
+				double slendernessZ = hwZ / twZ;
+				if (hwY / twY > slendernessZ)
 				{
 					hwZ = hwY;
 					twZ = twY;
@@ -339,12 +339,12 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				// slender plates follow the rotated axes.
 				if (css.CssCharact.Alpha > 0.01)
 				{
-					double num2 = hwZ;
-					double num3 = twZ;
+					double previousHwZ = hwZ;
+					double previousTwZ = twZ;
 					hwZ = hwY;
 					twZ = twY;
-					hwY = num2;
-					twY = num3;
+					hwY = previousHwZ;
+					twY = previousTwZ;
 				}
 				break;
 			}
@@ -361,12 +361,12 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = crossSectionBoxWeb.WebThickness;
 				if (css.CssCharact.Alpha > 0.01)
 				{
-					double num2 = hwZ;
-					double num3 = twZ;
+					double previousHwZ = hwZ;
+					double previousTwZ = twZ;
 					hwZ = hwY;
 					twZ = twY;
-					hwY = num2;
-					twY = num3;
+					hwY = previousHwZ;
+					twY = previousTwZ;
 				}
 				break;
 			}
@@ -379,12 +379,12 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = crossSectionWeldedI.WebThickness;
 				if (css.CssCharact.Alpha > 0.01)
 				{
-					double num2 = hwZ;
-					double num3 = twZ;
+					double previousHwZ = hwZ;
+					double previousTwZ = twZ;
 					hwZ = hwY;
 					twZ = twY;
-					hwY = num2;
-					twY = num3;
+					hwY = previousHwZ;
+					twY = previousTwZ;
 				}
 				break;
 			}
@@ -402,12 +402,12 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = crossSectionWeldedIAsym.WebThickness;
 				if (css.CssCharact.Alpha > 0.01)
 				{
-					double num2 = hwZ;
-					double num3 = twZ;
+					double previousHwZ = hwZ;
+					double previousTwZ = twZ;
 					hwZ = hwY;
 					twZ = twY;
-					hwY = num2;
-					twY = num3;
+					hwY = previousHwZ;
+					twY = previousTwZ;
 				}
 				break;
 			}
@@ -420,12 +420,12 @@ namespace SyneLin.Service.Steel.Calculations.SIA2632003
 				twZ = crossSectionWeldedT.WebThickness;
 				if (css.CssCharact.Alpha > 0.01)
 				{
-					double num2 = hwZ;
-					double num3 = twZ;
+					double previousHwZ = hwZ;
+					double previousTwZ = twZ;
 					hwZ = hwY;
 					twZ = twY;
-					hwY = num2;
-					twY = num3;
+					hwY = previousHwZ;
+					twY = previousTwZ;
 				}
 				break;
 			}

@@ -67,9 +67,9 @@ namespace DRDModeler.DataProviderService
         {
             // The final inversion is followed by big-endian output. For example, "123456789" gives
             // 0xCBF43926, which becomes the bytes CB F4 39 26.
-            byte[] array = HashIncrement(~currentHash);
-            HashValue = array;
-            return array;
+            byte[] hashBytes = HashIncrement(~currentHash);
+            HashValue = hashBytes;
+            return hashBytes;
         }
 
         public override int HashSize => 32;
@@ -127,11 +127,11 @@ namespace DRDModeler.DataProviderService
             return createTable;
         }
 
-        private static uint CalculateHash(uint[] ordinalTable, uint ordinalValue, byte[] originalBytes, int start, int ordinalLength)
+        private static uint CalculateHash(uint[] crcTable, uint seed, byte[] buffer, int start, int length)
         {
-            uint crc = ordinalValue;
-            for (int i = start; i < start + ordinalLength; i++)
-                crc = (crc >> 8) ^ ordinalTable[(originalBytes[i]) ^ crc & 0xff];
+            uint crc = seed;
+            for (int i = start; i < start + length; i++)
+                crc = (crc >> 8) ^ crcTable[(buffer[i]) ^ crc & 0xff];
             return crc;
         }
 

@@ -41,11 +41,11 @@ internal class Exporter : IExportContext, IExportDispatcher
 		{
 			return value;
 		}
-		if (!_exporterMap.TryGetValue(type, out IExporter value2))
+		if (!_exporterMap.TryGetValue(type, out IExporter exporter))
 		{
 			throw new Exception("Export Operation - Exporter not found");
 		}
-		value = value2.GetTeklaStructureObject(no);
+		value = exporter.GetTeklaStructureObject(no);
 		// A null result is not cached, so a later call with the same key runs the converter again.
 		if (value != null)
 		{

@@ -134,11 +134,11 @@ namespace PrideZa.Connections.Report.Formulas.AISC
                 string equationWithUnits = FormulasBlock.GetNewFormula("r = NO UNIT");
                 // An unparsable DefaultUnitSystem setting falls back to NoUnit instead of
                 // throwing, so the report still renders.
-                if (!Enum.TryParse(SharedAppSettings.Default.DefaultUnitSystem, out EUnitSystem EUnitSystem))
-                    EUnitSystem = EUnitSystem.NoUnit;
-                if (EUnitSystem == EUnitSystem.CzechMetric)
+                if (!Enum.TryParse(SharedAppSettings.Default.DefaultUnitSystem, out EUnitSystem unitSystem))
+                    unitSystem = EUnitSystem.NoUnit;
+                if (unitSystem == EUnitSystem.CzechMetric)
                     equationWithUnits = FormulasBlock.GetNewFormula("r = \\text{max}( 0.85, 1 - 0.0154 \\cdot (t_f - 6) )");
-                if (EUnitSystem == EUnitSystem.UK)
+                if (unitSystem == EUnitSystem.UK)
                     equationWithUnits = FormulasBlock.GetNewFormula("r = \\text{max}( 0.85, 1 - 0.4 \\cdot (t_f - 0.25) )");
 
                 // The filler pack thickness uses the THICKNESS converter, so t_f is shown in the

@@ -202,17 +202,17 @@ namespace PrideZa.Connections.Report.Sections
                             // data alone.
                             if (drawSetup.SelectedPresentation == eSelectedPresentation.Temperature)
                             {
-                                IList<double> ftemp = CheckResultsDataOperation.Temperatures(checkResultsData);
-                                using (Stream st = this.scene2DRenderer.RenderTemperatureLegendSceneReport(data, reportImageSettings2D.CultureInfo, reportImageSettings2D.Width, reportImageSettings2D.Height, reportImageSettings2D.DpiX, reportImageSettings2D.DpiY, ftemp))
+                                IList<double> temperatures = CheckResultsDataOperation.Temperatures(checkResultsData);
+                                using (Stream legendStream = this.scene2DRenderer.RenderTemperatureLegendSceneReport(data, reportImageSettings2D.CultureInfo, reportImageSettings2D.Width, reportImageSettings2D.Height, reportImageSettings2D.DpiX, reportImageSettings2D.DpiY, temperatures))
                                 {
-                                    img2DPath = this.imageStorageService.SaveImage(customViewportSettingsStrategy.ViewportSettings.Format, st, reportImageSettings2D.Name);
+                                    img2DPath = this.imageStorageService.SaveImage(customViewportSettingsStrategy.ViewportSettings.Format, legendStream, reportImageSettings2D.Name);
                                 }
                             }
                             else
                             {
-                                using (Stream st = this.scene2DRenderer.RenderLegendSceneReport(data, reportImageSettings2D.CultureInfo, reportImageSettings2D.Width, reportImageSettings2D.Height, reportImageSettings2D.DpiX, reportImageSettings2D.DpiY))
+                                using (Stream legendStream = this.scene2DRenderer.RenderLegendSceneReport(data, reportImageSettings2D.CultureInfo, reportImageSettings2D.Width, reportImageSettings2D.Height, reportImageSettings2D.DpiX, reportImageSettings2D.DpiY))
                                 {
-                                    img2DPath = this.imageStorageService.SaveImage(customViewportSettingsStrategy.ViewportSettings.Format, st, reportImageSettings2D.Name);
+                                    img2DPath = this.imageStorageService.SaveImage(customViewportSettingsStrategy.ViewportSettings.Format, legendStream, reportImageSettings2D.Name);
                                 }
                             }
                         }
@@ -220,9 +220,7 @@ namespace PrideZa.Connections.Report.Sections
                 }
 
                 // A setting that produced no picture still yields a row, with empty image paths.
-                string strRow = ImageHtmlHelper.BuildHtmlOutputInTable(setting.Name, img3DPath, img2DPath);
-
-                sb.Append(strRow);
+                sb.Append(ImageHtmlHelper.BuildHtmlOutputInTable(setting.Name, img3DPath, img2DPath));
             }
 
             return sb.ToString();
@@ -277,8 +275,7 @@ namespace PrideZa.Connections.Report.Sections
                 ConnectionCheckResults = resultsData,
                 IsFire = analysisType == ConnectionHeaderData.AnalysisCheckType.FireResistance
             };
-            IResultsData results = this.resultsDataFactory.Create(resultsDataCommand);
-            return results;
+            return this.resultsDataFactory.Create(resultsDataCommand);
         }
     }
 }

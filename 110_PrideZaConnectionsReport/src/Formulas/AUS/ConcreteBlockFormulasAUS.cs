@@ -57,14 +57,14 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 						$@"f_b ={ToStr(0.9, true)}\cdot f_c' \cdot \sqrt{{\frac{{A_2}}{{A_1}}}}
 																{"\\le"}{ToStr(1.8, true)}\cdot f_c'"
 						, (explanationsResourceProvider.GetString("Where")).ToLower());
-			string fbEqExl1 = FormulasBlock.GetNewExplanation(@"f_c'=", ToStr(ctx.Fck, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), null, " ", true);
-			string fbEqExl2 = FormulasBlock.GetNewExplanation(@"A_1=", ToStr(ctx.Aeff, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("A1"), null, " ", true);
-			string fbEqExl3 = FormulasBlock.GetNewExplanation(@"A_2=", ToStr(ctx.Aeff2, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("A2"), null, " ", true);
-			string explanation_kj = (explanationsResourceProvider.GetString("fb")) + FormulasBlock.UlWrapper(fbEq + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fbEqExl1 + fbEqExl2 + fbEqExl3)));
+			string fcEq = FormulasBlock.GetNewExplanation(@"f_c'=", ToStr(ctx.Fck, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), null, " ", true);
+			string a1Eq = FormulasBlock.GetNewExplanation(@"A_1=", ToStr(ctx.Aeff, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("A1"), null, " ", true);
+			string a2Eq = FormulasBlock.GetNewExplanation(@"A_2=", ToStr(ctx.Aeff2, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("A2"), null, " ", true);
+			string fbExplanation = (explanationsResourceProvider.GetString("fb")) + FormulasBlock.UlWrapper(fbEq + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fcEq + a1Eq + a2Eq)));
 
-			// The f_b row passes true for the wrapper flag because explanation_kj already carries
+			// The f_b row passes true for the wrapper flag because fbExplanation already carries
 			// its own list markup.
-			resultsBlock.AddNewExplanation(@"f_b = ", ToStr(ctx.FckExt, ConverterType.Stress), StressUnitStr, explanation_kj, true, true);
+			resultsBlock.AddNewExplanation(@"f_b = ", ToStr(ctx.FckExt, ConverterType.Stress), StressUnitStr, fbExplanation, true, true);
 			// Example for the displayed limit: f_c' = 32 MPa and A2/A1 = 4 give 0.9·32·2 = 57.6
 			// MPa, which equals the 1.8·f_c' cap.
 			resultsBlock.AddNewExplanation(@"\phi =", ToStr(ctx.PhiCrt, true), null, explanationsResourceProvider.GetString("phiCapacityFactor"), noExplWrapper: false, newEquation: true);

@@ -51,9 +51,9 @@ internal class BoltTablesAISC : TablesBase, ITableManagerProviderBolts
       // Resistance headers are built from R with subscript "n,tension", "n,shear" and "n,bearing"
       // and then passed through the subcode helper for the current steel edition. The lowercase is
       // applied to the localized resource text, so it follows the report culture.
-      string routine1 = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Tension.ToLower()), this.codeEdition.SteelEdition);
-      string routine2 = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Shear.ToLower()), this.codeEdition.SteelEdition);
-      string routine3 = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Bearing.ToLower()), this.codeEdition.SteelEdition);
+      string tensionResistanceHeader = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Tension.ToLower()), this.codeEdition.SteelEdition);
+      string shearResistanceHeader = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Shear.ToLower()), this.codeEdition.SteelEdition);
+      string bearingResistanceHeader = ConnReportHelper.GetAmericanSubcodeResistanceString(ProtocolHelpers.WriteSubscriptValue("R", "n" + "," + Resources.Bearing.ToLower()), this.codeEdition.SteelEdition);
       // In a fire analysis every column goes into the main table, including temperature and the
       // tension and shear resistances. No DesignData table is registered in this branch.
       if (IsAnalysisTypeFIR)
@@ -64,9 +64,9 @@ internal class BoltTablesAISC : TablesBase, ITableManagerProviderBolts
         this.RepTabMan.RegCol(new ColNameHead("Loads", this.resourceProvider, TableType.MainTable), new ColValue("LoadCase", scc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("F", "t"), "BoltTensionForce", this.resourceProvider, TableType.MainTable), new ColValue("BoltTensionForce", fc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("V"), "BoltShearForce", this.resourceProvider, TableType.MainTable), new ColValue("BoltShearForce", fc));
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine1), "BoltTensionResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltTensileStrength), this.resourceProvider, TableType.MainTable), new ColValue("BoltTensionResistance", fc));
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine2), "BoltShearResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltShearStrength), this.resourceProvider, TableType.MainTable), new ColValue("BoltShearResistance", fc));
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine3), "BoltBearingResistanceAISC", this.resourceProvider, TableType.MainTable), new ColValue("BoltBearingResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(tensionResistanceHeader), "BoltTensionResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltTensileStrength), this.resourceProvider, TableType.MainTable), new ColValue("BoltTensionResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(shearResistanceHeader), "BoltShearResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltShearStrength), this.resourceProvider, TableType.MainTable), new ColValue("BoltShearResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(bearingResistanceHeader), "BoltBearingResistanceAISC", this.resourceProvider, TableType.MainTable), new ColValue("BoltBearingResistance", fc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "t"), "UtilizationTens", this.resourceProvider, TableType.MainTable), new ColValue("UnityCheckTension", chc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "s"), "UtilizationShear", this.resourceProvider, TableType.MainTable), new ColValue("UnityCheckShearMax", chc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "ts"), "UtilizationTensShearUTTS", this.resourceProvider, TableType.MainTable), new ColValue("InteractionTensionShear", chc));
@@ -87,7 +87,7 @@ internal class BoltTablesAISC : TablesBase, ITableManagerProviderBolts
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("V"), "BoltShearForce", this.resourceProvider, TableType.MainTable), new ColValue("BoltShearForce", fc));
         // Only bearing resistance stays in the main table here. Tension and shear resistance move
         // to the DesignData table registered below, unlike the fire branch.
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine3), "BoltBearingResistanceAISC", this.resourceProvider, TableType.MainTable), new ColValue("BoltBearingResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(bearingResistanceHeader), "BoltBearingResistanceAISC", this.resourceProvider, TableType.MainTable), new ColValue("BoltBearingResistance", fc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "t"), "UtilizationTens", this.resourceProvider, TableType.MainTable), new ColValue("UnityCheckTension", chc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "s"), "UtilizationShear", this.resourceProvider, TableType.MainTable), new ColValue("UnityCheckShearMax", chc));
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut", "ts"), "UtilizationTensShearUTTS", this.resourceProvider, TableType.MainTable), new ColValue("InteractionTensionShear", chc));
@@ -96,8 +96,8 @@ internal class BoltTablesAISC : TablesBase, ITableManagerProviderBolts
         // DesignData repeats the bolt assembly name so that each resistance row can be read
         // without the main table.
         this.RepTabMan.RegCol(new ColNameHead("GradeCaption", this.resourceProvider, TableType.DesignData), new ColValue("BoltAssemblyName", scc));
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine1), "BoltTensionResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltTensileStrength), this.resourceProvider, TableType.DesignData), new ColValue("BoltTensionResistance", fc));
-        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(routine2), "BoltShearResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltShearStrength), this.resourceProvider, TableType.DesignData), new ColValue("BoltShearResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(tensionResistanceHeader), "BoltTensionResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltTensileStrength), this.resourceProvider, TableType.DesignData), new ColValue("BoltTensionResistance", fc));
+        this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol(shearResistanceHeader), "BoltShearResistanceAISC", this.referenceProvider.GetSteel(ReferenceSteel.BoltShearStrength), this.resourceProvider, TableType.DesignData), new ColValue("BoltShearResistance", fc));
       }
       return this.RepTabMan;
     }

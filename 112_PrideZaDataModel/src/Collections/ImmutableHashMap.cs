@@ -288,7 +288,7 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
                 }
 
                 //  Slot is taken by a hash and key is different - we need to create a new node and move that occupied slot into it
-                int nextShift = shift + 5;
+                int nextShift = shift + BitsPerLevel;
                 // Pushes the existing entry one level down, using its own hash shifted to the next
                 // level, then adds the new key next to it. The two may clash again and go deeper
                 // still.
@@ -310,21 +310,21 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
 
                     int nodeMapIndex = NodeIndex(bitpos);
 
-                    var newMap = new Node[_children.Length + 1];
-                    newMap[nodeMapIndex] = node;
+                    var newChildren = new Node[_children.Length + 1];
+                    newChildren[nodeMapIndex] = node;
 
                     if (nodeMapIndex > 0)
                     {
-                        Array.Copy(_children, 0, newMap, 0, nodeMapIndex);
+                        Array.Copy(_children, 0, newChildren, 0, nodeMapIndex);
                     }
 
                     if (nodeMapIndex < _children.Length)
                     {
-                        Array.Copy(_children, nodeMapIndex, newMap, nodeMapIndex + 1, _children.Length - nodeMapIndex);
+                        Array.Copy(_children, nodeMapIndex, newChildren, nodeMapIndex + 1, _children.Length - nodeMapIndex);
                     }
 
                     added = true;
-                    return new Node(_dataMap ^ bitpos, _nodeMap | bitpos, _collisionMap, newEntries, newMap);
+                    return new Node(_dataMap ^ bitpos, _nodeMap | bitpos, _collisionMap, newEntries, newChildren);
                 }
             }
 
@@ -369,7 +369,7 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
             if ((_nodeMap & bitpos) != 0) // search child node
             {
                 int nodeIndex = NodeIndex(bitpos);
-                var childNode = Unsafe.As<Node>(_children[nodeIndex]).Add(key, value, fullHash, shift + 5, overwrite, comparer, out added);
+                var childNode = _children[nodeIndex].Add(key, value, fullHash, shift + BitsPerLevel, overwrite, comparer, out added);
                 // When the key is already present and overwrite is false, the child is unchanged,
                 // so this node is returned as is.
                 if (!added && !overwrite)
@@ -379,9 +379,9 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
                     return this;
                 }
 
-                var newMap = (Node[])_children.Clone();
-                newMap[nodeIndex] = childNode;
-                return new Node(_dataMap, _nodeMap, _collisionMap, _entries, newMap); // do not touch _dataMap, _nodeMap to invoke copy on write
+                var newChildren = (Node[])_children.Clone();
+                newChildren[nodeIndex] = childNode;
+                return new Node(_dataMap, _nodeMap, _collisionMap, _entries, newChildren); // do not touch _dataMap, _nodeMap to invoke copy on write
             }
 
             // No entry was found, add a new one inside _entries
@@ -446,7 +446,7 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
             if ((_nodeMap & bitpos) != 0) // search child node
             {
                 int childNodeIndex = NodeIndex(bitpos);
-                return _children[childNodeIndex].TryGetValue(key, fullHash, shift + 5, comparer, out value);
+                return _children[childNodeIndex].TryGetValue(key, fullHash, shift + BitsPerLevel, comparer, out value);
             }
 
             value = default;
@@ -468,8 +468,8 @@ internal sealed partial class ImmutableHashMap<TKey, TValue> : IEnumerable<KeyVa
 
                 if ((_collisionMap & entryBit) != 0)
                 {
-                    var value = Unsafe.As<Entry[]>(entry.Value);
-                    foreach (var item in value)
+                    var collisionEntries = Unsafe.As<Entry[]>(entry.Value);
+                    foreach (var item in collisionEntries)
                     {
                         yield return new KeyValuePair<TKey, TValue>(item.Key, (TValue)item.Value);
                     }

@@ -183,10 +183,10 @@ public abstract record Entity : IEquatable<Entity>
     {
         if (_entityDescription.PropertyIndex.TryGetValue(propertyName, out var propertyIndex))
         {
-            var list = _entityDictionaries[propertyIndex];
-            if (list is not null)
+            var dictionary = _entityDictionaries[propertyIndex];
+            if (dictionary is not null)
             {
-                return list.Cast<TKey, TValue>();
+                return dictionary.Cast<TKey, TValue>();
             }
         }
 

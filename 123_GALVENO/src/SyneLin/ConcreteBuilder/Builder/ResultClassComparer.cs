@@ -31,25 +31,25 @@ namespace SyneLin.ConcreteBuilder.Builder
 				return false;
 			// Working copy of rc2 items; each matched item is removed so a duplicate in rc1 must
 			// find its own duplicate in rc2.
-			var rc2s = rc2.Items.ToList();
+			var unmatchedItems = rc2.Items.ToList();
 			foreach (var si1 in rc1.Items)
 			{
-				var isFind = false;
-				foreach (var si2 in rc2s)
+				var found = false;
+				foreach (var si2 in unmatchedItems)
 				{
 					if (IsEqualListItem(si1, si2))
 					{
 						// Removing inside foreach is fine only because the loop breaks right
 						// after.
-						rc2s.Remove(si2);
-						isFind = true;
+						unmatchedItems.Remove(si2);
+						found = true;
 						break;
 					}
 				}
-				if (!isFind)
+				if (!found)
 					return false;
 			}
-			return rc2s.Count == 0;
+			return unmatchedItems.Count == 0;
 		}
 
 		private bool IsEqualListItem(ISelectionItemForResults si1, ISelectionItemForResults si2)

@@ -96,7 +96,7 @@ namespace SyneLin.Common.PlugIns
 
 			}
 
-			var ReduceOrders = new List<string> { };
+			var reduceOrderNames = new List<string> { };
 
 			//add a new group from plugin
 			var count = 0;
@@ -116,7 +116,7 @@ namespace SyneLin.Common.PlugIns
             // "PluginGroup0,PluginGroup0,PluginGroup0,PluginGroup1,PluginGroup1,PluginGroup1".
             for (var i = 0; i < 3; i++)
             {
-              ReduceOrders.Add(group.Name);
+              reduceOrderNames.Add(group.Name);
             }
             this.Groups.Add((RibbonGroupBox)group);
             count += 1;
@@ -128,22 +128,21 @@ namespace SyneLin.Common.PlugIns
 			if (count > 0)
 			{
 				this.Visibility = Visibility.Visible;
-				var ReduceOrderString = string.Join(",", ReduceOrders);
-				this.ReduceOrder = ReduceOrderString;
+				this.ReduceOrder = string.Join(",", reduceOrderNames);
 
 				//Get parent ribbon
-				DependencyObject obj = this;
+				DependencyObject ancestor = this;
 
 				Fluent.Ribbon ribbon = null;
-				// Walks up the visual tree to the first Fluent Ribbon. Setting obj to null ends
+				// Walks up the visual tree to the first Fluent Ribbon. Setting ancestor to null ends
 				// the loop.
-				while(obj != null)
+				while(ancestor != null)
 				{
-					obj = System.Windows.Media.VisualTreeHelper.GetParent(obj);
-					if (obj is Fluent.Ribbon)
+					ancestor = System.Windows.Media.VisualTreeHelper.GetParent(ancestor);
+					if (ancestor is Fluent.Ribbon)
 					{
-						ribbon = obj as Fluent.Ribbon;
-						obj = null;
+						ribbon = ancestor as Fluent.Ribbon;
+						ancestor = null;
 					}
 				}
 

@@ -99,9 +99,9 @@ namespace SyneLin.WsLib.PlugIn
             // This resolves T and calls it directly, so myInstance is not sent with this request,
             // unlike the Invoke-based requests.
             myService.DoWithResolvedInterface<T>(
-                (i) =>
+                (wsLib) =>
                 {
-                    Scene2D ret = i.GetScene2D(libID, libData);
+                    Scene2D ret = wsLib.GetScene2D(libID, libData);
                     if (callback != null) 
                         callback(ret);
                 });
@@ -116,9 +116,9 @@ namespace SyneLin.WsLib.PlugIn
                 callback(null);
 
             myService.DoWithResolvedInterface<T>(
-                (i) =>
+                (wsLib) =>
                 {
-                    BitmapImage ret = i.GetHelpImage(libID);
+                    BitmapImage ret = wsLib.GetHelpImage(libID);
                     if (callback != null)
                         callback(ret);
                 });

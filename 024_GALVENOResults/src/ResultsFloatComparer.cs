@@ -25,11 +25,11 @@ namespace GALVENO.Results
 		{
 			// The casts throw InvalidCastException unless both arrays are float[]; an index
 			// outside an array throws IndexOutOfRangeException.
-			float[] val_1 = (float[])obj1;
-			float[] val_2 = (float[])obj2;
+			float[] values1 = (float[])obj1;
+			float[] values2 = (float[])obj2;
 			// Arguments go in as (item2's value, item1's value), so the result is whether item2's
 			// value exceeds item1's by the tolerance, not the reverse.
-			if (Compare.IsAbsoluteBigger((float)val_2[item2.Index], (float)val_1[item1.Index], 1.0e-10))
+			if (Compare.IsAbsoluteBigger(values2[item2.Index], values1[item1.Index], 1.0e-10))
 			{
 				return true;
 			}
@@ -46,11 +46,11 @@ namespace GALVENO.Results
 		/// <param name="obj2">The value result array for the second ExtremeItem</param>
 		public bool IsSmaller(IExtremeItem item1, object obj1, IExtremeItem item2, object obj2)
 		{
-			float[] val_1 = (float[])obj1;
-			float[] val_2 = (float[])obj2;
+			float[] values1 = (float[])obj1;
+			float[] values2 = (float[])obj2;
 			// Same swapped order as IsBigger: item2's value is tested against item1's with a
 			// 1.0e-10 tolerance.
-			if (Compare.IsAbsoluteSmaller((float)val_2[item2.Index], (float)val_1[item1.Index], 1.0e-10))
+			if (Compare.IsAbsoluteSmaller(values2[item2.Index], values1[item1.Index], 1.0e-10))
 			{
 				return true;
 			}
@@ -67,10 +67,10 @@ namespace GALVENO.Results
 		/// <param name="dx">Return dx value</param>
 		public bool GetValFor3DPresenter(IResultsProperty iDAResultsProp, object pval, ref float val, ref float dx)
 		{
-			float[] val_1 = (float[])pval;
+			float[] values = (float[])pval;
 			// The value is the indexed entry times Factor, e.g. 2.5 with Factor 4 gives 10; dx is
 			// left unchanged.
-			val = (float)(val_1[iDAResultsProp.Index] * iDAResultsProp.Factor);
+			val = (float)(values[iDAResultsProp.Index] * iDAResultsProp.Factor);
 			// Always true; a failure surfaces as an exception from the cast or the index.
 			return true;
 		}

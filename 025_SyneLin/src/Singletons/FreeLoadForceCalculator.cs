@@ -44,9 +44,9 @@ namespace Singletons
 
         public IList<ForceInNode> GetForces(PointPairValue segmentWithForces, int allowMultiThread, double precision)
         {
-            var lst = new List<PointPairValue>();
-            lst.Add(segmentWithForces);
-            return GetForces(null, lst, allowMultiThread, precision);
+            var segments = new List<PointPairValue>();
+            segments.Add(segmentWithForces);
+            return GetForces(null, segments, allowMultiThread, precision);
         }
 
         public IList<ForceInNode> GetForces(IList<PointPairValue> segmentsWithForces, int allowMultiThread, double precision)
@@ -81,15 +81,15 @@ namespace Singletons
                     {
                         foreach(var forceInGlobal in nodesWithForces)
                         {
-                            var ans = m_model.TryGetRepresentationPoints(forceInGlobal.Point, forceInGlobal.Value, allowMultiThread);
+                            var status = m_model.TryGetRepresentationPoints(forceInGlobal.Point, forceInGlobal.Value, allowMultiThread);
                             // Any nonzero status aborts the whole call with null, not an empty
                             // list, and forces already gathered are thrown away. The finally block
                             // still clears the model.
-                            if(ans != 0)
+                            if(status != 0)
                                 return null;
                             // create forces in nodes
                             var forces = m_model.GetValuesInNodesToPoint(allowMultiThread, precision).Select(n => n.Clone() as ForceInNode).ToList();
-                            lstForces(ret, forces, precision);
+                            MergeForces(ret, forces, precision);
                             // The model's point list is cleared after each load so the next load
                             // is distributed alone and is not added to the earlier one.
                             m_model.ClearPointListToRepresentingPoints(allowMultiThread);
@@ -102,12 +102,12 @@ namespace Singletons
                         {
                             // A segment carries a value at each end point. A nonzero status aborts
                             // the call with null, as for point loads.
-                            var ans = m_model.AddSegmentToPointListWithElements(segmentForce.Point1, segmentForce.Point2, segmentForce.Value1, segmentForce.Value2, allowMultiThread);
-                            if (ans != 0)
+                            var status = m_model.AddSegmentToPointListWithElements(segmentForce.Point1, segmentForce.Point2, segmentForce.Value1, segmentForce.Value2, allowMultiThread);
+                            if (status != 0)
                                 return null;
                             // create forces in nodes
                             var forces = m_model.GetValuesInNodesToPoint(allowMultiThread, precision).Select(n => n.Clone() as ForceInNode).ToList();
-                            lstForces(ret, forces, precision);
+                            MergeForces(ret, forces, precision);
                             m_model.ClearPointListToRepresentingPoints(allowMultiThread);
                         }
                     }
@@ -170,7 +170,7 @@ namespace Singletons
         }
 
         // Adds new forces to already existing one
-        private void lstForces(List<ForceInNode> existingForcesInNodes, List<ForceInNode> newForcesInNodes, double precision)
+        private void MergeForces(List<ForceInNode> existingForcesInNodes, List<ForceInNode> newForcesInNodes, double precision)
         {
             // Nodes where every component is below precision in magnitude are dropped, so tiny
             // interpolation noise never adds an entry. The same precision is used when asking the

@@ -289,8 +289,8 @@ namespace Singletons
     /// </summary>
     internal class RangeSet
     {
-        private double textX1;
-        private double textX2;
+        private double x1;
+        private double x2;
         /// <summary>
         /// Starts empty; callers fill it through the internal setter or by adding to the list.
         /// </summary>
@@ -313,8 +313,8 @@ namespace Singletons
         /// </summary>
         public double X1
         {
-            get { return textX1; }
-            internal set { textX1 = value; }
+            get { return x1; }
+            internal set { x1 = value; }
         }
 
         /// <summary>
@@ -322,8 +322,8 @@ namespace Singletons
         /// </summary>
         public double X2
         {
-            get { return textX2; }
-            internal set { textX2 = value; }
+            get { return x2; }
+            internal set { x2 = value; }
         }
 
         /// <summary>

@@ -21,8 +21,8 @@ namespace PrideZa.Services.Scene3D
 			System.Drawing.Color middleColor = System.Drawing.Color.FromArgb(backgroundFirstColor.A, backgroundFirstColor.R, backgroundFirstColor.G, backgroundFirstColor.B);
 			System.Windows.Media.Color backgroundSecondColor = paletteSettingData.BackgroundSecondColor;
 			System.Drawing.Color bottomColor = System.Drawing.Color.FromArgb(backgroundSecondColor.A, backgroundSecondColor.R, backgroundSecondColor.G, backgroundSecondColor.B);
-			double g = 0.7;
-			viewport.SetBkGradient(topColor, middleColor, bottomColor, g);
+			double gradientRatio = 0.7;
+			viewport.SetBkGradient(topColor, middleColor, bottomColor, gradientRatio);
 			viewport.CreateCrossSectionRects();
 			viewport.LoadImages();
 			// These defaults hold whenever the setup type cannot be created or does not implement

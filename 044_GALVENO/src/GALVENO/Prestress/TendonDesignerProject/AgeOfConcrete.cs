@@ -59,9 +59,9 @@ namespace GALVENO.Prestress.TendonDesignerProject
         public void ResetLoadCases(IContainer<ILoadCase> contLoadCases)
         {
             this.loadCases.Clear();
-            foreach (ILoadCase case2 in contLoadCases.GetElements().Values)
+            foreach (ILoadCase loadCase in contLoadCases.GetElements().Values)
             {
-                this.loadCases.Add(new LoadCaseAge(case2));
+                this.loadCases.Add(new LoadCaseAge(loadCase));
             }
         }
 
@@ -69,11 +69,11 @@ namespace GALVENO.Prestress.TendonDesignerProject
         {
             // Load cases are matched by reference; only those not yet wrapped are added, so
             // repeated calls create no duplicates.
-            foreach (ILoadCase case2 in from lc in contLoadCases.GetElements().Values
+            foreach (ILoadCase loadCase in from lc in contLoadCases.GetElements().Values
                 where this.loadCases.FirstOrDefault<ILoadCaseAge>(lca => lca.LoadCase == lc) == null
                 select lc)
             {
-                this.loadCases.Add(new LoadCaseAge(case2));
+                this.loadCases.Add(new LoadCaseAge(loadCase));
             }
         }
 

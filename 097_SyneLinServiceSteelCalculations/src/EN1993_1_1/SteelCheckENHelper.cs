@@ -34,7 +34,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 					}
 				// For this type, support depends on the first component's geometry shape, so Items
 				// must hold at least one entry.
-				case (CrossSectionType)0:
+				case CrossSectionType.OneComponentCss:
 					if (css.Components.Items[0].Geometry is CI.Geometry2D.CssSteelShapeIrec)
 					{
 						return true;
@@ -129,8 +129,8 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 				// For this type the governing value is the largest of the added plate, the channel
 				// flange and the channel web. The css must be a CrossSectionBox2U2PI.
 				CI.Geometry2D.Shapes.Steel.CssSteelChannel cssSteelChannel = css.Components.Items[0].Geometry as CI.Geometry2D.Shapes.Steel.CssSteelChannel;
-				double num = Math.Max((css as CrossSectionBox2U2PI).PlateThickness, cssSteelChannel.Tf);
-				return Math.Max(cssSteelChannel.Tw, num);
+				double plateOrFlangeThickness = Math.Max((css as CrossSectionBox2U2PI).PlateThickness, cssSteelChannel.Tf);
+				return Math.Max(cssSteelChannel.Tw, plateOrFlangeThickness);
 			}
 			if (css.CrossSectionType == (CrossSectionType)19 || css.Components.Items[0].Geometry is CI.Geometry2D.Shapes.Steel.CssSteelChannel || css.CrossSectionType == (CrossSectionType)4 || css.CrossSectionType == (CrossSectionType)14 || css.CrossSectionType == (CrossSectionType)7 || css.CrossSectionType == (CrossSectionType)8)
 			{
@@ -142,14 +142,14 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
 			if (css.CrossSectionType == (CrossSectionType)17 || css as CrossSectionBoxWeb != null)
 			{
 				CrossSectionBoxWeb crossSectionBoxWeb = css as CrossSectionBoxWeb;
-				double num2 = Math.Max(crossSectionBoxWeb.UpperFlangeThickness, crossSectionBoxWeb.WebThickness);
-				return Math.Max(crossSectionBoxWeb.BottomFlangeThickness, num2);
+				double upperFlangeOrWebThickness = Math.Max(crossSectionBoxWeb.UpperFlangeThickness, crossSectionBoxWeb.WebThickness);
+				return Math.Max(crossSectionBoxWeb.BottomFlangeThickness, upperFlangeOrWebThickness);
 			}
 			if (css.CrossSectionType == (CrossSectionType)16 || css as CrossSectionBoxFl != null)
 			{
 				CrossSectionBoxFl crossSectionBoxFl = css as CrossSectionBoxFl;
-				double val = Math.Max(crossSectionBoxFl.BottomFlangeThickness, crossSectionBoxFl.UpperFlangeThickness);
-				return Math.Max(crossSectionBoxFl.WebThickness, val);
+				double flangeThickness = Math.Max(crossSectionBoxFl.BottomFlangeThickness, crossSectionBoxFl.UpperFlangeThickness);
+				return Math.Max(crossSectionBoxFl.WebThickness, flangeThickness);
 			}
 			if (css.CrossSectionType == (CrossSectionType)24 || css as CrossSectionWeldedIAsym != null)
 			{

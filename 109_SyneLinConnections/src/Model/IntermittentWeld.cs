@@ -185,8 +185,8 @@ namespace SyneLin.Connections.Model
 					{
 					// End points are captured before the lines are cleared, because the last run
 					// is clipped to them.
-					IPoint3D start2 = weldCenterLine1[0].StartPoint;
-					IPoint3D start3 = weldCenterLine2[0].StartPoint;
+					IPoint3D runStart1 = weldCenterLine1[0].StartPoint;
+					IPoint3D runStart2 = weldCenterLine2[0].StartPoint;
 
 					IPoint3D lastPoint1 = weldCenterLine1.Segments.Last().EndPoint;
 					IPoint3D lastPoint2 = weldCenterLine2.Segments.Last().EndPoint;
@@ -196,9 +196,9 @@ namespace SyneLin.Connections.Model
 					// Every run follows the direction of the first segment of line 1.
 					Vector3D direction = vector1.Normalize;
 
-					Vector3D startVector = direction * weldLength;
+					Vector3D runVector = direction * weldLength;
 
-					Vector3D endVector = direction * gapLength;
+					Vector3D gapVector = direction * gapLength;
 
 					weldCenterLine1.Clear();
 					weldCenterLine2.Clear();
@@ -208,23 +208,23 @@ namespace SyneLin.Connections.Model
 					// second run is clipped because 80 passes 75.
 					while (MathTolerance.IsLess(currentLength, totalLength, 1e-10))
 						{
-						LineSegment3D segment2 = new LineSegment3D(start2, start2 + startVector);
-						LineSegment3D segment3 = new LineSegment3D(start3, start3 + startVector);
+						LineSegment3D runSegment1 = new LineSegment3D(runStart1, runStart1 + runVector);
+						LineSegment3D runSegment2 = new LineSegment3D(runStart2, runStart2 + runVector);
 
-						weldCenterLine1.Add(segment2);
-						weldCenterLine2.Add(segment3);
+						weldCenterLine1.Add(runSegment1);
+						weldCenterLine2.Add(runSegment2);
 
 						currentLength += weldLength;
 
 						if (MathTolerance.IsGreaterOrEqual(currentLength, totalLength, 1e-10))
 							{
 							//	Shorten the last segment to the end of the line
-							segment2.End = lastPoint1;
-							segment3.End = lastPoint2;
+							runSegment1.End = lastPoint1;
+							runSegment2.End = lastPoint2;
 							}
 
-						start2 = segment2.End + endVector;
-						start3 = segment3.End + endVector;
+						runStart1 = runSegment1.End + gapVector;
+						runStart2 = runSegment2.End + gapVector;
 
 						currentLength += gapLength;
 						}

@@ -21,7 +21,7 @@ namespace PrideZa.Connections.Report.Converters
         /// </summary>
         private readonly bool weldContact;
 
-        private readonly ThicknessUnitConverter plc = new ThicknessUnitConverter();
+        private readonly ThicknessUnitConverter thicknessConverter = new ThicknessUnitConverter();
 
 
         public WeldThicknessConverter(WeldTypeCode weldType)
@@ -40,7 +40,7 @@ namespace PrideZa.Connections.Report.Converters
             // "signOnly" skips all weld symbols and returns just the converted thickness text.
             if (parameter != null && parameter.ToString() == "signOnly")
             {
-                return plc.Convert(value, typeof(string), parameter, culture);
+                return thicknessConverter.Convert(value, typeof(string), parameter, culture);
             }
 
             // Contact welds use the same symbols with an added down arrow after each weld symbol.
@@ -75,7 +75,7 @@ namespace PrideZa.Connections.Report.Converters
                         format = "◢ {0}";
                     }
 
-                    return string.Format(format, plc.Convert(value, typeof(string), parameter, culture));
+                    return string.Format(format, thicknessConverter.Convert(value, typeof(string), parameter, culture));
                 }
             }
             else
@@ -106,7 +106,7 @@ namespace PrideZa.Connections.Report.Converters
                         format = "◢⬇ {0}";
                     }
 
-                    return string.Format(format, plc.Convert(value, typeof(string), parameter, culture));
+                    return string.Format(format, thicknessConverter.Convert(value, typeof(string), parameter, culture));
                 }
             }
 

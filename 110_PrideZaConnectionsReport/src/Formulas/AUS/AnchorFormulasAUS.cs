@@ -29,7 +29,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 		/// Source of every localized label and explanation in the report. It is set once in the
 		/// constructor.
 		/// </summary>
-		private IExplanationsResourceProvider zc;
+		private IExplanationsResourceProvider explanationsResourceProvider;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="AnchorFormulasAUS"/> class.
@@ -39,7 +39,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 		{
 			// The provider is stored without a null check, so a null argument only fails later, at
 			// the first GetString call.
-			zc = explanationsResourceProvider;
+			this.explanationsResourceProvider = explanationsResourceProvider;
 		}
 
 		/// <inheritdoc/>
@@ -58,7 +58,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 
 			// The code reference has to match the formula variant chosen in the next statements.
 			string anchorTensionResistanceCodeRef = isMortarContactTypeWithNonZeroGrout ? GetCodeReferenceString("Anchor_Tension") : GetCodeReferenceString("BoltTension");
-			anchorTensionResistance.NewHeader(zc.GetString("TensileRes"), anchorTensionResistanceCodeRef);
+			anchorTensionResistance.NewHeader(explanationsResourceProvider.GetString("TensileRes"), anchorTensionResistanceCodeRef);
 			// Only the formula text changes between the variants. The printed resistance is always
 			// ctx.BoltTensionResistance.
 			string anchorTensionResistanceFormula = isMortarContactTypeWithNonZeroGrout ? "\\phi_{Ms} N_{tf} = \\phi_{Ms} \\cdot A_s \\cdot f_{uf} =" :
@@ -67,7 +67,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				ForceUnitStr, boltTensionUttRelationship, "N_{tf}^* =", ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr);
 			// "Where" opens the symbol list. The explanations added after it are emitted together
 			// by GetExplanations.
-			anchorTensionResistance.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
+			anchorTensionResistance.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
 
 			// The phi_Ms branch explains the factor through f_yf and f_uf. The other branch lists
 			// f_uf and a plain phi directly.
@@ -80,12 +80,12 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 
 				// The localized "Where" is lowered here because it appears mid-sentence after the
 				// formula.
-				string phiMsFormula = FormulasBlock.GetNewFormula(strMarkdown, zc.GetString("Where").ToLower());
-				string fyfExplanation = FormulasBlock.GetNewExplanation("f_{yf} =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("fyf"), null, " ", true);
-				string fufExplanation = FormulasBlock.GetNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, zc.GetString("fuf"), null, " ", true);
+				string phiMsFormula = FormulasBlock.GetNewFormula(strMarkdown, explanationsResourceProvider.GetString("Where").ToLower());
+				string fyfExplanation = FormulasBlock.GetNewExplanation("f_{yf} =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fyf"), null, " ", true);
+				string fufExplanation = FormulasBlock.GetNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fuf"), null, " ", true);
 				// The nesting is: phi_Ms intro, then a list holding the formula, then a sub-list
 				// holding the f_yf and f_uf explanations.
-				string phiIntroduction = zc.GetString("phiMs") + FormulasBlock.UlWrapper(phiMsFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyfExplanation + fufExplanation)));
+				string phiIntroduction = explanationsResourceProvider.GetString("phiMs") + FormulasBlock.UlWrapper(phiMsFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyfExplanation + fufExplanation)));
 
 				// Only the displayed value comes from ctx.PhiMsTension. The formula text is not
 				// evaluated here.
@@ -93,11 +93,11 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			}
 			else
 			{
-				anchorTensionResistance.AddNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, zc.GetString("fuf"), false, true);
-				anchorTensionResistance.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, zc.GetString("PhiTS"), false, true);
+				anchorTensionResistance.AddNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fuf"), false, true);
+				anchorTensionResistance.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, explanationsResourceProvider.GetString("PhiTS"), false, true);
 			}
 			// A_s is shared by both branches, so it is added after the if/else.
-			anchorTensionResistance.AddNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, zc.GetString("AbTensile"), false, true);
+			anchorTensionResistance.AddNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("AbTensile"), false, true);
 			// GetExplanations must run after all AddNewExplanation calls, or later entries would
 			// not be emitted.
 			anchorTensionResistance.GetExplanations();
@@ -119,10 +119,10 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			// unity check is at most 1.
 			string boltTensionUttRelationship = ctx.UnityCheckConeTensionRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
-			coneTensionBreakout.NewHeader(zc.GetString("TensionBreakoutRes"), CodeReferences.AUS.Anchor_TensionBreakout);
+			coneTensionBreakout.NewHeader(explanationsResourceProvider.GetString("TensionBreakoutRes"), CodeReferences.AUS.Anchor_TensionBreakout);
 			// The group note lists the anchors taking part in the cone check, from
 			// ctx.ListOfAncAnchorIDs.
-			coneTensionBreakout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(zc.GetString("TensionBreakoutGroupCheck"), ctx.ListOfAncAnchorIDs), true, EquationPart.Header5);
+			coneTensionBreakout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(explanationsResourceProvider.GetString("TensionBreakoutGroupCheck"), ctx.ListOfAncAnchorIDs), true, EquationPart.Header5);
 			// psi_M,N is dropped from the formula when the base plate contact type counts as a
 			// gap. Line 171 uses the same test to decide whether its explanation is added, and the
 			// two must stay in sync.
@@ -135,15 +135,15 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 					, ToStr(ctx.ConeBreakoutResistance, ConverterType.Force), ForceUnitStr, boltTensionUttRelationship, "N_{tf,g}^* =",
 					ToStr(ctx.FtAnc, ConverterType.Force), ForceUnitStr);
 
-			coneTensionBreakout.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			coneTensionBreakout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, zc.GetString("phiMc"), false, true);
-			coneTensionBreakout.AddNewExplanation("N_{tf,g}^* =", ToStr(ctx.FtAnc, ConverterType.Force), ForceUnitStr, zc.GetString("FtAnc"), false, true);
+			coneTensionBreakout.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			coneTensionBreakout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, explanationsResourceProvider.GetString("phiMc"), false, true);
+			coneTensionBreakout.AddNewExplanation("N_{tf,g}^* =", ToStr(ctx.FtAnc, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("FtAnc"), false, true);
 
 			// Despite its name, this separator is a single space and not a comma.
 			const string comma = " ";
 			// This short h_ef explanation is reused inside the A_c,N^0, psi_s,N, psi_re,N,
 			// psi_ec,N and psi_M,N sub-lists.
-			string hefExpl = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, zc.GetString("heff"), null, comma, true);
+			string hefExpl = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("heff"), null, comma, true);
 
 			string hefFormula;
 			string heffRedExpl;
@@ -154,24 +154,24 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			{
 				hefFormula = FormulasBlock.GetNewExplanation("h_{ef} = \\text{min}(h_{emb}, \\text{max}(" +
 					"\\frac{c_{a,max}}{" + ToStr(1.5, true) + "}, \\frac{s_{max}}{3})) - h_{eff,red} =",
-					ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, zc.GetString("heff"), zc.GetString("Where").ToLower(), comma, true);
-				heffRedExpl = FormulasBlock.GetNewExplanation("h_{eff,red} =", ToStr(ctx.HeffReduction, ConverterType.Length), LengthUnitStr, zc.GetString("heffReduction"), null, comma, true);
+					ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("heff"), explanationsResourceProvider.GetString("Where").ToLower(), comma, true);
+				heffRedExpl = FormulasBlock.GetNewExplanation("h_{eff,red} =", ToStr(ctx.HeffReduction, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("heffReduction"), null, comma, true);
 			}
 			else
 			{
 				hefFormula = FormulasBlock.GetNewExplanation("h_{ef} = \\text{min}(h_{emb}, \\text{max}(" +
 					"\\frac{c_{a,max}}{" + ToStr(1.5, true) + "}, \\frac{s}{3})) =",
-					ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, zc.GetString("heff"), zc.GetString("Where").ToLower(), comma, true);
+					ToStr(ctx.Heff, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("heff"), explanationsResourceProvider.GetString("Where").ToLower(), comma, true);
 				// An empty string keeps the concatenation on line 128 valid when there is no
 				// reduction to explain.
 				heffRedExpl = string.Empty;
 			}
 
-			string hembExpl = FormulasBlock.GetNewExplanation("h_{emb}= ", ToStr(ctx.Hemb, ConverterType.Length), LengthUnitStr, zc.GetString("EmbedmentDepth"), null, comma, true);
-			string caMaxExpl = FormulasBlock.GetNewExplanation("c_{a,max}= ", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, zc.GetString("caMax"), null, comma, true);
+			string hembExpl = FormulasBlock.GetNewExplanation("h_{emb}= ", ToStr(ctx.Hemb, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("EmbedmentDepth"), null, comma, true);
+			string caMaxExpl = FormulasBlock.GetNewExplanation("c_{a,max}= ", ToStr(ctx.CaMax, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("caMax"), null, comma, true);
 			// s_max is listed in both branches, even though the unreduced formula text names plain
 			// s.
-			string sMaxExpl = FormulasBlock.GetNewExplanation("s_{max}= ", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, zc.GetString("sMax"), null, comma, true);
+			string sMaxExpl = FormulasBlock.GetNewExplanation("s_{max}= ", ToStr(ctx.S_AncMax, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("sMax"), null, comma, true);
 
 			// hefIntroExpl is nested under N_Rk,c^0 because h_ef first appears in that formula.
 			string hefIntroExpl = hefFormula + // h_ef
@@ -183,20 +183,20 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 
 			string nrkc0Formula = FormulasBlock.GetNewFormula(
 				"N_{Rk,c}^0 = k_1 \\cdot \\sqrt{f_c'} \\cdot h_{ef}^{" + ToStr(1.5, true) + "}",
-				zc.GetString("Where").ToLower());
+				explanationsResourceProvider.GetString("Where").ToLower());
 
-			string k1Expl = FormulasBlock.GetNewExplanation("k_1=", ToStr(ctx.CoeffK1ConeBreakOut, ConverterType.PHI), null, zc.GetString("coeffK1Nrkc"), null, comma, true);
-			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, zc.GetString("fc"), null, comma, true);
+			string k1Expl = FormulasBlock.GetNewExplanation("k_1=", ToStr(ctx.CoeffK1ConeBreakOut, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffK1Nrkc"), null, comma, true);
+			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), null, comma, true);
 			// The three inputs of N_Rk,c^0 (k_1, f_c' and h_ef with its own sub-inputs) are
 			// wrapped as a sub-list below the formula.
-			string nrkc0Introduction = zc.GetString("Nrkc") + FormulasBlock.UlWrapper(nrkc0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(k1Expl + fcExpl + hefIntroExpl)));
+			string nrkc0Introduction = explanationsResourceProvider.GetString("Nrkc") + FormulasBlock.UlWrapper(nrkc0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(k1Expl + fcExpl + hefIntroExpl)));
 			coneTensionBreakout.AddNewExplanation("N_{Rk,c}^0 =", ToStr(ctx.Nrkc0, ConverterType.Force), ForceUnitStr,
 				nrkc0Introduction, true, true);
 
-			coneTensionBreakout.AddNewExplanation("A_{c,N} =", ToStr(ctx.Acn, ConverterType.Area), AreaUnitStr, zc.GetString("Acn"), false, true);
+			coneTensionBreakout.AddNewExplanation("A_{c,N} =", ToStr(ctx.Acn, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Acn"), false, true);
 			// A verbatim string is used here, so the LaTeX backslashes are single.
-			var acn0Formula = FormulasBlock.GetNewFormula(@"A_{c,N}^0 = \left( 3 \cdot h_{ef}  \right)^2", zc.GetString("Where").ToLower());
-			string acn0Intro = zc.GetString("Acn0") + FormulasBlock.UlWrapper(acn0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExpl)));
+			var acn0Formula = FormulasBlock.GetNewFormula(@"A_{c,N}^0 = \left( 3 \cdot h_{ef}  \right)^2", explanationsResourceProvider.GetString("Where").ToLower());
+			string acn0Intro = explanationsResourceProvider.GetString("Acn0") + FormulasBlock.UlWrapper(acn0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExpl)));
 			coneTensionBreakout.AddNewExplanation(@"A_{c,N}^0 =", ToStr(ctx.Acn0, ConverterType.Area), AreaUnitStr, acn0Intro, true, true);
 
 			// The doubled braces escape literal LaTeX braces for string.Format. Placeholder {0} is
@@ -206,35 +206,35 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			// formatted by ToStr.
 			const string psiElementFormulaFormat = "\\psi_{{{0},N}} =" + "{1}" + "+" + "{2}" + 
 				"\\cdot \\frac{{{3}}}{{" + "{4}" + "\\cdot h_{{ef}}}}"+ " \\le 1";
-			string psiSnFormula = FormulasBlock.GetNewFormula(string.Format(psiElementFormulaFormat, "s", ToStr(0.7, true), ToStr(0.3, true), "c", ToStr(1.5, true)), zc.GetString("Where").ToLower());
+			string psiSnFormula = FormulasBlock.GetNewFormula(string.Format(psiElementFormulaFormat, "s", ToStr(0.7, true), ToStr(0.3, true), "c", ToStr(1.5, true)), explanationsResourceProvider.GetString("Where").ToLower());
 			// The symbol c is filled from ctx.CaMin, the smallest edge distance.
-			string psiSnExpl = FormulasBlock.GetNewExplanation(@"c=", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, zc.GetString("Cmin"), null, comma, true);
-			string psiSnIntro = zc.GetString("psiSn") + FormulasBlock.UlWrapper(psiSnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiSnExpl + hefExpl)));
+			string psiSnExpl = FormulasBlock.GetNewExplanation(@"c=", ToStr(ctx.CaMin, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("Cmin"), null, comma, true);
+			string psiSnIntro = explanationsResourceProvider.GetString("psiSn") + FormulasBlock.UlWrapper(psiSnFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiSnExpl + hefExpl)));
 			coneTensionBreakout.AddNewExplanation("\\psi_{s,N} =", ToStr(ctx.PsiSn, ConverterType.PHI), null, psiSnIntro, true, true);
 
-			var psiRenFormula = FormulasBlock.GetNewFormula(@"\psi_{re,N} =" + ToStr(0.5, true) + @" + \frac{h_{ef}}{200} \le 1", zc.GetString("Where").ToLower());
-			string psiRenIntro = zc.GetString("psiRen") + FormulasBlock.UlWrapper(psiRenFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExpl)));
+			var psiRenFormula = FormulasBlock.GetNewFormula(@"\psi_{re,N} =" + ToStr(0.5, true) + @" + \frac{h_{ef}}{200} \le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			string psiRenIntro = explanationsResourceProvider.GetString("psiRen") + FormulasBlock.UlWrapper(psiRenFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hefExpl)));
 			coneTensionBreakout.AddNewExplanation(@"\psi_{re,N} =", ToStr(ctx.PsiRen, ConverterType.PHI), null, psiRenIntro, true, true);
 
-			var psiEcNFormula = FormulasBlock.GetNewFormula(@"\psi_{ec,N} = \psi_{ecx,N} \cdot \psi_{ecy,N}", zc.GetString("Where").ToLower());
+			var psiEcNFormula = FormulasBlock.GetNewFormula(@"\psi_{ec,N} = \psi_{ecx,N} \cdot \psi_{ecy,N}", explanationsResourceProvider.GetString("Where").ToLower());
 			// The x and y eccentricity factors are listed separately. ctx.PsiEcn is their product,
 			// as stated in psiEcNFormula.
 			var psiEcNx = FormulasBlock.GetNewExplanation(@"\psi_{ecx,N} = \frac{1}{1 + \frac{2 \cdot e_{x,N}}{3 \cdot h_{ef}}} =",
-				ToStr(ctx.PsiEcNx, ConverterType.PHI), null, zc.GetString("psiEcnX"), null, comma, true);
-			var exNExpl = FormulasBlock.GetNewExplanation(@"e_{x,N} =", ToStr(ctx.EccNx, ConverterType.Length), LengthUnitStr, zc.GetString("eNx"), null, comma, true);
+				ToStr(ctx.PsiEcNx, ConverterType.PHI), null, explanationsResourceProvider.GetString("psiEcnX"), null, comma, true);
+			var exNExpl = FormulasBlock.GetNewExplanation(@"e_{x,N} =", ToStr(ctx.EccNx, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("eNx"), null, comma, true);
 			var psiEcNy = FormulasBlock.GetNewExplanation(@"\psi_{ecy,N} = \frac{1}{1 + \frac{2 \cdot e_{y,N}}{3 \cdot h_{ef}}} =",
-				ToStr(ctx.PsiEcNy, ConverterType.PHI), null, zc.GetString("psiEcnY"), null, comma, true);
-			var eyNExpl = FormulasBlock.GetNewExplanation(@"e_{y,N} =", ToStr(ctx.EccNy, ConverterType.Length), LengthUnitStr, zc.GetString("eNy"), null, comma, true);
-			string psiEcNIntro = zc.GetString("psiEcn_AUS") + FormulasBlock.UlWrapper(psiEcNFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiEcNx + exNExpl + psiEcNy + eyNExpl + hefExpl)));
+				ToStr(ctx.PsiEcNy, ConverterType.PHI), null, explanationsResourceProvider.GetString("psiEcnY"), null, comma, true);
+			var eyNExpl = FormulasBlock.GetNewExplanation(@"e_{y,N} =", ToStr(ctx.EccNy, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("eNy"), null, comma, true);
+			string psiEcNIntro = explanationsResourceProvider.GetString("psiEcn_AUS") + FormulasBlock.UlWrapper(psiEcNFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(psiEcNx + exNExpl + psiEcNy + eyNExpl + hefExpl)));
 			coneTensionBreakout.AddNewExplanation(@"\psi_{ec,N} =", ToStr(ctx.PsiEcn, ConverterType.PHI), null, psiEcNIntro, true, true);
 
 			// This block is added only for non-gap contact, matching the formula text built on
 			// line 93.
 			if (!CalculatorUtil.IsBasePlateContactGap(ctx.BasePlateContactType))
 			{
-				var psiMNFormula = FormulasBlock.GetNewFormula(@"\psi_{M,N} = 2 - \frac{2 \cdot z}{3 \cdot h_{ef}} \ge 1", zc.GetString("Where").ToLower());
-				var leverArm = FormulasBlock.GetNewExplanation(@"z =", ToStr(ctx.LeverArm, ConverterType.Length), LengthUnitStr, zc.GetString("leverArm"), null, comma, true);
-				string psiMNIntro = zc.GetString("psiMN") + FormulasBlock.UlWrapper(psiMNFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(leverArm + hefExpl)));
+				var psiMNFormula = FormulasBlock.GetNewFormula(@"\psi_{M,N} = 2 - \frac{2 \cdot z}{3 \cdot h_{ef}} \ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+				var leverArm = FormulasBlock.GetNewExplanation(@"z =", ToStr(ctx.LeverArm, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("leverArm"), null, comma, true);
+				string psiMNIntro = explanationsResourceProvider.GetString("psiMN") + FormulasBlock.UlWrapper(psiMNFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(leverArm + hefExpl)));
 				coneTensionBreakout.AddNewExplanation(@"\psi_{M,N} =", ToStr(ctx.PsiMN, ConverterType.PHI), null, psiMNIntro, true, true);
 			}
 
@@ -253,23 +253,23 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string boltTensionUttRelationship = ctx.UnityCheckConcretePullOutRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 			FormulasBlock concretePullOut = new FormulasBlock();
 
-			concretePullOut.NewHeader(zc.GetString("PulloutRes"), CodeReferences.AUS.Anchor_Pullout);
+			concretePullOut.NewHeader(explanationsResourceProvider.GetString("PulloutRes"), CodeReferences.AUS.Anchor_Pullout);
 			concretePullOut.NewEquation("\\phi_{Mc} N_{Rk,p} = \\phi_{Mc} \\cdot k_1 \\cdot A_h \\cdot f_c'" +
 					" =", ToStr(ctx.ConcretePullOutResistance, ConverterType.Force), ForceUnitStr, boltTensionUttRelationship, "N_{tf}^* =",
 					ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr);
-			concretePullOut.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			concretePullOut.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, zc.GetString("phiMc"), false, true);
-			concretePullOut.AddNewExplanation("k_1 =", ToStr(ctx.CoeffK1PullOut, ConverterType.PHI), null, zc.GetString("coeffK1NRkp"), false, true);
+			concretePullOut.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			concretePullOut.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, explanationsResourceProvider.GetString("phiMc"), false, true);
+			concretePullOut.AddNewExplanation("k_1 =", ToStr(ctx.CoeffK1PullOut, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffK1NRkp"), false, true);
 
 			// The constrained explanation prints d_h together with its upper limit 6 t_h + d. The
 			// value comes from AnchorWasherPlateSize.
 			string whExpl = FormulasBlock.GetNewConstrainedExplanation("d_h =", 
 				ToStr(ctx.AnchorWasherPlateSize, ConverterType.ThicknessMM), ThicknessUnitStr, 
-				"\\le 6 \\cdot t_h + d", zc.GetString("WasherSize"), zc.GetString("Where").ToLower()," ");
+				"\\le 6 \\cdot t_h + d", explanationsResourceProvider.GetString("WasherSize"), explanationsResourceProvider.GetString("Where").ToLower()," ");
 			string thExpl = FormulasBlock.GetNewExplanation("t_h \\ge \\frac{d_h - d}{6} =", 
-				ToStr(ctx.WasherThickness, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ThHead"), null, " ", true);
+				ToStr(ctx.WasherThickness, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ThHead"), null, " ", true);
 			string dExpl = FormulasBlock.GetNewExplanation("d=", 
-				ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ShankDiameter"), null, " ", true);
+				ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ShankDiameter"), null, " ", true);
 			string whFormulaWrapper = whExpl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(thExpl + dExpl));
 
 			// These stay empty for anchor types other than StraightHeaded and FlatPlate. A_h is
@@ -281,21 +281,21 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			if (ctx.AnchorType == AnchorType.StraightHeaded)
 			{
 				washerSizeFormula = FormulasBlock.GetNewFormula(
-					"A_h = \\frac{\\pi}{4} \\cdot \\left( d_h^2 - d^2 \\right)", zc.GetString("Where").ToLower());
-				ahExplData = zc.GetString("Ah") + FormulasBlock.UlWrapper(washerSizeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(whFormulaWrapper)));
+					"A_h = \\frac{\\pi}{4} \\cdot \\left( d_h^2 - d^2 \\right)", explanationsResourceProvider.GetString("Where").ToLower());
+				ahExplData = explanationsResourceProvider.GetString("Ah") + FormulasBlock.UlWrapper(washerSizeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(whFormulaWrapper)));
 			}
 			else if (ctx.AnchorType == AnchorType.FlatPlate)
 			{
 				washerSizeFormula = FormulasBlock.GetNewFormula(
-					@"A_h = a_{wp}^2 - \frac{\pi}{4} \cdot d^2", zc.GetString("Where").ToLower());
+					@"A_h = a_{wp}^2 - \frac{\pi}{4} \cdot d^2", explanationsResourceProvider.GetString("Where").ToLower());
 				// The same AnchorWasherPlateSize value is shown here as a length (a_wp), whereas
 				// the headed case shows it as a thickness (d_h).
-				string awp = FormulasBlock.GetNewExplanation("a_{wp} =", ToStr(ctx.AnchorWasherPlateSize, ConverterType.Length), LengthUnitStr, zc.GetString("rectWasherSize"), null, " ", true);
-				ahExplData = zc.GetString("Ah") + FormulasBlock.UlWrapper(washerSizeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(awp + dExpl)));
+				string awp = FormulasBlock.GetNewExplanation("a_{wp} =", ToStr(ctx.AnchorWasherPlateSize, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("rectWasherSize"), null, " ", true);
+				ahExplData = explanationsResourceProvider.GetString("Ah") + FormulasBlock.UlWrapper(washerSizeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(awp + dExpl)));
 			}
 			concretePullOut.AddNewExplanation("A_h=", ToStr(ctx.Ah, ConverterType.Area), AreaUnitStr,
 				ahExplData, true, true);
-			concretePullOut.AddNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, zc.GetString("fc"), false, true);
+			concretePullOut.AddNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), false, true);
 			concretePullOut.GetExplanations();
 
 			concretePullOut.NewBlankLine();
@@ -308,13 +308,13 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 		{
 
 			FormulasBlock concreteBlowout = new FormulasBlock();
-			concreteBlowout.NewHeader(zc.GetString("BlowoutRes"), CodeReferences.AUS.Anchor_Blowout);
+			concreteBlowout.NewHeader(explanationsResourceProvider.GetString("BlowoutRes"), CodeReferences.AUS.Anchor_Blowout);
 
 			// Blowout is reported only for anchors whose Id appears in ListOfBlowOutAnchorIDs. A
 			// null list is treated as "not performed", and the block ends with the note only.
 			if (ctx.ListOfBlowOutAnchorIDs == null || !ctx.ListOfBlowOutAnchorIDs.Contains(ctx.Id))
 			{
-				concreteBlowout.NewPlainHtml(zc.GetString("BlowOutCheckNotPerformedInfo"), true, EquationPart.Header5);
+				concreteBlowout.NewPlainHtml(explanationsResourceProvider.GetString("BlowOutCheckNotPerformedInfo"), true, EquationPart.Header5);
 				concreteBlowout.GetExplanations();
 				// Two blank lines are added on this early return, against one at the normal end.
 				concreteBlowout.NewBlankLine( 2 );
@@ -323,24 +323,24 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 
 			// Blowout uses the edge-failure unity check and the group force FtBlowOut.
 			string boltTensionUttRelationship = ctx.UnityCheckConcreteEdgefailureRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
-			concreteBlowout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(zc.GetString("BlowOutGroupCheck"), ctx.ListOfBlowOutAnchorIDs), true, EquationPart.Header5);
+			concreteBlowout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(explanationsResourceProvider.GetString("BlowOutGroupCheck"), ctx.ListOfBlowOutAnchorIDs), true, EquationPart.Header5);
 			concreteBlowout.NewEquation("\\phi_{Mc} N_{Rk,cb} = \\phi_{Mc} \\cdot N_{Rk,cb}^0 \\cdot \\frac{A_{c,Nb}}{A_{c,Nb}^0}\r\n" +
 					"\t\t\t\t\t\t\t\t\t\t\\cdot \\psi_{s,Nb} \\cdot \\psi_{g,Nb} \\cdot \\psi_{ec,Nb} ="
 					, ToStr(ctx.ConcreteEdgeFailureResistance, ConverterType.Force), ForceUnitStr, boltTensionUttRelationship, "N_{tf,g}^* =",
 					ToStr(ctx.FtBlowOut, ConverterType.Force), ForceUnitStr);
-			concreteBlowout.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			concreteBlowout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, zc.GetString("phiMc"), false, true);
-			concreteBlowout.AddNewExplanation("N_{tf,g}^* =", ToStr(ctx.FtBlowOut, ConverterType.Force), ForceUnitStr, zc.GetString("FtAnc"), false, true);
+			concreteBlowout.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			concreteBlowout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, explanationsResourceProvider.GetString("phiMc"), false, true);
+			concreteBlowout.AddNewExplanation("N_{tf,g}^* =", ToStr(ctx.FtBlowOut, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("FtAnc"), false, true);
 
 			// This is a single space again, used as the explanation separator.
 			const string comma = " ";
 			string whExpl = FormulasBlock.GetNewConstrainedExplanation("d_h =",
 				ToStr(ctx.AnchorWasherPlateSize, ConverterType.ThicknessMM), ThicknessUnitStr,
-				"\\le 6 \\cdot t_h + d", zc.GetString("WasherSize"), zc.GetString("Where").ToLower(), " ");
+				"\\le 6 \\cdot t_h + d", explanationsResourceProvider.GetString("WasherSize"), explanationsResourceProvider.GetString("Where").ToLower(), " ");
 			string thExpl = FormulasBlock.GetNewExplanation("t_h \\ge \\frac{d_h - d}{6} =",
-				ToStr(ctx.WasherThickness, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ThHead"), null, comma, true);
+				ToStr(ctx.WasherThickness, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ThHead"), null, comma, true);
 			string dExpl = FormulasBlock.GetNewExplanation("d=",
-				ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ShankDiameter"), null, comma, true);
+				ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ShankDiameter"), null, comma, true);
 			string whFormulaWrapper = whExpl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(thExpl + dExpl));
 
 			// Unlike the pull-out check, A_h here is a labelled explanation nested inside
@@ -351,57 +351,57 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			{
 				ahFormula = @"A_h = \frac{\pi}{4} \cdot \left( d_h^2 - d^2 \right) =";
 				// For a headed anchor, whFormulaWrapper supplies d_h, t_h and d as the sub-list.
-				washerSizeFormula = zc.GetString("Ah") + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(whFormulaWrapper));
+				washerSizeFormula = explanationsResourceProvider.GetString("Ah") + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(whFormulaWrapper));
 
 			}
 			else if (ctx.AnchorType == AnchorType.FlatPlate)
 			{
 				ahFormula = @"A_h = a_{wp}^2 - \frac{\pi}{4} \cdot d^2 =";
-				string awp = FormulasBlock.GetNewExplanation("a_{wp} =", ToStr(ctx.AnchorWasherPlateSize, ConverterType.Length), LengthUnitStr, zc.GetString("rectWasherSize"), null, comma, true);
-				washerSizeFormula = zc.GetString("Ah") + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(awp + dExpl));
+				string awp = FormulasBlock.GetNewExplanation("a_{wp} =", ToStr(ctx.AnchorWasherPlateSize, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("rectWasherSize"), null, comma, true);
+				washerSizeFormula = explanationsResourceProvider.GetString("Ah") + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(awp + dExpl));
 			}
 
 			var nrkc0Formula = FormulasBlock.GetNewFormula(
-				"N_{Rk,c}^0 = k_5 \\cdot c_1 \\cdot \\sqrt{A_h} \\cdot \\sqrt{f_c'}", zc.GetString("Where").ToLower());
-			string k5Expl = FormulasBlock.GetNewExplanation("k_5=", ToStr(ctx.CoeffK5, ConverterType.PHI), null, zc.GetString("coeffK5Nrkcb"), null, comma, true);
+				"N_{Rk,c}^0 = k_5 \\cdot c_1 \\cdot \\sqrt{A_h} \\cdot \\sqrt{f_c'}", explanationsResourceProvider.GetString("Where").ToLower());
+			string k5Expl = FormulasBlock.GetNewExplanation("k_5=", ToStr(ctx.CoeffK5, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffK5Nrkcb"), null, comma, true);
 			// c1Expl is reused in the A_c,Nb^0, psi_s,Nb, psi_g,Nb and psi_ec,Nb sub-lists.
-			string c1Expl = FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1blowOut, ConverterType.Length), LengthUnitStr, zc.GetString("c1"), null, comma, true);
+			string c1Expl = FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1blowOut, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c1"), null, comma, true);
 			string ah0Expl = FormulasBlock.GetNewExplanation(ahFormula, ToStr(ctx.Ah, ConverterType.Area), AreaUnitStr, washerSizeFormula, null, comma, true);
-			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, zc.GetString("fc"), null, comma, true);
-			string nrkcb0Introduction = zc.GetString("Nrkcb0") + FormulasBlock.UlWrapper(nrkc0Formula + FormulasBlock.LiWrapper(
+			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), null, comma, true);
+			string nrkcb0Introduction = explanationsResourceProvider.GetString("Nrkcb0") + FormulasBlock.UlWrapper(nrkc0Formula + FormulasBlock.LiWrapper(
 				FormulasBlock.UlWrapper(k5Expl + c1Expl + ah0Expl + fcExpl)));
 			concreteBlowout.AddNewExplanation("N_{Rk,cb}^0 =", ToStr(ctx.Nrkcb0, ConverterType.Force), ForceUnitStr,
 				nrkcb0Introduction, true, true);
 
-			concreteBlowout.AddNewExplanation("A_{c,Nb} =", ToStr(ctx.Acnb, ConverterType.Area), AreaUnitStr, zc.GetString("Ancb"), false, true);
+			concreteBlowout.AddNewExplanation("A_{c,Nb} =", ToStr(ctx.Acnb, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Ancb"), false, true);
 			// The reference area is the square of side 4 c_1. For example, c_1 = 100 gives 160000.
-			var acnb0Formula = FormulasBlock.GetNewFormula(@"A_{c,Nb}^0 = \left( 4 \cdot c_1  \right)^2", zc.GetString("Where").ToLower());
-			string acnb0Intro = zc.GetString("Ancb0") + FormulasBlock.UlWrapper(acnb0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl)));
+			var acnb0Formula = FormulasBlock.GetNewFormula(@"A_{c,Nb}^0 = \left( 4 \cdot c_1  \right)^2", explanationsResourceProvider.GetString("Where").ToLower());
+			string acnb0Intro = explanationsResourceProvider.GetString("Ancb0") + FormulasBlock.UlWrapper(acnb0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl)));
 			concreteBlowout.AddNewExplanation(@"A_{c,Nb}^0 =", ToStr(ctx.Acnb0, ConverterType.Area), AreaUnitStr, acnb0Intro, true, true);
 
 			// The formula text is labelled psi_s,N, while the explanation below shows it as
 			// psi_s,Nb.
 			var psiSnbFormula = FormulasBlock.GetNewFormula(@"\psi_{s,N} =" + ToStr(0.7, true) +
-			"+" + ToStr(0.3, true) +  "\\cdot \\frac{c_2}{2 \\cdot c_1} \\le 1", zc.GetString("Where").ToLower());
-			var c2Expl = FormulasBlock.GetNewExplanation(@"c_2=", ToStr(ctx.C2blowOut, ConverterType.Length), LengthUnitStr, zc.GetString("c2"), null, comma, true);
-			string psiSnbIntro = zc.GetString("psiSn") + FormulasBlock.UlWrapper(psiSnbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl + c2Expl)));
+			"+" + ToStr(0.3, true) +  "\\cdot \\frac{c_2}{2 \\cdot c_1} \\le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			var c2Expl = FormulasBlock.GetNewExplanation(@"c_2=", ToStr(ctx.C2blowOut, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c2"), null, comma, true);
+			string psiSnbIntro = explanationsResourceProvider.GetString("psiSn") + FormulasBlock.UlWrapper(psiSnbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl + c2Expl)));
 			concreteBlowout.AddNewExplanation("\\psi_{s,Nb} =", ToStr(ctx.PsiSnb, ConverterType.PHI), null, psiSnbIntro, true, true);
 
 			// psi_g,Nb depends on the number of anchors n along the edge and their spacing s_2.
 			// With n = 1 it reduces to 1.
 			var psiGnbFormula = FormulasBlock.GetNewFormula(
 				"\\psi_{g,Nb} = \\sqrt{n} + \\left( 1 - \\sqrt{n} \\right)\r\n" +
-				"\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\\cdot \\frac{s_2}{4 \\cdot c_1} \\ge 1", zc.GetString("Where").ToLower());
-			var nExpl = FormulasBlock.GetNewExplanation(@"n=", ToStr(ctx.NblowOut, ConverterType.FactorN), null, zc.GetString("nBlowOut"), null, comma, true);
+				"\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\t\\cdot \\frac{s_2}{4 \\cdot c_1} \\ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			var nExpl = FormulasBlock.GetNewExplanation(@"n=", ToStr(ctx.NblowOut, ConverterType.FactorN), null, explanationsResourceProvider.GetString("nBlowOut"), null, comma, true);
 			// s_2 reuses the "sMax" label text.
-			var sExpl = FormulasBlock.GetNewExplanation(@"s_2=", ToStr(ctx.SblowOut, ConverterType.Length), LengthUnitStr, zc.GetString("sMax"), null, comma, true);
-			string psiGnbIntro = zc.GetString("psiGnb") + FormulasBlock.UlWrapper(psiGnbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(nExpl + sExpl + c1Expl)));
+			var sExpl = FormulasBlock.GetNewExplanation(@"s_2=", ToStr(ctx.SblowOut, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("sMax"), null, comma, true);
+			string psiGnbIntro = explanationsResourceProvider.GetString("psiGnb") + FormulasBlock.UlWrapper(psiGnbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(nExpl + sExpl + c1Expl)));
 			concreteBlowout.AddNewExplanation("\\psi_{g,Nb} =", ToStr(ctx.PsiGnb, ConverterType.PHI), null, psiGnbIntro, true, true);
 
 			var psiEcNbFormula = FormulasBlock.GetNewFormula(@"\psi_{ec,Nb} = \frac{1}{1 + " +
-				@"\frac{2 \cdot e_N}{4 \cdot c_1}} \le 1", zc.GetString("Where").ToLower());
-			var veExpl = FormulasBlock.GetNewExplanation(@"e_N =", ToStr(ctx.EccNb, ConverterType.Length), LengthUnitStr, zc.GetString("eN"), null, comma, true);
-			string psiEcNIntro = zc.GetString("psiEcn_AUS") + FormulasBlock.UlWrapper(psiEcNbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(veExpl + c1Expl)));
+				@"\frac{2 \cdot e_N}{4 \cdot c_1}} \le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			var veExpl = FormulasBlock.GetNewExplanation(@"e_N =", ToStr(ctx.EccNb, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("eN"), null, comma, true);
+			string psiEcNIntro = explanationsResourceProvider.GetString("psiEcn_AUS") + FormulasBlock.UlWrapper(psiEcNbFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(veExpl + c1Expl)));
 			concreteBlowout.AddNewExplanation(@"\psi_{ec,Nb} =", ToStr(ctx.PsiEcnb, ConverterType.PHI), null, psiEcNIntro, true, true);
 
 			concreteBlowout.GetExplanations();
@@ -431,7 +431,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string boltShearRelationship = ctx.UnityCheckShearRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock boltSteelShearResistance = new FormulasBlock();
-			boltSteelShearResistance.NewHeader(zc.GetString("ShearRes"), CodeReferences.AUS.Anchor_Shear);
+			boltSteelShearResistance.NewHeader(explanationsResourceProvider.GetString("ShearRes"), CodeReferences.AUS.Anchor_Shear);
 			string boltShearAreaSymbol = ctx.ShearPlaneThread ? "A_c" : "A_o";
 			// When the shear plane is in the thread and f_uf is at least 8.4e8 (same units as
 			// ctx.Fuf), the extra reduction a_v = 5/6 is shown. The printed resistance is still
@@ -442,10 +442,10 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 					"\\cdot f_{uf} \\cdot " + boltShearAreaSymbol + " =",
 					ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, boltShearRelationship, "V^* =",
 					ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
-				boltSteelShearResistance.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
+				boltSteelShearResistance.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
 				// The value is literal text, not a formatted number, so it is not unit-converted
 				// or localized.
-				boltSteelShearResistance.AddNewExplanation("a_{v} =", "5 / 6", null, zc.GetString("AvExplanation"), false, true);
+				boltSteelShearResistance.AddNewExplanation("a_{v} =", "5 / 6", null, explanationsResourceProvider.GetString("AvExplanation"), false, true);
 				boltSteelShearResistance.AddNewExplanation("\\phi_{Ms} =", ToStr(ctx.PhiMsShear, ConverterType.PHI), null, GetPhiMsShear(ctx), addComma: true, isLatex: true);
 			}
 			else
@@ -454,18 +454,18 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 					"\\cdot f_{uf} \\cdot " + boltShearAreaSymbol + " =",
 					ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, boltShearRelationship, "V^* =",
 					ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
-				boltSteelShearResistance.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
+				boltSteelShearResistance.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
 				boltSteelShearResistance.AddNewExplanation("\\phi_{Ms} =", ToStr(ctx.PhiMsShear, ConverterType.PHI), null, GetPhiMsShear(ctx), true, true);
 			}
 
 			// This explanation must name the same area symbol as boltShearAreaSymbol on line 341.
 			if (ctx.ShearPlaneThread)
 			{
-				boltSteelShearResistance.AddNewExplanation("A_c =", ToStr(ctx.ConnectorCoreArea, ConverterType.Area), AreaUnitStr, zc.GetString("CoreArea"), false, true);
+				boltSteelShearResistance.AddNewExplanation("A_c =", ToStr(ctx.ConnectorCoreArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("CoreArea"), false, true);
 			}
 			else
 			{
-				boltSteelShearResistance.AddNewExplanation("A_o =", ToStr(ctx.ConnectorGrossArea, ConverterType.Area), AreaUnitStr, zc.GetString("ShankArea"), false, true);
+				boltSteelShearResistance.AddNewExplanation("A_o =", ToStr(ctx.ConnectorGrossArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("ShankArea"), false, true);
 			}
 			boltSteelShearResistance.GetExplanations();
 
@@ -484,22 +484,22 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string boltShearRelationship = ctx.UnityCheckShearRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock boltSteelShearResistance = new FormulasBlock();
-			boltSteelShearResistance.NewHeader(zc.GetString("ShearRes"), CodeReferences.AUS.Anchor_Shear_LeverArm);
+			boltSteelShearResistance.NewHeader(explanationsResourceProvider.GetString("ShearRes"), CodeReferences.AUS.Anchor_Shear_LeverArm);
 
 			boltSteelShearResistance.NewEquation("\\phi_{Ms} V_{Rk,s,M} = \\phi_{Ms} \\cdot \\frac{\\alpha_M \\cdot M_{Rk,s}}{l_a} ="
 				, ToStr(ctx.BoltShearResistanceAnchorLeverArm, ConverterType.Force), ForceUnitStr, boltShearRelationship, "V^* =",
 				ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
-			boltSteelShearResistance.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
+			boltSteelShearResistance.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
 			boltSteelShearResistance.AddNewExplanation("\\phi_{Ms} =", ToStr(ctx.PhiMsShear, ConverterType.PHI), null, GetPhiMsShear(ctx), addComma: true, isLatex: true);
-			boltSteelShearResistance.AddNewExplanation("\\alpha_M =", ToStr(ctx.AlphaM, ConverterType.PHI), null, zc.GetString("EN_AlphaM"), false, true);
+			boltSteelShearResistance.AddNewExplanation("\\alpha_M =", ToStr(ctx.AlphaM, ConverterType.PHI), null, explanationsResourceProvider.GetString("EN_AlphaM"), false, true);
 
 
 			// M_Rk,s falls to zero when N* reaches the tension resistance. It reuses the tension
 			// values from the steel tension check.
-			string mrksExpl = FormulasBlock.GetNewFormula(@"M_{Rk,s} = M_{Rk,s}^0 \cdot \left( 1 - \frac{N^*}{\phi_{Ms} N_{Rk,s}} \right)", zc.GetString("Where").ToLower());
-			string nRkSteelUttExpl = FormulasBlock.GetNewExplanation(@"N^* =", ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr, zc.GetString("TensileForce"), null, " ", true);
-			string nRkSteelExpl = FormulasBlock.GetNewExplanation(@"\phi_{Ms} N_{Rk,s} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, zc.GetString("TensileStrength"), null, " ", true);
-			string mrksExplText = zc.GetString("Mrks") + FormulasBlock.UlWrapper(mrksExpl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(nRkSteelUttExpl + nRkSteelExpl)));
+			string mrksExpl = FormulasBlock.GetNewFormula(@"M_{Rk,s} = M_{Rk,s}^0 \cdot \left( 1 - \frac{N^*}{\phi_{Ms} N_{Rk,s}} \right)", explanationsResourceProvider.GetString("Where").ToLower());
+			string nRkSteelUttExpl = FormulasBlock.GetNewExplanation(@"N^* =", ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("TensileForce"), null, " ", true);
+			string nRkSteelExpl = FormulasBlock.GetNewExplanation(@"\phi_{Ms} N_{Rk,s} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("TensileStrength"), null, " ", true);
+			string mrksExplText = explanationsResourceProvider.GetString("Mrks") + FormulasBlock.UlWrapper(mrksExpl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(nRkSteelUttExpl + nRkSteelExpl)));
 			boltSteelShearResistance.AddNewExplanation("M_{Rk,s} =", ToStr(ctx.Mrks, ConverterType.Moment), MomentUnitStr, mrksExplText, true, true);
 
 			string welFormula, dExpl;
@@ -507,36 +507,36 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			// shear plane is in the thread.
 			if (!ctx.ShearPlaneThread)
 			{
-				welFormula = FormulasBlock.GetNewFormula(@"W_{el} = \frac{\pi \space \cdot \space d^3}{32}", zc.GetString("Where").ToLower());
-				dExpl = FormulasBlock.GetNewExplanation(@"d = ", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("dBolt"), null, " ", true);
+				welFormula = FormulasBlock.GetNewFormula(@"W_{el} = \frac{\pi \space \cdot \space d^3}{32}", explanationsResourceProvider.GetString("Where").ToLower());
+				dExpl = FormulasBlock.GetNewExplanation(@"d = ", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("dBolt"), null, " ", true);
 			}
 			else
 			{
-				welFormula = FormulasBlock.GetNewFormula(@"W_{el} = \frac{\pi \space \cdot \space d_s^3}{32}", zc.GetString("Where").ToLower());
-				dExpl = FormulasBlock.GetNewExplanation(@"d_s = ", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ds"), null, " ", true);
+				welFormula = FormulasBlock.GetNewFormula(@"W_{el} = \frac{\pi \space \cdot \space d_s^3}{32}", explanationsResourceProvider.GetString("Where").ToLower());
+				dExpl = FormulasBlock.GetNewExplanation(@"d_s = ", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ds"), null, " ", true);
 			}
-			string welExplText = zc.GetString("Wel") + FormulasBlock.UlWrapper(welFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(dExpl)));
+			string welExplText = explanationsResourceProvider.GetString("Wel") + FormulasBlock.UlWrapper(welFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(dExpl)));
 
 			// M_Rk,s^0 = 1.2 W_el f_uf. For example, W_el = 785 mm^3 and f_uf = 400 MPa give about
 			// 377 kNmm.
-			string mrks0Expl = FormulasBlock.GetNewFormula(@"M_{Rk,s}^0 =" + ToStr(1.2, true) + @"\cdot W_{el} \cdot f_{uf}", zc.GetString("Where").ToLower());
+			string mrks0Expl = FormulasBlock.GetNewFormula(@"M_{Rk,s}^0 =" + ToStr(1.2, true) + @"\cdot W_{el} \cdot f_{uf}", explanationsResourceProvider.GetString("Where").ToLower());
 			string welExpl = FormulasBlock.GetNewExplanation(@"W_{el} =", ToStr(ctx.Wel, ConverterType.Length3), Length3UnitStr, welExplText, null, " ", true);
-			string mrks0ExplText = zc.GetString("Mrks0") + FormulasBlock.UlWrapper(mrks0Expl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(welExpl)));
+			string mrks0ExplText = explanationsResourceProvider.GetString("Mrks0") + FormulasBlock.UlWrapper(mrks0Expl + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(welExpl)));
 			boltSteelShearResistance.AddNewExplanation("M_{Rk,s}^0 =", ToStr(ctx.Mrks0, ConverterType.Moment), MomentUnitStr, mrks0ExplText, true, true);
 
 			// The lever-arm offset is the grout thickness plus half the plate thickness. For
 			// example, t_g = 30 and t_fix = 20 give e_1 = 40.
-			string e1Formula = FormulasBlock.GetNewFormula(@"e_1 = t_g + \frac{t_{fix}}{2}", zc.GetString("Where").ToLower());
-			string e1Expl1 = FormulasBlock.GetNewExplanation(@"t_g = ", ToStr(ctx.GroutTh, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("GroutThickness"), null, " ", true);
-			string e1Expl2 = FormulasBlock.GetNewExplanation(@"t_{fix} = ", ToStr(ctx.BasePlateTh, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("BasePlateTh"), null, " ", true);
-			string e1ExplText = zc.GetString("leverArmE1") + FormulasBlock.UlWrapper(e1Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(e1Expl1 + e1Expl2)));
+			string e1Formula = FormulasBlock.GetNewFormula(@"e_1 = t_g + \frac{t_{fix}}{2}", explanationsResourceProvider.GetString("Where").ToLower());
+			string e1Expl1 = FormulasBlock.GetNewExplanation(@"t_g = ", ToStr(ctx.GroutTh, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("GroutThickness"), null, " ", true);
+			string e1Expl2 = FormulasBlock.GetNewExplanation(@"t_{fix} = ", ToStr(ctx.BasePlateTh, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("BasePlateTh"), null, " ", true);
+			string e1ExplText = explanationsResourceProvider.GetString("leverArmE1") + FormulasBlock.UlWrapper(e1Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(e1Expl1 + e1Expl2)));
 
-			string lapFormula = FormulasBlock.GetNewFormula(@"l_a = a_3 + e_1", zc.GetString("Where").ToLower());
+			string lapFormula = FormulasBlock.GetNewFormula(@"l_a = a_3 + e_1", explanationsResourceProvider.GetString("Where").ToLower());
 			// a_3 = 0.5 d. For example, d = 20 gives a_3 = 10, and with e_1 = 40 that makes l_a =
 			// 50.
-			string a3Expl = FormulasBlock.GetNewExplanation(@"a_3 =" + ToStr(0.5, true) + @"\cdot d =", ToStr(ctx.LeverArmA3, ConverterType.Length), LengthUnitStr, zc.GetString("leverArmA3"), null, " ", true);
+			string a3Expl = FormulasBlock.GetNewExplanation(@"a_3 =" + ToStr(0.5, true) + @"\cdot d =", ToStr(ctx.LeverArmA3, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("leverArmA3"), null, " ", true);
 			string e1Expl = FormulasBlock.GetNewExplanation(@"e_1 =", ToStr(ctx.LeverArmE1, ConverterType.Length), LengthUnitStr, e1ExplText, null, " ", true);
-			string lapExplText = zc.GetString("leverArmShear") + FormulasBlock.UlWrapper(lapFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(a3Expl + e1Expl)));
+			string lapExplText = explanationsResourceProvider.GetString("leverArmShear") + FormulasBlock.UlWrapper(lapFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(a3Expl + e1Expl)));
 			boltSteelShearResistance.AddNewExplanation("l_a =", ToStr(ctx.LeverArmShear, ConverterType.Length), LengthUnitStr, lapExplText, true, true);
 
 
@@ -555,7 +555,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string phiMsText;
 			if (GenericCalculatorAUS.UseCalculatedSafetyFactorForAnchorShearResistance(ctx.Fyf, ctx.Fuf))
 			{
-				phiMsText = FormulasBlock.GetNewFormula("\\phi_{Ms} = \\frac{f_{yf}}{f_{uf}} \\le" + ToStr(0.8, true), zc.GetString("Where").ToLower());
+				phiMsText = FormulasBlock.GetNewFormula("\\phi_{Ms} = \\frac{f_{yf}}{f_{uf}} \\le" + ToStr(0.8, true), explanationsResourceProvider.GetString("Where").ToLower());
 			}
 			else
 			{
@@ -564,9 +564,9 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				phiMsText = FormulasBlock.GetNewFormula("\\phi_{Ms} = \\frac{2}{3}", null);
 			}
 
-			string fyfExpl = FormulasBlock.GetNewExplanation("f_{yf} =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("fyf"), null, " ", true);
-			string fyuExpl = FormulasBlock.GetNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, zc.GetString("fuf"), null, " ", true);
-			string phimsText = zc.GetString("phiMs") + FormulasBlock.UlWrapper(phiMsText + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyfExpl + fyuExpl)));
+			string fyfExpl = FormulasBlock.GetNewExplanation("f_{yf} =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fyf"), null, " ", true);
+			string fyuExpl = FormulasBlock.GetNewExplanation("f_{uf} =", ToStr(ctx.Fuf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fuf"), null, " ", true);
+			string phimsText = explanationsResourceProvider.GetString("phiMs") + FormulasBlock.UlWrapper(phiMsText + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(fyfExpl + fyuExpl)));
 			return phimsText;
 		}
 
@@ -583,9 +583,9 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			FormulasBlock concreteShearBreakout = new FormulasBlock();
 			string boltShearRelationship = ctx.UnityCheckConcreteShearBreakOutRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
-			concreteShearBreakout.NewHeader(zc.GetString("ShearBreakoutRes_AUS"), CodeReferences.AUS.Anchor_ShearBreakout);
+			concreteShearBreakout.NewHeader(explanationsResourceProvider.GetString("ShearBreakoutRes_AUS"), CodeReferences.AUS.Anchor_ShearBreakout);
 			// The note lists the anchors grouped for shear breakout, from ListOfAvcAnchorIDs.
-			concreteShearBreakout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(zc.GetString("ShearBreakoutGroupCheck_AUS"), ctx.ListOfAvcAnchorIDs),
+			concreteShearBreakout.NewPlainHtml(CommonFormulas.GetNoteForGroupOfAnchors(explanationsResourceProvider.GetString("ShearBreakoutGroupCheck_AUS"), ctx.ListOfAvcAnchorIDs),
 				true, EquationPart.Header5);
 			concreteShearBreakout.NewEquation("\\phi_{Mc} V_{Rk,c} = \\phi_{Mc} \\cdot V_{Rk,c}^0 \\cdot \\frac{A_{c,V}}{A_{c,V}^0}\r\n" +
 					"\t\t\t\t\t\t\t\t\t\t\\cdot \\psi_{s,V} \\cdot \\psi_{h,V} \\cdot \\psi_{ec,V} \\cdot \\psi_{\\alpha,V}" +
@@ -594,13 +594,13 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 					boltShearRelationship, "V_{f,g}^* =",
 					ToStr(ctx.CriticalSegmentShearConeBreakoutForce, ConverterType.Force), ForceUnitStr);
 
-			concreteShearBreakout.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			concreteShearBreakout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, zc.GetString("phiMc"), false, true);
-			concreteShearBreakout.AddNewExplanation("V_{f,g}^* =", ToStr(ctx.CriticalSegmentShearConeBreakoutForce, ConverterType.Force), ForceUnitStr, zc.GetString("Vg"), false, true);
+			concreteShearBreakout.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			concreteShearBreakout.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, explanationsResourceProvider.GetString("phiMc"), false, true);
+			concreteShearBreakout.AddNewExplanation("V_{f,g}^* =", ToStr(ctx.CriticalSegmentShearConeBreakoutForce, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Vg"), false, true);
 
 			const string comma = " ";
 			// h_ef in this check is filled from ctx.Hemb.
-			string hefExpl = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Hemb, ConverterType.Length), LengthUnitStr, zc.GetString("heff"), null, comma, true);
+			string hefExpl = FormulasBlock.GetNewExplanation("h_{ef}=", ToStr(ctx.Hemb, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("heff"), null, comma, true);
 
 			string lfFormula;
 			// The l_f formula switches at a diameter of 0.024 in the units of
@@ -608,14 +608,14 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			// ctx.Lf is shown as computed either way.
 			if (ctx.ConnectorDiameter < 0.024)
 			{
-				lfFormula = FormulasBlock.GetNewExplanation(@"l_f = \text{min} \left( h_{ef}, 12 \cdot d \right) =", ToStr(ctx.Lf, ConverterType.Length), LengthUnitStr, zc.GetString("Lf"), zc.GetString("Where").ToLower(), comma, true);
+				lfFormula = FormulasBlock.GetNewExplanation(@"l_f = \text{min} \left( h_{ef}, 12 \cdot d \right) =", ToStr(ctx.Lf, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("Lf"), explanationsResourceProvider.GetString("Where").ToLower(), comma, true);
 			}
 			else
 			{
-				lfFormula = FormulasBlock.GetNewExplanation(@"l_f = \text{min} \left( h_{ef}, \text{max} \left( 8 \cdot d, 300 \text{mm} \right) \right)=", ToStr(ctx.Lf, ConverterType.Length), LengthUnitStr, zc.GetString("Lf"), zc.GetString("Where").ToLower(), comma, true);
+				lfFormula = FormulasBlock.GetNewExplanation(@"l_f = \text{min} \left( h_{ef}, \text{max} \left( 8 \cdot d, 300 \text{mm} \right) \right)=", ToStr(ctx.Lf, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("Lf"), explanationsResourceProvider.GetString("Where").ToLower(), comma, true);
 			}
 
-			string dExpl = FormulasBlock.GetNewExplanation("d=", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("dAnc"), null, comma, true);
+			string dExpl = FormulasBlock.GetNewExplanation("d=", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("dAnc"), null, comma, true);
 			string lfExpl = lfFormula + // l_f
 				FormulasBlock.LiWrapper(FormulasBlock.UlWrapper( // list
 					hefExpl + // h_ef
@@ -623,38 +623,38 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 
 			string vrkc0Formula = FormulasBlock.GetNewFormula(
 				"V_{Rk,c}^0 = k_9 \\cdot d^\\alpha \\cdot l_f^\\beta \\cdot \\sqrt{f_c'} \\cdot c_1^{" + ToStr(1.5, true) + "}"
-				, zc.GetString("Where").ToLower());
-			string k9Expl = FormulasBlock.GetNewExplanation("k_9=", ToStr(ctx.CoeffK9, ConverterType.PHI), null, zc.GetString("coeffK9"), null, comma, true);
+				, explanationsResourceProvider.GetString("Where").ToLower());
+			string k9Expl = FormulasBlock.GetNewExplanation("k_9=", ToStr(ctx.CoeffK9, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffK9"), null, comma, true);
 			// alpha and beta are printed as formulas with their computed values. The displayed
 			// exponents must match the calculator that produced CoeffAlpha and CoeffBeta.
-			string alphaExpl = FormulasBlock.GetNewExplanation("\\alpha =" + ToStr(0.10, true) + "\\cdot \\left( \\frac{l_f}{c_1} \\right) ^{" + ToStr(0.5, true) + "} =", ToStr(ctx.CoeffAlpha, ConverterType.PHI), null, zc.GetString("coeffAlpha"), null, comma, true);
-			string betaExpl = FormulasBlock.GetNewExplanation("\\beta =" + ToStr(0.10, true) + "\\cdot \\left( \\frac{d}{c_1} \\right) ^{" + ToStr(0.20, true) + "} =", ToStr(ctx.CoeffBeta, ConverterType.PHI), null, zc.GetString("coeffBeta"), null, comma, true);
-			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, zc.GetString("fc"), null, comma, true);
+			string alphaExpl = FormulasBlock.GetNewExplanation("\\alpha =" + ToStr(0.10, true) + "\\cdot \\left( \\frac{l_f}{c_1} \\right) ^{" + ToStr(0.5, true) + "} =", ToStr(ctx.CoeffAlpha, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffAlpha"), null, comma, true);
+			string betaExpl = FormulasBlock.GetNewExplanation("\\beta =" + ToStr(0.10, true) + "\\cdot \\left( \\frac{d}{c_1} \\right) ^{" + ToStr(0.20, true) + "} =", ToStr(ctx.CoeffBeta, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffBeta"), null, comma, true);
+			string fcExpl = FormulasBlock.GetNewExplanation("f_c'=", ToStr(ctx.Fc, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("fc"), null, comma, true);
 			// When c_1 was reduced for A_c,V, the explanation also prints its upper limit. The
 			// same c1Expl string is reused in every later sub-list.
 			string c1Expl = ctx.IsCa1ReducedInAvcCalculation ? FormulasBlock.GetNewConstrainedExplanation("c_1=",
 				ToStr(ctx.C1, ConverterType.Length), LengthUnitStr,
 				"\\le \\text{max} \\left( \\frac{h}{" + ToStr(1.5, true) + "}, \\frac{c_2}{" + ToStr(1.5, true) + "}, \\frac{s}{3} \\right)",
-				zc.GetString("c1ShearBreakOut"), null, " ") :
-				FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, zc.GetString("c1ShearBreakOut"), null, comma, true);
-			string vrkc0Introduction = zc.GetString("Vrkc0") + FormulasBlock.UlWrapper(vrkc0Formula + FormulasBlock.LiWrapper(
+				explanationsResourceProvider.GetString("c1ShearBreakOut"), null, " ") :
+				FormulasBlock.GetNewExplanation("c_1=", ToStr(ctx.C1, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c1ShearBreakOut"), null, comma, true);
+			string vrkc0Introduction = explanationsResourceProvider.GetString("Vrkc0") + FormulasBlock.UlWrapper(vrkc0Formula + FormulasBlock.LiWrapper(
 				FormulasBlock.UlWrapper(k9Expl + dExpl + alphaExpl + lfExpl + betaExpl + fcExpl + c1Expl)));
 			concreteShearBreakout.AddNewExplanation("V_{Rk,c}^0 =", ToStr(ctx.Vrkc0, ConverterType.Force), ForceUnitStr,
 				vrkc0Introduction, true, true);
 
-			concreteShearBreakout.AddNewExplanation("A_{c,V} =", ToStr(ctx.Acv, ConverterType.Area), AreaUnitStr, zc.GetString("Acv"), false, true);
+			concreteShearBreakout.AddNewExplanation("A_{c,V} =", ToStr(ctx.Acv, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("Acv"), false, true);
 			// A_c,V^0 = 4.5 c_1^2. For example, c_1 = 100 gives 45000.
-			var acv0Formula = FormulasBlock.GetNewFormula(@"A_{c,V}^0 =" + ToStr(4.5, true) + @"\cdot c_1^2", zc.GetString("Where").ToLower());
-			string acv0Intro = zc.GetString("Acv0") + FormulasBlock.UlWrapper(acv0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl)));
+			var acv0Formula = FormulasBlock.GetNewFormula(@"A_{c,V}^0 =" + ToStr(4.5, true) + @"\cdot c_1^2", explanationsResourceProvider.GetString("Where").ToLower());
+			string acv0Intro = explanationsResourceProvider.GetString("Acv0") + FormulasBlock.UlWrapper(acv0Formula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl)));
 			concreteShearBreakout.AddNewExplanation("A_{c,V}^0 =", ToStr(ctx.Acv0, ConverterType.Area), AreaUnitStr, acv0Intro, true, true);
 
 			// These are the same escaped-brace rules as psiElementFormulaFormat. Here the divisor
 			// multiplies c_1 instead of h_ef.
 			const string psiVFormulaFormat = "\\psi_{{{0},V}} =" + "{1}" + "+" + "{2}" +
 				"\\cdot \\frac{{{3}}}{{" + "{4}" + "\\cdot c_1}}" + " \\le 1";
-			string psiSvFormula = FormulasBlock.GetNewFormula(string.Format(psiVFormulaFormat, "s", ToStr(0.7, true), ToStr(0.3, true), "c_2", ToStr(1.5, true)), zc.GetString("Where").ToLower());
-			var c2Expl = FormulasBlock.GetNewExplanation(@"c_2=", ToStr(ctx.C2, ConverterType.Length), LengthUnitStr, zc.GetString("c2"), null, comma, true);
-			string psiSnIntro = zc.GetString("psiSn") + FormulasBlock.UlWrapper(psiSvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl + c2Expl)));
+			string psiSvFormula = FormulasBlock.GetNewFormula(string.Format(psiVFormulaFormat, "s", ToStr(0.7, true), ToStr(0.3, true), "c_2", ToStr(1.5, true)), explanationsResourceProvider.GetString("Where").ToLower());
+			var c2Expl = FormulasBlock.GetNewExplanation(@"c_2=", ToStr(ctx.C2, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("c2"), null, comma, true);
+			string psiSnIntro = explanationsResourceProvider.GetString("psiSn") + FormulasBlock.UlWrapper(psiSvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(c1Expl + c2Expl)));
 			concreteShearBreakout.AddNewExplanation("\\psi_{s,V} =", ToStr(ctx.PsiSv, ConverterType.PHI), null, psiSnIntro, true, true);
 
 			// A const string cannot contain ToStr calls, so placeholder tokens are used and then
@@ -665,27 +665,27 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				phPsiVFormula
 				.Replace("111MAGICSTRING", ToStr(1.5, true))
 				.Replace("111MAGICNUMBER", ToStr(0.5, true)),
-				zc.GetString("Where").ToLower());
-			var hExpl = FormulasBlock.GetNewExplanation(@"h=", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, zc.GetString("hc"), null, comma, true);
-			string psiHvIntro = zc.GetString("psiHv") + FormulasBlock.UlWrapper(psiHvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hExpl + c1Expl)));
+				explanationsResourceProvider.GetString("Where").ToLower());
+			var hExpl = FormulasBlock.GetNewExplanation(@"h=", ToStr(ctx.Hc, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("hc"), null, comma, true);
+			string psiHvIntro = explanationsResourceProvider.GetString("psiHv") + FormulasBlock.UlWrapper(psiHvFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(hExpl + c1Expl)));
 			concreteShearBreakout.AddNewExplanation("\\psi_{h,V} =", ToStr(ctx.PsiHv, ConverterType.PHI), null, psiHvIntro, true, true);
 
 			var psiEcVFormula = FormulasBlock.GetNewFormula(@"\psi_{ec,V} = \frac{1}{1 + " +
-				@"\frac{2 \cdot e_V}{3 \cdot c_1}} \le 1", zc.GetString("Where").ToLower());
-			var veExpl = FormulasBlock.GetNewExplanation(@"e_V =", ToStr(ctx.EccV, ConverterType.Length), LengthUnitStr, zc.GetString("eV"), null, comma, true);
-			string psiEcvIntro = zc.GetString("psiEcv") + FormulasBlock.UlWrapper(psiEcVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(veExpl + c1Expl)));
+				@"\frac{2 \cdot e_V}{3 \cdot c_1}} \le 1", explanationsResourceProvider.GetString("Where").ToLower());
+			var veExpl = FormulasBlock.GetNewExplanation(@"e_V =", ToStr(ctx.EccV, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("eV"), null, comma, true);
+			string psiEcvIntro = explanationsResourceProvider.GetString("psiEcv") + FormulasBlock.UlWrapper(psiEcVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(veExpl + c1Expl)));
 			concreteShearBreakout.AddNewExplanation(@"\psi_{ec,V} =", ToStr(ctx.PsiEcv, ConverterType.PHI), null, psiEcvIntro, true, true);
 
 			// psi_alpha,V is 1 at alpha_V = 0. It rises to 2 at 90 degrees, because 1/sqrt(0 +
 			// 0.25) = 2.
 			var psiPhiVFormula = FormulasBlock.GetNewFormula(@"\psi_{\alpha,V} = \sqrt{\frac{1}{(\cos \alpha_V)^2 + " +
-				@"(" + ToStr(0.5, true) + @" \cdot \sin \alpha_V)^2}} \ge 1", zc.GetString("Where").ToLower());
-			var alphaVExpl = FormulasBlock.GetNewExplanation(@"\alpha_V=", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, zc.GetString("alphaVaus"), null, comma, true);
-			string psiPhiVIntro = zc.GetString("psiAlphaV") + FormulasBlock.UlWrapper(psiPhiVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(alphaVExpl)));
+				@"(" + ToStr(0.5, true) + @" \cdot \sin \alpha_V)^2}} \ge 1", explanationsResourceProvider.GetString("Where").ToLower());
+			var alphaVExpl = FormulasBlock.GetNewExplanation(@"\alpha_V=", ToStr(ctx.AlphaV, ConverterType.Angle), AngleUnitStr, explanationsResourceProvider.GetString("alphaVaus"), null, comma, true);
+			string psiPhiVIntro = explanationsResourceProvider.GetString("psiAlphaV") + FormulasBlock.UlWrapper(psiPhiVFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(alphaVExpl)));
 			concreteShearBreakout.AddNewExplanation(@"\psi_{\alpha,V} =", ToStr(ctx.PsiAlphaV, ConverterType.PHI), null, psiPhiVIntro, true, true);
 
 			// psi_re,V is listed without a formula, only its value and description.
-			concreteShearBreakout.AddNewExplanation(@"\psi_{re,V} =", ToStr(ctx.PsiRev, ConverterType.PHI), null, zc.GetString("psiRev"), false, true);
+			concreteShearBreakout.AddNewExplanation(@"\psi_{re,V} =", ToStr(ctx.PsiRev, ConverterType.PHI), null, explanationsResourceProvider.GetString("psiRev"), false, true);
 
 			concreteShearBreakout.GetExplanations();
 			concreteShearBreakout.NewBlankLine();
@@ -700,18 +700,18 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string boltShearRelationship = ctx.UnityCheckPryOutfailureResistanceRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 			FormulasBlock concretePryOut = new FormulasBlock();
 
-			concretePryOut.NewHeader(zc.GetString("PryoutRes"), CodeReferences.AUS.Anchor_Pryout);
+			concretePryOut.NewHeader(explanationsResourceProvider.GetString("PryoutRes"), CodeReferences.AUS.Anchor_Pryout);
 			// A fixed group note is used here, with no anchor ID list, unlike the breakout checks.
-			concretePryOut.NewPlainHtml(zc.GetString("PryoutGroupCheck"), true, EquationPart.Header5);
+			concretePryOut.NewPlainHtml(explanationsResourceProvider.GetString("PryoutGroupCheck"), true, EquationPart.Header5);
 
 			concretePryOut.NewEquation("\\phi_{Mc} V_{Rk,cp} = \\phi_{Mc} \\cdot k_8 \\cdot N_{Rk,c}" + " ="
 				, ToStr(ctx.ConcretePryOutfailureResistance, ConverterType.Force), ForceUnitStr, boltShearRelationship, "V_f^* =",
 				ToStr(ctx.ShearBreakOutForce, ConverterType.Force), ForceUnitStr);
-			concretePryOut.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			concretePryOut.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, zc.GetString("phiMc"), false, true);
-			concretePryOut.AddNewExplanation("k_8 =", ToStr(ctx.CoeffK8, ConverterType.PHI), null, zc.GetString("coeffK8"), false, true);
+			concretePryOut.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			concretePryOut.AddNewExplanation("\\phi_{Mc} =", ToStr(ctx.PhiMc, ConverterType.PHI), null, explanationsResourceProvider.GetString("phiMc"), false, true);
+			concretePryOut.AddNewExplanation("k_8 =", ToStr(ctx.CoeffK8, ConverterType.PHI), null, explanationsResourceProvider.GetString("coeffK8"), false, true);
 			// N_Rk,c is shown from NrkcDefault, not from the cone breakout value computed above.
-			concretePryOut.AddNewExplanation("N_{Rk,c} =", ToStr(ctx.NrkcDefault, ConverterType.Force), ForceUnitStr, zc.GetString("NrkcDefault"), false, true);
+			concretePryOut.AddNewExplanation("N_{Rk,c} =", ToStr(ctx.NrkcDefault, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NrkcDefault"), false, true);
 
 			concretePryOut.GetExplanations();
 			concretePryOut.NewBlankLine();
@@ -732,14 +732,14 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.UnityCheckTension <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock standoffAnchorTensileCapacity = new FormulasBlock();
-			standoffAnchorTensileCapacity.NewHeader(zc.GetString("StandoffTensileRes"), CodeReferences.AUS.StandOffTension);
+			standoffAnchorTensileCapacity.NewHeader(explanationsResourceProvider.GetString("StandoffTensileRes"), CodeReferences.AUS.StandOffTension);
 			standoffAnchorTensileCapacity.NewEquation("\\phi N_t = \\phi \\cdot A_s \\cdot f_y =",
 					ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, uttRelationship, "N_{tf}^* =", ToStr(ctx.BoltTensionForce, ConverterType.Force), ForceUnitStr);
 
-			standoffAnchorTensileCapacity.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			standoffAnchorTensileCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, zc.GetString("phi"), false, true);
-			standoffAnchorTensileCapacity.AddNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, zc.GetString("AbTensile"), false, true);
-			standoffAnchorTensileCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("Fy"), false, true);
+			standoffAnchorTensileCapacity.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			standoffAnchorTensileCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, explanationsResourceProvider.GetString("phi"), false, true);
+			standoffAnchorTensileCapacity.AddNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("AbTensile"), false, true);
+			standoffAnchorTensileCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Fy"), false, true);
 			standoffAnchorTensileCapacity.GetExplanations();
 
 			standoffAnchorTensileCapacity.NewBlankLine();
@@ -753,59 +753,59 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.UnityCheckCompression <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock standoffAnchorCompressiveCapacity = new FormulasBlock();
-			standoffAnchorCompressiveCapacity.NewHeader(zc.GetString("StandoffCompressiveRes"), CodeReferences.AUS.StandOffCompression);
+			standoffAnchorCompressiveCapacity.NewHeader(explanationsResourceProvider.GetString("StandoffCompressiveRes"), CodeReferences.AUS.StandOffCompression);
 			// Compression arrives as a negative BoltTensionForce, so its absolute value is printed
 			// as N*.
 			standoffAnchorCompressiveCapacity.NewEquation("\\phi N_c =",
 					ToStr(ctx.CompressionResistance, ConverterType.Force), ForceUnitStr, uttRelationship, "N^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr);
 
-			standoffAnchorCompressiveCapacity.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			standoffAnchorCompressiveCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, zc.GetString("phi"), false, true);
-			standoffAnchorCompressiveCapacity.AddNewExplanation("N_c = \\text{min} \\left( \\alpha_c \\cdot N_s, N_s \\right) =", ToStr(ctx.Nc, ConverterType.Force), ForceUnitStr, zc.GetString("Nc"), false, true);
+			standoffAnchorCompressiveCapacity.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			standoffAnchorCompressiveCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, explanationsResourceProvider.GetString("phi"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation("N_c = \\text{min} \\left( \\alpha_c \\cdot N_s, N_s \\right) =", ToStr(ctx.Nc, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Nc"), false, true);
 
-			var nsFormula = FormulasBlock.GetNewFormula(@"N_s = k_f \cdot A_s \cdot f_y", zc.GetString("Where").ToLower());
-			var kfExpl = FormulasBlock.GetNewExplanation(@"k_f =", ToStr(ctx.CoeffKf, ConverterType.PHI), null, zc.GetString("FactorKf"), null, " ", true);
-			var asExpl = FormulasBlock.GetNewExplanation(@"A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, zc.GetString("As"), null, " ", true);
-			var fyExpl = FormulasBlock.GetNewExplanation(@"f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("Fy"), null, " ", true);
+			var nsFormula = FormulasBlock.GetNewFormula(@"N_s = k_f \cdot A_s \cdot f_y", explanationsResourceProvider.GetString("Where").ToLower());
+			var kfExpl = FormulasBlock.GetNewExplanation(@"k_f =", ToStr(ctx.CoeffKf, ConverterType.PHI), null, explanationsResourceProvider.GetString("FactorKf"), null, " ", true);
+			var asExpl = FormulasBlock.GetNewExplanation(@"A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("As"), null, " ", true);
+			var fyExpl = FormulasBlock.GetNewExplanation(@"f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Fy"), null, " ", true);
 			// The N_s intro text reuses the "psiEcv" resource label.
-			string nsExplData = zc.GetString("psiEcv") + FormulasBlock.UlWrapper(nsFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(kfExpl + asExpl + fyExpl)));
+			string nsExplData = explanationsResourceProvider.GetString("psiEcv") + FormulasBlock.UlWrapper(nsFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(kfExpl + asExpl + fyExpl)));
 			standoffAnchorCompressiveCapacity.AddNewExplanation(@"N_s =", ToStr(ctx.Ns, ConverterType.Force), ForceUnitStr, nsExplData, true, true);
 
 			// The explanations run from alpha_c down to its inputs (xi, eta, lambda, lambda_n,
 			// l_e, l, r, I_s, d_s, alpha_a). Each shows a precomputed ctx value.
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\alpha_c = \xi \cdot \left( 1 - \sqrt{1 - \left( \frac{90}{\xi \cdot \lambda} \right)^2} \right) =", ToStr(ctx.FactorAlphaC, ConverterType.PHI), null, zc.GetString("alphaC"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\alpha_c = \xi \cdot \left( 1 - \sqrt{1 - \left( \frac{90}{\xi \cdot \lambda} \right)^2} \right) =", ToStr(ctx.FactorAlphaC, ConverterType.PHI), null, explanationsResourceProvider.GetString("alphaC"), false, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\xi = \frac{\frac{\lambda}{90} + 1 + \eta}{2 \cdot \frac{\lambda}{90}} =", ToStr(ctx.FactorKsi, ConverterType.PHI), null, zc.GetString("ksi"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\xi = \frac{\frac{\lambda}{90} + 1 + \eta}{2 \cdot \frac{\lambda}{90}} =", ToStr(ctx.FactorKsi, ConverterType.PHI), null, explanationsResourceProvider.GetString("ksi"), false, true);
 
 			// ToStr is called with false for this small coefficient, unlike the other constants,
 			// which use true.
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\eta =" + ToStr(0.00326, false) + @"\cdot \left(\lambda -" + ToStr(13.5, true) + @"\right) =", ToStr(ctx.FactorEta, ConverterType.PHI), null, zc.GetString("eta"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\eta =" + ToStr(0.00326, false) + @"\cdot \left(\lambda -" + ToStr(13.5, true) + @"\right) =", ToStr(ctx.FactorEta, ConverterType.PHI), null, explanationsResourceProvider.GetString("eta"), false, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\lambda = \lambda_n + \alpha_a \cdot \alpha_b =", ToStr(ctx.lambda, ConverterType.PHI), null, zc.GetString("lambda"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\lambda = \lambda_n + \alpha_a \cdot \alpha_b =", ToStr(ctx.lambda, ConverterType.PHI), null, explanationsResourceProvider.GetString("lambda"), false, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\lambda_n = \frac{l_e}{r} \cdot \sqrt{k_f} \cdot \sqrt{\frac{f_y}{250}} =", ToStr(ctx.lambdaN, ConverterType.PHI), null, zc.GetString("lambdaN"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\lambda_n = \frac{l_e}{r} \cdot \sqrt{k_f} \cdot \sqrt{\frac{f_y}{250}} =", ToStr(ctx.lambdaN, ConverterType.PHI), null, explanationsResourceProvider.GetString("lambdaN"), false, true);
 
 			// The effective length is twice l. For example, l = 60 gives l_e = 120.
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"l_e = 2 \cdot l =", ToStr(ctx.le, ConverterType.Length), LengthUnitStr, zc.GetString("effLen"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"l_e = 2 \cdot l =", ToStr(ctx.le, ConverterType.Length), LengthUnitStr, explanationsResourceProvider.GetString("effLen"), false, true);
 
-			var lFormula = FormulasBlock.GetNewFormula(@"l = l_{gap} + \frac{d}{2} + \frac{t_p}{2}", zc.GetString("Where").ToLower());
-			var lgapExpl = FormulasBlock.GetNewExplanation(@"l_{gap} =", ToStr(ctx.Lgap, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("StandOffGap"), null, " ", true);
-			var dExpl = FormulasBlock.GetNewExplanation(@"d =", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("dAnc"), null, " ", true);
-			var tpExpl = FormulasBlock.GetNewExplanation(@"t_p =", ToStr(ctx.BasePlateTh, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("BasePlateTh"), null, " ", true);
-			string lExplData = zc.GetString("StandOffLength") + FormulasBlock.UlWrapper(lFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(lgapExpl + dExpl + tpExpl)));
+			var lFormula = FormulasBlock.GetNewFormula(@"l = l_{gap} + \frac{d}{2} + \frac{t_p}{2}", explanationsResourceProvider.GetString("Where").ToLower());
+			var lgapExpl = FormulasBlock.GetNewExplanation(@"l_{gap} =", ToStr(ctx.Lgap, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("StandOffGap"), null, " ", true);
+			var dExpl = FormulasBlock.GetNewExplanation(@"d =", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("dAnc"), null, " ", true);
+			var tpExpl = FormulasBlock.GetNewExplanation(@"t_p =", ToStr(ctx.BasePlateTh, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("BasePlateTh"), null, " ", true);
+			string lExplData = explanationsResourceProvider.GetString("StandOffLength") + FormulasBlock.UlWrapper(lFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(lgapExpl + dExpl + tpExpl)));
 			// The value of l is taken from ctx.StandOffGap.
 			standoffAnchorCompressiveCapacity.AddNewExplanation(@"l =", ToStr(ctx.StandOffGap, ConverterType.Length), LengthUnitStr, lExplData, true, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"r = \sqrt{\frac{I_s}{A_s}} =", ToStr(ctx.r, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("rGyration"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"r = \sqrt{\frac{I_s}{A_s}} =", ToStr(ctx.r, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("rGyration"), false, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"I_s = \frac{\pi \cdot d_s^4}{64} =", ToStr(ctx.Is, ConverterType.Length4), Length4UnitStr, zc.GetString("I"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"I_s = \frac{\pi \cdot d_s^4}{64} =", ToStr(ctx.Is, ConverterType.Length4), Length4UnitStr, explanationsResourceProvider.GetString("I"), false, true);
 
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"d_s = \sqrt{\frac{4 \cdot A_s}{\pi}} =", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ds"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"d_s = \sqrt{\frac{4 \cdot A_s}{\pi}} =", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ds"), false, true);
 
 			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\alpha_a = \frac{2100 \cdot \left( \lambda_n -" +
-				ToStr(13.5, true) + @"\right)}{\lambda_n^2 -" + ToStr(15.3, true) + @"\lambda_n + 2050} =", ToStr(ctx.FactorAlphaA, ConverterType.PHI), null, zc.GetString("FactorAlphaA"), false, true);
+				ToStr(13.5, true) + @"\right)}{\lambda_n^2 -" + ToStr(15.3, true) + @"\lambda_n + 2050} =", ToStr(ctx.FactorAlphaA, ConverterType.PHI), null, explanationsResourceProvider.GetString("FactorAlphaA"), false, true);
 			// alpha_b is shown as the fixed text 0.50 rather than a ctx value.
-			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\alpha_b =", ToStr(0.50, true), null, zc.GetString("FactorAlphaB"), false, true);
+			standoffAnchorCompressiveCapacity.AddNewExplanation(@"\alpha_b =", ToStr(0.50, true), null, explanationsResourceProvider.GetString("FactorAlphaB"), false, true);
 			standoffAnchorCompressiveCapacity.GetExplanations();
 
 			standoffAnchorCompressiveCapacity.NewBlankLine();
@@ -819,21 +819,21 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.UnityCheckShearRes <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock standoffAnchorShearCapacity = new FormulasBlock();
-			standoffAnchorShearCapacity.NewHeader(zc.GetString("StandoffShearRes"), CodeReferences.AUS.StandOffShear);
+			standoffAnchorShearCapacity.NewHeader(explanationsResourceProvider.GetString("StandoffShearRes"), CodeReferences.AUS.StandOffShear);
 			// Stand-off shear uses 0.6 f_y A_w, with A_w = 0.844 A_s. For example, A_s = 245 gives
 			// A_w ≈ 207.
 			standoffAnchorShearCapacity.NewEquation("\\phi V_w = \\phi \\cdot" + ToStr(0.6, true) +
 				"\\cdot f_y \\cdot A_w =", ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, uttRelationship, "V^* =",
 				ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr);
 
-			standoffAnchorShearCapacity.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			standoffAnchorShearCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, zc.GetString("phi"), false, true);
-			standoffAnchorShearCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("Fy"), false, true);
+			standoffAnchorShearCapacity.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			standoffAnchorShearCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, explanationsResourceProvider.GetString("phi"), false, true);
+			standoffAnchorShearCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Fy"), false, true);
 
-			string awFormula = FormulasBlock.GetNewFormula("A_w =" + ToStr(0.844, true) + "\\cdot A_s", zc.GetString("Where").ToLower());
-			string asExpl = FormulasBlock.GetNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, zc.GetString("As"), null, " ", true);
+			string awFormula = FormulasBlock.GetNewFormula("A_w =" + ToStr(0.844, true) + "\\cdot A_s", explanationsResourceProvider.GetString("Where").ToLower());
+			string asExpl = FormulasBlock.GetNewExplanation("A_s =", ToStr(ctx.ConnectorTensileArea, ConverterType.Area), AreaUnitStr, explanationsResourceProvider.GetString("As"), null, " ", true);
 
-			string awIntroduction = zc.GetString("Aw_AUS") + FormulasBlock.UlWrapper(awFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(asExpl)));
+			string awIntroduction = explanationsResourceProvider.GetString("Aw_AUS") + FormulasBlock.UlWrapper(awFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(asExpl)));
 
 			standoffAnchorShearCapacity.AddNewExplanation("A_w =", ToStr(ctx.Aw, ConverterType.Area), AreaUnitStr, awIntroduction, true, true);
 			standoffAnchorShearCapacity.GetExplanations();
@@ -849,36 +849,36 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.UnityCheckBending <= 1 ? FormulasBlock.GetHTMLRel(">=") : FormulasBlock.GetHTMLRel("<");
 
 			FormulasBlock standoffAnchorBendingCapacity = new FormulasBlock();
-			standoffAnchorBendingCapacity.NewHeader(zc.GetString("StandoffBendingRes"), CodeReferences.AUS.StandOffBending);
+			standoffAnchorBendingCapacity.NewHeader(explanationsResourceProvider.GetString("StandoffBendingRes"), CodeReferences.AUS.StandOffBending);
 
 			standoffAnchorBendingCapacity.NewEquation("\\phi M_s = \\phi \\cdot f_y \\cdot Z_e ="
 				, ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, uttRelationship, "M^* =",
 				ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr);
 
-			standoffAnchorBendingCapacity.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-			standoffAnchorBendingCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, zc.GetString("phi"), false, true);
-			standoffAnchorBendingCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, zc.GetString("Fy"), false, true);
+			standoffAnchorBendingCapacity.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+			standoffAnchorBendingCapacity.AddNewExplanation("\\phi =", ToStr(ctx.PhiBoltTensionShear, ConverterType.PHI), null, explanationsResourceProvider.GetString("phi"), false, true);
+			standoffAnchorBendingCapacity.AddNewExplanation("f_y =", ToStr(ctx.Fyf, ConverterType.Stress), StressUnitStr, explanationsResourceProvider.GetString("Fy"), false, true);
 
 			// Z_e = min(S, 1.5 Z). For d = 20: S = 8000/6 ≈ 1333 and Z = pi*8000/32 ≈ 785. That
 			// gives 1.5 Z ≈ 1178, so Z_e ≈ 1178.
 			string zeFormula = FormulasBlock.GetNewFormula(@"Z_e = \text{min} \left( S," +
-				ToStr(1.5, true) + @"\cdot Z \right)", zc.GetString("Where").ToLower());
+				ToStr(1.5, true) + @"\cdot Z \right)", explanationsResourceProvider.GetString("Where").ToLower());
 			string sExpl, zExpl, dExpl;
 
 			// As in the lever-arm shear, d is used outside the thread and d_s inside it.
 			if (!ctx.ShearPlaneThread)
 			{
-				sExpl = FormulasBlock.GetNewExplanation(@"S = \frac{d^3}{6} =", ToStr(ctx.S, ConverterType.Length3), Length3UnitStr, zc.GetString("Smodulus"), null, " ", true);
-				zExpl = FormulasBlock.GetNewExplanation(@"Z = \frac{\pi \space \cdot \space d^3}{32} =", ToStr(ctx.Z, ConverterType.Length3), Length3UnitStr, zc.GetString("Z"), null, " ", true);
-				dExpl = FormulasBlock.GetNewExplanation(@"d = ", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("dAnc"), null, " ", true);
+				sExpl = FormulasBlock.GetNewExplanation(@"S = \frac{d^3}{6} =", ToStr(ctx.S, ConverterType.Length3), Length3UnitStr, explanationsResourceProvider.GetString("Smodulus"), null, " ", true);
+				zExpl = FormulasBlock.GetNewExplanation(@"Z = \frac{\pi \space \cdot \space d^3}{32} =", ToStr(ctx.Z, ConverterType.Length3), Length3UnitStr, explanationsResourceProvider.GetString("Z"), null, " ", true);
+				dExpl = FormulasBlock.GetNewExplanation(@"d = ", ToStr(ctx.ConnectorDiameter, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("dAnc"), null, " ", true);
 			}
 			else
 			{
-				sExpl = FormulasBlock.GetNewExplanation(@"S = \frac{d_s^3}{6} =", ToStr(ctx.S, ConverterType.Length3), Length3UnitStr, zc.GetString("Smodulus"), null, " ", true);
-				zExpl = FormulasBlock.GetNewExplanation(@"Z = \frac{\pi \space \cdot \space d_s^3}{32} =", ToStr(ctx.Z, ConverterType.Length3), Length3UnitStr, zc.GetString("Z"), null, " ", true);
-				dExpl = FormulasBlock.GetNewExplanation(@"d_s = ", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, zc.GetString("ds"), null, " ", true);
+				sExpl = FormulasBlock.GetNewExplanation(@"S = \frac{d_s^3}{6} =", ToStr(ctx.S, ConverterType.Length3), Length3UnitStr, explanationsResourceProvider.GetString("Smodulus"), null, " ", true);
+				zExpl = FormulasBlock.GetNewExplanation(@"Z = \frac{\pi \space \cdot \space d_s^3}{32} =", ToStr(ctx.Z, ConverterType.Length3), Length3UnitStr, explanationsResourceProvider.GetString("Z"), null, " ", true);
+				dExpl = FormulasBlock.GetNewExplanation(@"d_s = ", ToStr(ctx.ds, ConverterType.ThicknessMM), ThicknessUnitStr, explanationsResourceProvider.GetString("ds"), null, " ", true);
 			}
-			string zeExplText = zc.GetString("ZeModulus") + FormulasBlock.UlWrapper(zeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(sExpl + zExpl + dExpl)));
+			string zeExplText = explanationsResourceProvider.GetString("ZeModulus") + FormulasBlock.UlWrapper(zeFormula + FormulasBlock.LiWrapper(FormulasBlock.UlWrapper(sExpl + zExpl + dExpl)));
 			standoffAnchorBendingCapacity.AddNewExplanation("Z_e =", ToStr(ctx.Ze, ConverterType.Length3), Length3UnitStr, zeExplText, true, true);
 			standoffAnchorBendingCapacity.GetExplanations();
 
@@ -901,14 +901,14 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			FormulaHelper.GenerateAndAppendFormulas(ctx, formulasBlock, this);
 
 			formulasBlock.AddCalculationDescription(CommonFormulas.GetSupplementaryReinforcementInfo(ctx, this,
-				CodeReferenceManager, zc));
+				CodeReferenceManager, explanationsResourceProvider));
 
 			// The detailing message is added only when detailing failed and detailing data exists.
 			if (!ctx.IsDetailingStatusOK && ctx.DetailingChecksAnchor != null)
 			{
 				formulasBlock.AddCalculationDescription(DetailingMessageFactory.GenerateDetailingMessage(ctx,
 					InitializeDetailingCodeReference(),
-					zc));
+					explanationsResourceProvider));
 			}
 
 			// Both lists are inserted ahead of the formulas, so they appear at the top of the
@@ -927,10 +927,10 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 		{
 			var messages = new List<string>();
 
-			CommonFormulas.AddMessageThatConeCheckInTensionFailed(messages, ctx, zc);
-			CommonFormulas.AddMessageThatEdgeCheckInShearFailed(messages, ctx, zc);
-			CommonFormulas.AddMessageThatAnchorInteractsWithAnchorsOfAnotherBasePlate(messages, ctx, zc);
-			CommonFormulas.AddMessageThatAnchorsAreOfDifferentTypes(messages, ctx, null, zc);
+			CommonFormulas.AddMessageThatConeCheckInTensionFailed(messages, ctx, explanationsResourceProvider);
+			CommonFormulas.AddMessageThatEdgeCheckInShearFailed(messages, ctx, explanationsResourceProvider);
+			CommonFormulas.AddMessageThatAnchorInteractsWithAnchorsOfAnotherBasePlate(messages, ctx, explanationsResourceProvider);
+			CommonFormulas.AddMessageThatAnchorsAreOfDifferentTypes(messages, ctx, null, explanationsResourceProvider);
 
 			return messages;
 		}
@@ -943,7 +943,7 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.InteractionTensionShearSteel <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			FormulasBlock standoffAnchorSteelInteraction = new FormulasBlock();
-			standoffAnchorSteelInteraction.NewHeader(zc.GetString("InteractionOfLoading"), CodeReferences.AUS.StandOffLinearInteractionSteel);
+			standoffAnchorSteelInteraction.NewHeader(explanationsResourceProvider.GetString("InteractionOfLoading"), CodeReferences.AUS.StandOffLinearInteractionSteel);
 
 			// Only positive axial force counts as tension. Zero and negative values take the
 			// compression branch.
@@ -953,11 +953,11 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				+ " =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.PHI), null, uttRelationship,
 				null, ToStr(1.0, true), (string)null);
 
-				standoffAnchorSteelInteraction.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-				standoffAnchorSteelInteraction.AddNewExplanation("N_{tf}^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, zc.GetString("NUttSteel"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("\\phi N_{t} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, zc.GetString("DesignTensRes"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("M^* =", ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr, zc.GetString("Mf"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("\\phi M_s =", ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, zc.GetString("Mr"), false, true);
+				standoffAnchorSteelInteraction.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+				standoffAnchorSteelInteraction.AddNewExplanation("N_{tf}^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NUttSteel"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("\\phi N_{t} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignTensRes"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("M^* =", ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr, explanationsResourceProvider.GetString("Mf"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("\\phi M_s =", ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, explanationsResourceProvider.GetString("Mr"), false, true);
 			}
 			else
 			{
@@ -965,11 +965,11 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				+ " =", ToStr(ctx.InteractionTensionShearSteel, ConverterType.PHI), null, uttRelationship,
 				null, ToStr(1.0, true), (string)null);
 
-				standoffAnchorSteelInteraction.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-				standoffAnchorSteelInteraction.AddNewExplanation("N^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, zc.GetString("DesignCompForce"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("\\phi N_c =", ToStr(ctx.CompressionResistance, ConverterType.Force), ForceUnitStr, zc.GetString("DesignCompRes"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("M^* =", ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr, zc.GetString("Mf"), false, true);
-				standoffAnchorSteelInteraction.AddNewExplanation("\\phi M_s =", ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, zc.GetString("Mr"), false, true);
+				standoffAnchorSteelInteraction.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+				standoffAnchorSteelInteraction.AddNewExplanation("N^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignCompForce"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("\\phi N_c =", ToStr(ctx.CompressionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("DesignCompRes"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("M^* =", ToStr(ctx.BoltMomentForce, ConverterType.Moment), MomentUnitStr, explanationsResourceProvider.GetString("Mf"), false, true);
+				standoffAnchorSteelInteraction.AddNewExplanation("\\phi M_s =", ToStr(ctx.MomentResistance, ConverterType.Moment), MomentUnitStr, explanationsResourceProvider.GetString("Mr"), false, true);
 			}
 			standoffAnchorSteelInteraction.GetExplanations();
 
@@ -990,14 +990,14 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.InteractionTensionShearSteelBasic <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			FormulasBlock boltSteelInteraction = new FormulasBlock();
-			boltSteelInteraction.NewHeader(zc.GetString("CombinedTensShearSteel"), CodeReferences.AUS.Anchor_InteractionSteel);
+			boltSteelInteraction.NewHeader(explanationsResourceProvider.GetString("CombinedTensShearSteel"), CodeReferences.AUS.Anchor_InteractionSteel);
 			// With mortar contact and non-zero grout, steel interaction is not printed. Shear with
 			// a lever arm already covers it.
 			if (CalculatorUtil.IsMortarContactTypeWithNonZeroGrout(
 				ctx.BasePlateContactType, ctx.GroutTh))
 			{
-				boltSteelInteraction.NewPlainHtml(zc.GetString("SteelInteractionNotRequiredInCaseOfShearLoadWithLeverArm") + " "
-					+ zc.GetString("ItIsCoveredByShearLoadWithLeverArmEquation"), true, EquationPart.Header5);
+				boltSteelInteraction.NewPlainHtml(explanationsResourceProvider.GetString("SteelInteractionNotRequiredInCaseOfShearLoadWithLeverArm") + " "
+					+ explanationsResourceProvider.GetString("ItIsCoveredByShearLoadWithLeverArmEquation"), true, EquationPart.Header5);
 				boltSteelInteraction.NewBlankLine();
 			}
 			else
@@ -1006,11 +1006,11 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 					+ " =", ToStr(ctx.InteractionTensionShearSteelBasic, ConverterType.PHI), null, uttRelationship,
 					null, ToStr(1.0, true), (string)null);
 
-				boltSteelInteraction.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
-				boltSteelInteraction.AddNewExplanation("N^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, zc.GetString("NUttSteel"), false, true);
-				boltSteelInteraction.AddNewExplanation("\\phi_{Ms} N_{Rk,s} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, zc.GetString("Nrks"), false, true);
-				boltSteelInteraction.AddNewExplanation("V^* =", ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr, zc.GetString("VUttSteel"), false, true);
-				boltSteelInteraction.AddNewExplanation("\\phi_{Ms} V_{Rk,s} =", ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, zc.GetString("Vrks"), false, true);
+				boltSteelInteraction.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
+				boltSteelInteraction.AddNewExplanation("N^* =", ToStr(Math.Abs(ctx.BoltTensionForce), ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("NUttSteel"), false, true);
+				boltSteelInteraction.AddNewExplanation("\\phi_{Ms} N_{Rk,s} =", ToStr(ctx.BoltTensionResistance, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Nrks"), false, true);
+				boltSteelInteraction.AddNewExplanation("V^* =", ToStr(ctx.BoltShearForce, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("VUttSteel"), false, true);
+				boltSteelInteraction.AddNewExplanation("\\phi_{Ms} V_{Rk,s} =", ToStr(ctx.BoltShearResistanceAnchor, ConverterType.Force), ForceUnitStr, explanationsResourceProvider.GetString("Vrks"), false, true);
 			}
 
 			boltSteelInteraction.GetExplanations();
@@ -1026,19 +1026,19 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 			string uttRelationship = ctx.InteractionTensionShearConcrete <= 1 ? FormulasBlock.GetHTMLRel("<=") : FormulasBlock.GetHTMLRel(">");
 
 			FormulasBlock boltConcreteInteraction = new FormulasBlock();
-			boltConcreteInteraction.NewHeader(zc.GetString("CombinedTensShearConcrete"), CodeReferences.AUS.StandOffLinearInteractionConcrete);
+			boltConcreteInteraction.NewHeader(explanationsResourceProvider.GetString("CombinedTensShearConcrete"), CodeReferences.AUS.StandOffLinearInteractionConcrete);
 			// The exponent 1.5 is printed twice and has to change in both places together.
 			boltConcreteInteraction.NewEquation("(\\frac{N^*}{\\phi_{M_c} N_{R_{k_i}}})^{" + ToStr(1.5, true) + "} + (\\frac{V^*}{\\phi_{M_c} V_{R_{k_i}}})^{" + ToStr(1.5, true) + "}"
 				+ " =", ToStr(ctx.InteractionTensionShearConcrete, ConverterType.PHI), null, uttRelationship,
 				null, ToStr(1.0, true), (string)null);
 
-			boltConcreteInteraction.NewPlainHtml(zc.GetString("Where"), false, EquationPart.Header5);
+			boltConcreteInteraction.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false, EquationPart.Header5);
 			// Symbols are listed without values because the governing N_Rk,i and V_Rk,i depend on
 			// the failure mode. Passing null leaves the value and unit empty.
-			boltConcreteInteraction.AddNewExplanation("N^*", null, null, zc.GetString("NUttCrt"), false, true);
-			boltConcreteInteraction.AddNewExplanation("\\phi_{Mc} N_{Rk,i}", null, null, zc.GetString("NrkiUtt"), false, true);
-			boltConcreteInteraction.AddNewExplanation("V^*", null, null, zc.GetString("VUttCrt"), false, true);
-			boltConcreteInteraction.AddNewExplanation("\\phi_{Mc} V_{Rk,i}", null, null, zc.GetString("VrkiUtt"), false, true);
+			boltConcreteInteraction.AddNewExplanation("N^*", null, null, explanationsResourceProvider.GetString("NUttCrt"), false, true);
+			boltConcreteInteraction.AddNewExplanation("\\phi_{Mc} N_{Rk,i}", null, null, explanationsResourceProvider.GetString("NrkiUtt"), false, true);
+			boltConcreteInteraction.AddNewExplanation("V^*", null, null, explanationsResourceProvider.GetString("VUttCrt"), false, true);
+			boltConcreteInteraction.AddNewExplanation("\\phi_{Mc} V_{Rk,i}", null, null, explanationsResourceProvider.GetString("VrkiUtt"), false, true);
 
 			boltConcreteInteraction.GetExplanations();
 			boltConcreteInteraction.NewBlankLine();
@@ -1068,11 +1068,11 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 				if (ctx.AnchorType == AnchorType.StraightHeaded ||
 					ctx.AnchorType == AnchorType.FlatPlate)
 				{
-					notCheckedMessages.Add(zc.GetString("ConcreteSplittingFailure") + " " +
-						zc.GetString("ShouldBeDeterminedBy") + " " +
+					notCheckedMessages.Add(explanationsResourceProvider.GetString("ConcreteSplittingFailure") + " " +
+						explanationsResourceProvider.GetString("ShouldBeDeterminedBy") + " " +
 						GetCodeReferenceString("ConcreteSplittingFailure") + ".<br/>" +
-						string.Format(zc.GetString("InformationFromIsMissing"), zc.GetString("RelevantTechnicalProductSpecification")) + " (" +
-						zc.GetString("TestingAccordingTo") + " " + GetCodeReferenceString("BasedOn5PercentFractileOfTests", new string[] { zc.GetString("Appendix") } ) + ").");
+						string.Format(explanationsResourceProvider.GetString("InformationFromIsMissing"), explanationsResourceProvider.GetString("RelevantTechnicalProductSpecification")) + " (" +
+						explanationsResourceProvider.GetString("TestingAccordingTo") + " " + GetCodeReferenceString("BasedOn5PercentFractileOfTests", new string[] { explanationsResourceProvider.GetString("Appendix") } ) + ").");
 				}
 			}
 
@@ -1086,16 +1086,16 @@ namespace PrideZa.Connections.Report.Formulas.AUS
 		private string GetMessageAnchorTypeStraight()
 		{
 			StringBuilder notCheckedMessage = new StringBuilder();
-			notCheckedMessage.Append(zc.GetString("FollowingAnchorChecksInTensionAreNotProvided") + " " + zc.GetString("RelevantTechnicalProductSpecification"));
-			notCheckedMessage.Append(" (" + zc.GetString("TestingAccordingTo") + " " + GetCodeReferenceString("BasedOn5PercentFractileOfTests", new string[] { zc.GetString("Appendix") }) + "):");
+			notCheckedMessage.Append(explanationsResourceProvider.GetString("FollowingAnchorChecksInTensionAreNotProvided") + " " + explanationsResourceProvider.GetString("RelevantTechnicalProductSpecification"));
+			notCheckedMessage.Append(" (" + explanationsResourceProvider.GetString("TestingAccordingTo") + " " + GetCodeReferenceString("BasedOn5PercentFractileOfTests", new string[] { explanationsResourceProvider.GetString("Appendix") }) + "):");
 
-			string pullOutFailureOfFastener = zc.GetString("PullOutFailureOfFastener") + " (" + zc.GetString("ForPostInstalledMechanicalAnchors") + ") - " + GetCodeReferenceString("PullOutFailureOfFastener");
-			string combinedPullOutAndConcreteFailure = zc.GetString("CombinedPullOutAndConcreteFailure") + " (" + zc.GetString("ForPostInstalledBondedAnchors") + ") - " + GetCodeReferenceString("CombinedPullOutAndConcreteFailure");
-			string concreteSplittingFailure = zc.GetString("ConcreteSplittingFailure") + " - " + GetCodeReferenceString("ConcreteSplittingFailure");
+			string pullOutFailureOfFastener = explanationsResourceProvider.GetString("PullOutFailureOfFastener") + " (" + explanationsResourceProvider.GetString("ForPostInstalledMechanicalAnchors") + ") - " + GetCodeReferenceString("PullOutFailureOfFastener");
+			string combinedPullOutAndConcreteFailure = explanationsResourceProvider.GetString("CombinedPullOutAndConcreteFailure") + " (" + explanationsResourceProvider.GetString("ForPostInstalledBondedAnchors") + ") - " + GetCodeReferenceString("CombinedPullOutAndConcreteFailure");
+			string concreteSplittingFailure = explanationsResourceProvider.GetString("ConcreteSplittingFailure") + " - " + GetCodeReferenceString("ConcreteSplittingFailure");
 			notCheckedMessage.Append(FormulasBlock.UlWrapper(FormulasBlock.LiWrapper(pullOutFailureOfFastener) +
 				FormulasBlock.LiWrapper(combinedPullOutAndConcreteFailure) + FormulasBlock.LiWrapper(concreteSplittingFailure)));
 
-			notCheckedMessage.Append(zc.GetString("ConcreteBlowOutFailureIsProvidedOnlyForSpecifiedAnchors") + ".");
+			notCheckedMessage.Append(explanationsResourceProvider.GetString("ConcreteBlowOutFailureIsProvidedOnlyForSpecifiedAnchors") + ".");
 			return notCheckedMessage.ToString();
 		}
 	}

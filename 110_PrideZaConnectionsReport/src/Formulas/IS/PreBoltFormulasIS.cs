@@ -18,7 +18,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
         /// <summary>
         /// Provider of explanations
         /// </summary>
-        private IExplanationsResourceProvider exp;
+        private IExplanationsResourceProvider explanationsResourceProvider;
 
         /// <summary>
         /// Constructor with explanations
@@ -26,7 +26,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
         /// <param name="explanationsResourceProvider"> Provider of explanations</param>
         public PreBoltFormulasIS(IExplanationsResourceProvider explanationsResourceProvider)
         {
-            exp = explanationsResourceProvider;
+            this.explanationsResourceProvider = explanationsResourceProvider;
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
             // failed status with null details adds nothing.
             if (!ctx.IsDetailingStatusOK && ctx.DetailingChecksBolt != null)
             {
-                generator.AddCalculationDescription(DetailingMessageFactory.GenerateDetailingMessage(ctx, this.InitializeDetailingCodeReference(), this.exp));
+                generator.AddCalculationDescription(DetailingMessageFactory.GenerateDetailingMessage(ctx, this.InitializeDetailingCodeReference(), this.explanationsResourceProvider));
             }
 
             return generator.GetHtmlContent();            
@@ -75,7 +75,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
 
             FormulasBlock eq = new FormulasBlock();
 
-            eq.NewHeader(exp.GetString("TensionCheck"), PreBoltTension);
+            eq.NewHeader(explanationsResourceProvider.GetString("TensionCheck"), PreBoltTension);
 
             eq.NewEquation(
                 "T_{df} = \\dfrac{T_{nf}}{\\gamma_{mf}} =",
@@ -86,7 +86,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 this.ToStr(ctx.BoltTensionForce, ConverterType.Force),
                 this.ForceUnitStr);
 
-            eq.NewPlainHtml(exp.GetString("Where"), false);
+            eq.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false);
             // The 0.9 factor and the gamma ratio are part of the displayed text only; the value
             // shown is the precomputed Tnf_IS, so the formula text must be kept in step with how
             // that value is computed.
@@ -94,37 +94,37 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 "T_{nf} = \\text{min} \\left( " + this.ToStr(0.9, true) + "\\cdot f_{ub} \\, A_n, \\: f_{yb} \\, A_s \\, \\dfrac{\\gamma_{mf}}{\\gamma_{m0}} \\right) =",
                 this.ToStr(ctx.Tnf_IS, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("NomTensCapacityFrictionBolt"));
+                explanationsResourceProvider.GetString("NomTensCapacityFrictionBolt"));
             eq.AddNewExplanation(
                 "f_{ub} =",
                 this.ToStr(ctx.ConnectorFu, ConverterType.Stress),
                 this.StressUnitStr,
-                exp.GetString("UltTensStrengthBolt"));
+                explanationsResourceProvider.GetString("UltTensStrengthBolt"));
             eq.AddNewExplanation(
                 "f_{yb} =",
                 this.ToStr(ctx.ConnectorFy, ConverterType.Stress),
                 this.StressUnitStr,
-                exp.GetString("YieldStrengthBolt"));
+                explanationsResourceProvider.GetString("YieldStrengthBolt"));
             eq.AddNewExplanation(
                 "A_n =",
                 this.ToStr(ctx.ConnectorTensileArea, ConverterType.Area),
                 this.AreaUnitStr,
-                exp.GetString("NetTensStressAreaBolt"));
+                explanationsResourceProvider.GetString("NetTensStressAreaBolt"));
             eq.AddNewExplanation(
                 "A_s =",
                 this.ToStr(ctx.ConnectorGrossArea, ConverterType.Area),
                 this.AreaUnitStr,
-                exp.GetString("CrossSectionAreaShank"));
+                explanationsResourceProvider.GetString("CrossSectionAreaShank"));
             eq.AddNewExplanation(
                 "\\gamma_{mf} =",
                 this.ToStr(ctx.GammaMf_IS, ConverterType.Ratio),
                 null,
-                exp.GetString("PartSafetyFactFrictionBolt"));
+                explanationsResourceProvider.GetString("PartSafetyFactFrictionBolt"));
             eq.AddNewExplanation(
                 "\\gamma_{m0} =",
                 this.ToStr(ctx.GammaM0_IS, ConverterType.Ratio),
                 null,
-                exp.GetString("PartSafetyFactorResYield"));
+                explanationsResourceProvider.GetString("PartSafetyFactorResYield"));
 
             eq.GetExplanations();
             eq.NewBlankLine();
@@ -144,7 +144,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
 
             FormulasBlock eq = new FormulasBlock();
 
-            eq.NewHeader(exp.GetString("ShearCheck"), PreBoltShear);
+            eq.NewHeader(explanationsResourceProvider.GetString("ShearCheck"), PreBoltShear);
 
             eq.NewEquation(
                 "V_{dsf} = \\dfrac{V_{nsf}}{\\gamma_{mf}} =",
@@ -155,41 +155,41 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 this.ToStr(ctx.BoltShearForce, ConverterType.Force),
                 this.ForceUnitStr);
 
-            eq.NewPlainHtml(exp.GetString("Where"), false);
+            eq.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false);
             eq.AddNewExplanation(
                 "V_{nsf} = \\mu_f \\cdot n_e \\cdot K_h \\cdot F_0 =",
                 this.ToStr(ctx.Vnsf_IS, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("NomShearCapacityBolt"));
+                explanationsResourceProvider.GetString("NomShearCapacityBolt"));
             eq.AddNewExplanation(
                 "\\mu_f =",
                 this.ToStr(ctx.SlipResistanceCoeff, ConverterType.Ratio),
                 null,
-                exp.GetString("CoeffFriction"));
+                explanationsResourceProvider.GetString("CoeffFriction"));
             // The number of effective interfaces is always reported as 1, not taken from the check
             // data.
             eq.AddNewExplanation(
                 "n_e =",
                 this.ToStr(1, false),
                 null,
-                exp.GetString("neSlip_IS"));
+                explanationsResourceProvider.GetString("neSlip_IS"));
             eq.AddNewExplanation(
                 "K_h =",
                 this.ToStr(ctx.PreBoltHoleFactor, ConverterType.Ratio),
                 null,
-                exp.GetString("Kh_IS"));
+                explanationsResourceProvider.GetString("Kh_IS"));
 
             // F_0 is explained as a nested list: the outer item gives F_0 = A_n f_0, and the inner
             // list details A_n and f_0. The lowercase "where" introduces these sub-terms.
             string outerList = FormulasBlock.GetNewFormula(
                 "F_0 = A_n \\cdot f_0",
-                this.exp.GetString("Where").ToLower());
+                this.explanationsResourceProvider.GetString("Where").ToLower());
 
             string innerList1 = FormulasBlock.GetNewExplanation(
                 "A_n =",
                 this.ToStr(ctx.ConnectorTensileArea, ConverterType.Area),
                 this.AreaUnitStr,
-                exp.GetString("NetTensStressAreaBolt"),
+                explanationsResourceProvider.GetString("NetTensStressAreaBolt"),
                 null,
                 " ");
 
@@ -199,14 +199,14 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 "f_0 = " + this.ToStr(0.7, true) + "\\cdot f_{ub} =",
                 this.ToStr(ctx.PreloadingForceProofStress, ConverterType.Stress),
                 this.StressUnitStr,
-                exp.GetString("ProofStress"),
+                explanationsResourceProvider.GetString("ProofStress"),
                 null,
                 " ");
             string innerList2Line2 = FormulasBlock.GetNewExplanation(
                 "f_{ub} =",
                 this.ToStr(ctx.ConnectorFu, ConverterType.Stress),
                 this.StressUnitStr,
-                exp.GetString("UltTensStrengthBolt"),
+                explanationsResourceProvider.GetString("UltTensStrengthBolt"),
                 null,
                 " ");
 
@@ -221,7 +221,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 "F_0 =",
                 this.ToStr(ctx.BoltPreloadedForce, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("F0_IS") +
+                explanationsResourceProvider.GetString("F0_IS") +
                 FormulasBlock.UlWrapper(
                     outerList +
                     FormulasBlock.LiWrapper(innerList)),
@@ -231,7 +231,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 "\\gamma_{mf} =",
                 this.ToStr(ctx.GammaMf_IS, ConverterType.Ratio),
                 null,
-                exp.GetString("PartSafetyFactFrictionBolt"));
+                explanationsResourceProvider.GetString("PartSafetyFactFrictionBolt"));
 
             eq.GetExplanations();
             eq.NewBlankLine();
@@ -252,7 +252,7 @@ namespace PrideZa.Connections.Report.Formulas.IS
 
             FormulasBlock eq = new FormulasBlock();
 
-            eq.NewHeader(exp.GetString("InterCheck"), PreBoltInterTensShear);
+            eq.NewHeader(explanationsResourceProvider.GetString("InterCheck"), PreBoltInterTensShear);
 
             eq.NewEquation(
                 "\\left(\\dfrac{V_{sf}}{V_{df}}\\right)^2 + \\left(\\dfrac{T_f}{T_{df}}\\right)^2 =",
@@ -262,27 +262,27 @@ namespace PrideZa.Connections.Report.Formulas.IS
                 null,
                 this.ToStr(1, true));
 
-            eq.NewPlainHtml(exp.GetString("Where"), false);
+            eq.NewPlainHtml(explanationsResourceProvider.GetString("Where"), false);
             eq.AddNewExplanation(
                 "V_{sf} =",
                 this.ToStr(ctx.BoltShearForce, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("AppliedFactShearDesignLoad"));
+                explanationsResourceProvider.GetString("AppliedFactShearDesignLoad"));
             eq.AddNewExplanation(
                 "V_{df} =",
                 this.ToStr(ctx.BoltShearResistance, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("DesignShearStrength"));
+                explanationsResourceProvider.GetString("DesignShearStrength"));
             eq.AddNewExplanation(
                 "T_f =",
                 this.ToStr(ctx.BoltTensionForce, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("ExtAppliedFactTensDesignLoad"));
+                explanationsResourceProvider.GetString("ExtAppliedFactTensDesignLoad"));
             eq.AddNewExplanation(
                 "T_{df} =",
                 this.ToStr(ctx.BoltTensionResistance, ConverterType.Force),
                 this.ForceUnitStr,
-                exp.GetString("DesignTensStrength"));
+                explanationsResourceProvider.GetString("DesignTensStrength"));
 
             eq.GetExplanations();
             eq.NewBlankLine();

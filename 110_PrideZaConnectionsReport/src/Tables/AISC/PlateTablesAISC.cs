@@ -36,18 +36,18 @@ internal class PlateTablesAISC : TablesBase, ITableManagerProviderPlates
       // A material column goes into the main table only when the design data list has more than
       // one entry. With one entry or none, the material appears only in DesignData, and in fire
       // analysis not at all.
-      bool match = designDataResults.Count > 1;
+      bool showMaterialInMainTable = designDataResults.Count > 1;
       // The Cf column is added only if at least one plate has an HSS reduction. An empty plate
       // list adds no Cf column.
-      bool flag = plateResults.Any<ConModeler.ConnectionPlugIn.PlateCheckResData>(p => p.IsHSSReduction);
+      bool anyHssReduction = plateResults.Any<ConModeler.ConnectionPlugIn.PlateCheckResData>(p => p.IsHSSReduction);
       this.RepTabMan.RegCol(new ColNameHead("Name", resourceProvider, TableType.MainTable), new ColValue("Name", scc));
-      if (match)
+      if (showMaterialInMainTable)
         this.RepTabMan.RegCol(new ColNameHead("MaterialCaption", resourceProvider, TableType.MainTable), new ColValue("MaterialName", scc));
       this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("t", "p"), "PlateThickness", resourceProvider, TableType.MainTable), new ColValue("Thickness", thc));
       if (IsAnalysisTypeFIR)
       {
         this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("θ"), "FireTemperature", resourceProvider, TableType.MainTable), new ColValue("FireTemperature", temp));
-        if (flag)
+        if (anyHssReduction)
           this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("C", "f"), "CfForHss", resourceProvider, TableType.MainTable), new ColValue("Cf", cc));
         // The fire yield header is built as a single symbol "Fy(T)" with an empty subscript, not
         // as F with subscript y.
@@ -67,7 +67,7 @@ internal class PlateTablesAISC : TablesBase, ITableManagerProviderPlates
       if (!IsAnalysisTypeFIR)
       {
         this.RepTabMan.RegCol(new ColNameHead("MaterialCaption", resourceProvider, TableType.DesignData), new ColValue("MaterialName", scc));
-        if (flag)
+        if (anyHssReduction)
           this.RepTabMan.RegCol(new ColValHead(new HeaderSymbol("C", "f"), "CfForHss", resourceProvider, TableType.DesignData), new ColValue("Cf", cc));
         // Capacity design brings the safety factor and overstrength factor before Fy, and FEM Fy
         // and Cpr after it. This split order sets the column order in the table.

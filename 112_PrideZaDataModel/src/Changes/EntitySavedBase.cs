@@ -118,8 +118,8 @@ namespace PrideZa.DataModel.Changes
 
                 var description = DataModelPropertyDescriptionCache.GetEntityDescription(type);
 
-                var tempOld = new HashSet<Guid>();
-                var tempNew = new HashSet<Guid>();
+                var oldRefIds = new HashSet<Guid>();
+                var newRefIds = new HashSet<Guid>();
 
                 foreach (var property in description.Properties)
                 {
@@ -149,7 +149,7 @@ namespace PrideZa.DataModel.Changes
                             if (newEntityCrate.Id != Guid.Empty)
                             {
                                 changed = true;
-                                tempNew.Add(newEntityCrate.Id);
+                                newRefIds.Add(newEntityCrate.Id);
 
                                 AddOrUpdate(newEntityCrate.Entity);
                             }
@@ -162,7 +162,7 @@ namespace PrideZa.DataModel.Changes
                                 changed = true;
                                 if (oldEntityCrate.Id != Guid.Empty)
                                 {
-                                    tempOld.Add(oldEntityCrate.Id);
+                                    oldRefIds.Add(oldEntityCrate.Id);
                                 }
                             }
 
@@ -185,7 +185,7 @@ namespace PrideZa.DataModel.Changes
                                     // leaves B's list unchanged.
                                     foreach (var item in oldCollInternal.GetLocalEntities())
                                     {
-                                        tempOld.Add(item.Id);
+                                        oldRefIds.Add(item.Id);
                                         AddOrUpdate(item);
                                     }
                                 }
@@ -194,7 +194,7 @@ namespace PrideZa.DataModel.Changes
                                 {
                                     foreach (var item in newCollInternal.GetLocalEntities())
                                     {
-                                        tempNew.Add(item.Id);
+                                        newRefIds.Add(item.Id);
                                         AddOrUpdate(item);
                                     }
                                 }
@@ -207,7 +207,7 @@ namespace PrideZa.DataModel.Changes
                 // The reverse index is touched only when something changed.
                 if (changed)
                 {
-                    UpdateReverseIndex(entity, tempOld, tempNew);
+                    UpdateReverseIndex(entity, oldRefIds, newRefIds);
                 }
 
                 return changed;
@@ -261,12 +261,12 @@ namespace PrideZa.DataModel.Changes
                         case EntityPropertyType.Entity:
                             if (property.GetValue(entity) is Entity childEntity)
                             {
-                                if (!_reverseIndex.TryGetValue(childEntity.Id, out var list))
+                                if (!_reverseIndex.TryGetValue(childEntity.Id, out var refList))
                                 {
-                                    list = [];
-                                    _reverseIndex[childEntity.Id] = list;
+                                    refList = [];
+                                    _reverseIndex[childEntity.Id] = refList;
                                 }
-                                list.Add(entity.Id);
+                                refList.Add(entity.Id);
 
                                 AddOrUpdate(childEntity);
                             }
@@ -278,12 +278,12 @@ namespace PrideZa.DataModel.Changes
                             {
                                 foreach (var child in collection.GetLocalEntities())
                                 {
-                                    if (!_reverseIndex.TryGetValue(child.Id, out var list))
+                                    if (!_reverseIndex.TryGetValue(child.Id, out var refList))
                                     {
-                                        list = [];
-                                        _reverseIndex[child.Id] = list;
+                                        refList = [];
+                                        _reverseIndex[child.Id] = refList;
                                     }
-                                    list.Add(entity.Id);
+                                    refList.Add(entity.Id);
 
                                     AddOrUpdate(child);
                                 }

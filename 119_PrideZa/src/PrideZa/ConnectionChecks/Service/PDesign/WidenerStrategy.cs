@@ -39,8 +39,8 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             }
 
             newWidenerData.SegmentPartCode = 4;
-            newWidenerData.PositionCode = (PositionCode)3;
-            newWidenerData.Weld.WeldType = (WeldTypeCode)2;
+            newWidenerData.PositionCode = PositionCode.BothSides;
+            newWidenerData.Weld.WeldType = WeldTypeCode.Fillet;
 
             var bbox = column.BoundingBoxInLcs;
             double widthTmp = bbox.Height / 2.25;
@@ -49,7 +49,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             newWidenerData.Width = CI.Mathematics.Rounding.Mround2(widthTmp, pDSettings.PrecisionRoundingPlate);
             newWidenerData.Height = CI.Mathematics.Rounding.Mround2(heightTmp, pDSettings.PrecisionRoundingPlate);
 
-            newWidenerData.WidenerShapeCode = (PlateShapeCode)2;
+            newWidenerData.WidenerShapeCode = PlateShapeCode.Triangular;
 
             newWidenerData.ShapeParam1 = newWidenerData.ShapeParam2 = pDSettings.PreferredRounding == (PreferredRounding)1 ? 1 : 0.02;
             
@@ -62,7 +62,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             // set, so this covers both the flange and the other plate kind picked out below. Each
             // list is sorted thinnest first, so FirstOrDefault yields the thinnest plate.
             var plates = column.Plates.Values.Where(plt => ((int)plt.PartType & 3) > 0).OrderBy(p => p.Thickness);
-            var webs = column.Plates.Values.Where(plt => plt.PartType == (ConnectionPartType)4).OrderBy(p => p.Thickness);
+            var webs = column.Plates.Values.Where(plt => plt.PartType == ConnectionPartType.Web).OrderBy(p => p.Thickness);
 
             var jointPltx = plates?.FirstOrDefault();
             var webPlt = webs?.FirstOrDefault();
@@ -155,7 +155,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             var currentWelds =  pDInput.ConnectionModel.Welds.Values.Where(w => w.OperationId == columnWidenerParam.OperationId);
             if (currentWelds.Any())
             {
-                var butWelds = currentWelds.Where(w => w.WeldType == (WeldTypeCode)4).ToList();
+                var butWelds = currentWelds.Where(w => w.WeldType == WeldTypeCode.ButtWeld).ToList();
                 
                 // This branch runs only when every weld of this operation is of type 4. Only the
                 // first such weld whose second part is a buffer plate is sized, and its size is
@@ -188,7 +188,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
                     {
                         // Only welds joining exactly two parts are considered, and type 4 welds
                         // are skipped in this mixed case.
-                        if (w.ConnectedParts.Length == 2 && w.WeldType != (WeldTypeCode)4)
+                        if (w.ConnectedParts.Length == 2 && w.WeldType != WeldTypeCode.ButtWeld)
                         {
                             var plate = w.ConnectedParts[1] as IPlate;
 

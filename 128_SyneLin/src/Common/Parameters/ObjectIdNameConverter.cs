@@ -15,14 +15,14 @@ namespace SyneLin.Common.Parameters
             {
                 // value[0] is the id and value[1] is the dictionary; a missing or wrong-typed
                 // dictionary yields an empty name.
-                var objEnum = value[1] as IDictionary<string, ObjectWithParamsDesc>;
-                if (objEnum == null)
+                var objectDescriptions = value[1] as IDictionary<string, ObjectWithParamsDesc>;
+                if (objectDescriptions == null)
                     return string.Empty;
 
                 var objId = value[0].ToString();
                 // Entries are matched by PropertyType followed by ObjectId, not by dictionary key;
                 // for example type "Beam" and id "12" match "Beam12". The first match wins.
-                var result = objEnum.FirstOrDefault(d => d.Value.PropertyType + d.Value.ObjectId == objId);
+                var result = objectDescriptions.FirstOrDefault(d => d.Value.PropertyType + d.Value.ObjectId == objId);
                 return result.Value == null ? string.Empty : result.Value.Name;
             }
             catch (Exception)

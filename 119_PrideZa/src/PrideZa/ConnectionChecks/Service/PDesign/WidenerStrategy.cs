@@ -74,7 +74,7 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
             // Shape flag 16 is tested as a bit, so any shape code carrying it gets shape
             // parameters derived from a column plate here, replacing the defaults set in the
             // initial design.
-            if (((int)newWidenerData.WidenerShapeCode & 16) > 0)
+            if (((int)newWidenerData.WidenerShapeCode & (int)PlateShapeCode.WithFlange) > 0)
             {
                 // Fallback order: thinnest flagged plate, then thinnest web, then any column
                 // plate. The loop below only runs when a flagged plate with an outline exists.

@@ -2,7 +2,7 @@ namespace PrideZa.SteelCommon.PresentationLogic.CodeReferences
 {
 	/// <summary>
 	/// Clauses of the steel design code that the report cites, looked up through ICodeReferenceProvider.
-	/// BoltFormulasASD cites some by number: 9, 11 (bearing) and 26 (ASD tension) must stay where they are.
+	/// BoltFormulasASD cites two by number, 53 and 54; the order of the members sets what they read.
 	/// </summary>
 	public enum ReferenceSteel
 	{

@@ -11,7 +11,7 @@ pending=""
 cd "$top"
 for round in $(seq 1 60); do
   excluded=$(sed -E 's/\s*#.*//; /^\s*$/d' build/excluded.txt)
-  all=$( (find ???_* src -name '*.cs' -o -name '*.xaml' 2>/dev/null) | grep -vE '^(048_CSiLinkPluginInstaller|088_CSiLinkPluginInstaller|063_GALVENOEpwSupportConsole|059_IdeaCapacityPredictorMLSamplesGe|082_RstabToIdea)/|^096_PrideZa/src/PrideZa/License/NUnitTests/' | sort)
+  all=$( (find src ???_* -name '*.cs' -o -name '*.xaml' 2>/dev/null) | sort)
   out=$(comm -23 <(echo "$all") <(echo "$excluded" | sort))
   printf '%s\n' "$pending" | sed '/^$/d' | sort -u > build/pending.txt
   log=$(mktemp)

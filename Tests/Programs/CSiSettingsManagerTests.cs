@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Programs
 {
-    // the host settings edits of the two installer programs (088 for ETABS, 048 for SAP2000), called
+    // the host settings edits of the two installer programs (apps/ETABSLinkPluginInstaller and apps/SAP2000LinkPluginInstaller), called
     // in the program's own assembly as its Register/Unregister call them
     public class CSiSettingsManagerTests
     {

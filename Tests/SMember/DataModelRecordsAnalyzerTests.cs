@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests.SMember
 {
-    // the data-model records of src/ (entity records the program saves) under the analyzer the
+    // the data-model records that src/ adds (shapes and materials the program saves) under the analyzer the
     // data model is compiled with: a reference property is read by GetRef/GetRefNullable and set
     // by SetRef(value) alone (IDEADM0008)
     public class DataModelRecordsAnalyzerTests
@@ -28,7 +28,8 @@ namespace Tests.SMember
         [Fact]
         public void EntityRecordsPassTheAnalyzer()
         {
-            var files = Directory.GetFiles(Path.Combine(RepoRoot(), "src", "PrideZa", "DataModel"), "*.cs", SearchOption.AllDirectories)
+            var files = new[] { "CrossSections/Shapes", "Materials" }
+                .SelectMany(d => Directory.GetFiles(Path.Combine(RepoRoot(), "src", "PrideZa", "DataModel", d), "*.cs", SearchOption.AllDirectories))
                 .Where(f => File.ReadAllText(f).Contains(": Entity") || File.ReadAllText(f).Contains("SetRef("))
                 .ToArray();
             Assert.Contains(files, f => f.EndsWith("WeldData.cs"));

@@ -14,9 +14,8 @@ foreach (var d in Directory.GetDirectories(root))
     if (System.Text.RegularExpressions.Regex.IsMatch(n, @"^\d\d\d_") || n == "src")
         files.AddRange(Directory.GetFiles(d, "*.cs", SearchOption.AllDirectories));
 }
-var skip = new[] { "048_CSiLinkPluginInstaller/", "088_CSiLinkPluginInstaller/", "063_GALVENOEpwSupportConsole/", "059_IdeaCapacityPredictorMLSamplesGe/", "082_RstabToIdea/", "096_PrideZa/src/PrideZa/License/NUnitTests/" };
 var excl = new HashSet<string>(File.ReadAllLines(Path.Combine(root, "build/excluded.txt")).Select(l => l.Split('#')[0].Trim()).Where(l => l.Length > 0));
-files = files.Where(f => { var r = Path.GetRelativePath(root, f); return !skip.Any(s => r.StartsWith(s)) && !excl.Contains(r) && !r.Contains("/obj/") && !r.Contains("/bin/"); }).ToList();
+files = files.Where(f => { var r = Path.GetRelativePath(root, f); return !excl.Contains(r) && !r.Contains("/obj/") && !r.Contains("/bin/"); }).ToList();
 var opts = new CSharpParseOptions(LanguageVersion.Latest, preprocessorSymbols: "TRACE;DEBUG;NETFRAMEWORK;NET48;NET48_OR_GREATER;NET472_OR_GREATER;NET47_OR_GREATER;NET46_OR_GREATER;NET45_OR_GREATER;NET40_OR_GREATER".Split(';'));
 var trees = files.AsParallel().Select(f => CSharpSyntaxTree.ParseText(File.ReadAllText(f), opts, f)).ToList();
 var comp = CSharpCompilation.Create("Suite", trees, refs, new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary, allowUnsafe: true));

@@ -1,4 +1,4 @@
-// Namespaces of the project that the connection checks (119) name in a using directive but take no
+// Namespaces of the project that the connection checks name in a using directive but take no
 // type from that this code base holds: an empty declaration makes each namespace exist so those
 // usings compile. A type written later for one of them goes in its own file under src/<Namespace>/.
 namespace CI.CADCompute { }

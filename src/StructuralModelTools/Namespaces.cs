@@ -1,4 +1,4 @@
-// Namespaces that the structural model tools (130) name in a using directive but take no type from
+// Namespaces that the structural model tools name in a using directive but take no type from
 // that this code base holds: an empty declaration makes each namespace exist so those usings
 // compile. A type written later for one of them goes in its own file.
 namespace BasicTypes { }

@@ -1,6 +1,6 @@
 // Stands in for the Advance Steel API's licence query (host program's API, not rebuilt). There is no
 // licence server here: every query refuses, leaving the error code unset ("not authorised").
-// 073_Singletons/src/AdvanceSteelModelExporter.cs calls these through an alias of the DotNetRoots
+// src/Singletons/AdvanceSteelModelExporter.cs calls these through an alias of the DotNetRoots
 // namespace itself, which only compiles once that alias names this class.
 namespace Autodesk.AdvanceSteel.DotNetRoots
 {

@@ -1,4 +1,4 @@
-// Stands in for the devDept (Velsadex) renderer's graphics layer that 007_devDept builds on: the
+// Stands in for the devDept (Velsadex) renderer's graphics layer that the renderer code in src/ (the global-namespace files) builds on: the
 // render context, an entity's graphics data and its compiled buffer. Nothing is drawn here.
 using System;
 

@@ -26,10 +26,10 @@ namespace CI.Geometry2D
 
 		public double WebThickness { get; set; }
 
-		/// <summary>The flange thickness under the name the solid-T editor (003) reads it by.</summary>
+		/// <summary>The flange thickness under the name the solid-T editor reads it by.</summary>
 		public double TopFlangeWidth { get => FlangeThickness; set => FlangeThickness = value; }
 
-		/// <summary>The web thickness under the name the solid-T editor (003) reads it by.</summary>
+		/// <summary>The web thickness under the name the solid-T editor reads it by.</summary>
 		public double WallWidth { get => WebThickness; set => WebThickness = value; }
 
 		public override IPolyLine2D Outline

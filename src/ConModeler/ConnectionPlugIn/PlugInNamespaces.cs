@@ -1,4 +1,4 @@
-// Namespaces that the connection plug-in (119) names in a using directive but takes no type from
+// Namespaces that the connection plug-in names in a using directive but takes no type from
 // that this code base holds: an empty declaration makes each namespace exist so those usings compile.
 // A type written later for one of them goes in its own file.
 namespace ConModeler.ErrorsAndWarnings { }

@@ -9,7 +9,7 @@ using Unity;
 namespace GALVENO.StartupApp
 {
 	/// <summary>
-	/// State of the start window's controller that its parts in 006_App set and read.
+	/// State of the start window's controller that its first-commit parts in this folder set and read.
 	/// </summary>
 	public partial class MainViewController : NotifyPropertyChangedImpl
 	{

@@ -3,7 +3,7 @@ using System;
 namespace SyneLin.Connections
 {
     /// <summary>
-    /// Ids of the connection commands: the Guid attribute of each command class (109 Commands).
+    /// Ids of the connection commands: the Guid attribute of each command class (the classes in SyneLin.Connections.Commands).
     /// </summary>
     public static class ConnectionCmdTypes
     {

@@ -3,7 +3,7 @@ using CI.DataModel;
 
 namespace GALVENO.Prestress.TendonDesignerProject
 {
-	// Copy of the declaration in 044_GALVENO/src/GALVENO/Prestress/TendonDesignerProject/_cs, a file the build does not compile.
+	// Copy of the declaration in src/GALVENO/Prestress/TendonDesignerProject/_cs, a file the build does not compile.
 	/// <summary>
 	/// The GUID fixes the COM identity of this interface. Keep it if existing clients must still
 	/// bind.

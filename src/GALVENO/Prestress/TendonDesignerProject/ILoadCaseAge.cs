@@ -2,7 +2,7 @@ using System;
 
 namespace GALVENO.Prestress.TendonDesignerProject
 {
-	// Copy of the declaration in 044_GALVENO/src/GALVENO/Prestress/TendonDesignerProject/_cs, a file the build does not compile.
+	// Copy of the declaration in src/GALVENO/Prestress/TendonDesignerProject/_cs, a file the build does not compile.
     ///  <summary>
     ///  Rozhraní popisuje definici jednoho zatížení pro 
     ///  </summary>

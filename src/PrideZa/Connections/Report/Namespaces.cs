@@ -1,4 +1,4 @@
-// Namespaces of the report (110) and its presentation logic that files name in a using directive
+// Namespaces of the report and its presentation logic that files name in a using directive
 // but take no type from that this code base holds: an empty declaration makes each namespace exist
 // so those usings compile. A type written later for one of them goes in its own file.
 namespace PrideZa.Connections.Report.Checks { }

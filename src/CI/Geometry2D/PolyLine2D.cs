@@ -165,7 +165,7 @@ namespace CI.Geometry2D
 						result.Add(current);
 					}
 
-					current.segments.Add(segment is CircularArcSegment2D ? new CircularArcSegment2D(b, segment.GetPointOnSegment(ref start, (piece.Item1 + piece.Item2) / 2)) : (ISegment2D)new LineSegment2D(b));
+					current.segments.Add(segment is CircularArcSegment2D ? new CircularArcSegment2D(b, segment.GetPointOnSegment(ref start, (piece.Item1 + piece.Item2) / 2)) : new LineSegment2D(b));
 				}
 
 				if (pieces.Count == 0 || pieces.Max(p => p.Item2) < 1)
@@ -196,7 +196,7 @@ namespace CI.Geometry2D
 			Point start = StartPoint;
 			foreach (ISegment2D segment in segments)
 			{
-				result.Add(segment is CircularArcSegment2D arc ? new ArcSegment3D(Map(start), Map(arc.Point), Map(arc.EndPoint)) : (ISegment3D)new LineSegment3D(Map(start), Map(segment.EndPoint)));
+				result.Add(segment is CircularArcSegment2D arc ? new ArcSegment3D(Map(start), Map(arc.Point), Map(arc.EndPoint)) : new LineSegment3D(Map(start), Map(segment.EndPoint)));
 				start = segment.EndPoint;
 			}
 

@@ -23,7 +23,7 @@ namespace CI.Geometry3D
 			{
 				result.Add(s is IArcSegment3D arc
 					? new ArcSegment3D(new Point3D(arc.StartPoint), new Point3D(arc.IntermedPoint), new Point3D(arc.EndPoint))
-					: (ISegment3D)new LineSegment3D(new Point3D(s.StartPoint), new Point3D(s.EndPoint)));
+					: new LineSegment3D(new Point3D(s.StartPoint), new Point3D(s.EndPoint)));
 			}
 
 			return result;

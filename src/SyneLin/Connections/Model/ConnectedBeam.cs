@@ -38,7 +38,7 @@ namespace SyneLin.Connections.Model
 		/// operation (the part code PartByOperationId looks for).
 		/// </summary>
 		public ConnectedBeam(int id, IScriptExecutionContext context)
-			: this((ConnectionFactory)null)
+			: this(null)
 		{
 			Id = id;
 			OperationId = context.CurrentOperationId;

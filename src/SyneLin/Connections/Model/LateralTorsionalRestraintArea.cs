@@ -66,8 +66,8 @@ namespace SyneLin.Connections.Model
 				ICompoundConnectionPart compoundPart = SupportedPlate.Assembly;
 				// A plate outside any compound part gives a null name, which formats as empty.
 				string compoundName = compoundPart?.Name;
-				string torsional = String.Format("{0}", (object)TorsionalRestraint.Rx);
-				string lateral = String.Format("{0}", (object)LateralRestraint.Y);
+				string torsional = String.Format("{0}", TorsionalRestraint.Rx);
+				string lateral = String.Format("{0}", LateralRestraint.Y);
 				return String.Format("#{0} [{1}] '{2}' #{3}",
 					name,
 					partType,

@@ -101,11 +101,11 @@ namespace SyneLin.DRDesign.Commands
                                 // The intensity is scaled so the load summed over the wall segment
                                 // equals N times the interval length. An interval of 2 on a
                                 // segment of length 4 gives N/2 per unit length, 2N in total.
-                                Vector loadVector = new Vector((double)0, force.N * Math.Abs(finish - begin) / segmentLine.Length);
+                                Vector loadVector = new Vector(0, force.N * Math.Abs(finish - begin) / segmentLine.Length);
                                 Vector globalVector = rotation.Transform(loadVector);
                                 (load as LineLoadImpulse2D).StartImpulse = new LoadImpulse(globalVector.X, globalVector.Y, (double)0);
                                 (load as LineLoadImpulse2D).EndImpulse = new LoadImpulse(globalVector.X, globalVector.Y, (double)0);
-                                (load as LineLoadImpulse2D).StartPosition = (double)0;
+                                (load as LineLoadImpulse2D).StartPosition = 0;
                                 (load as LineLoadImpulse2D).EndPosition = 1d;
                             }
                         }
@@ -129,7 +129,7 @@ namespace SyneLin.DRDesign.Commands
                 Matrix rotation = default;
                 // The local force (0, N) is turned by the tangent angle, so the ray runs
                 // perpendicular to the line. The sign of N picks the side that is searched.
-                rotation.Rotate(Vector.AngleBetween(new Vector((double)1, (double)0), tangent));
+                rotation.Rotate(Vector.AngleBetween(new Vector(1, 0), tangent));
                 Vector forceVector = new Vector(0.0, forceValue);
                 Vector direction = rotation.Transform(forceVector);
                 List<IntersectionData> intersections = new Geometry2DExtension().IntersectionWithRegions(regions, ref point, ref direction);
@@ -141,7 +141,7 @@ namespace SyneLin.DRDesign.Commands
                         // nearest hit.
                         Matrix toLocal = default;
                         toLocal.Translate(-point.X, -point.Y);
-                        toLocal.Rotate(-Vector.AngleBetween(new Vector((double)0, (double)1), direction));
+                        toLocal.Rotate(-Vector.AngleBetween(new Vector(0, 1), direction));
                         Point nearestPoint = default;
                         double? nearestY = null;
                         foreach (IntersectionData intersection in intersections)

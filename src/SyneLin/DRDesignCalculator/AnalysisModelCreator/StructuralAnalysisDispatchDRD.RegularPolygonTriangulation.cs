@@ -16,7 +16,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				weight = 0.0;
 				return;
 			}
-			double n = 360.0 / (double)segmentCount;
+			double n = 360.0 / segmentCount;
 			Vector v = default(Vector);
 			v = new Vector(radius, 0.0);
 			Point p = center + v;
@@ -30,14 +30,14 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			double num2 = global::System.Math.Sqrt(num * (num - length) * (num - length2) * (num - length3));
 			// Heron's area of one triangle times segmentCount gives the total area. Radius 1 with
 			// four segments gives 0.5 each, so weight is 1/2.
-			weight = 1.0 / (num2 * (double)segmentCount);
+			weight = 1.0 / (num2 * segmentCount);
 			points.Add(center);
 			points.Add(p);
 			for (int i = 0; i < segmentCount; i++)
 			{
 				if (i != segmentCount - 1)
 				{
-					v2 = (Vector)new System.Windows.Media.RotateTransform((double)(i + 1) * n).Transform((Point)v);
+					v2 = (Vector)new System.Windows.Media.RotateTransform((i + 1) * n).Transform((Point)v);
 					p2 = center + v2;
 					points.Add(p2);
 				}

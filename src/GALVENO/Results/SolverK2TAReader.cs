@@ -283,7 +283,7 @@ namespace GALVENO.Results
                 rstmp.IdPhysicalType1D = (int)enPhisicalTypeCBFEM.eNone;
                 // The node id doubles as the index into the solver files, matching IdNode in the
                 // .s40 index.
-                rstmp.InxInSolver = (node as IModelItem).Id;
+                rstmp.InxInSolver = (int)(node as IModelItem).Id;
                 rstmp.LengthElem = 0;
                 rstmp.ElemId = (node as IModelItem).Id;
                 retList.Add(rstmp);

@@ -294,7 +294,7 @@ namespace PrideZa.OpenModelLink
             IPoint3D startPoint = firstElement.Segment.StartPoint;
             IPoint3D endPoint = lastElement.Segment.EndPoint;
 
-            beamDescriptor.Beam = beam;
+            beamDescriptor.Beam = beam as IDesignMember;
             beamDescriptor.StartPoint = startPoint as Point3D;
             beamDescriptor.EndPoint = endPoint as Point3D;
 

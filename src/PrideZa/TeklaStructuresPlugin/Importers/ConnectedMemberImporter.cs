@@ -25,7 +25,7 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
     /// <summary>
     /// The ideaLogger.
     /// </summary>
-    private static readonly IIdeaLogger ideaLogger = LogManager.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
+    private static readonly IIdeaLogger ideaLogger = (IIdeaLogger) LogManager.GetLogger("ConnectedMemberImporter", new LoggerCreationOptions());
 
     private IIdeaObject GetIdeaObject(PersistenceToken persistenceToken)
     {

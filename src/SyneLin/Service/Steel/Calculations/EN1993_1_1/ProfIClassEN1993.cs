@@ -121,7 +121,7 @@ namespace SyneLin.Service.Steel.Calculations.EN1993_1_1
       calcData.Ratio = ratio;
       double sigma1 = 0.0;
       double sigma2 = 0.0;
-      IPolyLine2D outline1 = css.Components.Items[0].Geometry.Outline;
+      IPolyLine2D outline1 = css.Components.Items[0].Geometry.Outline as IPolyLine2D;
 
       ClassificationHelper.GetMaxAndMinSigma(ref sigma1, ref sigma2, outline1, css_charact, forces);
 

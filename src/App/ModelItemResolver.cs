@@ -38,13 +38,13 @@ namespace App
                         var container2 = inputParam.StructuralModel.ContainerStorage.GetContainer<M.IElement1D>();
                         // Returns the first member whose elements include the id, so an element
                         // listed under two members resolves to the earlier one.
-                        foreach (var item2 in container)
+                        foreach (var member1D in container)
                         {
-                            foreach (var item3 in item2.Elements)
+                            foreach (var element in member1D.Elements)
                             {
-                                if (item3.Id == member.Id)
+                                if (element.Id == member.Id)
                                 {
-                                    return item2;
+                                    return member1D;
                                 }
                             }
                         }
@@ -68,11 +68,11 @@ namespace App
                     inputParam.StructuralModel.ContainerStorage.GetContainer<ILoadCase>().TryGetValue(l.Id, out var item);
                     return item;
                 case LoadingType.MemberCombi:
-                    inputParam.StructuralModel.ContainerStorage.GetContainer<ICombiInput>().TryGetValue(l.Id, out var item2);
-                    return item2;
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<ICombiInput>().TryGetValue(l.Id, out var combination);
+                    return combination;
                 case LoadingType.Result1D:
-                    inputParam.StructuralModel.ContainerStorage.GetContainer<IResultClass>().TryGetValue(l.Id, out var item3);
-                    return item3;
+                    inputParam.StructuralModel.ContainerStorage.GetContainer<IResultClass>().TryGetValue(l.Id, out var resultClass);
+                    return resultClass;
                 default:
                     throw new InvalidOperationException("CIModelImportHelper.GetLoading");
             }

@@ -26,11 +26,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 			double length = v.Length;
 			double length2 = v2.Length;
 			double length3 = v3.Length;
-			double num = (length + length2 + length3) / 2.0;
-			double num2 = global::System.Math.Sqrt(num * (num - length) * (num - length2) * (num - length3));
+			double semiPerimeter = (length + length2 + length3) / 2.0;
+			double triangleArea = global::System.Math.Sqrt(semiPerimeter * (semiPerimeter - length) * (semiPerimeter - length2) * (semiPerimeter - length3));
 			// Heron's area of one triangle times segmentCount gives the total area. Radius 1 with
 			// four segments gives 0.5 each, so weight is 1/2.
-			weight = 1.0 / (num2 * segmentCount);
+			weight = 1.0 / (triangleArea * segmentCount);
 			points.Add(center);
 			points.Add(p);
 			for (int i = 0; i < segmentCount; i++)

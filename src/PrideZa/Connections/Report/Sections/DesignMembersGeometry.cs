@@ -100,16 +100,16 @@ public class DesignMembersGeometry : IReportSection
 					Z = ((ICompoundConnectionPart)beam.Value).LCS.AxisY.DirectionZ
 				};
 				(double Alpha, double Beta, double RX) memberRotations = ConModeler.ConnectionPlugIn.LcsTransformations.GetMemberRotations(vx, vz);
-				double item = memberRotations.Alpha;
-				double item2 = memberRotations.Beta;
-				double item3 = memberRotations.RX;
+				double alpha = memberRotations.Alpha;
+				double beta = memberRotations.Beta;
+				double rx = memberRotations.RX;
 				BeamInfo beamInfo = new BeamInfo
 				{
 					Name = ((IConnectionPart)beam.Value).Name,
 					CssName = $"{((CI.DataModel.IModelItem)beam.Value.CrossSection).Id} - {((CI.DataModel.IModelItem)beam.Value.CrossSection).Name}",
-					Alpha = item,
-					Beta = item2,
-					Rx = item3,
+					Alpha = alpha,
+					Beta = beta,
+					Rx = rx,
 					ExX = ((createSegmentParamWrp.InsertPointOnRefLine <= 0.5) ? createSegmentParamWrp.EccentricityBeginX : createSegmentParamWrp.EccentricityEndX),
 					ExY = ((createSegmentParamWrp.InsertPointOnRefLine <= 0.5) ? createSegmentParamWrp.EccentricityBeginY : createSegmentParamWrp.EccentricityEndY),
 					ExZ = ((createSegmentParamWrp.InsertPointOnRefLine <= 0.5) ? createSegmentParamWrp.EccentricityBeginZ : createSegmentParamWrp.EccentricityEndZ)

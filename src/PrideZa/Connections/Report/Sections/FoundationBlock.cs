@@ -98,12 +98,12 @@ internal sealed class FoundationBlock : IReportSection
 				select name;
 			// Distinct keeps one entry when several anchor grids share an assembly, so two grids
 			// of the same anchor print it once.
-			string arg2 = string.Join(", ", source.Distinct());
+			string anchorNames = string.Join(", ", source.Distinct());
 			IEnumerable<string> source2 = from a in foundationBlock.Anchoring
 				select GetAnchorLengthAsString(a, cultureInfo, plc);
-			string arg3 = string.Join(", ", source2.Distinct());
-			ProtocolHelpers.AppendTableLine(stringBuilder, connectionChecksResourceProvider.GetString("AnchorCaption"), ProtocolHelpers.HtmlEncode(arg2), string.Empty);
-			ProtocolHelpers.AppendTableLine(stringBuilder, connectionChecksResourceProvider.GetString("AnchorLengthCaption"), ProtocolHelpers.HtmlEncode(arg3), arg);
+			string anchorLengths = string.Join(", ", source2.Distinct());
+			ProtocolHelpers.AppendTableLine(stringBuilder, connectionChecksResourceProvider.GetString("AnchorCaption"), ProtocolHelpers.HtmlEncode(anchorNames), string.Empty);
+			ProtocolHelpers.AppendTableLine(stringBuilder, connectionChecksResourceProvider.GetString("AnchorLengthCaption"), ProtocolHelpers.HtmlEncode(anchorLengths), arg);
 			// Shear transfer and base plate contact come only from the first anchor grid of the
 			// block; other grids on the same block are not reported for these rows.
 			IAnchorGrid anchorGrid = foundationBlock.Anchoring.FirstOrDefault();
@@ -205,9 +205,9 @@ internal sealed class FoundationBlock : IReportSection
 		{
 			// Fasteners.First is reached only after FirstOrDefault was checked non-null in the
 			// condition above.
-			string arg = plc.Convert(((a as IFastenerGrid).Fasteners.First() as IConnector).Length, typeof(string), null, cultureInfo).ToString();
-			string arg2 = plc.Convert(a.AnchorHookLength, typeof(string), null, cultureInfo).ToString();
-			return $"{arg}/{arg2}";
+			string anchorLength = plc.Convert(((a as IFastenerGrid).Fasteners.First() as IConnector).Length, typeof(string), null, cultureInfo).ToString();
+			string hookLength = plc.Convert(a.AnchorHookLength, typeof(string), null, cultureInfo).ToString();
+			return $"{anchorLength}/{hookLength}";
 		}
 		return plc.Convert((a.Parameters as IFastening).AnchorLength, typeof(string), null, cultureInfo).ToString();
 	}

@@ -995,10 +995,6 @@ namespace PrideZa.OpenModelLink
                         optWeldDescriptor.SecondObjType = AsObjectType.Beam;
                         optWeldDescriptor.SecondObjAsId = otherBeam.OriginalModelId;
                         optWeldDescriptor.SecondObjOperationId = otherBeamId;
-                        // With a beam as the second part the descriptor is added to
-                        // WeldDescriptors directly and again through AddWeldDescriptor just below,
-                        // which returns early when the same pair and weld id are already present.
-                        conDescriptor.WeldDescriptors.Add(optWeldDescriptor);
 
                         WeldDescriptor newOptWeldDescriptor = GetAndSetWeldDescriptor(conDescriptor, weld, optWeldDescriptor);
                         AddWeldDescriptor(conDescriptor, optWeldDescriptor);

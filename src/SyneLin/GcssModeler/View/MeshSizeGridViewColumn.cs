@@ -31,7 +31,7 @@ namespace SyneLin.GcssModeler.View
         {
             System.Text.StringBuilder returnText = new System.Text.StringBuilder();
 
-            returnText.Append($@"<DataTemplate>");
+            returnText.Append($@"<DataTemplate xmlns='http://schemas.microsoft.com/winfx/2006/xaml/presentation' xmlns:x='http://schemas.microsoft.com/winfx/2006/xaml'>");
             returnText.Append("<TextBox BorderThickness='4' x:Name='PART_TextBox'>");
 
             returnText.Append("<TextBox.Resources >");

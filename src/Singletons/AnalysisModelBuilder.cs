@@ -123,6 +123,7 @@ namespace Singletons
             HashSet<int> activeTendons = new HashSet<int>();
             Dictionary<int, double> tendonFactors = new Dictionary<int, double>();
             Dictionary<int, SolverLoadCase> tendonLoadCases = new Dictionary<int, SolverLoadCase>();
+            List<InitialStrainNode> addedStrains = new List<InitialStrainNode>();
             // A calculation case with no prestressing load case leaves activeTendons empty, so
             // every tendon of the model is treated as unused and its entities are left out of the
             // copy.
@@ -160,10 +161,11 @@ namespace Singletons
                         // the tendon, e.g. a stored strain of 0.004 with factor 0.9 gives 0.0036.
                         strainNode.Strain = strain.Value * tendonFactors[tendon.Id];
                         // The strains are added to the load case object held in
-                        // MapAnalysisLoadCase, not to a copy, so they accumulate there each time a
-                        // model is built for this calculation case; CopyLoadCase below then copies
-                        // them into the new model.
+                        // MapAnalysisLoadCase, not to a copy; CopyLoadCase below copies them into
+                        // the new model, and they are then taken out of the shared load case, so a
+                        // later model of this calculation case does not get them twice.
                         tendonLoadCases[tendon.Id].InitialStrains.Add(strainNode);
+                        addedStrains.Add(strainNode);
                     }
 
                     // Active tendons keep all their nodes and elements; only tendons not in the
@@ -215,6 +217,10 @@ namespace Singletons
                 analysisModel.LoadCases.Add(CopyLoadCase(loadCase.Item1));
                 loadCaseIds.Add(loadCase.Item1.Id);
             }
+            foreach (SolverLoadCase tendonLoadCase in tendonLoadCases.Values)
+            {
+                tendonLoadCase.InitialStrains.RemoveAll(addedStrains.Contains);
+            }
             CancelTokenNoDelayException(cancellation, analysisModel);
 
             // Add supports
@@ -265,6 +271,7 @@ namespace Singletons
             HashSet<int> activeTendons = new HashSet<int>();
             Dictionary<int, double> tendonFactors = new Dictionary<int, double>();
             Dictionary<int, SolverLoadCase> tendonLoadCases = new Dictionary<int, SolverLoadCase>();
+            List<InitialStrainNode> addedStrains = new List<InitialStrainNode>();
             foreach (Tuple<SolverLoadCase, SubCaseType> loadCase in this.MapAnalysisLoadCase[calcCase]
                          .Where(a => a.Item2 == SubCaseType.Prestressing))
             {
@@ -294,6 +301,7 @@ namespace Singletons
                                 ? Math.Max(0d, 1d - tendon.LongTermLosses)
                                 : 1d);
                         tendonLoadCases[tendon.Id].InitialStrains.Add(strainNode);
+                        addedStrains.Add(strainNode);
                     }
 
                     continue;
@@ -338,6 +346,10 @@ namespace Singletons
             {
                 analysisModel.LoadCases.Add(CopyLoadCase(loadCase.Item1));
                 loadCaseIds.Add(loadCase.Item1.Id);
+            }
+            foreach (SolverLoadCase tendonLoadCase in tendonLoadCases.Values)
+            {
+                tendonLoadCase.InitialStrains.RemoveAll(addedStrains.Contains);
             }
             CancelTokenNoDelayException(cancellation, analysisModel);
 

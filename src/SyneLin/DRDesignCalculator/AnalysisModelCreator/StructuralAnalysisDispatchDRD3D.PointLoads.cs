@@ -60,9 +60,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                             forces.Y = vector.Y;
                         }
 
-                        // Direction index i is passed to ComputeForces, so the order matters: i=1
-                        // carries the Z component and i=2 the Y component, which differs from
-                        // ApplyPointLoadImpulses.
+                        // Direction index i is passed to ComputeForces, so the order matters: i=0
+                        // carries the X component, i=1 the Y component and i=2 the Z component,
+                        // as in ApplyPointLoadImpulses.
                         for (int i = 0; i < 3; i++)
                         {
                             double num = 0.0;
@@ -72,10 +72,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                     num = forces.X;
                                     break;
                                 case 1:
-                                    num = forces.Z;
+                                    num = forces.Y;
                                     break;
                                 case 2:
-                                    num = forces.Y;
+                                    num = forces.Z;
                                     break;
                             }
 
@@ -197,7 +197,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     forces.Y = vector.Y;
                 }
 
-                // Unlike ApplyPointLoads, index i maps to X, Y and Z in their natural order.
+                // As in ApplyPointLoads, index i maps to X, Y and Z in their natural order.
                 for (int i = 0; i < 3; i++)
                 {
                     double num = 0.0;

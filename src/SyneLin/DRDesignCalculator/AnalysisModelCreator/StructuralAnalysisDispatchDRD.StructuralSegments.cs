@@ -52,7 +52,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     // Only the member segment's end point is tested, within 1e-6 of the edge.
                     if (GeomOperation.IsPointOnSegment(seg, ref lastPointOfN, ref point, 0.000001, out double t))
                     {
-                        crossingesegment = seg;
+                        crossingesegment = item;
                         break;
                     }
                 }
@@ -64,7 +64,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     if (GeomOperation.IsZero(Vector.CrossProduct(GeomOperation.GetTangentOnSegment(seg, ref lastPointOfN, 0.0), direction), Tolerance))
                     {
                         dispatched.Add(crossingesegment);
-                        prevSeg = crossingesegment;
+                        prevSeg = seg;
                     }
                     crossed.Remove(crossingesegment);
                 }
@@ -73,9 +73,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                 ++i;
             }
 
-            // Only outline edges have been added to dispatched at this point, and each of them
-            // also set prevSeg. So prevSeg is non-null here and refers to the last parallel
-            // crossed edge.
+            // Only member segments matched on the outline have been added to dispatched at this
+            // point, and each of them also set prevSeg to its edge. So prevSeg is non-null here
+            // and refers to the last parallel crossed edge.
             if (dispatched.Count > 0)
             {
                 int idx = axis.Segments.IndexOf(prevSeg);

@@ -66,9 +66,8 @@ namespace MemberStoreReducers
 			}
 			else if (action is SetCurrentSubStructureId)
 			{
-				// The helper mutates this same state instance rather than a clone, and its return
-				// value is ignored, so the store receives the original reference with changed
-				// SelectedItem and setups.
+				// The helper changes the state it is given, so it gets a clone.
+				state = state.Clone();
 				SelectFirstItemOfSubStructure(state, state.ResultsDrawingSetup.Clone(), state.DrawingSetup.Clone(), sMemberState, changeLogger);
 			}
 			else if (action is SelectDesignItemAction selectDesignItemAction)

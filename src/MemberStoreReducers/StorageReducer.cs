@@ -52,6 +52,9 @@ namespace MemberStoreReducers
 			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(DeleteMemberOperationAction).TypeHandle), MemberOperationsReducer.Instance);
 			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(UpdateMemberOperationAction).TypeHandle), MemberOperationsReducer.Instance);
 			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(UpdatePointSupportsNodeAction).TypeHandle), PointSupportReducer.Instance);
+			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(AddImperfectionAction).TypeHandle), ImperfectionReducer.Instance);
+			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(CopyImperfectionAction).TypeHandle), ImperfectionReducer.Instance);
+			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(DeleteImperfectionAction).TypeHandle), ImperfectionReducer.Instance);
 			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(UpdateImperfectionAction).TypeHandle), ImperfectionReducer.Instance);
 			Marker127.Invoke(dictionary, InstanceHolder103.Call(typeof(SetLbaResultsAction).TypeHandle), ImperfectionReducer.Instance);
 			// ReloadLibItemsAction also has an applier here, even though the input model reducer

@@ -34,7 +34,7 @@ namespace PrideZa.SMemberStore.Actions
 			designMemberContainer.TryGetValue(designMemberId, out IReinforcedDesignMember rdMember);
 
 			IReinforcedDesignMember rdesignMember = null;
-			rdesignMember = rdMember.CreateShallowCopy() as IReinforcedDesignMember;
+			rdesignMember = rdMember.GetEditableClone() as IReinforcedDesignMember;
 
 			// An unknown group id leaves the member unchanged, but the copy is still written back
 			// below.
@@ -54,7 +54,7 @@ namespace PrideZa.SMemberStore.Actions
 				}
 			}
 
-			// The shallow copy is stored under its own Oid even when no group was found.
+			// The copy is stored under its own Oid even when no group was found.
 			designMemberContainer.SmartReplace(rdesignMember, rdesignMember.Id);
 		}
 	}

@@ -181,7 +181,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 for (int i = 0; i < rebars.Count; i++)
                 {
                     rebars[i].MemberRef = new ReferenceElement(openBeam);
-                    rebars[i].MaterialRef = new ReferenceElement(openBeam);
+                    rebars[i].ReferenceMember = new ReferenceElement(openBeam);
                     count++;
                     // Each rebar's shape must be a RebarShape, or setting the id fails.
                     var shape = rebars[i].Shape.Element as RebarShape;

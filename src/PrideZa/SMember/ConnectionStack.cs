@@ -243,7 +243,7 @@ namespace PrideZa.SMember
                                     float stress = 0;
                                     if (AddinInfoWindowDictionary.TogglePlugin(PaneServiceImageSerializer.TogglePlugin(cssRes)) > 0)
                                     {
-                                        stress = ConfigContextImageSerializer.TogglePlugin(PaneServiceImageSerializer.TogglePlugin(cssRes)).Max(rv => XmlFileTypeWindowDictionary.TogglePlugin(PathService.TogglePlugin(rv), CheckValueType.Strain));
+                                        stress = ConfigContextImageSerializer.TogglePlugin(PaneServiceImageSerializer.TogglePlugin(cssRes)).Max(rv => XmlFileTypeWindowDictionary.TogglePlugin(PathService.TogglePlugin(rv), CheckValueType.Stress));
                                         maxValue = TreeNodeScopeImageSerializer.TogglePlugin(maxValue, stress);
                                     }
 

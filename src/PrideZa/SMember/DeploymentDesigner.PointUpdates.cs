@@ -54,15 +54,14 @@ internal partial class DeploymentDesigner : ISubStructureService
                     EditorTree.TogglePlugin(itemScope.boz.box.pointsContainer, itemScope.boz.point, ContextSerializer.TogglePlugin(itemScope.mi));
                 }
 
-                // Supports are gathered only from the first affected member per point; later
-                // matching members are still recorded in affectedMemberIds but contribute no
-                // supports.
-                var supportsCollected = false;
+                // Supports are gathered from every affected member of the point, so each of those
+                // members gets its supports repositioned and is recorded in affectedMemberIds.
                 var memberEnumerator = DirectoryEventArgsWindowDictionary.TogglePlugin(designMembers);
                 try
                 {
                     while (ProcessDictionary.TogglePlugin(memberEnumerator))
                     {
+                        var supportsCollected = false;
                         var designMember = ProjectTreeWindowDictionary.TogglePlugin(memberEnumerator);
                         var members = BitmapQueue.TogglePlugin(designMember).OfType<IMember1D>();
                         // The cached predicate checks whether a member's segments use the current

@@ -389,21 +389,24 @@ namespace PrideZa.SMember.Services.Scene3D
 
                                 var lengthDiv = el.Length * factor;
 
-                                // The result index is fixed at 0 here, and the first tuple is read
-                                // without checking whether the list is empty.
+                                // The result index is fixed at 0 here. An element without results
+                                // adds no points, but startDiv still moves past it.
                                 analysisFiles.GetInternalForces(el, 0, out IList<Tuple<float, float[]>> internalForcesList);
 
-                                Tuple<float, float[]> startFem2Stick = internalForcesList.First();
+                                if (internalForcesList.Any())
+                                {
+                                    Tuple<float, float[]> startFem2Stick = internalForcesList.First();
 
-                                fem2StickResults.AddPosition(startFem2Stick.Item1 * lengthDiv + startDiv);
-                                double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsDrawingSetup.InternalForce);
-                                fem2StickResults.AddValues(0, new double[] { startStickValue });
-                                double startMin = Math.Min(fem2StickResults.Min, startStickValue);
-                                double startMax = Math.Max(fem2StickResults.Max, startStickValue);
-                                // The running min and max of this diagram decide at lines 373–394
-                                // whether it replaces the kept extreme for its member.
-                                fem2StickResults.SetMinMax(startMin, startMax);
-                                setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(startStickValue), setup.DrawingSetup.Scale.MaxValue);
+                                    fem2StickResults.AddPosition(startFem2Stick.Item1 * lengthDiv + startDiv);
+                                    double startStickValue = GetInternalForceValue(startFem2Stick, builderContext.ResultsDrawingSetup.InternalForce);
+                                    fem2StickResults.AddValues(0, new double[] { startStickValue });
+                                    double startMin = Math.Min(fem2StickResults.Min, startStickValue);
+                                    double startMax = Math.Max(fem2StickResults.Max, startStickValue);
+                                    // The running min and max of this diagram decide at lines 373–394
+                                    // whether it replaces the kept extreme for its member.
+                                    fem2StickResults.SetMinMax(startMin, startMax);
+                                    setup.DrawingSetup.Scale.MaxValue = Math.Max(Math.Abs(startStickValue), setup.DrawingSetup.Scale.MaxValue);
+                                }
 
                                 foreach (var internalForces in internalForcesList)
                                 {

@@ -49,10 +49,10 @@ namespace GALVENO.StartupApp
 				FinishLoading();
 				return;
 			}
-			// Only the remaining outcomes reach this point, and they carry the loaded input and
-			// structural model.
+			// Only the remaining outcomes reach this point. Their input or its setup may be missing,
+			// which is reported below.
 			ServiceInputParam = task.GetResultOnNonUiThread().ServiceInputParam;
-			StructuralModel = ServiceInputParam.StructuralModel;
+			StructuralModel = ServiceInputParam?.StructuralModel;
 			if (ServiceInputParam != null && ServiceInputParam.Setup != null)
 			{
 				CreateStructModelGenerator(ServiceInputParam);
@@ -61,7 +61,7 @@ namespace GALVENO.StartupApp
 			{
 				Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ThreadStart(ReportMissingSetup)).Wait();
 			}
-			if (!string.IsNullOrEmpty(ServiceInputParam.ProjectPath) && ValidateInputParam(ServiceInputParam))
+			if (ServiceInputParam?.Setup != null && !string.IsNullOrEmpty(ServiceInputParam.ProjectPath) && ValidateInputParam(ServiceInputParam))
 			{
 				materialPriceSetup = ServiceInputParam.Setup.MaterialPriceSetup;
 				CalculateMaterialPrice();

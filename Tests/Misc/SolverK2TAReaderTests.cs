@@ -82,6 +82,24 @@ namespace Tests.Misc
             Assert.Empty(other.Added);
         }
 
+        // each node's values are read at the place its index gives, so nodes selected out of the
+        // file's block order still get their own values
+        [Fact]
+        public void NodesSelectedOutOfBlockOrderGetTheirOwnValues()
+        {
+            string folder = SolverFolder();
+            var model = new AnalysisModelK2(folder, 1) { NameSolverInputFileNoExt = folder + "\\SolverFile" };
+            var settings = new Settings { TypeResults = TypeResults.NodalTemperature };
+            settings.SelectionItemList.List.Add(Node(9));
+            settings.SelectionItemList.List.Add(Node(5));
+            var storage = new Storage();
+
+            new SolverK2TAReader { ResultSettings = settings }.ReadResults(storage, null, model, null);
+
+            Assert.Equal(new[] { 4f, 5f, 6f }, storage.Added[0].Results.Values);
+            Assert.Equal(new[] { 1f, 2f, 3f }, storage.Added[1].Results.Values);
+        }
+
         // the step times are the first floats of .r99, as many as .s99 counts; the temperatures of
         // the given nodes come by node id, one value per step
         [Fact]

@@ -5,7 +5,7 @@ namespace AnalysisModel
 {
 	/// <summary>
 	/// Binary access to a solver file: reads its 8-byte integers and 4-byte floats (little endian)
-	/// one by one or as blocks into a buffer, from the current position on.
+	/// one by one or as blocks into a buffer, from the current position on (Seek sets it to a byte offset).
 	/// </summary>
 	public class FileReaderWriter : IDisposable
 	{
@@ -16,6 +16,12 @@ namespace AnalysisModel
 		{
 			stream = new FileStream(path, mode, access, share);
 			reader = new BinaryReader(stream);
+		}
+
+		/// <summary>Moves to <paramref name="offset"/> bytes from the start of the file.</summary>
+		public void Seek(long offset)
+		{
+			stream.Seek(offset, SeekOrigin.Begin);
 		}
 
 		public long ReadLong()

@@ -299,11 +299,11 @@ namespace GALVENO.Results {
 				FileSeekFemElem1DNLA fileSeekerFemElem1DNLA;
 				fileSeeker.TryGetValue(rs.InxInSolver, out fileSeekerFemElem1DNLA);
 				// Four values per point per load case per section. With numLC 2, 5 points and 2
-				// sections this is 80 floats, read in one block from the current stream position.
+				// sections this is 80 floats, read in one block at the element's Seek.
 				pVal = new float[4 * numLC * fileSeekerFemElem1DNLA.NumPoints * fileSeekerFemElem1DNLA.NumSection];
 				fixed (float* pValue = pVal) {
-					// Reads sequentially without seeking. The position in SolverFile.r30 therefore
-					// depends on the order in which rsSel items are visited.
+					// Reads at the element's Seek from the index, whatever the order of the rsSel items.
+					streamR1.Seek(fileSeekerFemElem1DNLA.Seek);
 					streamR1.ReadFloats(pValue, 0, 4 * (int)numLC * (int)fileSeekerFemElem1DNLA.NumPoints * (int)fileSeekerFemElem1DNLA.NumSection);
 					var asModel = analysisModel as AnalysisModelK2;
 					var physicalType1D = asModel.PhysicalTypes1D.Where(c => c.ID == rs.IdPhysicalType1D).FirstOrDefault() as PhysicalType1DComp;

@@ -83,8 +83,7 @@ namespace GALVENO.Results
                     IList<ResObjectSelectItem> rsItems = GetResultsObjectSelection(node);
                     float[] values = null;
                     IList<IIdentSection> identSections = null;
-                    // Nodes are read in the order given, each taking the next numLC floats of the
-                    // stream.
+                    // Each node's numLC floats are read at the seek its index entry gives.
                     ReadAllResults(fileStreamR1, fileSeeker, rsItems[0].InxInSolver, ref values, ref identSections);
 
                     List<double> nodeTemperatures = new List<double>();
@@ -244,9 +243,9 @@ namespace GALVENO.Results
         }
 
         /// <summary>
-        /// Reads numLC floats from wherever streamR1 currently stands; the Seek from the index is
-        /// not applied, so successive calls on one stream return consecutive blocks in file order.
-        /// If the id is not in the index, fileSeek stays default and the identifier gets id 0.
+        /// Reads numLC floats at the Seek that the index gives for the node, so the order of the
+        /// calls does not matter. If the id is not in the index, fileSeek stays default: the block
+        /// at 0 is read and the identifier gets id 0.
         /// </summary>
         unsafe private void ReadAllResults(FileReaderWriter streamR1, IDictionary<long, FileSeekFemElem1DTA> fileSeeker, int inxInSolver,
                                 ref float[] pVal, ref IList<IIdentSection> pDx)
@@ -258,6 +257,7 @@ namespace GALVENO.Results
 
             fixed (float* pData = pVal)
             {
+                streamR1.Seek(fileSeek.Seek);
                 streamR1.ReadFloats(pData, 0, (int)numLC);
 
                 IIdentSection ident = new NodeIdent();

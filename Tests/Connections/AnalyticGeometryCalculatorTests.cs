@@ -20,5 +20,21 @@ namespace Tests.Connections
             Assert.Equal(4.0, d[alongX], 9);
             Assert.Equal(3.0, d[alongY], 9);
         }
+
+        // quarter arc of radius 10 about the origin from (10,0) to (0,10): a point at radius 12
+        // within it is 2 from the arc; a point just past the end at (-1,10) is not beside the arc
+        [Fact]
+        public void PointToArcOnlyWithinTheArcAngle()
+        {
+            var arc = new ArcSegment3D(new Point3D(10, 0, 0), new Point3D(10 * System.Math.Sqrt(0.5), 10 * System.Math.Sqrt(0.5), 0), new Point3D(0, 10, 0));
+            double distance = -1;
+
+            Assert.True(AnalyticGeometryCalculator.Point2ArcDistance(new Point3D(7.2, 9.6, 0), arc, ref distance));
+            Assert.Equal(2.0, distance, 9);
+
+            distance = -1;
+            Assert.False(AnalyticGeometryCalculator.Point2ArcDistance(new Point3D(-1, 10, 0), arc, ref distance));
+            Assert.Equal(-1, distance);
+        }
     }
 }

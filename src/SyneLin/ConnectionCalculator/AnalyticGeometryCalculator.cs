@@ -207,7 +207,7 @@ namespace SyneLin.ConnectionCalculator
         double endPtAngle = GetAngleBetweenVectors(relEptCentre, relPtCentre, false);
 
         //condition if relPt is in arc's angle
-        if (Math.Min(startPtAngle, endPtAngle) < arcAngle)
+        if (Math.Max(startPtAngle, endPtAngle) < arcAngle)
         {
           distance = Math.Abs(Point2PointDistanceIn3D(point, centrePt) - r);
           return true;

@@ -92,19 +92,21 @@ namespace PrideZa.ConnectionDesign.PresentationLogic.ViewModels
 		public IViewport? Viewport
 		{
 			get => viewport;
-			// The renderer is initialized and the subclass draws before the field is assigned. The
-			// Viewport getter still returns the old value at that point. Subclass code that reads
-			// Viewport during OnViewportInitialized must allow for this.
+			// The renderer is initialized before the field is assigned and the change is raised;
+			// the subclass draws after that, so it finds the new viewport.
 			set
 			{
 				if (value is not null)
 				{
 					Scene3DRenderer.InitializeViewport(value, settingColors, scene3d);
-
-					OnViewportInitialized();
 				}
 
 				SetProperty(ref viewport, value);
+
+				if (value is not null)
+				{
+					OnViewportInitialized();
+				}
 			}
 		}
 

@@ -96,7 +96,7 @@ namespace SyneLin.DRDesign.Commands
                                 load.LoadType = LoadType.Force;
                                 load.Projection = LoadProjection.Global;
                                 load.Name = parameter.Name;
-                                Matrix rotation = default;
+                                Matrix rotation = Matrix.Identity;
                                 rotation.Rotate(-Vector.AngleBetween(direction, secondPoint - firstPoint));
                                 // The intensity is scaled so the load summed over the wall segment
                                 // equals N times the interval length. An interval of 2 on a
@@ -126,7 +126,7 @@ namespace SyneLin.DRDesign.Commands
             }
             else
             {
-                Matrix rotation = default;
+                Matrix rotation = Matrix.Identity;
                 // The local force (0, N) is turned by the tangent angle, so the ray runs
                 // perpendicular to the line. The sign of N picks the side that is searched.
                 rotation.Rotate(Vector.AngleBetween(new Vector(1, 0), tangent));
@@ -139,7 +139,7 @@ namespace SyneLin.DRDesign.Commands
                     {
                         // In this frame the ray runs along local Y, so the smallest Y is the
                         // nearest hit.
-                        Matrix toLocal = default;
+                        Matrix toLocal = Matrix.Identity;
                         toLocal.Translate(-point.X, -point.Y);
                         toLocal.Rotate(-Vector.AngleBetween(new Vector(0, 1), direction));
                         Point nearestPoint = default;

@@ -1,10 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows;
+using CI.Common;
 using CI.Geometry2D;
 using SyneLin.DRDesign;
 using SyneLin.DRDesign.Commands;
 using SyneLin.DRDesign.Data;
+using SyneLin.DRDesign.Nonconformity;
+using SyneLin.DRDesignDRModel2DClearSript;
 using Xunit;
 
 namespace Tests.DRD
@@ -29,6 +33,79 @@ namespace Tests.DRD
             public bool IsOrgMemberID() => false;
             public bool IsReferenceLine() => false;
             public string GetSelectedCommonRefLine() => null;
+        }
+
+        private sealed class Model : IDRModel2D
+        {
+            public IList<IDRCalcCase> Cases { get; } = new List<IDRCalcCase>();
+            public DRMember2D Member { get; } = new DRMember2D();
+            public DRMember2D Model2D => Member;
+            public IDRModel3D Model3D => null;
+            public DRModel2DSettings Settings => null;
+            public DRModel2DConnectivity Connectivity => null;
+            public IList<SolverData> Points { get; } = new List<SolverData>();
+            public IList<PhysicalParameter> PhysicalParameters { get; } = new List<PhysicalParameter>();
+            public IList<PhysicalParameter> GetPhysicalParameters() => PhysicalParameters;
+            public object Factory { get; } = new ModelFactory();
+            public object ModelFactory => Factory;
+            public object Create => Factory;
+            public DRModelNonConformities Checking { get; } = new DRModelNonConformities();
+            public DRModelNonConformities Issues => Checking;
+            public object GetModelRelation(TendonEnd2D end) => null;
+            public GALVENO.Services.Setup.ICalculationSetup GetCalculationSetup() => null;
+        }
+
+        // makes the lines and line loads; every other item is outside these cases
+        private sealed class ModelFactory : IDRModelFactory2D
+        {
+            public readonly List<LoadImpulse2D> Loads = new List<LoadImpulse2D>();
+            public SolverData CreateLine(IScriptExecutionContext context) => new Line2D();
+            public LoadImpulse2D CreateLineLoad(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group)
+            {
+                var load = new LineLoadImpulse2D();
+                Loads.Add(load);
+                return load;
+            }
+            public Model2DGroup NewModel2DGroup(IScriptExecutionContext context, object owner) => throw new System.NotSupportedException();
+            public Model2DGroup Create2DModel(IScriptExecutionContext context, object owner) => throw new System.NotSupportedException();
+            public SolverData CreatePoint(IScriptExecutionContext context) => throw new System.NotSupportedException();
+            public SolverData CreatePoint2D(IScriptExecutionContext context) => throw new System.NotSupportedException();
+            public SolverData CreateSegmentLine2D(IScriptExecutionContext context) => throw new System.NotSupportedException();
+            public ModelBase ModelElement(IScriptExecutionContext context) => throw new System.NotSupportedException();
+            public ModelBase ModelElement(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group) => throw new System.NotSupportedException();
+            public LoadImpulse2D CreatePointLoadImpulse(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group) => throw new System.NotSupportedException();
+            public LoadImpulse2D CreatePointLoadImpulseToLine(IScriptExecutionContext context, IDRCalcCase2D calcCase, Model2DGroup group) => throw new System.NotSupportedException();
+            public ModelBase CreateHangingReference(IScriptExecutionContext context, Model2DGroup group) => throw new System.NotSupportedException();
+            public Reinforcement2D CreateReinforcement2D(IScriptExecutionContext context, Model2DGroup group) => throw new System.NotSupportedException();
+            public FixingDevicePoint2D NewFixingDevice(IScriptExecutionContext context, Model2DGroup group) => throw new System.NotSupportedException();
+            public Support NewSupport(IScriptExecutionContext context, Model2DGroup group) => throw new System.NotSupportedException();
+            public ModelBase CreateReinforcement2DLink3(IScriptExecutionContext context) => throw new System.NotSupportedException();
+            public T DoModelMethodIfIs<T>(IScriptExecutionContext context, ModelBase owner) where T : ModelBase => throw new System.NotSupportedException();
+        }
+
+        private sealed class Context : IScriptExecutionContext
+        {
+            public DRModelNonConformities CollectedIssues { get; } = new DRModelNonConformities();
+            public int Index => 0;
+            public int ReinoperationId => 0;
+        }
+
+        private sealed class ForceParam : IInternalForceParam
+        {
+            public string Name => "N";
+            public ForcesMap ForcesMap { get; } = new ForcesMap();
+            public IList<MemberInternalForce> MemberInternalForces { get; } = new List<MemberInternalForce>();
+            public IList<MemberInternalForce> InternalForces => MemberInternalForces;
+            public bool IsStrictEquilibrium => false;
+            public int NodeId => 0;
+        }
+
+        private static PolyLine2D Polyline(params Point[] points)
+        {
+            var polyline = new PolyLine2D { StartPoint = points[0] };
+            for (int i = 1; i < points.Length; i++)
+                polyline.Segments.Add(new LineSegment2D(points[i]));
+            return polyline;
         }
 
         // member parts A..D (ids 1..4); the target is on C, 5 along it
@@ -109,6 +186,24 @@ namespace Tests.DRD
             Assert.Same(A, force.NewGroup);
             Assert.Equal(0, force.MemberLength);
             Assert.Equal(InternalForcesPosType.Center, force.MemberInternalForcesPos);
+        }
+
+        // a section along X from (0,0) to (10,0) under a wall from y 2 to 3: the force goes
+        // to the wall's lower edge, and the model's line already lying on that edge takes it
+        [Fact]
+        public void SectionForceGoesOnTheLineOfTheWallEdge()
+        {
+            var model = new Model();
+            model.Member.Parts.Add(new Wall2D { Region = new Region2D(Polyline(new Point(0, 2), new Point(10, 2), new Point(10, 3), new Point(0, 3), new Point(0, 2))) });
+            var edgeLine = new Line2D { Geometry = Polyline(new Point(0, 2), new Point(10, 2)) };
+            model.Member.Segments.Add(edgeLine);
+            model.Member.Segments.Add(new Line2D { Geometry = Polyline(new Point(0, 0), new Point(10, 0)) });
+
+            MethodInfo method = typeof(CreateInternalForceCommand).GetMethod("AddInternalForceLoads", BindingFlags.NonPublic | BindingFlags.Static);
+            method.Invoke(null, new object[] { new Context(), new ForceParam(), model, null, new InternalForce(5, 0, 0, 0, 0, 0), Polyline(new Point(0, 0), new Point(10, 0)), 0.0, 10.0, null });
+
+            var load = (LineLoadImpulse2D)((ModelFactory)model.Factory).Loads.Single();
+            Assert.Same(edgeLine, load.Line);
         }
     }
 }

@@ -83,6 +83,7 @@ namespace SyneLin.DRDesign.Commands
                             {
                                 // An existing line matching the filter is reused; a new one is
                                 // created only when none matches.
+                                polylineFilter.Polyline = segmentLine;
                                 SolverData line = model.Member.Segments.FirstOrDefault<SolverData>(polylineFilter.IsLineOnPolyline);
                                 if (line == (SolverData)null)
                                 {

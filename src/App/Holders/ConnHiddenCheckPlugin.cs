@@ -879,9 +879,9 @@ namespace App.Holders
 					this.ideaProject.LoadFromFile(ideaConProject, null, null, false);
 					this.ideaProject.SetModified(false);
 
-					// The project file path is used as a directory that holds
-					// Connections/data.wsdata.
-					this.WsDataFile = Path.Combine(ideaConProject, "Connections", "data.wsdata");
+					// The data is read from the <name>.wsdata that Save and SaveAsProject write
+					// next to the project file.
+					this.WsDataFile = ideaConProject + ".wsdata";
 					LoadDataContract(this.WsDataFile);
 					// Recorded so that Save writes back to the opened file. SaveAsProject
 					// writes to its own argument and does not set this path.

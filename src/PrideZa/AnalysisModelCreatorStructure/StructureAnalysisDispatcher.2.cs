@@ -130,7 +130,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 							ICrossSection crossSection = item.CrossSectionAt(((val + val2) * 0.5) * num5 + result, displayError: true);
 							PhysicalType1DGeneral material = GetMaterial1D(connectionGenerator, crossSection, analysisModel);
 							rodElement3D.SetPhysicalTypeId(material.GetId());
-							rodElement3D.SetCrossSectionId(connectionGenerator.Id());
+							rodElement3D.SetCrossSectionId(crossSection.Id);
 							rodElement3D.SetLength(node2.DistanceFromPoint(node3));
 							SetElementPositions(val, val2, item2, rodElement3D);
 							IMatrix44 matrix = connectionGenerator.GetMatrixForBeam(item2, point3D, point3D2);

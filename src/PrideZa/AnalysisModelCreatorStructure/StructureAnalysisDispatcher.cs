@@ -100,7 +100,7 @@ namespace PrideZa.AnalysisModelCreatorStructure
 			{
 				return null;
 			}
-			return memberInSubstructureModel.Beams.Values.FirstOrDefault();
+			return memberInSubstructureModel.Beams[loadPolyLine.Symmetrize8().LocalId];
 		}
 
 		private void AddElems(IConnectedBeam beam, IList<IFemElement2D> femElemsAll, ConnectionPartType topFlange)

@@ -17,11 +17,10 @@ namespace SyneLin.Connections.Structure
 		}
 		public override IConnectedBeam CreateConnectedBeam(IScriptExecutionContext context)
 		{
-			// The beam key comes from lastBeamId, but Id is always set to 1, so every beam
-			// created here shares that Id.
+			// The beam key comes from lastBeamId, and the beam's Id is that same key.
 			int attachedValueId = ++this.lastBeamId;
 			ContMemberModel connectedBeam = new ContMemberModel(Model);
-			connectedBeam.Id = 1;
+			connectedBeam.Id = attachedValueId;
 			Model.Beams.Add(attachedValueId, connectedBeam);
 			return connectedBeam;
 		}

@@ -231,7 +231,7 @@ namespace SyneLin.Connections.Topology
 			StraightLine straightLine = BeamUtils.ConvertClassifiedToStraightLine(column);
 			System.Windows.Media.Media3D.Point3D point = CI.Extension.ToPoint(straightLine.Direction.ToVector3D().Normalize);
 			StraightLine perpendicularFromPoint = new StraightLine { Point = point, Direction = cs.NormalVector };
-			Vector3D item = (Plane3D.Intersection(cs, ref perpendicularFromPoint) - CI.Extension.GetPoint(cs)).Normalize;
+			Vector3D item = (Plane3D.Intersection(cs, ref perpendicularFromPoint) - CI.Extension.GetPoint(cs));
 			if (item.Magnitude < 0.0001)
 			{
 				return default(Vector3D);

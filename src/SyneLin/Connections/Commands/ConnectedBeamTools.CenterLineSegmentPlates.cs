@@ -166,7 +166,7 @@ namespace SyneLin.Connections.Commands
 						double sy1 = l1 * sy + dy;
 						double sy2 = (l1 + 1) * sy + dy;
 						CreateArea(beam, connBeam, subSeg.Material ?? material, M1, absPosition, fromBeamStart, fromBeamEnd, null, uncoiledSegments, subSeg,
-							sx1, sy1, sx2, sy2, i, j == geomSeg.Segments.Count - 1);
+							sx1, sy1, sx2, sy2, i, j == geomSeg.Segments.Count - 1 && l1 == 4);
 						i++;
 					}
 				}

@@ -114,8 +114,11 @@ namespace SyneLin.Connections.Commands
                 else
                     endPlane = beam.GetEndPlane(beam.ConnectionPoint.ToPoint3D());
 
-                // Without a local model, only IsCutAtEnd is set, whichever side cutAtEnd chose.
-                beam.IsAnyCutEnd = true;
+                // Without a local model, the flag of the side that cutAtEnd chose is set.
+                if (cutAtEnd)
+                    beam.IsAnyCutEnd = true;
+                else
+                    beam.IsAnyCutBegin = true;
             }
             else
             {

@@ -56,7 +56,7 @@ namespace SyneLin.Connections.Commands
 			{
 				double fromStart = GeomOperation.Subtract(referenceLine.Point, sl.StartPoint).Magnitude;
 				double fromEnd = GeomOperation.Subtract(referenceLine.Point, sl.EndPoint).Magnitude;
-				cutFirst = fromStart.IsEqual(fromEnd, 1e-10);
+				cutFirst = fromStart.IsGreaterOrEqual(fromEnd, 1e-10);
 				cutPlane = Plane3D.CreateByPointAndNormal(referenceLine.Point, referenceLine.Direction);
 			}
 			else
@@ -93,7 +93,7 @@ namespace SyneLin.Connections.Commands
 				{
 					double distanceToStart = GeomOperation.Subtract(intersectPlanePoint.ToIndoPoint3D(), sl.StartPoint).Magnitude;
 					double distanceToEnd = GeomOperation.Subtract(intersectPlanePoint.ToIndoPoint3D(), sl.EndPoint).Magnitude;
-					cutFirst = distanceToStart.IsEqual(distanceToEnd, 1e-10);
+					cutFirst = distanceToStart.IsGreater(distanceToEnd, 1e-10);
 				}
 				if (cutFirst)
 				{

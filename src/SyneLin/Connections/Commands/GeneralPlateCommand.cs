@@ -529,9 +529,9 @@ namespace SyneLin.Connections.Commands
 				axisX = aux.Normalize;
 				aux = srcPlate.LCS.AxisZ;
 				axisZ = aux.Normalize;
-				// AxisY is the cross product of the member axis and the plate normal, which gives
+				// AxisY is the cross product of the plate normal and the member axis, which gives
 				// a right-handed frame lying in the plate.
-				axisY = axisX * axisZ;
+				axisY = axisZ * axisX;
 			}
 			else
 			{

@@ -140,7 +140,7 @@ namespace SyneLin.Connections.Commands
 
                             if (commonPoints.Count() == 1)
                             {
-                                // with one common point the free end of the weld segment is moved to the other end of the plate edge
+                                // with one common point the free end of the weld segment is moved to the other end of the plate edge, if that shortens the weld
                                 IPoint3D commonPoint = commonPoints.First();
                                 // A reference comparison is enough here because commonPoint was
                                 // taken from this same array.
@@ -159,15 +159,13 @@ namespace SyneLin.Connections.Commands
 
                                     if (atStart)
                                     {
-                                        lastWeldSegment.StartPoint = otherSegmentPoint;
-
                                         Plane3D pl2 = new Plane3D();
-                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.StartPoint));
+                                        pl2.setOrigin(getBoxPoint3D(otherSegmentPoint));
                                         pl2.setPlaneNormalVect(normal1);
 
-                                        // k is the moved end projected back onto the weld
-                                        // segment's line. It replaces that end only if the segment
-                                        // came out shorter than before.
+                                        // k is the plate edge's other end projected onto the weld
+                                        // segment's line. It replaces the free end only if the
+                                        // segment comes out shorter than before.
                                         IPoint3D k = getIPoint3D(pl2.getIntersectionPoint(ls1));
                                         Vector3D interseVect = getBoxPoint3D(ls1.ToPoint) - getBoxPoint3D(k);
                                         if (interseVect.Length < weldSegmentLength)
@@ -177,10 +175,8 @@ namespace SyneLin.Connections.Commands
                                     }
                                     else
                                     {
-                                        lastWeldSegment.EndPoint = otherSegmentPoint;
-
                                         Plane3D pl2 = new Plane3D();
-                                        pl2.setOrigin(getBoxPoint3D(lastWeldSegment.EndPoint));
+                                        pl2.setOrigin(getBoxPoint3D(otherSegmentPoint));
                                         pl2.setPlaneNormalVect(normal1);
 
                                         IPoint3D k = getIPoint3D(pl2.getIntersectionPoint(ls1));

@@ -78,7 +78,7 @@ namespace SyneLin.Connections.Commands
 						if (!onWeldVectorCoeff1.IsEqual(1, 1e-6) || !onWeldVectorCoeff2.IsEqual(1, 1e-6))
 						{
 							StraightLine otherLshLine = StraightLine.CreateStraightLineFromPoints(otherLineStartPoint, otherLineEndPoint);
-							if (!otherLshLine.GetDistance(ref p3d1).IsEqual(weldMaxWidth, 1e-10))
+							if (otherLshLine.GetDistance(ref p3d1).IsLesserOrEqual(weldMaxWidth, 1e-10))
 							{
 								if (BuildClipPolygons(p3d1, p3d2, surfacePlate, edgePlate).Any())
 								{

@@ -281,11 +281,19 @@ namespace PrideZa.Connections.Report.Sections
         private static string GetMaterialDegradationCodeReferenceForWelds(SteelMaterialDegradationType degradationType)
         {
             string codeReference;
-            // Welds have a degradation reference only for Eurocode. Any other degradation type
-            // throws, so the whole chapter fails to build for AISC or CISC weld settings.
+            // Welds cite the Eurocode table they share with bolts, and the American or Canadian code
+            // as plates and bolts do. Any other degradation type throws.
             if (degradationType == SteelMaterialDegradationType.Eurocode)
             {
                 codeReference = $"{FireDesignHelper.GetSteelMaterialDegradationCodeReferenceEuropean()} – {Explanations.Table} D.1";
+            }
+            else if (degradationType == SteelMaterialDegradationType.Aisc)
+            {
+                codeReference = FireDesignHelper.GetSteelMaterialDegradationCodeReferenceAmerican();
+            }
+            else if (degradationType == SteelMaterialDegradationType.Cisc)
+            {
+                codeReference = FireDesignHelper.GetSteelMaterialDegradationCodeReferenceCanadian();
             }
             else
             {

@@ -92,8 +92,8 @@ namespace PrideZa.Connections.Report.Sections
             // Add main table and optional explanation table.
             AddMainTable(stringBuilder, reportTableManager, currentResults);
 
-            // A combined explanation table is written here only in the one-table mode; in other
-            // modes the collected tables below are explained elsewhere.
+            // This section's explanation table is written here only in the separated mode; in the
+            // summary mode the collected tables below are explained once, in the shared table.
             if (reportSetupData.ExplanationTableType == ReportSetupData.eExplanationTable.SeparatedExplanation)
             {
                 AddExplanations(stringBuilder);

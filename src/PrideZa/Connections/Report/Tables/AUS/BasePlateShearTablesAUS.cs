@@ -38,10 +38,10 @@ internal class BasePlateShearTablesAUS : TablesBase, ITableManagerProviderBasePl
             RepTabMan.RegCol(new ColNameHead(nameof(Properties.ConnectionChecksHtmlResources.Item), _connectionChecksResourceProvider, TableType.MainTable), new ColValue("Name", String));
             RepTabMan.RegCol(new ColNameHead(nameof(Properties.ConnectionChecksHtmlResources.Loads), _connectionChecksResourceProvider, TableType.MainTable), new ColValue("LoadCase", String));
             RepTabMan.RegCol(new ColValHead(new HeaderSymbol("V*"), "ShearLugForceAUS", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("ShearLugForce", DecimalFractions));
-            // Both areas use the plate-length converter rather than a force format, so they follow
-            // the current length units of the report.
-            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "sl"), "AslAUS", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("ShearLugProjectionArea", PlateLengthConvertedToCurrentUnits));
-            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "vc"), "AvcAUS", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("AvcConeBreakoutArea", PlateLengthConvertedToCurrentUnits));
+            // Both areas use the area converter rather than a force format, so they follow the
+            // current area units of the report.
+            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "sl"), "AslAUS", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("ShearLugProjectionArea", pllc));
+            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "vc"), "AvcAUS", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("AvcConeBreakoutArea", pllc));
             RepTabMan.RegCol(new ColValHead(new HeaderSymbol("&#981;V", "b"), "ConcreteBearingCapacity", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("Pbr", DecimalFractions));
             RepTabMan.RegCol(new ColValHead(new HeaderSymbol("&#981;V", "ce"), "ShearLugBreakout", _connectionChecksResourceProvider, TableType.MainTable), new ColValue("Vcb", DecimalFractions));
             // The lug utilization header is the literal key "Utilization", while the friction

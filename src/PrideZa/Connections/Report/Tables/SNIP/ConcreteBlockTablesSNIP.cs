@@ -34,8 +34,8 @@ namespace PrideZa.Connections.Report.Tables.SNIP
             // property, and the area header from Abloc is filled from Aeff, so renaming either
             // side breaks only that half.
             RepTabMan.RegCol(new ColValHead(new HeaderSymbol("R", "b,loc"), nameof(ConcreteBlockCheckResData.Rbloc), connectionChecksResourceProvider, TableType.MainTable), new ColValue("FckExt", stress));
-            // The area value uses the plate length format.
-            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "b,loc"), nameof(ConcreteBlockCheckResData.Abloc), connectionChecksResourceProvider, TableType.MainTable), new ColValue("Aeff", plateLength));
+            // The area value uses the area format.
+            RepTabMan.RegCol(new ColValHead(new HeaderSymbol("A", "b,loc"), nameof(ConcreteBlockCheckResData.Abloc), connectionChecksResourceProvider, TableType.MainTable), new ColValue("Aeff", pllc));
             RepTabMan.RegCol(new ColValHead(new HeaderSymbol("Ut"), nameof(ConcreteBlockCheckResData.Utilization), connectionChecksResourceProvider, TableType.MainTable), new ColValue(nameof(ICheckConcreteBlockRes.UnityCheckStress), unityChck));
             RepTabMan.RegCol(new ColNameHead("Status", this.connectionChecksResourceProvider, TableType.MainTable), new ColValue(nameof(ICheckConcreteBlockRes.CheckStatus), chckStCont));
 

@@ -384,9 +384,9 @@ namespace PrideZa.TeklaLink.Tools
                 OBB oBB = GetBeamOrCutPlaneOBB(model, currentBeam);
                 Point3D currentBeamStart = new Point3D(currentBeam.StartPoint.X, currentBeam.StartPoint.Y, currentBeam.StartPoint.Z);
                 Point3D currentBeamEnd = new Point3D(currentBeam.EndPoint.X, currentBeam.EndPoint.Y, currentBeam.EndPoint.Z);
-                // Here the rectangle uses half extents: Extent0 = 100 gives a width of 100, unlike
-                // the full-extent rectangle built in SelectItems.
-                System.Windows.Rect currentBeamRect = new System.Windows.Rect(new System.Windows.Point(-0.5 * oBB.Extent0, -0.5 * oBB.Extent1), new System.Windows.Point(0.5 * oBB.Extent0, 0.5 * oBB.Extent1));
+                // The rectangle spans -Extent to +Extent, as in SelectItems: Extent0 = 100 gives a
+                // width of 200.
+                System.Windows.Rect currentBeamRect = new System.Windows.Rect(new System.Windows.Point(-1d * oBB.Extent0, -1d * oBB.Extent1), new System.Windows.Point(oBB.Extent0, oBB.Extent1));
 
                 return new Member(currentBeam, beamCoordinates, currentBeamStart, currentBeamEnd, currentBeamRect);
             }

@@ -125,7 +125,7 @@ namespace Singletons
 				{
 					// Any other sub-type falls back to the general I-section, with the fifth
 					// catalogue value used twice.
-					TemplateHelper.SetGeneralISection(cs, heightVal, wTVal, fTVal, value5, 0.001, value5, 0);
+					TemplateHelper.SetGeneralISection(cs, heightVal, widthVal, wTVal, fTVal, value5, 0.001, value5, 0);
 				}
 			}
 

@@ -181,7 +181,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 else
                 {
                     // Every subtype not handled above ends up here.
-                    crossSection.SetShapeTube(height, t, T, r1, 0.001, r1, 0);
+                    crossSection.SetShapeTube(height, width, t, T, r1, 0.001, r1, 0);
                 }
             }
 

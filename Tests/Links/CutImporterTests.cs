@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PrideZa.BimApi;
 using PrideZa.TeklaStructuresPlugin.BimApi;
+using PrideZa.TeklaStructuresPlugin.BimApi.Library;
 using PrideZa.TeklaStructuresPlugin.Importers;
 using Tekla.Structures;
 using Tekla.Structures.Geometry3d;
@@ -13,16 +15,18 @@ namespace Tests.Links
     public class CutImporterTests
     {
         // hands out the link's objects as the importer asks for them: a cut by its key, a member for
-        // a host beam, the work plane it is given; no negative plates
+        // a host beam, the work plane it is given, the section set on it; no negative plates
         private sealed class Context : IImportContext
         {
             public UnitsSystem BaseUnit => default;
+            public IIdeaCrossSection Section;
 
             public IIdeaObject GetIdeaObject(Type type, object no)
             {
                 if (type == typeof(Cut)) return new Cut(this, (string)no);
                 if (type == typeof(IIdeaMember1D) && no is Beam beam) return new Member1D(this, beam.Identifier.GUID.ToString(), new List<IIdeaElement1D>(), null);
                 if (type == typeof(IIdeaWorkPlane)) return no as IIdeaWorkPlane;
+                if (type == typeof(IIdeaCrossSection)) return Section;
                 return null;
             }
         }
@@ -58,6 +62,22 @@ namespace Tests.Links
 
             cutting.Type = BooleanPart.BooleanTypeEnum.BOOLEAN_ADD;
             Assert.Null(importer.GetIdeaObject(cutting));
+        }
+
+        // a cutting member with a trapezoid section of height 0.2 gets a tube of radius 0.1 and
+        // wall 0.001 in its place
+        [Fact]
+        public void TrapezoidCutterBecomesATubeWithItsSizes()
+        {
+            var context = new Context();
+            var trapezoid = new SyneLin.OpenModel.CrossSection.CrossSectionParameter { Type = SyneLin.OpenModel.CrossSection.CrossSectionType.Trapezoid };
+            trapezoid.Parameters.Add(new SyneLin.OpenModel.CrossSection.ParameterDouble { Name = "Height", Value = 0.2 });
+            var section = new CrossSectionByParameters(context, "css", "S235", trapezoid);
+            context.Section = section;
+            new CutImporter(context).GetIdeaObject(new BooleanPart { Father = Beam(), OperativePart = Beam(), Type = BooleanPart.BooleanTypeEnum.BOOLEAN_CUT, Identifier = new Identifier { GUID = Guid.NewGuid() } });
+
+            Assert.Equal(SyneLin.OpenModel.CrossSection.CrossSectionType.RolledCHS, section.Type);
+            Assert.Equal(new[] { 0.1, 0.001 }, section.Parameters.Select(p => ((SyneLin.OpenModel.CrossSection.ParameterDouble)p).Value).OrderByDescending(v => v));
         }
     }
 }

@@ -155,8 +155,10 @@ namespace PrideZa.TeklaStructuresPlugin.Importers
 
 								// The trapezoid is replaced by a circular hollow section whose
 								// radius is half the height and whose wall is 0.001 thick, e.g.
-								// height 0.2 gives radius 0.1.
+								// height 0.2 gives radius 0.1. The tube parameters are filled into pl
+								// and then copied into the section's own set.
 								SyneLin.OpenModel.CrossSection.CrossSectionFactory.FillCssSteelCircularHollow(pl, 0.5 * height, 0.001);
+								crossSectionByParameters.Parameters.UnionWith(pl.Parameters);
 
 								crossSectionByParameters.Type = SyneLin.OpenModel.CrossSection.CrossSectionType.RolledCHS;
 								crossSectionByParameters.Name = PrideZa.Plugin.Import.GetCrossSectionName(pl.Name);

@@ -66,7 +66,7 @@ internal class CrossSectionImporter : AbstractImporter<BimApi.IIdeaCrossSection>
             return ideaCss;
         }
 
-        BimApiLink.BimApi.IdeaCrossSectionByName ideaCssByName = new BimApiLink.BimApi.IdeaCrossSectionByName(cssIdentifier.Id)
+        BimApiLink.BimApi.IdeaCrossSectionByName ideaCssByName = new BimApiLink.BimApi.IdeaCrossSectionByName(cssIdentifier.GetStringId())
         {
             Name = prideZaCssName,
             Material = ideaMaterial,

@@ -161,14 +161,12 @@ namespace StructuralModelTools.Creator
 
             CM.ParameterDouble a = new CM.ParameterDouble();
             a.Alias = GALVENO.UI.Common.SDL.OldValueHelper.GetDescriptionOLD(GALVENO.UI.Common.SDL.KeyField.P48977);
-            // The rectangle's Height is written before its Width, the opposite order from
-            // ConvertCompositeBeamRT.
-            a.Value = shpB.Height;
+            a.Value = shpB.Width;
             lstCso.Add(a);
 
             CM.ParameterDouble a1 = new CM.ParameterDouble();
             a1.Alias = GALVENO.UI.Common.SDL.OldValueHelper.GetDescriptionOLD(GALVENO.UI.Common.SDL.KeyField.P48982);
-            a1.Value = shpB.Width;
+            a1.Value = shpB.Height;
             lstCso.Add(a1);
 
             CM.ParameterDouble a2 = new CM.ParameterDouble();

@@ -62,7 +62,7 @@ namespace StructuralModelTools.Creator
 			p = Singletons.SingletonHolder0277.GetParameters(csp);
 			SyneLin.OpenModel.CrossSection.ParameterDouble KBxa = Singletons.InstanceHolder1248.Create2();
 			Singletons.SingletonHolder14.Assign(KBxa, Singletons.ParameterKeys.Create2(49141));
-			Singletons.Holder1153.Assign(KBxa, Singletons.SentinelHolder120.GetValue(model));
+			Singletons.Holder1153.Assign(KBxa, Singletons.InstanceHolder103.GetValue(model));
 			Singletons.InstanceHolder232.Add(p, KBxa);
 
 			p = Singletons.SingletonHolder0277.GetParameters(csp);

@@ -84,7 +84,7 @@ namespace StructuralModelTools.Creator
     static readonly IDictionary<string, UserConversionCssCompositeFunc> userConversionsCompositeCss = new Dictionary<string, UserConversionCssCompositeFunc> {
       { Tuple.Create(typeof(BeamShapeBox).ToString(), typeof(BeamShapeRevU).ToString()).ToString(), ConvertCompositeBeamBox  },
       { Tuple.Create(typeof(BeamShapeBox1).ToString(), typeof(BeamShapeRevU).ToString()).ToString(), ConvertCompositeBeamBox1  },
-      { Tuple.Create(typeof(ShapeIBase).ToString(), typeof(ShapeTAssym).ToString()).ToString(), ConvertCompositeBeamBox1  },
+      { Tuple.Create(typeof(ShapeIBase).ToString(), typeof(ShapeTAssym).ToString()).ToString(), ConvertCompositeBeamIgenT  },
 
       { Tuple.Create(typeof(Rectangle2D).ToString(), typeof(Rectangle2D).ToString()).ToString(), ConvertCompositeBeamPlate },
 

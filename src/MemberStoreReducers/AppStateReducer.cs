@@ -172,16 +172,17 @@ namespace MemberStoreReducers
 			}
 			else if (action is SetDrawingSetupAction setDrawingSetupAction)
 			{
-				// The diff is built lazily, and the closure reads the variable state, which is
-				// reassigned two lines down; it stays correct only while DrawingSetup is set to
-				// the new value, so both sides compare as intended.
-				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, setDrawingSetupAction.DrawingSetup));
+				// The diff is built lazily, after state is reassigned below, so it is given the
+				// setup from before this action.
+				DrawingSetup oldDrawingSetup = state.DrawingSetup;
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(oldDrawingSetup, setDrawingSetupAction.DrawingSetup));
 				state = state.Clone();
 				state.DrawingSetup = setDrawingSetupAction.DrawingSetup;
 			}
 			else if(action is SetResultsDrawingSetupAction setResultsDrawingSetupAction)
 			{
-				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, setResultsDrawingSetupAction.ResultsDrawingSetup));
+				ResultsDrawingSetup oldResultsDrawingSetup = state.ResultsDrawingSetup;
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(oldResultsDrawingSetup, setResultsDrawingSetupAction.ResultsDrawingSetup));
 				state = state.Clone();
 				state.ResultsDrawingSetup = setResultsDrawingSetupAction.ResultsDrawingSetup;
 				// Choosing any results type while another rendering mode is active switches the
@@ -190,13 +191,15 @@ namespace MemberStoreReducers
 				{
 					DrawingSetup drawingSetup = state.DrawingSetup.Clone();
 					drawingSetup.RenderingMode = RenderingMode.Results;
-					changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.DrawingSetup, drawingSetup));
+					DrawingSetup oldDrawingSetup = state.DrawingSetup;
+					changeLogger.Add(() => ObjectDiffTools.GetDifferences(oldDrawingSetup, drawingSetup));
 					state.DrawingSetup = drawingSetup;
 				}
 			}
 			else if(action is SetConcreteDrawingSettingsAction setConcreteDrawingSettingsAction)
 			{
-				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup.ConcreteDrawingSettings, setConcreteDrawingSettingsAction.DrawingSettings));
+				ConcreteDrawingSettings oldConcreteDrawingSettings = state.ResultsDrawingSetup.ConcreteDrawingSettings;
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(oldConcreteDrawingSettings, setConcreteDrawingSettingsAction.DrawingSettings));
 				state = state.Clone();
 				state.ResultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				state.ResultsDrawingSetup.ConcreteDrawingSettings = setConcreteDrawingSettingsAction.DrawingSettings;
@@ -207,7 +210,8 @@ namespace MemberStoreReducers
 				ResultsDrawingSetup resultsDrawingSetup = state.ResultsDrawingSetup.Clone();
 				resultsDrawingSetup.StabilityShape = setCurrentStabilityShape.ShapeIndex;
 				resultsDrawingSetup.LoadCaseId = setCurrentStabilityShape.LoadCaseId;
-				changeLogger.Add(() => ObjectDiffTools.GetDifferences(state.ResultsDrawingSetup, resultsDrawingSetup));
+				ResultsDrawingSetup oldResultsDrawingSetup = state.ResultsDrawingSetup;
+				changeLogger.Add(() => ObjectDiffTools.GetDifferences(oldResultsDrawingSetup, resultsDrawingSetup));
 				state.ResultsDrawingSetup = resultsDrawingSetup;
 			}
 			else if(action is SetSelectedViewAction setSelectedViewAction)

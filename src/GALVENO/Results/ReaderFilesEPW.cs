@@ -427,9 +427,13 @@ namespace GALVENO.Results
       ICrossSection crossSectionBegin = element.CrossSectionBegin;
       double angle = crossSectionBegin.CssCharact.Alpha + crossSectionBegin.CrossSectionRotation;
       matrix44.Rotate(angle, Axis.X);
-      // An angle within 1E-06 of zero leaves y and z as given, without the coefficient applied.
+      // An angle within 1E-06 of zero needs no rotation, but the coefficient is still applied.
       if (angle.IsEqual(0.0, 1E-06))
+      {
+        y = coeffAlpha * valY;
+        z = coeffAlpha * valZ;
         return;
+      }
       IPoint3D pt = (IPoint3D) new Point3D(0.0, valY, valZ);
       IPoint3D point3D = matrix44.TransformToLCS(pt);
       // coeffAlpha flips the sign of both components when it is -1.

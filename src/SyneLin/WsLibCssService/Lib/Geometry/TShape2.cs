@@ -126,9 +126,8 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			double th = data.ReadFloat((int)Param.WebThickness);
 			double bwh = data.ReadFloat((int)Param.BottomFlangeThickness);
 
-			// The format string has no placeholders, so the extra arguments do not appear in the
-			// written text.
-			data.Write(-1, string.Format("H", Ws_rs_lib.IconResource, H / myUnitLength, W / myUnitLength));
+			// The name is built from the icon name and the height and width in the user length unit.
+			data.Write(-1, string.Format("{0}: {1} × {2}", Ws_rs_lib.IconResource, H / myUnitLength, W / myUnitLength));
 
 			string valid = "";
 			// Checks are chained so that only the first failing value's message lands in valid.

@@ -135,7 +135,7 @@ namespace SyneLin.WsLibCssService.Lib.Geometry
 			double hfh = data.ReadFloat((int)Param.FlangeHeightHalf);
 			double hfb = data.ReadFloat((int)Param.BottomWebHeight);
 
-			data.Write(-1, string.Format("H", Ws_rs_lib.IconResource, H / myUnitLength, W / myUnitLength));
+			data.Write(-1, string.Format("{0}: {1} × {2}", Ws_rs_lib.IconResource, H / myUnitLength, W / myUnitLength));
 
 			string valid = "";
 			// Only H, W, hfh, bw and hf are checked, in nested order so the first failure's

@@ -66,8 +66,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				bond.SlipLimit = ToSimpleBilinearMd.GetSlipLimit(tendonDiagram, modelSetup.ElementLength, tendon.Diameter, bondStress, mdConcrete);
 				double slip = bond.SlipLimit / modelSetup.ElementLength;
 				double hardening = modelSetup.BondHardening;
-				// A hardening of 1 is used as it stands. Any other value is made relative to
-				// bond.Stiffness.
+				// A hardening of 1 is used as it stands and leaves the strength as it is. Any other
+				// value is made relative to bond.Stiffness.
 				if (Math.Abs(hardening - 1.0) < 1e-10)
 				{
 					bond.HardeningRatio = hardening;
@@ -75,11 +75,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 				else
 				{
 					bond.HardeningRatio = hardening / bond.Stiffness;
+					// The strength is rescaled by the hardening part at the slip limit. For example,
+					// with a strength of 10, Stiffness * ratio * slip = 2 and a ratio of 0.5, this
+					// gives (10 - 2) / 0.5 = 16.
+					bond.BondStrength = (bond.BondStrength - bond.Stiffness * bond.HardeningRatio * slip) / (1.0 - bond.HardeningRatio);
 				}
-				// The strength is rescaled by the hardening part at the slip limit. For example,
-				// with a strength of 10, Stiffness * ratio * slip = 2 and a ratio of 0.5, this
-				// gives (10 - 2) / 0.5 = 16.
-				bond.BondStrength = (bond.BondStrength - bond.Stiffness * bond.HardeningRatio * slip) / (1.0 - bond.HardeningRatio);
 			}
 			else
 			{

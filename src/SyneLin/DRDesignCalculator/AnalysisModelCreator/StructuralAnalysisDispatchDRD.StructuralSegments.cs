@@ -105,21 +105,23 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         // Wraps from the first edge to the last, treating the outline as closed.
                         if (i2 < 0) i2 = axis.Segments.Count - 1;
                         Point pointOnSegment2 = i2 == 0 ? axis.StartPoint : axis.Segments[i2 - 1].EndPoint;
-                        double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment);
+                        double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment2);
                         dist = origin.Location - pointOnSegment;
                         ConnectionLineSegment segmentBefore = new ConnectionLineSegment();
-                        segmentBefore.Segment = axis.Segments[i2 == 0 ? axis.Segments.Count - 1 : i2 - 1];
+                        segmentBefore.Segment = axis.Segments[i2];
                         segmentBefore.StartPoint = pointOnSegment2;
                         ConnectionLineSegment prev = segmentBefore;
                         if (missPart <= length2)
                         {
-                            Point hlp = GeomOperation.GetPointOnSegment(prevSeg, ref pointOnSegment, (length2 - missPart) / length2);
+                            Point hlp = GeomOperation.GetPointOnSegment(axis.Segments[i2], ref pointOnSegment2, (length2 - missPart) / length2);
                             prev.Begin = hlp;
                         }
                         else
                         {
-                            prev.Begin = pointOnSegment;
+                            prev.Begin = pointOnSegment2;
                         }
+                        prev.End = axis.Segments[i2].EndPoint;
+                        connectionSegments.Add(prev);
                         missPart -= length2;
                         i2--;
                     }
@@ -147,22 +149,24 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         // Wraps from the last edge back to the first.
                         if (i2 >= axis.Segments.Count) i2 = 0;
                         Point pointOnSegment2 = i2 == 0 ? axis.StartPoint : axis.Segments[i2 - 1].EndPoint;
-                        double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment);
+                        double length2 = GeomOperation.GetLength(axis.Segments[i2], ref pointOnSegment2);
                         dist = origin.Location - pointOnSegment;
                         double distLen2 = dist.Length;
                         ConnectionLineSegment segmentAfter = new ConnectionLineSegment();
-                        segmentAfter.Segment = axis.Segments[i2 == 0 ? axis.Segments.Count - 1 : i2 - 1];
+                        segmentAfter.Segment = axis.Segments[i2];
                         segmentAfter.StartPoint = pointOnSegment2;
                         ConnectionLineSegment next = segmentAfter;
+                        next.Begin = pointOnSegment2;
                         if (missPart <= length2)
                         {
-                            Point hlp = GeomOperation.GetPointOnSegment(prevSeg, ref pointOnSegment, missPart / length2);
-                            next.Begin = hlp;
+                            Point hlp = GeomOperation.GetPointOnSegment(axis.Segments[i2], ref pointOnSegment2, missPart / length2);
+                            next.End = hlp;
                         }
                         else
                         {
-                            next.Begin = pointOnSegment;
+                            next.End = axis.Segments[i2].EndPoint;
                         }
+                        connectionSegments.Add(next);
                         missPart -= length2;
                         i2++;
                     }

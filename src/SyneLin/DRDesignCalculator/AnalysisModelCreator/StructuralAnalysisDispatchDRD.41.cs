@@ -462,8 +462,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 						{
 							link.MemberPart = SegmentOwnerGetter.Invoke(segmentOwners, ownerSegment);
 						}
-						// Css id 1 is the default. It becomes 0, with the replacement type and
-						// diagram, only when the owning wall passes the check below.
+						// Css id 1 is the default. It becomes 0 only when the owning wall passes the
+						// check below, with the replacement type and diagram when they were resolved.
 						int memberPartCssId = 1;
 						IMaterialDiagramPrestressSteel elementDiagram = prestressDiagram;
 						if (link.MemberPart != null)
@@ -473,11 +473,11 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 								if (replacedPhysicalType != null)
 								{
 									Sentinel8.Invoke(element, SingletonHolder0106.Invoke(replacedPhysicalType));
+									// The replacement diagram can be null when the replacement
+									// material had no prestress diagram.
+									elementDiagram = replacedDiagram;
 								}
 								memberPartCssId = 0;
-								// The replacement diagram can be null when the replacement
-								// material had no prestress diagram.
-								elementDiagram = replacedDiagram;
 							}
 							DefaultHolder114.Invoke(link.MemberPart);
 						}

@@ -162,7 +162,7 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 
                     // The replacement material is resolved only when some segment info asks for
                     // it. replacedPhysicalType stays null otherwise, and elements in replaced
-                    // walls then keep the original type.
+                    // walls then keep the original type and steel diagram.
                     if (segmentInfos.Any(DelegateCache.PointSelectors.HasMaterialReplacement))
                     {
                         DRMaterial replacement;
@@ -491,8 +491,8 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                         }
 
                         // Defaults to bond type 1 and a bond ratio of 0.2 when no member part is
-                        // bound. A wall with a replaced material switches to bond type 0 and to
-                        // the replaced steel diagram.
+                        // bound. A wall with a replaced material switches to bond type 0 and, when
+                        // the bar's replacement was resolved, to the replaced steel diagram.
                         int bondType = 1;
                         double bondRatio = 0.2;
                         IMaterialDiagramReinfSteel elementSteelDiagram = steelDiagram;
@@ -506,10 +506,10 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                                     if (replacedPhysicalType != null)
                                     {
                                         element.PhysicalType = replacedPhysicalType.Id;
+                                        elementSteelDiagram = replacedSteelDiagram;
                                     }
 
                                     bondType = 0;
-                                    elementSteelDiagram = replacedSteelDiagram;
                                 }
                             }
 

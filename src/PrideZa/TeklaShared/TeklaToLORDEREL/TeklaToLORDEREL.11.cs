@@ -67,11 +67,11 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 		{
 			MatSteel result = null;
 
-			double Fy = 0;
-			double Fu = 0;
-			double Fy40 = 0;
-			double Fu40 = 0;
-			double density = 0;
+			double Fy = 235e6;
+			double Fu = 360e6;
+			double Fy40 = 215e6;
+			double Fu40 = 340e6;
+			double density = 7850;
 			// Get material
 			string teklaName = material.MaterialString;
 
@@ -81,11 +81,6 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 			switch (this.CountryCode)
 			{
 				case CountryCode.ECEN:
-					Fy = 235e6;
-					Fu = 360e6;
-					Fy40 = 215e6;
-					Fu40 = 340e6;
-					density = 7850;
 					result = new MatSteelEc2()
 					{
 						Fy = Fy,

@@ -63,11 +63,12 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 		{
 			MatSteel matSteelRetVal = null;
 
-			double tension = 0;
-			double tensionVeryThin = 0;
-			double compression = 0;
-			double compressionVeryThin = 0;
-			double density = 0;
+			// Strengths are in Pa: 360 * 1.0E6 is 360 MPa. Every code starts from these values.
+			double tension = 360 * 1.0E6;
+			double tensionVeryThin = 235 * 1.0E6;
+			double compression = 340 * 1.0E6;
+			double compressionVeryThin = 215 * 1.0E6;
+			double density = 7850;
 
 			string aMaterial = material.MaterialString;
 
@@ -82,14 +83,6 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 			{
 				case CountryCode.ECEN:				 // EUROCODE
 					{
-						// Strengths are in Pa: 360 * 1.0E6 is 360 MPa. Only this branch assigns
-						// these locals; the other codes keep their zero starting values.
-						tension = 360 * 1.0E6;
-						tensionVeryThin = 235 * 1.0E6;
-						compression = 340 * 1.0E6;
-						compressionVeryThin = 215 * 1.0E6;
-						density = 7850;
-
 						MatSteelEc2 steel = new MatSteelEc2();
 						steel.fy = tensionVeryThin;
 						steel.fu = tension;
@@ -104,16 +97,16 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				case CountryCode.Australia:				 // AUSTRALIA
 					{
 						MatSteelAUS steel = new MatSteelAUS();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
 				case CountryCode.RUS:			// RUSSIA
 					{
 						MatSteelRUS steel = new MatSteelRUS();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						steel.gamma_m = 1.03;
 						matSteelRetVal = steel;
 					}
@@ -121,8 +114,8 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				case CountryCode.CHN:			   // CHINA
 					{
 						MatSteelCHN steel = new MatSteelCHN();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
@@ -130,40 +123,40 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 				case CountryCode.India:			   //INDIA
 					{
 						MatSteelIND steel = new MatSteelIND();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
 				case CountryCode.American:			   //AISC
 					{
 						MatSteelAISC steel = new MatSteelAISC();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
 				case CountryCode.Canada:			   // CISC
 					{
 						MatSteelCISC steel = new MatSteelCISC();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
 				case CountryCode.HKG:			   // HKG
 					{
 						MatSteelHKG steel = new MatSteelHKG();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
 				default:
 					{
 						MatSteelEc2 steel = new MatSteelEc2();
-						steel.fy = tension;
-						steel.fu = tensionVeryThin;
+						steel.fy = tensionVeryThin;
+						steel.fu = tension;
 						matSteelRetVal = steel;
 					}
 					break;
@@ -200,8 +193,7 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
 					matSteelRetVal.Id = this.GetOpenModel().GetMaterialId(matSteelRetVal.Name);
 				}
 
-				// Set after the switch for every code, and density is 7850 only on the Eurocode
-				// path.
+				// Set after the switch for every code.
 				matSteelRetVal.Density = density;
 				matSteelRetVal.Plastic = true;
 

@@ -61,9 +61,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
                     springForces = NodalSolver.ComputeForces(triangleLoads, 2, 1E-5);
                 }
                 Node nodeOnAnchorPoint = Global.GetGroupOfLoads(nodeOrigin);
-                // A result with only one loaded node gets no new anchor node, springs or link, and
+                // A result with no loaded node gets no new anchor node, springs or link, and
                 // nodeCounter stays unchanged.
-                if (springForces.Count > 1)
+                if (springForces.Count > 0)
                 {
                     // Each link weight is s.N / uctot, so the weights of all returned forces add
                     // up to 1. A zero sum would make the weights undefined.

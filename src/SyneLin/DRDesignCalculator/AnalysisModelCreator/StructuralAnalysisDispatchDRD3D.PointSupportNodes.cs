@@ -78,9 +78,9 @@ namespace SyneLin.DRDesignCalculator.AnalysisModelCreator
 					FreeLoadMapper.PointLoad helperSegment2 = new FreeLoadMapper.PointLoad(localCoord, 1.0);
 					Node node = current3.Duplicate();
 					IList<ForceInNode> obj = nodalSolver.ComputeForces(helperSegment2, 2, 1E-05);
-					// Skipped when the unit load maps to at most one node, so no link element is
+					// Skipped when the unit load maps to no node, so no link element is
 					// built and the counter is not advanced.
-					if (obj.Count <= 1)
+					if (obj.Count == 0)
 					{
 						continue;
 					}

@@ -11,8 +11,8 @@ namespace SyneLin.DRDesignCalculator.Result
     public partial class ResultOutputMakerXls
     {
         /// <summary>
-        /// Writes one row per result element of the first grouped result type; rows start at 2
-        /// because row 1 holds the headers.
+        /// Writes one row per node of each result element of the first grouped result type; rows
+        /// start at 2 because row 1 holds the headers.
         /// </summary>
         void FillStressSheet(SheetAccessor worksheet, IEnumerable<MemberPart2D> memberParts, StressLimitationCheckValue2D stressLimitationCheckValue2D)
         {
@@ -105,22 +105,10 @@ namespace SyneLin.DRDesignCalculator.Result
             ResultElement2DReader.ResultType firstKey = checkResults.Keys.First();
             for (int i = 0; i < checkResults[firstKey].Count; i++)
             {
-                indexRow++;
-                worksheet.Cell(indexRow, 1).Value = stressLimitationCheckValue2D.StressLimitationCheckId;
-                worksheet.Cell(indexRow, 2).Value = this.ResultType2String(checkResults[firstKey][i].ResultType);
-
                 // The member is matched by comparing its Product.IdMemberPart2D with the element's
                 // ParentResultID.
                 MemberPart2D member = memberParts.OfType<MemberPart2D>().FirstOrDefault(m => m.Product.IdMemberPart2D == checkResults[firstKey][i].ParentResultID);
                 int memberId = member.Id;
-                // An empty or null member name is written as an empty cell.
-                worksheet.Cell(indexRow, 3).Value = string.IsNullOrEmpty(member.Name) ? "" : member.Name;
-                // Columns 4 to 7 are filled from the check's Properties by their keys; the name
-                // "if present" implies a missing key leaves the cell untouched.
-                CopyValueIfPresent(worksheet.Cell(indexRow, 4), stressLimitationCheckValue2D.Properties, Strings.Member);
-                CopyValueIfPresent(worksheet.Cell(indexRow, 5), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10345));
-                CopyValueIfPresent(worksheet.Cell(indexRow, 6), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10233));
-                CopyValueIfPresent(worksheet.Cell(indexRow, 7), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10254));
                 for (int j = 0; j < checkResults[firstKey][i].Nodes.Count; j++)
                 {
                     // Collects the node j value of each result type for element i, so the stress
@@ -132,6 +120,19 @@ namespace SyneLin.DRDesignCalculator.Result
                     }
 
                     var stressCoefficient = this.StressLimitationCheckValue(stressLimitationCheckValue2D, resultValues, member, modelCopy, this.ReadMemberName(nonLinearResults[0].ParentPartID));
+
+                    // One row per node, written after the check for this node is computed.
+                    indexRow++;
+                    worksheet.Cell(indexRow, 1).Value = stressLimitationCheckValue2D.StressLimitationCheckId;
+                    worksheet.Cell(indexRow, 2).Value = this.ResultType2String(checkResults[firstKey][i].ResultType);
+                    // An empty or null member name is written as an empty cell.
+                    worksheet.Cell(indexRow, 3).Value = string.IsNullOrEmpty(member.Name) ? "" : member.Name;
+                    // Columns 4 to 7 are filled from the check's Properties by their keys; the name
+                    // "if present" implies a missing key leaves the cell untouched.
+                    CopyValueIfPresent(worksheet.Cell(indexRow, 4), stressLimitationCheckValue2D.Properties, Strings.Member);
+                    CopyValueIfPresent(worksheet.Cell(indexRow, 5), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10345));
+                    CopyValueIfPresent(worksheet.Cell(indexRow, 6), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10233));
+                    CopyValueIfPresent(worksheet.Cell(indexRow, 7), stressLimitationCheckValue2D.Properties, ResourceStringTable.ReadString(10254));
                 }
             }
         }

@@ -87,10 +87,10 @@ namespace PrideZa.ConnectionChecks.Service.PDesign
 								case Category.EndPlateRigid:
 									EndPlateStrategy.PreDesignRigid(ep, this.pDSettings, pDInput, assembly, plate, rDist, rMax, cDist, cMax, (singleBoltResistance, groupResistance), true);
 									break;
-								// For a pinned category nothing is designed, so the plate data
-								// below is copied from a fresh end plate with default values.
+								// For a pinned category nothing is designed, so the data is
+								// returned unchanged.
 								case Category.EndPlatePin:
-									break;
+									return data;
 								default:
 									// Any category other than rigid or pin is designed with the
 									// same rigid routine, with the last argument false instead of

@@ -4,8 +4,7 @@ using PrideZa.ConnectionChecks.Service.PrequalifiedConnections.Models.LimitCheck
 namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
 {
 	/// <summary>
-	/// The resource names the column in slot zero, but only value and requirement are passed, so
-	/// the value lands in that slot.
+	/// The resource names the column in slot zero, then the web thickness and the requirement.
 	/// </summary>
 	class DoublerPlatesShallBeProvided : PrequalifiedConnectionLimitCheckMin
 	{
@@ -13,7 +12,7 @@ namespace PrideZa.ConnectionChecks.Service.PrequalifiedConnections
 		/// The placeholders are filled positionally; keep the argument order in step with the
 		/// resource text.
 		/// </summary>
-		public override string Description => string.Format(ConModeler.Properties.Resources.DoublerPlatesForColumn0ShallBeProvidedColumnWebThickness1Is2, GetValueStringWithUnit(), GetRequirementStringWithUnit());
+		public override string Description => string.Format(ConModeler.Properties.Resources.DoublerPlatesForColumn0ShallBeProvidedColumnWebThickness1Is2, ItemName, GetValueStringWithUnit(), GetRequirementStringWithUnit());
 
 		/// <inheritdoc/>
 		public override string ItemNameSpecification => ConModeler.Properties.Resources.DoublerPlates;

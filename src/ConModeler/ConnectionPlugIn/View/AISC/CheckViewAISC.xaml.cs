@@ -187,7 +187,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
 
-                    SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
+                    SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
 
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataInfoVM.Gammaov));
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataInfoVM.Gammash));
@@ -195,7 +195,7 @@ namespace ConModeler.ConnectionPlugIn.View.AISC
                     SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, nameof(PlateCheckResDataInfoVM.Cf));
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataInfoVM.MaterialFyFEM));
 
-                    SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, nameof(PlateCheckResDataVM.LimitCheckStatus));
+                    SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, nameof(PlateCheckResDataVM.LimitCheckStatus));
                 }
             }
             else if (e.AddedItems[0] == myPlatesDeformationTab)

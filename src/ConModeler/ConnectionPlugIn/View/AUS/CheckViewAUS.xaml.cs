@@ -152,14 +152,14 @@ namespace ConModeler.ConnectionPlugIn.View.AUS
                     myVm.ActualItemTable = 0;
                     myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
-                    SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, "MaterialName");
+                    SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, "Gammaov");
                     SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, "Gammash");
-                    // The fire tab shares myPlatesGrid and myPlatesGridInfo with the plain plates
-                    // tab. Only the Cf column is set on the fire grid itself.
+                    // The fire tab shares myPlatesGridInfo with the plain plates tab. The other
+                    // columns are set on the fire grid itself.
                     SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, "Cf");
 
-                    SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
+                    SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
 
                 }
             }

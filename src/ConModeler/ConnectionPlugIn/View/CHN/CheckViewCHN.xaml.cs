@@ -173,12 +173,12 @@ namespace ConModeler.ConnectionPlugIn.View.CHN
                 this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                 this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
 
-                SetColumnVisibility(myPlatesGrid, this.myVm.PlatesMaterialVisible, nameof(PlateVM.MaterialName));
+                SetColumnVisibility(myPlatesGridFr, this.myVm.PlatesMaterialVisible, nameof(PlateVM.MaterialName));
                 SetColumnVisibility(myPlatesGridFr, this.myVm.CfVisible, nameof(PlateVM.Cf));
-                SetColumnVisibility(myPlatesGrid, !this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.MaterialFy));
-                SetColumnVisibility(myPlatesGrid, this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.MaterialFyGammaOv));
-                SetColumnVisibility(myPlatesGrid, this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.Gammash));
-                SetColumnVisibility(myPlatesGrid, this.myVm.VisibilityTableFatigues == Visibility.Visible, nameof(PlateVM.LimitCheckStatus));
+                SetColumnVisibility(myPlatesGridFr, !this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.MaterialFy));
+                SetColumnVisibility(myPlatesGridFr, this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.MaterialFyGammaOv));
+                SetColumnVisibility(myPlatesGridFr, this.myVm.PlatesMaterialGamaVisible, nameof(PlateVM.Gammash));
+                SetColumnVisibility(myPlatesGridFr, this.myVm.VisibilityTableFatigues == Visibility.Visible, nameof(PlateVM.LimitCheckStatus));
                 return;
             }
             if (e.AddedItems[0] == myPlatesDeformationTab)

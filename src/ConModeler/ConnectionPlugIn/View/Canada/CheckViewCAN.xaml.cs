@@ -172,11 +172,11 @@ namespace ConModeler.ConnectionPlugIn.View.Canada
                     this.myVm.ActualItemTable = 0;
                     this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     this.myVm.ActualItemTable = this.myVm.Plates.ActualId;
-                    SetColumnVisibility(this.myPlatesGrid, this.myVm.PlatesMaterialVisible, "MaterialName");
+                    SetColumnVisibility(this.myPlatesGridFr, this.myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(this.myPlatesGridInfo, this.myVm.PlatesMaterialGamaVisible, "Gammaov");
                     SetColumnVisibility(this.myPlatesGridInfo, this.myVm.PlatesMaterialGamaVisible, "Gammash");
                     SetColumnVisibility(this.myPlatesGridFr, this.myVm.CfVisible, "Cf");
-                    SetColumnVisibility(this.myPlatesGrid, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
+                    SetColumnVisibility(this.myPlatesGridFr, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
                 }
             }
             else if ((RadTabItem)e.AddedItems[0] == this.myPlatesDeformationTab)

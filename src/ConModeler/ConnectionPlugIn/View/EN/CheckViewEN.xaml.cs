@@ -150,13 +150,13 @@ namespace ConModeler.ConnectionPlugIn.View.EN
 					myVm.ActualItemTable = 0;
 					myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
 					myVm.ActualItemTable = myVm.Plates.ActualId;
-					SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
+					SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
 					SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataInfoVM.Gammaov));
 					SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataInfoVM.Gammash));
 					// Unlike the normal plate tab, the Cf column is toggled on the fire grid here,
-					// while the other calls still target the normal plate grids.
+					// while the gamma calls still target the normal plate info grid.
 					SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, nameof(PlateCheckResDataInfoVM.Cf));
-					SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == Visibility.Visible, nameof(PlateCheckResDataVM.LimitCheckStatus));
+					SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == Visibility.Visible, nameof(PlateCheckResDataVM.LimitCheckStatus));
 				}
 			}
 			else if ((RadTabItem)e.AddedItems[0] == myPlatesDeformationTab)

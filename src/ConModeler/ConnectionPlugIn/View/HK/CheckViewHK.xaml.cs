@@ -167,13 +167,13 @@ namespace ConModeler.ConnectionPlugIn.View.HK
                     myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
                     myVm.ActualItemTable = myVm.Plates.ActualId;
 
-                    SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, "MaterialName");
+                    SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialVisible, "MaterialName");
                     SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, "Cf");
-                    SetColumnVisibility(myPlatesGrid, !myVm.PlatesMaterialGamaVisible, "MaterialFy");
-                    SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialGamaVisible, "MaterialFyGammaOv");
-                    SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialGamaVisible, "Gammash");
+                    SetColumnVisibility(myPlatesGridFr, !myVm.PlatesMaterialGamaVisible, "MaterialFy");
+                    SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialGamaVisible, "MaterialFyGammaOv");
+                    SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialGamaVisible, "Gammash");
 
-                    SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
+                    SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == Visibility.Visible, "LimitCheckStatus");
                 }
             }
             else if ((RadTabItem)a.AddedItems[0] == myPlatesDeformationTab)

@@ -161,10 +161,10 @@ namespace ConModeler.ConnectionPlugIn.View.IND
 					this.myVm.SelectedTable = CheckSetupData.TypeTable.PlateFire;
 					this.myVm.ActualItemTable = myVm.Plates.ActualId;
 					SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, "Cf");
-					SetColumnVisibility(myPlatesGrid, !myVm.PlatesMaterialGamaVisible, "MaterialDesignFy");
-					SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialGamaVisible, "MaterialFyGammaOv");
-					SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialGamaVisible, "Gammash");
-					SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, "LimitCheckStatus");
+					SetColumnVisibility(myPlatesGridFr, !myVm.PlatesMaterialGamaVisible, "MaterialDesignFy");
+					SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialGamaVisible, "MaterialFyGammaOv");
+					SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialGamaVisible, "Gammash");
+					SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, "LimitCheckStatus");
 				}
 			}
 			else if ((Telerik.Windows.Controls.RadTabItem)e.AddedItems[0] == myPlatesDeformationTab)

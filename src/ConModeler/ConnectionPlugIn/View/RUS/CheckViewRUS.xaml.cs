@@ -148,13 +148,13 @@ namespace ConModeler.ConnectionPlugIn.View.RUS
 					// Fire and non-fire plate tabs share myVm.Plates, so both take the same
 					// ActualId.
 					myVm.ActualItemTable = myVm.Plates.ActualId;
-					SetColumnVisibility(myPlatesGrid, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
+					SetColumnVisibility(myPlatesGridFr, myVm.PlatesMaterialVisible, nameof(PlateCheckResDataVM.MaterialName));
 					SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataVM.Gammaov));
 					SetColumnVisibility(myPlatesGridInfo, myVm.PlatesMaterialGamaVisible, nameof(PlateCheckResDataVM.Gammash));
 					// Unlike the non-fire tab, Cf is toggled on myPlatesGridFr, because the fire
 					// grid carries its own Cf column.
 					SetColumnVisibility(myPlatesGridFr, myVm.CfVisible, nameof(PlateCheckResDataVM.Cf));
-					SetColumnVisibility(myPlatesGrid, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, "LimitCheckStatus");
+					SetColumnVisibility(myPlatesGridFr, myVm.VisibilityTableFatigues == System.Windows.Visibility.Visible, "LimitCheckStatus");
 				}
 			}
 			else if ((RadTabItem)e.AddedItems[0] == myPlatesDeformationTab)

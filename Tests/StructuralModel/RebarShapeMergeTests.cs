@@ -74,6 +74,23 @@ namespace Tests.StructuralModel
             Assert.Equal(2, parentMerged[3].Weight);
         }
 
+        // a path of a single point (1,2,3) at distance 0 has no direction, so a bar from 0 to 5
+        // runs from it along X alone: its end lands 5 further along X, at (6,2,3)
+        [Fact]
+        public void BarOnASinglePointPathRunsAlongX()
+        {
+            var shape = new List<IRebarPoint3D> { P(0, 0, 0, 1), P(5, 0, 0, 2) };
+            var parent = new List<IRebarPoint3D> { P(1, 2, 3) };
+
+            Merge(shape, parent, new List<double> { 0 }, out var shapeMerged, out var parentMerged, out var distances);
+
+            Assert.Equal(new[] { 0.0, 5.0 }, shapeMerged.Select(p => p.X).ToArray());
+            Assert.Equal(new[] { 0.0, 5.0 }, distances);
+            AssertPoint(1, 2, 3, parentMerged[0]);
+            AssertPoint(6, 2, 3, parentMerged[1]);
+            Assert.Equal(2, parentMerged[1].Weight);
+        }
+
         // a path whose distances do not pair with its points is refused; no path or no
         // distances give empty results (the shape list stays null only for a null shape); with
         // no shape points nothing of the path is kept

@@ -225,22 +225,32 @@ namespace StructuralModelTools
                     if (parentIndex >= rebarParentElementPoints.Count)
                     {
                         int iLastParentIndex = rebarParentElementPoints.Count - 1;
-                        // This reads the last two path distances, so the parent path needs at
-                        // least two points here. With a single point the index is -1 and throws.
-                        double pPrevDistance = rebarParentElementPointsDistancesAlongPath[iLastParentIndex - 1]; //prevIndex
                         double pDistance = rebarParentElementPointsDistancesAlongPath[iLastParentIndex]; //LastIndex
 
                         // A shape point exactly at the last vertex is skipped, because that vertex
-                        // has already been added.
-                        if (!ValueHelper.HasSameValue(shapeDistance, pDistance))
+                        // has already been added; so is one before a single parent point, which
+                        // the shape vectors above have placed.
+                        if (!ValueHelper.HasSameValue(shapeDistance, pDistance) && (iLastParentIndex > 0 || shapeDistance > pDistance))
                         {
                             RebarPoint3D shapePointOut = new RebarPoint3D();
-                            // k can exceed 1 here. Example: previous distance 0, last distance 10,
-                            // shape distance 12 gives k = 1.2, a point 20% past the last vertex.
-                            double k = (shapeDistance - pPrevDistance) / (pDistance - pPrevDistance);
-                            shapePointOut.X = rebarParentElementPoints[iLastParentIndex - 1].X + k * (rebarParentElementPoints[iLastParentIndex].X - rebarParentElementPoints[iLastParentIndex - 1].X);
-                            shapePointOut.Y = rebarParentElementPoints[iLastParentIndex - 1].Y + k * (rebarParentElementPoints[iLastParentIndex].Y - rebarParentElementPoints[iLastParentIndex - 1].Y);
-                            shapePointOut.Z = rebarParentElementPoints[iLastParentIndex - 1].Z + k * (rebarParentElementPoints[iLastParentIndex].Z - rebarParentElementPoints[iLastParentIndex - 1].Z);
+                            if (iLastParentIndex > 0)
+                            {
+                                double pPrevDistance = rebarParentElementPointsDistancesAlongPath[iLastParentIndex - 1]; //prevIndex
+                                // k can exceed 1 here. Example: previous distance 0, last distance 10,
+                                // shape distance 12 gives k = 1.2, a point 20% past the last vertex.
+                                double k = (shapeDistance - pPrevDistance) / (pDistance - pPrevDistance);
+                                shapePointOut.X = rebarParentElementPoints[iLastParentIndex - 1].X + k * (rebarParentElementPoints[iLastParentIndex].X - rebarParentElementPoints[iLastParentIndex - 1].X);
+                                shapePointOut.Y = rebarParentElementPoints[iLastParentIndex - 1].Y + k * (rebarParentElementPoints[iLastParentIndex].Y - rebarParentElementPoints[iLastParentIndex - 1].Y);
+                                shapePointOut.Z = rebarParentElementPoints[iLastParentIndex - 1].Z + k * (rebarParentElementPoints[iLastParentIndex].Z - rebarParentElementPoints[iLastParentIndex - 1].Z);
+                            }
+                            else
+                            {
+                                // With only one parent point there is no direction to follow, so the
+                                // offset from it is applied along X alone.
+                                shapePointOut.X = rebarParentElementPoints[0].X + shapeDistance - pDistance;
+                                shapePointOut.Y = rebarParentElementPoints[0].Y;
+                                shapePointOut.Z = rebarParentElementPoints[0].Z;
+                            }
 
                             shapePointOut.Weight = rebarShapePoints[i].Weight;
 

@@ -91,6 +91,22 @@ namespace Tests.StructuralModel
             Assert.Equal(2, parentMerged[1].Weight);
         }
 
+        // a bar from 2 to 8 on a single point (1,2,3) at distance 5 starts 3 before the point and
+        // ends 3 past it, both along X: (-2,2,3), (1,2,3), (4,2,3)
+        [Fact]
+        public void BarStartingBeforeASinglePointPathRunsAlongX()
+        {
+            var shape = new List<IRebarPoint3D> { P(2, 0, 0, 1), P(8, 0, 0, 2) };
+            var parent = new List<IRebarPoint3D> { P(1, 2, 3) };
+
+            Merge(shape, parent, new List<double> { 5 }, out _, out var parentMerged, out var distances);
+
+            Assert.Equal(new[] { 2.0, 5.0, 8.0 }, distances);
+            AssertPoint(-2, 2, 3, parentMerged[0]);
+            AssertPoint(1, 2, 3, parentMerged[1]);
+            AssertPoint(4, 2, 3, parentMerged[2]);
+        }
+
         // a path whose distances do not pair with its points is refused; no path or no
         // distances give empty results (the shape list stays null only for a null shape); with
         // no shape points nothing of the path is kept

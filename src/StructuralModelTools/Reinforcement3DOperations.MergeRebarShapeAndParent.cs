@@ -165,7 +165,9 @@ namespace StructuralModelTools
                         {
                             // With only one parent point there is no direction to follow, so the
                             // offset is applied along X alone.
-                            shapeInterpolate.X = rebarParentElementPoints[0].X + shapeDistance;
+                            shapeInterpolate.X = rebarParentElementPoints[0].X + shapeDistance - parentDistanceToOrigin;
+                            shapeInterpolate.Y = rebarParentElementPoints[0].Y;
+                            shapeInterpolate.Z = rebarParentElementPoints[0].Z;
                         }
                         // Interpolated path points take the Weight of the shape point that
                         // produced them.

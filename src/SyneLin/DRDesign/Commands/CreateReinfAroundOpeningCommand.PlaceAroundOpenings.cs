@@ -183,12 +183,8 @@ namespace SyneLin.DRDesign.Commands
             {
                 foreach (var reinf2d in kvpDick.Value)
                 {
-                    // The inside-wall test is built once from the first bar's kind and reused for
-                    // every bar in every row.
-                    if (isInsideWallFunc == null)
-                    {
-                        isInsideWallFunc = Member2DHelper.GetIsInsideWallFunc(member, reinf2d.Kind);
-                    }
+                    // The inside-wall test is built from each bar's own kind.
+                    isInsideWallFunc = Member2DHelper.GetIsInsideWallFunc(member, reinf2d.Kind);
                     var horizontalInnerLinesDictionary =
                         CreateReinforcementNetWholeWallCommand.GetInnerLineDictionary(
                             closestMemberPartOpening, reinf2d.Width, divisionRatio, kvpDick.Key, false);

@@ -434,8 +434,8 @@ namespace Singletons
             // order, so line n of the block is node number n.
             using (System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(filename))
             {
-                streamWriter.WriteLine("NOD  {0}  2");
-                streamWriter.WriteLine("NOD  {0}  3");
+                streamWriter.WriteLine(String.Format("NOD  {0}  2", pointCount));
+                streamWriter.WriteLine(String.Format("NOD  {0}  3", pointCount));
 
                 for (int i = 0; i < pointCount; i++)
                 {
@@ -447,8 +447,8 @@ namespace Singletons
 
                 streamWriter.WriteLine();
 
-                streamWriter.WriteLine("ELE {0}");
-                streamWriter.WriteLine("NOD  {0}  3");
+                streamWriter.WriteLine(String.Format("ELE {0}", edgeCount));
+                streamWriter.WriteLine(String.Format("NOD  {0}  3", pointCount));
 
                 // Each element line holds its four node numbers in i, j, k, l order.
                 for (int i = 0; i < edgeCount; i++)

@@ -234,7 +234,7 @@ namespace SyneLin.Connections.Commands
                 {
                     foreach (var plate in connectedBeam.connectedBeamParts)
                     {
-                        if (!alreadyAddedPlates.Contains(plate))
+                        if (!alreadyAddedPlates.Contains(plate) && plate != p2)
                         {
                             Vector3D normal1 = PlateTools.getNormalVector(GeomPrimitivesToWMConverter.getPlate(plate));
                             normal1.Normalize();

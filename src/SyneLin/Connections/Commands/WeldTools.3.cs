@@ -238,15 +238,14 @@ namespace SyneLin.Connections.Commands
 
                 if (intersections2.Count == 1)
                 {
-                    Point3D nPoint = weld.Geometry.WeldLine[0].EndPoint.ToMediaPoint();
+                    Point3D nPoint = weld.Geometry.WeldLine[0].StartPoint.ToMediaPoint();
                     Point3D nPoint2 = weld.Geometry.WeldLine[0].EndPoint.ToMediaPoint();
 
-                    // When the single intersection line has an end at the weld line's end point,
-                    // the weld is left as is.
+                    // When the single intersection line runs between the weld line's start and end
+                    // points, in either direction, the weld is left as is.
                     if (
-                        intersections2[0].P1.IsEqual(nPoint, FineTolerance)
+                        (intersections2[0].P1.IsEqual(nPoint, FineTolerance) && intersections2[0].P2.IsEqual(nPoint2, FineTolerance))
                         || (intersections2[0].P2.IsEqual(nPoint, FineTolerance) && intersections2[0].P1.IsEqual(nPoint2, FineTolerance))
-                        || intersections2[0].P2.IsEqual(nPoint2, FineTolerance)
                     )
                     {
                         return;

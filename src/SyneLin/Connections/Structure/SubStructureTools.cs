@@ -39,11 +39,11 @@ namespace SyneLin.Connections.Structure
 		}
 
 		/// <summary>
-		/// Keeps only members whose IsRelatedToConnection is false; the name suggests the opposite.
+		/// Keeps only members whose IsRelatedToConnection is true.
 		/// </summary>
 		public static IEnumerable<IDesignMemberInSubStructure> GetOnlyRelatedMembers(IEnumerable<IDesignMemberInSubStructure> designMembers)
 		{
-			return designMembers.Where(c => c.IsRelatedToConnection == false);
+			return designMembers.Where(c => c.IsRelatedToConnection == true);
 		}
 
 	}

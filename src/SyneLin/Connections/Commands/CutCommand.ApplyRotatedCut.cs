@@ -139,12 +139,12 @@ namespace SyneLin.Connections.Commands
 
                 // A positive product means the intersection lies outside the axis segment, both
                 // vectors pointing the same way. For example, start (0,0,0), end (10,0,0) and
-                // intersection (12,0,0) give 12·2 = 24 > 0, so the side comes from sign: any
-                // non-zero value selects the end.
+                // intersection (12,0,0) give 12·2 = 24 > 0, so the side comes from sign: a
+                // positive value selects the end, zero or a negative value the begin.
                 if (MathUtils.IsGreater(Vector3D.DotProduct(toStart, toEnd), 0d, 1e-10))
                 {
                     //the cut plane does not cross the beam axis between its end points, the side is given by the sign
-                    cutAtEnd = sign != 0;
+                    cutAtEnd = sign > 0;
                 }
                 else
                 {

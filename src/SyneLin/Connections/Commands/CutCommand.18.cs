@@ -272,7 +272,7 @@ namespace SyneLin.Connections.Commands
 				profileName = plateHolder.Plate.Profile.UniqueIdentifier;
 			}
 
-			return string.Format(connStart, plateName, plateWeight, profileName);
+			return string.Format(connStart + "{0} {1} {2}", plateName, plateWeight, profileName);
 		}
 	}
 }

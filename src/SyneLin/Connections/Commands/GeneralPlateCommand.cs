@@ -311,6 +311,7 @@ namespace SyneLin.Connections.Commands
 								}
 
 								support = polyLine[positionIndex];
+								memberSupport = support;
 								gm.Origin = support.StartPoint.ToMediaPoint().ToIPoint3D();
 
 								Vector3D pdir = GeomOperation.Subtract(support.EndPoint, support.StartPoint);

@@ -28,14 +28,14 @@ namespace DRDModeler.Report.HtmlReport.Chapters
             this.My = force.Force.My;
         }
 
-        private string CalcCaseName { get; set; }
+        public string CalcCaseName { get; set; }
 
-        private string Position { get; set; }
+        public string Position { get; set; }
 
-        private double N { get; set; }
+        public double N { get; set; }
 
-        private double Vz { get; set; }
+        public double Vz { get; set; }
 
-        private double My { get; set; }
+        public double My { get; set; }
     }
 }

@@ -33,8 +33,10 @@ namespace SyneLin.DRDesignCalculator.Result
             cell = worksheet.Cell(1, 2);
             cell.Value = Strings.ExcelStress;
 
+            // Column 3 holds the member name, so it takes the name caption the other result
+            // sheets put over a member part's name.
             cell = worksheet.Cell(1, 3);
-            cell.Value = Strings.LoadCase;
+            cell.Value = ResourceStringTable.ReadString(2745);
 
             cell = worksheet.Cell(1, 4);
             cell.Value = Strings.Member;

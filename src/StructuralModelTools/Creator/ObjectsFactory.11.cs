@@ -210,16 +210,6 @@ public partial class ObjectsFactory
                 return null;
             }
             var type = Type.GetType(attribute.GetCompatibleClass());
-            if (element1D.CrossSectionEnd != null)
-            {
-                // A differing end cross-section, by Id or by TypeName, replaces the attribute's
-                // compatible class with ConnectionPoint. With no end cross-section, the compatible
-                // class is kept.
-                if (element1D.CrossSectionEnd.Id != element1D.CrossSectionBegin.Id || element1D.CrossSectionEnd.TypeName != element1D.CrossSectionBegin.TypeName)
-                {
-                    type = typeof(ConnectionPoint);
-                }
-            }
             return Activator.CreateInstance(type);
 
         }

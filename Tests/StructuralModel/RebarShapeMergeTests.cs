@@ -109,7 +109,7 @@ namespace Tests.StructuralModel
 
         // a path whose distances do not pair with its points is refused; no path or no
         // distances give empty results (the shape list stays null only for a null shape); with
-        // no shape points nothing of the path is kept
+        // no shape points the path is kept unchanged
         [Fact]
         public void MissingOrMismatchedInputs()
         {
@@ -129,8 +129,8 @@ namespace Tests.StructuralModel
 
             Merge(null, parent, new List<double> { 0, 1 }, out shapeMerged, out parentMerged, out distances);
             Assert.Null(shapeMerged);
-            Assert.Empty(parentMerged);
-            Assert.Empty(distances);
+            Assert.Equal(2, parentMerged.Count);
+            Assert.Equal(new[] { 0.0, 1.0 }, distances);
         }
     }
 }

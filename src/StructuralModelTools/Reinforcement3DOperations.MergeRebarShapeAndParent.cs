@@ -53,14 +53,13 @@ namespace StructuralModelTools
                 throw new ArgumentException();
             }
 
-            // With no shape points, the parent path is copied unchanged. The temporary lists are
-            // not moved into the outputs on this branch, so those outputs stay empty.
+            // With no shape points, the parent path is copied unchanged into the outputs.
             if (rebarShapePoints == null || rebarShapePoints.Count <= 0)
             {
                 for (int i = 0; i < rebarParentElementPoints.Count; i++)
                 {
-                    rebarParentElementPointsMergedTemp.Add(rebarParentElementPoints[i].CreateCopy());
-                    rebarParentElementGeometryPointsMergedDistancesAlongPathTemp.Add(rebarParentElementPointsDistancesAlongPath[i]);
+                    rebarParentElementPointsMerged.Add(rebarParentElementPoints[i].CreateCopy());
+                    rebarParentElementGeometryPointsMergedDistancesAlongPath.Add(rebarParentElementPointsDistancesAlongPath[i]);
                 }
             }
             else

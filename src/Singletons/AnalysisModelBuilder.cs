@@ -505,17 +505,16 @@ namespace Singletons
         }
 
         private void CopyNetReinforcements(IDictionary<int, INetReinforcement> source,
-            IDictionary<int, INetReinforcement> target)
+            IDictionary<int, INetReinforcement> target, IList<IFemElement2D> targetElements2D)
         {
             foreach (KeyValuePair<int, INetReinforcement> reinforcement in source)
             {
                 NetReinforcement copy = (reinforcement.Value as NetReinforcement).Clone() as NetReinforcement;
                 foreach (KeyValuePair<int, IFemElement2D> element in reinforcement.Value.Elements.ToList())
                 {
-                    // Reinforcement elements are pointed at the 2D elements of the full model with
-                    // the same id, not at the copies in the new model; FirstOrDefault gives null
-                    // when no id matches.
-                    copy.Elements[element.Key] = this.AnalysisModelFull.Elements2D
+                    // Reinforcement elements are pointed at the copied 2D elements of the new model
+                    // with the same id; FirstOrDefault gives null when no id matches.
+                    copy.Elements[element.Key] = targetElements2D
                         .FirstOrDefault(a => element.Value.Id == a.Id);
                 }
 
@@ -626,8 +625,8 @@ namespace Singletons
             this.AnalysisModelFull.ConcreteBushElements.ForEach(a =>
                 analysisModel.ConcreteBushElements.Add(a.Clone() as IConcreteReinforcementBushElement));
 
-            CopyNetReinforcements(this.AnalysisModelFull.NetReinforcements, analysisModel.NetReinforcements);
-            CopyNetReinforcements(this.AnalysisModelFull.SmearedReinforcements, analysisModel.SmearedReinforcements);
+            CopyNetReinforcements(this.AnalysisModelFull.NetReinforcements, analysisModel.NetReinforcements, analysisModel.Elements2D);
+            CopyNetReinforcements(this.AnalysisModelFull.SmearedReinforcements, analysisModel.SmearedReinforcements, analysisModel.Elements2D);
 
             // Groups are rebuilt from the copied elements by id, so elements left out as unused
             // also drop out of their groups.

@@ -69,5 +69,30 @@ namespace Tests.Plugins
             // the running plugin keeps what it said in its hello
             Assert.Equal("Checker", nameWhileRunning);
         }
+
+        // a start ends, not waits on, when the plugin exits before it is ready or the caller cancels
+        [Fact]
+        public async Task StartEndsWhenThePluginExitsOrTheCallerCancelsBeforeReady()
+        {
+            var driver = new Driver();
+            var states = new StateManager(new PluginStarter(driver, new Config(5050)));
+            var descriptor = new PluginDescriptor("checker", new ExecutableDriverDescriptor("checker.exe"));
+            states.New(descriptor);
+
+            Task<Plugin> start = states.Start(descriptor, CancellationToken.None);
+            states.PluginHello(driver.Started.SessionId, new PluginHello("Checker", "checks", "me", "1.0", "2"));
+            driver.Instance.Exit.SetResult(false);
+            await Task.WhenAny(start, Task.Delay(5000));
+            Assert.True(start.IsFaulted);
+            Assert.Equal(PluginStatus.Stopped, states.GetByDescriptor(descriptor).Status);
+
+            var otherStates = new StateManager(new PluginStarter(new Driver(), new Config(5050)));
+            otherStates.New(descriptor);
+            var cancellation = new CancellationTokenSource();
+            Task<Plugin> cancelledStart = otherStates.Start(descriptor, cancellation.Token);
+            cancellation.Cancel();
+            await Task.WhenAny(cancelledStart, Task.Delay(5000));
+            Assert.True(cancelledStart.IsCanceled);
+        }
     }
 }

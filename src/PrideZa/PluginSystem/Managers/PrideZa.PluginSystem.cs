@@ -67,8 +67,8 @@ internal class StateManager
     #region BootstrapInfo
 
     /// <summary>
-    /// Links one start call to the ready notice for its session; the wait ends only through
-    /// Complete.
+    /// Links one start call to the ready notice for its session; the wait ends through Complete
+    /// or when the token is cancelled.
     /// </summary>
     private sealed class BootstrapInfo
     {
@@ -80,11 +80,12 @@ internal class StateManager
         public BootstrapInfo(CancellationToken cancellationToken)
         {
             CancellationToken = cancellationToken;
+            cancellationToken.Register(() => _taskCompletionSource.TrySetCanceled());
         }
 
         public void Complete()
         {
-            _taskCompletionSource.SetResult(null);
+            _taskCompletionSource.TrySetResult(null);
         }
     }
 
@@ -193,13 +194,15 @@ internal class StateManager
 
             var bootstrapInfo = new BootstrapInfo(cancellationToken);
 
-            // Registered under the new session id so PluginReady can complete this wait; until
-            // then the await below blocks.
+            // Registered under the new session id so PluginReady can complete this wait.
             _bootstrapStore.Add(pluginProcess.SessionId, bootstrapInfo);
             
-            // Completes only when PluginReady arrives; the token is checked afterwards, not while
-            // waiting.
-            await bootstrapInfo.Task;
+            // Ends when PluginReady arrives, when the token is cancelled, or when the plugin exits
+            // before it is ready.
+            if (await Task.WhenAny(bootstrapInfo.Task, pluginProcess.Instance.Exited) != bootstrapInfo.Task)
+            {
+                throw new InvalidOperationException("Plugin exited before it was ready.");
+            }
 
             cancellationToken.ThrowIfCancellationRequested();
 

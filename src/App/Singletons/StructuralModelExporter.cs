@@ -119,7 +119,7 @@ namespace App.Singletons
 					plates.Add(new Plate(contourPlate, plateMatrix, points, GetPlateThickness(contourPlate)));
 				}
 				BoltGroup boltGroup = selectedObjects.Current as BoltGroup;
-				if (boltGroup != null)
+				if (boltGroup != null && !fastenerGrids.Any(g => ((ModelObject)g.Object).Identifier.Equals(boltGroup.Identifier)))
 				{
 					var boltMatrix = GetMatrix(boltGroup);
 					var cellPoints = GetBoltPositions(boltGroup);
@@ -145,13 +145,13 @@ namespace App.Singletons
 					}
 				}
 				BaseWeld weld = selectedObjects.Current as BaseWeld;
-				if (weld != null)
+				if (weld != null && !welds.Any(w => ((ModelObject)w.Object).Identifier.Equals(weld.Identifier)))
 				{
 					welds.Add(new Weld(weld, CreateItem(model, weld.MainObject), CreateItem(model, weld.SecondaryObject)));
 				}
 
-				// A selected part also adds its own welds and bolt groups. If a weld or bolt group
-				// is selected as well, it can appear twice.
+				// A selected part also adds its own welds and bolt groups, each only once however
+				// many selected parts share it or whether it is selected as well.
 				Part part = selectedObjects.Current as Part;
 
 				if (part != null)
@@ -161,7 +161,7 @@ namespace App.Singletons
 					while (weldEnumerator.MoveNext())
 					{
 						BaseWeld partWeld = weldEnumerator.Current as BaseWeld;
-						if (partWeld != null)
+						if (partWeld != null && !welds.Any(w => ((ModelObject)w.Object).Identifier.Equals(partWeld.Identifier)))
 						{
 							welds.Add(new Weld(partWeld, CreateItem(model, partWeld.MainObject), CreateItem(model, partWeld.SecondaryObject)));
 						}
@@ -173,7 +173,7 @@ namespace App.Singletons
 					{
 						BoltGroup partBoltGroup = boltEnumerator.Current as BoltGroup;
 
-						if (partBoltGroup != null)
+						if (partBoltGroup != null && !fastenerGrids.Any(g => ((ModelObject)g.Object).Identifier.Equals(partBoltGroup.Identifier)))
 						{
 							var boltMatrix = GetMatrix(partBoltGroup);
 							var cellPoints = GetBoltPositions(partBoltGroup);

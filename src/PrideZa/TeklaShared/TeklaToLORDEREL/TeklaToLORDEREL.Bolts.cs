@@ -57,8 +57,10 @@ namespace PrideZa.TeklaShared.TeklaToLORDEREL
                 bool hasDoubleProperty = bolt.GetDoubleReportProperties(boltDimensionNames, ref userDoubleProperties_Values);
 
                 // Report values are in millimetres and the exchange model uses metres, so every
-                // length is scaled by 0.001. For example, a size of 20 becomes 0.02.
-                double area = 0.001 * bolt.BoltSize;
+                // length is scaled by 0.001. For example, a size of 20 becomes 0.02. BoltSize is a
+                // diameter, not an area, so no tensile stress area is passed (0) and the project
+                // factory works it out from the diameter.
+                double area = 0;
                 // The cast unboxes without a check, so a bolt whose report lacks this key throws
                 // here rather than being skipped.
                 double tensileStrength = 0.001 * ((double)userDoubleProperties_Values[boltDiameterKey]);

@@ -28,7 +28,7 @@ namespace Tests.Links
         }
 
         // the picked point becomes the connection's position; a connected member goes into the
-        // model, while one the connection data records as added is renamed and left out; a cut of
+        // model, and one the connection data records as added is renamed and goes in too; a cut of
         // the member becomes a cut plane of its beam through the cut point moved along the normal
         // by its offset, with axes across the normal, and a cut whose point lies beyond the beam
         // gets a fitting of the beam as well
@@ -73,7 +73,7 @@ namespace Tests.Links
                 Assert.Same(open, exporter.OpenModel);
                 Assert.Same(data, exporter.ActualConnectionData);
                 Assert.True(beams[1].Identifier.IsValid());
-                Assert.False(beams[2].Identifier.IsValid());
+                Assert.True(beams[2].Identifier.IsValid());
                 Assert.Equal("general.exportobjecttype.plate", beams[2].Name);
 
                 var booleans = new List<ModelObject>();

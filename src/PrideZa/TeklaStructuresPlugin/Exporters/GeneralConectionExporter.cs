@@ -67,13 +67,12 @@ namespace PrideZa.TeklaStructuresPlugin.Exporters
                 Beam teklaStructureObject = ExportDispatcherExtensions.GetTeklaStructureObject<Beam>(this.context, member1D);
                 if (teklaStructureObject != null)
                 {
-                    // Members recorded as added in the connection data are renamed instead of
-                    // inserted; only the plate loop below inserts objects carrying this name.
+                    // Members recorded as added in the connection data are renamed, then inserted
+                    // like the others.
                     bool? isAddedMember = openElementIdList?.Any(n => n == member1D);
                     if (isAddedMember.GetValueOrDefault())
                         teklaStructureObject.Name = "general.exportobjecttype.plate";
-                    else
-                        teklaStructureObject.Insert();
+                    teklaStructureObject.Insert();
                     // Runs after the insert or rename so that later lookups through the context
                     // can find the member.
                     this.context.SaveTeklaObjectToObjectDispatcher();

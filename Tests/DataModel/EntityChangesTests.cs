@@ -21,6 +21,11 @@ namespace Tests.DataModel
         public EntityList<Part> Parts { get => GetRefList<Part>(); init => SetRefList(value); }
     }
 
+    public record Pair : Entity
+    {
+        public Holder Inner { get => GetRefNullable<Holder>(); init => SetRef(value); }
+    }
+
     public class EntityChangesTests
     {
         private static Holder Save(Storage s, Part r, params Part[] parts)
@@ -118,6 +123,23 @@ namespace Tests.DataModel
             Assert.Equal(new[] { h.Id }, s.ReverseIndex[p2.Id]);
             Assert.Equal(new[] { h.Id }, s.ReverseIndex[p3.Id]);
             Assert.Equal(4, s.Data.Count);
+        }
+
+        // a new holder shared by two new pairs is staged once: it is reported once and its part is
+        // indexed under it once, so dropping the reference frees the part for removal
+        [Fact]
+        public void SharedNewChildIsStagedOnce()
+        {
+            var s = new Storage();
+            var a = new Part();
+            var h = new Holder { Ref = a, Parts = EntityList.Create<Part>() };
+            Pair p1 = new() { Inner = h }, p2 = new() { Inner = h };
+
+            Assert.Equal(new[] { a.Id, h.Id, p1.Id, p2.Id }, s.ApplyChange(new EntitiesSaved(new Entity[] { p1, p2 })));
+            Assert.Equal(new[] { h.Id }, s.ReverseIndex[a.Id]);
+
+            s.ApplyChange(new EntitySaved((Holder)s.Data[h.Id] with { Ref = null }));
+            Assert.Equal(new[] { a.Id }, s.ApplyChange(new EntityRemoved(a.Id)));
         }
 
         // a bad entity in a batch (empty id, or another type under a stored id) leaves storage as it was

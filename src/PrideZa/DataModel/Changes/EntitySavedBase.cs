@@ -27,6 +27,7 @@ namespace PrideZa.DataModel.Changes
             private readonly Dictionary<Guid, List<Guid>> _reverseIndex;
             private readonly List<Entity> _newEntities;
             private readonly List<Entity> _updatedEntities;
+            private readonly Dictionary<Guid, Entity> _staged;
 
             /// <summary>
             /// Initializes a new instance of the <see cref="SaveData"/> struct.
@@ -39,6 +40,7 @@ namespace PrideZa.DataModel.Changes
                 _reverseIndex = reverseIndex;
                 _newEntities = new List<Entity>();
                 _updatedEntities = new List<Entity>();
+                _staged = new Dictionary<Guid, Entity>();
             }
 
             /// <summary>
@@ -70,6 +72,15 @@ namespace PrideZa.DataModel.Changes
                 {
                     throw new ArgumentException("Entity must have a valid Id");
                 }
+
+                // An instance already met in this save is not staged again, so mutual references
+                // end and a child shared by two parents is staged and indexed once.
+                if (_staged.TryGetValue(entity.Id, out var staged) && ReferenceEquals(staged, entity))
+                {
+                    return;
+                }
+
+                _staged[entity.Id] = entity;
 
                 var clientType = entity.GetType();
 

@@ -142,6 +142,20 @@ namespace Tests.DataModel
             Assert.Equal(new[] { a.Id }, s.ApplyChange(new EntityRemoved(a.Id)));
         }
 
+        // a new holder naming its part both as reference and in its list is indexed under it once,
+        // so dropping both frees the part for removal
+        [Fact]
+        public void PartNamedTwiceByNewHolderIsIndexedOnce()
+        {
+            var s = new Storage();
+            var a = new Part();
+            var h = Save(s, a, a);
+
+            Assert.Equal(new[] { h.Id }, s.ReverseIndex[a.Id]);
+            s.ApplyChange(new EntitySaved(h with { Ref = null, Parts = h.Parts.Clear() }));
+            Assert.Equal(new[] { a.Id }, s.ApplyChange(new EntityRemoved(a.Id)));
+        }
+
         // a bad entity in a batch (empty id, or another type under a stored id) leaves storage as it was
         [Fact]
         public void BadEntityRejectsWholeBatch()

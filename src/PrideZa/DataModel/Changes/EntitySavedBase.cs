@@ -277,7 +277,12 @@ namespace PrideZa.DataModel.Changes
                                     refList = [];
                                     _reverseIndex[childEntity.Id] = refList;
                                 }
-                                refList.Add(entity.Id);
+                                // A child the entity refers to more than once lists it once, as
+                                // SaveExisting does, so one later update can drop it.
+                                if (!refList.Contains(entity.Id))
+                                {
+                                    refList.Add(entity.Id);
+                                }
 
                                 AddOrUpdate(childEntity);
                             }
@@ -294,7 +299,10 @@ namespace PrideZa.DataModel.Changes
                                         refList = [];
                                         _reverseIndex[child.Id] = refList;
                                     }
-                                    refList.Add(entity.Id);
+                                    if (!refList.Contains(entity.Id))
+                                    {
+                                        refList.Add(entity.Id);
+                                    }
 
                                     AddOrUpdate(child);
                                 }
